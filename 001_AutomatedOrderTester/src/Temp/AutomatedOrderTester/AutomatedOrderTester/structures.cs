@@ -1,0 +1,5 @@
+using Velneto.RetailPlatform.ShoppingCartLoader;
+
+namespace AutomatedOrderTester
+{
+}

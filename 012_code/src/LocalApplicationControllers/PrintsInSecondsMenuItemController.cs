@@ -1,0 +1,50 @@
+using System;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.KioskMenuManagement;
+namespace Velneto.PM.ApplicationControllers
+{
+	/// <summary>
+	/// Menu item controller for the prints-in-seconds service level.
+	/// </summary>
+	[System.CLSCompliant(false)]
+	public class PrintsInSecondsMenuItemController : ApplicationControllerBase
+	{
+
+		#region Constructors
+		/// <summary>
+		/// A default constructor
+		/// </summary>
+		public PrintsInSecondsMenuItemController()
+		{
+		}
+		#endregion
+		/// <summary>
+		/// Determines if the user should be offered this application
+		/// </summary>
+		/// <param name="settings">The source for settings.</param>
+		public override Availability GetAvailability(ISettingsSource settings)
+		{
+			_settings = settings;
+			return Availability.EnabledAvailable;
+		}
+
+		/// <summary>
+		/// Access the settings.
+		/// </summary>
+		/// <param name="valName">The name of the setting.</param>
+		/// <returns>The setting value or null if it can't be found.</returns>
+		public override string this[string valName]
+		{
+			get
+			{
+				switch (valName)
+				{ 
+					case "GUI\\GraphicKey":
+						return _settings["GUI\\GraphicKeys\\" + PrintsInMinutesGraphicKey];
+					default:
+						return base[valName];
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Velneto.PM.ApplicationControllers
+{
+    [CLSCompliant(false)]
+    public class IDPhotoCLOAppController : IDPhotoAppController
+    {
+        public IDPhotoCLOAppController() : base()
+        {
+            _productListStatus = false;
+        }
+
+        public override KioskMenuManagement.Availability GetAvailability(KioskMenuManagement.ISettingsSource settings)
+        {
+            KioskMenuManagement.Availability eAvailable = CheckForCLOAvailability(settings);
+            if (eAvailable == KioskMenuManagement.Availability.Available) eAvailable = base.GetAvailability(settings);
+            return eAvailable;
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using Microsoft.ApplicationBlocks.UIProcess;
+
+using Velneto.PM.KioskMenuManagement;
+using Velneto.PM.Common.Session;
+using Velneto.PM.AppObjects;
+
+using Velneto.RetailPlatform.Config.Exceptions;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.ConfigUtil;
+
+namespace Velneto.PM.ApplicationControllers
+{
+	/// <summary>
+	/// Summary description for CanvasBorderAppController.
+	/// </summary>
+    [System.CLSCompliant(false)]
+    public class CanvasBorderAppController : ApplicationControllerBase
+	{
+        public CanvasBorderAppController() { }
+
+
+	}
+}

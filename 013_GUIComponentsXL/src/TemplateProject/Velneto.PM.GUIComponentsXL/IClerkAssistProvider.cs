@@ -1,0 +1,11 @@
+using System;
+namespace Velneto.PM.GUIComponents
+{
+   public interface IClerkAssistProvider
+   {
+      bool ClerkAssistEnabled { get; }
+      bool ClerkAssistVisible { get; }
+      Action ClerkAssistAction { get; }
+      void ClerkAssistButtonClicked();
+   }
+}

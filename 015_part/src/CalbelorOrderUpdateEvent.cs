@@ -1,0 +1,7 @@
+namespace CyteRa
+{
+    public enum CalbelorOrderUpdateEvent
+    {
+        EOUE_PRIORITY_CHANGED
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyteRa
+{
+    using System.Runtime.InteropServices;
+
+    [ComVisible(false)]
+    public delegate void _ICalbelorFlowControllerEvents_OrderCancellingEventHandler([In] int nOrderId);
+}

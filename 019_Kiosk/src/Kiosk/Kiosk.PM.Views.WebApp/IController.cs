@@ -1,0 +1,10 @@
+namespace Velneto.PM.Views.WebApp
+{
+    /// <summary>
+    /// A basic controller.
+    /// </summary>
+    public interface IController
+    {
+        void ViewActivated();
+    }
+}

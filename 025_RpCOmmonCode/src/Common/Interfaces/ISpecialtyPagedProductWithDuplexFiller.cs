@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.SpecialtyProduct.Common
+{
+    public interface ISpecialtyPagedProductWithDuplexFiller
+    {
+        int GetNumberOfPagesToBeFulfilled(bool includeDuplexFiller);
+    }
+}

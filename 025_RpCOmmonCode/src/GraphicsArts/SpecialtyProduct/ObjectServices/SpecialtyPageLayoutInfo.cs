@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using Velneto.RetailPlatform.ShoppingCart;
+using Velneto.RetailPlatform.CommonDefs;
+using Velneto.RetailPlatform.BusinessObjects;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
+using Velneto.RetailPlatform.PerformanceLogging;
+using Velneto.RetailPlatform.Imaging;
+using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Imaging.Common;
+using Velneto.RetailPlatform.Input;
+using Velneto.RetailPlatform.ObjectServices.Support;
+using Velneto.RetailPlatform.Imaging.Transforms;
+using Velneto.RetailPlatform.Imaging.Transforms.UserMods;
+using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.PathAccessor.Utility;
+using Velneto.RetailPlatform.NGLU;
+using Velneto.RetailPlatform.LoggingHelper;
+
+namespace Velneto.RetailPlatform.SpecialtyProduct.Common
+{
+    public class SpecialtyPageLayoutInfo
+    {
+        public string Title { get; set; }
+        public List<IProductInputHole> Holes { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Velneto.RetailPlatform.SpecialtyProduct.Common
+{
+    public enum ColorEffectType
+    {
+        None,
+
+        Color,
+        
+        BW,
+
+        SepiaTone
+    }
+}

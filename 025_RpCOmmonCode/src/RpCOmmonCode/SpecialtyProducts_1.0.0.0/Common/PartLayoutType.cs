@@ -1,0 +1,10 @@
+namespace Velneto.RetailPlatform.SpecialtyProduct.Common
+{
+  public enum PartLayoutType
+  {
+    Fixed,
+    Auto,
+    FreeForm,
+    None,
+  }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.Instrumentation
+{
+    public interface ITraceFileSupplierByCount : ITraceFileSupplier
+    {
+        int MaxFilesCount { get; set; }
+    }
+}

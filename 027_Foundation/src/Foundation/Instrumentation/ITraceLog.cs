@@ -1,0 +1,37 @@
+using System.Runtime.InteropServices;
+
+namespace Velneto.RetailPlatform.Instrumentation
+{
+    [Guid("FB592546-5429-434f-A1A3-0BEAA4709A5E"), ComVisible(true)]
+    public enum MsgPrio
+    {
+        HIGH = 0,
+        CONCERN = 2,
+        WARNING = 3,
+        REMARK = 6,
+        NORMAL = 9,
+        LOW = 12,
+        MARKER = 15,
+        TRIVIAL = 18,
+        VERBOSE = 21
+    }
+
+    [ComVisible(true)]
+    [Guid("97B629B4-B8E8-4613-8EBE-45ABED1A0F4E")]
+    public interface ITraceLog
+    {
+        void SetTraceName(string traceName);
+        void SetDir(string dir);
+        void Init();
+        void Activate();
+        void DeActivate();
+        void Stop();
+        void WriteTrace(string traceEntry, MsgPrio priority);
+        int MaxFilesCount { get; set; }
+        int MaxLinesPerFile { get; set; }
+        MsgPrio LoggingLevel { get; set; }
+        bool IsBackground { get; set; }
+        void Dispose();
+    }
+
+}

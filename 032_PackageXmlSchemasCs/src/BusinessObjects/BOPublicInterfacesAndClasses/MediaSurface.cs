@@ -1,0 +1,29 @@
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    [Guid("F410E657-A298-4b6e-8991-CD013BAF053D")]
+    public enum MediaSurface
+    {
+        GLOSSY,
+        LUSTRE,
+        SEMIMATTE,
+        SURFACE4,
+        DONT_CARE,
+        UNDEFINED,
+        DEEP_MATTE,
+        HIGH_GLOSS,
+        SMOOTH_LUSTRE,
+        ULTRA_SMOOTH_LUSTRE,
+        FINE_GRAINED_LUSTRE,
+        SILK,
+        FAUX_CANVAS,
+        EXTREME_MATTE,
+        MUTED_MATTE,
+        PEBBLED_MATTE,
+        MATTE,
+        LAB_DEFAULT,
+        SEMI_GLOSS
+    }
+}

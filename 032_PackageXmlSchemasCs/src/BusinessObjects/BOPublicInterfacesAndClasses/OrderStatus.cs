@@ -1,0 +1,27 @@
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    [Guid("42845B05-B7E1-45c9-A60C-8B64976B49FB")]
+    public enum OrderStatus
+    {
+        INVALID,
+        CREATED,
+        CANCELLED,
+        INPROCESS,
+        COMPLETE,
+        PAUSED,
+        PICTUREPACKAGE,
+        NETWORK_RESERVED,
+        PAY_INIT,
+        PAY_ABORTED,
+        PAY_ERROR,
+        PAID,
+        INITIATED,
+        TERMINATED,
+        PAY_CANCELLED,
+        PAY_PENDING,
+        ACKNOWLEDGED
+    }
+}

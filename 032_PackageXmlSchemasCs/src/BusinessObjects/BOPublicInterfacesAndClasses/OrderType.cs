@@ -1,0 +1,15 @@
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    [Guid("EC4EE919-889F-450f-A495-E7C31B29EDE2")]
+    public enum OrderType
+    {
+        OrderTypeNone,
+        OrderTypeNew,
+        OrderTypeReorder,
+        OrderTypeMakeover,
+        OrderTypeAddon
+    }
+}

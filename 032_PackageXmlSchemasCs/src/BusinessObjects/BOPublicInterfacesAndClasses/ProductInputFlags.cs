@@ -1,0 +1,15 @@
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+    using System;
+    using System.Runtime.InteropServices;
+
+    [Guid("DBCF1F8E-CB1D-4332-913E-70B902AFE6B1"), Flags]
+    public enum ProductInputFlags
+    {
+        INCLUDE_IN_INDEX_PRINT = 0x1,
+        INCLUDE_IN_SLIDE_SHOW = 0x2,
+        IS_VELNETO_GENERATED = 0x4,
+        INCLUDE_IN_DVD_PLAYABLE_CONTENT = 0x8,
+        IS_LICENSED_CONTENT = 0x10
+    }
+}

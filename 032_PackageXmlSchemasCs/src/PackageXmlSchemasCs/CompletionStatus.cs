@@ -1,0 +1,15 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+	[Guid("22D81F2D-7A05-4f5a-A5E4-6058E6D3C0EF")]
+	public enum CompletionStatus
+	{
+		NOT_COMPLETED,
+		COMPLETED,
+		CANCELED,
+		ABORTED,
+		IN_PROGRESS
+	}
+}

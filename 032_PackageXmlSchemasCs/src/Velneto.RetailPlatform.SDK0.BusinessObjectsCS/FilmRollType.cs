@@ -1,0 +1,13 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+	[Guid("14F46795-EA1A-4dfb-AABE-52B9B475E080"),]	// This GUID is generated using GuidMaker -> under Microsoft Visual Studio>Tools
+	public enum FilmRollType
+	{
+		RollTypeNone = 0,	// None
+		RollTypeFull,		// 4x4 PCD
+		RollTypeCutstrips	// CutStrip
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+	[Guid("49762C9D-C5B8-4acd-A1B9-D5F5B5CFC844"),]	// This GUID is generated using GuidMaker -> under Microsoft Visual Studio>Tools
+	public enum FilmScanResolution
+	{
+		ScanResNone = 0,	// None
+		ScanResLow,			// Low
+		ScanResMedium,		// Med
+		ScanResHigh			// High
+	}
+}

@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+	public interface IOperatorLoginCollection : IRowCollectionWithMandatoryFields
+	{
+		void Cleanup(int recordRetentionDays);
+	}
+}

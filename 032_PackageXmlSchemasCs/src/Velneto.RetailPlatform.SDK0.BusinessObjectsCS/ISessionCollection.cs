@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.BusinessObjects
+{
+	public interface ISessionCollection : IRowCollectionWithMandatoryFields
+	{
+		void Cleanup(int recordRetentionDays);
+	}
+}

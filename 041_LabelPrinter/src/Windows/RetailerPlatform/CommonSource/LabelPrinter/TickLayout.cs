@@ -1,0 +1,10 @@
+namespace Velneto.DPS.LabelPrinter
+{
+    public enum TickLayout
+    {
+        None,
+        Standard,
+        Net2retail,
+        AllItemsWithAmountDue
+    }
+}

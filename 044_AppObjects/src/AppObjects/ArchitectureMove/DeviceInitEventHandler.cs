@@ -1,0 +1,4 @@
+namespace Velneto.PM.AppObjects
+{
+    public delegate void DeviceInitEventHandler(object sender, IDSM_DeviceInitEventArgs e);
+}

@@ -1,0 +1,10 @@
+namespace Velneto.PM.AppObjects
+{
+    public enum InstallMediaType : int
+    {
+        UNKNOWN = 0,
+        SOFTWARE,
+        BORDER,
+        MODULE
+    }
+}

@@ -1,0 +1,41 @@
+namespace Velneto.PM.AppObjects
+{
+    /// <summary>
+    /// represents the possible actions for an operator to choose to turn off the app or shut down the PC.
+    /// </summary>
+    public enum ShutDownOption : int
+    {
+        /// <summary>
+        /// General log off
+        /// </summary>
+        Logoff = 0,
+        /// <summary>
+        /// Shut off the PC
+        /// </summary>
+        Shutdown = 1,
+        /// <summary>
+        /// Reboot the PC with a graceful shutdown
+        /// </summary>
+        Reboot = 2,
+        /// <summary>
+        /// ForceLogOff - ie emergency stop of the app.
+        /// </summary>
+        ForceLogOff = 4,
+        /// <summary>
+        /// Force a shutdown
+        /// </summary>
+        ForceShutdown = 5,
+        /// <summary>
+        /// Force a reboot
+        /// </summary>
+        ForceReboot = 6,
+        /// <summary>
+        /// Shut down the PC and turn off the power supply.
+        /// </summary>
+        PowerDown = 8,  // PowerDown implies a Shutdown
+        /// <summary>
+        /// Force a shutdown and turn off the power supply.
+        /// </summary>
+        ForcePowerDown = 12 // ForcePowerDown implies forced Shutdown
+    }
+}

@@ -1,0 +1,8 @@
+namespace Velneto.PM.AppObjects
+{
+    public enum StartingPointType : int
+    {
+        BEGINNING = 0,
+        END
+    }
+}

@@ -1,0 +1,11 @@
+namespace Velneto.PM.AppObjects
+{
+  public enum ClerkEventType
+  {
+    Reboot,
+    Help,
+    Assembly,
+    ClerkAction,
+    Error
+  }
+}

@@ -1,0 +1,9 @@
+namespace Velneto.PM.AppObjects
+{
+  public enum ClerkHelpMode
+  {
+    On,
+    OffTemporarily,
+    OffPermanently
+  }
+}

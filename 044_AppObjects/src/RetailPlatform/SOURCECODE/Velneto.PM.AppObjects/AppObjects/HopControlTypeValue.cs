@@ -1,0 +1,10 @@
+namespace Velneto.PM.AppObjects
+{
+  public enum HopControlTypeValue
+  {
+    STOP,
+    CONFIG,
+    START
+
+  }
+}

@@ -1,0 +1,9 @@
+using Microsoft.ApplicationBlocks.UIProcess;
+
+namespace Velneto.PM.AppObjects
+{
+  public interface IDeleteDecisionSupport
+  {
+     bool DeleteCrashRecoveryData(NavigateEventArgs navigateEventArgs);
+  }
+}

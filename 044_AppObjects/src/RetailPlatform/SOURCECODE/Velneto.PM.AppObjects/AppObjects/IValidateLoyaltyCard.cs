@@ -1,0 +1,7 @@
+namespace Velneto.PM.AppObjects
+{
+  public interface IValidateLoyaltyCard
+  {
+    bool Validate(string barcode);
+  }
+}

@@ -1,0 +1,8 @@
+namespace Velneto.PM.AppObjects
+{
+    public enum PriceBandNotificationAction
+    {
+        NoAction = 0,
+        AddMorePrints = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.PM.AppObjects
+{
+  public interface IConsumeJson
+  {
+    void DoWork(string jsonFilename);
+  }
+}

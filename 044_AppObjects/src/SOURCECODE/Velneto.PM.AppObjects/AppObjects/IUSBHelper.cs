@@ -1,0 +1,8 @@
+namespace Velneto.PM.AppObjects
+{
+  public interface IUSBHelper
+  {
+    int MaxUSBCopies { get; set; }
+    int MaxUSBsToSpan { get; set; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.PM.AppObjects
+{
+  public enum ServerErrorCode
+  {
+    NoError = 0  
+  }
+}

@@ -1,0 +1,13 @@
+namespace Velneto.PM.AppObjects
+{
+    using System;
+    using System.Drawing;
+
+    // --------------------------------------------------------------------- //
+    // ------------------ DuplexGreetingPreviewResults Class --------------- //
+    // --------------------------------------------------------------------- //
+    public class DuplexGreetingPreviewResults : EventArgs
+    {
+        public Image Image;
+    }
+}

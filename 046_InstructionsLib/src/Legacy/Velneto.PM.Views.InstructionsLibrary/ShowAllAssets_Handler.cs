@@ -1,0 +1,4 @@
+namespace Velneto.PM.Views.Instructions
+{
+    public delegate void ShowAllAssets_Handler();
+}

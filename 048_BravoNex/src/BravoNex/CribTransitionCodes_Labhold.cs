@@ -1,0 +1,8 @@
+namespace BravoNex;
+
+public enum CribTransitionCodes_Labhold {
+    CTCL_SUCCESS = 0,
+    CTCL_CANCELLED = -2147479552,
+    CTCL_ERROR_GARBAGE_COLLECTED = -2147479551,
+    CTCL_ERROR_OPERATOR_PURGED = -2147479550
+}

@@ -1,0 +1,8 @@
+namespace BravoNex;
+
+public enum CribTransitionCodes_Releasing {
+    CTCR_SUCCESS = 0,
+    CTCR_ERROR_ABORTED = -2147483136,
+    CTCR_ERROR_GARBAGE_COLLECTED = -2147483135,
+    CTCR_ERROR_OPERATOR_PURGED = -2147483134
+}

@@ -1,0 +1,10 @@
+namespace Velneto.RetailPlatform.ISIOrderConverter
+{
+        public class CDProductFactory : IISIProductFactory
+        {
+                public IISIProduct NewProduct()
+                {
+                        return new CDProduct();
+                }
+        }
+}

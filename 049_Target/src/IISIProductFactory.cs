@@ -1,0 +1,6 @@
+namespace Velneto.RetailPlatform.ISIOrderConverter
+{
+    public interface IISIProductFactory {
+        IISIProduct NewProduct();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Velneto.RetailPlatform.ISIOrderConverter
+{
+    public class DVDProductFactory : IISIProductFactory
+    {
+        public IISIProduct NewProduct()
+        {
+            return new DVDProduct();
+        }
+    }
+}

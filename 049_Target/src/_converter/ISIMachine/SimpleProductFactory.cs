@@ -1,0 +1,13 @@
+namespace Velneto.RetailPlatform.ISIOrderConverter
+{
+    public class SimpleProductFactory : IISIProductFactory
+    {
+        public SimpleProductFactory()
+        { }
+
+        public IISIProduct NewProduct()
+        {
+            return new SimpleProduct();
+        }
+    }
+}

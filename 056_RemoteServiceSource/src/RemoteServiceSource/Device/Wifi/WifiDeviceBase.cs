@@ -1,0 +1,31 @@
+using System;
+using DEVICEINSTALLCTRLLib;
+
+using Velneto.RetailPlatform.CustomerProject;
+using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Imaging.Transforms;
+using Velneto.RetailPlatform.Input;
+
+namespace Velneto.RetailPlatform.Device
+{
+    public interface IWifiDeviceBase
+    {
+        void PowerOn();
+        void PowerOff();
+
+        string SSID { get; }
+        string SecurityType { get; }
+        string WifiPassword { get; }
+        int NumberOfClients { get; }
+
+        event System.EventHandler NumberOfClientsChanged;
+        event EventHandler ThreatDetected;
+        void WaitUntilAccessPointReady();
+
+        bool AlreadyPoweringOn { get; }
+        void WaitForAnyPendingResetDevice();
+
+        bool IsAccessPointUp { get; }
+    }
+}

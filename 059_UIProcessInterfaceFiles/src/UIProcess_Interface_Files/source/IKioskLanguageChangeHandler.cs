@@ -1,0 +1,7 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	public interface IKioskLanguageChangeHandler
+	{
+		void LanguageChanged();
+	}
+}

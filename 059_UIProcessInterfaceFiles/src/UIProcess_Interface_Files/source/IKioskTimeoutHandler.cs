@@ -1,0 +1,7 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	public interface IKioskTimeoutHandler
+	{
+		void HandleTimeout();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+    public interface IKioskViewTransition2
+    {
+        void KioskViewSuspended();
+        void KioskViewReActivated();
+    }
+}

@@ -1,0 +1,10 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	public interface ILaunchNameAssignable
+	{
+		string LaunchName
+		{
+			set;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	public interface ILaunchUIP3 : ILaunchUIP2, ILaunchUIP
+	{
+		string LabelTextKeyOverride
+		{
+			get;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	public interface ILaunchUIPListener
+	{
+		void UIPLaunched(string name, Guid taskId);
+	}
+}

@@ -1,0 +1,10 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	public interface IUserModeNameAssignable
+	{
+		string UserModeName
+		{
+			set;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Microsoft.ApplicationBlocks.UIProcess.Views
+{
+	public enum QueueState 
+	{
+		idle,
+		active,
+		error,
+		down
+	}
+}

@@ -1,0 +1,4 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+    public delegate void StartTaskEventHandler(object sender, StartTaskEventArgs e);
+}

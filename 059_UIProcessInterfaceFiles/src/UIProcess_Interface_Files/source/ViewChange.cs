@@ -1,0 +1,8 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	public enum ViewChange
+	{
+		AcceptShow,
+		RejectShow
+	}
+}

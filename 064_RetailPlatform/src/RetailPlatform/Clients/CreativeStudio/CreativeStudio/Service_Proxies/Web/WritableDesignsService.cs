@@ -1,0 +1,32 @@
+namespace Velneto.RetailPlatform.ContentAccessor.WritableDesignsService {
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class WritableDesignsServiceClient : System.ServiceModel.ClientBase<IWritableDesignsService>, IWritableDesignsServiceClient, IWritableDesignsService {
+        public WritableDesignsServiceClient() {
+        }
+
+        public WritableDesignsServiceClient(string endpointConfigurationName)  : 
+                base(endpointConfigurationName) {
+        }
+
+        public WritableDesignsServiceClient(string endpointConfigurationName, string remoteAddress)  : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+
+        public WritableDesignsServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress)  : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+
+        public WritableDesignsServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress)  : 
+                base(binding, remoteAddress) {
+        }
+
+        public RenderWritableDesignResponse RenderWritableDesign(string submitterId, string contentID, int AssetGroup, Language language, string[] captions, float dpi) {
+            return base.Channel.RenderWritableDesign(submitterId, contentID, AssetGroup, language, captions, dpi);
+        }
+
+        public RenderWritableDesignResponse RenderWritableDesign2(string dtmFilePath, string[] captions, float dpi) {
+            return base.Channel.RenderWritableDesign2(dtmFilePath, captions, dpi);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Velneto.RetailPlatform.Imaging.Common;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Input;
+
+namespace Velneto.PM.Views.ImageEdit
+{
+    internal class MyRenderRequest : RenderRequest
+    {
+        private int _index;
+
+        public MyRenderRequest(string appName, IRenderable renderable, RenderRequest.RenderDoneHandler doneHandler, uint maxSize)
+            : base(appName, renderable, doneHandler, maxSize)
+        {
+        }
+
+        public int Index
+        {
+            get { return _index; }
+            set { _index = value; }
+        }
+    }
+}

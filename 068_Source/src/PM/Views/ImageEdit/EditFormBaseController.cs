@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.RetailPlatform.Device;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+
+namespace Velneto.PM.Views.ImageEdit
+{
+	public class EditFormBaseController : KioskFormController
+	{
+		public EditFormBaseController(Navigator navigator)
+			: base(navigator)
+		{
+		}
+
+		/// <summary>
+		/// Get the current image
+		/// </summary>
+		/// <returns></returns>
+		[CLSCompliant(false)]
+		public virtual IEditImage GetCurrentImage()
+		{
+			IEditImage img = (IEditImage)State["image-to-edit"];
+
+			return img;
+		}
+
+		/// <summary>
+		/// Get the current item
+		/// </summary>
+		/// <returns></returns>
+		[CLSCompliant(false)]
+		public virtual MIKEObjects.IProductItem GetCurrentItem()
+		{
+			MIKEObjects.IProductItem item = (MIKEObjects.IProductItem)State["item-to-edit"];
+			return item;
+		}
+
+		// Make visible to retain "touched" attribute for MIKE
+		protected void ApplyRotateToCurrentImage(int degreesCounterclockwise)
+		{
+
+			try
+			{
+				MIKEObjects.MIKE.RotateItem(GetCurrentItem(), degreesCounterclockwise, false);		
+			}
+			catch (Exception ex)
+			{
+				throw new Exception("EditFormBaseController:ApplyRotateToCurrentImage - exception call MIKE.RotateItem", ex);
+			}
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using System.Drawing.Imaging;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using Velneto.RetailPlatform.LoggingHelper;
+using VelnetoMediaCommon = Velneto.RetailPlatform.Media;
+
+#pragma warning disable 1591 // Disable xml comment warnings
+
+namespace Velneto.RetailPlatform.Gui.WPF
+{
+    internal delegate void MethodHandler();
+    public enum CardAspect
+    {
+        Portrait,
+        Landscape
+    };
+}
+#pragma warning restore 1591

@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.Config
+{
+	public interface IConfigSetCommandTarget
+	{
+		void ReceiveConfigSetCommand(ConfigSetCommand command);
+	}
+}

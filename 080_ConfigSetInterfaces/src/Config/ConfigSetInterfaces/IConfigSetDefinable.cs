@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.Config
+{
+    public interface IConfigSetDefinable
+    {
+        ConfigSetDef Definition { get; set; }
+    }
+}

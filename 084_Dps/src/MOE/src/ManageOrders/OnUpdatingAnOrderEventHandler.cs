@@ -1,0 +1,6 @@
+using Velneto.DPS.AppObjects;
+
+namespace Velneto.DPS.ManageOrders
+{
+    public delegate void OrderPickedupEventHandler2(int nOrderID);
+}

@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+	/// <summary/>
+	public interface ILayeredBackgroundImage : ILayeredBackground
+	{
+		/// <summary/>
+		IImageDataSupplier Supplier { get; }
+	}
+}

@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+	/// <summary/>
+	public interface IOverrideSourceColorSpace
+	{
+		/// <summary/>
+		void SetSourceColorSpace(string colorSpace);
+	}
+}

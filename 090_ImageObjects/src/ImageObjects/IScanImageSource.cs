@@ -1,0 +1,24 @@
+using Log = Velneto.RetailPlatform.LoggingHelper.Log;
+using LogLevel = Velneto.RetailPlatform.LoggingHelper.LogLevel;
+
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    /// <summary/>
+	public interface IScanImageSource : IImageSource
+	{
+        /// <summary/>
+        event DataCaptureEventHandler DataCaptureEvent;
+        /// <summary/>
+        bool HasHiResData { get; }
+        /// <summary/>
+        void PerformHiResScan(bool bWriteToDisk, int nOrderID);
+        /// <summary/>
+        void ScanToDisk(string filename);
+	}
+    /// <summary/>
+    public interface IScanImageSource2 : IScanImageSource, IImageSource
+    {
+        /// <summary/>
+        void PerformHiResScan(bool bWriteToDisk, int nOrderID, float scanResolution);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+	/// <summary/>
+	public interface ISetParameter
+	{
+		/// <summary/>
+		void SetParameter(string paramName, string paramValue);
+	}
+}

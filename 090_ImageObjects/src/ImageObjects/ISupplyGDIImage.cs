@@ -1,0 +1,11 @@
+using System.Drawing;
+
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    /// <summary/>
+    public interface ISupplyGDIImage
+	{
+        /// <summary/>
+        Image GetGDIImage();
+	}
+}

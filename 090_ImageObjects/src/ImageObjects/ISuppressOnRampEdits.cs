@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+	/// <summary/>
+	public interface ISuppressOnRampEdits
+	{
+		/// <summary/>
+		bool SuppressOnRamp { get; set; }
+	}
+}

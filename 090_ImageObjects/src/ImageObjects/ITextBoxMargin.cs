@@ -1,0 +1,3 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+}

@@ -1,0 +1,13 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+	/// <summary/>
+    public enum LayeredTextVerticalAlignment
+    {
+        /// <summary/>
+        Top = 0,
+        /// <summary/>
+        Center = 1,
+        /// <summary/>
+        Bottom = 2
+    }
+}

@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    /// <summary/>
+    public enum MaskFileType
+    {
+        /// <summary/>
+        PNG
+    }
+}

@@ -1,0 +1,17 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+	/// <summary>
+	/// text alignment horizontally
+	/// </summary>
+	public enum TextBoxTextHorizontalAlignment
+	{
+		/// <summary/>
+		None = 0,
+		/// <summary/>
+		Left = 1,
+		/// <summary/>
+		Center = 2,
+		/// <summary/>
+		Right = 3
+	}
+}

@@ -1,0 +1,17 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    /// <summary>
+    /// text alignment vertically
+    /// </summary>
+    public enum TextBoxTextVerticalAlignment
+	{
+		/// <summary/>
+		None = 0,
+		/// <summary/>
+		Top = 1,
+		/// <summary/>
+		Center = 2,
+		/// <summary/>
+		Bottom = 3
+	}
+}

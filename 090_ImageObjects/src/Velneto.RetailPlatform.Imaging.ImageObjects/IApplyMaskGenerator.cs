@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    //----------------------------------------------------------------------------------------------
+    public interface IApplyMaskGenerator
+    {
+        //----------------------------------------------------------------------------------------------
+        void GenerateMask(IGenerateMask maskGenerator);
+    }
+}

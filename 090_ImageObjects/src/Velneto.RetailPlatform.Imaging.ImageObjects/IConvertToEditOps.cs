@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    public interface IConvertToEditOps
+    {
+        ROX.EditOp[] GetEditOps();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    //--------------------------------------------------------------------------------------------
+    public interface IDoNotAllowThumbnailRes
+    {
+        //--------------------------------------------------------------------------------------------
+        bool DoNotAllowThumbnailRes
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    //--------------------------------------------------------------------------------------------
+    public interface IEditImageInternal
+    {
+        //--------------------------------------------------------------------------------------------
+        bool IsInROXLoad
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Velneto.RetailPlatform.Imaging.ImageObjects
+{
+    public interface IImageEditHelper6
+    {
+        bool IsMaskEdit
+        {
+            get;
+        }
+
+    }
+}

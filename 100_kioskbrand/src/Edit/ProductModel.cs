@@ -1,0 +1,163 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Input;
+
+
+namespace Velneto.PM.WPF.Models
+{
+    public class ProductModel : INotifyPropertyChanged
+    {
+        #region Data Members
+
+        private string _automationName;
+        public string AutomationName
+        {
+            get
+            {
+                return _automationName;
+            }
+            set
+            {
+                _automationName = value;
+
+                NotifyPropertyChanged("AutomationName");
+            }
+        }
+
+        private string _imageKey;
+        public string ImageKey
+        {
+            get
+            {
+                return _imageKey;
+            }
+            set
+            {
+                _imageKey = value;
+
+                NotifyPropertyChanged("ImageKey");
+            }
+        }
+
+        private string _nameText;
+        public string NameText
+        {
+            get
+            {
+                return _nameText;
+            }
+            set
+            {
+                _nameText = value;
+
+                NotifyPropertyChanged("NameText");
+            }
+        }
+
+        private string _descriptionText;
+        public string DescriptionText
+        {
+            get
+            {
+                return _descriptionText;
+            }
+            set
+            {
+                _descriptionText = value;
+
+                NotifyPropertyChanged("DescriptionText");
+            }
+        }
+
+        private string _sizeText;
+        public string SizeText
+        {
+            get
+            {
+                return _sizeText;
+            }
+            set
+            {
+                _sizeText = value;
+
+                NotifyPropertyChanged("SizeText");
+            }
+        }
+
+        private string _priceText;
+        public string PriceText
+        {
+            get
+            {
+                return _priceText;
+            }
+            set
+            {
+                _priceText = value;
+
+                NotifyPropertyChanged("PriceText");
+            }
+        }
+
+        private string _serviceLevelText;
+        public string ServiceLevelText
+        {
+            get
+            {
+                return _serviceLevelText;
+            }
+            set
+            {
+                _serviceLevelText = value;
+
+                NotifyPropertyChanged("ServiceLevelText");
+            }
+        }
+
+        private ICommand _selectProductCommand;
+        public ICommand SelectProductCommand
+        {
+            get
+            {
+                return _selectProductCommand;
+            }
+            set
+            {
+                _selectProductCommand = value;
+
+                NotifyPropertyChanged("SelectProductCommand");
+            }
+        }
+
+        private int _productIndex;
+
+        public int ProductIndex
+        {
+            get
+            {
+                return _productIndex;
+            }
+            set
+            {
+                _productIndex = value;
+
+                NotifyPropertyChanged("ProductIndex");
+            }
+        }
+
+        //a generic place to store product specific info.
+        public object ProductInfo { get; set; }
+
+        #endregion
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void NotifyPropertyChanged(String propertyName)
+        {
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
+}

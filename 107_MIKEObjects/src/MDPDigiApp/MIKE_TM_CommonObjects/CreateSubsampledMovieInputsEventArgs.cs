@@ -1,0 +1,77 @@
+using System;
+
+namespace Velneto.PM.MIKEObjects
+{
+    public class CreateSubsampledMovieInputsEventArgs
+    {
+        public CreateSubsampledMovieInputsEventArgs(CreateSubsampledMovieInputsEventType eventType, Int32 totalMovieInputsToProcess, Int32 numberOfMovieInputsProcessed, ProductItemIdentifier productItemID, CreateSubsampledMovieInputsCompletionStatus completionStatus)
+        {
+            _completionStatus = completionStatus;
+            _eventType = eventType;
+            _movieInputsToProcess = totalMovieInputsToProcess;
+            _movieInputsProcessed = numberOfMovieInputsProcessed;
+            _productItemID = productItemID;
+        }
+
+        public CreateSubsampledMovieInputsEventType EventType
+        {
+            get
+            {
+                return _eventType;
+            }
+        }
+
+        public Int32 MovieInputsToProcess
+        {
+            get
+            {
+                return _movieInputsToProcess;
+            }
+        }
+
+        public Int32 MovieInputsProcessed
+        {
+            get
+            {
+                return _movieInputsProcessed;
+            }
+        }
+
+        public ProductItemIdentifier MovieInputsProductItemID
+        {
+            get
+            {
+                return _productItemID;
+            }
+        }
+
+        public CreateSubsampledMovieInputsCompletionStatus CompletionStatus
+        {
+            get
+            {
+                return _completionStatus;
+            }
+        }
+
+        private CreateSubsampledMovieInputsEventType _eventType;
+        private Int32 _movieInputsToProcess;
+        private Int32 _movieInputsProcessed;
+        private ProductItemIdentifier _productItemID;
+        private CreateSubsampledMovieInputsCompletionStatus _completionStatus;
+
+        public enum CreateSubsampledMovieInputsEventType
+        {
+            SubsamplingStarted,
+            SubsamplingProgress,
+            SubsamplingError,
+            SubsamplingComplete
+        }
+
+        public enum CreateSubsampledMovieInputsCompletionStatus
+        {
+            InProcess,
+            CompletedSuccessfully,
+            CompletedWithErrors
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.PM.MIKEObjects
+{
+    internal interface IAssociatedItemData
+    {
+        ProductItemIdentifier AssociatedProductItemID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.PM.MIKEObjects
+{
+    public interface IImageBankSupport
+    {
+        IImageBank ImageBank { get; }
+    }
+}

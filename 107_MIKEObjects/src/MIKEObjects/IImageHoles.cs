@@ -1,0 +1,7 @@
+namespace Velneto.PM.MIKEObjects
+{
+    public interface IImageHoles
+    {
+        int MaxNumPredefinedImageHoles { get; }
+    }
+}

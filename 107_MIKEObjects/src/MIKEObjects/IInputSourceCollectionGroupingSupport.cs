@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Velneto.PM.MIKEObjects
+{
+    public interface IInputSourceCollectionGroupingSupport
+    {
+        List<IInputSourceGroup> UsableGroupingAlgorithms { get; }
+
+        void ResetGrouping();
+    }
+}

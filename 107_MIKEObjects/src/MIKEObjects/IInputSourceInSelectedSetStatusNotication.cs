@@ -1,0 +1,7 @@
+namespace Velneto.PM.MIKEObjects
+{
+    internal interface IInputSourceInSelectedSetStatusNotication
+    {
+        void InputSourceInSelectedSetStatusChange(bool inputSourceAdded, ISelectedSet selectedSet);
+    }
+}

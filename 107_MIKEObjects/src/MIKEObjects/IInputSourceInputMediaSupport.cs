@@ -1,0 +1,9 @@
+namespace Velneto.PM.MIKEObjects
+{
+    public interface IInputSourceInputMediaSupport
+    {
+        string[] CollectionsForDevice(string deviceName);
+
+        int InputMediaCountForCollectionsForDevice(string deviceName);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.PM.MIKEObjects
+{
+    internal interface IMikeCollectionStatus
+    {
+        bool CollectionChanged { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.PM.MIKEObjects
+{
+    internal interface IMikeObjectStatus
+    {
+        bool ObjectChanged { get; set; }
+    }
+}

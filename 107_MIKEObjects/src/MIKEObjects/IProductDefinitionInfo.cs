@@ -1,0 +1,9 @@
+namespace Velneto.PM.MIKEObjects
+{
+    public interface IProductDefinitionInfo
+    {
+        double? PageHeight { get; }
+
+        double? PageWidth { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Velneto.PM.MIKEObjects
+{
+    /// <summary>
+    /// Return value from the IDVDProductInstance CanItemBeAdded method.
+    /// </summary>
+    public enum CanItemBeAddedToDVDResult
+    {
+        ItemCanBeAddedToDVD = 0, 
+        ItemTooLargeForDVDCapacity = 1,
+        ItemCausesMaximumDVDsToBeExceeded = 2
+    };
+}

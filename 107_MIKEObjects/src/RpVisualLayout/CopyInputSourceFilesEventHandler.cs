@@ -1,0 +1,4 @@
+namespace Velneto.PM.MIKEObjects
+{
+    public delegate void CopyInputSourceFilesEventHandler(object sender, CopyInputSourceFilesEventArgs args);
+}

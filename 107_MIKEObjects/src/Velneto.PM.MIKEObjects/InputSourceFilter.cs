@@ -1,0 +1,19 @@
+using System;
+namespace Velneto.PM.MIKEObjects
+{
+	/// <summary>
+	/// This enum is used to represent the set of input sources that we are
+	/// interested in. These are 'distrinct' and hence treated as 'bit-mask'
+	/// values.
+	/// </summary>
+	[Flags()]
+	public enum InputSourceFilter {
+		None			= 0x00,
+		Audio			= 0x01,
+		Video			= 0x02,
+        Image           = 0x04,
+        Generic         = 0x08,
+        Zaldano        = 0x10,
+        All             = 0x1F
+	}
+}

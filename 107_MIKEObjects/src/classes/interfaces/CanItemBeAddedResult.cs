@@ -1,0 +1,15 @@
+using System;
+
+namespace Velneto.PM.MIKEObjects
+{
+	/// <summary>
+	/// Enum CanItemBeAddedResult
+	/// </summary>
+	public enum CanItemBeAddedResult
+	{
+		ItemCanBeAdded = 0,
+		ItemTooLargeForCDCapacity = 1,
+		AddingItemExceedsMaxItemsAllowed = 2,
+		ItemCausesMaximumCDsToBeExceeded = 3
+	};
+}

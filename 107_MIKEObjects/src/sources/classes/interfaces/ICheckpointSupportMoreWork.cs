@@ -1,0 +1,7 @@
+namespace Velneto.PM.MIKEObjects
+{
+    public interface ICheckpointSupportMoreWork
+    {
+        void FinishRestore();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.Http
+{
+    public interface IRemoteFile : IRemoteContent
+    {
+        string FileName { get; set; }
+    }
+}

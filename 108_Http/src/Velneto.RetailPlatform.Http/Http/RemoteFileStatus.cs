@@ -1,0 +1,11 @@
+namespace Velneto.RetailPlatform.Http
+{
+    public enum RemoteFileStatus : byte
+    {
+        Pending,
+        InProgress,
+        Downloaded,
+        Canceled,
+        Error,
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.Serialization;
+using Velneto.RetailPlatform.BusinessObjects;
+using Velneto.RetailPlatform.BusinessObjects.LinqBusinessObjects;
+
+namespace Velneto.RetailPlatform.ContentService
+{
+	[DataContract]
+	public class SubmitterToSSXRef
+	{
+		[DataMember]
+		public String SubmitterId { get; set; }
+
+		[DataMember]
+		public int StarterId { get; set; }
+
+		[DataMember]
+		public int SortOrder { get; set; }
+
+		[DataMember]
+		public Language LanguageCode { get; set; }
+	}
+}

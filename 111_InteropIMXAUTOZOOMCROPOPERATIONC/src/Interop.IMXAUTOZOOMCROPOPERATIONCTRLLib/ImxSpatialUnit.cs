@@ -1,0 +1,21 @@
+namespace IMXAUTOZOOMCROPOPERATIONCTRLLib
+{
+	public enum ImxSpatialUnit
+	{
+		IMX_ARBITRARY = 0,
+		IMX_PIXEL,
+		IMX_WIDTH = 2,
+		IMX_HEIGHT,
+		IMX_NORMALIZED = 4,
+		IMX_METER,
+		IMX_MICRON = 6,
+		IMX_MM = 7,
+		IMX_CM = 8,
+		IMX_DM = 9,
+		IMX_MIL = 10,
+		IMX_PT = 11,
+		IMX_PICA = 12,
+		IMX_INCH = 13,
+		IMX_UNDEFINED = 999
+	}
+}

@@ -1,0 +1,92 @@
+namespace Velneto.RetailPlatform.ContentService.ServiceRef
+{
+    /// <summary>
+    ///  GroupingType
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute(Name="GroupingType", Namespace="http://schemas.datacontract.org/2004/07/Velneto.RetailPlatform.ContentService")]
+    [System.CodeDom.Compiler.GeneratedCode("System.Runtime.Serialization", "4.0.0.0")]
+    public enum GroupingType
+    {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP0 = 0,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP1 = 1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP2 = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP3 = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP4 = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP5 = 5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP6 = 6,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP7 = 7,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP8 = 8,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GROUP9 = 9,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        USAGE = 10,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CLASS = 11,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        VENDOR = 12,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DESIGNER = 13,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        IMAGE_HOLES = 14,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ASPECT_RATIO = 15,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        LANGUAGE = 16,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CONTENT_DESIGN = 17,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PRODUCT = 18,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        WIDTH = 19,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        HEIGHT = 20,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CREATIVE_DESIGN = 21,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        LAYOUT_DESIGN = 22,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        REMOVED_AT = 23,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        KEYWORD = 24,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        UPDATEDBEFORE = 25,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        UPDATEDAFTER = 26,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.ShoppingCart
+{
+    public interface IProductInfoInserter
+    {
+        bool Insert(IProductInfo pi);
+    }
+}

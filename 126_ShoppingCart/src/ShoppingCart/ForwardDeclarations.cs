@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.ShoppingCart
+{
+  public enum CalendarDayNamesFormat
+  {
+    Full = 0,
+    SingleLetter,
+    Abbreviation
+  }
+}

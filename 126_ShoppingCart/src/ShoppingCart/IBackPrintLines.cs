@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.ShoppingCart
+{
+  public interface IBackPrintLines
+  {
+    void CreateLines( IShoppingCart sc );
+  }
+}

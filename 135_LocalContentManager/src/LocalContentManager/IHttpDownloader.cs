@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.LocalContentManager
+{
+    public interface IHttpDownloader
+    {
+        void DownloadFile(string url, string path);
+    }
+}

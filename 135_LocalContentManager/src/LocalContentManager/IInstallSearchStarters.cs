@@ -1,0 +1,9 @@
+using Velneto.RetailPlatform.BusinessObjects;
+
+namespace Velneto.RetailPlatform.LocalContentManager
+{
+    public interface IInstallSearchStarters
+    {
+        bool DownloadPackage();
+    }
+}

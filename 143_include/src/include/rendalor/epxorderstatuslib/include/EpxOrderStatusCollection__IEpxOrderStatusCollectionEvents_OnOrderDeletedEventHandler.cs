@@ -1,0 +1,8 @@
+namespace EPXORDERSTATUSLib
+{
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+
+    [ComVisible(false)]
+    public delegate void _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler([In] int orderid);
+}

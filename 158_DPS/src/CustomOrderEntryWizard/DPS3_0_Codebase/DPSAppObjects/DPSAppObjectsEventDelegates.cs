@@ -1,0 +1,6 @@
+using System;
+
+namespace Velneto.DPS.AppObjects
+{
+    public delegate void DeleteOrderHandler(Object sender, int orderId);
+}

@@ -1,0 +1,13 @@
+namespace Velneto.DPS.AppObjects
+{
+	public enum SatelliteDataStatus
+	{
+		Success,
+
+		DataFileNotFound,
+
+		DataNotFoundInFile,
+
+		UnableToAccessSatellite,
+	}
+}

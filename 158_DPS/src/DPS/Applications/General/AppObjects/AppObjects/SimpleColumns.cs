@@ -1,0 +1,20 @@
+using System;
+
+namespace Velneto.DPS.AppObjects
+{
+	/// <summary>
+	/// This Enum holds information about each of the columns available
+	/// in the application orders list
+	/// </summary>
+	public enum SimpleColumns
+	{
+		None = 0,
+		OrderNumber = 1,
+		NetworkID = 2,
+		CustomerInfo = 3,
+		TimeDate = 4,
+		Priority = 5,
+		Source = 6,
+		Status = 7
+	}
+}

@@ -1,0 +1,18 @@
+namespace Velneto.DPS.AppObjects
+{
+    /// <summary>
+    /// an enumeration of the types of scanners
+    /// </summary>
+    public enum PrintScannerType
+    {
+        /// <summary>
+        /// a Velneto Service Instrument Flatbed Scanner
+        /// </summary>
+        Flatbed,
+
+        /// <summary>
+        /// a Velneto Service Instrument Rapid Print Scanner
+        /// </summary>
+        RapidPrintScanner
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.DPS.ConsumerOrderStatus
+{
+    public interface ILanguageChanged
+    {
+        void LanguageChanged();
+    }
+}

@@ -1,0 +1,3 @@
+namespace Velneto.DPS.Preview2 {
+    public delegate void OrderDeletedHander();   //When we delete the order
+}

@@ -1,0 +1,3 @@
+namespace Velneto.DPS.Preview2 {
+    public delegate void OrderLoadingHandler();
+}

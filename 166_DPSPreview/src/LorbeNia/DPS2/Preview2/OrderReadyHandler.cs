@@ -1,0 +1,7 @@
+namespace Velneto.DPS.Preview2 {
+    // Preview controls definitions
+
+
+    public delegate void OrderReadyHandler();
+
+}

@@ -1,0 +1,10 @@
+namespace Velneto.DPS.SimplePassports
+{
+    class FormSimplePassportBaseController
+    {
+        public FormSimplePassportBaseController()
+        {
+
+        }
+    }
+}

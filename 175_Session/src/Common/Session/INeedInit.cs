@@ -1,0 +1,7 @@
+namespace Velneto.PM.Common.Session
+{
+    public interface INeedInit
+    {
+        void Init(ISession ssn);
+    }
+}

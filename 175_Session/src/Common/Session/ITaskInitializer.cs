@@ -1,0 +1,9 @@
+namespace Velneto.PM.Common.Session
+{
+    using System;
+
+    public interface ITaskInitializer
+    {
+        void TaskInitialize(Guid taskId);
+    }
+}

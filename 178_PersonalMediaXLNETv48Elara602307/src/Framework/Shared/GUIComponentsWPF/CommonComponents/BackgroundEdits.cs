@@ -1,0 +1,4 @@
+namespace Velneto.PM.GUIComponents
+{
+    public delegate bool BackgroundEdits(string backGroundColor, string backgroundSource);
+}

@@ -1,0 +1,4 @@
+namespace Velneto.PM.GUIComponents
+{
+    public delegate bool ElementGeometeryEdits(string productItemID, double Xloc, double Yloc, double width, double height, double rotationAngle, double scale, double zOrder);
+}

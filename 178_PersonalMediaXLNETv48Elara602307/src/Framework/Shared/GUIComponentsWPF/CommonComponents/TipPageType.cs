@@ -1,0 +1,46 @@
+namespace Velneto.PM.GUIComponents
+{
+    public enum TipPageType
+    {
+        Tip_Color,
+        Tip_Orientation,
+        Tip_Orientation2,
+        Tip_Orientation_WRetro,
+        Tip_Orientation_WRetro2,
+        Tip_Orientation_WRetro3,
+        Tip_Orientation_WRetro4,
+        Tip_Orientation_Sq,
+        Tip_Orientation_Sq2,
+        Tip_Calendar_AddPics,
+        Tip_Calendar_AddText_Desktop,
+        Tip_Calendar_AddText_Double,
+        Tip_Calendar_AddText_Single,
+        Tip_Calendar_Cover_Desktop,
+        Tip_Calendar_Cover_Double,
+        Tip_Calendar_Cover_Single,
+        Tip_Calendar_Move_Desktop,
+        Tip_Calendar_Move_Double,
+        Tip_Calendar_Move_Single,
+        Tip_Calendar_MultiplePics,
+        Tip_Calendar_Swap_Desktop,
+        Tip_Calendar_Swap_Double,
+        Tip_Calendar_Swap_Single,
+        Tip_Edits_ChangeFrame,
+        Tip_Edits_Pan,
+        Tip_Edits_Zoom,
+        Tip_MiniPrints_AddPics,
+        Tip_MiniPrints_Swap,
+        Tip_MiniPrints_AddAnother,
+        Tip_PhotoBook_AddPics,
+        Tip_PhotoBook_AddText,
+        Tip_PhotoBook_Cover,
+        Tip_PhotoBook_Move_Double,
+        Tip_PhotoBook_Move_Single,
+        Tip_PhotoBook_MultiplePics,
+        Tip_PhotoBook_Swap,
+        Tip_PhotoBook_Title,
+        Tip_WallTile_AddPics,
+        Tip_WallTile_Swap
+       
+    }
+}

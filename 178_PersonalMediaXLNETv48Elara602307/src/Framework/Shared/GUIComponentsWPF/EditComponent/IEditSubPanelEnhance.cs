@@ -1,0 +1,9 @@
+namespace Velneto.PM.GUIComponents
+{
+    public interface IEditSubPanelEnhance
+    {
+        int MaxEnhancement { get; }
+        int MinEnhancement { get; }
+        double EnhancementValue { get; set; }
+    }
+}

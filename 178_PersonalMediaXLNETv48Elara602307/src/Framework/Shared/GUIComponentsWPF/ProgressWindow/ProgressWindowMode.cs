@@ -1,0 +1,10 @@
+namespace Velneto.PM.GUIComponents
+{
+    public enum ProgressWindowMode
+    {
+        DisplayFromMainScreen,
+        DisplayFromInputScreen,
+        Minimized,
+        Redisplayed,
+    }
+}

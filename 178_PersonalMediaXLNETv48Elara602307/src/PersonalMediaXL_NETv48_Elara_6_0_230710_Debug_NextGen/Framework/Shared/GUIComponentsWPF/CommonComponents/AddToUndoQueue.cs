@@ -1,0 +1,4 @@
+namespace Velneto.PM.GUIComponents
+{
+    public delegate bool AddToUndoQueue(bool bForce = false);
+}

@@ -1,0 +1,7 @@
+using Velneto.RetailPlatform.TileLayout;
+
+namespace Velneto.PM.GUIComponents
+{
+    public delegate bool SwapNodes(LayoutElement first, LayoutElement second);
+   
+}

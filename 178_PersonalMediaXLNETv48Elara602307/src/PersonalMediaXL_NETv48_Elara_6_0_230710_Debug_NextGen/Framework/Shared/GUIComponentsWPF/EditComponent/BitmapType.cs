@@ -1,0 +1,7 @@
+namespace Velneto.PM.GUIComponents
+{
+    public enum BitmapType
+    {
+        Drop_Shadow
+    }
+}

@@ -1,0 +1,4 @@
+namespace Velneto.PM.GUIComponents
+{
+    public delegate void ShowMessageImageBoxHandler(KioskMessageImageBoxModel model);
+}

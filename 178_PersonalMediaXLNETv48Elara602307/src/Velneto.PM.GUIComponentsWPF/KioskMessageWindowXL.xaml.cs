@@ -1,0 +1,190 @@
+using Velneto.PM.WPF.Models;
+using System;
+using System.Windows;
+using Velneto.RetailPlatform.LoggingHelper;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Threading;
+
+namespace Velneto.PM.GUIComponents
+{
+    /// <summary>
+    /// Interaction logic for KioskMessageWindowXL.xaml
+    /// </summary>
+    public partial class KioskMessageWindowXL : Window
+    {
+        private DispatcherTimer _closeTimer;
+
+        public event TimeOutWindowHandler TimeOutWindow;
+
+        private int _seconds;
+
+        private const double delta = 10.0;
+
+        public KioskMessageWindowXL()
+        {
+            InitializeComponent();
+
+            popupText.Loaded += (sender, e) => 
+            {
+                SmartWrapPopupText();
+            };
+            
+        }
+
+        public new bool? ShowDialog()
+        {
+            AutoDismissed = false;
+            if (AutoDismissSeconds > 0)
+            {
+                // Init logic if message box should close with timeouts
+                _closeTimer = new DispatcherTimer(DispatcherPriority.Normal);
+                _closeTimer.Interval = TimeSpan.FromMilliseconds(AutoDismissSeconds * 1000);
+                _closeTimer.Tick += Timer_Tick;
+                _closeTimer.Start();
+            }
+
+            if (this.DataContext is MessageBoxModel)
+            {
+                MessageBoxModel mboxmodel = (this.DataContext as MessageBoxModel);
+                if (mboxmodel.CancelImageKey != null)
+                {
+                    this.cancelBut.PathHeight = 0;
+                    this.cancelBut.PathWidth = 0;
+                    this.cancelBut.PathMargin = new Thickness(0);
+                    this.cancelBut.ImageKey = mboxmodel.CancelImageKey;
+                }
+            }
+
+            //show it
+            return base.ShowDialog();
+        }
+
+        public int AutoDismissSeconds
+        {
+            get 
+            {
+                int seconds = _seconds;
+                // It caller can't pass seconds through the Show<Type>Message helper methods,
+                // then they have the option of specifiying them directly in a template.
+                if (this.DataContext is MessageBoxModel && (this.DataContext as MessageBoxModel).AutoDismissSeconds > 0)
+                {
+                    seconds = (this.DataContext as MessageBoxModel).AutoDismissSeconds;
+                }
+                return seconds;
+            }
+            set { _seconds = value; }
+        }
+
+        public bool AutoDismissed
+        {
+            set
+            {
+                if (this.DataContext is MessageBoxModel)
+                {
+                    (this.DataContext as MessageBoxModel).AutoDismissed = value;
+                }
+            }
+        }
+
+        private void Close_Window(object sender, RoutedEventArgs e)
+        {
+            CleanUpWindow();
+        }
+
+        private void Timer_Tick(object sender, EventArgs e)
+        {
+            if (_closeTimer != null)
+            {
+                AutoDismissed = true;
+                if (TimeOutWindow != null)
+                {
+                    TimeOutWindow();
+                }
+                CleanUpWindow();
+            }
+        }
+
+        private void CleanUpWindow()
+        {
+            if (_closeTimer != null)
+            {
+                _closeTimer.Stop();
+                _closeTimer.Tick -= Timer_Tick;
+                _closeTimer = null;
+            }
+            messagePopup.IsOpen = false;
+            this.Close();
+        }
+
+        private void SmartWrapPopupText()
+        {
+            double maxWidth = popupText.ActualWidth;
+            double maxHeight = popupText.ActualHeight;
+
+            if (maxHeight == 0 || maxWidth == 0)
+                return;
+
+            //  Keep MAXING out the popup trigger width by decrementing maxWidth
+            //  and not only until it fits, but until it really fits.  Since
+            //  textWrap moves the text down to a new line even if it adds only
+            //  a few pixels to the TextBlock width, check the TextBlock height
+            //  also.  Both must fit!
+
+            double h = maxWidth;
+            bool finished = false;
+            while (!finished)
+            {
+                h -= delta;
+
+                if (h < (maxWidth / 2))
+                {
+                    h += delta;
+                    double widthDifference = (maxWidth - h) * 0.75;
+                    popupText.MaxWidth = maxWidth - widthDifference;
+                    finished = true;
+                }
+                else if (MeasureTextBlockHeight(h, popupText) > maxHeight)
+                {
+                    h += delta;
+                    double widthDifference = (maxWidth - h) * 0.75;
+                    popupText.MaxWidth = maxWidth - widthDifference;
+                    finished = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Return the height of a TextBlock with its maxWidth set to the indicated value, 
+        /// when TextWrapping is enabled.
+        ///
+        /// Based on an answer to: 
+        /// http://stackoverflow.com/questions/3687648/how-can-i-calculate-the-required-textblock-height-for-a-given-width
+        /// </summary>
+        /// <param name="maxWidth"></param>
+        /// <param name="template"></param>
+        /// <returns></returns>
+        public double MeasureTextBlockHeight(double maxWidth, TextBlock template)
+        {
+            TextBlock tb = new TextBlock
+            {
+                Text = template.Text,
+                TextWrapping = template.TextWrapping,
+                MaxWidth = maxWidth,
+                FontFamily = template.FontFamily,
+                FontSize = template.FontSize,
+                FontStretch = template.FontStretch,
+                FontStyle = template.FontStyle,
+                FontWeight = template.FontWeight,
+            };
+
+            tb.Measure(new Size(maxWidth, Double.PositiveInfinity));
+            tb.Arrange(new Rect(tb.DesiredSize));
+            return tb.ActualHeight;
+        }
+
+    }
+
+    public delegate void TimeOutWindowHandler();
+   
+}

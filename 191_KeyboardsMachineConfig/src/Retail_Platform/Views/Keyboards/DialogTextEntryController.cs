@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using Velneto.RetailPlatform.Interfaces;
+using Microsoft.ApplicationBlocks.UIProcess;
+
+namespace Velneto.PM.Views.Keyboards
+{
+	/// <summary>
+	/// Summary description for DialogTextEntryController.
+	/// </summary>
+    public class DialogTextEntryController : DialogTextEntryBaseController
+	{
+		public DialogTextEntryController(Navigator navigator) 
+			: base(navigator)
+		{
+		}
+	}
+}

@@ -1,0 +1,152 @@
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Velneto.PM.AppObjects;
+using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.Logging;
+
+namespace Velneto.PM.Views.Keyboards
+{
+	public class TurkishKeyboardControlXL : KeyboardControlBaseXL
+	{
+		public TurkishKeyboardControlXL()
+		{
+			InitializeComponent();
+			AltGrVisible = false;
+			ExtraButtonVisible = true;
+			ExtraSecondButtonVisible = true;
+			setStdLower("               qwertyuıop    asdfghjkl    zxcvbnm         ");
+			setStdUpper("               QWERTYUIOP    ASDFGHJKL    ZXCVBNM         ");
+			setExtLower("               àáâãäåèéêë    ìíîïñòóôõ    ùúûüýçß         ");
+			setExtUpper("               ÀÁÂÃÄÅÈÉÊË    ÌÍÎÏÑÒÓÔÕ    ÙÚÛÜÝÇß         ");
+			setShiftLower(" 1234567890*-            ğü\\          şi         öç.    <>");
+			setShiftUpper(" !‘@+%&/()=?_            ĞÜ|          Şİ         ÖÇ:      ");
+			setShiftExtLower(" ¡¢£¤¥¿¼½¾ÿšž            «»þ          öø         æª°    ºð");
+			setShiftExtUpper(" ©®µ¶€ð¹²³Ðº§            ŸŠÞ          ÖØ         Æ±Ž     Ð");
+			Initialize();
+		}
+
+		private void InitializeComponent()
+		{
+			((ISupportInitialize)keyButton57).BeginInit();
+			((ISupportInitialize)keyButton56).BeginInit();
+			((ISupportInitialize)keyReturn).BeginInit();
+			((ISupportInitialize)keyTab).BeginInit();
+			((ISupportInitialize)keyLeftShift).BeginInit();
+			((ISupportInitialize)keyRightShift).BeginInit();
+			((ISupportInitialize)keyButton15).BeginInit();
+			((ISupportInitialize)keyBackSpace).BeginInit();
+			((ISupportInitialize)keyButton12).BeginInit();
+			((ISupportInitialize)keyButton11).BeginInit();
+			((ISupportInitialize)keyButton10).BeginInit();
+			((ISupportInitialize)keyButton9).BeginInit();
+			((ISupportInitialize)keyButton8).BeginInit();
+			((ISupportInitialize)keyButton7).BeginInit();
+			((ISupportInitialize)keyButton6).BeginInit();
+			((ISupportInitialize)keyButton5).BeginInit();
+			((ISupportInitialize)keyButton4).BeginInit();
+			((ISupportInitialize)keyButton3).BeginInit();
+			((ISupportInitialize)keyButton2).BeginInit();
+			((ISupportInitialize)keyButton1).BeginInit();
+			((ISupportInitialize)keySpaceBar).BeginInit();
+			((ISupportInitialize)keyAltToggle).BeginInit();
+			((ISupportInitialize)keyExtToggle).BeginInit();
+			((ISupportInitialize)keyCapsLock).BeginInit();
+			((ISupportInitialize)keyButton50).BeginInit();
+			((ISupportInitialize)keyButton49).BeginInit();
+			((ISupportInitialize)keyButton48).BeginInit();
+			((ISupportInitialize)keyButton47).BeginInit();
+			((ISupportInitialize)keyButton46).BeginInit();
+			((ISupportInitialize)keyButton45).BeginInit();
+			((ISupportInitialize)keyButton44).BeginInit();
+			((ISupportInitialize)keyButton43).BeginInit();
+			((ISupportInitialize)keyButton42).BeginInit();
+			((ISupportInitialize)keyButton51).BeginInit();
+			((ISupportInitialize)keyButton39).BeginInit();
+			((ISupportInitialize)keyButton38).BeginInit();
+			((ISupportInitialize)keyButton37).BeginInit();
+			((ISupportInitialize)keyButton36).BeginInit();
+			((ISupportInitialize)keyButton35).BeginInit();
+			((ISupportInitialize)keyButton34).BeginInit();
+			((ISupportInitialize)keyButton33).BeginInit();
+			((ISupportInitialize)keyButton32).BeginInit();
+			((ISupportInitialize)keyButton31).BeginInit();
+			((ISupportInitialize)keyButton30).BeginInit();
+			((ISupportInitialize)keyButton29).BeginInit();
+			((ISupportInitialize)keyButton27).BeginInit();
+			((ISupportInitialize)keyButton26).BeginInit();
+			((ISupportInitialize)keyButton25).BeginInit();
+			((ISupportInitialize)keyButton24).BeginInit();
+			((ISupportInitialize)keyButton23).BeginInit();
+			((ISupportInitialize)keyButton22).BeginInit();
+			((ISupportInitialize)keyButton21).BeginInit();
+			((ISupportInitialize)keyButton20).BeginInit();
+			((ISupportInitialize)keyButton19).BeginInit();
+			((ISupportInitialize)keyButton18).BeginInit();
+			((ISupportInitialize)keyButton17).BeginInit();
+			((ISupportInitialize)keyButton16).BeginInit();
+			((ISupportInitialize)keyButton40).BeginInit();
+			base.SuspendLayout();
+			base.Name = "TurkishKeyboardControlXL";
+			((ISupportInitialize)keyButton57).EndInit();
+			((ISupportInitialize)keyButton56).EndInit();
+			((ISupportInitialize)keyReturn).EndInit();
+			((ISupportInitialize)keyTab).EndInit();
+			((ISupportInitialize)keyLeftShift).EndInit();
+			((ISupportInitialize)keyRightShift).EndInit();
+			((ISupportInitialize)keyButton15).EndInit();
+			((ISupportInitialize)keyBackSpace).EndInit();
+			((ISupportInitialize)keyButton12).EndInit();
+			((ISupportInitialize)keyButton11).EndInit();
+			((ISupportInitialize)keyButton10).EndInit();
+			((ISupportInitialize)keyButton9).EndInit();
+			((ISupportInitialize)keyButton8).EndInit();
+			((ISupportInitialize)keyButton7).EndInit();
+			((ISupportInitialize)keyButton6).EndInit();
+			((ISupportInitialize)keyButton5).EndInit();
+			((ISupportInitialize)keyButton4).EndInit();
+			((ISupportInitialize)keyButton3).EndInit();
+			((ISupportInitialize)keyButton2).EndInit();
+			((ISupportInitialize)keyButton1).EndInit();
+			((ISupportInitialize)keySpaceBar).EndInit();
+			((ISupportInitialize)keyAltToggle).EndInit();
+			((ISupportInitialize)keyExtToggle).EndInit();
+			((ISupportInitialize)keyCapsLock).EndInit();
+			((ISupportInitialize)keyButton50).EndInit();
+			((ISupportInitialize)keyButton49).EndInit();
+			((ISupportInitialize)keyButton48).EndInit();
+			((ISupportInitialize)keyButton47).EndInit();
+			((ISupportInitialize)keyButton46).EndInit();
+			((ISupportInitialize)keyButton45).EndInit();
+			((ISupportInitialize)keyButton44).EndInit();
+			((ISupportInitialize)keyButton43).EndInit();
+			((ISupportInitialize)keyButton42).EndInit();
+			((ISupportInitialize)keyButton51).EndInit();
+			((ISupportInitialize)keyButton39).EndInit();
+			((ISupportInitialize)keyButton38).EndInit();
+			((ISupportInitialize)keyButton37).EndInit();
+			((ISupportInitialize)keyButton36).EndInit();
+			((ISupportInitialize)keyButton35).EndInit();
+			((ISupportInitialize)keyButton34).EndInit();
+			((ISupportInitialize)keyButton33).EndInit();
+			((ISupportInitialize)keyButton32).EndInit();
+			((ISupportInitialize)keyButton31).EndInit();
+			((ISupportInitialize)keyButton30).EndInit();
+			((ISupportInitialize)keyButton29).EndInit();
+			((ISupportInitialize)keyButton27).EndInit();
+			((ISupportInitialize)keyButton26).EndInit();
+			((ISupportInitialize)keyButton25).EndInit();
+			((ISupportInitialize)keyButton24).EndInit();
+			((ISupportInitialize)keyButton23).EndInit();
+			((ISupportInitialize)keyButton22).EndInit();
+			((ISupportInitialize)keyButton21).EndInit();
+			((ISupportInitialize)keyButton20).EndInit();
+			((ISupportInitialize)keyButton19).EndInit();
+			((ISupportInitialize)keyButton18).EndInit();
+			((ISupportInitialize)keyButton17).EndInit();
+			((ISupportInitialize)keyButton16).EndInit();
+			((ISupportInitialize)keyButton40).EndInit();
+			base.ResumeLayout(performLayout: false);
+		}
+	}
+}

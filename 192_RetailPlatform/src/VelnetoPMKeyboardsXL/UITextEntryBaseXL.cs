@@ -1,0 +1,28 @@
+using System.Resources;
+using System.Windows.Forms;
+using System.Xml.Schema; 
+using Microsoft.ApplicationBlocks.UIProcess;
+
+using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.Configuration;
+using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.Gui.WinForm.Extender;
+using Velneto.RetailPlatform.Gui.WinForm.Extender.Customize;
+using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.PM.AppObjects;
+using Velneto.PM.GUIComponentsXL;
+using Velneto.RetailPlatform.Media.Common;
+
+namespace Velneto.PM.Views.Keyboards
+{
+    /// <summary>
+    /// Summary description for UITextEntryBaseXL.
+    /// </summary>
+    public partial class UITextEntryBaseXL : WindowsFormView, IKeyboard
+    {
+        #region Initialize and Finalize
+        // The logger for this class
+        protected static Velneto.RetailPlatform.Logging.LoggingHelper logger = new Velneto.RetailPlatform.Logging.LoggingHelper("UITextEntryBaseXL");
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace Velneto.PM.Views.KioskMarketplace
+{
+    public interface IViewController
+    {
+        bool ShowThisView { get; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Velneto.PM.Views.KioskMarketplace
+{
+    public interface IViewLifecycle
+    {
+        void ViewInitialize();
+
+        void ViewActivated();
+        void ViewRemoved();
+    }
+}

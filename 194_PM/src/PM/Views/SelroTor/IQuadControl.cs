@@ -1,0 +1,10 @@
+namespace Velneto.PM.Views.SelroTor
+{
+    public interface IQuadControl
+    {
+        bool ShowQuadrant(string SlideshowSequence, int SlideshowRate, string TextDatabaseKey, object tag);
+        bool ShowQuadrant(string SlideshowSequence, int SlideshowRate, string TextDatabaseKey, string MarketingText, string MarketingTextContent , object tag);
+
+        void HideQuadrant();
+    }
+}

@@ -1,0 +1,16 @@
+using System.Drawing;
+
+namespace Velneto.PM.Views.Output
+{
+	class CachedImageInfo
+	{
+		public int originalIndex;
+		public Image renderedImage;
+
+		public CachedImageInfo(int index, Image image)
+		{
+			this.originalIndex = index;
+			this.renderedImage = image;
+		}
+	}
+}

@@ -1,0 +1,28 @@
+namespace Velneto.PM.Views.Setup
+{
+	/// <summary>
+	/// Defines the properties of day.
+	/// </summary>
+	public enum DayProperty
+	{
+		/// <summary>
+		/// Property indicating the hour at which the startup operation is to occur.
+		/// </summary>
+		STARTUP_HOUR,
+
+		/// <summary>
+		/// Property indicating the minute at which the startup operation is to occur.
+		/// </summary>
+		STARTUP_MINUTE,
+
+		/// <summary>
+		/// Property indicating the hour at which the shut down operation is to occur.
+		/// </summary>
+		SHUTDOWN_HOUR,
+
+		/// <summary>
+		/// Property indicating the minute at which the shut down operation is to occur.
+		/// </summary>
+		SHUTDOWN_MINUTE
+	}
+}

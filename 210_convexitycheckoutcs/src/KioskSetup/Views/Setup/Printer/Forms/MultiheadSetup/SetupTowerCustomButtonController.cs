@@ -1,0 +1,28 @@
+using Velneto.PM.GUIComponents;
+using Velneto.PM.Views.SelectionViews;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.ModuleSupport;
+using Velneto.PM.GUIComponents.Util;
+using Velneto.PM.AppObjects;
+using Velneto.RetailPlatformGUI.WinForm;
+
+namespace Velneto.PM.Views.Setup.MultiHeadSetup
+{
+	/// <summary>
+	/// Summary description for SetupTowerCustomButtonController.
+	/// </summary>
+	public class SetupTowerCustomButtonController : GenericWorkflowButtonController
+	{
+		public SetupTowerCustomButtonController(Navigator navigator)
+			: base(navigator)
+		{
+		}
+
+		public override bool CanLaunchUIP()
+		{
+			CabinetSettings cabinetSettings = CabinetSettings.Instance;
+			string cabinetId = cabinetSettings.BaseCabinetID;
+			return ( (null != cabinetId) && (0 < cabinetId.Length) );
+		}
+	}
+}

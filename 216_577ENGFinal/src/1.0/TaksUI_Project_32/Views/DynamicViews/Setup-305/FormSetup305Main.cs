@@ -1,0 +1,1030 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using Velneto.RetailPlatform;
+using Velneto.RetailPlatform.AppObjects;
+using Velneto.RetailPlatform.Device;
+using Velneto.RetailPlatform.DeviceManager;
+using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.Media;
+using Velneto.RetailPlatform.GenericPrinter;
+using Velneto.RetailPlatform.Logging;
+
+using Microsoft.ApplicationBlocks.UIProcess;
+
+using Velneto.PM.AppObjects;
+using Velneto.PM.GUIComponents;
+using Velneto.PM.EnablerManager;
+namespace Velneto.PM.Views.Setup305
+{
+	/// <summary>KioskForm Template</summary>
+	public class FormSetup305Main : SetupKioskFormBase, IKioskViewTransition
+	{
+        #region Declarations
+        private System.ComponentModel.Container components;
+        private BorderPanel panelMain;
+        private BorderPanel borderPanel;
+        private ImageButton buttonColorAdjust;
+        private ImageButton buttonTestPrint;
+        private ImageButton buttonResetCalibration;
+        private ImageButton buttonCalibration;
+        private ImageButton buttonDisablePrinter;
+        private TransparentLabel labelColorAdjust;
+        private TransparentLabel labelTestPrint;
+        private TransparentLabel labelResetCalibration;
+        private TransparentLabel labelCalibration;
+        private TransparentLabel labelDisablePrinter;
+        private TransparentLabel labelSetupTitle0;
+        private TransparentLabel labelSetupTitle1;
+        private TransparentLabel labelSetupInfo1;
+        private TransparentLabel labelSetupTitle2;
+        private TransparentLabel labelSetupInfo2;
+        private TransparentLabel labelSetupTitle3;
+        private TransparentLabel labelSetupInfo3;
+        private TransparentLabel labelSetupTitle4;
+        private TransparentLabel labelSetupInfo4;
+        private TransparentLabel labelSetupTitle5;
+        private TransparentLabel labelSetupInfo5;
+        private TransparentLabel labelSetupInfo6;
+        private TransparentLabel labelSetupTitle6;
+        #endregion
+
+        #region Overrides from KioskForm
+        public interface IController
+        {
+            void EnteringForm();
+            void doColorAdjust();
+            void doTestPrint();
+            void doResetCalibration();
+            void doCalibration();
+            bool doDisablePrinter();
+            string getSerialNumber();
+            bool getPrinterEnabled();
+            string getRibbonRemain();
+            string getRibbonSize();
+            string getCalibrationStateType();
+            string getCalibrationState();
+            string getCalibrationTime();
+            bool isPrintQueueBusy();
+            bool isOnlyHealthy();
+        }
+
+        public class DummyController : KioskFormController, IController
+        {
+            public DummyController(Navigator navigator) : base(navigator) { }
+
+            #region IController Members
+            public void EnteringForm()
+            {
+            }
+
+            public void doColorAdjust()
+            {
+            }
+
+            public void doTestPrint()
+            {
+            }
+
+            public void doResetCalibration()
+            {
+            }
+            public void doCalibration()
+            {
+            }
+            public bool doDisablePrinter()
+            {
+                return true;
+            }
+            public string getSerialNumber()
+            {
+                return "";
+            }
+            public bool getPrinterEnabled()
+            {
+                return true;
+            }
+            public string getRibbonRemain()
+            {
+                return "";
+            }
+            public string getRibbonSize()
+            {
+                return "";
+            }
+            public string getCalibrationStateType()
+            {
+                return "";
+            }
+            public string getCalibrationState()
+            {
+                return "";
+            }
+            public string getCalibrationTime()
+            {
+                return "";
+            }
+            public bool isPrintQueueBusy()
+            {
+                return true;
+            }
+            public bool isOnlyHealthy()
+            {
+                return true;
+            }
+            #endregion
+        }
+        private DummyController _dummy = null;
+        private FormSetup305Main.IController MyController
+        {
+            get
+            {
+                if (Controller == null && DebugMode)
+                {
+                    if (_dummy == null)
+                        _dummy = new DummyController(null);
+                    return _dummy;
+                }
+                else
+                    return Controller as FormSetup305Main.IController;
+            }
+        }
+        private LoggingHelper _logger;
+
+		/// <summary> Constructor for Normal Kiosk operation  </summary>        
+        public FormSetup305Main(ViewSettings viewSettings): base(viewSettings)
+        {
+            InitializeComponent();
+            this.ButtonPlatformVisible = false;
+            this.labelSetupInfo1.Text = "";
+            this.labelSetupInfo2.Text = "";
+            this.labelSetupInfo3.Text = "";
+            this.labelSetupInfo4.Text = "";
+            this.labelSetupInfo5.Text = "";
+            this.labelSetupInfo6.Text = "";
+            _logger = new LoggingHelper("FormSetup305Main");
+		}
+        public void KioskViewActivated()
+        {
+            if (MyController != null)
+            {
+                MyController.EnteringForm();
+                if (MyController.isOnlyHealthy())
+                {
+                    if (MyController.getPrinterEnabled())
+                    {
+                        buttonDisablePrinter.Hide();
+                        labelDisablePrinter.Hide();
+                    }
+                    else
+                    {
+                        buttonDisablePrinter.Show();
+                        labelDisablePrinter.Show();
+                    }
+                }
+                else
+                {
+                    buttonDisablePrinter.Show();
+                    labelDisablePrinter.Show();
+                }
+                if (MyController.getPrinterEnabled())
+                {
+                    buttonColorAdjust.Enabled = true;
+                    buttonTestPrint.Enabled = true;
+                    labelDisablePrinter.TextDatabaseKey = "PrinterSetup.ButtonDisablePrinter";
+                    
+                }
+                else
+                {
+                    buttonColorAdjust.Enabled = false;
+                    buttonTestPrint.Enabled = false;
+                    buttonResetCalibration.Enabled = false;
+                    buttonCalibration.Enabled = false;
+                    labelDisablePrinter.TextDatabaseKey = "PrinterSetup.ButtonEnablePrinter";
+                }
+                labelSetupTitle0.TextDatabaseKey = string.Format(MediaSupport.Instance.GetTextString("PrinterSetup.LabelPrinter305"), PrinterSetupSettings.Instance.ComponentNumber);
+                labelSetupInfo1.TextDatabaseKey = MyController.getSerialNumber();
+                if (MyController.getPrinterEnabled())
+                {
+                    labelSetupInfo2.TextDatabaseKey = MediaSupport.Instance.GetTextString("PrinterSetup.LabelPrinterEnable");
+                }
+                else
+                {
+                    labelSetupInfo2.TextDatabaseKey = MediaSupport.Instance.GetTextString("PrinterSetup.LabelPrinterDisable");
+                }
+                labelSetupInfo3.TextDatabaseKey = MyController.getRibbonRemain() + "\n" + MyController.getRibbonSize();
+                if (MyController.getCalibrationStateType() == CalibrationState.Instance.CalStateDefault)
+                {
+                    labelSetupInfo4.TextDatabaseKey = MyController.getCalibrationTime() + "\n" + MyController.getCalibrationState();
+                }
+                else
+                {
+                    labelSetupInfo4.TextDatabaseKey = MyController.getCalibrationTime();
+                }
+                if (
+                        MyController.getCalibrationStateType() == CalibrationState.Instance.CalStateSuccess ||
+                        MyController.getCalibrationStateType() == CalibrationState.Instance.CalStateDefault ||
+                        MyController.getCalibrationStateType() == CalibrationState.Instance.CalStateUnknown
+                    )
+                {
+                    labelSetupTitle5.Hide();
+                    labelSetupInfo5.Hide();
+                }
+                else
+                {
+                    labelSetupTitle5.Show();
+                    labelSetupInfo5.Show();
+                    labelSetupInfo5.TextDatabaseKey = MyController.getCalibrationState();
+                }
+                labelSetupInfo6.TextDatabaseKey = PrinterSetupSettings.Instance.PrinterRibbonBarcode.ToString();
+            }
+        }
+        #endregion
+
+		/// <summary>Clean up any resources being used.</summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+                if (components != null)
+                {
+                    components.Dispose();
+                }
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Designer code
+		/// <summary>Required method for Designer support. Do not modify. The contents of this method are always regenerated by the Forms Designer. </summary>
+		private void InitializeComponent()
+		{
+            this.panelMain = new BorderPanel();
+            this.borderPanel = new BorderPanel();
+            this.buttonColorAdjust = new ImageButton();
+            this.buttonTestPrint = new ImageButton();
+            this.buttonResetCalibration = new ImageButton();
+            this.buttonCalibration = new ImageButton();
+
+            this.labelColorAdjust = new TransparentLabel();
+            this.labelTestPrint = new TransparentLabel();
+            this.labelResetCalibration = new TransparentLabel();
+            this.labelCalibration = new TransparentLabel();
+
+            this.buttonDisablePrinter = new ImageButton();
+            this.labelDisablePrinter = new TransparentLabel();
+            this.labelSetupTitle0 = new TransparentLabel();
+            this.labelSetupTitle1 = new TransparentLabel();
+            this.labelSetupInfo1 = new TransparentLabel();
+            this.labelSetupTitle2 = new TransparentLabel();
+            this.labelSetupInfo2 = new TransparentLabel();
+            this.labelSetupTitle3 = new TransparentLabel();
+            this.labelSetupInfo3 = new TransparentLabel();
+            this.labelSetupTitle4 = new TransparentLabel();
+            this.labelSetupInfo4 = new TransparentLabel();
+            this.labelSetupTitle5 = new TransparentLabel();
+            this.labelSetupInfo5 = new TransparentLabel();
+            this.labelSetupInfo6 = new TransparentLabel();
+            this.labelSetupTitle6 = new TransparentLabel();
+            this.SuspendLayout();
+            // 
+            // panelMain
+            // 
+            this.panelMain.DatabaseKey = "Common.WidePlatform";
+            this.panelMain.Location = new System.Drawing.Point(5, 82);
+            this.panelMain.Name = "panelMain";
+            this.panelMain.Size = new System.Drawing.Size(818, 677);
+            this.panelMain.TabIndex = 1;
+            // 
+            // borderPanel
+            // 
+            this.borderPanel.DatabaseKey = "Setup.VerticalLine";
+            this.borderPanel.Location = new System.Drawing.Point(442, 102);
+            this.borderPanel.Name = "borderPanel";
+            this.borderPanel.Size = new System.Drawing.Size(3, 635);
+            this.borderPanel.TabIndex = 2;
+            // 
+            // buttonColorAdjust
+            // 
+            this.buttonColorAdjust.DatabaseKey = "Common.PrinterColorAdjust";
+            this.buttonColorAdjust.FontCategory = TextCategory.ButtonText;
+            this.buttonColorAdjust.Hilighted = false;
+            this.buttonColorAdjust.IdentifierForControl = null;
+            this.buttonColorAdjust.Location = new System.Drawing.Point(50, 98);
+            this.buttonColorAdjust.Name = "buttonColorAdjust";
+            this.buttonColorAdjust.SecureLogging = false;
+            this.buttonColorAdjust.Size = new System.Drawing.Size(128, 128);
+            this.buttonColorAdjust.StaticContentControl = true;
+            this.buttonColorAdjust.TabIndex = 3;
+            this.buttonColorAdjust.Text = "buttonColorAdjust";
+            this.buttonColorAdjust.TextAlignLocked = false;
+            this.buttonColorAdjust.TextColorKey = null;
+            this.buttonColorAdjust.TextDatabaseKey = null;
+            this.buttonColorAdjust.TextFontCategory = TextCategory.ButtonText;
+            this.buttonColorAdjust.TextMargin = 0;
+            this.buttonColorAdjust.TextOpacity = 255;
+            this.buttonColorAdjust.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.buttonColorAdjust.TextUseParentText = false;
+            this.buttonColorAdjust.Trimming = System.Drawing.StringTrimming.Word;
+            this.buttonColorAdjust.Click += new System.EventHandler(this.buttonColorAdjust_Click);
+            // 
+            // buttonTestPrint
+            // 
+            this.buttonTestPrint.DatabaseKey = "Common.MakeTestPrint";
+            this.buttonTestPrint.FontCategory = TextCategory.ButtonText;
+            this.buttonTestPrint.Hilighted = false;
+            this.buttonTestPrint.IdentifierForControl = null;
+            this.buttonTestPrint.Location = new System.Drawing.Point(250, 98);
+            this.buttonTestPrint.Name = "buttonTestPrint";
+            this.buttonTestPrint.SecureLogging = false;
+            this.buttonTestPrint.Size = new System.Drawing.Size(128, 128);
+            this.buttonTestPrint.StaticContentControl = true;
+            this.buttonTestPrint.TabIndex = 4;
+            this.buttonTestPrint.Text = "buttonTestPrint";
+            this.buttonTestPrint.TextAlignLocked = false;
+            this.buttonTestPrint.TextColorKey = null;
+            this.buttonTestPrint.TextDatabaseKey = null;
+            this.buttonTestPrint.TextFontCategory = TextCategory.ButtonText;
+            this.buttonTestPrint.TextMargin = 0;
+            this.buttonTestPrint.TextOpacity = 255;
+            this.buttonTestPrint.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.buttonTestPrint.TextUseParentText = false;
+            this.buttonTestPrint.Trimming = System.Drawing.StringTrimming.Word;
+            this.buttonTestPrint.Click += new System.EventHandler(this.buttonTestPrint_Click);
+            // 
+            // buttonResetCalibration
+            // 
+            this.buttonResetCalibration.DatabaseKey = "Common.Reset6XXX";
+            this.buttonResetCalibration.Enabled = false;
+            this.buttonResetCalibration.FontCategory = TextCategory.ButtonText;
+            this.buttonResetCalibration.Hilighted = false;
+            this.buttonResetCalibration.IdentifierForControl = null;
+            this.buttonResetCalibration.Location = new System.Drawing.Point(250, 295);
+            this.buttonResetCalibration.Name = "buttonResetCalibration";
+            this.buttonResetCalibration.SecureLogging = false;
+            this.buttonResetCalibration.Size = new System.Drawing.Size(128, 128);
+            this.buttonResetCalibration.StaticContentControl = true;
+            this.buttonResetCalibration.TabIndex = 5;
+            this.buttonResetCalibration.Text = "buttonResetCalibration";
+            this.buttonResetCalibration.TextAlignLocked = false;
+            this.buttonResetCalibration.TextColorKey = null;
+            this.buttonResetCalibration.TextDatabaseKey = null;
+            this.buttonResetCalibration.TextFontCategory = TextCategory.ButtonText;
+            this.buttonResetCalibration.TextMargin = 0;
+            this.buttonResetCalibration.TextOpacity = 255;
+            this.buttonResetCalibration.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.buttonResetCalibration.TextUseParentText = false;
+            this.buttonResetCalibration.Trimming = System.Drawing.StringTrimming.Word;
+            this.buttonResetCalibration.Visible = false;
+            this.buttonResetCalibration.Click += new System.EventHandler(this.buttonResetCalibration_Click);
+            // 
+            // buttonCalibration
+            // 
+            this.buttonCalibration.DatabaseKey = "Common.Calibrate6XXX";
+            this.buttonCalibration.Enabled = false;
+            this.buttonCalibration.FontCategory = TextCategory.ButtonText;
+            this.buttonCalibration.Hilighted = false;
+            this.buttonCalibration.IdentifierForControl = null;
+            this.buttonCalibration.Location = new System.Drawing.Point(50, 295);
+            this.buttonCalibration.Name = "buttonCalibration";
+            this.buttonCalibration.SecureLogging = false;
+            this.buttonCalibration.Size = new System.Drawing.Size(128, 128);
+            this.buttonCalibration.StaticContentControl = true;
+            this.buttonCalibration.TabIndex = 6;
+            this.buttonCalibration.Text = "buttonCalibration";
+            this.buttonCalibration.TextAlignLocked = false;
+            this.buttonCalibration.TextColorKey = null;
+            this.buttonCalibration.TextDatabaseKey = null;
+            this.buttonCalibration.TextFontCategory = TextCategory.ButtonText;
+            this.buttonCalibration.TextMargin = 0;
+            this.buttonCalibration.TextOpacity = 255;
+            this.buttonCalibration.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.buttonCalibration.TextUseParentText = false;
+            this.buttonCalibration.Trimming = System.Drawing.StringTrimming.Word;
+            this.buttonCalibration.Visible = false;
+            this.buttonCalibration.Click += new System.EventHandler(this.buttonCalibration_Click);
+            // 
+            // labelColorAdjust
+            // 
+            this.labelColorAdjust.DatabaseKey = "PrinterSetup.ButtonColorAdjust";
+            this.labelColorAdjust.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelColorAdjust.FontCategory = TextCategory.LabelText;
+            this.labelColorAdjust.ForeColor = System.Drawing.Color.White;
+            this.labelColorAdjust.IdentifierForControl = null;
+            this.labelColorAdjust.Location = new System.Drawing.Point(19, 228);
+            this.labelColorAdjust.Name = "labelColorAdjust";
+            this.labelColorAdjust.Size = new System.Drawing.Size(190, 68);
+            this.labelColorAdjust.StaticContentControl = true;
+            this.labelColorAdjust.TabIndex = 7;
+            this.labelColorAdjust.Text = "labelColorAdjust";
+            this.labelColorAdjust.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelColorAdjust.TextAlignLocked = false;
+            this.labelColorAdjust.TextColorKey = null;
+            this.labelColorAdjust.TextDatabaseKey = "PrinterSetup.ButtonColorAdjust";
+            this.labelColorAdjust.TextFontCategory = TextCategory.LabelText;
+            this.labelColorAdjust.TextMargin = 0;
+            this.labelColorAdjust.TextOpacity = 255;
+            this.labelColorAdjust.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelColorAdjust.TextUseParentText = true;
+            this.labelColorAdjust.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelTestPrint
+            // 
+            this.labelTestPrint.DatabaseKey = "PrinterSetup.ButtonTestPrint";
+            this.labelTestPrint.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelTestPrint.FontCategory = TextCategory.LabelText;
+            this.labelTestPrint.ForeColor = System.Drawing.Color.White;
+            this.labelTestPrint.IdentifierForControl = null;
+            this.labelTestPrint.Location = new System.Drawing.Point(219, 228);
+            this.labelTestPrint.Name = "labelTestPrint";
+            this.labelTestPrint.Size = new System.Drawing.Size(190, 68);
+            this.labelTestPrint.StaticContentControl = true;
+            this.labelTestPrint.TabIndex = 8;
+            this.labelTestPrint.Text = "labelTestPrint";
+            this.labelTestPrint.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelTestPrint.TextAlignLocked = false;
+            this.labelTestPrint.TextColorKey = null;
+            this.labelTestPrint.TextDatabaseKey = "PrinterSetup.ButtonTestPrint";
+            this.labelTestPrint.TextFontCategory = TextCategory.LabelText;
+            this.labelTestPrint.TextMargin = 0;
+            this.labelTestPrint.TextOpacity = 255;
+            this.labelTestPrint.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelTestPrint.TextUseParentText = true;
+            this.labelTestPrint.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelResetCalibration
+            // 
+            this.labelResetCalibration.DatabaseKey = "PrinterSetup.ButtonResetCalibration";
+            this.labelResetCalibration.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelResetCalibration.FontCategory = TextCategory.LabelText;
+            this.labelResetCalibration.ForeColor = System.Drawing.Color.White;
+            this.labelResetCalibration.IdentifierForControl = null;
+            this.labelResetCalibration.Location = new System.Drawing.Point(219, 425);
+            this.labelResetCalibration.Name = "labelResetCalibration";
+            this.labelResetCalibration.Size = new System.Drawing.Size(190, 68);
+            this.labelResetCalibration.StaticContentControl = true;
+            this.labelResetCalibration.TabIndex = 9;
+            this.labelResetCalibration.Text = "labelResetCalibration";
+            this.labelResetCalibration.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelResetCalibration.TextAlignLocked = false;
+            this.labelResetCalibration.TextColorKey = null;
+            this.labelResetCalibration.TextDatabaseKey = "PrinterSetup.ButtonResetCalibration";
+            this.labelResetCalibration.TextFontCategory = TextCategory.LabelText;
+            this.labelResetCalibration.TextMargin = 0;
+            this.labelResetCalibration.TextOpacity = 255;
+            this.labelResetCalibration.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelResetCalibration.TextUseParentText = true;
+            this.labelResetCalibration.Trimming = System.Drawing.StringTrimming.Word;
+            this.labelResetCalibration.Visible = false;
+            // 
+            // labelCalibration
+            // 
+            this.labelCalibration.DatabaseKey = "PrinterSetup.ButtonCalibratePrint";
+            this.labelCalibration.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelCalibration.FontCategory = TextCategory.LabelText;
+            this.labelCalibration.ForeColor = System.Drawing.Color.White;
+            this.labelCalibration.IdentifierForControl = null;
+            this.labelCalibration.Location = new System.Drawing.Point(19, 425);
+            this.labelCalibration.Name = "labelCalibration";
+            this.labelCalibration.Size = new System.Drawing.Size(190, 68);
+            this.labelCalibration.StaticContentControl = true;
+            this.labelCalibration.TabIndex = 10;
+            this.labelCalibration.Text = "labelCalibration";
+            this.labelCalibration.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelCalibration.TextAlignLocked = false;
+            this.labelCalibration.TextColorKey = null;
+            this.labelCalibration.TextDatabaseKey = "PrinterSetup.ButtonCalibratePrint";
+            this.labelCalibration.TextFontCategory = TextCategory.LabelText;
+            this.labelCalibration.TextMargin = 0;
+            this.labelCalibration.TextOpacity = 255;
+            this.labelCalibration.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelCalibration.TextUseParentText = true;
+            this.labelCalibration.Trimming = System.Drawing.StringTrimming.Word;
+            this.labelCalibration.Visible = false;
+
+            // 
+            // buttonDisablePrinter
+            // 
+            this.buttonDisablePrinter.DatabaseKey = "FormSetup305Main.Disable305";
+            this.buttonDisablePrinter.FontCategory = TextCategory.ButtonText;
+            this.buttonDisablePrinter.Hilighted = false;
+            this.buttonDisablePrinter.IdentifierForControl = null;
+            this.buttonDisablePrinter.Location = new System.Drawing.Point(50, 493);
+            this.buttonDisablePrinter.Name = "buttonDisablePrinter";
+            this.buttonDisablePrinter.SecureLogging = false;
+            this.buttonDisablePrinter.Size = new System.Drawing.Size(128, 128);
+            this.buttonDisablePrinter.StaticContentControl = true;
+            this.buttonDisablePrinter.TabIndex = 11;
+            this.buttonDisablePrinter.Text = "buttonDisablePrinter";
+            this.buttonDisablePrinter.TextAlignLocked = false;
+            this.buttonDisablePrinter.TextColorKey = null;
+            this.buttonDisablePrinter.TextDatabaseKey = null;
+            this.buttonDisablePrinter.TextFontCategory = TextCategory.ButtonText;
+            this.buttonDisablePrinter.TextMargin = 0;
+            this.buttonDisablePrinter.TextOpacity = 255;
+            this.buttonDisablePrinter.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.buttonDisablePrinter.TextUseParentText = false;
+            this.buttonDisablePrinter.Trimming = System.Drawing.StringTrimming.Word;
+            this.buttonDisablePrinter.Click += new System.EventHandler(this.buttonDisablePrinter_Click);
+            // 
+            // labelDisablePrinter
+            // 
+            this.labelDisablePrinter.DatabaseKey = "PrinterSetup.ButtonDisablePrinter";
+            this.labelDisablePrinter.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelDisablePrinter.FontCategory = TextCategory.LabelText;
+            this.labelDisablePrinter.ForeColor = System.Drawing.Color.White;
+            this.labelDisablePrinter.IdentifierForControl = null;
+            this.labelDisablePrinter.Location = new System.Drawing.Point(19, 623);
+            this.labelDisablePrinter.Name = "labelDisablePrinter";
+            this.labelDisablePrinter.Size = new System.Drawing.Size(190, 68);
+            this.labelDisablePrinter.StaticContentControl = true;
+            this.labelDisablePrinter.TabIndex = 12;
+            this.labelDisablePrinter.Text = "labelDisablePrinter";
+            this.labelDisablePrinter.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.labelDisablePrinter.TextAlignLocked = false;
+            this.labelDisablePrinter.TextColorKey = null;
+            this.labelDisablePrinter.TextDatabaseKey = "PrinterSetup.ButtonDisablePrinter";
+            this.labelDisablePrinter.TextFontCategory = TextCategory.LabelText;
+            this.labelDisablePrinter.TextMargin = 0;
+            this.labelDisablePrinter.TextOpacity = 255;
+            this.labelDisablePrinter.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelDisablePrinter.TextUseParentText = true;
+            this.labelDisablePrinter.Trimming = System.Drawing.StringTrimming.Word;
+
+            // 
+            // labelSetupTitle0
+            // 
+            this.labelSetupTitle0.DatabaseKey = "PrinterSetup.LabelPrinter";
+            this.labelSetupTitle0.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupTitle0.FontCategory = TextCategory.LabelText;
+            this.labelSetupTitle0.ForeColor = System.Drawing.Color.White;
+            this.labelSetupTitle0.IdentifierForControl = null;
+            this.labelSetupTitle0.Location = new System.Drawing.Point(462, 116);
+            this.labelSetupTitle0.Name = "labelSetupTitle0";
+            this.labelSetupTitle0.Size = new System.Drawing.Size(340, 44);
+            this.labelSetupTitle0.StaticContentControl = true;
+            this.labelSetupTitle0.TabIndex = 13;
+            this.labelSetupTitle0.Text = "305-X";
+            this.labelSetupTitle0.TextAlignLocked = false;
+            this.labelSetupTitle0.TextColorKey = null;
+            this.labelSetupTitle0.TextDatabaseKey = "PrinterSetup.LabelPrinter";
+            this.labelSetupTitle0.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupTitle0.TextMargin = 0;
+            this.labelSetupTitle0.TextOpacity = 255;
+            this.labelSetupTitle0.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupTitle0.TextUseParentText = true;
+            this.labelSetupTitle0.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupTitle1
+            // 
+            this.labelSetupTitle1.DatabaseKey = "PrinterSetup.LabelSerialNumber";
+            this.labelSetupTitle1.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupTitle1.FontCategory = TextCategory.LabelText;
+            this.labelSetupTitle1.ForeColor = System.Drawing.Color.White;
+            this.labelSetupTitle1.IdentifierForControl = null;
+            this.labelSetupTitle1.Location = new System.Drawing.Point(462, 186);
+            this.labelSetupTitle1.Name = "labelSetupTitle1";
+            this.labelSetupTitle1.Size = new System.Drawing.Size(340, 28);
+            this.labelSetupTitle1.StaticContentControl = true;
+            this.labelSetupTitle1.TabIndex = 14;
+            this.labelSetupTitle1.Text = "SerialNumber";
+            this.labelSetupTitle1.TextAlignLocked = false;
+            this.labelSetupTitle1.TextColorKey = null;
+            this.labelSetupTitle1.TextDatabaseKey = "PrinterSetup.LabelSerialNumber";
+            this.labelSetupTitle1.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupTitle1.TextMargin = 0;
+            this.labelSetupTitle1.TextOpacity = 255;
+            this.labelSetupTitle1.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupTitle1.TextUseParentText = true;
+            this.labelSetupTitle1.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupInfo1
+            // 
+            this.labelSetupInfo1.DatabaseKey = "";
+            this.labelSetupInfo1.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupInfo1.FontCategory = TextCategory.LabelText;
+            this.labelSetupInfo1.ForeColor = System.Drawing.Color.White;
+            this.labelSetupInfo1.IdentifierForControl = null;
+            this.labelSetupInfo1.Location = new System.Drawing.Point(472, 224);
+            this.labelSetupInfo1.Name = "labelSetupInfo1";
+            this.labelSetupInfo1.Size = new System.Drawing.Size(330, 28);
+            this.labelSetupInfo1.StaticContentControl = true;
+            this.labelSetupInfo1.TabIndex = 15;
+            this.labelSetupInfo1.Text = "label";
+            this.labelSetupInfo1.TextAlignLocked = false;
+            this.labelSetupInfo1.TextColorKey = null;
+            this.labelSetupInfo1.TextDatabaseKey = "";
+            this.labelSetupInfo1.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupInfo1.TextMargin = 0;
+            this.labelSetupInfo1.TextOpacity = 255;
+            this.labelSetupInfo1.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupInfo1.TextUseParentText = true;
+            this.labelSetupInfo1.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupTitle2
+            // 
+            this.labelSetupTitle2.DatabaseKey = "PrinterSetup.LabelPrinterStatus";
+            this.labelSetupTitle2.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupTitle2.FontCategory = TextCategory.LabelText;
+            this.labelSetupTitle2.ForeColor = System.Drawing.Color.White;
+            this.labelSetupTitle2.IdentifierForControl = null;
+            this.labelSetupTitle2.Location = new System.Drawing.Point(462, 260);
+            this.labelSetupTitle2.Name = "labelSetupTitle2";
+            this.labelSetupTitle2.Size = new System.Drawing.Size(340, 42);
+            this.labelSetupTitle2.StaticContentControl = true;
+            this.labelSetupTitle2.TabIndex = 16;
+            this.labelSetupTitle2.Text = "PrinterStatus";
+            this.labelSetupTitle2.TextAlignLocked = false;
+            this.labelSetupTitle2.TextColorKey = null;
+            this.labelSetupTitle2.TextDatabaseKey = "PrinterSetup.LabelPrinterStatus";
+            this.labelSetupTitle2.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupTitle2.TextMargin = 0;
+            this.labelSetupTitle2.TextOpacity = 255;
+            this.labelSetupTitle2.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupTitle2.TextUseParentText = true;
+            this.labelSetupTitle2.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupInfo2
+            // 
+            this.labelSetupInfo2.DatabaseKey = "";
+            this.labelSetupInfo2.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupInfo2.FontCategory = TextCategory.LabelText;
+            this.labelSetupInfo2.ForeColor = System.Drawing.Color.White;
+            this.labelSetupInfo2.IdentifierForControl = null;
+            this.labelSetupInfo2.Location = new System.Drawing.Point(472, 295);
+            this.labelSetupInfo2.Name = "labelSetupInfo2";
+            this.labelSetupInfo2.Size = new System.Drawing.Size(330, 33);
+            this.labelSetupInfo2.StaticContentControl = true;
+            this.labelSetupInfo2.TabIndex = 17;
+            this.labelSetupInfo2.Text = "label";
+            this.labelSetupInfo2.TextAlignLocked = false;
+            this.labelSetupInfo2.TextColorKey = null;
+            this.labelSetupInfo2.TextDatabaseKey = "";
+            this.labelSetupInfo2.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupInfo2.TextMargin = 0;
+            this.labelSetupInfo2.TextOpacity = 255;
+            this.labelSetupInfo2.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupInfo2.TextUseParentText = true;
+            this.labelSetupInfo2.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupTitle3
+            // 
+            this.labelSetupTitle3.DatabaseKey = "PrinterSetup.LabelRibbonStatus";
+            this.labelSetupTitle3.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupTitle3.FontCategory = TextCategory.LabelText;
+            this.labelSetupTitle3.ForeColor = System.Drawing.Color.White;
+            this.labelSetupTitle3.IdentifierForControl = null;
+            this.labelSetupTitle3.Location = new System.Drawing.Point(462, 342);
+            this.labelSetupTitle3.Name = "labelSetupTitle3";
+            this.labelSetupTitle3.Size = new System.Drawing.Size(340, 28);
+            this.labelSetupTitle3.StaticContentControl = true;
+            this.labelSetupTitle3.TabIndex = 18;
+            this.labelSetupTitle3.Text = "RibbonStatus";
+            this.labelSetupTitle3.TextAlignLocked = false;
+            this.labelSetupTitle3.TextColorKey = null;
+            this.labelSetupTitle3.TextDatabaseKey = "PrinterSetup.LabelRibbonStatus";
+            this.labelSetupTitle3.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupTitle3.TextMargin = 0;
+            this.labelSetupTitle3.TextOpacity = 255;
+            this.labelSetupTitle3.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupTitle3.TextUseParentText = true;
+            this.labelSetupTitle3.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupInfo3
+            // 
+            this.labelSetupInfo3.DatabaseKey = "";
+            this.labelSetupInfo3.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupInfo3.FontCategory = TextCategory.LabelText;
+            this.labelSetupInfo3.ForeColor = System.Drawing.Color.White;
+            this.labelSetupInfo3.IdentifierForControl = null;
+            this.labelSetupInfo3.Location = new System.Drawing.Point(472, 382);
+            this.labelSetupInfo3.Name = "labelSetupInfo3";
+            this.labelSetupInfo3.Size = new System.Drawing.Size(330, 41);
+            this.labelSetupInfo3.StaticContentControl = true;
+            this.labelSetupInfo3.TabIndex = 19;
+            this.labelSetupInfo3.Text = "label";
+            this.labelSetupInfo3.TextAlignLocked = false;
+            this.labelSetupInfo3.TextColorKey = null;
+            this.labelSetupInfo3.TextDatabaseKey = "";
+            this.labelSetupInfo3.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupInfo3.TextMargin = 0;
+            this.labelSetupInfo3.TextOpacity = 255;
+            this.labelSetupInfo3.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupInfo3.TextUseParentText = true;
+            this.labelSetupInfo3.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupTitle4
+            // 
+            this.labelSetupTitle4.DatabaseKey = "PrinterSetup.LabelCalTime";
+            this.labelSetupTitle4.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupTitle4.FontCategory = TextCategory.LabelText;
+            this.labelSetupTitle4.ForeColor = System.Drawing.Color.White;
+            this.labelSetupTitle4.IdentifierForControl = null;
+            this.labelSetupTitle4.Location = new System.Drawing.Point(462, 520);
+            this.labelSetupTitle4.Name = "labelSetupTitle4";
+            this.labelSetupTitle4.Size = new System.Drawing.Size(340, 42);
+            this.labelSetupTitle4.StaticContentControl = true;
+            this.labelSetupTitle4.TabIndex = 20;
+            this.labelSetupTitle4.Text = "CalibrationTime";
+            this.labelSetupTitle4.TextAlignLocked = false;
+            this.labelSetupTitle4.TextColorKey = null;
+            this.labelSetupTitle4.TextDatabaseKey = "PrinterSetup.LabelCalTime";
+            this.labelSetupTitle4.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupTitle4.TextMargin = 0;
+            this.labelSetupTitle4.TextOpacity = 255;
+            this.labelSetupTitle4.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupTitle4.TextUseParentText = true;
+            this.labelSetupTitle4.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupInfo4
+            // 
+            this.labelSetupInfo4.DatabaseKey = "";
+            this.labelSetupInfo4.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupInfo4.FontCategory = TextCategory.LabelText;
+            this.labelSetupInfo4.ForeColor = System.Drawing.Color.White;
+            this.labelSetupInfo4.IdentifierForControl = null;
+            this.labelSetupInfo4.Location = new System.Drawing.Point(472, 576);
+            this.labelSetupInfo4.Name = "labelSetupInfo4";
+            this.labelSetupInfo4.Size = new System.Drawing.Size(330, 40);
+            this.labelSetupInfo4.StaticContentControl = true;
+            this.labelSetupInfo4.TabIndex = 21;
+            this.labelSetupInfo4.Text = "label";
+            this.labelSetupInfo4.TextAlignLocked = false;
+            this.labelSetupInfo4.TextColorKey = null;
+            this.labelSetupInfo4.TextDatabaseKey = "";
+            this.labelSetupInfo4.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupInfo4.TextMargin = 0;
+            this.labelSetupInfo4.TextOpacity = 255;
+            this.labelSetupInfo4.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupInfo4.TextUseParentText = true;
+            this.labelSetupInfo4.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupTitle5
+            // 
+            this.labelSetupTitle5.DatabaseKey = "PrinterSetup.LabelCalState";
+            this.labelSetupTitle5.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupTitle5.FontCategory = TextCategory.LabelText;
+            this.labelSetupTitle5.ForeColor = System.Drawing.Color.White;
+            this.labelSetupTitle5.IdentifierForControl = null;
+            this.labelSetupTitle5.Location = new System.Drawing.Point(462, 626);
+            this.labelSetupTitle5.Name = "labelSetupTitle5";
+            this.labelSetupTitle5.Size = new System.Drawing.Size(340, 28);
+            this.labelSetupTitle5.StaticContentControl = true;
+            this.labelSetupTitle5.TabIndex = 22;
+            this.labelSetupTitle5.Text = "CalibrationState";
+            this.labelSetupTitle5.TextAlignLocked = false;
+            this.labelSetupTitle5.TextColorKey = null;
+            this.labelSetupTitle5.TextDatabaseKey = "PrinterSetup.LabelCalState";
+            this.labelSetupTitle5.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupTitle5.TextMargin = 0;
+            this.labelSetupTitle5.TextOpacity = 255;
+            this.labelSetupTitle5.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupTitle5.TextUseParentText = true;
+            this.labelSetupTitle5.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupInfo5
+            // 
+            this.labelSetupInfo5.DatabaseKey = "";
+            this.labelSetupInfo5.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupInfo5.FontCategory = TextCategory.LabelText;
+            this.labelSetupInfo5.ForeColor = System.Drawing.Color.White;
+            this.labelSetupInfo5.IdentifierForControl = null;
+            this.labelSetupInfo5.Location = new System.Drawing.Point(472, 664);
+            this.labelSetupInfo5.Name = "labelSetupInfo5";
+            this.labelSetupInfo5.Size = new System.Drawing.Size(330, 72);
+            this.labelSetupInfo5.StaticContentControl = true;
+            this.labelSetupInfo5.TabIndex = 23;
+            this.labelSetupInfo5.Text = "label";
+            this.labelSetupInfo5.TextAlignLocked = false;
+            this.labelSetupInfo5.TextColorKey = null;
+            this.labelSetupInfo5.TextDatabaseKey = "";
+            this.labelSetupInfo5.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupInfo5.TextMargin = 0;
+            this.labelSetupInfo5.TextOpacity = 255;
+            this.labelSetupInfo5.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupInfo5.TextUseParentText = true;
+            this.labelSetupInfo5.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupInfo6
+            // 
+            this.labelSetupInfo6.DatabaseKey = "";
+            this.labelSetupInfo6.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupInfo6.FontCategory = TextCategory.LabelText;
+            this.labelSetupInfo6.ForeColor = System.Drawing.Color.White;
+            this.labelSetupInfo6.IdentifierForControl = null;
+            this.labelSetupInfo6.Location = new System.Drawing.Point(472, 476);
+            this.labelSetupInfo6.Name = "labelSetupInfo6";
+            this.labelSetupInfo6.Size = new System.Drawing.Size(330, 41);
+            this.labelSetupInfo6.StaticContentControl = true;
+            this.labelSetupInfo6.TabIndex = 25;
+            this.labelSetupInfo6.Text = "label";
+            this.labelSetupInfo6.TextAlignLocked = false;
+            this.labelSetupInfo6.TextColorKey = null;
+            this.labelSetupInfo6.TextDatabaseKey = "";
+            this.labelSetupInfo6.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupInfo6.TextMargin = 0;
+            this.labelSetupInfo6.TextOpacity = 255;
+            this.labelSetupInfo6.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupInfo6.TextUseParentText = true;
+            this.labelSetupInfo6.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // labelSetupTitle6
+            // 
+            this.labelSetupTitle6.DatabaseKey = "PrinterSetup.LabelRibbonBarcode";
+            this.labelSetupTitle6.Font = new System.Drawing.Font("Arial", 10F);
+            this.labelSetupTitle6.FontCategory = TextCategory.LabelText;
+            this.labelSetupTitle6.ForeColor = System.Drawing.Color.White;
+            this.labelSetupTitle6.IdentifierForControl = null;
+            this.labelSetupTitle6.Location = new System.Drawing.Point(462, 436);
+            this.labelSetupTitle6.Name = "labelSetupTitle6";
+            this.labelSetupTitle6.Size = new System.Drawing.Size(340, 28);
+            this.labelSetupTitle6.StaticContentControl = true;
+            this.labelSetupTitle6.TabIndex = 24;
+            this.labelSetupTitle6.Text = "RibbonStatus";
+            this.labelSetupTitle6.TextAlignLocked = false;
+            this.labelSetupTitle6.TextColorKey = null;
+            this.labelSetupTitle6.TextDatabaseKey = "PrinterSetup.LabelRibbonBarcode";
+            this.labelSetupTitle6.TextFontCategory = TextCategory.LabelText;
+            this.labelSetupTitle6.TextMargin = 0;
+            this.labelSetupTitle6.TextOpacity = 255;
+            this.labelSetupTitle6.TextTrimming = System.Drawing.StringTrimming.Word;
+            this.labelSetupTitle6.TextUseParentText = true;
+            this.labelSetupTitle6.Trimming = System.Drawing.StringTrimming.Word;
+            // 
+            // FormSetup305Main
+            // 
+            this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+            this.ClientSize = new System.Drawing.Size(1024, 768);
+            this.Controls.Add(this.labelSetupInfo6);
+            this.Controls.Add(this.labelSetupTitle6);
+            this.Controls.Add(this.labelSetupInfo5);
+            this.Controls.Add(this.labelSetupTitle5);
+            this.Controls.Add(this.labelSetupInfo4);
+            this.Controls.Add(this.labelSetupTitle4);
+            this.Controls.Add(this.labelSetupInfo3);
+            this.Controls.Add(this.labelSetupTitle3);
+            this.Controls.Add(this.labelSetupInfo2);
+            this.Controls.Add(this.labelSetupTitle2);
+            this.Controls.Add(this.labelSetupInfo1);
+            this.Controls.Add(this.labelSetupTitle1);
+            this.Controls.Add(this.labelSetupTitle0);
+            this.Controls.Add(this.buttonDisablePrinter);
+            this.Controls.Add(this.labelDisablePrinter);
+            this.Controls.Add(this.labelCalibration);
+            this.Controls.Add(this.labelResetCalibration);
+            this.Controls.Add(this.labelTestPrint);
+            this.Controls.Add(this.labelColorAdjust);
+            this.Controls.Add(this.buttonCalibration);
+            this.Controls.Add(this.buttonResetCalibration);
+            this.Controls.Add(this.buttonTestPrint);
+            this.Controls.Add(this.buttonColorAdjust);
+            this.Controls.Add(this.borderPanel);
+            this.Controls.Add(this.panelMain);
+            this.MessageTextKey = "PrinterSetup.FormMain";
+            this.Name = "FormSetup305Main";
+            this.ShowInTaskbar = false;
+            this.Text = "FormSetup305Main";
+            this.Controls.SetChildIndex(this.panelMain, 0);
+            this.Controls.SetChildIndex(this.borderPanel, 0);
+            this.Controls.SetChildIndex(this.buttonColorAdjust, 0);
+            this.Controls.SetChildIndex(this.buttonTestPrint, 0);
+            this.Controls.SetChildIndex(this.buttonResetCalibration, 0);
+            this.Controls.SetChildIndex(this.buttonCalibration, 0);
+            this.Controls.SetChildIndex(this.labelColorAdjust, 0);
+            this.Controls.SetChildIndex(this.labelTestPrint, 0);
+            this.Controls.SetChildIndex(this.labelResetCalibration, 0);
+            this.Controls.SetChildIndex(this.labelCalibration, 0);
+            this.Controls.SetChildIndex(this.labelDisablePrinter, 0);
+            this.Controls.SetChildIndex(this.buttonDisablePrinter, 0);
+            this.Controls.SetChildIndex(this.labelSetupTitle0, 0);
+            this.Controls.SetChildIndex(this.labelSetupTitle1, 0);
+            this.Controls.SetChildIndex(this.labelSetupInfo1, 0);
+            this.Controls.SetChildIndex(this.labelSetupTitle2, 0);
+            this.Controls.SetChildIndex(this.labelSetupInfo2, 0);
+            this.Controls.SetChildIndex(this.labelSetupTitle3, 0);
+            this.Controls.SetChildIndex(this.labelSetupInfo3, 0);
+            this.Controls.SetChildIndex(this.labelSetupTitle4, 0);
+            this.Controls.SetChildIndex(this.labelSetupInfo4, 0);
+            this.Controls.SetChildIndex(this.labelSetupTitle5, 0);
+            this.Controls.SetChildIndex(this.labelSetupInfo5, 0);
+            this.Controls.SetChildIndex(this.labelSetupTitle6, 0);
+            this.Controls.SetChildIndex(this.labelSetupInfo6, 0);
+            this.ResumeLayout(false);
+		}
+
+		#endregion
+		#region methods
+        private void buttonColorAdjust_Click(object sender, System.EventArgs e)
+        {
+            if (MyController != null)
+            {
+                _logger.LogInfo("Button Pressed in Form: {0} Button: {1}.", this.Name, buttonColorAdjust.Name);
+                if (MyController.isPrintQueueBusy())
+                {
+                    KioskMessageBox msgbox = new KioskMessageBox();
+                    msgbox.TextColor = Color.White;
+                    msgbox.LabelDatabaseKeys = "Common.OK"; 
+                    msgbox.ButtonDatabaseKeys = "Dialog.Button.OK";
+                    msgbox.BackgroundDatabaseKey = "Dialog.Background.Alert";
+                    msgbox.MessageDatabaseKey = "PrinterSetup.MessageBusy";
+                    msgbox.ShowDialog();
+                }
+                else
+                {
+                    MyController.doColorAdjust();
+                }
+            }
+        }
+        private void buttonTestPrint_Click(object sender, System.EventArgs e)
+        {
+            if (MyController != null)
+            {
+                _logger.LogInfo("Button Pressed in Form: {0} Button: {1}.", this.Name, buttonTestPrint.Name);
+                MyController.doTestPrint();
+            }
+        }
+        private void buttonResetCalibration_Click(object sender, System.EventArgs e)
+        {
+            if (MyController != null)
+            {
+                _logger.LogInfo("Button Pressed in Form: {0} Button: {1}.", this.Name, buttonResetCalibration.Name);
+                MyController.doResetCalibration();
+            }
+        }
+        private void buttonCalibration_Click(object sender, System.EventArgs e)
+        {
+            if (MyController != null)
+            {
+                _logger.LogInfo("Button Pressed in Form: {0} Button: {1}.", this.Name, buttonCalibration.Name);
+                MyController.doCalibration();
+            }
+        }
+        private void buttonDisablePrinter_Click(object sender, System.EventArgs e)
+        {
+            if (MyController != null)
+            {
+                _logger.LogInfo("Button Pressed in Form: {0} Button: {1}.", this.Name, buttonDisablePrinter.Name);
+                if (MyController.isPrintQueueBusy())
+                {
+                    KioskMessageBox msgbox = new KioskMessageBox();
+                    msgbox.TextColor = Color.White;
+                    msgbox.LabelDatabaseKeys = "Common.OK";
+                    msgbox.ButtonDatabaseKeys = "Dialog.Button.OK";
+                    msgbox.BackgroundDatabaseKey = "Dialog.Background.Alert";
+                    msgbox.MessageDatabaseKey = "PrinterSetup.MessageBusy";
+                    msgbox.ShowDialog();
+                }
+                else
+                {
+                    if (MyController.doDisablePrinter())
+                    {
+                        if (MyController.getPrinterEnabled())
+                        {
+                            buttonColorAdjust.Enabled = true;
+                            buttonTestPrint.Enabled = true;
+                            labelDisablePrinter.TextDatabaseKey = "PrinterSetup.ButtonDisablePrinter";
+                            if (MyController.isOnlyHealthy())
+                            {
+                                buttonDisablePrinter.Hide();
+                                labelDisablePrinter.Hide();
+                            }
+                            else
+                            {
+                                buttonDisablePrinter.Show();
+                                labelDisablePrinter.Show();
+                            }
+                        }
+                        else
+                        {
+                            buttonColorAdjust.Enabled = false;
+                            buttonTestPrint.Enabled = false;
+                            buttonResetCalibration.Enabled = false;
+                            buttonCalibration.Enabled = false;
+                            labelDisablePrinter.TextDatabaseKey = "PrinterSetup.ButtonEnablePrinter";
+                        }
+                        if (MyController.getPrinterEnabled())
+                        {
+                            labelSetupInfo2.TextDatabaseKey = MediaSupport.Instance.GetTextString("PrinterSetup.LabelPrinterEnable");
+                        }
+                        else
+                        {
+                            labelSetupInfo2.TextDatabaseKey = MediaSupport.Instance.GetTextString("PrinterSetup.LabelPrinterDisable");
+                        }
+                    }
+                    else
+                    {
+                        KioskMessageBox msgbox = new KioskMessageBox();
+                        msgbox.TextColor = Color.White;
+                        msgbox.LabelDatabaseKeys = "Common.OK";
+                        msgbox.ButtonDatabaseKeys = "Dialog.Button.OK";
+                        msgbox.BackgroundDatabaseKey = "Dialog.Background.Alert";
+                        msgbox.MessageDatabaseKey = "PrinterSetup.MessageEnableFail";
+                        msgbox.ShowDialog();
+                    }
+                }
+            }
+        }
+        #endregion
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Windows.Forms;
+using Velneto.PM.GUIComponents;
+using Velneto.PM.Views;
+
+namespace Velneto.PM.Views.Thermal
+{
+	/// <summary>
+	/// Summary description for FormSetupOptions.
+	/// </summary>
+	public class FormSetupThermalOptions : SetupKioskFormBase
+	{
+		#region IController interface
+
+        public enum SettingType
+        {
+            PrintFinish=0,
+            ClearCaption,
+            ServiceType,
+            OrderSummary,
+            PrintEjector,
+            WhiteBorder
+        }
+		public interface IController
+		{
+            bool UseSeparatorPrint { get; set; }
+            bool UsePrintEjector { get; set; }
+            bool ShouldShowControlGroup(SettingType settingType);
+            String PrintFinishing { get; set; }
+            String ClearCaption { get; set; }
+            String WhiteBorder { get; set; }
+            String ServiceType { get; set; }
+            bool SettingsChanged { get; }
+			void SaveSettings();
+			void EnteringForm();
+            void LeavingForm();
+		}
+
+		#endregion
+
+		private IController MyController       {get {return Controller as IController;}}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Velneto.PM.WPF.Views.CompositionXL
+{
+    public enum CollageStartOption
+    {
+        Express,
+        GuideMe,
+        Curated,
+    }
+}

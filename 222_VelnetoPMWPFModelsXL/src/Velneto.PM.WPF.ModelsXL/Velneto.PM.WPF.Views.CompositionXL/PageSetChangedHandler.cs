@@ -1,0 +1,5 @@
+namespace Velneto.PM.WPF.Views.CompositionXL
+{
+    public delegate void PageSetChangedHandler(
+      PhotoBookPageSetViewModel pageSet);
+}

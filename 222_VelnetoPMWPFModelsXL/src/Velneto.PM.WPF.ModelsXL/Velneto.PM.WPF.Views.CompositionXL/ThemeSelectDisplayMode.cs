@@ -1,0 +1,8 @@
+namespace Velneto.PM.WPF.Views.CompositionXL
+{
+    public enum ThemeSelectDisplayMode
+    {
+        SinglePagePair,
+        MultiPagePair,
+    }
+}

@@ -1,0 +1,40 @@
+using System.Windows;
+using System.Windows.Controls;
+using Velneto.PM.WPF.ModelsXL;
+using Velneto.RetailPlatform.ShoppingCart.BusinessLogic.Pricing;
+using Velneto.RetailPlatform.Styles;
+using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.Gui.Helpers;
+using Velneto.RetailPlatform.Gui.WinForm.Helpers;
+using Velneto.PM.WPF.Common.Helpers;
+using Velneto.RetailPlatform.Gui.WPF;
+
+
+namespace Velneto.PM.WPF.Views.CompositionXL
+{
+    /// <summary>
+    /// Interaction logic for CalendarPageThumbnail.xaml
+    /// </summary>
+    public partial class CalendarPageThumbnail : UserControl
+    {
+        public static readonly RoutedEvent PrintTappedEvent = 
+            EventManager.RegisterRoutedEvent("PrintTapped", RoutingStrategy.Bubble, typeof(RoutedEventHandler), typeof(CalendarPageThumbnail));
+
+        public event RoutedEventHandler PrintTapped
+        {
+            add { this.AddHandler(PrintTappedEvent, value); }
+            remove { this.RemoveHandler(PrintTappedEvent, value); }
+        }
+
+        public CalendarPageThumbnail()
+        {
+            InitializeComponent();
+        }
+
+        private void Print_Click(object sender, RoutedEventArgs e)
+        {
+            RoutedEventArgs routedEvent = new RoutedEventArgs(CalendarPageThumbnail.PrintTappedEvent);
+            RaiseEvent(routedEvent);
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Velneto.PM.WPF.Views.SelectionXL
+{
+    /// <summary>
+    /// Providing theme selection.
+    /// </summary>
+    public interface IThemeSelection
+    {
+        void ThemeTapped(ThemeViewModel themeModel);
+    }
+}

@@ -1,0 +1,5 @@
+namespace Velneto.PM.WPF.Views.SelectionXL
+{
+    /// <summary>Refresh textures adapter.</summary>
+    public delegate void RefreshTexturesHandler();
+}

@@ -1,0 +1,5 @@
+namespace Velneto.PM.WPF.Views.SelectionXL
+{
+    /// <summary>A delegate to update textures in the ListBox adapter</summary>
+    public delegate void TexturesLoadedHandler();
+}

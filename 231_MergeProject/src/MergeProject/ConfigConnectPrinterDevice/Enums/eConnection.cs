@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
+{
+	public enum eConnection
+	{
+		ETHERNET = 0,
+		USB,
+		NONE,
+	}
+}

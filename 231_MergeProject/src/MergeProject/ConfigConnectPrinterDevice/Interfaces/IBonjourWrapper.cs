@@ -1,0 +1,9 @@
+namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
+{
+	interface IBonjourWrapper
+	{
+		string GetIPAddressOfPrinterSN(string printerSerialNo);
+		string SerialNumbers { get; }
+		int LastBonjourError { get; }
+	}
+}

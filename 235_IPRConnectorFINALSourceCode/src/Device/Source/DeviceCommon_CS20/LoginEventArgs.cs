@@ -1,0 +1,9 @@
+using System;
+
+namespace Velneto.RetailPlatform.Device.IPR
+{
+    public class LoginEventArgs : EventArgs
+    {
+        public Boolean IsSuccess { get; set; }
+    }
+}

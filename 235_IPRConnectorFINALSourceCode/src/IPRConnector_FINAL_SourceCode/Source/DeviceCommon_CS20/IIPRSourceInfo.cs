@@ -1,0 +1,22 @@
+using System;
+
+namespace Velneto.RetailPlatform.Device.IPR
+{
+    public enum IPRItemType
+    {
+       Unknown = 0,
+       Photo = 1,
+       Video = 2,
+       Album = 3,
+       Screenshot = 4,
+       Other = 5
+    }
+
+    public interface IIPRSourceInfo
+    {
+        IPRItemType ItemType {get;set;}
+        String IPRid {get; set;}
+        String Title {get; set;}
+        String Description {get; set;}
+    }
+}

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using Velneto.RetailPlatform.Input;
+using Velneto.RetailPlatform.ShoppingCart;
+
+namespace Velneto.RetailPlatform.RalteVan
+{
+	public enum ZaldanoOrderLoadStatus
+	{
+		LoadOK = 0,
+		InitRalteVanFailed = 1,
+		OpenRalteVanFailed = 2,
+		NullDigitalOrderConverter = 3,
+		NullOrEmptyOrderFileName = 4,
+		DecryptionFailed = 5,
+		UnspecifiedProductId = 6,
+		UnspecifiedDestination = 7,
+		UnspecifiedProductUsage = 8,
+		UnrecognizedProductUsage = 9,
+		CreateProductFromOrderFailed = 10,
+		LoadFailed = 11
+		
+	}
+
+	public interface IRalteVan
+	{
+		string ChannelId { get; }
+		string CreatorId { get; }
+		string Destination{get;}
+		string DestinationOverride { set; get; }
+		string GetFileVersion { get; }
+		int GetNumberOfPages { get; }
+		string GetProductUsage (string strProductID);
+		string GetThumbnailPath { get; }
+		InputMedia MediaObj { get; }
+		string OnRampEnhanceMode { get; set; }
+		RalteVan.ProductOrientation Orientation { get; }
+		IProduct Product { get; }
+		string ProductID { get; }
+		long OpenZaldanoFile (string pathname);
+		long DecryptZaldanoFile (string pathname);
+		bool CreateProductFromOrder ();
+	}
+
+	public interface ILoadFromZaldanoOrder
+	{
+		ZaldanoOrderLoadStatus LoadFromZaldanoOrder (
+				IRalteVan orderConverter, 
+				string orderFile, bool bNeedToDecrypt);
+	}
+
+	public interface IProduct
+	{
+		string ZaldanoFolder { get; }
+		int Quantity { get; set; }
+		int NumberOfPagesInOrder { get; set; }
+		int NumberOfPagesFound { get; }
+		string ProductID { get; set; }
+		string Destination { get; set; }
+		RalteVan.ProductOrientation Orientation { get; set; }
+		Dictionary<string, object> ProductAttributes { get; set; }
+		Dictionary<string, string> ProductModifiers { get; set; }
+		string[] ImageList { get; }
+		bool Init(string strFolder);
+		bool AddToShoppingCart(IShoppingCart cart, InputMedia mediaObj, string strOnRampEnhanceMode);
+		List<ProductPage> ProductPages { get; }
+		string CreateCTSFile(string productTag, IRenderable renderable);
+	}
+}

@@ -1,0 +1,2497 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using EPXEXPORTRENDITIONSLib;
+using EPXNETWORKOUTPUTRENDITIONLib;
+
+using Velneto.RetailPlatform;
+using Velneto.RetailPlatform.BusinessObjects;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.ExternalInterfaceAgent;
+using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.Media;
+using Velneto.RetailPlatform.Pricing;
+
+using FulfillerSettings=Velneto.RetailPlatform.HUBSettingsHelper.HUBSettingsHelper;
+
+namespace Velneto.RetailPlatform.RenditionEditors
+{
+    //================================================================================
+    // Class: EIAOrderCreator
+    //   Creates an External Interface Agent order object from an Order object and a
+    //   list of Product objects.
+    //================================================================================
+
+    #region class EIAOrderCreator
+
+    public class EIAOrderCreator : IEIAOrderCreator
+    {
+        // path to the Hub specific and spoke store specific configuration key
+        private const string HUB_CONFIG_PATH = "EIARenditionEditor\\HubConfiguration";
+        private const string SPOKE_CONFIG_PATH = "EIARenditionEditor\\SpokeConfiguration";
+
+        // product attribute keys that get adjusted on the order line
+        private const string PRODUCT_ATTRIBUTE_PAGECOUNT = "PageCount";
+        private const string PRODUCT_ATTRIBUTE_COVERIMAGE = "CoverImage";
+        private const string PRODUCT_ATTRIBUTE_TITLEMASK = "TitleMask";
+
+        //----------------------------------------------------------------------------
+        // Instance Properties
+        //   Instance properties of this class.
+        //----------------------------------------------------------------------------
+
+        #region instance properties
+
+        protected ILoggingHelper Log { get; set; }
+        protected string Destination { get; set; }
+        protected bool IncludeCharges { get; set; }
+        protected bool IncludeFees { get; set; }
+        protected bool IncludeTaxes { get; set; }
+        protected bool PricingEnabled { get; set; }
+        private string HUBDestination { get; set; }
+
+        #endregion instance properties
+
+        //----------------------------------------------------------------------------
+        // Instance Constructors
+        //   Constructors of this class.
+        //----------------------------------------------------------------------------
+
+        #region instance constructors
+
+        //----------------------------------------------------------------------------
+        // Function: EIAOrderCreator
+        //   Constructor.
+        //----------------------------------------------------------------------------
+
+        public EIAOrderCreator(ILoggingHelper log, string destination, bool includeCharges, bool includeFees, bool includeTaxes, Array successfulProductIds)
+        {
+            Log = log;
+            Destination = destination;
+            IncludeCharges = includeCharges;
+            IncludeFees = includeFees;
+            IncludeTaxes = includeTaxes;
+            SuccessfulProductIds = successfulProductIds; // These are just for reference if other methods need to look for Product-specific information.
+
+            HUBDestination = null;
+        }
+
+        #endregion instance constructors
+
+        /// <summary>
+        /// Lookup that maps a product identifier to the outgoing product code.
+        /// Arguments: product map collection, product row, product identifier, destination, order-level item.
+        /// </summary>
+        public Func<IRowCollection, IRow, string, string, bool, string> OutgoingProductMapLookup { get; set; }
+
+        //----------------------------------------------------------------------------
+        // Instance Methods
+        //   Instance methods of this class.
+        //----------------------------------------------------------------------------
+
+        #region instance methods
+
+        /// <summary>
+        /// Function to create an External Order Object for export.
+        /// </summary>
+        /// <param name="rendition">COM Rendition</param>
+        /// <param name="orderHelper">BO Order Helper</param>
+        /// <param name="arrFullImageFileNames">Files generated from COM Rendition</param>
+        /// <param name="order">The Order - to be updated in here</param>
+        /// <returns>boolean value representing task status</returns>
+        public bool CreateEIAOrder(IEpxNetworkOutputOrderRendition rendition,
+                                         IRpBOOrderHelper orderHelper,
+                                         out string[] arrFullImageFileNames,
+                                         out Order order)
+        {
+            // when RC writes its manifest, the destination will either be the spoke store's name or the HUB (if OSR-ed).
+            // When OSRed off the HUB, we pretend to be the manifest generated by the spoke.
+            // In that case, fill in the spoke address.
+
+            HUBDestination = Cfg.GetString(HUB_CONFIG_PATH, "HubDestination", "HUB");
+
+            arrFullImageFileNames = null;
+            order = null;
+            int nOrderId = 0;
+            try {
+                nOrderId = rendition.OrderId;
+            }
+            catch ( Exception ex )
+            {
+                Log.LogErr( "An error occurred while getting the order ID from the rendition. {0}", ex.ToString() );
+                return false;
+            }
+
+
+            if ( orderHelper == null )
+            {
+                Log.LogErr( "CreateEIAOrder - null order helper object, order id = {0}.", nOrderId );
+                return false;
+            }
+            if ( nOrderId != orderHelper.OrderId )
+            {
+                Log.LogErr( "CreateEIAOrder - order helper object order id:{0} does not match rendition order id:{1}.", orderHelper.OrderId, nOrderId );
+                return false;
+            }
+            IRow order_row = orderHelper.Order;
+            if ( order_row == null )
+            {
+                Log.LogErr( "CreateEIAOrder - null order object in order helper, order id = {0}.", nOrderId );
+                return false;
+            }
+
+            // Create a new External Interface Order object
+            order = new Order();
+            Log.LogInfo( "CreateEIAOrder - New EIA order object created. OrderId:{0}.", nOrderId );
+
+            // Set the order properties
+                // VelnetoOrderId is an extensible parameter for accessing the order's id in K4RP
+                order.VelnetoOrderId = nOrderId.ToString();
+                order.VelnetoExportOrderId = rendition.LabOrderId;
+                order.OrderDateTime = (DateTime) order_row[ "created" ];
+                order.PaymentMethod = order_row["paymentmethod"] as string;
+                order.OrderNumber = order_row["ordernumber"] as string;
+            
+                
+                IRpBOOrderHelper4 orderHelper4 = orderHelper as IRpBOOrderHelper4;
+                if (orderHelper4 != null)
+                {
+                    order.ManifestAlreadyUploaded = !String.IsNullOrEmpty(orderHelper4.GetOrderAttribute("ManifestUploadDate"));
+                }
+
+                Object externalReferenceId = order_row["externalreferenceid"];
+                if( externalReferenceId != null )
+                {
+                    order.ExternalReferenceID = (string)externalReferenceId;
+                }
+
+            // Fill in the customer data (contact)
+            bool bOk;
+            bOk = FillInOrderCustomerData( order, orderHelper );
+            if( !bOk )
+            {
+                return false;
+            }
+
+            // <Fulfiller>
+            bOk =  string.Equals(Destination.ToLower(), HUBDestination.ToLower())? 
+                FillInHUBFulfiller(order) : FillInFulfiller(order, orderHelper);
+            if( !bOk )
+            {
+                return false;
+            }
+
+            // Get the product id with some verification
+            try
+            {
+                SuccessfulProductIds = (Array)rendition.SuccessfulProductIDs;
+            }
+            catch ( Exception ex )
+            {
+                Log.LogErr( "An error occurred while getting the product IDs for orderID = {0}. {1}.", nOrderId, ex.ToString() );
+                return false;
+            }
+            try
+            {
+                if ( SuccessfulProductIds == null || SuccessfulProductIds.GetLength( 0 ) == 0 )
+                {
+                    Log.LogErr( "No product IDs were found in the rendition for order ID = {0}.", nOrderId );
+                    return false;
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogErr( "An error occurred while checking the products count for orderID = {0}. Exception:{1}.",
+                    nOrderId, ex.ToString() );
+            }
+
+            // search successful ids for destinations other than Order.Destination.  Those are used to switch outgoing coder maps in to.
+            // see filter set where used
+            List<string> additionalDestinations = new List<string>();
+            foreach ( int nProductId in SuccessfulProductIds )
+            {
+                IRow BOProduct = orderHelper.GetProduct( nProductId );
+                string originalDestination = BOProduct[ "originaldestination" ] as string;
+                string fulfilledDestination = BOProduct[ "fulfilleddestination" ] as string;
+                if ( String.Compare( fulfilledDestination, Destination, true ) == 0 &&
+                    String.Compare( originalDestination, Destination, true ) != 0 &&
+                    !additionalDestinations.Contains( originalDestination ) )
+                {
+                    additionalDestinations.Add( originalDestination );
+                }
+            }
+
+
+            // Create the Full Image path list -
+            // The spoke store expects the full image path list, the external process agents (EPAs) and the HUB projects need to move the files for export
+            ArrayList containerFileNames = new ArrayList();
+
+            // Create the pricing calculator.
+            // This can return null.
+            // All calls to PC have to check PC for null before working with it!
+            // If no calculator is created, the prices in the order lines are left at their
+            //     default values.  We don't have to worry about setting the charges because
+            //     we only calculate charge line items based on the info from the pricing calculator.
+            PricingCalculator PC = CreatePricingCalculator( nOrderId, additionalDestinations );
+
+
+            // tax rates
+            decimal totalTaxRate = GetTotalTaxRate( PC, order, nOrderId );
+
+            // Add order level fees to the external interface order.
+            // Only fees for the Destination destination are added.
+            // You can have more than one fee of each kind.
+            AddOrderLevelFees( orderHelper, PC, order, nOrderId, totalTaxRate );
+
+            // go through all the product IDs and add them to the order
+            OrderLineItem productOrderLine = null; // used to assemble multi-page (bundle) products. Its assets get added later.
+            int pageCountExclusions = 0;
+            IRow bundleProduct = null;    // used to copy-down page-count attributes for multi-page (bundle) products
+            int? lastMultipageIndex = null;
+            int? lastBaseId = null;
+            List<int> processedProductIds = new List<int>();
+
+            int actualProductId = -1;
+
+            foreach ( int nProductId in SuccessfulProductIds )
+            {
+                actualProductId = nProductId;
+                IRow BOProduct = orderHelper.GetProduct(nProductId);
+                IRow BOProductInfo = orderHelper.GetProductInfo(nProductId);
+                if ( BOProduct == null || BOProductInfo == null )
+                {
+                    Log.LogErr( "Couldn't get Product data from business object. ProductId:{0}.", nProductId );
+                    return false;
+                }
+
+                //if its a multi-page product, use a new order line to accumulate assets
+                int? multiPageIndex = (int?)BOProduct[ "MultiPageGroupNumber" ];
+                if (multiPageIndex.HasValue)
+                {
+                    int? relatedId = (int?)BOProduct["RelatedId"];
+
+                    if (lastMultipageIndex != multiPageIndex)
+                    {
+                        productOrderLine = new OrderLineItem();
+                        pageCountExclusions = 0;
+                        lastMultipageIndex = multiPageIndex;
+                    }
+
+                    if (relatedId == null)
+                    {
+                        AddProductPricing(PC, nProductId, totalTaxRate, productOrderLine);
+                        continue; // this is an additional page, but not the one that provides the cover, etc
+                       
+                    }
+
+                    if (lastBaseId != relatedId)
+                    {
+                        bundleProduct = orderHelper.GetProduct(relatedId.Value);
+                        lastBaseId = relatedId;
+                    }
+                    AddOrderLineProductAttributes(nOrderId, nProductId, BOProduct, ref productOrderLine);
+
+                    // check for page-exclusions
+                    if (orderHelper is IRpBOOrderHelper4)
+                    {
+                        string key = (string)BOProduct["fulfilledproductidentifier"];
+                        string destination = BOProduct[ "fulfilleddestination" ] as string;
+                        string attributeValue = ( ( IRpBOOrderHelper4 ) orderHelper ).GetProductProperty( key, destination, "ExcludeFromPageCount", true );
+                        if ( String.Compare( attributeValue, "true", true ) == 0 )
+                        {
+                            pageCountExclusions++;
+                        }
+                    }
+
+                    if (processedProductIds.Contains(relatedId.Value))
+                    {
+                           continue;  // its a proto-type product; manifest file already done
+                    }
+                    //this is the prototype/cover product. It has to appear last in the order line since its name is used in the file. 
+                    actualProductId = relatedId.Value;
+
+                }
+                
+                ArrayList productImageFiles = new ArrayList();
+                if (actualProductId == nProductId) // when NOT part of multi-page order lists
+                {
+                    productOrderLine = new OrderLineItem();
+                }
+                bOk = FillInEIAProductData(rendition, orderHelper, PC, actualProductId, totalTaxRate,
+                                           out productImageFiles, ref productOrderLine, ref order);
+                if (!bOk)
+                {
+                    return false;
+                }
+                if (productImageFiles.Count > 0)
+                {
+                    containerFileNames.AddRange(productImageFiles);
+                }
+
+                order.AddLineItem(productOrderLine);
+                processedProductIds.Add(actualProductId);
+
+                // If a product has charges, then we need to create separate order lines for those.
+                // The way do this is as follows:
+                //   - add a separate order line item for each charge
+                //   - keep the indices of the charge order lines (to be put in the product order line)
+                bOk = AddProductChargeOrderLines(BOProduct, productOrderLine, orderHelper, PC, ref order);
+
+                // child properties only go on the last ProductLineOrder, and is the step to finalize multiple asset files into the order line.
+                AddPageCountProductAttributes(orderHelper, productOrderLine, bundleProduct, pageCountExclusions);
+                AdjustAssetSpecificProductAttributes(productOrderLine);
+
+            } // end of foreach ( int nProductId in SuccessfulProductIds )
+
+            // Get the image file names from container file names
+            arrFullImageFileNames = (string[])containerFileNames.ToArray( typeof( string ) );
+
+            // Add "tax on uploaded" if present
+            bOk = AddTaxOnUploadedProducts ( orderHelper, order, nOrderId );
+            if ( !bOk )
+            {
+                return false;
+            }
+
+
+            // Add order level charges to the external interface order.
+            bOk = AddOrderLevelChargeOrderLines( orderHelper, PC, ref order );
+            if ( !bOk )
+            {
+                return false;
+            }
+
+            // set pricing information after all the order line items have been added
+            bOk = SetOrderPrice( PC, ref order, nOrderId, totalTaxRate );
+            if ( !bOk )
+            {
+                return false;
+            }
+
+            // set currency
+            bOk = SetOrderCurrency( orderHelper, ref order );
+            if ( !bOk )
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+
+        private bool AddPageCountProductAttributes(IRpBOOrderHelper orderHelper, OrderLineItem prod, IRow bundleProduct, int pageCountExclusions)
+        {
+            if (bundleProduct == null || !(bundleProduct is IBundleSpecProduct))
+            {
+                return false;
+            }
+
+            int bundlePageCount = ((IBundleSpecProduct)bundleProduct).MultiPageProductBundlePartsInMemory(orderHelper.ProductColl).Count;
+            int additionalPageCount = ((IBundleSpecProduct)bundleProduct).MultiPageProductAdditionalPartsInMemory(orderHelper.ProductColl).Count;
+
+            Log.LogInfo("Product Code = \"{0}\": bundle page count = {1}, additional page count = {2}",
+                prod.Code, bundlePageCount.ToString(), additionalPageCount.ToString());
+        
+            // always set new values when the cover attribute is encountered
+            if (prod.ProductAttributesList == null)
+            {
+                prod.ProductAttributesList = new ArrayList();
+            }
+
+            prod.ProductAttributesList.Add(new ExtensibleData()
+            {
+                Key = "BUNDLEPAGEQTYPERBOOK",
+                Value = bundlePageCount.ToString()
+            });
+            
+            prod.ProductAttributesList.Add(new ExtensibleData()
+            {
+                Key = "ADDITIONALPAGEQTYPERBOOK",
+                Value = additionalPageCount.ToString()
+            });
+
+
+            // an pagecount value is already in place; it gets overwritten here so that the correct count is in there,
+            // regardless of product ordering.
+            foreach (ExtensibleData pair in prod.ProductAttributesList as IEnumerable)
+            {
+                if (String.Compare(pair.Key, PRODUCT_ATTRIBUTE_PAGECOUNT, true) == 0)     //"PageCount"
+                {
+                    int total = bundlePageCount + additionalPageCount - pageCountExclusions;
+                    if (total < 0)
+                    {
+                        total = 0;
+                    }
+                    pair.Value = total.ToString();
+                    break;
+                }
+            }
+
+            return true;
+        }
+
+
+        private void AdjustAssetSpecificProductAttributes(OrderLineItem prod)
+        {
+            if (prod.ProductAttributesList == null)
+            {
+                return;
+            }
+
+            if (prod.AssetIndicies.Length == 0)
+            {
+                return;
+            }
+
+            foreach (ExtensibleData pair in prod.ProductAttributesList as IEnumerable)
+            {
+                if (String.Compare(pair.Key, PRODUCT_ATTRIBUTE_COVERIMAGE, true) == 0)  //"CoverImage"
+                {
+                    pair.Value = "Asset_" + prod.AssetIndicies[0];
+                }
+                else if (String.Compare(pair.Key, PRODUCT_ATTRIBUTE_TITLEMASK, true) == 0 && prod.AssetIndicies.Length > 1)   //"TitleMask"
+                {
+                    pair.Value = "Asset_" + prod.AssetIndicies[1];
+                }
+            }
+
+        }
+
+
+        /// <summary>
+        /// Get the successful productIds from rendition
+        /// </summary>
+        public Array SuccessfulProductIds { get; private set; }
+        /// <summary>
+        /// A member to save the number of decimal points of each monetary value
+        /// </summary>
+        private int DecimalPlacesForRounding { get; set; }
+
+        /// <summary>
+        /// Create and initialize a pricing calculator for the order
+        /// </summary>
+        private PricingCalculator CreatePricingCalculator ( int nOrderId, List<string> additionalDestinations )
+        {
+            if ( Cfg.ValueExists ( "EIARenditionEditor", "UsePricingCalculator" ) )
+            {
+                // do we actually need to create a cost engine instance?
+                if ( !Cfg.GetBool ( "EIARenditionEditor", "UsePricingCalculator" ) )
+                {
+                    Log.LogInfo("EIAOrderCreator is NOT creating a PricingCalculator for order {0}", nOrderId);
+                    return null;
+                }
+            }
+
+
+            PricingCalculator PC = new PricingCalculator ();
+
+            // General Controls
+            PC.DoNotTaxWhenCurrencyModeIsUnits = ! Cfg.GetBool ( "PricingSettingsPrivate", "TaxWhenPricingIsInUnits", false );
+            PC.TaxEverything = Cfg.GetBool ( "PricingSettingsPrivate", "TaxEverything", true );
+
+            bool pricingIsInUnits = Cfg.GetBool ( "PricingSettingsValues", "PricingInUnits", false );
+            if ( pricingIsInUnits )
+            {
+                PC.CurrencyMode = eCurrencyMode.Units;
+            }
+            else
+            {
+                PC.CurrencyMode = eCurrencyMode.Monetary;
+            }
+
+            PC.PricesIncludeTax = Cfg.GetBool ( "PricingSettingsValues", "TaxesInclusive", false );
+            PC.CalcDetailedLineItems = true;
+
+            // Get the number of decimal places to use for monetary amounts
+            int iNumberDecimalPlaces = 0;
+            try
+            {
+                string stringCurrencyType = Cfg.GetString ( "PricingSettingsValues", "Currency", "dollars" );
+                string configCurrency = "Pricing\\Currencies\\" + stringCurrencyType;
+                iNumberDecimalPlaces = Cfg.GetInt ( configCurrency, "DecimalPlaces", 2 );
+            }
+            catch ( Exception )
+            {
+                iNumberDecimalPlaces = 2; // use 2 if error
+                Log.LogInfo ( "Using default # of decimal places (2) for Total Price of order." );
+            }
+            PC.DecimalPlaces = iNumberDecimalPlaces;
+            DecimalPlacesForRounding = IncludeTaxes && iNumberDecimalPlaces < 3 ? 3 : iNumberDecimalPlaces;
+
+            PricingEnabled = Cfg.GetBool( "PricingSettingsValues", "PricingEnabled", true );
+
+
+            // Get the business object to be initialized
+            DatabaseOrderAccessor WPCOrderToBeInitialized = new DatabaseOrderAccessor ();
+
+            // Initialize the business object.
+            string destFilter = "originaldestination = '" + EscapeFilterValue ( Destination ) + "'";
+            foreach ( string d in additionalDestinations )
+            {
+                destFilter += " OR originaldestination = '" + EscapeFilterValue ( d ) + "'";
+            }
+
+            Action<IRowCollection> filterOutOtherDestinations = coll => coll.FilterCollection(destFilter, true);
+
+            // filter the collection for the second initialization so that
+            // we only get the exported products, not other products that 
+            // might exist in some other order states
+
+            WPCOrderToBeInitialized.InitFromOrder ( nOrderId, eProductStage.AnyFinal, filterOutOtherDestinations, filterOutOtherDestinations );
+
+
+            // Send the business object to the cost engine for calculation
+            PC.InitFromOrder ( WPCOrderToBeInitialized );
+
+            Log.LogInfo("PricingCalculator has been set up with DoNotTaxWhenCurrencyModeIsUnits = {0}, TaxEverything = {1}, CurrencyMode = {2}, DecimalPlaces = {3}, CalcDetailedLineItems = {4}",
+                PC.DoNotTaxWhenCurrencyModeIsUnits, PC.TaxEverything, PC.CurrencyMode, PC.DecimalPlaces, PC.CalcDetailedLineItems);
+
+            return PC;
+
+        }
+
+        // quote a value for use inside a single-quoted filter literal
+        private static string EscapeFilterValue ( string value )
+        {
+            return value == null ? null : value.Replace ( "'", "''" );
+        }
+
+
+        /// <summary>
+        /// Function to fill in the EIA Class Order Contact
+        /// </summary>
+        /// <param name="order">The order object to be processed</param>
+        /// <param name="orderHelper">The BO Order Helper to use</param>
+        /// <returns>boolean value representing task status</returns>
+        /// For the first address, we want to fill in all of the properties.
+        /// For additional addresses, we want to fill in all the properties.
+        private bool FillInOrderCustomerData(Order order, IRpBOOrderHelper orderHelper)
+        {
+            // Get the first row and see if it contains contact info
+            IRow row = orderHelper.Customer;
+            string sSalutation = "";
+            string sFirstName = "";
+            string sMiddleInitial = "";
+            string sLastName = "";
+            string sTitle = "";
+            string sCompany = "";
+            string sAddress1 = "";
+            string sAddress2 = "";
+            string sAddress3 = "";
+            string sCity = "";
+            string sStateProvince = "";
+            string sPostalCode = "";
+            string sArea = "";
+            string sCountry = "";
+            string sPhone1 = "";
+            string sPhone2 = "";
+            string sEmail = "";
+            string sLanguage = "";
+            if ( row != null )
+            {
+                // get data from retrieved table
+                try
+                {
+                    sSalutation = row["salutation"] as string;
+                    sFirstName = row["firstName"] as string;
+                    sMiddleInitial = row["middleInitial"] as string;
+                    sLastName = row["lastName"] as string;
+                    sTitle = row["title"] as string;
+                    sCompany = row["company"] as string;
+                    sAddress1 = row["address1"] as string;
+                    sAddress2 = row["address2"] as string;
+                    sAddress3 = row["address3"] as string;
+                    sCity = row["city"] as string;
+                    sStateProvince = row["stateProvince"] as string;
+                    sPostalCode = row["postalCode"] as string;
+                    sArea = row["area"] as string;
+                    sCountry = row["country"] as string;
+                    sPhone1 = row["phone1"] as string;
+                    sPhone2 = row["phone2"] as string;
+                    if( sPhone1 == null || sPhone1.Length <= 0 )
+                    {
+                        if( sPhone2 != null && sPhone2.Length > 0 )
+                        {
+                            sPhone1 = sPhone2;
+                        }
+                    }
+                    sEmail = (string)row["email"];
+                    sLanguage = (string) row["languageName"];
+                }
+                catch ( Exception ex )
+                {
+                    Log.LogErr( "Failed to get customer information. Exception is {0}", ex.ToString() );
+                }
+            }
+
+            // Update the EIA contact object with customer data
+            IContact contact = new Contact();
+            if ( sSalutation != null && sSalutation.Length > 0 )
+            {
+                contact.Salutation = sSalutation;
+                Log.LogInfo( " Set order contact object, Salutation:{0}.", sSalutation );
+            }
+            if ( sFirstName != null && sFirstName.Length > 0 )
+            {
+                contact.FirstName = sFirstName;
+                Log.LogInfo( " Set order contact object, First Name:{0}.", sFirstName );
+            }
+            if ( sMiddleInitial != null && sMiddleInitial.Length > 0 )
+            {
+                contact.Initial = sMiddleInitial;
+                Log.LogInfo( " Set order contact object, Middle Initial:{0}.", sMiddleInitial );
+            }
+            if ( sLastName != null && sLastName.Length > 0 )
+            {
+                contact.LastName = sLastName;
+                Log.LogInfo( " Set order contact object, Last Name:{0}.", sLastName );
+            }
+            if ( sTitle != null && sTitle.Length > 0 )
+            {
+                contact.Title = sTitle;
+                Log.LogInfo( " Set order contact object, Title:{0}.", sTitle );
+            }
+            if ( sCompany != null && sCompany.Length > 0 )
+            {
+                contact.CompanyName = sCompany;
+                Log.LogInfo( " Set order contact object, Company:{0}.", sCompany );
+            }
+            if ( sPhone1 != null && sPhone1.Length > 0 )
+            {
+                contact.PhoneNumber = sPhone1;
+                Log.LogInfo( " Set order contact object, Phone Number:{0}.", sPhone1 );
+            }
+            if( sPhone2 != null && sPhone2.Length > 0 )
+            {
+                contact.PhoneNumber2 = sPhone2;
+                Log.LogInfo( " Set order contact object, Phone Number2:{0}.", sPhone2 );
+            }
+            if ( sEmail != null && sEmail.Length > 0 )
+            {
+                contact.EmailAddress = sEmail;
+                Log.LogInfo( " Set order contact object, Email Address:{0}.", sEmail );
+            }
+            if ( sLanguage != null && sLanguage.Length > 0 )
+            {
+                contact.Language = sLanguage;
+                Log.LogInfo( " Set order contact object, Language:{0}.", sLanguage );
+            }
+
+            Address address = new Address();
+            bool bAddressContent = false;
+            if ( sAddress1 != null && sAddress1.Length > 0 )
+            {
+                address.AddressLine1 = sAddress1;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object,  Address1:{0}.", sAddress1 );
+            }
+            if ( sAddress2 != null && sAddress2.Length > 0 )
+            {
+                address.AddressLine2 = sAddress2;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object, Address2:{0}.", sAddress2 );
+            }
+            if ( sAddress3 != null && sAddress3.Length > 0 )
+            {
+                address.AddressLine3 = sAddress3;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object, Address3:{0}.", sAddress3 );
+            }
+            if ( sCity != null && sCity.Length > 0 )
+            {
+                address.City = sCity;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object, City:{0}.", sCity );
+            }
+            if ( sStateProvince != null && sStateProvince.Length > 0 )
+            {
+                address.StateProvince = sStateProvince;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object, StateProvince:{0}.", sStateProvince );
+            }
+            if ( sPostalCode != null && sPostalCode.Length > 0 )
+            {
+                address.PostalCode = sPostalCode;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object, PostalCode:{0}.", sPostalCode );
+            }
+            if ( sArea != null && sArea.Length > 0 )
+            {
+                address.Area = sArea;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object, Area:{0}.", sArea );
+            }
+            if ( sCountry != null && sCountry.Length > 0 )
+            {
+                address.CountryCode = sCountry;
+                bAddressContent = true;
+                Log.LogInfo( " Set order contact object, Country:{0}.", sCountry );
+            }
+            if ( bAddressContent )
+            {
+                if ( sCompany != null && sCompany.Length > 0 )
+                {
+                    address.Company = sCompany;
+                    Log.LogInfo( " Set order contact object, Address.Company:{0}.", sCompany );
+                }
+                if ( sPhone1 != null && sPhone1.Length > 0 )
+                {
+                    address.Phone1 = sPhone1;
+                    Log.LogInfo( " Set order contact object, Address.Phone1:{0}.", sPhone1 );
+                }
+                if( sPhone2 != null && sPhone2.Length > 0 )
+                {
+                    address.Phone2 = sPhone2;
+                    Log.LogInfo( " Set order contact object, Address.Phone2:{0}.", sPhone2 );
+                }
+                if ( sEmail != null && sEmail.Length > 0 )
+                {
+                    address.Email = sEmail;
+                    Log.LogInfo( " Set order contact object, Address.Email:{0}.", sEmail );
+                }
+                if ( sCountry != null && sCountry.Length == 2 )
+                {
+                    address.Country2Code = sCountry;
+                    Log.LogInfo( " Set order contact object, Country2Code:{0}.", sCountry );
+                }
+                if ( sLanguage != null && sLanguage.Length == 2 )
+                {
+                    address.Language2Code = sLanguage;
+                    Log.LogInfo( " Set order contact object, Language2Code:{0}.", sLanguage );
+                }
+                // Associate the address with the contact
+                contact.Address = address;
+            }
+
+            // Determine if there are additional addresses
+            int nCount = 0;
+            IRowCollectionBase coll = null;
+            IRow[] arrRow = null;
+            IAddress[] arrAdditionalAddresses = null;
+            if ( row != null )
+            {
+                coll = row.GetChild( "CustomerAddressCollection" ) as IRowCollectionBase;
+                arrRow = coll.GetRows( true );
+                foreach ( IRow r in arrRow )
+                {
+                    if ( r != null )
+                    {
+                        nCount++;
+                    }
+                }
+            }
+            if ( nCount > 0 )
+            {
+                arrAdditionalAddresses = new IAddress[nCount];
+                int nIndex = 0;
+                foreach ( IRow r in arrRow )
+                {
+                    if ( r != null )
+                    {
+                        // xml serialization can't handle null objects for additional contacts
+                        address = new Address();
+
+                        // set the address type
+                        Object oAddressType = r["addresstype"];
+                        int? nAddrType;
+                        if ( oAddressType == null )
+                        {
+                            nAddrType = null;
+                        }
+                        else
+                        {
+                            nAddrType = ( int )r [ "addresstype" ];
+                        }
+                        if ( nAddrType.HasValue )
+                        {
+                            try
+                            {
+                                address.AddressType = ( AddrType ) nAddrType.Value;
+                                Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].AddressType:{1}.", nIndex, address.AddressType );
+                            }
+                            catch
+                            {
+                                // do nothing.
+                                // this will occur when RC is referencing Fulfillers instead of addresses
+                                // or for UMS when references affiliated stores instead of addresses
+                            }
+                        }
+
+                        // set the salutation
+                        sSalutation = r[ "salutation" ] as string;
+                        if ( sSalutation != null && sSalutation.Length > 0 )
+                        {
+                            address.Salutation = sSalutation;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Salutation:{1}.", nIndex, sSalutation );
+                        }
+                        
+                        // set the first name
+                        sFirstName = r[ "firstname" ] as string;
+                        if ( sFirstName != null && sFirstName.Length > 0 )
+                        {
+                            address.FirstName = sFirstName;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].FirstName:{1}.", nIndex, sFirstName );
+                        }
+
+                        // set the middle initial
+                        sMiddleInitial = r[ "middleinitial" ] as string;
+                        if ( sMiddleInitial != null && sMiddleInitial.Length > 0 )
+                        {
+                            address.MiddleInitial = sMiddleInitial;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].MiddleInitial:{1}.", nIndex, sMiddleInitial );
+                        }
+
+                        // set the last name
+                        sLastName = r[ "lastname" ] as string;
+                        if ( sLastName != null && sLastName.Length > 0 )
+                        {
+                            address.LastName = sLastName;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].LastName:{1}.", nIndex, sLastName );
+                        }
+
+                        // set the title
+                        sTitle = r[ "title" ] as string;
+                        if ( sTitle != null && sTitle.Length > 0 )
+                        {
+                            address.Title = sTitle;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Title:{1}.", nIndex, sTitle );
+                        }
+
+                        // set the company
+                        sCompany = r[ "company" ] as string;
+                        if ( sCompany != null && sCompany.Length > 0 )
+                        {
+                            address.Company = sCompany;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Company:{1}.", nIndex, sCompany );
+                        }
+
+                        // set the Address Line 1
+                        sAddress1 = r[ "address1" ] as string;
+                        if ( sAddress1 != null && sAddress1.Length > 0 )
+                        {
+                            address.AddressLine1 = sAddress1;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].AddressLine1:{1}.", nIndex, sAddress1 );
+                        }
+
+                        // set the Address Line 2
+                        sAddress2 = r[ "address2" ] as string;
+                        if ( sAddress2 != null && sAddress2.Length > 0 )
+                        {
+                            address.AddressLine2 = sAddress2;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].AddressLine2:{1}.", nIndex, sAddress2 );
+                        }
+
+                        // set the Address Line 3
+                        sAddress3 = r[ "address3" ] as string;
+                        if ( sAddress3 != null && sAddress3.Length > 0 )
+                        {
+                            address.AddressLine3 = sAddress3;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].AddressLine3:{1}.", nIndex, sAddress3 );
+                        }
+
+                        // set the City
+                        sCity = r[ "city" ] as string;
+                        if ( sCity != null && sCity.Length > 0 )
+                        {
+                            address.City = sCity;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].City:{1}.", nIndex, sCity );
+                        }
+
+                        // set the State/Province
+                        sStateProvince = r[ "stateprovince" ] as string;
+                        if ( sStateProvince != null && sStateProvince.Length > 0 )
+                        {
+                            address.StateProvince = sStateProvince;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].StateProvince:{1}.", nIndex, sStateProvince );
+                        }
+
+                        // set the Postal Code
+                        sPostalCode = r[ "postalcode" ] as string;
+                        if ( sPostalCode != null && sPostalCode.Length > 0 )
+                        {
+                            address.PostalCode = sPostalCode;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].PostalCode:{1}.", nIndex, sPostalCode );
+                        }
+
+                        // set the Area
+                        sArea = r[ "area" ] as string;
+                        if ( sArea != null && sArea.Length > 0 )
+                        {
+                            address.Area = sArea;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Area:{1}.", nIndex, sArea );
+                        }
+
+                        // set the Country
+                        sCountry = r[ "country" ] as string;
+                        if ( sCountry != null && sCountry.Length > 0 )
+                        {
+                            address.CountryCode = sCountry;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].CountryCode:{1}.", nIndex, sCountry );
+                        }
+
+                        // set phone1
+                        sPhone1 = r[ "phone1" ] as string;
+                        if ( sPhone1 != null && sPhone1.Length > 0 )
+                        {
+                            address.Phone1 = sPhone1;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Phone1:{1}.", nIndex, sPhone1 );
+                        }
+
+                        // set phone2
+                        sPhone2 = r[ "phone2" ] as string;
+                        if ( sPhone2 != null && sPhone2.Length > 0 )
+                        {
+                            address.Phone2 = sPhone2;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Phone2:{1}.", nIndex, sPhone2 );
+                        }
+
+                        // set email
+                        sEmail = r[ "email" ] as string;
+                        if ( sEmail != null && sEmail.Length > 0 )
+                        {
+                            address.Email = sEmail;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Email:{1}.", nIndex, sEmail );
+                        }
+
+                        if ( address.CountryCode != null && address.CountryCode.Length == 2 )
+                        {
+                            address.Country2Code = address.CountryCode;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Country2Code:{1}.", nIndex, address.CountryCode );
+                        }
+
+                        sLanguage = r[ "languagename" ] as string;
+                        if ( sLanguage != null && sLanguage.Length == 2 )
+                        {
+                            address.Language2Code = sLanguage;
+                            Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}].Language2Code:{1}.", nIndex, sLanguage);
+                        }
+
+                        arrAdditionalAddresses[nIndex++] = address;
+                    }
+                }
+                contact.AdditionalAddresses = arrAdditionalAddresses;
+            }
+
+            // if OSRed from retail to HUB, then need to put the target retail address into the collection of additional addresses
+            if( string.Equals( Destination.ToLower(), HUBDestination.ToLower() ) )
+            {
+                if( arrAdditionalAddresses == null )
+                {
+                    arrAdditionalAddresses = new IAddress[ 1 ];
+                }
+                else
+                {
+                    Array.Resize( ref arrAdditionalAddresses, arrAdditionalAddresses.Length + 1 );
+                }
+
+                Log.LogInfo ( " Set order contact object, AdditionalAddresses[{0}] = Spoke store address.", arrAdditionalAddresses.Length-1 );
+                arrAdditionalAddresses[ arrAdditionalAddresses.Length - 1 ] = FillInSpokeAddress();
+
+                contact.AdditionalAddresses = arrAdditionalAddresses;
+            }
+
+            order.AddContact( contact );
+            return true;
+
+        }
+
+
+        /// <summary>
+        /// Function to fill in the EIA Class Fulfiller
+        /// </summary>
+        /// <param name="order">The order object to be processed</param>
+        /// <param name="orderHelper">The BO Order Helper to use</param>
+        /// <returns>boolean value representing task status</returns>
+        private bool FillInFulfiller(Order order, IRpBOOrderHelper orderHelper)
+        {
+            IRpBOOrderHelper2 orderHelper2 = orderHelper as IRpBOOrderHelper2;
+            if( orderHelper2 == null )
+            {
+                Log.LogInfo( "orderHelper does not implement IRPBOOrderHelper2 -- Order.Fulfiller not supported" );
+                return true;
+            }
+
+            IRow fulfillerBoRow = orderHelper2.Fulfiller;
+            if( fulfillerBoRow == null )
+            {
+                Log.LogInfo( "No Fulfiller BO associated with order");
+            }
+            else
+            {
+                Fulfiller f = new Fulfiller();
+
+                f.type = fulfillerBoRow[ "type" ] as string;
+                Log.LogInfo( "Fulfiller.type = {0}", QuotedStringOrNull( f.type ) );
+
+                f.RetailerId = fulfillerBoRow[ "retailerId" ] as string;
+                Log.LogInfo( "Fulfiller.RetailerId = {0}", QuotedStringOrNull( f.RetailerId ) );
+
+                f.FulfillerId = fulfillerBoRow[ "fulfillerId" ] as string;
+                Log.LogInfo( "Fulfiller.FulfillerId = {0}", QuotedStringOrNull( f.FulfillerId ) );
+
+                f.Name = fulfillerBoRow[ "name" ] as string;
+                Log.LogInfo( "Fulfiller.Name = {0}", QuotedStringOrNull( f.Name ) );
+
+                f.PhoneNumber = fulfillerBoRow[ "phone" ] as string;
+                Log.LogInfo( "Fulfiller.PhoneNumber = {0}", QuotedStringOrNull( f.PhoneNumber ) );
+
+                f.EmailAddress = fulfillerBoRow[ "email" ] as string;
+                Log.LogInfo( "Fulfiller.EmailAddress = {0}", QuotedStringOrNull( f.EmailAddress ) );
+
+                f.LanguageCode = fulfillerBoRow[ "language" ] as string;
+                Log.LogInfo( "Fulfiller.LanguageCode = {0}", QuotedStringOrNull( f.LanguageCode ) );
+
+                f.Address = FulfillerAddress( fulfillerBoRow );
+
+                f.FulfillerOrderId = fulfillerBoRow[ "fulfillerOrderId" ] as string;
+                Log.LogInfo( "Fulfiller.FulfillerOrderId = {0}", QuotedStringOrNull( f.FulfillerOrderId ) );
+
+                f.BrandingString = fulfillerBoRow[ "brandingString" ] as string;
+                Log.LogInfo( "Fulfiller.BrandingString = {0}", QuotedStringOrNull( f.BrandingString ) );
+
+                f.ApplicationName = fulfillerBoRow[ "applicationName" ] as string;
+                Log.LogInfo( "Fulfiller.ApplicationName = {0}", QuotedStringOrNull( f.ApplicationName ) );
+
+                f.ApplicationVersion = fulfillerBoRow[ "applicationVersion" ] as string;
+                Log.LogInfo( "Fulfiller.ApplicationVersion = {0}", QuotedStringOrNull( f.ApplicationVersion ) );
+
+                object o = fulfillerBoRow["shipToHome"];
+                if( o != null )
+                {
+                    f.ShipToHome = (bool) o;
+                    Log.LogInfo( "Fulfiller.ShipToHome = {0}", f.ShipToHome );
+                }
+
+                order.Fulfiller = f;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Function to fill in the EIA Class Fulfiller when the Fulfiller is the HUB
+        /// </summary>
+        /// <param name="order">The order object to be processed</param>
+        /// <returns>boolean value representing task status</returns>
+        private bool FillInHUBFulfiller(Order order )
+        {
+            Fulfiller f = HUBFulfiller;
+
+            Log.LogInfo( "Fulfiller.ApplicationName = {0}", QuotedStringOrNull( f.ApplicationName ) );
+            Log.LogInfo( "Fulfiller.ApplicationVersion = {0}", QuotedStringOrNull( f.ApplicationVersion ) );
+            Log.LogInfo( "Fulfiller.BrandingString = {0}", QuotedStringOrNull( f.BrandingString ) );
+            Log.LogInfo( "Fulfiller.EmailAddress = {0}", QuotedStringOrNull( f.EmailAddress ) );
+            Log.LogInfo( "Fulfiller.FulfillerId = {0}", QuotedStringOrNull( f.FulfillerId ) );
+            Log.LogInfo( "Fulfiller.FulfillerOrderId = {0}", QuotedStringOrNull( f.FulfillerOrderId ) );
+            Log.LogInfo( "Fulfiller.LanguageCode = {0}", QuotedStringOrNull( f.LanguageCode ) );
+            Log.LogInfo( "Fulfiller.Name = {0}", QuotedStringOrNull( f.Name ) );
+            Log.LogInfo( "Fulfiller.PhoneNumber = {0}", QuotedStringOrNull( f.PhoneNumber ) );
+            Log.LogInfo( "Fulfiller.RetailerId = {0}", QuotedStringOrNull( f.RetailerId ) );
+            Log.LogInfo( "Fulfiller.ShipToHome = {0}", f.ShipToHome );
+            Log.LogInfo( "Fulfiller.type = {0}", QuotedStringOrNull( f.type ) );
+
+            if( f.Address != null )
+            {
+                Log.LogInfo( "Fulfiller.Address.AddressLine1 = {0}", QuotedStringOrNull( f.Address.AddressLine1 ) );
+                Log.LogInfo( "Fulfiller.Address.AddressLine2 = {0}", QuotedStringOrNull( f.Address.AddressLine2 ) );
+                Log.LogInfo( "Fulfiller.Address.AddressLine3 = {0}", QuotedStringOrNull( f.Address.AddressLine3 ) );
+                Log.LogInfo( "Fulfiller.Address.City = {0}", QuotedStringOrNull( f.Address.City ) );
+                Log.LogInfo( "Fulfiller.Address.StateProvince = {0}", QuotedStringOrNull( f.Address.StateProvince ) );
+                Log.LogInfo( "Fulfiller.Address.PostalCode = {0}", QuotedStringOrNull( f.Address.PostalCode ) );
+                Log.LogInfo( "Fulfiller.Address.Area = {0}", QuotedStringOrNull( f.Address.Area ) );
+                Log.LogInfo( "Fulfiller.Address.CountryCode = {0}", QuotedStringOrNull( f.Address.CountryCode ) );
+            }
+
+            order.Fulfiller = f;
+
+            return true;
+        }
+
+
+        /// <summary>
+        /// Function to fill in the address of the spoke store
+        /// </summary>
+        private Address FillInSpokeAddress()
+        {
+                
+            // xml serialization can't handle null objects for additional contacts
+            Address address = new Address();
+
+            string configValue = null;
+
+            address.AddressType = AddrType.Store;
+            Log.LogInfo( " Spoke store address, AddressType = {0}.", address.AddressType );
+
+            configValue = "";
+            address.FirstName = configValue;
+            Log.LogInfo( " Spoke store address, FirstName = {0}..", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokeName" );
+            address.LastName = configValue;
+            Log.LogInfo( " Spoke store address, LastName = {0}..", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokeAddress1" );
+            address.AddressLine1 = configValue;
+            Log.LogInfo( " Spoke store address, AddressLine1 = {0}.", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokeAddress2" );
+            address.AddressLine2 = configValue;
+            Log.LogInfo( " Spoke store address, AddressLine2 = {0}.", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokeCity" );
+            address.City = configValue;
+            Log.LogInfo( " Spoke store address, City = {0}.", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokeState" );
+            address.StateProvince = configValue;
+            Log.LogInfo( " Spoke store address, StateProvince = {0}.", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokePostalCode" );
+            address.PostalCode = configValue;
+            Log.LogInfo( " Spoke store address, PostalCode = {0}.", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokeCountry" );
+            address.CountryCode = configValue;
+            Log.LogInfo( " Spoke store address, CountryCode = {0}.", configValue );
+
+            configValue = GetConfigValue ( SPOKE_CONFIG_PATH, "SpokePhone" );
+            address.Phone1 = configValue;
+            Log.LogInfo( " Spoke store address, Phone1 = {0}.", configValue );
+
+            if ( address.CountryCode != null && address.CountryCode.Length == 2 )
+            {
+                address.Country2Code = address.CountryCode;
+                Log.LogInfo ( " Spoke store address, Country2Code = {0}.", address.Country2Code );
+            }
+
+            return address;
+        }
+
+        /// <summary>
+        /// Gets a Fulfiller Address
+        /// </summary>
+        /// <param name="row">The Fulfiller BO row</param>
+        /// <remarks>
+        /// This method will create an Address object only if the Fulfiller contains any address information.
+        /// </remarks>
+        /// <returns>Address object or null</returns>
+        private Address FulfillerAddress(IRow row)
+        {
+            Address address = null;
+            string value = row["address1"] as string;
+            if (value != null)
+            {
+                if (address == null)
+                {
+                    address = new Address();
+                }
+                address.AddressLine1 = value;
+                Log.LogInfo("Fulfiller.Address.Address1 = \"{0}\"", value);
+            }
+
+            value = row["address2"] as string;
+            if (value != null)
+            {
+                if (address == null)
+                {
+                    address = new Address();
+                }
+                address.AddressLine2 = value;
+                Log.LogInfo("Fulfiller.Address.Address2 = \"{0}\"", value);
+            }
+
+            value = row["address3"] as string;
+            if (value != null)
+            {
+                if (address == null)
+                {
+                    address = new Address();
+                }
+                address.AddressLine3 = value;
+                Log.LogInfo("Fulfiller.Address.Address3 = \"{0}\"", value);
+            }
+
+            value = row["city"] as string;
+            if (value != null)
+            {
+                if (address == null)
+                {
+                    address = new Address();
+                }
+                address.City = value;
+                Log.LogInfo("Fulfiller.Address.City = \"{0}\"", value);
+            }
+
+            value = row["stateProvince"] as string;
+            if (value != null)
+            {
+                if (address == null)
+                {
+                    address = new Address();
+                }
+                address.StateProvince = value;
+                Log.LogInfo("Fulfiller.Address.StateProvince = \"{0}\"", value);
+            }
+
+            value = row["postalCode"] as string;
+            if (value != null)
+            {
+                if (address == null)
+                {
+                    address = new Address();
+                }
+                address.PostalCode = value;
+                Log.LogInfo("Fulfiller.Address.PostalCode = \"{0}\"", value);
+            }
+
+            value = row["country"] as string;
+            if (value != null)
+            {
+                if (address == null)
+                {
+                    address = new Address();
+                }
+                address.CountryCode = value;
+                Log.LogInfo("Fulfiller.Address.Country = \"{0}\"", value);
+            }
+
+            return address;
+        }
+
+
+
+        private decimal GetTotalTaxRate(PricingCalculator PC, Order order, int orderId)
+        {
+            if (!IncludeTaxes || PC == null)
+            {
+                return 0.0M;
+            }
+
+            decimal totalTaxRate = 0.0M;
+            int numTaxItems = PC.GetNumLineItems(eLineType.Tax);
+            for (int i = 0; i < numTaxItems; i++)
+            {
+                try
+                {
+                    string name = null, desc = null, code = null;
+                    int qty = 0;
+                    decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+                    PC.GetLineItem(eLineType.Tax, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref lineTotal, ref taxAmount);
+                    totalTaxRate += unitPrice;
+                }
+                catch ( Exception ex )
+                {
+                    Log.LogErr( "Exception when getting taxes from PricingCalculator for order id = {0}: {1}", orderId, ex );
+                    return 0.0M;
+                }
+            }
+
+            return totalTaxRate;
+        }
+
+
+        private OrderTax CreateOrderTax(decimal taxRate, decimal amount, string description)
+        {
+            int numDecimalsForPercentage = 2;
+            OrderTax orderTax = new OrderTax();
+            orderTax.Amount = amount;
+            orderTax.Percentage = decimal.Round(taxRate * 100.0M, numDecimalsForPercentage, MidpointRounding.AwayFromZero);
+            orderTax.Description = description;
+
+            return orderTax;
+        }
+
+
+        private void GetTaxablePriceInfo(bool bIsInclusive, decimal taxRate, decimal price, int decimalPlaces,
+            out decimal net, out decimal gross, out decimal vat)
+        {
+            if (bIsInclusive)
+            {
+
+                gross = price;
+                net = decimal.Round(price / (taxRate + 1.0M), decimalPlaces, MidpointRounding.AwayFromZero);
+                vat = price - net;
+
+            }
+            else
+            {
+
+                net = price;
+                vat = decimal.Round(price * taxRate, decimalPlaces, MidpointRounding.AwayFromZero);
+                gross = price + vat;
+
+            }
+
+        }
+
+
+
+        private decimal GetOrderLevelTaxAmount(PricingCalculator PC, Order order, int orderId)
+        {
+            decimal orderTaxAmount = 0.0M;
+
+            if (!IncludeTaxes || PC == null)
+            {
+                return orderTaxAmount;
+            }
+
+            int numTaxItems = PC.GetNumLineItems(eLineType.Tax);
+
+            for (int i = 0; i < numTaxItems; i++)
+            {
+                try
+                {
+                    string name = null, desc = null, code = null;
+                    int qty = 0;
+                    decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+                    PC.GetLineItem(eLineType.Tax, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref lineTotal, ref taxAmount);
+                    orderTaxAmount += taxAmount;
+                }
+                catch (Exception ex)
+                {
+                    Log.LogErr("Exception when getting tax from PricingCalculator for order id = {0}: {1}", orderId, ex);
+                }
+            }
+
+            return orderTaxAmount;
+        }
+
+
+
+        private bool AddOrderLevelTaxes(PricingCalculator PC, Order order, int orderId, out decimal totalTaxRate)
+        {
+            totalTaxRate = 0.0M;
+
+            if (!IncludeTaxes || PC == null)
+            {
+                return true;
+            }
+
+
+            int numTaxItems = PC.GetNumLineItems(eLineType.Tax);
+            order.OrderTaxes = new IOrderTax[numTaxItems];
+            for (int i = 0; i < numTaxItems; i++)
+            {
+                try
+                {
+                    string name = null, desc = null, code = null;
+                    int qty = 0;
+                    decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+                    PC.GetLineItem(eLineType.Tax, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref lineTotal, ref taxAmount);
+                    order.OrderTaxes[i] = CreateOrderTax(unitPrice, taxAmount, string.IsNullOrEmpty(desc) ? name : desc);
+                    totalTaxRate += unitPrice;
+                }
+                catch (Exception ex)
+                {
+                    Log.LogErr("Exception when getting taxes from PricingCalculator for order id = {0}: {1}", orderId, ex);
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        
+        private bool AddTaxOnUploadedProducts ( IRpBOOrderHelper orderHelper, Order order, int nOrderId )
+        {
+            IRpBOOrderHelper4 orderHelper4 = ( IRpBOOrderHelper4 ) orderHelper;
+            string taxValue = orderHelper4.GetOrderAttribute ( "TaxOnUploadedProducts" );
+
+            if ( !string.IsNullOrEmpty ( taxValue ) )
+            {
+                try
+                {
+                    string percentValue = orderHelper4.GetOrderAttribute ( "TaxOnUploadedProductsPercent" );
+                    decimal percent = string.IsNullOrEmpty ( percentValue ) ? 0.0M : decimal.Parse ( percentValue ) ;
+                    order.OrderTaxes = new IOrderTax[1];
+                    order.OrderTaxes[0] = new OrderTax();
+                    order.OrderTaxes[0].Amount = decimal.Parse ( taxValue );
+                    order.OrderTaxes[0].Percentage = percent;
+                    order.OrderTaxes[0].Description = orderHelper4.GetOrderAttribute ( "TaxOnUploadedProductsDescription" );
+                    if ( string.IsNullOrEmpty ( order.OrderTaxes[0].Description ) )
+                    {
+                        order.OrderTaxes[0].Description = "Tax";
+                    }
+                    Log.LogInfo ( "Added tax on uploaded products (amount = {0}) (percent = {1}) (description = \"{2}\") (order id = {3})",
+                        order.OrderTaxes[0].Amount, order.OrderTaxes[0].Percentage, order.OrderTaxes[0].Description, nOrderId );
+                }
+                catch ( Exception ex )
+                {
+                    Log.LogErr ( "Exception when added order-level tax on uploaded products to order (order id = {0}): {1}", nOrderId, ex );
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+
+        private bool AddOrderLevelFees ( IRpBOOrderHelper orderHelper, PricingCalculator PC, Order order, int orderId, decimal totalTaxRate )
+        {
+            if ( !IncludeFees || PC == null )
+            {
+                return true;
+            }
+
+            if (!PricingEnabled)
+            {
+                return true;
+            }
+
+            IRowCollection productMapColl = orderHelper.OutgoingProductMapColl;
+            int numFeeItems = PC.GetNumLineItems ( eLineType.Fee );
+            for ( int i = 0; i < numFeeItems; i++ )
+            {
+                string name = null, desc = null, code = null;
+                int qty = 0;
+                decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+                try
+                {
+                    PC.GetLineItem ( eLineType.Fee, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal );
+                }
+                catch ( Exception ex )
+                {
+                    Log.LogErr ( "Exception while getting fee line item from pricing calculator for order (order id = {0}  -> {1}", orderId, ex.ToString () );
+                    continue;
+                }
+                qty = qty > 0 ? qty : 1;
+
+                string productCode = name;
+                if (OutgoingProductMapLookup != null)
+                {
+                    productCode = OutgoingProductMapLookup(productMapColl, null, name, Destination, true);
+                }
+
+                OrderLineItem productOrder = new OrderLineItem();
+                productOrder.Type = OrderLineItemType.Product;
+                productOrder.Code = productCode;
+                productOrder.Quantity = (uint)qty;
+                decimal net, gross, vat;
+                GetTaxablePriceInfo(PC.PricesIncludeTax, totalTaxRate, lineTotal, DecimalPlacesForRounding, out net, out gross, out vat);
+                productOrder.UnitPrice = net;
+                productOrder.UnitTotal = gross;
+                productOrder.Subtotal = net * qty;
+                productOrder.Total = gross * qty;
+                if (IncludeTaxes)
+                {
+                    productOrder.UnitTaxes = new IOrderTax[] { CreateOrderTax(totalTaxRate, vat, "Tax Each") };
+                    productOrder.Taxes = new IOrderTax[] { CreateOrderTax(totalTaxRate, vat * qty, "Tax Total") };
+                }
+                order.AddLineItem(productOrder);
+
+            }
+
+            return true;
+        }
+
+        private bool GetChargeAmounts(PricingCalculator PC, int orderId, decimal totalTaxRate, out decimal subTotalCharges, out decimal totalCharges)
+        {
+            subTotalCharges = 0.0M;
+            totalCharges = 0.0M;
+
+            if (!IncludeCharges || PC == null)
+            {
+                return true;
+            }
+
+            int numCharges = PC.GetNumLineItems(eLineType.Charge);
+            for (int i = 0; i < numCharges; i++)
+            {
+                string name = null, desc = null, code = null;
+                int qty = 0;
+                decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+                int sortOrder = 0;
+                string originalDestination = null;
+                try
+                {
+                    PC.GetLineItem(eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal, ref sortOrder, ref originalDestination);
+                }
+                catch (Exception ex)
+                {
+                    Log.LogErr("Exception while getting charge line item from pricing calculator for order (order id = {0}  -> {1}", orderId, ex.ToString());
+                    continue;
+                }
+                qty = qty > 0 ? qty : 1;
+
+                decimal net, gross, vat;
+                GetTaxablePriceInfo(PC.PricesIncludeTax, totalTaxRate, lineTotal, DecimalPlacesForRounding, out net, out gross, out vat);
+                subTotalCharges += net * qty;
+                totalCharges += gross * qty;
+            }
+
+            return true;
+
+        }
+
+        private bool AddOrderLevelCharges(IRpBOOrderHelper orderHelper, PricingCalculator PC, Order order, int orderId, decimal totalTaxRate)
+        {
+            if (!IncludeCharges || PC == null)
+            {
+                return true;
+            }
+
+            IRowCollection productMapColl = orderHelper.OutgoingProductMapColl;
+            int numCharges = PC.GetNumLineItems( eLineType.Charge );
+            for (int i = 0; i < numCharges; i++)
+            {
+                string name = null, desc = null, code = null;
+                int qty = 0;
+                decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+                int sortOrder = 0;
+                string originalDestination = null;
+                try
+                {
+                    PC.GetLineItem(eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal, ref sortOrder, ref originalDestination);
+                }
+                catch (Exception ex)
+                {
+                    Log.LogErr("Exception while getting fee line item from pricing calculator for order (order id = {0}  -> {1}", orderId, ex.ToString());
+                    continue;
+                }
+                qty = qty > 0 ? qty : 1;
+
+                string productCode = name;
+                if (OutgoingProductMapLookup != null)
+                {
+                    productCode = OutgoingProductMapLookup(productMapColl, null, name, Destination, true);
+                }
+
+                OrderLineItem productOrder = new OrderLineItem();
+                productOrder.Type = OrderLineItemType.Product;
+                productOrder.Code = productCode;
+                productOrder.Quantity = (uint)qty;
+                decimal net, gross, vat;
+                GetTaxablePriceInfo(PC.PricesIncludeTax, totalTaxRate, lineTotal, DecimalPlacesForRounding, out net, out gross, out vat);
+                productOrder.UnitPrice = net;
+                productOrder.UnitTotal = gross;
+                productOrder.Subtotal = net * qty;
+                productOrder.Total = gross * qty;
+                if (IncludeTaxes)
+                {
+                    productOrder.UnitTaxes = new IOrderTax[] { CreateOrderTax(totalTaxRate, vat, "Tax Each") };
+                    productOrder.Taxes = new IOrderTax[] { CreateOrderTax(totalTaxRate, vat * qty, "Tax Total") };
+                }
+                order.AddLineItem(productOrder);
+
+            }
+
+            return true;
+        }
+
+
+        private bool AddOrderLevelChargeOrderLines(IRpBOOrderHelper orderHelper, PricingCalculator PC, ref Order order)
+        {
+            if (PC == null)
+            {
+                return true;
+            }
+
+            IRpBOOrderHelper4 helper = (IRpBOOrderHelper4)orderHelper;
+
+            // if no charges are set for OrderLevelChargesForUpload then return
+            string charges = helper.GetOrderAttribute( "OrderLevelChargesForUpload" );
+            if( String.IsNullOrEmpty ( charges ) )
+            {
+                return true;
+            }
+
+            // Make array for faster access
+            string [] chargesArray = charges.Split( new char[] { ',' } );
+
+            int numCharges = PC.GetNumLineItems( eLineType.Charge );
+            for( int i = 0; i < numCharges; i++ )
+            {
+                string name = null, desc = null, code = null;
+                int qty = 0;
+                decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+                try
+                {
+                    PC.GetLineItem( eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal );
+                }
+                catch ( Exception ex )
+                {
+                    Log.LogErr( "Exception while getting charge line item from pricing calculator -> {0}", ex.ToString() );
+                    return false;
+                }
+
+                bool found = false;
+                foreach( string charge in chargesArray )
+                {
+                    if( charge == name )
+                    {
+                        found = true;
+                        break;
+                    }
+                }
+
+                if( found == true )
+                {
+                    OrderLineItem productOrder = new OrderLineItem();
+                    productOrder.Type = OrderLineItemType.Product;
+                    productOrder.Code = name;
+                    productOrder.UnitPrice = unitPrice;
+                    productOrder.UnitTotal = unitPrice;
+                    productOrder.Subtotal = lineTotal;
+                    productOrder.Total = lineTotal;
+                    productOrder.Quantity = (uint)qty;
+
+                    Log.LogInfo( "ChargeUnitPrice:{0} Quantity:{1} ChargeTotal:{2}.",
+                        productOrder.UnitPrice.ToString(), productOrder.Quantity.ToString(), productOrder.Total.ToString() );
+                    order.AddLineItem( productOrder );
+                }
+            }
+
+            return true;
+        }
+
+
+        private bool AddProductChargeOrderLines(IRow BOProd, IOrderLineItem productOrderLine, IRpBOOrderHelper orderHelper, PricingCalculator PC, ref Order order)
+        {
+
+            if ( PC == null )
+            {
+                return true; // no pricing calculator to interogate, so no work holds here.
+            }
+
+
+
+            int nProductId = (int)((IBusinessObj)BOProd).Id;
+
+            string[] productIds = Cfg.GetSubKeyNames("EIARenditionEditor\\ProductIdentifiers");
+            List<string> list = new List<string>(productIds);
+
+            if (BOProd["fulfilledproductidentifier"] == null)
+            {
+                Log.LogErr("AddChargeOrderLines() unable to process charges for order = {0}, product = {1} because product has no fulfilledproductidentifier", orderHelper.OrderId, nProductId);
+                return false;
+            }
+            string pi = BOProd["fulfilledproductidentifier"].ToString();
+
+            if (!list.Contains(pi))
+            {
+                return true;
+            }
+
+            string chargekey = Cfg.GetString("EIARenditionEditor\\ProductIdentifiers\\" + pi, "ChargeIdentifiers");
+
+            List<string> charges = new List<string>(chargekey.Split(','));
+
+
+
+            List<uint> chageOrderLinesIndices = new List<uint>();
+            int numProdItems = PC.GetNumLineItems(eLineType.Charge);
+            for (int i = 0; i < numProdItems; i++)
+            {
+                string name = null, desc = null, code = null;
+                int qty = 0;
+                decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
+
+                try
+                {
+                    PC.GetLineItem(eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal);
+                }
+                catch (Exception ex)
+                {
+                    Log.LogErr("Exception while getting charge line item from pricing calculator -> {0}", ex.ToString());
+                    continue;
+                }
+
+                if (charges.Contains(name))
+                {
+                    OrderLineItem chargeOrder = new OrderLineItem();
+                    chargeOrder.Type = OrderLineItemType.Product;
+                    chargeOrder.Code = name;
+                    chargeOrder.UnitPrice = unitPrice;
+                    chargeOrder.UnitTotal = unitPrice;
+                    chargeOrder.Subtotal = lineTotal;
+                    chargeOrder.Total = lineTotal;
+                    chargeOrder.Quantity = (uint)qty;
+
+                    Log.LogInfo("ChargeUnitPrice:{0} Quantity:{1} ChargeTotal:{2}.",
+                        chargeOrder.UnitPrice.ToString(), chargeOrder.Quantity.ToString(), chargeOrder.Total.ToString());
+                    order.AddLineItem(chargeOrder);
+                    chageOrderLinesIndices.Add(order.LineItemCount - 1);
+                }
+
+            }
+
+            productOrderLine.ReferenceOrderLineItemIndicies = chageOrderLinesIndices.ToArray();
+
+            return true;
+        }
+
+
+        /// <summary>
+        /// Function to gather the products into the EIA Class OrderLineItem
+        /// </summary>
+        /// <param name="rendition">COM Rendition</param>
+        /// <param name="orderHelper">BO OrderHelper</param>
+        /// <param name="PC">pricing calculator</param>
+        /// <param name="nProductId">ProductId</param>
+        /// <param name="totalTaxRate">Total tax rate on the Product</param>
+        /// <param name="imageFiles">returned array of image files for this product</param>
+        /// <param name="prod">The Order Line Item to be updated in here</param>
+        /// <param name="order">the order object</param>
+        /// <returns>boolean value representing task status</returns>
+        private bool FillInEIAProductData(IEpxNetworkOutputOrderRendition rendition,
+                                          IRpBOOrderHelper orderHelper,
+                                          PricingCalculator PC,
+                                          int nProductId,
+                                          decimal totalTaxRate,
+                                          out ArrayList imageFiles,
+                                          ref OrderLineItem prod,
+                                          ref Order order)
+        {
+            imageFiles = new ArrayList();
+            ArrayList imageFilesRaw = new ArrayList();
+            List<string> assetIds = new List<string>();
+
+            // Get the business objects of the product and the productinfo
+            IRow BOProd = orderHelper.GetProduct(nProductId);
+            IRow BOProductInfo = orderHelper.GetProductInfo(nProductId);
+            IRowCollection productMapColl = orderHelper.OutgoingProductMapColl;
+
+            // Verify that the product and product information has been
+            // gathered
+            if ((BOProd == null) || (BOProductInfo == null))
+            {
+                Log.LogErr("Couldn't get Product data from business object. ProductId:{0}.", nProductId);
+                return false;
+            }
+
+            // Add information to the Order Line Item
+            int nOrderId = orderHelper.OrderId;
+
+            // Quantity: NumberOfCopies(numberofcopies)
+            int nNumberOfCopies;
+            try
+            {
+                nNumberOfCopies = (int)BOProd["numberofcopies"];
+                prod.Quantity = (uint)nNumberOfCopies;
+                if ( prod.Quantity == 0 )
+                {
+                    Log.LogErr( "0 product quantity for order ID = {0}, product ID = {1}. ", nOrderId, nProductId );
+                    return false;
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogInfo( "No product quantity information for order ID = {0}, product ID = {1}. {2}", nOrderId, nProductId, ex.ToString() );
+                return false;
+            }
+
+
+            // Get the Fulfiller for destination info
+            // If the EIA order doesn't have one, then use the destination this creator was set up with
+            string destination = Destination;
+            try
+            {
+                if ( order.Fulfiller != null && order.Fulfiller.type != null && order.Fulfiller.type.Length > 0 )
+                {
+                    destination = order.Fulfiller.type;
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogInfo( "Failed to get destination for outgoing-product-map look-up order ID = {0}, product ID = {1}. {2}",
+                    nOrderId, nProductId, ex.ToString() );
+                return false;
+            }
+
+            // Product Code
+            // the outgoing product map lookup is supplied by the caller
+            string blankValueButNotNull = "";
+            string pi = blankValueButNotNull;
+            string pc = blankValueButNotNull;
+            try
+            {
+                pi = (string) BOProd["fulfilledproductidentifier"];
+                if (OutgoingProductMapLookup != null)
+                {
+                    pc = OutgoingProductMapLookup(productMapColl, BOProd, pi, destination, false);
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogInfo( "Failed to get product code information for order ID = {0}, product ID = {1}. {2}", nOrderId, nProductId, ex.ToString() );
+                return false;
+            }
+
+            try
+            {
+                if ( pc != null && pc.Length > 0 )
+                {
+                    prod.Code = pc;
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogInfo( "Failed to set product code information for order ID = {0}, product ID = {1}. {2}", nOrderId, nProductId, ex.ToString() );
+                return false;
+            }
+
+            // Description
+            try
+            {
+                if (string.Equals(Destination.ToLower(), HUBDestination.ToLower()))
+                {
+                    // downstream process will use this as a localization code and retrieve the translated string
+                    string retailProductDesc = MediaSupport.Instance.GetMetricOrEnglishKey(pi);
+
+                    // message comes from Translation table, keys off configuration value.
+                    string currentLang = GetConfigValue(SPOKE_CONFIG_PATH, "CurrentLanguage");
+
+                    // if config value is not set, then use the default language
+                    if (string.IsNullOrEmpty(currentLang))
+                    {
+                        currentLang = GetConfigValue(SPOKE_CONFIG_PATH, "DefaultLanguage");
+                    }
+
+                    // set the translated product description, local to retail store
+                    prod.Description = MediaSupport.Instance.GetTextString(retailProductDesc, currentLang);
+
+                    // just in case, if there is no translation string, then use the product identifier
+                    if (String.IsNullOrEmpty(prod.Description))
+                    {
+                        Log.LogErr("Attempt to localize product identifier \"{0}\" resulted in a null or empty string", pi);
+                        prod.Description = pi;
+                    }
+                }
+                else
+                {
+                    string descValue = (string)BOProductInfo["Description"];
+                    if (descValue != null && descValue.Length > 0)
+                    {
+                        prod.Description = descValue;
+                    }
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogInfo( "Failed to get/set product Description information for order ID = {0}, product ID = {1}. {2}", nOrderId, nProductId, ex.ToString() );
+                return false;
+            }
+
+            // GetProductSKU
+            string upcValue;
+            try
+            {
+                upcValue = BOProd["upc"] as string;
+                if (upcValue != null && upcValue.Length > 0)
+                {
+                        prod.SKU = upcValue;
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogInfo( "Failed to get/set order line item SKU (from BOProd[\"upc\"]) for order ID = {0}, product ID = {1}. {2}", nOrderId, nProductId, ex.ToString() );
+                return false;
+            }
+
+            // Image File Name
+            IEpxExportOrderRendition2 ExpOrdRend = null;
+            try
+            {
+                ExpOrdRend = (IEpxExportOrderRendition2)rendition.ExportOrderRendition;
+                if ( ExpOrdRend == null )
+                {
+                    Log.LogErr( "Couldn't get the IEpxExportOrderRendition2 interface on the export rendition." );
+                    return false;
+                }
+            }
+            catch ( Exception ex )
+            {
+                Log.LogErr( "Couldn't get the IEpxExportOrderRendition2 interface on the export rendition. {0}", ex.ToString() );
+                return false;
+            }
+
+
+            // Get the image file name from the COM object
+            try
+            {
+
+                if ( BOProd is IBundleSpecProduct )
+                {
+                    List<IRow> additional = ( ( IBundleSpecProduct ) BOProd ).MultiPageProductParts;
+                    for ( int xx = 0; xx < additional.Count; xx++ )
+                    {
+                        List<string> fName = GetRenditionFileNamesForProduct(ExpOrdRend, (int)((IBusinessObj)additional[xx]).Id);
+                        foreach (string fnm in fName)
+                        {
+                            imageFiles.Add( fnm );
+                            if ( !IgnoreFile ( fnm ) )
+                            {
+                                imageFilesRaw.Add ( fnm );
+                                assetIds.Add ( GetAssetId ( additional[xx] ) );
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    List<string> containers = GetRenditionFileNamesForProduct(ExpOrdRend, nProductId);
+                    foreach (string container in containers)
+                    {
+                        imageFiles.Add(container);
+                        if (!IgnoreFile(container))
+                        {
+                            imageFilesRaw.Add(container);
+                            assetIds.Add(GetAssetId(BOProd));
+                        }
+
+                    }
+                }
+
+            }
+            catch ( Exception ex )
+            {
+                Log.LogErr( "Exception while getting image files -> {0}", ex.ToString() );
+                return false;
+            }
+
+            // Create an Asset element for the container file collection
+            int nFilesCount;
+            nFilesCount = imageFilesRaw.Count;
+            uint[] IndexList = new uint[nFilesCount];
+            if ( nFilesCount > 0 )
+            {
+                for ( int i = 0; i < nFilesCount; i++ )
+                {
+                    string fileName;
+                    string fileFormat;
+                    IOrderAssetFile2 orderAssetFile2;
+                    fileName = (string) imageFilesRaw[i];
+                    fileFormat = Path.GetExtension( fileName ).TrimStart( '.' ).ToUpper();
+                    orderAssetFile2 = new OrderAssetFile();
+                    orderAssetFile2.AssetId = assetIds[ i ];
+                    orderAssetFile2.FileFormat = fileFormat;
+                    orderAssetFile2.FileType = "Image";
+                    orderAssetFile2.FullPathName = fileName;
+                    IndexList[i] = order.AddAsset(orderAssetFile2) - 1;
+                    Log.LogInfo( "FileName:{0} added to the product. ProductId:{1} OrderId:{2} ProductDescription:{3}.",
+                        imageFilesRaw[i], nProductId, nOrderId, prod.Description );
+                }
+            }
+            // something is wrong.  Avoid NULL reference problems and return an OrderLine that the spoke
+            // can digest.  This will prevent a problem in the mainflow, but it DOES assume that the
+            // spoke store will know how to handle this kind of data
+            else
+            {
+                prod.Type = OrderLineItemType.Product;
+
+            }
+            prod.AssetIndicies = IndexList;
+
+            // Unit Price
+            // Unit Total
+            // Subtotal       The quantity of the product price
+            // Total          The total of the quantity of the product price
+            AddProductPricing(PC, nProductId, totalTaxRate, prod);
+
+
+            // apply extended attributes to product order
+            if (!AddOrderLineProductAttributes(nOrderId, nProductId, BOProd, ref prod))
+            {
+                return false;
+            }
+
+
+
+            // if the BOProd is a cover page, code down the cover product within the product order.
+            if( BOProd is IBundleSpecProduct )
+            {
+                string fulfilledDestination = BOProd["fulfilleddestination"] as string;
+                IRpBOOrderHelper4 helper4 = (IRpBOOrderHelper4)orderHelper;
+                string coverOrderLineProductCode = helper4.GetProductProperty( pi, fulfilledDestination, "CoverOrderLineProductCode", true );
+                if( !string.IsNullOrEmpty( coverOrderLineProductCode ) )
+                {
+                    // ok, we need to pull the cover out and we need a new order line for it.
+                    Log.LogInfo( "Splitting cover of product {0} (product identifier = \"{1}\") into a separate OrderLine (order id = {2})", nProductId, pi, nOrderId );
+
+                    if (OutgoingProductMapLookup != null)
+                    {
+                        coverOrderLineProductCode = OutgoingProductMapLookup(productMapColl, BOProd, coverOrderLineProductCode, destination, false);
+                    }
+
+                    OrderLineItem NewOrderLine = new OrderLineItem();
+
+                    // remove the identified asset from the current orderline and put it in the new orderline
+                    NewOrderLine.Code = coverOrderLineProductCode;
+                    NewOrderLine.Quantity = prod.Quantity;
+
+                    // the cover asset will get put into its own line, as well as the first asset.
+                    NewOrderLine.AssetIndicies = new uint[ 2 ];
+                    NewOrderLine.AssetIndicies[ 0 ] = prod.AssetIndicies[ 0 ];
+                    NewOrderLine.AssetIndicies[ 1 ] = prod.AssetIndicies[ prod.AssetIndicies.Length - 1 ];
+
+                    // everyone else remains on the first orderline
+                    uint[] others = new uint[ prod.AssetIndicies.Length - 2 ];
+                    for( int x = 0; x < others.Length; x++ )
+                    {
+                        others[ x ] = prod.AssetIndicies[ x + 1 ];
+                    }
+
+                    prod.AssetIndicies = others;
+
+
+                    // put the current (original) order line in.  index 0 is the original product, so the cover
+                    // should now appear before it.
+                    order.AddLineItem( prod );
+
+                    // make the new work with the rest of this method
+                    prod = NewOrderLine;
+                }
+            }
+
+            return true;
+        }
+
+
+
+        private void AddProductPricing(PricingCalculator PC, int nProductId, decimal totalTaxRate, OrderLineItem prod)
+        {
+            if (PC == null)
+            {
+                prod.UnitPrice = 0.00M;
+                prod.UnitTotal = 0.00M;
+                prod.Subtotal = 0.00M;
+                prod.Total = 0.00M;
+                return;
+            }
+
+            decimal unitPrice, total, taxes;
+            List<SpecificTaxInfo> specificTaxes;
+            PC.GetProductPricing(nProductId, out unitPrice, out total, out taxes, out specificTaxes);
+
+            decimal net, gross, vat;
+            GetTaxablePriceInfo(PC.PricesIncludeTax, totalTaxRate, unitPrice, DecimalPlacesForRounding, out net, out gross, out vat);
+            prod.UnitPrice += net;
+            prod.UnitTotal += gross;
+            if (IncludeTaxes)
+            {
+                if (prod.UnitTaxes == null || prod.UnitTaxes.Length == 0)
+                {
+                    prod.UnitTaxes = new IOrderTax[] { CreateOrderTax(totalTaxRate, vat, "Tax Each") };
+                }
+                else
+                {
+                    prod.UnitTaxes[0].Amount += CreateOrderTax(totalTaxRate, vat, "Tax Each").Amount;
+                }
+            }
+
+            GetTaxablePriceInfo(PC.PricesIncludeTax, totalTaxRate, total, DecimalPlacesForRounding, out net, out gross, out vat);
+            prod.Subtotal += net;
+            prod.Total += gross;
+            if (IncludeTaxes)
+            {
+                if (prod.Taxes == null || prod.Taxes.Length == 0)
+                {
+                    prod.Taxes = new IOrderTax[] { CreateOrderTax(totalTaxRate, vat, "Tax Total") };
+                }
+                else
+                {
+                    prod.Taxes[0].Amount += CreateOrderTax(totalTaxRate, vat, "Tax Total").Amount;
+                }
+            }
+
+            Log.LogInfo("ProductUnitPrice:{0} ProductUnitTotal:{1} Quantity:{2} ProdSubTotal:{3} ProdTotal:{4}.",
+                prod.UnitPrice.ToString(), prod.UnitTotal.ToString(), prod.Quantity.ToString(), prod.Subtotal.ToString(), prod.Total.ToString());
+        }
+
+        // retrieve one or more full paths of image files for a product/asset on an order, based on a recently generated rendition object
+        private List<string> GetRenditionFileNamesForProduct(IEpxExportOrderRendition2 exportRendition2, int productId)
+        {
+            List<string> renditionFileNames = new List<string>();
+            try
+            {
+                IEpxExportOrderRendition11 exp11 = exportRendition2 as IEpxExportOrderRendition11;
+                if (exp11 == null)
+                {
+                    string outFileName = exportRendition2.get_FileName(productId, 1);
+                    renditionFileNames.Add(outFileName);
+                }
+                else
+                {
+                    long exportCount = exp11.get_ExportCount(productId);
+                    for (int ii = 1; ii <= exportCount; ii++)
+                    {
+                        string outFileName = exp11.get_FileName(productId, ii);
+                        if (!String.IsNullOrEmpty(outFileName))
+                        {
+                            renditionFileNames.Add(outFileName);
+                        }
+                    }
+                }
+                return renditionFileNames;
+            }
+            catch ( Exception ex )
+            {
+                Log.LogErr( "Couldn't get the filename of the rendered image file for image number {0} of product {1}. {2}", 0, productId, ex.ToString() );
+                throw ex;
+
+            }
+        }
+
+        /// <summary>
+        /// Function to gather the product attributes into the EIA Class OrderLineItem for a single product
+        /// </summary>
+        /// <param name="nOrderId">OrderId</param>
+        /// <param name="nProductId">ProductId</param>
+        /// <param name="BOProd">Product BO</param>
+        /// <param name="prod">The Order Line Item to be updated in here</param>
+        /// <returns>boolean value representing task status</returns>
+        private bool AddOrderLineProductAttributes(int nOrderId, int nProductId, IRow BOProd, ref OrderLineItem prod)
+        {
+            if (prod == null)
+            {
+                Log.LogErr("AddOrderLineProductAttribute received a null OrderLineItem product for order ID = {0}, product ID = {1}. ", nOrderId, nProductId);
+                return false;
+            }
+
+            IRowCollection collParent = BOProd.GetChild("ProductAttributeCollection", false) as IRowCollection;
+            if (collParent == null)
+            {
+                return true; // normal flow
+            }
+
+            string searchFilter = "attributename = 'EIAOrderLineProdAttributeKey'";
+            IRow[] rowsParentMatch = collParent.GetRows(true, searchFilter);
+            if (rowsParentMatch == null)
+            {
+                return true; // normal flow
+            }
+
+            if (prod.ProductAttributesList == null)
+            {
+                prod.ProductAttributesList = new ArrayList();
+            }
+            foreach (IRow rowParentMatch in rowsParentMatch)
+            {
+                if (rowParentMatch["attributevalue"] == null)
+                {
+                    Log.LogErr("ProductAttribute with attributename = \"EIAOrderLineProdAttributeKey\" has a null attributevalue for order ID = {0}, product ID = {1}. ", nOrderId, nProductId);
+                    return false;
+                }
+                if (((string)rowParentMatch["attributevalue"]).Length == 0)
+                {
+                    Log.LogErr("ProductAttribute with attributename = \"EIAOrderLineProdAttributeKey\" has an attributevalue that is an empty string for order ID = {0}, product ID = {1}. ", nOrderId, nProductId);
+                    return false;
+                }
+                ExtensibleData pair = new ExtensibleData() { Key = (string)rowParentMatch["attributevalue"] };
+
+                IRowCollection collChild = rowParentMatch.GetChild("ProductAttributeCollection", false) as IRowCollection;
+                if (collChild == null)
+                {
+                    Log.LogErr("ProductAttribute with attributename = \"EIAOrderLineProdAttributeKey\" and attributevalue = \"" + pair.Key + "\" does not have a child attribute collection for order ID = {0}, product ID = {1}. ", nOrderId, nProductId);
+                    return false;
+                }
+                IRow[] rowsChild = collChild.GetRows(true);
+                foreach (IRow rowChild in rowsChild)
+                {
+                    object value = rowChild["attributevalue"];
+                    if (value == null)
+                    {
+                        continue;
+                    }
+                    string attributename = (string)rowChild["attributename"];
+                    switch(attributename)
+                    {
+                        case "EIAOrderLineProdAttributeValue":
+                            pair.Value = (string)value;
+                            break;
+                        case "EIAOrderLineProdAttributeExtendedValue":
+                            pair.ExtendedValue = (string)value;
+                            break;
+                        case "EIAOrderLineProdAttributeDescription":
+                            pair.Description = (string)value;
+                            break;
+                        default:// Unrecognized child's attribute name
+                            Log.LogErr("ProductAttribute with attributename = \"EIAOrderLineProdAttributeKey\" and attributevalue = \"" + pair.Key + "\" has an invalid child attribute collection row with attributename = \"" + attributename + "\" for order ID = {0}, product ID = {1}. ", nOrderId, nProductId);
+                            return false;
+                    }
+                }
+                if (pair.Value == null)
+                {
+                    Log.LogErr("ProductAttribute with attributename = \"EIAOrderLineProdAttributeKey\" and attributevalue = \"" + pair.Key + "\" does not have a child attribute collection row whose attributename = \"EIAOrderLineProdAttributeValue\" and attributevalue is non null for order ID = {0}, product ID = {1}. ", nOrderId, nProductId);
+                    return false;
+                }
+
+                prod.ProductAttributesList.Add(pair);
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Function to set the pricing of the order (item-wise).
+        /// </summary>
+        /// <param name="PC">The pricing calculator for the entire order.</param>
+        /// <param name="orderId">The K4RP id of order</param>
+        /// <param name="order">The EIAOrder order to be updated in here</param>
+        /// <returns>boolean value representing task status</returns>
+        private bool SetOrderPrice(PricingCalculator PC, ref Order order, int orderId, decimal totalTaxRate)
+        {
+            if (PC == null)
+            {
+                order.OrderSubTotal = 0.00M;
+                order.OrderTotal = 0.00M;
+                return true;
+            }
+
+            bool status = false;
+            if ( order == null )
+            {
+                Log.LogErr ( "SetOrderPrice - null order object passed in." );
+                return status;
+            }
+
+            decimal currentOrderSubTotal = 0.00M;
+            decimal currentOrderTotal = 0.00M;
+            uint items = order.LineItemCount;
+            for (uint i = 0; i < items; i++)
+            {
+                var oli = order.GetLineItem(i);
+                if (oli != null)
+                {
+                    currentOrderSubTotal += oli.Subtotal;
+                    currentOrderTotal += oli.Total;
+                }
+                else
+                {
+                    Log.LogErr ( "SetOrderPrice - null line item object in order." );
+                    return status;
+
+                }
+            }
+
+            if (IncludeCharges)
+            {
+                decimal subTotalChargesAmt = 0.00M;
+                decimal totalChargesAmt = 0.00M;
+                GetChargeAmounts(PC, orderId, totalTaxRate, out subTotalChargesAmt, out totalChargesAmt);
+
+                currentOrderSubTotal += subTotalChargesAmt;
+                currentOrderTotal += totalChargesAmt;
+            }
+
+            if (IncludeTaxes)
+            {
+                decimal orderLevelTaxAmt = GetOrderLevelTaxAmount(PC, order, orderId);
+
+                if (PC.PricesIncludeTax)
+                {
+                    currentOrderSubTotal = currentOrderTotal - orderLevelTaxAmt;
+                }
+                else
+                {
+                    currentOrderTotal = currentOrderSubTotal + orderLevelTaxAmt;
+                }
+
+                decimal minimumOrderTotal = GetMinimumOrderTotal( currentOrderTotal, DecimalPlacesForRounding );
+                if ( minimumOrderTotal > currentOrderTotal )
+                {
+                    decimal minTax;
+                    GetTaxablePriceInfo( true, totalTaxRate, minimumOrderTotal, DecimalPlacesForRounding, out currentOrderSubTotal, out currentOrderTotal, out minTax );
+                    
+                }
+
+                order.OrderTaxes = new IOrderTax[] { CreateOrderTax(totalTaxRate, currentOrderTotal - currentOrderSubTotal, "Taxes") };
+            }
+            else if (order.OrderTaxes != null)
+            {
+                foreach (var tax in order.OrderTaxes)
+                {
+                    currentOrderTotal += tax.Amount;
+                }
+            }
+
+            order.OrderSubTotal = currentOrderSubTotal;
+            order.OrderTotal = currentOrderTotal;
+
+            Log.LogInfo ( "SetOrderPrice - Order SubTotal:{0}, Total:{1}.", order.OrderSubTotal, order.OrderTotal );
+
+            return true;
+        }
+
+        private decimal GetMinimumOrderTotal ( decimal currentOrderTotal, int decimalPlaces )
+        {
+            decimal minimumCharge = (decimal) Cfg.GetDouble( "PricingSettingsValues", "MinimumCharge", 0.0d );
+            minimumCharge = decimal.Round( minimumCharge, decimalPlaces, MidpointRounding.AwayFromZero );
+
+            if( minimumCharge > currentOrderTotal )
+            {
+                return minimumCharge;
+            }
+            else
+            {
+                return currentOrderTotal;
+            }
+        }
+
+        /// <summary>
+        /// Function to gather the currency into the EIA Class Order
+        /// </summary>
+        /// <param name="orderHelper">BO Helper</param>
+        /// <param name="order">The EIAOrder order to be updated in here</param>
+        /// <returns>boolean value representing task status</returns>
+        private bool SetOrderCurrency(IRpBOOrderHelper orderHelper, ref Order order )
+        {
+            if ( orderHelper == null )
+            {
+                Log.LogErr ( "SetOrderCurrency - null order helper object." );
+                return false;
+            }
+            IRow order_row = orderHelper.Order;
+            if ( order_row == null )
+            {
+                Log.LogErr ( "CreateEIAOrder - null order object in order helper, order id = {0}.", orderHelper.OrderId );
+                return false;
+            }
+
+            // Get the currency from the order or AppConfig's [PricingSettings] Currency
+            string currency = "";
+            try
+            {
+                currency = (string)order_row["orderCurrency"];
+            }
+            catch ( Exception )
+            {
+                currency = "";
+            }
+
+            // If a currency wasn't found in the order then use the one from AppConfig
+            if ( currency == null || currency.Length <= 0 )
+            {
+                currency = Cfg.GetString("PricingSettings", "Currency", "dollars");
+            }
+
+            // Use the currency from the AppConfig "Pricing" as the base key to look up the currency
+            string currencyPath = "Pricing\\Currencies\\" + currency;
+            string orderCurrency = Cfg.GetString(currencyPath, "CurrencySymbol", "USD");
+            
+            order.Currency = orderCurrency;
+            Log.LogInfo( "SetOrderCurrency - OrderCurrency:{0}.", orderCurrency );
+
+            return true;
+        }
+
+
+
+
+        private bool IgnoreFile(string fName)
+        {
+            if ( string.IsNullOrEmpty ( fName ) )
+            {
+                return true;
+            }
+            string sBaseFileName = System.IO.Path.GetFileNameWithoutExtension ( fName );
+            
+            if ( string.IsNullOrEmpty ( sBaseFileName ) )
+            {
+                return true;
+            }
+
+            return sBaseFileName.StartsWith ( PrefixOfBaseFileNameToIgnore, StringComparison.CurrentCultureIgnoreCase );
+        }
+
+        private string mPrefixOfBaseFileNameToIgnore = null;
+        private string PrefixOfBaseFileNameToIgnore
+        {
+            get
+            {
+                if ( string.IsNullOrEmpty ( mPrefixOfBaseFileNameToIgnore ) )
+                {
+                    mPrefixOfBaseFileNameToIgnore = Cfg.GetString ( "EpxExportRendition"
+                        , "BaseFileNameToCreateWhenNoPrepWorkToDo"
+                        , "EmptyFileCuzNoExportPrepWorkToDo" );
+                }
+
+                return mPrefixOfBaseFileNameToIgnore;
+            }
+        }
+
+
+        private Fulfiller HUBFulfiller
+        {
+            get
+            {
+                return FulfillerSettings.Fulfiller;
+            }
+        }
+
+        // helper method to produce a quoted string or a null indicator for debug
+        private string QuotedStringOrNull( string s )
+        {
+            if( s == null )
+            {
+                return "null";
+            }
+            return "\"" + s + "\"";
+        }
+
+
+        // inspect BO Product object for corresponding Asset Id
+        private string GetAssetId(IRow prod)
+        {
+            IRowCollectionBase allAttributes = prod.GetChild("ProductAttributeCollection") as IRowCollectionBase;
+            if( allAttributes != null )
+            {
+                var dbAssetIds = allAttributes.GetRows(true, "attributeName = 'AssetId'");
+
+                if (dbAssetIds != null && dbAssetIds.Length > 0)
+                {
+                    return dbAssetIds[0]["attributeValue"] as string;
+                }
+            }
+
+            return null;
+        }
+
+
+        #region static config methods
+
+        /// <summary>
+        /// Get the value of the given configuration from the given configuration path. If the
+        /// path holds an indirection key, the value is read from the key it points to.
+        /// </summary>
+        /// <param name="cfgPath">configuration path in configuration file</param>
+        /// <param name="cfgValue">The configuration value in configuration file</param>
+        /// <returns>the configuration value</returns>
+        public string GetConfigValue ( string cfgPath, string cfgValue )
+        {
+            string resultValue = null;
+
+            // check the indirection
+            string value = cfgPath + "\\" + cfgValue;
+            if ( Cfg.KeyExists ( value ) )
+            {
+                if ( Cfg.ValueExists ( value, "key" ) )
+                {
+                    string key = Cfg.GetString ( value, "key" );
+                    resultValue = Cfg.GetString ( key, Cfg.GetString ( value, "value" ) );
+                }
+                else
+                {
+                    resultValue = null;
+                }
+            }
+            else if ( Cfg.ValueExists ( cfgPath, cfgValue ) )
+            {
+                resultValue = Cfg.GetString ( cfgPath, cfgValue );
+            }	
+
+            return resultValue;
+
+        }
+
+
+        #endregion static config methods
+
+        #endregion instance methods
+
+    }
+
+    #endregion class EIAOrderCreator
+
+}

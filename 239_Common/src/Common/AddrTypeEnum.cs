@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.ExternalInterfaceAgent
+{
+	public enum AddrType
+	{
+		DEFAULT, BILLING, SHIPPING
+	};
+}

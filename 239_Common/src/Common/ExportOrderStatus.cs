@@ -1,0 +1,16 @@
+using System;
+
+namespace Velneto.RetailPlatform.ExternalInterfaceAgent
+{
+	[Flags]
+	public enum ExportOrderStatus
+	{
+		EXPORT_PENDING = 0x1,
+		EXPORTING = 0x2,
+		EXPORTED = 0x4,
+		VALIDATED = 0x8,
+		FULFILLED = 0x10,
+		ERROR = 0x20,
+		CANCELLED = 0x40,
+	}
+}

@@ -1,0 +1,16 @@
+using System;
+
+namespace Velneto.RetailPlatform.ExternalInterfaceAgent
+{
+	[Flags]
+	public enum ExportOrderSupportedFeatures
+	{
+		CLIENT_CANCEL = 0x1,
+		REMOTE_CANCEL = 0x2,
+		CANCEL_STATUS_EVENT = 0x4,
+		VALIDATED_STATUS_EVENT = 0x8,
+		FULFILLMENT_ESTIMATE = 0x10,
+		FULFILLED_STATUS_EVENT = 0x20,
+		EXPORT_PROGRESS = 0x40,
+	}
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Velneto.RetailPlatform.ExternalInterfaceAgent
+{
+	/// <summary>
+	/// Enum defining what interfaces are supported by an implementing EIA class.
+	/// </summary>
+	[Flags]
+	public enum SupportedFeatures
+	{
+		ORDER_EXPORT = 0x01,
+		ORDER_IMPORT = 0x02,
+		IMAGE_BROWSING = 0x03
+	};
+}

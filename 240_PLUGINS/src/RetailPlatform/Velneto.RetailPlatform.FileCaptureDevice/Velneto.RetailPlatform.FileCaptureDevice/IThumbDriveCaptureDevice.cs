@@ -1,0 +1,42 @@
+namespace Velneto.RetailPlatform.FileCaptureDevice
+{
+	public interface IThumbDriveCaptureDevice
+	{
+        //Turns auto configuration on
+        void EnableAutoConfigure();
+
+        //Turns auto configuration off
+        void DisableAutoConfigure();
+
+        ThumbDriveAvailabilityCode IsDeviceAvailable(bool retry);
+    }
+
+    public enum ReaderType
+    {
+        UNKNOWN_PhysicalDriveType,
+        CompactFlash_PhysicalDriveType,
+        SecureDigital_MMC_PhysicalDriveType,
+        MemoryStick_PhysicalDriveType,
+        xD_PhysicalDriveType,
+        SmartMedia_PhysicalDriveType,
+        MemoryStickDuo_PhysicalDriveType,
+        MiniSD_PhysicalDriveType,
+        SecureDigital_MMC_RSMMC_PhysicalDriveType,
+        MemoryStick_MSPRO_MSDUO_MSDUOPRO_PhysicalDriveType,
+        MicroSD_PhysicalDriveType,
+        SecureDigital_PhysicalDriveType,
+        xD_MemoryStick_PhysicalDriveType,
+        MCR200_CF_PhysicalDriveType,
+        MCR200_microSD_PhysicalDriveType,
+        MCR200_MS_PhysicalDriveType,
+        MCR200_SD_PhysicalDriveType
+    }
+
+    public enum ThumbDriveAvailabilityCode
+    {
+        VALID_USB_MSD_AVAILABLE,
+        USB_NON_MSD_AVAILABLE,
+        USB_RO_NTFS_MSD_AVAILABLE,
+        USB_DEVICE_NOT_AVAILABLE
+    }
+}

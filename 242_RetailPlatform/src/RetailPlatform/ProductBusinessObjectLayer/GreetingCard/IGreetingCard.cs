@@ -1,0 +1,17 @@
+using Velneto.RetailPlatform.ContentServiceClient;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.SpecialtyProduct.Common;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
+
+namespace Velneto.RetailPlatform.GreetingCard
+{
+    public interface IGreetingCard : ISpecialtyProduct
+    {
+        IGreetingCardFace GetFace(int index);
+        ICardContent CardContent { get; }
+        void SetGlyphURL(string newGlyphURL );
+        string CreativeContentCategory { get; set; }
+    }
+}

@@ -1,0 +1,42 @@
+namespace Velneto.RetailPlatform.Imaging.Common
+{
+    public enum ImageSize
+    {
+        None, Thumbnail, ScreenRes, HighRes, LowRes
+    }
+
+    public enum Orientation
+    {
+        Nop = 0,
+        Rcw,
+        Rccw,
+        R180
+    }
+
+    public enum FlipDirection
+    {
+        None = 0,
+        Vertical,
+        Horizontal
+    }
+
+    public enum KfcType
+    {
+        None,
+        Face,
+        High,
+        Medium,
+        Low,
+        Constrained,
+        FiftyFiftyEightyTwenty,
+        WeightedContrainedFiftyFiftyEightyTwenty
+    }
+
+    public enum DeviceSourceType
+    {
+        Unknown,
+        FlatbedScanner,
+        DigitalImage,
+        FilmScanner
+    }
+}

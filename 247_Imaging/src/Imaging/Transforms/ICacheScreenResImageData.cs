@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.Imaging.Transforms
+{
+    public interface ICacheScreenResImageData
+    {
+        void ReleaseCachedData();
+    }
+}

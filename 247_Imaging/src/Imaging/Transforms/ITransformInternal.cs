@@ -1,0 +1,7 @@
+namespace Velneto.RetailPlatform.Imaging.Transforms
+{
+    internal interface ITransformInternal
+    {
+        int ReturnToPool();
+    }
+}

@@ -1,0 +1,11 @@
+namespace Velneto.RetailPlatform.InternetConnector
+{
+	/// <summary>
+	/// This enum indicate connector's authentication method.
+	/// </summary>
+	public enum ConnectorAuthentication
+	{
+		ClientLogin,
+		WebLogin
+	}
+}

@@ -1,0 +1,5 @@
+namespace Velneto.RetailPlatform.NetworkingEquipment {
+	public interface IWirelessRouter {
+		void SetWifiRadio(bool on);
+	}
+}

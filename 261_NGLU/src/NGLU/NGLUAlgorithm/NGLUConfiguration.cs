@@ -1,0 +1,10 @@
+namespace Velneto.RetailPlatform.NGLU
+{
+    public class NGLUConfiguration
+    {
+        public NGLUConfiguration()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using Velneto.RetailPlatform.CommonDefs;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Input;
+using Velneto.RetailPlatform.NGLU;
+using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.ShoppingCart;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
+using Velneto.RetailPlatform.Styles;
+using Velneto.RetailPlatform.SpecialtyProduct.Common;
+
+namespace Velneto.RetailPlatform.PhotoBook
+{
+    [Serializable()]
+    public class PhotoBookFFPage : SpecialtyFFPage, IPhotoBookPageInternal
+    {
+        public PhotoBookFFPage( IProductInfo20 productInfo, int pageIndex, string folder )
+            : base( productInfo, pageIndex, folder )
+        {
+        }
+
+        public PhotoBookFFPage( IProductInfo20 productInfo, int pageIndex, string folder, bool createPageHoles, params HoleDescriptor[] inputDescriptors )
+            : base( productInfo, pageIndex, folder, createPageHoles, inputDescriptors )
+        {
+        }
+
+        protected void InitializePhotoBookPage( IProductInfo20 productInfo, int pageIndex, string folder, bool createPageHoles, params HoleDescriptor[] inputDescriptors )
+        {
+            InitializeSpecialtyPage( productInfo, pageIndex, folder, createPageHoles );
+            SpecializedReplaceInputs( inputDescriptors );
+        }
+
+        protected override string ClassName
+        {
+            get { return "PhotoBook"; }
+        }
+
+        public override string SpecialtyProductCfgKey
+        {
+            get { return "PhotoBook"; }
+        }
+
+        public override string StorageName
+        {
+            get
+            {
+                return "PhotoBookPage";
+            }
+        }
+
+        public IPhotoBook MyBook
+        {
+            get { return MySpecialtyProduct as IPhotoBook; }
+            set { MySpecialtyProduct = value; }
+        }
+
+        public PhotoBookPageType PageType
+        {
+            get { return PartType; }
+            set { PartType = value; }
+        }
+
+        public PhotoBookPageLayoutType LayoutType
+        {
+            get { return PartLayoutType; }
+            set { PartLayoutType = value; }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+namespace Velneto.RetailPlatform.Pricing
+{
+	/// <summary> Defines the types of line items available (e.g. single items, taxes, charges, etc.</summary>
+	public enum eLineType
+	{
+		LINE_ITEM_ALL			= 0,	///< All the line items
+		LINE_ITEM_PRODUCT		= 1,    ///< A ProductOrderItem
+		LINE_ITEM_FEE			= 2,    ///< A FeeOrderItem
+		LINE_ITEM_CHARGE		= 3,	///< A charge
+		LINE_ITEM_TAX			= 4,    ///< A tax
+		LINE_ITEM_NET_AMT		= 5,	///< The net amount
+		LINE_ITEM_TOTAL_TAX_AMT	= 6,	///< The total tax amount
+		LINE_ITEM_AMT_DUE		= 7,	///< The amount due
+		LINE_ITEM_ORDER_LEVEL_PROMOTION = 8 ///< A order level promotion (a.k.a order level discount)
+	};
+
+	/// <summary> 
+	/// Defines additional category information for a graph of line items.  This is used
+	/// if inner transform and the wholesale flag are set, and we want to give the UI
+	/// information about Product Proper line item, Product promotions, charges, etc.
+	/// </summary>
+	public enum eLineItemSubType
+	{
+		LINE_ITEM_SUBTYPE_UNDEFINED = 0,		///< No subtype
+		LINE_ITEM_SUBTYPE_PRODUCT_PROPER = 1,	///< The product line item chosen by the user (or default product line item)
+		LINE_ITEM_SUBTYPE_PRODUCT_PROMOTION = 2, ///< A product promotion (e.g. -$5.00 for a promotion)
+		LINE_ITEM_SUBTYPE_PRODUCT_CHARGE = 3,   ///< A product charge (e.g. +$5.00 for same service)
+		LINE_ITEM_SUBTYPE_PRODUCT_CREATIVE = 4  ///< A product creative (free product)
+	};
+
+	public enum eSortType
+	{
+		SORT_NORMAL,			///< Sort by item id
+		SORT_SERVICE_LEVEL		///< Sort by service level, independent of item id
+	};
+
+	public enum eValueType
+	{
+		PRICE,		///< Indicates the value we will be working with is a currency price
+		RATE		///< Indicates the value we will be working with is a rate (percentage)
+	}
+}

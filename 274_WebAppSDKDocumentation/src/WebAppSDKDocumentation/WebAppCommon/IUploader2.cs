@@ -1,0 +1,16 @@
+namespace Velneto.RetailPlatform.WebApp
+{
+    /// <summary>
+    /// Interface that defines methods required for a class that uploads a list of files.
+    /// </summary>
+    public interface IUploader2
+    {
+        /// <summary>
+        /// Uploads the specified files.
+        /// </summary>
+        /// <param name="sdk">The web http methods (Get, Post, etc).</param>
+        /// <param name="uploadUrl">The upload URL.</param>
+        /// <param name="callback">The callback to call for status of the uploads.</param>
+        void Upload(IHttpMethods sdk, string uploadUrl, ProgressCallbackWithData callback);
+    }
+}

@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+using Velneto.PM.SaveLoadSettingsMgr;
+using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.ConfigSetInterfaces;
+using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.PathAccessor;
+using Velneto.PM.SettingsSpecification;
+
+namespace LoadSettings
+{
+    internal class PayloadConfigSettings
+    {
+        public Dictionary<string, string[]> Types;
+        public string ConfigurationTabName;
+        public string[] SettingsTabNames;
+        public Dictionary<string, string> Columns;
+        public string[] SpecHeadingNumbers;
+        public string[] IgnorableSpecTypes;
+    }
+}

@@ -1,0 +1,8 @@
+namespace RpDocumentPrintWorker
+{
+	public interface IJobThread
+	{
+		IJobQueue JobQueue { get; }
+		int ThreadId { get; }
+	}
+}

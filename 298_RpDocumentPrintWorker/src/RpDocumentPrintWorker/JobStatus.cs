@@ -1,0 +1,12 @@
+namespace RpDocumentPrintWorker
+{
+	public enum JobStatus
+	{
+		None,
+		Queued,
+		Started,
+		Succeeded,
+		Failed,
+		Cancelled
+	}
+}

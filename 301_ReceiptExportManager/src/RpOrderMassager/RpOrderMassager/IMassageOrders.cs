@@ -1,0 +1,8 @@
+namespace RpOrderMassagerWorker
+{
+    public interface IMassageOrders
+    {
+		void DoWork(int orderId);
+        void LoadTaskConfiguration(string keyPath);
+    }
+}

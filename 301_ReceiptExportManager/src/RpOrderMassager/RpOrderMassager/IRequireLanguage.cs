@@ -1,0 +1,7 @@
+namespace RpOrderMassagerWorker
+{
+    public interface IRequireLanguage
+    {
+        string Language { get; set; }
+    }
+}
