@@ -4,15 +4,12 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Microsoft.ApplicationBlocks.Data;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Servicing;
 
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.WinForm.Controls;
 
 
 namespace Microsoft.ApplicationBlocks.UIProcess

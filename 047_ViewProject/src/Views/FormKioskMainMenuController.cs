@@ -16,7 +16,7 @@ using Velneto.PM.TaskEndManagement;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.CMSSupport;
 
-using KodakState=Microsoft.ApplicationBlocks.UIProcess.KodakPMState;
+using KodakState=Microsoft.ApplicationBlocks.UIProcess.VelnetoPMState;
 
 namespace Velneto.PM.Views.MainScreen
 {

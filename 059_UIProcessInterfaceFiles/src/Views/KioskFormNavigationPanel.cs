@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Velneto.RetailPlatform.Gui.WinForm;
-using Microsoft.ApplicationBlocks.Data;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Media;
 

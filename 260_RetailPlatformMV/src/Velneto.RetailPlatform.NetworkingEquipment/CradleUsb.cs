@@ -8,14 +8,16 @@ namespace Velneto.RetailPlatform.NetworkingEquipment
     {
         public static void Main(string[] args)
         {
+            // the router's address: the first argument, else the CradlepointAddress setting (CradleUsb.exe.config)
+            string router = args.Length > 0 ? args[0] : System.Configuration.ConfigurationManager.AppSettings["CradlepointAddress"];
             var myPassHolder = new CredentialCache
             {
-                { new Uri("http://10.10.102.1/api/"), "Digest", new NetworkCredential("admin", "<password>") }
+                { new Uri("http://" + router + "/api/"), "Digest", new NetworkCredential("admin", "<password>") }
             };
             var httpClientHandler = new System.Net.Http.HttpClientHandler { Credentials = myPassHolder };
             var  httpClient = new System.Net.Http.HttpClient(httpClientHandler)
             {
-                BaseAddress = new Uri("http://10.10.102.1/"),
+                BaseAddress = new Uri("http://" + router + "/"),
                 DefaultRequestHeaders = { Accept = { new System.Net.Http.Headers.MediaTypeWithQualityHeaderValue ("application/json") } }
             };
             var httpResponse =httpClient.GetAsync("/api/status/product_info").Result;

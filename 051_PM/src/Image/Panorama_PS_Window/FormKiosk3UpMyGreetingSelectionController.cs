@@ -79,7 +79,7 @@ namespace Velneto.PM.Views.Products
 
             if (iCount <= 1 && UICardData.Length > 0)
             {
-                Microsoft.ApplicationBlocks.UIProcess.KodakPMState kstate = Navigator.CurrentState as Microsoft.ApplicationBlocks.UIProcess.KodakPMState;
+                Microsoft.ApplicationBlocks.UIProcess.VelnetoPMState kstate = Navigator.CurrentState as Microsoft.ApplicationBlocks.UIProcess.VelnetoPMState;
                 if (kstate != null && kstate.SourceNavigateValue == "previous")
                 {
                     State.Remove("CURRENTPRODUCTID");

@@ -211,7 +211,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			//logger init...
 			m_EventLogger = new LoggingHelper("KioskMessageBox");
 
-			if (this.UIPManager.InvokeRequired())
+			if (UIPManager.InvokeRequired())
 			{
 				m_EventLogger.LogErr("ERROR: Constructing KioskMessageBox while not on the GUI thread. Continuing anyway.");
 			}

@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 using ManageOrders;
-using Interop.EPXORDERSTATUSLib;
+using EPXORDERSTATUSLib;
 using DPS.OrderProcessControl;
 using Common.Svc.KioskEnvBusinessObjects;
 using Velneto.RetailPlatform.Gui.WinForm;

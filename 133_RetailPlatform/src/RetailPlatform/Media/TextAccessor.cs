@@ -25,6 +25,11 @@ namespace Velneto.RetailPlatform.Media
 		}
 
 		/// <summary>
+		/// Name of the font tables without the language ("Text Category_" + language).
+		/// </summary>
+		public string TextCategoryTablePrefix { get; set; } = "Text Category_";
+
+		/// <summary>
 		/// Open Database.
 		/// </summary>
 		/// <param name="dbname">Filename (with path) for database to open.</param>
@@ -67,9 +72,9 @@ namespace Velneto.RetailPlatform.Media
 		{
 			return MakeFontForCategory(FontAccessor.GetTextCategory(category), language);
 		}
-		private Font MakeFontForCategory(string category, string language)
+		public Font MakeFontForCategory(string category, string language)
 		{
-			string table = "Text Category_" + language ; 
+			string table = TextCategoryTablePrefix + language ; 
 
 			string[] cols;
 			object[] values;

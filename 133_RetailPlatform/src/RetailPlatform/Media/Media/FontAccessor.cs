@@ -70,7 +70,7 @@ namespace Velneto.RetailPlatform.Media
 
         public static string GetTextCategory(TextCategory cat)
         {
-            return (string)CategoryMap[cat];
+            return (string)CategoryMap[cat] ?? cat.ToString();
         }
 
 		private static Hashtable InitCategoryMap()

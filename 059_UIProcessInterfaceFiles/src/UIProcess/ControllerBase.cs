@@ -1,0 +1,32 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	/// <summary>
+	/// Base of the views' controllers: the task's navigator and state.
+	/// </summary>
+	public class ControllerBase
+	{
+		private Navigator _navigator;
+
+		public ControllerBase(Navigator navigator)
+		{
+			_navigator = navigator;
+		}
+
+		public Navigator Navigator
+		{
+			get { return _navigator; }
+		}
+
+		/// <summary>The task's state (null without a navigator).</summary>
+		public State State
+		{
+			get { return _navigator == null ? null : _navigator.CurrentState; }
+		}
+
+		/// <summary>Goes to the view that the current node maps navigateValue to.</summary>
+		protected virtual void Navigate(string navigateValue)
+		{
+			_navigator.Navigate(navigateValue);
+		}
+	}
+}

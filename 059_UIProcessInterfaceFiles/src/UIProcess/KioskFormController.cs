@@ -1,0 +1,71 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	/// <summary>
+	/// Controller of a kiosk view. The view hands it the container's Action,
+	/// Previous, Start Over and Timeout events: Action navigates with
+	/// ActionNavigateValue, Previous with "previous"; Start Over and Timeout
+	/// end the task.
+	/// </summary>
+	public class KioskFormController : ControllerBase,
+		IKioskActionHandler,
+		IKioskPreviousHandler,
+		IKioskStartOverHandler,
+		IKioskTimeoutHandler
+	{
+		public KioskFormController(Navigator navigator) : base(navigator)
+		{
+		}
+
+		/// <summary>The navigate value of the Action button.</summary>
+		protected virtual string ActionNavigateValue
+		{
+			get { return "action"; }
+		}
+
+		public virtual void HandleAction()
+		{
+			Navigate(ActionNavigateValue);
+		}
+
+		public virtual void HandlePrevious()
+		{
+			Navigate("previous");
+		}
+
+		public virtual bool HandleStartOver()
+		{
+			EndTask(TaskEndOptions.EndStartOver);
+			return true;
+		}
+
+		public virtual void HandleTimeout()
+		{
+			EndTask(TaskEndOptions.EndTimeout);
+		}
+
+		/// <summary>Navigates on from a view that is being shown (see Navigator.Redirect).</summary>
+		protected void Redirect(string navigateValue)
+		{
+			Navigator.Redirect(navigateValue);
+		}
+
+		/// <summary>Ends the task: its container closes and UIPManager.OnCompletion runs.</summary>
+		public void EndTask(TaskEndOptions endOptions)
+		{
+			if (endOptions.NavigationGraphName == null)
+				endOptions.NavigationGraphName = Navigator.Name;
+			Navigator.ViewManager.EndTask(State.TaskId, endOptions);
+		}
+
+		/// <summary>True while this controller's view is the active view of the frontmost container.</summary>
+		public bool IsActiveController
+		{
+			get
+			{
+				KioskFormContainer container = KioskFormViewManager.FrontmostContainer;
+				IView view = container == null ? null : container.GetActiveView();
+				return view != null && view.Controller == this;
+			}
+		}
+	}
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections;
+using Microsoft.ApplicationBlocks.UIProcess.Exceptions;
+
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	/// <summary>
+	/// Moves one task through its navigation graph: Navigate(value) goes from
+	/// the current view to the view that the current node maps the value to,
+	/// and shows it through the graph's view manager.
+	/// </summary>
+	public class Navigator
+	{
+		private static Hashtable _viewManagers = new Hashtable();	// graph name -> IViewManager
+
+		private NavigationGraphSettings _graph;
+		private State _currentState;
+
+		public Navigator(string navigationGraphName)
+		{
+			_graph = UIPConfiguration.Config.GetNavigationGraphSettings(navigationGraphName);
+			if (_graph == null)
+				throw new UIPException("UIP configuration: no navigation graph \"" + navigationGraphName + "\".");
+		}
+
+		/// <summary>Name of the navigation graph.</summary>
+		public string Name
+		{
+			get { return _graph.Name; }
+		}
+
+		/// <summary>The state of the task this navigator runs.</summary>
+		public State CurrentState
+		{
+			get { return _currentState; }
+			set { _currentState = value; }
+		}
+
+		/// <summary>The graph's view manager (one per graph, made on first use).</summary>
+		public IViewManager ViewManager
+		{
+			get
+			{
+				lock (_viewManagers)
+				{
+					IViewManager viewManager = (IViewManager)_viewManagers[_graph.Name];
+					if (viewManager == null)
+					{
+						if (_graph.ViewManager.Length == 0)
+						{
+							viewManager = new KioskFormViewManager(_graph.Nodes);
+						}
+						else
+						{
+							ObjectTypeSettings settings = UIPConfiguration.Config.GetObjectTypeSettings("iViewManager", _graph.ViewManager);
+							if (settings == null)
+								throw new UIPException("UIP configuration: view manager \"" + _graph.ViewManager + "\" of graph \"" + _graph.Name + "\" is not among the object types.");
+							viewManager = (IViewManager)GenericFactory.Create(settings, new object[] { _graph.Nodes });
+						}
+						_viewManagers[_graph.Name] = viewManager;
+					}
+					return viewManager;
+				}
+			}
+		}
+
+		/// <summary>Shows the graph's start view (called when the task starts).</summary>
+		public virtual void StartTask(TaskArgumentsHolder args)
+		{
+			_currentState.CurrentView = _graph.StartView;
+			ViewManager.ActivateView(null, _graph.StartView, this, args);
+		}
+
+		/// <summary>Goes to the view that the current view's node maps navigateValue to.</summary>
+		public virtual void Navigate(string navigateValue)
+		{
+			string previousView = _currentState.CurrentView;
+			NodeSettings node = _graph.GetNode(previousView);
+			string nextView = node == null ? null : node.GetNavigateToView(navigateValue);
+			if (nextView == null || nextView.Length == 0)
+				throw new UIPException("Navigation graph \"" + _graph.Name + "\": view \"" + previousView + "\" has no navigate value \"" + navigateValue + "\".");
+
+			_currentState.NavigateValue = navigateValue;
+			VelnetoPMState pmState = _currentState as VelnetoPMState;
+			if (pmState != null)
+				pmState.SourceNavigateValue = navigateValue;
+			_currentState.CurrentView = nextView;
+			ViewManager.ActivateView(previousView, nextView, this);
+		}
+
+		/// <summary>
+		/// Navigates on from a view that is being shown, e.g. from its
+		/// InitializeKioskFormView, which then declines to be shown.
+		/// </summary>
+		public virtual void Redirect(string navigateValue)
+		{
+			Navigate(navigateValue);
+		}
+	}
+}
