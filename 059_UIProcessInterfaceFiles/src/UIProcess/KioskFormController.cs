@@ -62,8 +62,8 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		{
 			get
 			{
-				KioskFormContainer container = KioskFormViewManager.FrontmostContainer;
-				IView view = container == null ? null : container.GetActiveView();
+				UIPManager.ActiveViewHandler frontmostActiveView = UIPManager.FrontmostActiveView;
+				IView view = frontmostActiveView == null ? null : frontmostActiveView();
 				return view != null && view.Controller == this;
 			}
 		}

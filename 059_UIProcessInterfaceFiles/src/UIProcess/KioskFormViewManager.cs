@@ -24,9 +24,21 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		private NodeSettings[] _nodes;
 		private Hashtable _properties = new Hashtable();
 
+		static KioskFormViewManager()
+		{
+			UIPManager.FrontmostActiveView = new UIPManager.ActiveViewHandler(GetFrontmostActiveView);
+		}
+
 		public KioskFormViewManager(NodeSettings[] nodes)
 		{
 			_nodes = nodes;
+			UIPManager.TaskCompleted += new UIPManager.TaskCompletedHandler(TaskEnded);
+		}
+
+		private static IView GetFrontmostActiveView()
+		{
+			KioskFormContainer front = FrontmostContainer;
+			return front == null ? null : front.GetActiveView();
 		}
 
 		/// <summary>Makes the container of a new task; derived managers make their own kind.</summary>
@@ -211,8 +223,8 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			return container != null && container.GetActiveView() == view;
 		}
 
-		/// <summary>Forgets the container of a task that ends (called by UIPManager.OnCompletion).</summary>
-		internal void TaskEnded(Guid taskId)
+		/// <summary>Forgets the container of a task that ends (UIPManager.OnCompletion, or the container closes).</summary>
+		private void TaskEnded(Guid taskId)
 		{
 			KioskFormContainer container = (KioskFormContainer)_activeKioskFormContainers[taskId];
 			if (container == null)

@@ -11,6 +11,9 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 	/// </summary>
 	public class Navigator
 	{
+		/// <summary>The view manager of a graph that names none.</summary>
+		public const string DefaultViewManagerType = "Microsoft.ApplicationBlocks.UIProcess.KioskFormViewManager";
+
 		private static Hashtable _viewManagers = new Hashtable();	// graph name -> IViewManager
 
 		private NavigationGraphSettings _graph;
@@ -46,17 +49,19 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 					IViewManager viewManager = (IViewManager)_viewManagers[_graph.Name];
 					if (viewManager == null)
 					{
+						Type type;
 						if (_graph.ViewManager.Length == 0)
 						{
-							viewManager = new KioskFormViewManager(_graph.Nodes);
+							type = GenericFactory.GetType(DefaultViewManagerType);
 						}
 						else
 						{
 							ObjectTypeSettings settings = UIPConfiguration.Config.GetObjectTypeSettings("iViewManager", _graph.ViewManager);
 							if (settings == null)
 								throw new UIPException("UIP configuration: view manager \"" + _graph.ViewManager + "\" of graph \"" + _graph.Name + "\" is not among the object types.");
-							viewManager = (IViewManager)GenericFactory.Create(settings, new object[] { _graph.Nodes });
+							type = GenericFactory.GetType(settings.Type);
 						}
+						viewManager = (IViewManager)Activator.CreateInstance(type, new object[] { _graph.Nodes });
 						_viewManagers[_graph.Name] = viewManager;
 					}
 					return viewManager;

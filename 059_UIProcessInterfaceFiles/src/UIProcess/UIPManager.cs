@@ -15,6 +15,16 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 	{
 		private delegate Guid StartNavigationTaskHandler(string navigationGraphName, ITask task);
 
+		internal delegate void TaskCompletedHandler(Guid taskId);
+
+		/// <summary>Raised by OnCompletion before the listeners hear of it (view managers forget the task's container).</summary>
+		internal static event TaskCompletedHandler TaskCompleted;
+
+		/// <summary>Gives the active view of the frontmost container (set by KioskFormViewManager).</summary>
+		internal static ActiveViewHandler FrontmostActiveView;
+
+		internal delegate IView ActiveViewHandler();
+
 		private static Control _invokeControl;
 		private static ArrayList _shutdownListeners = new ArrayList();
 		private static ArrayList _launchListeners = new ArrayList();
@@ -135,14 +145,10 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			if (endOptions.NavigationGraphName == null)
 				endOptions.NavigationGraphName = state.NavigationGraph;
 
-			Navigator navigator = (Navigator)_navigators[taskId];
 			_navigators.Remove(taskId);
-			if (navigator != null)
-			{
-				KioskFormViewManager viewManager = navigator.ViewManager as KioskFormViewManager;
-				if (viewManager != null)
-					viewManager.TaskEnded(taskId);
-			}
+			TaskCompletedHandler taskCompleted = TaskCompleted;
+			if (taskCompleted != null)
+				taskCompleted(taskId);
 			StateFactory.Remove(taskId);
 
 			IShutdownUIPListener[] listeners;

@@ -5,7 +5,7 @@ namespace Velneto.PM.OrderManagementSupport
 {
     public delegate void MonitorFulfillmentHandler(int orderID);
 
-    public enum OmSystemState { idle, active, error, alert, down };
+    public enum OmSystemState { idle, active, error, alert, down, OmErr, OmEnterCode, MediaAdvanceInProgress };
 
     public enum OmSortFields { OmSortByOrderNumber, OmSortByCustomer, OmSortByStatus, OmSortByDateTime };
 

@@ -1,4 +1,4 @@
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using System;
 using System.Collections;
@@ -35,10 +35,10 @@ namespace Velneto.RetailPlatform.Config
 		private ConfigManager()
 		{
 			m_cfgsets = new Hashtable();
-         string path = PathAccessor.PathAccessor.GetPath(MASTER_CONFIG_KEY);
+         string path = PathAccessor.GetPath(MASTER_CONFIG_KEY);
          if (path.EndsWith("UNDEFINED!"))
          {
-			   path = PathAccessor.PathAccessor.Qualify(MASTER_CONFIG_FILE);
+			   path = PathAccessor.Qualify(MASTER_CONFIG_FILE);
          }
 			Initialize(path);
 		}
@@ -78,9 +78,9 @@ namespace Velneto.RetailPlatform.Config
                 if (csd == null)
                 {
                     IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
-                    ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Fatal);
+                    ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Error);
                     string msg = "Could not change configset location (" + cfgSetName + "); definition missing from master.xml";
-                    log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, msg);
+                    log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, msg);
                     return;
                 }
                 // Change the location
@@ -95,9 +95,9 @@ namespace Velneto.RetailPlatform.Config
          if (cfgSetDef == null)
          {
             IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
-            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Fatal);
+            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Error);
             string msg = "Could not get ConfigSet location (" + cfgSetName + "); definition missing from master.xml";
-            log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, msg);
+            log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, msg);
             return "";
          }
          else
@@ -112,9 +112,9 @@ namespace Velneto.RetailPlatform.Config
          if (cfgSetDef == null)
          {
             IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
-            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Fatal);
+            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Error);
             string msg = "Could not get ConfigSet safe copy location (" + cfgSetName + "); definition missing from master.xml";
-            log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, msg);
+            log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, msg);
             return "";
          }
          else
@@ -129,9 +129,9 @@ namespace Velneto.RetailPlatform.Config
          if (cfgSetDef == null)
          {
             IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
-            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Fatal);
+            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Error);
             string msg = "Could not get ConfigSet type (" + cfgSetName + "); definition missing from master.xml";
-            log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, msg);
+            log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, msg);
             return "";
          }
          else
@@ -146,9 +146,9 @@ namespace Velneto.RetailPlatform.Config
          if (cfgSetDef == null)
          {
             IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
-            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Fatal);
+            ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Error);
             string msg = "Could not get ConfigSet access (" + cfgSetName + "); definition missing from master.xml";
-            log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, msg);
+            log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, msg);
             return "";
          }
          else
@@ -195,25 +195,25 @@ namespace Velneto.RetailPlatform.Config
                   }
                   catch (System.Exception e1)
                   {
-                     command.Result = ConfigSetCommandResult.Failed;
+                     command.Result = ConfigSetCommandResult.Failure;
                      command.FailureMessage = "Exception thrown sending command '" + command + "' to configset using path '" + keypath + "'; " + e1.ToString();
                   }
                }
                else
                {
-                  command.Result = ConfigSetCommandResult.Failed;
+                  command.Result = ConfigSetCommandResult.Failure;
                   command.FailureMessage = "Configset is not a command target: " + keypath;
                }
             }
             else
             {
-               command.Result = ConfigSetCommandResult.Failed;
+               command.Result = ConfigSetCommandResult.Failure;
                command.FailureMessage = "Unknown configset using path: " + keypath;
             }
          }
          else
          {
-            command.Result = ConfigSetCommandResult.Failed;
+            command.Result = ConfigSetCommandResult.Failure;
             command.FailureMessage = "Cannot sent command to root level; root level is not a configset.";
          }
 
@@ -221,7 +221,7 @@ namespace Velneto.RetailPlatform.Config
          {
             IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
             ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Warning);
-            log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, command.FailureMessage);
+            log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, command.FailureMessage);
          }
       }
 		#endregion
@@ -395,7 +395,7 @@ namespace Velneto.RetailPlatform.Config
 				IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
 				ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Debug);
 				string msg = "Could not construct ConfigSet (" + cfgSetName + "); definition missing from master.xml";
-				log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, msg);
+				log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, msg);
 				m_cfgsets[cfgSetName] = null;
 				return;
 			}
@@ -413,7 +413,7 @@ namespace Velneto.RetailPlatform.Config
 				{
 					IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
 					ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Debug);
-					log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, "Could not construct configset " + cfgSetDef.Name + ": " + failureMessage);
+					log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, "Could not construct configset " + cfgSetDef.Name + ": " + failureMessage);
 				}
 				
 				if (obj is IConfigSetDefinable)
@@ -427,7 +427,7 @@ namespace Velneto.RetailPlatform.Config
 				IGlobalLogEvent globalLog = GlobalEventLogger.GlobalLogger;
 				ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Debug);
 				string msg = "Could not construct ConfigSet (" + cfgSetDef.Name + "): " + e1.Message;
-				log.LogEvent(EventSeverity.Fatal, EventCategory.ControlFlow, msg);
+				log.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, msg);
 				m_cfgsets[cfgSetDef.Name] = null;
 			}
 		}
@@ -463,7 +463,7 @@ namespace Velneto.RetailPlatform.Config
 		{
 			ArrayList includes = null;
 			XmlSerializer xs = new XmlSerializer(typeof(MasterConfig));
-			string qualifiedPath = PathAccessor.PathAccessor.Qualify(path);
+			string qualifiedPath = PathAccessor.Qualify(path);
 			FileStream fs = new FileStream(qualifiedPath, FileMode.Open, FileAccess.Read);
 			XmlTextReader r = new XmlTextReader(fs);
 			r.XmlResolver = null;

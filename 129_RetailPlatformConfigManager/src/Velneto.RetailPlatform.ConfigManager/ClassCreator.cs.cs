@@ -16,7 +16,7 @@ namespace Velneto.RetailPlatform.Config
 			try
 			{
 				message = null;
-				string qualifiedPath = PathAccessor.PathAccessor.Qualify(assemblyName);
+				string qualifiedPath = PathAccessor.Qualify(assemblyName);
 				Assembly assembly = Assembly.LoadFile(qualifiedPath);
 				if (assembly == null)
 				{

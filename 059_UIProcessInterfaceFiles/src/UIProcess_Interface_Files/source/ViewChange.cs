@@ -3,6 +3,52 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 	public enum ViewChange
 	{
 		AcceptShow,
-		RejectShow
+		RejectShow,
+
+		// The views and controllers name the answer of InitializeKioskFormView /
+		// ShouldShowForm in many ways; each name stands for one of the two answers.
+		// Show the view:
+		Accept = AcceptShow, Allow = AcceptShow, AllowViewChange = AcceptShow, BACK = AcceptShow,
+		Changed = AcceptShow, ChangePerform = AcceptShow, ChangeView = AcceptShow, CompleteRefresh = AcceptShow,
+		CONTINUE = AcceptShow, Continue = AcceptShow, CONTINUE_CURRENT = AcceptShow, ContinuePath = AcceptShow,
+		CreateNewView = AcceptShow, CurrentForm = AcceptShow, CurrentView = AcceptShow, Cycled = AcceptShow,
+		DataNeitherSent = AcceptShow, DEFAULT = AcceptShow, Default = AcceptShow, Display = AcceptShow,
+		Forward = AcceptShow, FULL_VIEW_CHANGE = AcceptShow, Handled = AcceptShow, Invalidate = AcceptShow,
+		Keep = AcceptShow, KeepSameView = AcceptShow, KioskFormView = AcceptShow, KioskViewActivated = AcceptShow,
+		Me = AcceptShow, MessageDialogSpecialized = AcceptShow, Modified = AcceptShow, NoChange = AcceptShow,
+		Nochange = AcceptShow, None = AcceptShow, NonSignificant = AcceptShow, Noop = AcceptShow,
+		NoRefresh = AcceptShow, Normal = AcceptShow, NormalBegin = AcceptShow, NormalProcessing = AcceptShow,
+		Nothing = AcceptShow, NotProcessed = AcceptShow, NoViewChange = AcceptShow, OK = AcceptShow,
+		Ok = AcceptShow, ok = AcceptShow, ON = AcceptShow, OnActivated = AcceptShow, OriginalView = AcceptShow,
+		Permitted = AcceptShow, Present = AcceptShow, Prompt = AcceptShow, Re_eval = AcceptShow,
+		Refresh = AcceptShow, ReplaceMe = AcceptShow, Return = AcceptShow, Same = AcceptShow,
+		SameView = AcceptShow, ShouldShowView = AcceptShow, SHOW = AcceptShow, Show = AcceptShow,
+		ShowCurrentReplacingPrevious = AcceptShow, ShowForm = AcceptShow, ShowNewView = AcceptShow,
+		ShowView = AcceptShow, Stay = AcceptShow, StayAtCurrentView = AcceptShow, StayInCurrentView = AcceptShow,
+		Success = AcceptShow, Successful = AcceptShow, Sustain = AcceptShow, Take = AcceptShow,
+		Transition = AcceptShow, Unchanged = AcceptShow, Unknown = AcceptShow, Update = AcceptShow,
+		Updated = AcceptShow, ViewChanged = AcceptShow, ViewChangeIgnored = AcceptShow, ViewThis = AcceptShow,
+		visible = AcceptShow, Whatever = AcceptShow, WithHistory = AcceptShow, Yes = AcceptShow,
+
+		// Do not show the view (it was skipped, redirected or navigated away from):
+		AbortPageLoad = RejectShow, Advance = RejectShow, Back = RejectShow, BackupOnceThenNavigate = RejectShow,
+		Backward = RejectShow, Bypass = RejectShow, BypassForm = RejectShow, CANCEL = RejectShow,
+		Cancel = RejectShow, cancel = RejectShow, CancelTransition = RejectShow, Change = RejectShow,
+		ChangeFromSelf = RejectShow, ChangePage = RejectShow, CommandProcessed = RejectShow, Complete = RejectShow,
+		Continuation = RejectShow, ContinueSameForm = RejectShow, DenyViewChange = RejectShow,
+		Dispose = RejectShow, DoNotShow = RejectShow, DontChangeViews = RejectShow, DontRender = RejectShow,
+		DontShow = RejectShow, Exit = RejectShow, FormChangeAbort = RejectShow, FormExit = RejectShow,
+		HandleEventAndStay = RejectShow, Hide = RejectShow, HideView = RejectShow, Ignore = RejectShow,
+		Immediate = RejectShow, KeepPage = RejectShow, Navigate = RejectShow, Never = RejectShow,
+		NewView = RejectShow, Next = RejectShow, NextView = RejectShow, No = RejectShow,
+		NO_VIEW_CHANGE = RejectShow, NoChangePerform = RejectShow, NoShow = RejectShow, NotHandled = RejectShow,
+		NoView = RejectShow, Obscure = RejectShow, OnNavigation = RejectShow, Previous = RejectShow,
+		Proceed = RejectShow, Processing = RejectShow, PushCurrentView = RejectShow, Redirect = RejectShow,
+		Redirected = RejectShow, RedirectedToAnotherGui = RejectShow, RedirectToReferral = RejectShow,
+		RefuseChangeContinue = RejectShow, Reject = RejectShow, Remain = RejectShow, Renavigate = RejectShow,
+		Replace = RejectShow, ReplacedFormState = RejectShow, Shown = RejectShow,
+		ShowNextReplacingCurrent = RejectShow, ShowNextView = RejectShow, Skip = RejectShow, SkipView = RejectShow,
+		Stop = RejectShow, Suppress = RejectShow, SuppressView = RejectShow, unseen = RejectShow,
+		ViewNext = RejectShow,
 	}
 }

@@ -89,7 +89,7 @@ namespace Velneto.PM.Common.Session
                     }
                     if (!checkpoint.CreateCheckpoint(id))
                     {
-                        this.m_EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "could not checkpoint object: " + str + " to name: " + id);
+                        this.m_EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "could not checkpoint object: " + str + " to name: " + id);
                     }
                 }
             }
@@ -141,7 +141,7 @@ namespace Velneto.PM.Common.Session
             }
             catch (Exception exception)
             {
-                this.m_EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "Could not create session object: " + businessObjectName + "; " + str2 + "; exception:" + exception.ToString());
+                this.m_EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "Could not create session object: " + businessObjectName + "; " + str2 + "; exception:" + exception.ToString());
                 return null;
             }
         }
@@ -424,7 +424,7 @@ namespace Velneto.PM.Common.Session
                     }
                     else if (!checkpoint.RestoreFromCheckpoint(id))
                     {
-                        this.m_EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "Failure restoring object: " + str + " from checkpoint: " + id);
+                        this.m_EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "Failure restoring object: " + str + " from checkpoint: " + id);
                     }
                 }
             }

@@ -257,7 +257,7 @@ namespace Velneto.RetailPlatform.Config
     {
         #region fields
         private static Hashtable m_PathTable = new Hashtable();
-        private static ILogEvent m_EventLogger = GlobalEventLogger.GlobalLogger.GetEventLogger("Velneto.RetailPlatform.Config::PathAccessor", EventSeverity.Info);
+        private static ILogEvent m_EventLogger = GlobalEventLogger.GlobalLogger.GetEventLogger("Velneto.RetailPlatform.Config::PathAccessor", EventSeverity.Informational);
         #region Recursion Protection members
         private static Stack lookupstack = new Stack();
         private static object qualifyLock = new object();
@@ -299,10 +299,14 @@ namespace Velneto.RetailPlatform.Config
                     StringBuilder hostName = new StringBuilder(260);
                     uint sizeOfHostName = 260;
                     string hostValue = "localhost";
+                    try
+                    {
                     if (GetComputerNameEx(COMPUTER_NAME_FORMAT.ComputerNamePhysicalDnsHostname, hostName, ref sizeOfHostName))
                     {
                         hostValue = hostName.ToString().ToUpper();    // Uppercase hostname
                     }
+                    }
+                    catch (Exception) { }   // no kernel32 (Mono): the host name cannot be determined
                     m_PathTable[SYSTEM_NAME_KEY] = hostValue;
                     
                     LoadPathTable();
@@ -425,6 +429,7 @@ namespace Velneto.RetailPlatform.Config
                 {
                     qual = Path.Combine((string)stack.Pop(), StripLeadingPathSeparator(qual));
                 }
+                qual = qual.Replace(PATH_SEPARATOR, Path.DirectorySeparatorChar);   // paths written with '\' on this machine
             }
             else
             {
@@ -503,7 +508,7 @@ namespace Velneto.RetailPlatform.Config
         /// <returns>the rest of the string</returns>
         private static string StripLeadingPathSeparator(string str)
         {
-            if (str != null && str.Length > 0 && str[0] == PATH_SEPARATOR)
+            if (str != null && str.Length > 0 && (str[0] == PATH_SEPARATOR || str[0] == Path.DirectorySeparatorChar))
             {
                 return str.Substring(1);
             }

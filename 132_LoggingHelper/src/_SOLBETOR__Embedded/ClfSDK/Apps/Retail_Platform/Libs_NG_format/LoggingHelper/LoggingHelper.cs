@@ -44,7 +44,7 @@ namespace Velneto.RetailPlatform.Logging
 		{
 			this.mCategory = EventCategory.Undefined;
 			this.mSource = source;
-			this.LogLevel = Velneto.RetailPlatform.Config.Cfg.GetInt("EventLogLevels",this.mSource, (int)EventSeverity.Info);
+			this.LogLevel = Velneto.RetailPlatform.Config.Cfg.GetInt("EventLogLevels",this.mSource, (int)EventSeverity.Informational);
 		}
 
 
@@ -56,7 +56,7 @@ namespace Velneto.RetailPlatform.Logging
 
 			if (setLogLevel)
 			{
-				this.LogLevel = Velneto.RetailPlatform.Config.Cfg.GetInt("EventLogLevels",this.mSource, (int)EventSeverity.Info);
+				this.LogLevel = Velneto.RetailPlatform.Config.Cfg.GetInt("EventLogLevels",this.mSource, (int)EventSeverity.Informational);
 			}
 		}
 
@@ -95,7 +95,7 @@ namespace Velneto.RetailPlatform.Logging
 				this.mSource = value;
 				if (this.mLogLevel == 0)
 				{
-					this.LogLevel = Velneto.RetailPlatform.Config.Cfg.GetInt("EventLogLevels",this.mSource, (int)EventSeverity.Info);
+					this.LogLevel = Velneto.RetailPlatform.Config.Cfg.GetInt("EventLogLevels",this.mSource, (int)EventSeverity.Informational);
 				}
 			}
 		}
@@ -187,11 +187,11 @@ namespace Velneto.RetailPlatform.Logging
 		}
 
 
-		public void LogErr(string message) { this.LogEvent( EventSeverity.Err, message); }
-		public void LogErr(string format, Object arg0) { this.LogEvent( EventSeverity.Err, format, arg0); }
-		public void LogErr(string format, Object arg0, Object arg1) { this.LogEvent( EventSeverity.Err, format, arg0, arg1); }
-		public void LogErr(string format, Object arg0, Object arg1, Object arg2) { this.LogEvent( EventSeverity.Err, format, arg0, arg1, arg2); }
-		public void LogErr(string format, params Object[] args) { this.LogEvent( EventSeverity.Err, format, args); }
+		public void LogErr(string message) { this.LogEvent( EventSeverity.Error, message); }
+		public void LogErr(string format, Object arg0) { this.LogEvent( EventSeverity.Error, format, arg0); }
+		public void LogErr(string format, Object arg0, Object arg1) { this.LogEvent( EventSeverity.Error, format, arg0, arg1); }
+		public void LogErr(string format, Object arg0, Object arg1, Object arg2) { this.LogEvent( EventSeverity.Error, format, arg0, arg1, arg2); }
+		public void LogErr(string format, params Object[] args) { this.LogEvent( EventSeverity.Error, format, args); }
 
 		public void LogWarn(string message) { this.LogEvent( EventSeverity.Warning, message); }
 		public void LogWarn(string format, Object arg0) { this.LogEvent( EventSeverity.Warning, format, arg0 ); }
@@ -199,11 +199,11 @@ namespace Velneto.RetailPlatform.Logging
 		public void LogWarn(string format, Object arg0, Object arg1, Object arg2) { this.LogEvent( EventSeverity.Warning, format, arg0, arg1, arg2); }
 		public void LogWarn(string format, params Object[] args) { this.LogEvent( EventSeverity.Warning, format, args); }
 
-		public void LogInfo(string message )  { this.LogEvent( EventSeverity.Info, message); }
-		public void LogInfo(string format, Object arg0)  { this.LogEvent( EventSeverity.Info, format, arg0 ); }
-		public void LogInfo(string format, Object arg0, Object arg1)  { this.LogEvent( EventSeverity.Info, format, arg0, arg1 ); }
-		public void LogInfo(string format, Object arg0, Object arg1, Object arg2)  { this.LogEvent( EventSeverity.Info, format, arg0, arg1, arg2 ); }
-		public void LogInfo( string format, params Object[] args )  { this.LogEvent( EventSeverity.Info, format, args); }
+		public void LogInfo(string message )  { this.LogEvent( EventSeverity.Informational, message); }
+		public void LogInfo(string format, Object arg0)  { this.LogEvent( EventSeverity.Informational, format, arg0 ); }
+		public void LogInfo(string format, Object arg0, Object arg1)  { this.LogEvent( EventSeverity.Informational, format, arg0, arg1 ); }
+		public void LogInfo(string format, Object arg0, Object arg1, Object arg2)  { this.LogEvent( EventSeverity.Informational, format, arg0, arg1, arg2 ); }
+		public void LogInfo( string format, params Object[] args )  { this.LogEvent( EventSeverity.Informational, format, args); }
 
 		public void LogDebug(string message) { this.LogEvent( EventSeverity.Debug, message); }
 		public void LogDebug(string format, Object arg0) { this.LogEvent( EventSeverity.Debug, format, arg0 ); }
@@ -228,20 +228,20 @@ namespace Velneto.RetailPlatform.Logging
 					try
 					{
 						string stringToLog = (args == null || args.Length == 0) ? format : string.Format(format, args);
-						loggingHelper.LogEvent(EventSeverity.Err, "{0}. Exception = {1}", (object)stringToLog, (object)ex.ToString());
+						loggingHelper.LogEvent(EventSeverity.Error, "{0}. Exception = {1}", (object)stringToLog, (object)ex.ToString());
 					}
 					catch (System.Exception)
 					{
-						loggingHelper.LogEvent(EventSeverity.Err, "{0}. Exception = {1}", (object)format, (object)ex.ToString());
+						loggingHelper.LogEvent(EventSeverity.Error, "{0}. Exception = {1}", (object)format, (object)ex.ToString());
 					}
 				}
 				else if (args == null || args.Length == 0)
 				{
-					loggingHelper.LogEvent(EventSeverity.Err, ex.ToString());
+					loggingHelper.LogEvent(EventSeverity.Error, ex.ToString());
 				}
 				else
 				{
-					loggingHelper.LogEvent(EventSeverity.Err, string.Format("Oops, LogErrAndThrow was called with args but no format string. Exception = {0}", ex.ToString()));
+					loggingHelper.LogEvent(EventSeverity.Error, string.Format("Oops, LogErrAndThrow was called with args but no format string. Exception = {0}", ex.ToString()));
 				}
 			}
 			finally

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Common.Session;
+using Velneto.PM.TaskEndManagement;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.Media;
+
+namespace Velneto.PM.Kiosk
+{
+    /// <summary>
+    /// The PM kiosk: finds the system base (env SYSTEMBASE, see SystemBaseFinder), reads its paths
+    /// and configuration, starts the session manager and the start-up navigation task
+    /// ({config}\uip.xml, graph Session\Startup StartupTask), and runs the views until the kiosk exits.
+    /// </summary>
+    public static class Program
+    {
+        [STAThread]
+        public static void Main()
+        {
+            LoggingHelper log = new LoggingHelper("PMKiosk");
+            log.LogInfo("System base {0}", SystemBaseFinder.SystemBasePath);
+
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            MediaSupport media = MediaSupport.Instance;
+            SessionManager sessions = SessionManager.Instance;
+            TaskEndMonitor taskEnds = TaskEndMonitor.Instance;
+
+            string startupTask = Cfg.GetString(@"Session\Startup", "StartupTask", "Startup");
+            Guid taskId = UIPManager.StartNavigationTask(startupTask, new SessionTask(null));
+            UIPManager.NotifyLaunchListeners(startupTask, taskId);
+
+            Application.Run();
+        }
+    }
+}
