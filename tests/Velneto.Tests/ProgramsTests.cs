@@ -42,5 +42,30 @@ namespace Velneto.Tests
             Assert.Equal(true, Call("WifiDriverInstaller", "RallaNex.WifiDriverInstaller.Program", "IsWifiBridgingInstalled", startup));
             Assert.Equal(false, Call("WifiDriverInstaller", "RallaNex.WifiDriverInstaller.Program", "IsWifiBridgingInstalled", Path.Combine(dir, "none.xml")));
         }
+
+        [Fact]
+        public void InstallNotifierCopiesTheFailureAndItsCodeToTheHostFolder()
+        {
+            var host = TempDir();
+            File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "InstallNotifierSettings.xml"),
+                "<Configuration><Key Name=\"Private\"><Value Name=\"RemoteHostFolder\">" + host + "</Value></Key></Configuration>");
+            Assert.True(new MhuLib.Notifier(false, "E123").copyToRemoteHost());
+            var lines = File.ReadAllLines(Path.Combine(host, "MHU_InstallResult_" + Environment.MachineName + ".txt"));
+            Assert.Contains("Result=Failure", lines);
+            Assert.Contains("Error=E123", lines);
+        }
+
+        [Fact]
+        public void MhuLauncherPrintsTheSha1OfAFile()
+        {
+            var file = Path.Combine(TempDir(), "f.txt");
+            File.WriteAllText(file, "hello\n");
+            var output = new StringWriter();
+            var saved = Console.Out;
+            Console.SetOut(output);
+            try { Call("MhuLauncher", "MhuLauncher.Program", "Main", (object)new[] { "-hf", file }); }
+            finally { Console.SetOut(saved); }
+            Assert.Equal("F572D396FAE9206628714FB2CE00F72E94F2258F", output.ToString().Trim());
+        }
     }
 }

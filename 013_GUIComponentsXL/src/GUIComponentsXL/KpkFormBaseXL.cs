@@ -4,7 +4,6 @@ namespace Velneto.PM.GUIComponents
     using System.Resources;
     using System.Windows.Forms;
     using Microsoft.ApplicationBlocks.UIProcess;
-    using Microsoft.ApplicationBlocks.UIProcess.WinForms;
     using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.DeviceManager;
     using Velneto.PM.Common.Session;

@@ -71,7 +71,7 @@ namespace Velneto.PM.Views.MainScreen
             if(_moreShoppingMode)
                 return false;
             bool show = TransactionSettings.KKCPayModeActivated ||
-                        Config.Cfg.GetBool("PubPayProcessing","KKCDisplayOnly",false);
+                        Cfg.GetBool("PubPayProcessing","KKCDisplayOnly",false);
             return show;
         }
         public virtual bool ShowLanguageSelectionButton()
@@ -398,7 +398,7 @@ namespace Velneto.PM.Views.MainScreen
             for(int i = 0;i < pricingHelper.Count;i++)
             {
                 PricingLineItem item = pricingHelper[i];
-                if(item.type == PricingLineItem.LineType.ItemLine)
+                if(item.type == PricingLineItem.LineType.Product)
                 {
                     itemsInCart += item.quantity;
                 }

@@ -44,14 +44,28 @@ namespace Velneto.RetailPlatform.DeviceManager
             set { _currentCaptureDevice = value; }
         }
 
-        /// <summary>Names of all configured devices, enabled or not.</summary>
+        /// <summary>Names of the enabled devices.</summary>
         public string[] DeviceNames
         {
-            get
+            get { return GetNames(true); }
+        }
+
+        /// <summary>Names of the configured devices that are not enabled.</summary>
+        public string[] DeviceNamesNotEnabled
+        {
+            get { return GetNames(false); }
+        }
+
+        private string[] GetNames(bool enabled)
+        {
+            Load();
+            ArrayList names = new ArrayList();
+            foreach (string name in _names)
             {
-                Load();
-                return (string[])_names.ToArray(typeof(string));
+                if (IsEnabled(name) == enabled)
+                    names.Add(name);
             }
+            return (string[])names.ToArray(typeof(string));
         }
 
         public bool HaveDevice(string deviceName)

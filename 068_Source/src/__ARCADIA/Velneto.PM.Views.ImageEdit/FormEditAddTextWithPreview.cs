@@ -14,7 +14,6 @@ using Velneto.PM.Views.Dialogs;
 using Velneto.RetailPlatform.Media;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.WinForms;
 using Velneto.PM.KioskConfig;
 
 namespace Velneto.PM.Views.ImageEdit
@@ -22,7 +21,7 @@ namespace Velneto.PM.Views.ImageEdit
 	/// <summary>
 	/// Text entry form with a live preview of the caption.
 	/// </summary>
-	public class FormEditAddTextWithPreview : Microsoft.ApplicationBlocks.UIProcess.WinForms.KioskEditFormBase,
+	public class FormEditAddTextWithPreview : KioskEditFormBase,
         Microsoft.ApplicationBlocks.UIProcess.IKioskActionSettings,
         Microsoft.ApplicationBlocks.UIProcess.IKioskViewTransition,
         Microsoft.ApplicationBlocks.UIProcess.IKioskViewTransition2,

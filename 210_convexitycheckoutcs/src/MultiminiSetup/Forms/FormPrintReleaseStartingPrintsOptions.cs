@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.WinForms;
 using Velneto.PM.CommonForms;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.GUI.WinForms;

@@ -9,24 +9,16 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.CMSSupport;
-using Velneto.PM.Common.GUIComponents;
 using Velneto.PM.Common.Session;
-using Velneto.PM.Enablers;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.KioskMenuManagement;
-using Velneto.PM.LabManagement;
-using Velneto.PM.MikeObjects;
-using Velneto.PM.SettingsManifestManagement;
 using Velneto.PM.TaskEndManagement;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.Hardware.Printers;
-using Velneto.RetailPlatform.LabMgr.Shared;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Payment;
 using Velneto.RetailPlatform.ReceiptPrinting;
-using Velneto.RetailPlatform.RetailerPOS;
 using Config = Velneto.RetailPlatform.Config;
 using Media = Velneto.RetailPlatform.Media;
 
@@ -270,7 +262,7 @@ namespace Velneto.PM.Views.MainScreen
                         Velneto.RetailPlatform.ReceiptPrinting.ReceiptPrinterDeviceStatus ps;
                         _receiptDev.InitDevice();
                         ps = _receiptDev.PrinterStatus();
-                        if (ps != ReceiptPrinterDeviceStatus.ReceiptPrinter_Ok)
+                        if (ps != ReceiptPrinterDeviceStatus.OnlineAndIdle)
                         {
                             OKtoLaunchErrorMsg = "PaymentProcError.NoReceiptPrinter";
                             retVal = false;

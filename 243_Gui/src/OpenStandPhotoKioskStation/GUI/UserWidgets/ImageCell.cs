@@ -105,34 +105,34 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             // TransparentLabel controls, and it provides many resources which are used by this ImageCell; thus it has
             // first choice in priority)
             imaViewer.ImageChanged +=
-                new ImaViewer.ImageChangedEventHandler(prodSelIcon.UnderlyingImageChangedHandler);
+                prodSelIcon.UnderlyingImageChangedHandler;
             imaViewer.ImageChanged +=
-                new ImaViewer.ImageChangedEventHandler(frameNumberLabel.UnderlyingImageChangedHandler);
+                frameNumberLabel.UnderlyingImageChangedHandler;
             imaViewer.ImageChanged +=
-                new ImaViewer.ImageChangedEventHandler(prodNameUnSelBkgnd.UnderlyingImageChangedHandler);
+                prodNameUnSelBkgnd.UnderlyingImageChangedHandler;
             imaViewer.ImageChanged +=
-                new ImaViewer.ImageChangedEventHandler(prodNameUnSelLabel.UnderlyingImageChangedHandler);
+                prodNameUnSelLabel.UnderlyingImageChangedHandler;
             imaViewer.EventError += new EventHandler(OnImaViewerRenderError);
 
             // quantity spin resources are modified later in the parental chain
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(prodSelIcon.UnderlyingImageChangedHandler);
+                prodSelIcon.UnderlyingImageChangedHandler;
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(frameNumberLabel.UnderlyingImageChangedHandler);
+                frameNumberLabel.UnderlyingImageChangedHandler;
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(prodNameSelBkgnd.UnderlyingImageChangedHandler);
+                prodNameSelBkgnd.UnderlyingImageChangedHandler;
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(prodNameSelLabel.UnderlyingImageChangedHandler);
+                prodNameSelLabel.UnderlyingImageChangedHandler;
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(prodNameUnSelBkgnd.UnderlyingImageChangedHandler);
+                prodNameUnSelBkgnd.UnderlyingImageChangedHandler;
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(prodNameUnSelLabel.UnderlyingImageChangedHandler);
+                prodNameUnSelLabel.UnderlyingImageChangedHandler;
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(actionBtnLabel.UnderlyingImageChangedHandler);
+                actionBtnLabel.UnderlyingImageChangedHandler;
             backgroundImageBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(spinProdQtyLabel.UnderlyingImageChangedHandler);
+                spinProdQtyLabel.UnderlyingImageChangedHandler;
             spinValueBox.ImageChanged +=
-                new ImageBox.ImageChangedEventHandler(spinProdQtyLabel.UnderlyingImageChangedHandler);
+                spinProdQtyLabel.UnderlyingImageChangedHandler;
 
             // set up quantity spin buttons
             spinUpBtn.AutoClickEnabled = Cfg.GetBool("ImageCell\\SpinUp", "AutoClickEnabled", true);
@@ -165,35 +165,35 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                 if (imaViewer != null)
                 {
                     imaViewer.ImageChanged -=
-                        new ImaViewer.ImageChangedEventHandler(prodSelIcon.UnderlyingImageChangedHandler);
+                        prodSelIcon.UnderlyingImageChangedHandler;
                     imaViewer.ImageChanged -=
-                        new ImaViewer.ImageChangedEventHandler(frameNumberLabel.UnderlyingImageChangedHandler);
+                        frameNumberLabel.UnderlyingImageChangedHandler;
                     imaViewer.ImageChanged -=
-                        new ImaViewer.ImageChangedEventHandler(prodNameUnSelBkgnd.UnderlyingImageChangedHandler);
+                        prodNameUnSelBkgnd.UnderlyingImageChangedHandler;
                     imaViewer.ImageChanged -=
-                        new ImaViewer.ImageChangedEventHandler(prodNameUnSelLabel.UnderlyingImageChangedHandler);
+                        prodNameUnSelLabel.UnderlyingImageChangedHandler;
                     imaViewer.EventError -= new EventHandler(OnImaViewerRenderError);
                     imaViewer.Click -= new EventHandler(backgroundImageBox_Click);
                 }
 
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(prodSelIcon.UnderlyingImageChangedHandler);
+                    prodSelIcon.UnderlyingImageChangedHandler;
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(frameNumberLabel.UnderlyingImageChangedHandler);
+                    frameNumberLabel.UnderlyingImageChangedHandler;
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(prodNameSelBkgnd.UnderlyingImageChangedHandler);
+                    prodNameSelBkgnd.UnderlyingImageChangedHandler;
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(prodNameSelLabel.UnderlyingImageChangedHandler);
+                    prodNameSelLabel.UnderlyingImageChangedHandler;
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(prodNameUnSelBkgnd.UnderlyingImageChangedHandler);
+                    prodNameUnSelBkgnd.UnderlyingImageChangedHandler;
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(prodNameUnSelLabel.UnderlyingImageChangedHandler);
+                    prodNameUnSelLabel.UnderlyingImageChangedHandler;
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(actionBtnLabel.UnderlyingImageChangedHandler);
+                    actionBtnLabel.UnderlyingImageChangedHandler;
                 backgroundImageBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(spinProdQtyLabel.UnderlyingImageChangedHandler);
+                    spinProdQtyLabel.UnderlyingImageChangedHandler;
                 spinValueBox.ImageChanged -=
-                    new ImageBox.ImageChangedEventHandler(spinProdQtyLabel.UnderlyingImageChangedHandler);
+                    spinProdQtyLabel.UnderlyingImageChangedHandler;
 
                 // release data
                 backgroundImageBox.Click -= new EventHandler(backgroundImageBox_Click);

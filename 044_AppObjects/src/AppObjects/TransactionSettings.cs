@@ -1,0 +1,14 @@
+using Velneto.RetailPlatform.Config;
+
+namespace Velneto.PM.AppObjects
+{
+    /// <summary>How the kiosk takes payment (pay modes), from the PubPayProcessing settings.</summary>
+    public class TransactionSettings
+    {
+        /// <summary>True when customers may pay with a kiosk key card (PubPayProcessing KKCPayMode).</summary>
+        public static bool KKCPayModeActivated
+        {
+            get { return Cfg.GetBool("PubPayProcessing", "KKCPayMode", false); }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Velneto.RetailPlatform.Media;
+
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	/// <summary>
+	/// The kiosk message box at the XL screen size: shows its message (MessageDatabaseKey or MessageText)
+	/// and one button per key of ButtonDatabaseKeys labelled by LabelDatabaseKeys, and keeps the index of
+	/// the pressed button in ButtonPressed (AutoDismissButtonIndex when it dismisses itself).
+	/// </summary>
+	public class KioskMessageBoxXL : KioskMessageBox
+	{
+		public KioskMessageBoxXL()
+			: base()
+		{
+			SetXLLayout();
+		}
+
+		public KioskMessageBoxXL(ViewSettings settings)
+			: base(settings)
+		{
+			SetXLLayout();
+		}
+
+		private void SetXLLayout()
+		{
+			ClientSize = new Size(1366, 520);
+			messageLabel.Location = new Point(106, 40);
+			messageLabel.Size = new Size(1154, 240);
+			WidthPadDialogBeyondLabel = 212;
+			HeightPadDialogBeyondLabel = 280;
+		}
+
+		/// <summary>
+		/// The font category of the message.
+		/// </summary>
+		public TextCategory MessageFontCategory
+		{
+			get { return messageLabel.FontCategory; }
+			set { messageLabel.FontCategory = value; }
+		}
+	}
+}

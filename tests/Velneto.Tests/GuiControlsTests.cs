@@ -1,0 +1,86 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.Media;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    public class GuiControlsTests
+    {
+        private static readonly Color FormColor = Color.FromArgb(255, 10, 120, 200);
+
+        private static Bitmap Snapshot(Control control)
+        {
+            var bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+            return bitmap;
+        }
+
+        // what a graphic looks like drawn over the form's colour at the given size
+        private static Bitmap OverFormColor(Image graphic, Size size, bool stretch)
+        {
+            var bitmap = new Bitmap(size.Width, size.Height);
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(FormColor);
+                if (stretch) g.DrawImage(graphic, new Rectangle(Point.Empty, size));
+                else g.DrawImage(graphic, 0, 0, graphic.Width, graphic.Height);
+            }
+            return bitmap;
+        }
+
+        [Fact]
+        public void LabelImageBoxAndBorderPanelShowWhatMediaSupportGivesForTheirKeys()
+        {
+            using (var form = new Form { ClientSize = new Size(400, 300), BackColor = FormColor, StartPosition = FormStartPosition.Manual })
+            {
+                var label = new TransparentLabel { Location = new Point(10, 10), Size = new Size(200, 40), ForeColor = Color.White, DatabaseKey = "GuiControlsTests.Label", TextAlign = ContentAlignment.MiddleCenter };
+                var box = new ImageBox { Location = new Point(10, 60), Size = new Size(80, 80), DatabaseKey = "GuiControlsTests.Graphic" };
+                var panel = new BorderPanel { Location = new Point(100, 60), Size = new Size(120, 90), DatabaseKey = "GuiControlsTests.Border" };
+                form.Controls.AddRange(new Control[] { label, box, panel });
+                form.Show();
+                Application.DoEvents();
+
+                // the label shows its key's text over the form's background
+                Assert.Equal(MediaSupport.Instance.GetTextString("GuiControlsTests.Label"), GuiUtils.GetDrawText(label, label));
+                using (var shot = Snapshot(label))
+                {
+                    Assert.Equal(FormColor.ToArgb(), shot.GetPixel(1, 1).ToArgb());
+                    bool textDrawn = false;
+                    for (int x = 0; x < shot.Width && !textDrawn; x++)
+                        for (int y = 0; y < shot.Height && !textDrawn; y++)
+                            textDrawn = shot.GetPixel(x, y).ToArgb() != FormColor.ToArgb();
+                    Assert.True(textDrawn);
+                }
+
+                // the image box shows its key's graphic at its natural size, the border panel stretched
+                Image graphic = MediaSupport.Instance.GetBitmap("GuiControlsTests.Graphic");
+                Image border = MediaSupport.Instance.GetBitmap("GuiControlsTests.Border");
+                using (var shot = Snapshot(box))
+                using (var expected = OverFormColor(graphic, box.Size, false))
+                {
+                    foreach (var p in new[] { new Point(0, 0), new Point(20, 30), new Point(45, 10), new Point(79, 79) })
+                        Assert.Equal(expected.GetPixel(p.X, p.Y).ToArgb(), shot.GetPixel(p.X, p.Y).ToArgb());
+                }
+                using (var shot = Snapshot(panel))
+                using (var expected = OverFormColor(border, panel.Size, true))
+                {
+                    foreach (var p in new[] { new Point(2, 2), new Point(60, 45), new Point(117, 87) })
+                        Assert.Equal(expected.GetPixel(p.X, p.Y).ToArgb(), shot.GetPixel(p.X, p.Y).ToArgb());
+                }
+            }
+        }
+
+        [Fact]
+        public void LabelShowsItsTextWhenTheTextIsSetAfterTheKey()
+        {
+            var label = new TransparentLabel { DatabaseKey = "GuiControlsTests.Label" };
+            label.Text = "$3.99";
+            Assert.Equal("$3.99", GuiUtils.GetDrawText(label, label));
+            label.TextDatabaseKey = "GuiControlsTests.Other";
+            Assert.Equal(MediaSupport.Instance.GetTextString("GuiControlsTests.Other"), GuiUtils.GetDrawText(label, label));
+        }
+    }
+}
