@@ -161,7 +161,7 @@ namespace DVDmusicSave
 					// if this is the old music module that has already saved all the music
 					if (ModuleHelper.Instance.ModuleIDIsActive(MusicModule.MY_TYPE, MusicModule.MY_OLD_MUSIC_UNIQUE_ID))
 					{
-						_log.LogEvent(EventSeverity.Information, "DVDmusicSave continuing " + MusicModule.MY_OLD_MUSIC_UNIQUE_ID + " module is active /r/n");
+						_log.LogEvent(EventSeverity.Informational, "DVDmusicSave continuing " + MusicModule.MY_OLD_MUSIC_UNIQUE_ID + " module is active /r/n");
 					}
 					else
 					{

@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Imaging.Common;

@@ -17,7 +17,7 @@ using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.ProductSupport;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponents;
@@ -151,7 +151,7 @@ namespace Velneto.PM.Views.Preview
 
             IEditFormHelper edit = img.BeginEdit(EditNames.FaceEnhancementName, true);
             int numFaces = edit.ReadNamedIntParameter(FaceEnhancementHelper.parmNumFacesFound);
-            _EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "Faces found " + numFaces.ToString());
+            _EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "Faces found " + numFaces.ToString());
             for (int i = 0; i < numFaces; i++)
             {
                 // Get the face ROI
@@ -192,11 +192,11 @@ namespace Velneto.PM.Views.Preview
 
                 if (edit.ReadNamedBoolParameter(FaceEnhancementHelper.parmApplyTextureEnhancement))
                 {
-                    _EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "Face  " + i.ToString() + " retouching: Yes");
+                    _EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "Face  " + i.ToString() + " retouching: Yes");
 
                     int coarseness = edit.ReadNamedIntParameter(FaceEnhancementHelper.parmTextureCoarse);
                     int fineness = edit.ReadNamedIntParameter(FaceEnhancementHelper.parmTextureFine);
-                    _EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "Face  " + i.ToString() + " Coarse: " + coarseness.ToString() + " Fine: " + fineness.ToString());
+                    _EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "Face  " + i.ToString() + " Coarse: " + coarseness.ToString() + " Fine: " + fineness.ToString());
 
                     _faceRetouched.Add(1);
                     // Count how many faces are being retouched
@@ -204,7 +204,7 @@ namespace Velneto.PM.Views.Preview
                 }
                 else
                 {
-                    _EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "Face  " + i.ToString() + " retouching: No");
+                    _EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "Face  " + i.ToString() + " retouching: No");
 
                     _faceRetouched.Add(0);
                 }

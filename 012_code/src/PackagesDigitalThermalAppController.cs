@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Velneto.RetailPlatform.Config.Exceptions;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.KioskMenuManagement;
 using Velneto.PM.Common.Session;

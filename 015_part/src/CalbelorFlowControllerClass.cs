@@ -55,5 +55,20 @@ namespace CyteRa
         extern void ICalbelorFlowController.Shutdown();
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         extern void ICalbelorDiagnostic.Ping();
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderStartedEventHandler OrderStarted;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderCompletedEventHandler OrderCompleted;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderPausingEventHandler OrderPausing;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderPausedEventHandler OrderPaused;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderCancellingEventHandler OrderCancelling;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderCancelledEventHandler OrderCancelled;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderResumingEventHandler OrderResuming;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderResumedEventHandler OrderResumed;
+        public virtual extern event _ICalbelorFlowControllerEvents_TaskInfoEventHandler TaskInfo;
+        public virtual extern event _ICalbelorFlowControllerEvents_TaskCompleteEventHandler TaskComplete;
+        public virtual extern event _ICalbelorFlowControllerEvents_TaskFailedEventHandler TaskFailed;
+        public virtual extern event _ICalbelorFlowControllerEvents_TaskStartedEventHandler TaskStarted;
+        public virtual extern event _ICalbelorFlowControllerEvents_RecipeUpdatedEventHandler RecipeUpdated;
+        public virtual extern event _ICalbelorFlowControllerEvents_TaskQueuedEventHandler TaskQueued;
+        public virtual extern event _ICalbelorFlowControllerEvents_OrderUpdatedEventHandler OrderUpdated;
     }
 }

@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.PerformanceLogging;

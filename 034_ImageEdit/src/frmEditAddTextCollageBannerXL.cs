@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.PM.AppObjects;

@@ -9,7 +9,7 @@ namespace Velneto.PM.Views.Instructions
     using FormPrintScanInputDeviceInstructions;
     using Velneto.PM.GUIComponents;
     using Velneto.RetailPlatform.DeviceManager;
-    using Velneto.RetailPlatform.ConfigUtil;
+    using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.Device;
     using Velneto.RetailPlatform.Input;
     using Velneto.RetailPlatform.Imaging.Common;
@@ -20,12 +20,11 @@ namespace Velneto.PM.Views.Instructions
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Media;
     using Velneto.RetailPlatform.Gui.Web;
-    using Velneto.RetailPlatform.LoggingHelper;
 	using Velneto.RetailPlatform.ProductSupport;
     using Velneto.PM.Common.Session;
     using Velneto.PM.AppObjects;
     using Velneto.PM.MIKEObjects;
-    using Velneto.PM.EnablerManager;
+    using Velneto.PM.EnablerManagement;
 
     /// <summary>
     /// Summary description for FormWirelessInstrutionsController.

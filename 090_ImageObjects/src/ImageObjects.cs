@@ -10,6 +10,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
+using ImxSpatialUnit = IMXRESAMPLEOPERATIONCTRLLib.ImxSpatialUnit;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects {
     [ Serializable ]

@@ -6,13 +6,12 @@ using Velneto.RetailPlatform.ContentServiceSchema;
 using Velneto.RetailPlatform.BusinessObjects;
 using System.ServiceModel.Activation;
 using System.Security.Cryptography;
-using Velneto.RetailPlatform.ConfigUtil;
 using System.Data.EntityClient;
 using System.Data.SqlClient;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using System.Data.Objects;
 using Velneto.RetailPlatform.PerformanceLogging;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 
 namespace Velneto.RetailPlatform.ContentService

@@ -381,13 +381,13 @@ namespace Velneto.DPS.EnterOrder
       packageKeyPath = null;
       if (!GetPackageKeyFromMapFile(packageMapIndex, out packageKeyPath))
       {
-        GlobalEventLogger.GlobalLogger.LogEvent(_LOGGING_SOURCE, EventSeverity.Warn, EventCategory.Undefined,
+        GlobalEventLogger.GlobalLogger.LogEvent(_LOGGING_SOURCE, EventSeverity.Warning, EventCategory.Undefined,
           $"PicturePackageConfig . GetPackageKey --> Picture package mapping file ({_CFG_MAP_KEY}) is missing." +
           $" Using picture packages from the default map.");
 
         if (!GetPackageKeyFromDefaultMap(packageMapIndex, out packageKeyPath))
         {
-          GlobalEventLogger.GlobalLogger.LogEvent(_LOGGING_SOURCE, EventSeverity.Warn, EventCategory.Undefined,
+          GlobalEventLogger.GlobalLogger.LogEvent(_LOGGING_SOURCE, EventSeverity.Warning, EventCategory.Undefined,
             $"PicturePackageConfig . GetPackageKey --> \nNo picture package config data found.");
 
           return false;

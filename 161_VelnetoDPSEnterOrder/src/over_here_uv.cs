@@ -262,7 +262,7 @@ namespace Velneto.DPS.EnterOrder
       {
         if (_log == null)
         {
-          EventSeverity logLevel = EventSeverity.Info;
+          EventSeverity logLevel = EventSeverity.Informational;
           if (Cfg.ValueExists("DPSLogLevels", _LOGGING_SOURCE))
           {
             string Level = Cfg.GetString("DPSLogLevels", _LOGGING_SOURCE);

@@ -20,7 +20,7 @@ using Velneto.RetailPlatform.DataHelper;
 
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using EPXORDERSTATUSLib;
 
 using BOPublicInterfacesAndClasses;

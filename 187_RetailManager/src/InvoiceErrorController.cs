@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ReceiptPrinting;
 using Velneto.PM.Views.Checkout;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
  
 namespace Velneto.PM.Views.Checkout
 {

@@ -5,10 +5,9 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Media;
 
 namespace Velneto.PM.Views.Keyboards

@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
-using Velneto.PM.TaskEndManagement;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
@@ -26,7 +25,6 @@ namespace Velneto.PM.Kiosk
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             MediaSupport media = MediaSupport.Instance;
             SessionManager sessions = SessionManager.Instance;
-            TaskEndMonitor taskEnds = TaskEndMonitor.Instance;
 
             string startupTask = Cfg.GetString(@"Session\Startup", "StartupTask", "Startup");
             Guid taskId = UIPManager.StartNavigationTask(startupTask, new SessionTask(null));

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Xunit;
@@ -81,6 +82,46 @@ namespace Velneto.Tests
             Assert.Equal("$3.99", GuiUtils.GetDrawText(label, label));
             label.TextDatabaseKey = "GuiControlsTests.Other";
             Assert.Equal(MediaSupport.Instance.GetTextString("GuiControlsTests.Other"), GuiUtils.GetDrawText(label, label));
+        }
+
+        [Fact]
+        public void MessageBoxXLReturnsThePressedButton()
+        {
+            using (var box = new KioskMessageBoxXL())
+            {
+                box.MessageDatabaseKey = "GuiControlsTests.Message";
+                box.ButtonDatabaseKeys = "Common.Yes,Common.No";
+                box.LabelDatabaseKeys = "Yes,No";
+                box.AutoDismissSeconds = 10; // closes it (with -1) should the click not reach it
+                string[] buttonKeys = null;
+                box.Shown += (s, e) => box.BeginInvoke(new MethodInvoker(() =>
+                {
+                    var buttons = box.Controls.OfType<ImageButton>().OrderBy(b => (int)b.Tag).ToArray();
+                    buttonKeys = buttons.Select(b => b.DatabaseKey).ToArray();
+                    if (buttons.Length == 2) buttons[1].PerformClick();
+                }));
+                box.ShowDialog();
+                Assert.Equal(new[] { "Common.Yes", "Common.No" }, buttonKeys);
+                Assert.Equal(1, box.ButtonPressed);
+                var message = box.Controls.OfType<TransparentLabel>().Single(l => l.Name == "messageLabel");
+                Assert.Equal(MediaSupport.Instance.GetTextString("GuiControlsTests.Message"), GuiUtils.GetDrawText(message, message));
+            }
+        }
+
+        [Fact]
+        public void MessageBoxXLDismissesItselfWithTheAutoDismissButton()
+        {
+            using (var box = new KioskMessageBoxXL())
+            {
+                box.MessageDatabaseKey = "GuiControlsTests.Message";
+                box.ButtonDatabaseKeys = "Common.Yes,Common.No";
+                box.LabelDatabaseKeys = "Yes,No";
+                box.AutoDismissSeconds = 1;
+                box.AutoDismissButtonIndex = 0;
+                box.ButtonPressed = -1;
+                box.ShowDialog();
+                Assert.Equal(0, box.ButtonPressed);
+            }
         }
     }
 }

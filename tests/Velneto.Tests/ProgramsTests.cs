@@ -5,7 +5,12 @@ using Xunit;
 
 namespace Velneto.Tests
 {
+    [CollectionDefinition("ProgramConsole", DisableParallelization = true)]
+    public class ProgramConsoleCollection { }
+
     // The small programs (issue 7): each test goes through the program's own code in its exe.
+    // They read what the programs print, so they run alone.
+    [Collection("ProgramConsole")]
     public class ProgramsTests
     {
         static object Call(string assembly, string type, string method, params object[] args)
@@ -60,12 +65,41 @@ namespace Velneto.Tests
         {
             var file = Path.Combine(TempDir(), "f.txt");
             File.WriteAllText(file, "hello\n");
+            var text = Output(() => Call("MhuLauncher", "MhuLauncher.Program", "Main", (object)new[] { "-hf", file }));
+            Assert.Equal("F572D396FAE9206628714FB2CE00F72E94F2258F", text.Trim());
+        }
+
+        static string Output(Action body)
+        {
             var output = new StringWriter();
             var saved = Console.Out;
             Console.SetOut(output);
-            try { Call("MhuLauncher", "MhuLauncher.Program", "Main", (object)new[] { "-hf", file }); }
+            try { body(); }
             finally { Console.SetOut(saved); }
-            Assert.Equal("F572D396FAE9206628714FB2CE00F72E94F2258F", output.ToString().Trim());
+            return output.ToString();
+        }
+
+        [Fact]
+        public void NetSpeedTestTimesTwoPingsOfThisMachineAndRatesThem()
+        {
+            var text = Output(() => Call("NetSpeedTest", "NetSpeedTest.NetSpeedTest", "Main", (object)new[] { "ping", "127.0.0.1", "2" }));
+            Assert.Contains("Pinging 127.0.0.1...", text);
+            Assert.Matches(@"127\.0\.0\.1: average connection speed \(2\) times is \d+ms: (GOOD|BAD)", text);
+        }
+
+        [Fact]
+        public void ZipItPutsTheNamedFilesInANewArchive()
+        {
+            var dir = TempDir();
+            File.WriteAllText(Path.Combine(dir, "a.txt"), "first");
+            File.WriteAllText(Path.Combine(dir, "b.txt"), "second");
+            var zip = Path.Combine(dir, "out.zip");
+            Call("ZipIt", "Zipit.Zipit", "Main", (object)new[] { zip, Path.Combine(dir, "a.txt"), Path.Combine(dir, "b.txt") });
+            using (var archive = System.IO.Compression.ZipFile.OpenRead(zip))
+            {
+                Assert.Equal(2, archive.Entries.Count);
+                Assert.Equal("second", new StreamReader(archive.GetEntry(archive.Entries[1].FullName).Open()).ReadToEnd());
+            }
         }
     }
 }

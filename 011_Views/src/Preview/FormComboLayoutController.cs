@@ -12,7 +12,7 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.PM.CommonForms;

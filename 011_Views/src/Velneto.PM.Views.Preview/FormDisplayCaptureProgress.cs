@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;

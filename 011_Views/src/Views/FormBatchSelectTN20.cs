@@ -1,5 +1,5 @@
 using Velneto.PM.CommonForms;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using System;
 using System.ComponentModel;
 using System.Drawing;

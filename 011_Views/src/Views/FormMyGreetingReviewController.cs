@@ -5,7 +5,7 @@ using System.Drawing;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
 using Velneto.PM.Common.Session;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.ShoppingCart;
 

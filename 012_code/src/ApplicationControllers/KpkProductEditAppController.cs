@@ -4,7 +4,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.KioskMenuManagement;
 using Velneto.PM.AppObjects;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.ApplicationControllers
 {

@@ -5,7 +5,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.BusinessObjects;
 using ConfigDocument = System.Xml.XmlDocument;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.KioskMenuManagement;

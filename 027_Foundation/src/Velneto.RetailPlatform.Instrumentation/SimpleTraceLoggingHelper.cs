@@ -746,7 +746,7 @@ namespace Velneto.RetailPlatform.Instrumentation
 					}
 				}
 				catch { }
-				return EventSeverity.CONCERN;
+				return EventSeverity.Warning;
 			}
 		}
 

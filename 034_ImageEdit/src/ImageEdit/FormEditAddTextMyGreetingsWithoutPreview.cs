@@ -11,7 +11,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.Views.ImageEdit.GCXL;

@@ -8,7 +8,6 @@ namespace Velneto.PM.Views.ImageEdit
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
 
-	using FormInitReason = Microsoft.ApplicationBlocks.UIProcess.UIProcessCoordinator.FormInitReason;
 
 	using Velneto.RetailPlatform.Gui.WinForm;
 	using Velneto.RetailPlatform.Imaging.ImageObjects;

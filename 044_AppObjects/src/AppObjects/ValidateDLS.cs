@@ -10,7 +10,7 @@ using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Logging;
 
 // Interop
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using KIASCONTROLLib;
 
 namespace Velneto.PM.AppObjects

@@ -1,7 +1,6 @@
 using System;
 using ProductTally;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.PathAccessor;
 
 using Velneto.RetailPlatform.Permanent;
 using Velneto.PM.EnablerManagement;

@@ -27,7 +27,7 @@ namespace Velneto.PM.AppObjects
 		public virtual void Init(ISession session)
 		{
 			if (session == null)
-				mLog.LogEvent(EventSeverity.Critical, "NULL session passed to ProductCollectionCollection.Init");
+				mLog.LogEvent(EventSeverity.Error, "NULL session passed to ProductCollectionCollection.Init");
 			else
 			{
 				mSession = session;
@@ -60,7 +60,7 @@ namespace Velneto.PM.AppObjects
 			{
 				if (mCollections == null)
 				{
-					mLog.LogEvent(EventSeverity.Critical, "ProductCollectionCollection indexer called before Init");
+					mLog.LogEvent(EventSeverity.Error, "ProductCollectionCollection indexer called before Init");
 					return null;
 				}
 
@@ -77,7 +77,7 @@ namespace Velneto.PM.AppObjects
 
 					if (typeName == null || typeName.Length == 0)
 					{
-						mLog.LogEvent(EventSeverity.Critical, "Cannot determine ProductCollection type for product \"{0}\"", index);
+						mLog.LogEvent(EventSeverity.Error, "Cannot determine ProductCollection type for product \"{0}\"", index);
 						return null;
 					}
 
@@ -89,14 +89,14 @@ namespace Velneto.PM.AppObjects
 					object createdObj = System.Activator.CreateInstance(pcType, pcCtorArgs);
 					if (createdObj == null)
 					{
-						mLog.LogEvent(EventSeverity.Critical, "Error creating ProductCollection type \"{0}\"", typeName);
+						mLog.LogEvent(EventSeverity.Error, "Error creating ProductCollection type \"{0}\"", typeName);
 						return null;
 					}
 
 					rval = (ProductCollection)createdObj;
 					if (rval == null)
 					{
-						mLog.LogEvent(EventSeverity.Critical, "\"{0}\" is not a type of ProductCollection", typeName);
+						mLog.LogEvent(EventSeverity.Error, "\"{0}\" is not a type of ProductCollection", typeName);
 						return null;
 					}
 
@@ -116,7 +116,7 @@ namespace Velneto.PM.AppObjects
 		{
 			if (mCollections == null)
 			{
-				mLog.LogEvent(EventSeverity.Critical,"ProductCollectionCollection.PrepForOrderSubmission called before Init");
+				mLog.LogEvent(EventSeverity.Error,"ProductCollectionCollection.PrepForOrderSubmission called before Init");
 				return;
 			}
 
@@ -130,7 +130,7 @@ namespace Velneto.PM.AppObjects
 		{
 			if (mCollections == null)
 			{
-				mLog.LogEvent(EventSeverity.Critical,"ProductCollectionCollection.MarkBadImagePE called before Init");
+				mLog.LogEvent(EventSeverity.Error,"ProductCollectionCollection.MarkBadImagePE called before Init");
 				return;
 			}
 
@@ -147,7 +147,7 @@ namespace Velneto.PM.AppObjects
 					}
 				}
 			}
-			mLog.LogEvent(EventSeverity.Critical, "Index {0} passed to ProductCollectionCollection.MarkBadImagePE not found", productEditsIndex);
+			mLog.LogEvent(EventSeverity.Error, "Index {0} passed to ProductCollectionCollection.MarkBadImagePE not found", productEditsIndex);
 		}
 
 
@@ -155,26 +155,26 @@ namespace Velneto.PM.AppObjects
 		{
 			if (mCollections == null)
 			{
-				mLog.LogEvent(EventSeverity.Critical,"ProductCollectionCollection.MarkBadImageIE called before Init");
+				mLog.LogEvent(EventSeverity.Error,"ProductCollectionCollection.MarkBadImageIE called before Init");
 				return;
 			}
 
 			if (imageEditsIndex < 0)
 			{
-				mLog.LogEvent(EventSeverity.Critical,"Bad index {0} passed to ProductCollectionCollection.MarkBadImageIE",imageEditsIndex);
+				mLog.LogEvent(EventSeverity.Error,"Bad index {0} passed to ProductCollectionCollection.MarkBadImageIE",imageEditsIndex);
 				return;
 			}
 
 			ImageCollection images = (ImageCollection)mSession.GetBusinessObject("image-collection");
 			if (images == null)
 			{
-				mLog.LogEvent(EventSeverity.Critical,"Could not get image-collection from session");
+				mLog.LogEvent(EventSeverity.Error,"Could not get image-collection from session");
 				return;
 			}
 
 			if (imageEditsIndex >= images.Count)
 			{
-				mLog.LogEvent(EventSeverity.Critical,"Bad index {0} passed to ProductCollectionCollection.MarkBadImageIE - images collection has {1} elements",
+				mLog.LogEvent(EventSeverity.Error,"Bad index {0} passed to ProductCollectionCollection.MarkBadImageIE - images collection has {1} elements",
 					imageEditsIndex,images.Count);
 				return;
 			}

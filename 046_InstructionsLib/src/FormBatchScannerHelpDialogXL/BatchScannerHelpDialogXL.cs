@@ -12,7 +12,7 @@ namespace Velneto.PM.Views.Instructions
     using System.Collections.Generic;
     using System.Drawing;
     using Velneto.PM.CommonFormsXL.Defs;
-    using Velneto.PM.EnablerManager;
+    using Velneto.PM.EnablerManagement;
     using Velneto.PM.GUIComponents.AnimatedButtons;
     using Velneto.RetailPlatform.Device.IPRSupport;
     using Velneto.RetailPlatform.Gui.Web;

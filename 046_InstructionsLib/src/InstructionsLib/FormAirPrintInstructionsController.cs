@@ -2,7 +2,7 @@ using Velneto.RetailPlatform.Device;
 using Microsoft.ApplicationBlocks.UIProcess;
 using FormAirPrintInstructions = Velneto.PM.Views.Instructions.FormAirPrintInstructions;
 using Velneto.PM.Views.Instructions;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.Instructions
 {

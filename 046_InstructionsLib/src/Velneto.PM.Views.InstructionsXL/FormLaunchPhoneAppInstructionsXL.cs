@@ -6,7 +6,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;

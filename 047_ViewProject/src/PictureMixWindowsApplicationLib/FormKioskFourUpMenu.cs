@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Views;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Logging;
 namespace Velneto.PM.Views.MainScreen
 {

@@ -10,8 +10,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 
 using Velneto.RetailPlatform.Multihead;
-using Velneto.RetailPlatform.PathAccessor;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 #if PM_REFACTORING
 	using Velneto.RetailPlatform.BusinessObjects;

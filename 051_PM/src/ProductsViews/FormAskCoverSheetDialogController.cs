@@ -5,7 +5,7 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.PM.ShoppingCart;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.ProductSupport;
@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.ContentServiceClient.ClientProxy;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 using System.Collections;
 using Velneto.PM.MIKEObjects;

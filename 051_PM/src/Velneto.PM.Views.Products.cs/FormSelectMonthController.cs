@@ -4,7 +4,6 @@ using System.Text;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LoggingHelper;
 
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;

@@ -17,6 +17,12 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			get { return _navigator; }
 		}
 
+		/// <summary>Gives a controller made without a navigator (e.g. for a preview) its navigator.</summary>
+		protected void SetNavigator(Navigator navigator)
+		{
+			_navigator = navigator;
+		}
+
 		/// <summary>The task's state (null without a navigator).</summary>
 		public State State
 		{

@@ -18,6 +18,8 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 
 		private NavigationGraphSettings _graph;
 		private State _currentState;
+		private bool _activating;
+		private string _pendingNavigateValue;
 
 		public Navigator(string navigationGraphName)
 		{
@@ -73,12 +75,41 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		public virtual void StartTask(TaskArgumentsHolder args)
 		{
 			_currentState.CurrentView = _graph.StartView;
-			ViewManager.ActivateView(null, _graph.StartView, this, args);
+			ActivateView(null, _graph.StartView, args);
+		}
+
+		/// <summary>
+		/// Shows a view through the view manager. A navigation asked for while
+		/// the view is being shown (e.g. from its InitializeKioskFormView) runs
+		/// once the view manager is done with that view.
+		/// </summary>
+		private void ActivateView(string previousView, string view, TaskArgumentsHolder args)
+		{
+			_activating = true;
+			try
+			{
+				ViewManager.ActivateView(previousView, view, this, args);
+			}
+			finally
+			{
+				_activating = false;
+			}
+			string pending = _pendingNavigateValue;
+			if (pending != null)
+			{
+				_pendingNavigateValue = null;
+				Navigate(pending);
+			}
 		}
 
 		/// <summary>Goes to the view that the current view's node maps navigateValue to.</summary>
 		public virtual void Navigate(string navigateValue)
 		{
+			if (_activating)
+			{
+				_pendingNavigateValue = navigateValue;
+				return;
+			}
 			string previousView = _currentState.CurrentView;
 			NodeSettings node = _graph.GetNode(previousView);
 			string nextView = node == null ? null : node.GetNavigateToView(navigateValue);
@@ -90,12 +121,13 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			if (pmState != null)
 				pmState.SourceNavigateValue = navigateValue;
 			_currentState.CurrentView = nextView;
-			ViewManager.ActivateView(previousView, nextView, this);
+			ActivateView(previousView, nextView, null);
 		}
 
 		/// <summary>
 		/// Navigates on from a view that is being shown, e.g. from its
-		/// InitializeKioskFormView, which then declines to be shown.
+		/// InitializeKioskFormView, which then declines to be shown; the
+		/// navigation runs when the view manager is done with that view.
 		/// </summary>
 		public virtual void Redirect(string navigateValue)
 		{

@@ -22,6 +22,11 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 				SetContext(context);
 		}
 
+		/// <summary>For views that hand their configuration to the base.</summary>
+		public WindowsFormView(ViewSettings settings) : this()
+		{
+		}
+
 		internal void SetContext(ViewContext context)
 		{
 			_viewName = context.ViewName;

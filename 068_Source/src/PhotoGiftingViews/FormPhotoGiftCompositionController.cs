@@ -1,5 +1,5 @@
 using Velneto.PM.AppObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.Views.Preview;
@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using System;
 using System.Drawing;
 using Microsoft.ApplicationBlocks.UIProcess;

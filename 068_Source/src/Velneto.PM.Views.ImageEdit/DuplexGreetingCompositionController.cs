@@ -20,7 +20,7 @@ using KImageEditHelpers = Velneto.RetailPlatform.Imaging.EditHelpers;
 
 using AppObjects = Velneto.PM.AppObjects;
 
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 
 

@@ -15,7 +15,7 @@ namespace Velneto.PM.Views.ImageEdit {
     using Velneto.RetailPlatform.Imaging.EditHelpers;
     using Velneto.RetailPlatform.Imaging.Common;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
-    using Velneto.RetailPlatform.LoggingHelper;
+    using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.Media;
     using Microsoft.ApplicationBlocks.UIProcess;
 

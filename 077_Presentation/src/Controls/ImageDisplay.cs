@@ -2,7 +2,7 @@ using System.Drawing.Imaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using VelnetoMediaCommon = Velneto.RetailPlatform.Media;
 
 #pragma warning disable 1591 // Disable xml comment warnings

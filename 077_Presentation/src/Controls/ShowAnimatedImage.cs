@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using VelnetoMediaCommon = Velneto.RetailPlatform.Media;
 
 namespace Velneto.RetailPlatform.Gui.WPF

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Threading;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.Gui.WPF
 {

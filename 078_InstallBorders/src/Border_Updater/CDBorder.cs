@@ -424,7 +424,7 @@ namespace Velneto.PM.Views.InstallBorders
             bool result = false;
             bool finalResult = true;
 
-            mLog.LogEvent(EventSeverity.Info, "Start Faster to Delete Borders ");
+            mLog.LogEvent(EventSeverity.Informational, "Start Faster to Delete Borders ");
 
             try
             {
@@ -442,7 +442,7 @@ namespace Velneto.PM.Views.InstallBorders
                 mLog.LogEvent(EventSeverity.Error, "Failed to Delete Borders " + ex.Message);
             }
 
-            mLog.LogEvent(EventSeverity.Info, "Finished to Delete Borders ");
+            mLog.LogEvent(EventSeverity.Informational, "Finished to Delete Borders ");
             return finalResult;
         }
 

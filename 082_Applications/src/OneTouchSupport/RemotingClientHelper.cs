@@ -125,15 +125,15 @@ namespace Velneto.RetailPlatform.Network
                         _log.LogDebug(message, args);
                         break;
 
-                    case EventSeverity.HighPriority:
+                    case EventSeverity.Error:
                         _log.LogErr(message, args);
                         break;
 
-                    case EventSeverity.LowPriority:
+                    case EventSeverity.Debug:
                         _log.LogInfo(message, args);
                         break;
 
-                    case EventSeverity.MediumPriority:
+                    case EventSeverity.Warning:
                         _log.LogWarn(message, args);
                         break;
                 }
@@ -185,7 +185,7 @@ namespace Velneto.RetailPlatform.Network
             }
             catch (Exception e)
             {
-                LogMessage(EventSeverity.MediumPriority, "InvokeRemoteMethodAsync - exception in thread that's contacting the server.{0}{0}{1}", Environment.NewLine, e);
+                LogMessage(EventSeverity.Warning, "InvokeRemoteMethodAsync - exception in thread that's contacting the server.{0}{0}{1}", Environment.NewLine, e);
             }
         }
 
@@ -263,7 +263,7 @@ namespace Velneto.RetailPlatform.Network
                 }
                 catch (Exception ex)
                 {
-                    LogMessage(EventSeverity.MediumPriority, "InvokeRemoteMethod - exception aborting thread.{0}{1}", Environment.NewLine, ex);
+                    LogMessage(EventSeverity.Warning, "InvokeRemoteMethod - exception aborting thread.{0}{1}", Environment.NewLine, ex);
                 }
             }
             else
@@ -295,7 +295,7 @@ namespace Velneto.RetailPlatform.Network
 
                 // This is a canary to be sure we aren't using this call to frequently.
                 StackTrace stackTrace = new StackTrace(1, true);
-                LogMessage(EventSeverity.MediumPriority, "InvokeRemoteMethodWithOutParams - aborting thread that failed to complete in the alloted time. Stack trace follows:{0}{1}", Environment.NewLine, stackTrace);
+                LogMessage(EventSeverity.Warning, "InvokeRemoteMethodWithOutParams - aborting thread that failed to complete in the alloted time. Stack trace follows:{0}{1}", Environment.NewLine, stackTrace);
 
                 try
                 {
@@ -306,7 +306,7 @@ namespace Velneto.RetailPlatform.Network
                 }
                 catch (Exception ex)
                 {
-                    LogMessage(EventSeverity.MediumPriority, "InvokeRemoteMethodWithOutParams - exception aborting thread.{0}{1}", Environment.NewLine, ex);
+                    LogMessage(EventSeverity.Warning, "InvokeRemoteMethodWithOutParams - exception aborting thread.{0}{1}", Environment.NewLine, ex);
                 }
             }
             else

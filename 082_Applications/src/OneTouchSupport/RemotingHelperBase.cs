@@ -130,7 +130,7 @@ namespace Velneto.RetailPlatform.Network
                 settings.IndentChars = "\t";
                 settings.NewLineHandling = NewLineHandling.Entitize;
 
-                ILogEvent eventLogger = GlobalEventLogger.GlobalLogger.GetEventLogger("XmlDocConfigSet", EventSeverity.LowPriority);
+                ILogEvent eventLogger = GlobalEventLogger.GlobalLogger.GetEventLogger("XmlDocConfigSet", EventSeverity.Debug);
 
                 Action<EventSeverity, string> loggingDelegate = (sev, msg) =>
                                                            {

@@ -850,5 +850,11 @@ namespace IMXCOMFILESINKCTRLLib
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		public virtual extern void ClearTrampData();
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		extern void IImxTrampData.ContainsKey(string bstrKey, ref bool bKeyFound);
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		extern void IImxTrampData.GetTrampData(string bstrKey, ref object trampVal);
 	}
 }

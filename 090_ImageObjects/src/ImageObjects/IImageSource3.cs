@@ -1,5 +1,5 @@
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.Transforms;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects

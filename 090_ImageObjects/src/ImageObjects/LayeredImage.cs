@@ -7,7 +7,7 @@ using System.Text;
 using RPPerf = Velneto.RetailPlatform.PerformanceLogging;
 
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Input;

@@ -5,10 +5,9 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Log;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -153,7 +153,7 @@ namespace Velneto.PM.OrderManagementSupport
         string OHS_ERROR_FATAL = "Error";
         string OHS_DELETED = "Deleted";
         short OHS_CATEGORY = EventCategory.RemoteOrderHistoryLog;
-        EventSeverity OHS_SEVERITY = EventSeverity.Information;
+        EventSeverity OHS_SEVERITY = EventSeverity.Informational;
         #endregion
         #endregion
 

@@ -14,7 +14,7 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Input; //for Renderable support
-using Velneto.RetailPlatform.ConfigSetInterfaces;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ObjectServices; //for ObjRef
 
 

@@ -5,7 +5,7 @@ using Velneto.PM.Views.Keyboards;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System;

@@ -17,7 +17,7 @@ namespace Velneto.RetailPlatform.Config
 			{
 				message = null;
 				string qualifiedPath = PathAccessor.Qualify(assemblyName);
-				Assembly assembly = Assembly.LoadFile(qualifiedPath);
+				Assembly assembly = LoadedAssembly(qualifiedPath) ?? Assembly.LoadFile(qualifiedPath);
 				if (assembly == null)
 				{
 					message = "Could not load configset assembly file: " + qualifiedPath;
@@ -41,6 +41,22 @@ namespace Velneto.RetailPlatform.Config
 				return null;
 			}
 		}
+
+		// The assembly of that file name when it is loaded already (the configset types are in the one library):
+		// loading its file a second time would give a second copy of every type.
+		private static Assembly LoadedAssembly(string path)
+		{
+			string name = Path.GetFileNameWithoutExtension(path);
+			foreach (Assembly loaded in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				if (string.Equals(loaded.GetName().Name, name, StringComparison.OrdinalIgnoreCase))
+				{
+					return loaded;
+				}
+			}
+			return null;
+		}
+
 		private static Assembly CurrentDomain_AssemblyResolve(object sender, ResolveEventArgs args)
 		{
 			string name = args.Name;

@@ -4,8 +4,7 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.ModuleSupport.BorderModule;
 using Velneto.PM.Views.InstallBorders;
 using Velneto.RetailPlatform.ConfigManager;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 
 using Velneto.RetailPlatform.LocalContentManager;

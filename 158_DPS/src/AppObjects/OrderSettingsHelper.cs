@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.OrderAccessor;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.LabMgr.Shared;
 

@@ -936,7 +936,7 @@ namespace Velneto.DPS.EnterOrder
             order_obj[_ORDER_ATTR_PICKUPTIME] = _originalPickupTime;
             order_obj.Update();
 
-            IEpxFlowController flow;
+            ICalbelorFlowController flow;
             bool ok = GetFlowController( out flow ); if (!ok) throw new Exception("Could not get Flow Controller");
 
             if (  ! StartOrderOnFlow( orderid, flow, (string)_cart.GetAttribute(_ORDER_ATTR_ORIGINATINGCLIENT) ) )
@@ -1099,13 +1099,13 @@ namespace Velneto.DPS.EnterOrder
         }
 
 
-        private bool GetFlowController( out IEpxFlowController flow )
+        private bool GetFlowController( out ICalbelorFlowController flow )
         {
             flow = null;
             bool success = true;
             try
             {
-                flow = (IEpxFlowController)PermanentServices.GetService("Flow Controller");
+                flow = (ICalbelorFlowController)PermanentServices.GetService("Flow Controller");
                 if( flow == null )
                 {
                     success = false; 
@@ -1151,7 +1151,7 @@ namespace Velneto.DPS.EnterOrder
             return lmc;
         }
         
-        private bool StartOrderOnFlow(int orderId, IEpxFlowController flow, string originatingClientName)
+        private bool StartOrderOnFlow(int orderId, ICalbelorFlowController flow, string originatingClientName)
         {
           InputSource  inpSrc    = (InputSource)_cart.GetAttribute(_ORDER_ATTR_INPUT_SOURCE);
           string       srcEnumName = inpSrc.ToString();

@@ -10,8 +10,8 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.DeviceManagerService;
 using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.DPS.AppObjects;
-using Velneto.RetailPlatform.ConfigUtil;
-using Velneto.PM.EnablerManager;
+using Velneto.RetailPlatform.Config;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.AppObjects;
 
 namespace Velneto.DPS.ManageOrders

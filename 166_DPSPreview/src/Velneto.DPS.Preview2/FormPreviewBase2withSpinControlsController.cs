@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Imaging;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ManageOrders;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -7,7 +7,6 @@ namespace Velneto.PM.CommonForms {
     using System.Windows.Forms;
     using Microsoft.ApplicationBlocks.UIProcess;
     using Velneto.PM.GUIComponents;
-    using Velneto.RetailPlatform.LoggingHelper;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.PM.AppObjects;
     using Velneto.RetailPlatform.Media;

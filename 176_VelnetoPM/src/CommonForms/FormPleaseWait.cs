@@ -5,7 +5,6 @@ namespace Velneto.PM.CommonForms
     using System.Windows.Forms;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Microsoft.ApplicationBlocks.UIProcess;
-    using Velneto.RetailPlatform.LoggingHelper;
     using Velneto.RetailPlatform.Logging;
 
     public class FormPleaseWait : KioskFormBase, IKioskViewTransition

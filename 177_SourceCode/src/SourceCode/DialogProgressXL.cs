@@ -8,7 +8,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 using System.Text;
 

@@ -1,7 +1,7 @@
 using Velneto.PM.WPF.Models;
 using System;
 using System.Windows;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;

@@ -19,7 +19,7 @@ namespace Velneto.PM.Views.Calibration
 
         private LoggingHelper _logger;
         private ISimplePrint spt;
-        private CyteRa.IEpxFlowController flow;
+        private CyteRa.ICalbelorFlowController flow;
         private int currOrderID = 0; //holds current calibration image print order id.
         private bool _bDuplex;   //Indicate to print which side of the page.
 
@@ -160,7 +160,7 @@ namespace Velneto.PM.Views.Calibration
             doOrderFinish(orderID, FormCalibrationPrintCalImage.resultCompleted);
         }
 
-        private void flowOrderCancelled(int orderID, CyteRa.EpxFlowEventQualifier reason)
+        private void flowOrderCancelled(int orderID, CyteRa.CalbelorFlowEventQualifier reason)
         {
             doOrderFinish(orderID, FormCalibrationPrintCalImage.resultCancelled);
         }

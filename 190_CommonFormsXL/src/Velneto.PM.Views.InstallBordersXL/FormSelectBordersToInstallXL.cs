@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.Controllers;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.CommonForms;

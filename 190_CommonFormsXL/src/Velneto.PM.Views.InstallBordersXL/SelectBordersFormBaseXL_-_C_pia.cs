@@ -73,7 +73,7 @@ namespace Velneto.PM.Views.InstallBorders
 			: base( viewSettings )
 		{
 			mLog = new LoggingHelper("SelectBordersFormBase");
-			mLog.LogEvent( EventSeverity.Information, "SelectBordersFormBase created");
+			mLog.LogEvent( EventSeverity.Informational, "SelectBordersFormBase created");
 
 			InitializeComponent();
 

@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 
@@ -533,7 +532,7 @@ namespace Velneto.PM.Views.Keyboards
 			}
 			catch (Exception e)
 			{
-				logger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, e.Message);
+				logger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, e.Message);
 				return null;
 			}
 		}
@@ -555,7 +554,7 @@ namespace Velneto.PM.Views.Keyboards
 			}
 			catch( Exception e )
 			{
-				logger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, e.Message);
+				logger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, e.Message);
 				d = DialogResult.Abort;
 			}
 

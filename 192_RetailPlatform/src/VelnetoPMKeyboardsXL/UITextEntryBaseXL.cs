@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Configuration;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WinForm.Extender;
 using Velneto.RetailPlatform.Gui.WinForm.Extender.Customize;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.RetailPlatform.Media.Common;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.KioskMenuManagement;
@@ -595,7 +595,7 @@ namespace Velneto.PM.Views.SelroTor
 			KioskMenu fakeMenu = KioskMenuManager.Mgr.MakeMenu("template-photo-book");
 			KioskMenuItem fakeMenuItem = fakeMenu[0];
 
-			_logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormBRALARENMainMenuController:barcodeScannerEvents_BarCodeScanned() called");
+			_logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormBRALARENMainMenuController:barcodeScannerEvents_BarCodeScanned() called");
 
 			ITaskInitializer taskInit = null;
 			// look for task initializer...
@@ -609,12 +609,12 @@ namespace Velneto.PM.Views.SelroTor
 
 		public void StartTask(string taskName)
 		{
-			_logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormBRALARENMainMenuController:StartTask() called");
+			_logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormBRALARENMainMenuController:StartTask() called");
 
 			ITaskInitializer taskInit = null;
 			Guid newTaskGuid = UIPUtil.StartNavigationTask(taskName, new SessionTask(taskInit));
 			string taskLaunchInfo = "FormBRALARENMainMenuController:StartTask() called - taskName: " + taskName;
-			_logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, taskLaunchInfo);
+			_logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, taskLaunchInfo);
 			UIPManager.NotifyLaunchListeners(taskName, newTaskGuid);
 		}
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Media;
 

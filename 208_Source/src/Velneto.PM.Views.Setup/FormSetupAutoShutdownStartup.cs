@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 #endregion
 
 namespace Velneto.PM.Views.Setup

@@ -1,5 +1,4 @@
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 

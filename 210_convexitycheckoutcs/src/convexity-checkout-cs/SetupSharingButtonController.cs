@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 

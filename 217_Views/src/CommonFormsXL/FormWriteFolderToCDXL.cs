@@ -452,7 +452,7 @@ namespace Velneto.PM.Views.Setup
 					this.SetStatusMessage("");
 					this.DoingSomething = false;
 					this.DisableWorkingSpin();
-					this._logger.LogEvent(EventSeverity.Info,"User decided not to format floppy. Diagnostic disk cancelled");		
+					this._logger.LogEvent(EventSeverity.Informational,"User decided not to format floppy. Diagnostic disk cancelled");		
 					return;
 				}
 			}
@@ -1321,7 +1321,7 @@ namespace Velneto.PM.Views.Setup
 		{
 			_bFormatInProgress = true;
 			this._logger.LogInfo("Format Started.");		
-			this._logger.LogEvent(EventSeverity.Info,"Format Floppy Started.");		
+			this._logger.LogEvent(EventSeverity.Informational,"Format Floppy Started.");		
 		}
 
 		void HandleFormatEnded(object obj, EventArgs args)
@@ -1330,7 +1330,7 @@ namespace Velneto.PM.Views.Setup
 			if (_FormatSuccessfull == "")
 				_FormatSuccessfull = "true";
 			this._logger.LogInfo("Format Finished.");		
-			this._logger.LogEvent(EventSeverity.Info,"Format Floppy finished.");		
+			this._logger.LogEvent(EventSeverity.Informational,"Format Floppy finished.");		
 		}
 
 		void HandleFormatError(object obj, EventArgs args)
@@ -1345,7 +1345,7 @@ namespace Velneto.PM.Views.Setup
 		{
 			_bFormatInProgress = true;
 			this._logger.LogInfo("Format in progress {0}.", ((FormatProgressArgs)args).Progress);		
-			this._logger.LogEvent(EventSeverity.Info,"Format in progress {0}.", ((FormatProgressArgs)args).Progress);		
+			this._logger.LogEvent(EventSeverity.Informational,"Format in progress {0}.", ((FormatProgressArgs)args).Progress);		
 		}
 
 		#region Private Methods

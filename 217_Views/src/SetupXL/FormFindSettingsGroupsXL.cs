@@ -7,7 +7,7 @@ using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.CommonFormsXL;
 using Velneto.PM.CommonForms;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 
 namespace Velneto.PM.Views.Setup

@@ -5,7 +5,7 @@ using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
 {

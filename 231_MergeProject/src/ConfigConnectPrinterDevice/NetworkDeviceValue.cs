@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Runtime.Remoting;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Network;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.PermanentServices;

@@ -86,7 +86,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                         _logicalPrinterName = logicalPrinter;
                         _uiName = uiName;
                         RecordEvent("Discovered " + physicalPrinter + " with UI name " + uiName,
-                                    EventSeverity.Info);
+                                    EventSeverity.Informational);
                         fPrinterFound = true;
                         break;
                     }
@@ -212,7 +212,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
         {
             if (m_Verbose)
             {
-                _eventLogger.LogEvent(EventSeverity.Info,
+                _eventLogger.LogEvent(EventSeverity.Informational,
                         EventCategory.DeviceStatus,
                         phrase);
             }

@@ -44,26 +44,26 @@ namespace Velneto.RetailPlatform.LifePics {
         internal static void S_LogError(string message)
         {
             s_fileLog.WriteTrace(message, MsgPrio.Error);
-            s_appEventLog.LogEvent(EventSeverity.Critical, message);
+            s_appEventLog.LogEvent(EventSeverity.Error, message);
         }
         internal static void S_LogException(System.Exception e)
         {
             string exceptionString = e.ToString();
             s_fileLog.WriteTrace(exceptionString, MsgPrio.Error);
-            s_appEventLog.LogEvent(EventSeverity.Critical, exceptionString);
+            s_appEventLog.LogEvent(EventSeverity.Error, exceptionString);
         }
         internal static void S_LogException(System.Exception e, string msg)
         {
             string exceptionString = msg + " Exception-> " + e.ToString();
             s_fileLog.WriteTrace(exceptionString, MsgPrio.Error);
-            s_appEventLog.LogEvent(EventSeverity.Critical, exceptionString);
+            s_appEventLog.LogEvent(EventSeverity.Error, exceptionString);
         }
         internal static void S_LogInfo(string message, bool appEventLog)
         {
             s_fileLog.WriteTrace(message, MsgPrio.Info);
             if (appEventLog)
             {
-                s_appEventLog.LogEvent(EventSeverity.Information, message);
+                s_appEventLog.LogEvent(EventSeverity.Informational, message);
             }
         }
         internal static void S_LogWarning(string message, bool appEventLog)

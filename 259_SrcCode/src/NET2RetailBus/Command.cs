@@ -3,13 +3,11 @@ using System.Diagnostics;
 using System.Windows.Forms;
 
 using Velneto.RetailPlatform.Alarm;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Instrumentation;
 using Velneto.RetailPlatform.Net2Retail.Net2RetailServices;
 using Velneto.RetailPlatform.NetworkCommandServices;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Status;
 using Velneto.RetailPlatform.TempConfiguration;
 

@@ -715,7 +715,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 		private FlowNotificationQueue mFlowNotifications;
 		private OrderIdCollection mOrdersPrinted;
 		private OrderIdCollection mOrdersCanceled;
-		private _IEpxFlowControllerEvents_Event mFlowEvents;
+		private _ICalbelorFlowControllerEvents_Event mFlowEvents;
 
 
 		public void QueueFlowNotification(FlowNotification.Event evnt, int nOrderId)

@@ -7,7 +7,6 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Styles;
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Logging;
 using System.Windows;
 

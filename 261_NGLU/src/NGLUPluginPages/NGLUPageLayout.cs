@@ -4,8 +4,7 @@ using System.Linq;
 using System.Drawing;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.PathAccessor;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Styles;
 
 namespace Velneto.RetailPlatform.NGLU

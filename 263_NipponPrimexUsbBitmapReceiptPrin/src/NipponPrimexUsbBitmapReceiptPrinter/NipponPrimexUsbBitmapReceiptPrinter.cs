@@ -245,7 +245,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 				if((_model == "NP-3411") && (LOW_PAPER == (statusByte & LOW_PAPER)))
 				{
 					statusByte = (byte)(statusByte ^ LOW_PAPER); // force it clear
-					_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "PrinterStatus - Printer is reporting \'paper low\' but this model does not have a low paper sensor. Ignoring status.");
+					_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "PrinterStatus - Printer is reporting \'paper low\' but this model does not have a low paper sensor. Ignoring status.");
 				}
 				if(LOW_PAPER == (statusByte & LOW_PAPER))
 				{
@@ -399,7 +399,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 							byte n3 = byteBuf[blockStart+4];
 
 							// Extract/Misc Info...
-							_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Printpages - Extracted parameters from NIPPON_START_RASTER_GRAPHIC_CMD - n1 = {0}, n2 = {1}, n3 = {2}.", n1.ToString(), n2.ToString(), n3.ToString());
+							_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Printpages - Extracted parameters from NIPPON_START_RASTER_GRAPHIC_CMD - n1 = {0}, n2 = {1}, n3 = {2}.", n1.ToString(), n2.ToString(), n3.ToString());
 
 							// Set block pointers and print loop counter here...
 							startIndex = blockStart + NIPPON_START_RASTER_GRAPHIC_CMD.Length;
@@ -439,7 +439,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 										int possibleBlockLines = bufSize/n1;
 										if(receiveBufferSize < _maxReceiveBufferSize && receiveBufferSize == 0)
 										{ // buffer is effectively fully-filled
-											_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, string.Format("Print buffer is full - start polling for buffer size... - receiveBufferSize = {0}", receiveBufferSize.ToString()));
+											_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, string.Format("Print buffer is full - start polling for buffer size... - receiveBufferSize = {0}", receiveBufferSize.ToString()));
 											Thread.Sleep(_bufferFullDelay);
 											// start "verify there is still room" polling loop here...
 											do
@@ -463,7 +463,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 														printOk = false;
 														return printOk;
 													} 
-													_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, string.Format("Print buffer is still full - wait {0} milliseconds and try again...", _bufferFullDelay.ToString()));
+													_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, string.Format("Print buffer is still full - wait {0} milliseconds and try again...", _bufferFullDelay.ToString()));
 													Thread.Sleep(_bufferFullDelay);
 												}
 											}while(IS_EMPTY);
@@ -479,11 +479,11 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 
 										count = blockLines * n1;
 										#endregion
-										_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, 
+										_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, 
 											string.Format("Printpages - Setting blockLines = {0}, bufSz = {1}", blockLines.ToString(), bufSize.ToString()));
 									}
 
-									_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Printpages - Recalculated block size - blockSize = {0}, blockLines = {1}.", count.ToString(), blockLines.ToString());
+									_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Printpages - Recalculated block size - blockSize = {0}, blockLines = {1}.", count.ToString(), blockLines.ToString());
 
 									// Make sure we have a complete token to use in the high/low count h/w string
 									// sent to the printer for this image...
@@ -519,7 +519,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 									startIndex += count;
 									if(receiveBufferSize < _maxReceiveBufferSize)
 									{
-										_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, 
+										_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, 
 											string.Format("Printpages - Printer's buffer is filling up... drag our feet for {0} milliseconds.",
 											_printCmdDelay.ToString()));
 										Thread.Sleep(_printCmdDelay); // slow down to give printer's firmware more time to make a receive buffer... 
@@ -592,7 +592,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 			}// if print call completed normally...
 			catch (Exception e)
 			{ // NOTE: This will event get fired off if the USB cable is disconnected...
-				_eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus, e.ToString());
+				_eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus, e.ToString());
 				error = new ReceiptErrorEventArgs(ReceiptPrinterDeviceStatus.Unknown, e.ToString());
 				SendReceiptDeviceErrorEvent(error);
 
@@ -625,7 +625,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 
 			// log the error
 			string msg = string.Format("{0} Status = {1}", text, status.ToString());
-			_eventLogger.LogEvent(EventSeverity.Critical, EventCategory.DeviceStatus, msg);
+			_eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, msg);
 
 			// send an error report to device manager
 			error = new ReceiptErrorEventArgs(status, text);
@@ -735,7 +735,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 								cmdError = false; // exit loop
 							}else{
 								_eventLogger.LogEvent(
-									EventSeverity.Info, EventCategory.DeviceStatus, "sendPrinterCommand - invalid response. Bad read or insufficient data returned. Try again...\n\nbGoodRead = {0}, bytesRead = {1}, bytesToRead = {2}, retry = {3}.",
+									EventSeverity.Informational, EventCategory.DeviceStatus, "sendPrinterCommand - invalid response. Bad read or insufficient data returned. Try again...\n\nbGoodRead = {0}, bytesRead = {1}, bytesToRead = {2}, retry = {3}.",
 									(readStatus)?"true":"false", bytesRead.ToString(), bytesToRead.ToString(), count.ToString());
 							}
 
@@ -747,7 +747,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 							ParseUSBAutoReply(response, out receiveBufSize);
 							if (bytesRead < bytesToRead)
 							{
-								_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, 
+								_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, 
 									string.Format("sendPrinterCommand - Received autoReply response, but insufficient data returned. Printer's input buffer is probably blocked as a result of an error condition [buffer size = {0}].", receiveBufSize.ToString()));
 							}
 						}else if(!readStatus){
@@ -787,7 +787,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 
 		private void LogCommandResponse(byte[] command, byte[] response)
 		{
-			if (_eventLogger.LoggingLevel >= EventSeverity.Info)
+			if (_eventLogger.LoggingLevel >= EventSeverity.Informational)
 			{
 				StringBuilder cmd = new StringBuilder("Command = {");
 				for (int i = 0; i < command.Length; i++)
@@ -846,7 +846,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 
 				// we expect an answer in bytes, but each byte is representitive of 1024 bytes...
 				receiveBufSize = receivedData[recvBufResponseIdx+NIPPON_RECEIVE_BUFFER_IDX] * 1024; 
-				_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Printer receive buffer size = " + receiveBufSize + " bytes.");
+				_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Printer receive buffer size = " + receiveBufSize + " bytes.");
 
 			}else{
 				status = false;
@@ -894,11 +894,11 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 							modelName = respStr.Substring(stx.Length, eos);
 							printerRespOk = true; // exit loop
 						}else{
-							_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus,
+							_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus,
 								string.Format("PrinterModel - Bad string. EOS = {0}, bytesRead = {1}", eos.ToString(), responseByteCnt.ToString()));
 						}
 					}else{
-						_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus,
+						_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus,
 							string.Format("PrinterModel - Invalid response format: {0}", respStr));
 					}
 				}
@@ -942,12 +942,12 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 							fwRevision = respStr.Substring(stx.Length, (int)NIPPON_FW_INFO_LEN);
 							printerRespOk = true; // exit loop
 						}else{
-							_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus,
+							_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus,
 								"PrinterFWVer - Bad string ( {0} ), bytesRead = {1}", 
 								respStr, responseByteCnt.ToString());
 						}
 					}else{
-						_eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus,
+						_eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus,
 							"PrinterFWVer - Invalid response format (this may be normal if this printer model does not support this command, or the printer may be in an error state)");
 					}
 				}
@@ -995,7 +995,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 			_bufferFullDelay = Cfg.GetInt(subkey, "BufferFullDelay", 0);
 			_printCmdDelay = Cfg.GetInt(subkey, "PrintCmdDelay", 0);
 
-			_eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus,
+			_eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus,
 				"Setting printer configuration for {0}. BatchPrintModeEnabled = {1}, ReadBufSizeSupported = {2}, MaxBufferSize = {3}, BufferFullDelay = {4}, PrintCmdDelay = {5}",
 				_model, (_batchPrintMode)?"true":"false", (_getReceiveBufferSize)?"true":"false", _maxReceiveBufferSize.ToString(), _bufferFullDelay.ToString(), _printCmdDelay.ToString() );
 		}

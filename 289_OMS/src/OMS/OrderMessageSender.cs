@@ -41,7 +41,7 @@ namespace Velneto.RetailPlatform.MessageServices
         //These variables are used to control the thread that is processing notifications and even the flow notifications.
         private Thread mFulfillmentTrackingThread;
         private FlowNotificationQueue mFlowNotifications;
-        private CyteRa._IEpxFlowControllerEvents_Event mFlowEvents;
+        private CyteRa._ICalbelorFlowControllerEvents_Event mFlowEvents;
 
         //Store the orders that have been cancelled.
         private OrderIdCollection mOrdersCanceled;
@@ -99,10 +99,10 @@ namespace Velneto.RetailPlatform.MessageServices
         private void TrackFulfillment()
         {
             mOrdersCanceled = new OrderIdCollection("OrdersCanceled", Log);
-            EpxFlowControllerClass mFlow = new EpxFlowControllerClass();
+            CalbelorFlowControllerClass mFlow = new CalbelorFlowControllerClass();
             mFlowEvents = mFlow;
-            mFlowEvents.OrderCancelling += new CyteRa._IEpxFlowControllerEvents_OrderCancellingEventHandler(FlowEvents_OrderCancelling) ;
-            mFlowEvents.OrderCompleted += new CyteRa._IEpxFlowControllerEvents_OrderCompletedEventHandler(FlowEvents_OrderCompleted);
+            mFlowEvents.OrderCancelling += new CyteRa._ICalbelorFlowControllerEvents_OrderCancellingEventHandler(FlowEvents_OrderCancelling) ;
+            mFlowEvents.OrderCompleted += new CyteRa._ICalbelorFlowControllerEvents_OrderCompletedEventHandler(FlowEvents_OrderCompleted);
             mFlowNotifications = new FlowNotificationQueue();
             mFulfillmentTrackingThread = new Thread(FulfillmentTrackingThread);
             mFulfillmentTrackingThread.Start();

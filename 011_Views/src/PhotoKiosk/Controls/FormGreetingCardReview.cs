@@ -9,7 +9,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using GuiWPF = Velneto.RetailPlatform.Gui.WPF;
 using Velneto.PM.Views.Keyboards;

@@ -2,10 +2,8 @@ using System;
 using System.Text;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Logging;
 
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.PM.KioskMenuManagement;
 
 namespace Velneto.PM.ApplicationControllers

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.KioskMenuManagement;

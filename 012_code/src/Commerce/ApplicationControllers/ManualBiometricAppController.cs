@@ -4,7 +4,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Device;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.TaskEndManagement;
 

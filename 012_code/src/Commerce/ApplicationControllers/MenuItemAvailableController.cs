@@ -1,7 +1,7 @@
 using System;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.KioskMenuManagement;
 

@@ -3,7 +3,7 @@ using System;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
 
 namespace Velneto.PM.ApplicationControllers

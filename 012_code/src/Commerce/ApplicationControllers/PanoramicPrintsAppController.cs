@@ -3,7 +3,7 @@ using System.Collections;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 
 using Velneto.PM.MIKEObjects;

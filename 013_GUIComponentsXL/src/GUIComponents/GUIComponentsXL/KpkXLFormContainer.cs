@@ -9,7 +9,7 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System.IO;

@@ -304,17 +304,17 @@ namespace Velneto.PM.Views.WebApp
 
         public void StopFileUpload(IFormGetFiles formGetFiles)
         {
-            GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Information, 0, "StopFileUpload - enter.");
+            GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Informational, 0, "StopFileUpload - enter.");
             if (_isFileUploadStopping)
             {
-                GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Information, 0, "StopFileUpload - _isFileUploadStopping is true, exiting with no further action.");
+                GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Informational, 0, "StopFileUpload - _isFileUploadStopping is true, exiting with no further action.");
                 return;
             }
 
             _isFileUploadStopping = true;
-            GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Information, 0, "StopFileUpload - invoking controller's CancelFileUpload method.");
+            GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Informational, 0, "StopFileUpload - invoking controller's CancelFileUpload method.");
             formGetFiles.MyController.CancelFileUpload();
-            GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Information, 0, "StopFileUpload - exit.");
+            GlobalEventLogger.GlobalLogger.LogEvent("FormGetFilesNormalizer", EventSeverity.Informational, 0, "StopFileUpload - exit.");
         }
 
         public void FileSelectorControlLoaded(IFormGetFiles formGetFiles)

@@ -6,7 +6,6 @@ using Velneto.RetailPlatform.ModuleMgmt;
 using Velneto.RetailPlatform.SoftwareManifest;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DataHelper;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.PM.CatalogSupport;
 using Velneto.PM.ModuleSupport;
 using Velneto.PM.ModuleSupport.MusicModule;

@@ -19,7 +19,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Views.ImageEdit.GCXL;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.RetailPlatform.GUI.WPF;

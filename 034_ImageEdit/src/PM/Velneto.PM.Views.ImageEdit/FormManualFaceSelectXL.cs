@@ -594,7 +594,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         private void viewer_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "viewer_MouseDown");
+            m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "viewer_MouseDown");
 
             if (_xEye1 > 0)
             {
@@ -630,12 +630,12 @@ namespace Velneto.PM.Views.ImageEdit
                 {
 
 
-                    m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "viewer_MouseDown: calling AddFace.");
+                    m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "viewer_MouseDown: calling AddFace.");
                     bool faceFound = MyController.AddFace(_xEye1, _yEye1, _xEye2, _yEye2);
 
                     if (faceFound)
                     {
-                        m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "viewer_MouseDown: face found. Calling GetFaceROIs...");
+                        m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "viewer_MouseDown: face found. Calling GetFaceROIs...");
                         MyController.RemoveOverlappingFaces(_xEye1, _yEye1, _xEye2, _yEye2);
                         MyController.GetFaceROIs();
                         _changesMade = true;
@@ -644,7 +644,7 @@ namespace Velneto.PM.Views.ImageEdit
                     }
                     else
                     {
-                        m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "viewer_MouseDown: face not found.");
+                        m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "viewer_MouseDown: face not found.");
 
                         KioskMessageBoxXL messageBox = new KioskMessageBoxXL();
                         messageBox.TextColor = Color.White;

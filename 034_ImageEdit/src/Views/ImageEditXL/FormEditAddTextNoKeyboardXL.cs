@@ -22,7 +22,7 @@ namespace Velneto.PM.Views.ImageEdit
     /// <summary>
     /// This is the form version of a text panel on the edit screen.
     /// </summary>
-    public class FormEditAddTextNoKeyboardXL : Velneto.PM.GUIComponentsXL.KioskEditFormBaseXL, IKioskActionSettings, IKioskViewTransition, ITextEditPanel
+    public class FormEditAddTextNoKeyboardXL : Velneto.PM.Views.ImageEdit.KioskEditFormBaseXL, IKioskActionSettings, IKioskViewTransition, ITextEditPanel
 	{
         const int MaxCharacters = 40;
         private const int JustifyLeft = 1;

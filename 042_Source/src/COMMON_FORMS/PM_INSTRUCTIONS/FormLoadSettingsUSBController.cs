@@ -1,4 +1,4 @@
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -19,14 +19,13 @@ using Velneto.RetailPlatform.PrintScannerClient;
 #endif
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Enabler = Velneto.RetailPlatform.BusinessObjects.Enabler;
 using Velneto.PM.ModuleSupport;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.BusinessObjects;
 

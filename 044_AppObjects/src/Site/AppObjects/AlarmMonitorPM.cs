@@ -61,10 +61,10 @@ namespace Velneto.PM.AppObjects
                 }
                 catch ( Exception excp )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In LaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}",
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In LaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}",
                         excp.ToString() );
                 }
-                m_EventLogger.LogEvent( EventSeverity.Info,
+                m_EventLogger.LogEvent( EventSeverity.Informational,
                     "In LaunchAlarmHandler() - There are {0} alarms in system alarm collection.",
                     count );
 
@@ -77,12 +77,12 @@ namespace Velneto.PM.AppObjects
                     }
                     catch ( Exception excp )
                     {
-                        m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In LaunchAlarmHandler() - Failed to get alarm from system alarm collection. Exception Log: {0}",
+                        m_EventLogger.LogEvent( EventSeverity.Error, "In LaunchAlarmHandler() - Failed to get alarm from system alarm collection. Exception Log: {0}",
                             excp.ToString() );
                     }
                     if ( alarmObj == null )
                     {
-                        m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In LaunchAlarmHandler() - Null alarm object got from system alarm collection index of {0}. ",
+                        m_EventLogger.LogEvent( EventSeverity.Error, "In LaunchAlarmHandler() - Null alarm object got from system alarm collection index of {0}. ",
                             i );
                         continue;
                     }
@@ -97,7 +97,7 @@ namespace Velneto.PM.AppObjects
                     }
                     catch ( Exception excp )
                     {
-                        m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In LaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
+                        m_EventLogger.LogEvent( EventSeverity.Error, "In LaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
                             excp.ToString() );
                         continue;
                     }
@@ -143,7 +143,7 @@ namespace Velneto.PM.AppObjects
                                 }
                                 catch ( Exception excp )
                                 {
-                                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
+                                    m_EventLogger.LogEvent( EventSeverity.Error, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
                                         excp.ToString() );
                                     continue;
                                 }
@@ -154,10 +154,10 @@ namespace Velneto.PM.AppObjects
                             }
                             catch ( Exception excp )
                             {
-                                m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In LaunchAlarmHandler() - Failed to add alarm to collection. Exception Log: {0}",
+                                m_EventLogger.LogEvent( EventSeverity.Error, "In LaunchAlarmHandler() - Failed to add alarm to collection. Exception Log: {0}",
                                     excp.ToString() );
                             }
-                            m_EventLogger.LogEvent( EventSeverity.Info,
+                            m_EventLogger.LogEvent( EventSeverity.Informational,
                                                     "In LaunchAlarmHandler() - Launched Alarm Handler {0} for alarm number {1}. This is a non blocking alarm.",
                                                     alarmHandlerName, number );
                         }
@@ -183,13 +183,13 @@ namespace Velneto.PM.AppObjects
                                 }
                                 catch ( Exception excp )
                                 {
-                                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
+                                    m_EventLogger.LogEvent( EventSeverity.Error, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
                                         excp.ToString() );
                                     continue;
                                 }
                             }
 
-                            m_EventLogger.LogEvent( EventSeverity.Info,
+                            m_EventLogger.LogEvent( EventSeverity.Informational,
                                 "In LaunchAlarmHandler() - Launched Alarm Handler {0} for alarm number {1}. ",
                                 alarmHandlerName, number );
                         }
@@ -222,10 +222,10 @@ namespace Velneto.PM.AppObjects
                 }
                 catch ( Exception excp )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In ReLaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}",
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}",
                         excp.ToString() );
                 }
-                m_EventLogger.LogEvent( EventSeverity.Info,
+                m_EventLogger.LogEvent( EventSeverity.Informational,
                     "In ReLaunchAlarmHandler() - There are {0} alarms in system alarm collection.",
                     count );
 
@@ -234,7 +234,7 @@ namespace Velneto.PM.AppObjects
                     ALARMOBJECTSLib.IEpxAlarm alarmObj = (ALARMOBJECTSLib.IEpxAlarm) (_sysAlarmCollection[i]);
                     if ( alarmObj == null )
                     {
-                        m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In ReLaunchAlarmHandler() - Null alarm object got from system alarm collection index of {0}. ",
+                        m_EventLogger.LogEvent( EventSeverity.Error, "In ReLaunchAlarmHandler() - Null alarm object got from system alarm collection index of {0}. ",
                             i );
                         continue;
                     }
@@ -249,7 +249,7 @@ namespace Velneto.PM.AppObjects
                     }
                     catch ( Exception excp )
                     {
-                        m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In ReLaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
+                        m_EventLogger.LogEvent( EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
                             excp.ToString() );
                         continue;
                     }
@@ -291,7 +291,7 @@ namespace Velneto.PM.AppObjects
                             }
                             catch ( Exception excp )
                             {
-                                m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
+                                m_EventLogger.LogEvent( EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
                                     excp.ToString() );
                                 continue;
                             }
@@ -300,7 +300,7 @@ namespace Velneto.PM.AppObjects
                         {
                             _nonBlockingAlarms.Add( alarmId, null );
                         }
-                        m_EventLogger.LogEvent( EventSeverity.Info,
+                        m_EventLogger.LogEvent( EventSeverity.Informational,
                                                 "In ReLaunchAlarmHandler() - Launched Alarm Handler {0} for alarm number {1}. This is a non blocking alarm.",
                                                 alarmHandlerName, number );
                     }
@@ -325,13 +325,13 @@ namespace Velneto.PM.AppObjects
                                 }
                                 catch ( Exception excp )
                                 {
-                                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
+                                    m_EventLogger.LogEvent( EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}",
                                         excp.ToString() );
                                     continue;
                                 }
                             }
 
-                            m_EventLogger.LogEvent( EventSeverity.Info,
+                            m_EventLogger.LogEvent( EventSeverity.Informational,
                                 "In ReLaunchAlarmHandler() - Launched Alarm Handler {0} for alarm number {1}. ",
                                 alarmHandlerName, number );
                         }
@@ -376,7 +376,7 @@ namespace Velneto.PM.AppObjects
                 }
                 else
                 {
-                    m_EventLogger.LogEvent( EventSeverity.Info, @"Failed to create a Type object for the alarmHandlerName '{0}'. A null alarmHandler will be returned.", alarmHandlerName ?? "NULL" );
+                    m_EventLogger.LogEvent( EventSeverity.Informational, @"Failed to create a Type object for the alarmHandlerName '{0}'. A null alarmHandler will be returned.", alarmHandlerName ?? "NULL" );
                 }
             }
             catch (Exception ex)
@@ -400,7 +400,7 @@ namespace Velneto.PM.AppObjects
                 ALARMOBJECTSLib.IEpxAlarm alarmObj = (ALARMOBJECTSLib.IEpxAlarm) alarm;
                 if ( alarmObj == null )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmCleared - Null Alarm object passed in." );
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmCleared - Null Alarm object passed in." );
                     return;
                 }
 
@@ -415,12 +415,12 @@ namespace Velneto.PM.AppObjects
                 }
                 catch ( Exception excp )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmCleared() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmCleared() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
                         excp.ToString() );
                     return;
                 }
 
-                m_EventLogger.LogEvent( EventSeverity.Info, "Alarm Cleared Called Back for alarm {0}.", number );
+                m_EventLogger.LogEvent( EventSeverity.Informational, "Alarm Cleared Called Back for alarm {0}.", number );
 
                 // Notify alarm cleared
                 if ( AlarmCleared != null )
@@ -443,14 +443,14 @@ namespace Velneto.PM.AppObjects
                         myAlarmId = ((ALARMOBJECTSLib.IEpxAlarm) _currentAlarm).get_value( "alarmid" );
                         if ( myAlarmId == null )
                         {
-                            m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmCleared() - Failed to get alarmid from current alarm object." );
+                            m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmCleared() - Failed to get alarmid from current alarm object." );
                             return;
                         }
 
                     }
                     catch ( Exception excp )
                     {
-                        m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmCleared() - Failed to get alarmid from current alarm object. Exception Log: {0}",
+                        m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmCleared() - Failed to get alarmid from current alarm object. Exception Log: {0}",
                             excp.ToString() );
                         return;
                     }
@@ -459,7 +459,7 @@ namespace Velneto.PM.AppObjects
                     {
                         _currentAlarm = null;
                         handlerLaunched = true;
-                        m_EventLogger.LogEvent( EventSeverity.Info, "Current Alarm {0} is being cleared. Launching next alarm handler.", number );
+                        m_EventLogger.LogEvent( EventSeverity.Informational, "Current Alarm {0} is being cleared. Launching next alarm handler.", number );
                         NotifyLaunchProc notifyProcess = new NotifyLaunchProc( NotifyLaunch );
                         notifyProcess.BeginInvoke( OnNotifyLaunch, notifyProcess );
                     }
@@ -469,19 +469,19 @@ namespace Velneto.PM.AppObjects
                 if ( !handlerLaunched && _nonBlockingAlarms.Contains( alarmId ) )
                 {
                     _nonBlockingAlarms.Remove( alarmId );
-                    m_EventLogger.LogEvent( EventSeverity.Info, "A non-blocking Alarm {0} is being cleared.", number );
+                    m_EventLogger.LogEvent( EventSeverity.Informational, "A non-blocking Alarm {0} is being cleared.", number );
                 }
 
                 // Remove alarm from alarm collection.
                 try
                 {
                     _sysAlarmCollection.Delete( alarmId );
-                    m_EventLogger.LogEvent( EventSeverity.Info, "In OnAlarmCleared() - Alarm id of {0} number of {1} is being deleted from system alarm collection.",
+                    m_EventLogger.LogEvent( EventSeverity.Informational, "In OnAlarmCleared() - Alarm id of {0} number of {1} is being deleted from system alarm collection.",
                         alarmId.ToString(), number );
                 }
                 catch ( Exception excp )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmCleared() - Failed delete call to system alarm collection. Exception Log: {0}",
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmCleared() - Failed delete call to system alarm collection. Exception Log: {0}",
                         excp.ToString() );
                 }
             }
@@ -500,7 +500,7 @@ namespace Velneto.PM.AppObjects
                 ALARMOBJECTSLib.IEpxAlarm alarmObj = (ALARMOBJECTSLib.IEpxAlarm) alarm;
                 if ( alarmObj == null )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmRaised - Null Alarm object passed in." );
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmRaised - Null Alarm object passed in." );
                     return;
                 }
 
@@ -511,12 +511,12 @@ namespace Velneto.PM.AppObjects
                 }
                 catch ( Exception excp )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmRaised() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmRaised() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
                         excp.ToString() );
                     return;
                 }
 
-                m_EventLogger.LogEvent( EventSeverity.Info, "Alarm Raised Called Back for alarm {0}. Start launching alarm handler.", number );
+                m_EventLogger.LogEvent( EventSeverity.Informational, "Alarm Raised Called Back for alarm {0}. Start launching alarm handler.", number );
 
                 NotifyMultiAlarmRaisedHandlers( alarmObj );
 
@@ -538,7 +538,7 @@ namespace Velneto.PM.AppObjects
                 ALARMOBJECTSLib.IEpxAlarm alarmObj = (ALARMOBJECTSLib.IEpxAlarm) alarm;
                 if ( alarmObj == null )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmUpdated - Null Alarm object passed in." );
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmUpdated - Null Alarm object passed in." );
                     return;
                 }
 
@@ -549,12 +549,12 @@ namespace Velneto.PM.AppObjects
                 }
                 catch ( Exception excp )
                 {
-                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, "In OnAlarmUpdated() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
+                    m_EventLogger.LogEvent( EventSeverity.Error, "In OnAlarmUpdated() - Failed to get alarmid or number from alarm object. Exception Log: {0}",
                         excp.ToString() );
                     return;
                 }
 
-                m_EventLogger.LogEvent( EventSeverity.Info, "Alarm Updated Called Back for alarm {0}.", number );
+                m_EventLogger.LogEvent( EventSeverity.Informational, "Alarm Updated Called Back for alarm {0}.", number );
 
                 if ( AlarmUpdated != null )
                 {
@@ -628,7 +628,7 @@ namespace Velneto.PM.AppObjects
                                 }
                                 catch ( Exception exc )
                                 {
-                                    m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, @"NotifyGenericMultiAlarmHandlersImpl - Exception calling {1}: {0}", exc.ToString(), alarmHandlerName );
+                                    m_EventLogger.LogEvent( EventSeverity.Error, @"NotifyGenericMultiAlarmHandlersImpl - Exception calling {1}: {0}", exc.ToString(), alarmHandlerName );
                                 }
                             }
                         }
@@ -637,7 +637,7 @@ namespace Velneto.PM.AppObjects
             }
             catch ( Exception exc )
             {
-                m_EventLogger.LogEvent( EventSeverity.ErrMajor_User, @"NotifyGenericMultiAlarmHandlersImpl - Failed to iterate through the alarm settings: {0}", exc.ToString() );
+                m_EventLogger.LogEvent( EventSeverity.Error, @"NotifyGenericMultiAlarmHandlersImpl - Failed to iterate through the alarm settings: {0}", exc.ToString() );
             }
         }
     }

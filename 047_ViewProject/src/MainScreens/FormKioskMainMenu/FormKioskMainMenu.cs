@@ -3,14 +3,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Velneto.PM.KioskMenuManagement;
-using Velneto.PM.Views.GUIComponents;
 using Velneto.PM.Views.Keyboards;
-using Velneto.RetailPlatform.AppObjects;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.MediaSupport;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.Views.MainScreen

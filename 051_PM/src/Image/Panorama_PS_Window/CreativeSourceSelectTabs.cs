@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Microsoft.ApplicationBlocks.UIProcess.WinForm;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;

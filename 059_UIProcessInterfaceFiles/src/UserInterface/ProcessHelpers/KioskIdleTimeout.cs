@@ -149,7 +149,14 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			if( hHook == 0 )
 			{
 				_mouseHookProcedure = new HookProc( MouseHookProc );
-				hHook = SetWindowsHookEx( WH_MOUSE, _mouseHookProcedure, (IntPtr)0, AppDomain.GetCurrentThreadId() );
+				try
+				{
+					hHook = SetWindowsHookEx( WH_MOUSE, _mouseHookProcedure, (IntPtr)0, AppDomain.GetCurrentThreadId() );
+				}
+				catch( EntryPointNotFoundException )
+				{
+					// Mono on Linux has no Windows hooks: the idle time then runs without the mouse hook
+				}
 			}
 		}
 

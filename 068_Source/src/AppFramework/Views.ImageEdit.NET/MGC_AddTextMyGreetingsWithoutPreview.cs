@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.ContentAccessor;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 namespace Velneto.PM.Views.ImageEdit
 {
 	/// <summary>

@@ -11,7 +11,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.PM.MIKEObjects;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using System.Runtime.InteropServices;
 using Velneto.PM.GUIComponents;
 

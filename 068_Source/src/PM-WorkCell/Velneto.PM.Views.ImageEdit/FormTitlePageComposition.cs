@@ -17,7 +17,7 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.PM.MIKEObjects;
     using Velneto.PM.GUIComponents;
 
-    using Velneto.RetailPlatform.PathAccessor;
+    using Velneto.RetailPlatform.Config;
 
     using Velneto.PM.AppObjects;
     using CutOutHelper = Velneto.PM.AppObjects.PhotoBookHelper.CutOutHelper;

@@ -28,7 +28,7 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.BusinessObjects.BOFactory;
     using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
-    using Velneto.RetailPlatform.ConfigUtil;
+    using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.ContentAccessor;
     using Velneto.RetailPlatform.ContentAccessor.EpsonArt4Proj;
     using Velneto.RetailPlatform.ContentAccessor.EpsonArtStudio;

@@ -11,7 +11,6 @@ using Velneto.RetailPlatform.BusinessObjects.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.GUI.WPF;
-using Velneto.RetailPlatform.LoggingHelper;
 
 
 using Velneto.RetailPlatform.NGLU;

@@ -13,7 +13,7 @@ using Velneto.PM.Views.Preview;
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Config;
@@ -26,7 +26,6 @@ using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.ProductSupport;

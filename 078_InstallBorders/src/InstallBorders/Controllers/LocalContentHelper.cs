@@ -50,12 +50,12 @@ namespace Velneto.PM.Views.InstallBorders
 				mCLog.LogEvent(EventSeverity.Warning, "DoInstall aborting due to invalid path or CD name");
 				if (String.IsNullOrEmpty(_CDName))
 				{
-					throw new LocalContentManagerException(LocalContentManagerError.InvalidInstallerMediaName,
+					throw new LocalContentManagerException(LocalContentManagerError.INVALID_INVALID_INSTALL_MEDIA_NAME,
 						"InstallMediaName was null or empty when Install was called.");
 				}
 				if (String.IsNullOrEmpty(_DBPath))
 				{
-					throw new LocalContentManagerException(LocalContentManagerError.InvalidInstallerPath,
+					throw new LocalContentManagerException(LocalContentManagerError.INVALID_INSTALL_PATH,
 						"InstallPath was null or empty when Install was called.");
 				}
 			}

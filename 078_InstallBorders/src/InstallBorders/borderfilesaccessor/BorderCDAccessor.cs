@@ -14,7 +14,7 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.Views.InstallBorders;
 using imageobjects = Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.InstallBorders
 {

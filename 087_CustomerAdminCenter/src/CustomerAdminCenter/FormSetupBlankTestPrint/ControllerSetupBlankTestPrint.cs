@@ -13,7 +13,7 @@ namespace Velneto.PM.Views.Printer
 		private RetailPlatform.Logging.LoggingHelper _logger;
 
 		ISimplePrint spt;
-		IEpxFlowController flow;
+		ICalbelorFlowController flow;
 
 		int currOrderID = 0;
 
@@ -85,7 +85,7 @@ namespace Velneto.PM.Views.Printer
 		{		
 			doOrderFinish(orderID, FormSetupBlankTestPrint.resultCompleted);
 		}
-		private void flowOrderCancelled(int orderID, EpxFlowEventQualifier reason)
+		private void flowOrderCancelled(int orderID, CalbelorFlowEventQualifier reason)
 		{
 			doOrderFinish(orderID, FormSetupBlankTestPrint.resultCancelled);
 		}

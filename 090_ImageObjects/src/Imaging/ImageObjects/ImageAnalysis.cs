@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Velneto.RetailPlatform.Imaging.Common;
 using System.Windows.Forms;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

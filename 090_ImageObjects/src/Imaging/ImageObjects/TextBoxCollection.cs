@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

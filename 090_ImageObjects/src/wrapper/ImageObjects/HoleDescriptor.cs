@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.PerformanceLogging;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.Common.Session;
 using Velneto.PM.Views.Preview;
 

@@ -7,7 +7,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using FormSelectContact;
 

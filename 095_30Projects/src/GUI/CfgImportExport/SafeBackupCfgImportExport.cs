@@ -3,7 +3,6 @@ using System.Xml;
 using System.IO;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
 
 namespace Velneto.PM.SaveLoadSettings
 {

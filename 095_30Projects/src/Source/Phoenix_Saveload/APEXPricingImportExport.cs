@@ -19,7 +19,7 @@ namespace Velneto.PM.SaveLoadSettings
             {
                 if ( _log == null )
                 {
-                    _log = new LoggingHelper("APEXPricingImportExport", EventSeverity.Info);
+                    _log = new LoggingHelper("APEXPricingImportExport", EventSeverity.Informational);
                 }
                 return _log;
             }

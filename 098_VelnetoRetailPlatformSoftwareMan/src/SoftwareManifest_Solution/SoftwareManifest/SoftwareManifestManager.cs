@@ -1263,7 +1263,7 @@ namespace Velneto.RetailPlatform.SoftwareManifest
             {
                 if (mAlarmHelper == null)
                 {
-                    mAlarmHelper = new AlarmHelper();
+                    mAlarmHelper = new AlarmHelper.AlarmHelper();
                     mAlarmHelper.Init(AlarmNameConst, AlarmNameConst, AlarmNameConst, this);
                 }
                 return mAlarmHelper;

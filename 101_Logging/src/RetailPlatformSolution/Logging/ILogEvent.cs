@@ -19,7 +19,7 @@ namespace Velneto.RetailPlatform.Logging
         /// Setting the LoggingLevel to EventSeverity.Warning will result 
         /// in logging only the warnings and error events. Events with 
         /// severity level information and debug will not be logged. 
-        /// Setting the LoggingLevel to EventSeverity.Information will result 
+        /// Setting the LoggingLevel to EventSeverity.Informational will result 
         /// in logging only the information, warnings and error events. Events 
         /// with severity level debug will not be logged. 
         /// Setting the LoggingLevel to EventSeverity.Debug will result 

@@ -26,7 +26,6 @@ using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.Config;
 
 using System.IO;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.ProductDefinitions;
 using System.Linq;
 

@@ -4,20 +4,19 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 
-using Velneto.RetailPlatform.ConfigUtil;
 
 using System.Xml.Serialization;
 using System.Data.SqlClient;
 
 using System.Runtime.Serialization;
 
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 using RetailPlatform.ContentService;
 
 
 
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 using Velneto.RetailPlatform.PerformanceLogging;
 

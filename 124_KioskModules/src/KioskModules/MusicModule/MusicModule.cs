@@ -473,7 +473,7 @@ namespace Velneto.PM.ModuleSupport.MusicModule
                             ent.InstallMediaName = mediaName;
 
                             mgr.UpdateEntry(ent);
-                            _logger.LogEvent(EventSeverity.INFO, "MusicModule successfully updated manifest entry for music CD for this upgrade.");
+                            _logger.LogEvent(EventSeverity.Informational, "MusicModule successfully updated manifest entry for music CD for this upgrade.");
                         }
                     }
                 }

@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.Input;
@@ -20,7 +19,7 @@ using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.XmlConfigSet;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using System.Drawing.Printing;
 
 using BF = Velneto.RetailPlatform.BusinessObjects.BOFactory.BusinessObjectFactory;

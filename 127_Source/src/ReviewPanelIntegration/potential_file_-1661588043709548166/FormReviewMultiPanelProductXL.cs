@@ -12,7 +12,7 @@ namespace Velneto.PM.Views.Preview
     using System.Windows.Controls;
     using System.Windows.Media.Effects;
     using System.Windows.Media;
-    using Velneto.RetailPlatform.ConfigUtil;
+    using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Imaging.Transforms;
     using Velneto.RetailPlatform.MultiPanel;

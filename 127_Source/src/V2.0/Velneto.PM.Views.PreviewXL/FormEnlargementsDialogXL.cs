@@ -375,7 +375,7 @@ namespace Velneto.PM.Views.Preview
 			}
 			catch ( Exception ex )
 			{
-				mLog.LogEvent( Velneto.RetailPlatform.Logging.EventSeverity.Severe,
+				mLog.LogEvent( Velneto.RetailPlatform.Logging.EventSeverity.Error,
 					Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, "GetThumbnailImage exception = " + ex.ToString() );
 			}
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.LabOrderIDGen.LabOrderIDFactory;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ReceiptPrinting; 
 
 namespace Velneto.PM.ReceiptBlockBuilders

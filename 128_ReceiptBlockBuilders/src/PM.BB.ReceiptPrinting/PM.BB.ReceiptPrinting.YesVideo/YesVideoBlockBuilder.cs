@@ -10,7 +10,7 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ReceiptPrinting;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.ProductManager;
 
 namespace Velneto.PM.ReceiptBlockBuilders

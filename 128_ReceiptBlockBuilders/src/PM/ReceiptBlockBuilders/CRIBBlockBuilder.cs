@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.BusinessObjects.AppObjects;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.LabOrderIDGen;
 using Velneto.PM.AppObjects;
 

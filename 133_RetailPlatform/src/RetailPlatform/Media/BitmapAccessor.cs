@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Constants;
 
 namespace Velneto.RetailPlatform.Media
 {
@@ -82,7 +81,7 @@ namespace Velneto.RetailPlatform.Media
 
 			catch(Exception e)
 			{
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, "filename="+filename + " error="+e.ToString());
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, "filename="+filename + " error="+e.ToString());
 				return MakeInvalidBitmap(key);
 			}
 		}
@@ -93,7 +92,7 @@ namespace Velneto.RetailPlatform.Media
 		/// <returns>A bitmap which displays a white background with a red X.</returns>
 		public static Bitmap MakeInvalidBitmap(string key)
 		{
-            m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, "Bitmap missing: "+key);
+            m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, "Bitmap missing: "+key);
 
 			// Display an Invalid picture on the screen.
 			Bitmap invalid = new Bitmap(50,50);

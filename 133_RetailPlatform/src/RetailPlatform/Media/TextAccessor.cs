@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Velneto.RetailPlatform.Constants;
 
 namespace Velneto.RetailPlatform.Media
 {

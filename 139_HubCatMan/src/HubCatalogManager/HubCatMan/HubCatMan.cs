@@ -13,7 +13,7 @@ namespace HubCatManTool
 		{
 			m_log = new LoggingHelper("HubCatMan");
 
-			HcmErrorCode exitCode = HcmErrorCode.Failure;				
+			HcmErrorCode exitCode = HcmErrorCode.FAILURE;				
 
 			if (args.Length == 0)
 			{
@@ -43,8 +43,8 @@ namespace HubCatManTool
 					case "/seqnum":
 						m_log.LogInfo("Get version sequence number from catalog manifest");
 						outputText = "??";
-						exitCode = HubCatalogManager.VersionSequenceNumber(outputFolder, ref outputText);
-						if (exitCode == HcmErrorCode.NoError)
+						exitCode = HubCatalogManager.VersionSequenceNumber(outputFolder, out outputText);
+						if (exitCode == HcmErrorCode.SUCCESS)
 						{
 							Console.WriteLine(outputText);
 
@@ -71,7 +71,7 @@ namespace HubCatManTool
 								break;
 						}
 						HubCatalogManager.DumpProductInfo(auditOnly);
-						exitCode = HcmErrorCode.NoError;
+						exitCode = HcmErrorCode.SUCCESS;
 						break;
 
 					default:

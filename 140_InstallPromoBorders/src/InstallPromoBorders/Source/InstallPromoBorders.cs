@@ -708,7 +708,7 @@ namespace InstallPromoBorders
             }
             catch (LocalContentManagerException lcmException)
             {
-                if ( lcmException.ErrorCode == LocalContentManagerError.Error_Partial_Install )
+                if ( lcmException.ErrorCode == LocalContentManagerError.SOME_CONTENT_FAILED_TO_INSTALL )
                 {
                     successInstallSomething = true;
                     if (verbose)

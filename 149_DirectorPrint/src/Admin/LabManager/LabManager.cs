@@ -4,10 +4,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.Windows;
 using System.ComponentModel;
 #endregion
 

@@ -9,7 +9,7 @@ namespace Velneto.DPS.Admin.PricingSetup
 	using Velneto.PM.AppObjects;
 	using Velneto.PM.GUIComponents;
 	using Velneto.PM.SaveLoadSettings;
-	using Velneto.RetailPlatform.ConfigUtil;
+	using Velneto.RetailPlatform.Config;
 	using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.ReceiptPrinting;
 	using Microsoft.ApplicationBlocks.UIProcess;

@@ -16,7 +16,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.SaveLoadSettingsMgr;
 using Velneto.PM.Views.Setup;
 using Velneto.PM.Views;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.MultiheadHelper;

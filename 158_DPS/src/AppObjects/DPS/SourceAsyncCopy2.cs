@@ -53,7 +53,7 @@ namespace Velneto.DPS.AppObjects
 
         public SourceAsyncCopy2()
         {
-            EventSeverity logLevel = EventSeverity.DEBUG;
+            EventSeverity logLevel = EventSeverity.Debug;
             if (Cfg.ValueExists("DPSLogLevels", _LOGGING_SOURCE))
             {
                 string level = Cfg.GetString("DPSLogLevels", _LOGGING_SOURCE);

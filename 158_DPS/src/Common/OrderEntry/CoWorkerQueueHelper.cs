@@ -82,7 +82,7 @@ namespace Velneto.DPS.AppObjects
             {
                 if (_logger == null)
                 {
-                    EventSeverity severity = EventSeverity.Err;
+                    EventSeverity severity = EventSeverity.Error;
 
                     if (Cfg.ValueExists("DPSLogLevels", _LOGGING_SOURCE))
                     {

@@ -344,7 +344,7 @@ namespace Velneto.DPS.AppObjects
             {
                 if (_log == null)
                 {
-                    EventSeverity logEventSeverity = EventSeverity.Info;
+                    EventSeverity logEventSeverity = EventSeverity.Informational;
 
                     if (Cfg.ValueExists("DPSLogLevels", _LOGGING_SOURCE))
                     {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.DPS.GUIComponents;
 
 namespace Velneto.DPS.CommonForms

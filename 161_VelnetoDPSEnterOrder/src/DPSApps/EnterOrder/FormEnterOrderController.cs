@@ -2801,13 +2801,13 @@ namespace Velneto.DPS.EnterOrder
 
 
         // get the current flow object from permanent services
-        private bool GetFlowController(out IEpxFlowController flow)
+        private bool GetFlowController(out ICalbelorFlowController flow)
         {
             flow = null;
             bool bRet = true;
             try
             {
-                flow = (CyteRa.IEpxFlowController)PermanentServices.GetService("Flow Controller");
+                flow = (CyteRa.ICalbelorFlowController)PermanentServices.GetService("Flow Controller");
                 if (null == flow)
                     bRet = false;
             }
@@ -3270,7 +3270,7 @@ namespace Velneto.DPS.EnterOrder
             }
 
             // get the flow object
-            IEpxFlowController flow;
+            ICalbelorFlowController flow;
             if (GetFlowController(out flow))
             {
                 // startorder

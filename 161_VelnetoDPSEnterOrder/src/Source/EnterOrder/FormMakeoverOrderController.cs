@@ -842,13 +842,13 @@ namespace Velneto.DPS.EnterOrder
         #endregion
 
         #region Flow Controller Manipulation Methods
-        private bool GetFlowController(out IEpxFlowController flow)
+        private bool GetFlowController(out ICalbelorFlowController flow)
         {
             flow = null;
             bool retVal = true;
             try
             {
-                flow = (IEpxFlowController)(RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller"));
+                flow = (ICalbelorFlowController)(RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller"));
                 if (flow == null)
                 {
                     retVal = false;
@@ -887,7 +887,7 @@ namespace Velneto.DPS.EnterOrder
                 return false;
             }
 
-            IEpxFlowController flow;
+            ICalbelorFlowController flow;
             if (this.GetFlowController(out flow))
             {
                 try

@@ -39,7 +39,7 @@ namespace Velneto.DPS.EnterOrder
         public FromSearchInputMediaController(Navigator navigator)
             : base(navigator)
         {
-            EventSeverity lvlSeverity = EventSeverity.Info;
+            EventSeverity lvlSeverity = EventSeverity.Informational;
             if (Cfg.ValueExists("DPSLogLevels", _LOGGING_SOURCE))
             {
                 string logLevelString = Cfg.GetString("DPSLogLevels", _LOGGING_SOURCE);

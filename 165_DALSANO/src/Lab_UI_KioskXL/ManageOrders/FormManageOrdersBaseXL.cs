@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.ApplicationBlocks.UIProcess;
 
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.GUIComponents;

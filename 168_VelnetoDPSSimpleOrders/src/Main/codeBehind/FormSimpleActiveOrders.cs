@@ -29,7 +29,6 @@ using Velneto.RetailPlatform.BackOfficeInterface;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using Velneto.DPS.BOFactory;
-using Velneto.RetailPlatform.ConfigUtil;
 
 namespace Velneto.DPS.SimpleOrders
 {

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Net2RetailServices;
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.ManageOrders;

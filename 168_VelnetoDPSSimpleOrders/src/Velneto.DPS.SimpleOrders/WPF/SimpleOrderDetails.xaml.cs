@@ -24,7 +24,7 @@ namespace Velneto.DPS.SimpleOrders.WPF
 
     public string AppVersion
     {
-      get { return Microsoft.ApplicationBlocks.UIProcess.VersionService.ProductVersion; }
+      get { return Velneto.PM.AppObjects.VersionService.ProductVersion; }
     }
 
 

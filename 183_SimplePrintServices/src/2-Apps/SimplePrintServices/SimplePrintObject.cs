@@ -506,7 +506,7 @@ namespace Velneto.PM.SimplePrint
                 try
                 {
                     int orderID = args.OrderID;
-                    CyteRa.IEpxFlowController ppp = new CyteRa.EpxFlowController();
+                    CyteRa.ICalbelorFlowController ppp = new CyteRa.CalbelorFlowController();
                     ppp.Init("\\Components\\MISC\\EpxFlowController");
 
                     ppp.StartOrderWithRecipe(orderID, false, _currentRecipe);

@@ -9,13 +9,12 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Alarm;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Network;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.LabOrderIDGen;
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.AlarmHelper;
 using Velneto.RetailPlatform.MultiheadHelper;

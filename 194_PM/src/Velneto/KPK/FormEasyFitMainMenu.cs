@@ -144,12 +144,12 @@ namespace Velneto.PM.Views.SelroTor
 			}
 			try
 			{
-				_logger.LogEvent(EventSeverity.Info,
+				_logger.LogEvent(EventSeverity.Informational,
 					EventCategory.ControlFlow,
 					"FormKioskMainMenu2 constructor - About to hook up to IBarcodeScannerDevice");
 
 				bcDevice = (IBarcodeScannerDevice) DeviceManager.Instance.GetDevice("BARCODESCANNERDEVICE");
-				_logger.LogEvent(EventSeverity.Info,
+				_logger.LogEvent(EventSeverity.Informational,
 					EventCategory.ControlFlow,
 					"FormKioskMainMenu2 constructor - Got IBarcodeScannerDevice");
 
@@ -157,13 +157,13 @@ namespace Velneto.PM.Views.SelroTor
 				{
 					bcDevice.ArmBarcodeScanner();
 
-					_logger.LogEvent(EventSeverity.Info,
+					_logger.LogEvent(EventSeverity.Informational,
 						EventCategory.ControlFlow,
 						"FormKioskMainMenu2 constructor - Armed IBarcodeScannerDevice");
 
 					barcodeScannerEvents = bcDevice as IBarcodeScannerEvents;
 
-					_logger.LogEvent(EventSeverity.Info,
+					_logger.LogEvent(EventSeverity.Informational,
 						EventCategory.ControlFlow,
 						"FormKioskMainMenu2 constructor - Got IBarcodeScannerEvents");
 
@@ -177,7 +177,7 @@ namespace Velneto.PM.Views.SelroTor
 			}
 			catch(Exception)
 			{
-				_logger.LogEvent(EventSeverity.Info,
+				_logger.LogEvent(EventSeverity.Informational,
 					EventCategory.ControlFlow,
 					"FormKPKMainMenu constructor - Failed to add barcode event callback");
 
@@ -872,12 +872,12 @@ namespace Velneto.PM.Views.SelroTor
 
 			try
 			{
-				_logger.LogEvent(EventSeverity.Info,
+				_logger.LogEvent(EventSeverity.Informational,
 					EventCategory.ControlFlow,
 					"FormKioskMainMenu2 constructor - About to hook up to IBarcodeScannerDevice");
 
 				IBarcodeScannerDevice device = (IBarcodeScannerDevice) DeviceManager.Instance.GetDevice("BARCODESCANNERDEVICE");
-				_logger.LogEvent(EventSeverity.Info,
+				_logger.LogEvent(EventSeverity.Informational,
 					EventCategory.ControlFlow,
 					"FormKioskMainMenu2 constructor - Got IBarcodeScannerDevice");
 				StartMovie();
@@ -893,7 +893,7 @@ namespace Velneto.PM.Views.SelroTor
 			}
 			catch (Exception ex)
 			{
-				_logger.LogEvent(EventSeverity.Info,
+				_logger.LogEvent(EventSeverity.Informational,
 					EventCategory.ControlFlow,
 					"FormKPKMainMenu::KioskViewActivated() - Failed to get BarcodeScanner and add barcode event callback {0}", ex.Message);
 
@@ -940,7 +940,7 @@ namespace Velneto.PM.Views.SelroTor
 			}
 			catch(Exception exe)
 			{
-				_logger.LogEvent(EventSeverity.Info,
+				_logger.LogEvent(EventSeverity.Informational,
 					EventCategory.ControlFlow,
 					"FormKPKMainMenu::StartMovie() - flash player failed to start{0}", exe.Message);
 			}
@@ -1406,7 +1406,7 @@ namespace Velneto.PM.Views.SelroTor
 			this.flashViewer.Stop();
 			this.flashViewer.Hide();
 			this.flashViewer.Refresh();
-			_logger.LogEvent(EventSeverity.Info,
+			_logger.LogEvent(EventSeverity.Informational,
 				EventCategory.ControlFlow,
 				"FormKioskMainMenu2::AttractionLoopPlayer_Enter - About to call StartScannerMovie()");
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui;
 using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;

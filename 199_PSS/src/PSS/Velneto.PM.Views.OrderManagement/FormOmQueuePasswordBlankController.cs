@@ -1,5 +1,5 @@
 using Velneto.PM.AppObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Logging;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System;

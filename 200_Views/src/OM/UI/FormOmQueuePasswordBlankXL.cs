@@ -9,7 +9,7 @@ using Velneto.PM.CommonFormsXL;
 using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.Views.OnlineHelp;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.Service;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;

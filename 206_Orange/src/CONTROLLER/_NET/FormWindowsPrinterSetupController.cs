@@ -2,7 +2,7 @@ using System;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Gui.WinForm;
 

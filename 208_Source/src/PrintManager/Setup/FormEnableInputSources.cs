@@ -1,7 +1,7 @@
 using Velneto.PM.CommonForms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -1,4 +1,4 @@
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Logging;

@@ -1,6 +1,6 @@
 using Velneto.PM.GUIComponents;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 
 namespace Velneto.PM.Views.Setup
 {

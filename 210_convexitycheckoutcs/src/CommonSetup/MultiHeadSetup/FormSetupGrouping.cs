@@ -1332,7 +1332,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 			}
 			catch(Exception e)
 			{
-				_logger.LogEvent(EventSeverity.Warn,
+				_logger.LogEvent(EventSeverity.Warning,
 					EventCategory.ControlFlow,
 					e.Message);
 
@@ -1354,7 +1354,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 			}
 			catch(Exception e)
 			{
-				_logger.LogEvent(EventSeverity.Warn,
+				_logger.LogEvent(EventSeverity.Warning,
 					EventCategory.ControlFlow,
 					e.Message);
 

@@ -20,7 +20,7 @@ using Velneto.PM.KioskPingLib;
 using Velneto.PM.MultiHeadGlobalSettingsSupport;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.ModuleSupport;
 
 

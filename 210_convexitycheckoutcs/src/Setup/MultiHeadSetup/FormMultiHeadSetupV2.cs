@@ -7,13 +7,12 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.Network;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.Views.Keyboards;
 using EPXCONFIGLib;
 

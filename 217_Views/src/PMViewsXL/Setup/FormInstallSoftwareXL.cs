@@ -10,7 +10,7 @@ using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 
 namespace Velneto.PM.Views.Setup

@@ -11,7 +11,6 @@ using Velneto.PM.CommonForms;
 using Velneto.PM.ModuleSupport.TopScreenModule;
 using Velneto.PM.SaveLoadSettingsMgr;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.ActivityReport;
 

@@ -5,7 +5,7 @@ using Velneto.RetailPlatform.Media;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.Setup

@@ -2,7 +2,7 @@ using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Common.Enumerations;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Core.Extensions;
 using Velneto.PM.Views.Effects;
 

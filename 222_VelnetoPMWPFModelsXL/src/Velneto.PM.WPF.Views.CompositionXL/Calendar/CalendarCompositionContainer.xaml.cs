@@ -16,7 +16,7 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.PM.WPF.Models;
 using Velneto.PM.WPF.Views.SelectionXL;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
 {

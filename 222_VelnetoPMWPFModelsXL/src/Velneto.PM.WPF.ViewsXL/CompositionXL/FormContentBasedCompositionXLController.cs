@@ -30,7 +30,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
     using Velneto.PM.WPF.Models;
     using Velneto.RetailPlatform.Collage;
     using Velneto.RetailPlatform.Imaging.EditHelpers;
-    using Velneto.RetailPlatform.LoggingHelper;
+    using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.ShoppingCart;
     using Velneto.RetailPlatform.SpecialtyProdModel.Calendar;
     using Velneto.PM.WPF.Views.SelectionXL;

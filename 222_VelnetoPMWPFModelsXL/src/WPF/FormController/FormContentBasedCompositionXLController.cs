@@ -51,14 +51,12 @@ using Rectangle = System.Drawing.Rectangle;
 using SlotContainers = System.Collections.Generic.List<Velneto.PM.WPF.Views.CompositionXL.FormContentBasedCompositionXLController.SlotContainerInfo>;
 
 using Velneto.PM.AppObjects.Components.Product;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.PM.Views.Keyboards;
 
 using Velneto.PM.WPF.CommonXL.AgfaToGoogle;
 using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.CommonXL;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
-using Velneto.RetailPlatform.PathAccessor;
 using Microsoft.Win32;
 using Size = System.Windows.Size;
 using Velneto.PM.Special.ImageExchange;

@@ -5,7 +5,7 @@ using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.CommonXL;
 using Velneto.RetailPlatform.GUI.WPF;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Gui.WPF.MultiPanelCropEditor;
 using Velneto.PM.Common.Session;

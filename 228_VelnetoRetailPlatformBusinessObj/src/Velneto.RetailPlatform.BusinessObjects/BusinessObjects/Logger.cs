@@ -23,7 +23,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		static Logger()
 		{
 			// Load reference to logger, set logging level:
-			s_logger = Logging.GlobalEventLogger.GlobalLogger.GetEventLogger("BusinessObjects", EventSeverity.Info);
+			s_logger = Logging.GlobalEventLogger.GlobalLogger.GetEventLogger("BusinessObjects", EventSeverity.Informational);
 		}
 
 		public static void Init(HybridDictionary configParams)
@@ -34,9 +34,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
 			else
 				loggingLevel = loggingLevel.ToLower();
 
-			EventSeverity logLevel = EventSeverity.Info; //default to info
+			EventSeverity logLevel = EventSeverity.Informational; //default to info
 			if (loggingLevel == "info")
-				logLevel = EventSeverity.Info;
+				logLevel = EventSeverity.Informational;
 			else if (loggingLevel == "debug")
 				logLevel = EventSeverity.Debug;
 			s_logger.LoggingLevel = logLevel;

@@ -599,12 +599,12 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                 }
                 catch (NotImplementedException)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus
+                    _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus
                         , string.Format("PrintCount getter failed because printer \"{0}\" doesn't give that information", _physicalPrinterName));
                 }
                 catch (Exception e)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus
+                    _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus
                         , string.Format("PrintCount getter failed for printer \"{0}\": {1}", _physicalPrinterName, e.ToString()));
                 }
 
@@ -636,12 +636,12 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                 }
                 catch (NotImplementedException)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus
+                    _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus
                         , string.Format("DonorCode getter failed because printer \"{0}\" doesn't give that information", _physicalPrinterName));
                 }
                 catch (Exception e)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus
+                    _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus
                         , string.Format("DonorCode getter failed for printer \"{0}\": {1}", _physicalPrinterName, e.ToString()));
                 }
 
@@ -691,12 +691,12 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                 }
                 catch (NotImplementedException)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus
+                    _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus
                         , string.Format("PrinterModel getter failed because printer \"{0}\" doesn't give that information", _physicalPrinterName));
                 }
                 catch (Exception e)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus
+                    _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus
                         , string.Format("PrinterModel getter failed for printer \"{0}\": {1}", _physicalPrinterName, e.ToString()));
                 }
 
@@ -816,7 +816,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                 //Check if printer is found. The printer may be configured to non-existed printer after the system restarted.
                 if (!IsConnected)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus
+                    _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus
                         , string.Format("GetEPLPConsumablesInfo failed because printer \"{0}\" is not found.", _physicalPrinterName));
                     return false;
                 }
@@ -840,13 +840,13 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             }
             catch (NotImplementedException)
             {
-                _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus
+                _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus
                     , string.Format("GetEPLPConsumablesInfo failed because printer \"{0}\" doesn't give that information", _physicalPrinterName));
                 return false;
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus
+                _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus
                     , string.Format("GetEPLPConsumablesInfo failed for printer \"{0}\": {1}", _physicalPrinterName, e.ToString()));
                 return false;
             }
@@ -872,7 +872,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                                   "Error getting hopmanager from permanent services");
                     _hop = new EPXHOPMANAGERLib.EpxHopErrorHandlerClass();
                     _hop.InitHOP();
-                    _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Created HOP"); 
+                    _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Created HOP"); 
                 }
                 return _hop as EPXHOPMANAGERLib.EpxHopErrorHandler;
             }
@@ -911,7 +911,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Error loading serial number" + e.ToString());
+                _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Error loading serial number" + e.ToString());
             }
         }
 
@@ -930,7 +930,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Error loading firmware version" + e.ToString());
+                _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Error loading firmware version" + e.ToString());
             }
         }
 

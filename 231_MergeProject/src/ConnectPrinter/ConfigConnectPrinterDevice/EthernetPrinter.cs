@@ -4,7 +4,6 @@ using EKHopNet;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice

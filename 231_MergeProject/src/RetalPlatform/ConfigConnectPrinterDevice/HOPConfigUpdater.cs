@@ -9,7 +9,7 @@ using Velneto.RetailPlatform.Device;
 
 using System.Runtime.Remoting;
 using System.Reflection;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Network;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.Hop.NetworkPrinting;
@@ -252,7 +252,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                     {
                         return false;
                     }
-                    _Log.LogEvent(EventSeverity.Information, EventCategory.DeviceStatus, "Created HOP");
+                    _Log.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Created HOP");
                 }
             }
             catch (Exception ex)

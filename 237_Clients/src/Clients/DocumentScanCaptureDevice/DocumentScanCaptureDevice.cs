@@ -131,7 +131,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                     // Pass CaptureDeviceVS parameters.
                     if (!m_Irps_c.DoInitObject(PrivateConfigurationKey, ValueConfigurationKey, _deviceName))
                     {
-                        _eventLogger.LogEvent(EventSeverity.Warn, "DoInitObject() - the requested scanner device is not connected and no devices have been enabled, or is not the enabled device.");
+                        _eventLogger.LogEvent(EventSeverity.Warning, "DoInitObject() - the requested scanner device is not connected and no devices have been enabled, or is not the enabled device.");
                         return false;
                     }
                     m_RemoteDeviceDoInitObjectCalled = true;
@@ -139,7 +139,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                 else
                 {
                     // The scanner service is not always available at initialization; DoInitDevice() tries again.
-                    _eventLogger.LogEvent(EventSeverity.Warn, "DoInitObject() - The RemoteDocumentScannerDevice service is not available - we'll try again in DoInitDevice().");
+                    _eventLogger.LogEvent(EventSeverity.Warning, "DoInitObject() - The RemoteDocumentScannerDevice service is not available - we'll try again in DoInitDevice().");
                 }
 
                 // The mechanism for the server to send notifications back to the client (this) is built here. The device client will pass RemoteClientSink.ClientSink to the remote scanner server. The server sends messages to the client through this pathway now.
@@ -187,13 +187,13 @@ namespace Velneto.RetailPlatform.DocumentScanService
             {
                 if (m_RemoteDeviceDoInitObjectCalled == false)
                 {
-                    _eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus, "DoInitDevice - DoInitObject for RemoteDocumentScannerDevice {0} was never called. Do it now!", _deviceName);
+                    _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus, "DoInitDevice - DoInitObject for RemoteDocumentScannerDevice {0} was never called. Do it now!", _deviceName);
                     if (m_Irps_c != null && IsConnected())
                     {
                         // Pass CaptureDeviceVS parameters.... 
                         if (!m_Irps_c.DoInitObject(PrivateConfigurationKey, ValueConfigurationKey, _deviceName))
                         {
-                            _eventLogger.LogEvent(EventSeverity.Warn, "Cannot DoInitDevice: the requested scanner device is not connected and no devices have been enabled, or this ({0}) is not the enabled device.", _deviceName);
+                            _eventLogger.LogEvent(EventSeverity.Warning, "Cannot DoInitDevice: the requested scanner device is not connected and no devices have been enabled, or this ({0}) is not the enabled device.", _deviceName);
                             _deviceHealthy = false;
                             _errorCode = DeviceStatusCode.Unavailable;
                             return false;
@@ -220,7 +220,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
 
                     if (haveLock)
                     {
-                        _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Locking device for InitDevice.");
+                        _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Locking device for InitDevice.");
                     }
                     else
                     {
@@ -234,7 +234,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                 {
                     _deviceHealthy = true;
                     _errorCode = DeviceStatusCode.OK;
-                    _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Cannot DoInitDevice: Resource is locked by another process.");
+                    _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Cannot DoInitDevice: Resource is locked by another process.");
                     return true;
                 }
 
@@ -253,13 +253,13 @@ namespace Velneto.RetailPlatform.DocumentScanService
                     {
                         _errorCode = DecodeStatus(m_Irps_c.ErrorStatus());
                         _deviceHealthy = m_Irps_c.DeviceHealthy();
-                        _eventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "DoInitDevice - Returned from RemoteDocumentScannerDevice.DoInitDevice - error code = " + _errorCode.ToString());
+                        _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "DoInitDevice - Returned from RemoteDocumentScannerDevice.DoInitDevice - error code = " + _errorCode.ToString());
                     }
                     else
                     {
                         _errorCode = DeviceStatusCode.OK;
                         _deviceHealthy = true;
-                        _eventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "DoInitDevice - Returned from RemoteDocumentScannerDevice.DoInitDevice - DeviceStatusCode.OK");
+                        _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "DoInitDevice - Returned from RemoteDocumentScannerDevice.DoInitDevice - DeviceStatusCode.OK");
                     }
                 }
                 else
@@ -332,7 +332,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
             catch (Exception e)
             {
                 string note = "Could not load device drives/folders from config: " + e.ToString();
-                _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, note);
+                _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, note);
             }
         }//closing GetDeviceDrives
 
@@ -393,7 +393,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.Warn,EventCategory.DeviceStatus, "Exception caught in ResetDevice() warming up scanner: " + e.ToString());
+                _eventLogger.LogEvent(EventSeverity.Warning,EventCategory.DeviceStatus, "Exception caught in ResetDevice() warming up scanner: " + e.ToString());
             }
             base.ResetDevice();
         }//closing ResetDevice
@@ -511,7 +511,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
             {
                 //set the new value to the config
                 Cfg.SetInt(PrivateConfigurationKey, STREAK_FILTER_VALUE_NAME, enabled?1:0);
-                _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "SetStreakFilter: " + (enabled ? "true":"false"));
+                _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "SetStreakFilter: " + (enabled ? "true":"false"));
                 return m_Irps_c.SetStreakFilter( cookie, enabled);
             }
 
@@ -723,7 +723,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                 string dirNote = String.Format( "Error deleting files from directory: {0}, {1}",
                     folder,
                     e.ToString() );
-                _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, dirNote);
+                _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, dirNote);
             }
 
         }//closing CleanUpDirectory
@@ -733,7 +733,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
 
         public void Dispose()
         {
-            _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "DocumentScanService dispose!");
+            _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "DocumentScanService dispose!");
         }//closing Dispose
 
         #endregion
@@ -782,7 +782,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                 if ( m_Irps_c.Lock( m_ClientSinkInterface, m_clientUniqueUri, out cookie) )
                 {
                     Cookie = cookie;
-                    _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Lock device cookie=" + cookie.ToString());
+                    _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Lock device cookie=" + cookie.ToString());
                     return true;
                 }
                 else
@@ -1019,7 +1019,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                        
                         if(s.Connected)
                         {
-                            _eventLogger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus, "Attempt to find an open port for client failed for Port number = " + i.ToString());
+                            _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus, "Attempt to find an open port for client failed for Port number = " + i.ToString());
                         }
                         s.Close();
 
@@ -1030,7 +1030,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                         {
                             // This port is open ...
                             m_ClientPort = i;
-                            _eventLogger.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, "Found open port for client. Port number = " + m_ClientPort.ToString());
+                            _eventLogger.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, "Found open port for client. Port number = " + m_ClientPort.ToString());
                             break;
                         }
                     }

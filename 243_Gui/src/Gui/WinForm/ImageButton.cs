@@ -369,7 +369,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		{
 			get
 			{
-				return _textToRenderForButton;
+				// never null: Mono's WinForms gives the Text to the window it creates and fails on null
+				return _textToRenderForButton ?? "";
 			}
 			set
 			{

@@ -93,7 +93,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             }
             catch ( Exception e)
             {
-                Log(Velneto.RetailPlatform.Logging.EventSeverity.Info, "BogusHttpsAccessAsync (so no worries mate): " + e.Message, ClientLogging.IPRGet, false);
+                Log(Velneto.RetailPlatform.Logging.EventSeverity.Informational, "BogusHttpsAccessAsync (so no worries mate): " + e.Message, ClientLogging.IPRGet, false);
             }
         }
 
@@ -121,7 +121,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     try 
                     {
                         _countdownEvent.Signal();
-                        bRtn = true; Log(Velneto.RetailPlatform.Logging.EventSeverity.Info, "HttpServer.DecrementCountDown() _countdownEvent count is: " + _countdownEvent.CurrentCount.ToString(), ClientLogging.IPRPost, false);
+                        bRtn = true; Log(Velneto.RetailPlatform.Logging.EventSeverity.Informational, "HttpServer.DecrementCountDown() _countdownEvent count is: " + _countdownEvent.CurrentCount.ToString(), ClientLogging.IPRPost, false);
                     }
                     catch (Exception E)
                     {
@@ -218,7 +218,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                 {
                     logMsg += "Command body is: " + System.Text.Encoding.ASCII.GetString(cmd.Body) + "\r\n";
                 }
-                Log(Velneto.RetailPlatform.Logging.EventSeverity.Info, logMsg, ClientLogging.MobileGetVerbose);
+                Log(Velneto.RetailPlatform.Logging.EventSeverity.Informational, logMsg, ClientLogging.MobileGetVerbose);
             }
             catch (Exception E)
             {
@@ -252,7 +252,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         threadInfo += "Handle count: " + theprocess.HandleCount.ToString() + "\r\n";
                         threadInfo += "Paged memory size: " + theprocess.PagedMemorySize64.ToString() + "\r\n";
 
-                        Log(Velneto.RetailPlatform.Logging.EventSeverity.Info, "HttpServer.ListRemainingThreads() - _mobileListenerLauncher.ListRemainingThreads() Threads are: " + threadInfo, ClientLogging.IPRPost, true);
+                        Log(Velneto.RetailPlatform.Logging.EventSeverity.Informational, "HttpServer.ListRemainingThreads() - _mobileListenerLauncher.ListRemainingThreads() Threads are: " + threadInfo, ClientLogging.IPRPost, true);
                     }
                 }
             }

@@ -1,8 +1,7 @@
 using System.Threading;
 using System.Net;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.ConfigUtil.Qsc;
 
 

@@ -76,7 +76,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                             {
                                 reqFileName = ", requested file: " + cmd.HeaderList["REQUESTED_FILE"];
                             }
-                            _httpServer.Log(EventSeverity.Info, "MobileGet.Process() - Command is: " + cmd.CommandName
+                            _httpServer.Log(EventSeverity.Informational, "MobileGet.Process() - Command is: " + cmd.CommandName
                                 + reqFileName
                                 + ", " + cmd.GetCommandLog(), ClientLogging.MobileGet);
                             _context.Response.AddHeader("Kiosk-GUID", cmdGUID);
@@ -180,7 +180,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
 
                     string data = System.Text.Encoding.UTF8.GetString(command, 0, (int)cmd.BodyLength);
 
-                    _httpServer.Log(EventSeverity.Info, "MobileGet.CopyCommandBodyToStreamBuffer() - Command body is: " + data + ", " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
+                    _httpServer.Log(EventSeverity.Informational, "MobileGet.CopyCommandBodyToStreamBuffer() - Command body is: " + data + ", " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
                     _context.Response.OutputStream.Write(command, 0, (int)cmd.BodyLength);
                     _context.Response.OutputStream.Write(crlf, 0, crlf.Length);
                     if (HttpServer.debug)
@@ -206,7 +206,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             else
             {
                 wrote = true;
-                _httpServer.Log(EventSeverity.Info, "MobileGet.CopyCommandBodyToStreamBuffer() - cmd.BodyLength was: " + cmd.BodyLength.ToString() + ", Command name is: " + cmd.CommandName + ", GUID is: " + cmd.CommandGUID, ClientLogging.MobileGet, true);
+                _httpServer.Log(EventSeverity.Informational, "MobileGet.CopyCommandBodyToStreamBuffer() - cmd.BodyLength was: " + cmd.BodyLength.ToString() + ", Command name is: " + cmd.CommandName + ", GUID is: " + cmd.CommandGUID, ClientLogging.MobileGet, true);
             }
             return wrote;
         }

@@ -148,7 +148,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     String output = String.Format("MobilePost.Process() - Content-Type: {0}, Content-Length: {1}, Kiosk-GUID: {2}, NO-DATA: {3}{4}",
                         contentType, contentLength, guid, noData, shutdownDetails);
 
-                    _httpServer.Log(EventSeverity.Info, output, ClientLogging.MobilePost);
+                    _httpServer.Log(EventSeverity.Informational, output, ClientLogging.MobilePost);
                     HttpServer.logIt("Http POST " + _context.Request.RawUrl, loginfo + shutdownDetails);
 
                     if ((!command.Equals("Phone/FullResolution")) && (!command.Equals("Phone/Thumbnail")))
@@ -257,7 +257,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         myReadBuffer = new byte[32768];
                         if ((cmd != null) && (0 < contentLength.Length) && ((contentLength.CompareTo("0") != 0)))
                         {
-                            _httpServer.Log(EventSeverity.Info, "MobilePost.Process() - null != cmd is NOT null., " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
+                            _httpServer.Log(EventSeverity.Informational, "MobilePost.Process() - null != cmd is NOT null., " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
                             if (0 < contentType.Length)
                             {
                                 cmd.ContentType = contentType;
@@ -267,7 +267,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                 cmd.CmdAddServerError(ServerError.MobileContentTypeError);
                                 _httpServer.Log(EventSeverity.Error, "MobilePost.Process Content-type from Mobile is empty., " + cmd.GetCommandLog(), ClientLogging.MobilePost, true);
                             }
-                            _httpServer.Log(EventSeverity.Info, "MobilePost.Process() Start of writing stream to Command.Data buffer., " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
+                            _httpServer.Log(EventSeverity.Informational, "MobilePost.Process() Start of writing stream to Command.Data buffer., " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
                             try
                             {
                                 _cq.lastRead = DateTime.Now;
@@ -279,7 +279,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                     }
                                     else
                                     {
-                                        _httpServer.Log(EventSeverity.Info, "MobilePost.Process() InputStream does NOT support ReadTimeout, " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
+                                        _httpServer.Log(EventSeverity.Informational, "MobilePost.Process() InputStream does NOT support ReadTimeout, " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
                                     }
                                 }
                                 catch (Exception exc)
@@ -303,7 +303,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                 {
                                     if (!ns.CanRead)
                                     {
-                                        _httpServer.Log(EventSeverity.Verbose, "MobilePost.Process() InputStream cannot be read at this time, " + cmd.GetCommandLog(), ClientLogging.MobilePost, true);
+                                        _httpServer.Log(EventSeverity.Debug, "MobilePost.Process() InputStream cannot be read at this time, " + cmd.GetCommandLog(), ClientLogging.MobilePost, true);
                                         HttpServer.logIt("MobilePost.Process() CanRead is false, sleeping 10 ms");
                                         HttpServer.Indent -= 3;
                                         Thread.Sleep(10);
@@ -450,7 +450,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                             }
                             if (!MobileListenerLauncher.shuttingDown)
                             {
-                                _httpServer.Log(EventSeverity.Info, "MobilePost.Process() - Done writing to cmd.Data buffer. Data size is: " + cmd.WriteLength.ToString() + ", " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
+                                _httpServer.Log(EventSeverity.Informational, "MobilePost.Process() - Done writing to cmd.Data buffer. Data size is: " + cmd.WriteLength.ToString() + ", " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose);
                             }
                         }
                         else

@@ -44,7 +44,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         else if (_context.Request.RawUrl.CompareTo("/Connector/ConnectivityReset") == 0)
         {
           _cq.ResetConnectionChecK();
-          _httpServer.Log(EventSeverity.Info, "IPRGet.Process() - /Connector/ConnectivityReset was processed, CommandQueue.ResetConnectionChecK() was called", ClientLogging.IPRGet, true);
+          _httpServer.Log(EventSeverity.Informational, "IPRGet.Process() - /Connector/ConnectivityReset was processed, CommandQueue.ResetConnectionChecK() was called", ClientLogging.IPRGet, true);
         }
         else if (_context.Request.RawUrl.Equals("/Connector/ConnectivityHalted"))
         {

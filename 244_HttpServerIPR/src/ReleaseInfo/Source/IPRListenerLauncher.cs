@@ -71,7 +71,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                   context.Request.Url.Host.CompareTo("localhost") == 0)
               {
                 string r = context.Request.RawUrl;
-                _httpServer.Log(EventSeverity.Info, "IPRListenerLauncher.Listen() - rawURL is: " + r, ClientLogging.MobileGetVerbose, false);
+                _httpServer.Log(EventSeverity.Informational, "IPRListenerLauncher.Listen() - rawURL is: " + r, ClientLogging.MobileGetVerbose, false);
 
                 if (context.Request.HttpMethod.CompareTo("POST") == 0)
                 {

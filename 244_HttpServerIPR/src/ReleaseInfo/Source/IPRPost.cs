@@ -63,7 +63,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                 cmd.IPRWaitEvent = new AutoResetEvent(false);
                 cmd.IPRWaitEvent.Reset();
 
-          _httpServer.Log( EventSeverity.Info, "IPRPost.Process() - " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose, false );
+          _httpServer.Log( EventSeverity.Informational, "IPRPost.Process() - " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose, false );
 				bool isSuccess = true;
 				bool isSuccess2 = true;
 				if (cmd.CommandName.Contains("GetPhotosMetaData") || cmd.CommandName.Contains("GetAlbumsMetaData") || cmd.CommandName.Contains("GetOrderFile"))
@@ -83,7 +83,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     if (cmd.HeaderList.Count > 0 && cmd.HeaderList.ContainsKey("ModifiedFileName"))
                     {
                         _context.Response.Headers["ModifiedFileName"] = cmd.HeaderList["ModifiedFileName"];
-                        _httpServer.Log(EventSeverity.Info, "IPRPost.Process() - ModifiedFileName: " + cmd.HeaderList["ModifiedFileName"], ClientLogging.MobileGetVerbose, true);
+                        _httpServer.Log(EventSeverity.Informational, "IPRPost.Process() - ModifiedFileName: " + cmd.HeaderList["ModifiedFileName"], ClientLogging.MobileGetVerbose, true);
                     }
                 }
                 else
@@ -206,7 +206,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
           cmd.Body = new byte[commandBytes.Length];
           cmd.WriteBody(commandBytes, 0, commandBytes.Length);
 
-          _httpServer.Log(EventSeverity.Info, "IPRPost.CreateCommand() - /Connector/OpenSession processed", ClientLogging.IPRPost, true);
+          _httpServer.Log(EventSeverity.Informational, "IPRPost.CreateCommand() - /Connector/OpenSession processed", ClientLogging.IPRPost, true);
         }
         else if   (_command.CompareTo("/Connector/CloseSession") == 0)
         {
@@ -215,7 +215,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
           cmd.Body = new byte[commandBytes.Length];
           cmd.WriteBody(commandBytes, 0, commandBytes.Length);
 
-          _httpServer.Log(EventSeverity.Info, "IPRPost.CreateCommand() - /Connector/CloseSession processed", ClientLogging.IPRPost, true);
+          _httpServer.Log(EventSeverity.Informational, "IPRPost.CreateCommand() - /Connector/CloseSession processed", ClientLogging.IPRPost, true);
         }
         else if (_command.CompareTo("/Connector/GetStatus") == 0)
         {
@@ -224,7 +224,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
           cmd.Body = new byte[commandBytes.Length];
           cmd.WriteBody(commandBytes, 0, commandBytes.Length);
         
-          _httpServer.Log(EventSeverity.Info, "IPRPost.CreateCommand() - /Connector/GetStatus processed", ClientLogging.IPRPost, true);
+          _httpServer.Log(EventSeverity.Informational, "IPRPost.CreateCommand() - /Connector/GetStatus processed", ClientLogging.IPRPost, true);
         }
         else if (_command.CompareTo("/Connector/Results") == 0)
         {
@@ -238,7 +238,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
           cmd.Body = new byte[commandBytes.Length];
           cmd.WriteBody(commandBytes, 0, commandBytes.Length);
 
-          _httpServer.Log(EventSeverity.Info, "IPRPost.CreateCommand() - /Connector/Results processed", ClientLogging.IPRPost, true);
+          _httpServer.Log(EventSeverity.Informational, "IPRPost.CreateCommand() - /Connector/Results processed", ClientLogging.IPRPost, true);
         }
         else
         {
@@ -288,7 +288,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             resultLength += returnCount;
             _context.Response.OutputStream.Write( buffer, 0, returnCount );
           }
-          _httpServer.Log(EventSeverity.Info, "IPRPost.CopyCommandDataBufferToStreamBuffer() - , " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose, false);
+          _httpServer.Log(EventSeverity.Informational, "IPRPost.CopyCommandDataBufferToStreamBuffer() - , " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose, false);
         }
       }
       catch(Exception ex)
@@ -317,7 +317,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
           streamBufferLength = 1024;
         }
 
-        _httpServer.Log(EventSeverity.Info, "IPRPost.CopyStreamBufferToCommandBody() - inputStream is: " + inputStream, ClientLogging.MobileGetVerbose, false);
+        _httpServer.Log(EventSeverity.Informational, "IPRPost.CopyStreamBufferToCommandBody() - inputStream is: " + inputStream, ClientLogging.MobileGetVerbose, false);
 
         if (streamBufferLength > 0 && inputStream != null)
         {
@@ -326,7 +326,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
           List<int> returnCounts = new List<int>();
           int returnCount;
 
-          _httpServer.Log(EventSeverity.Info, "IPRPost.CopyStreamBufferToCommandBody() - valid, about to read and process.", ClientLogging.MobileGetVerbose, false);
+          _httpServer.Log(EventSeverity.Informational, "IPRPost.CopyStreamBufferToCommandBody() - valid, about to read and process.", ClientLogging.MobileGetVerbose, false);
 
           while ((returnCount = inputStream.Read(chunkBuffer, 0, streamBufferLength)) > 0)
           {
@@ -361,7 +361,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                 checkFileRequested = ", requested file: " + requestedFile;
               }
             }
-            _httpServer.Log(EventSeverity.Info, "IPRPost.CopyStreamBufferToCommandBody() - Body is: " + requestLog + ", GUID is: " + guid + checkFileRequested, ClientLogging.IPRPost, false);
+            _httpServer.Log(EventSeverity.Informational, "IPRPost.CopyStreamBufferToCommandBody() - Body is: " + requestLog + ", GUID is: " + guid + checkFileRequested, ClientLogging.IPRPost, false);
           }
           else
           {

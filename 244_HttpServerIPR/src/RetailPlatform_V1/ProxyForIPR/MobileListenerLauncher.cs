@@ -38,7 +38,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             commandResponseLatency = _httpServer.httpss.GetResponseLatency(commandResponseLatency);
             if (commandResponseLatency > MAX_LATENCY)
             {
-                _httpServer.Log(EventSeverity.WARNING, "MobileListenerLauncher GetCommandResponseLatency " +
+                _httpServer.Log(EventSeverity.Warning, "MobileListenerLauncher GetCommandResponseLatency " +
                     commandResponseLatency + " reduced to " + MAX_LATENCY,
                     ClientLogging.IPRPost, true);
                 commandResponseLatency = MAX_LATENCY;
@@ -48,7 +48,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         #region Public Functions
         public bool FastShutDownListener()
         {
-            _httpServer.Log(EventSeverity.INFO, "MobileListenerLauncher.FastShutDownListener() called",ClientLogging.IPRPost, false);
+            _httpServer.Log(EventSeverity.Informational, "MobileListenerLauncher.FastShutDownListener() called",ClientLogging.IPRPost, false);
 
             _cq.IsMobileListening = false;
             _cq.StopMonitorConnectivityThread();
@@ -83,7 +83,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                 }
                 catch (Exception ex)
                 {
-                    _httpServer.Log(EventSeverity.ERROR,
+                    _httpServer.Log(EventSeverity.Error,
                         "MobileListenerLauncher.FastShutDownListener() threw an exception: "
                         + ex.Message, ClientLogging.IPRPost, true);
                 }
@@ -95,7 +95,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         }
         public bool ShutDownListener()
         {
-            _httpServer.Log(EventSeverity.INFO, "MobileListenerLauncher.ShutDownListener() called", ClientLogging.IPRPost, false);
+            _httpServer.Log(EventSeverity.Informational, "MobileListenerLauncher.ShutDownListener() called", ClientLogging.IPRPost, false);
 
             _cq.IsMobileListening = false;
             _cq.StopMonitorConnectivityThread();
@@ -153,7 +153,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         }
                         catch (Exception evtEx)
                         {
-                            _httpServer.Log(EventSeverity.ERROR,
+                            _httpServer.Log(EventSeverity.Error,
                                 "MobileListenerLauncher.ShutDownListener() - execution of: "+
                                 "cmd.IPRWaitEvent.Set() threw an exception: "
                                 + evtEx.Message, ClientLogging.IPRPost, true);
@@ -175,7 +175,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                 }
                 catch (Exception ex)
                 {
-                    _httpServer.Log(EventSeverity.ERROR,
+                    _httpServer.Log(EventSeverity.Error,
                         "MobileListenerLauncher.ShutDownListener() threw an exception: "
                         + ex.Message, ClientLogging.IPRPost, true);
                 }
@@ -231,7 +231,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         {
                             _cq.FlushQueue();
 
-                            _httpServer.Log(EventSeverity.INFO, "MobileListenerLauncher.StartListening - "+
+                            _httpServer.Log(EventSeverity.Informational, "MobileListenerLauncher.StartListening - "+
                                 "mobile device IPAddress is: " + _IPAddressMobile,
                                 ClientLogging.MobileGet, false);
 
@@ -247,7 +247,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             }
             catch (Exception ex)
             {
-                _httpServer.Log(EventSeverity.ERROR, 
+                _httpServer.Log(EventSeverity.Error, 
                     "MobileListenerLauncher.StartListening() - threw an exception: "
                     + ex.Message, ClientLogging.IPRGet, true);
             }
@@ -284,7 +284,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     string url = "http://" + _IPAddressWiFiServer + ":" + hss.GetPort() + "/";
                     string securedHost = hss.GetSecureHost();
                     string secureurl = "https://" + securedHost + ":" + hss.GetSecurePort() + "/";
-                    _httpServer.Log(EventSeverity.INFO, "MobileListenerLauncher.Listen() - url: " + 
+                    _httpServer.Log(EventSeverity.Informational, "MobileListenerLauncher.Listen() - url: " + 
                         url + ", secureurl: " + secureurl,
                         ClientLogging.MobileGetVerbose, false);
 
@@ -292,7 +292,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         _IPAddressWiFiServer + ":" + hss.GetPort(); 
                     string secureIpAndPort = 
                         securedHost + ":" + hss.GetSecurePort();
-                    _httpServer.Log(EventSeverity.INFO,
+                    _httpServer.Log(EventSeverity.Informational,
                         "MobileListenerLauncher.Listen() - IPAddressAndPort: " + 
                         ipAndPort,
                         ClientLogging.MobileGetVerbose, false);
@@ -304,7 +304,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         url = "http://" + hss.GetLocalIPAddress() + ":" + hss.GetPort() + "/";
                         ipAndPort = hss.GetLocalIPAddress() + ":" + hss.GetPort();
                     }
-                    _httpServer.Log(EventSeverity.INFO, 
+                    _httpServer.Log(EventSeverity.Informational, 
                         "MobileListenerLauncher.Listen() - URL is: " + url,
                         ClientLogging.MobileGetVerbose, false);
 
@@ -312,7 +312,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     _listener.Prefixes.Add(secureurl);
                     foreach (string s in _listener.Prefixes)
                     {
-                        _httpServer.Log(EventSeverity.INFO, "prefix: " + s,
+                        _httpServer.Log(EventSeverity.Informational, "prefix: " + s,
                             ClientLogging.MobileGetVerbose, false);
                     }
 
@@ -339,7 +339,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                             {
                                                 HttpServer.logIt("Phone GET " + RawURL);
                                                 HttpServer.Indent -= 3;
-                                                _httpServer.Log(EventSeverity.INFO, 
+                                                _httpServer.Log(EventSeverity.Informational, 
                                                     "MobileListenerLauncher.Listen() - ProcessGetCommandThread failed, " +
                                                     "RawURL is: " + RawURL, ClientLogging.MobileGet, true);
                                             }
@@ -348,7 +348,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                         {
                                             HttpServer.logIt("Phone GET " + RawURL);
                                             HttpServer.Indent -= 3;
-                                            _httpServer.Log(EventSeverity.ERROR,
+                                            _httpServer.Log(EventSeverity.Error,
                                                 "MobileListenerLauncher.Listen() - did not Process GET, " +
                                                 "RawURL is: " + RawURL, ClientLogging.MobileGet, true);
                                         }
@@ -370,7 +370,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                             {
                                                 HttpServer.logIt("Phone POST " + RawURL);
                                                 HttpServer.Indent -= 3;
-                                                _httpServer.Log(EventSeverity.ERROR, 
+                                                _httpServer.Log(EventSeverity.Error, 
                                                     "MobileListenerLauncher.Listen() - ProcessPostCommand failed, " +
                                                     "RawURL is: " + RawURL, ClientLogging.MobileGet, true);
                                             }
@@ -379,7 +379,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                         {
                                             HttpServer.logIt("Phone POST " + RawURL);
                                             HttpServer.Indent -= 3;
-                                            _httpServer.Log(EventSeverity.ERROR,
+                                            _httpServer.Log(EventSeverity.Error,
                                                 "MobileListenerLauncher.Listen() - did not Process POST, " +
                                                 "RawURL is: " + RawURL, ClientLogging.MobileGet, true);
                                         }
@@ -391,13 +391,13 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         {
                             if (!shuttingDown)
                             {
-                                _httpServer.Log(EventSeverity.ERROR, 
+                                _httpServer.Log(EventSeverity.Error, 
                                     "MobileListenerLauncher.Listen() - Inner Catch exception, "+
                                     "most likely due to thread shtudown: " + ex.ToString(), 
                                     ClientLogging.MobileGet, true);
                                 if (ex.InnerException != null)
                                 {
-                                    _httpServer.Log(EventSeverity.ERROR,
+                                    _httpServer.Log(EventSeverity.Error,
                                         "MobileListenerLauncher.Listen() - nested inner exception: " + 
                                         ex.InnerException.ToString(), ClientLogging.MobileGet, true);
                                 }
@@ -410,7 +410,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             {
                 if (!shuttingDown)
                 {
-                    _httpServer.Log(EventSeverity.WARNING, 
+                    _httpServer.Log(EventSeverity.Warning, 
                         "MobileListenerLauncher.Listen() - Outer Catch exception: " + ex.ToString(), 
                         ClientLogging.MobileGet, true);
                 }
@@ -424,7 +424,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         public void ServiceRegistered(Bonjour.DNSSDService service, 
             Bonjour.DNSSDFlags flags, string name, string regType, string domain)
         {
-            _httpServer.Log(EventSeverity.INFO, string.Format("ServiceRegistered: {0}.{1}.{2}",
+            _httpServer.Log(EventSeverity.Informational, string.Format("ServiceRegistered: {0}.{1}.{2}",
                 name, regType, domain), ClientLogging.MobileGet, true);
         }
 
@@ -437,7 +437,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             Bonjour.DNSSDFlags flags, uint ifIndex, string serviceName, 
             string regType, string domain)
         {
-            _httpServer.Log(EventSeverity.ERROR,
+            _httpServer.Log(EventSeverity.Error,
                 string.Format("ServiceLost: {0}.{1}.{2}", serviceName, regType, domain),
                 ClientLogging.MobileGet, true);
         }
@@ -456,7 +456,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
 
         public void OperationFailed(Bonjour.DNSSDService service, Bonjour.DNSSDError error)
         {
-            _httpServer.Log(EventSeverity.ERROR,
+            _httpServer.Log(EventSeverity.Error,
                 "OperationFailed: error=" + error, ClientLogging.MobileGet, true);
         }
 
@@ -476,7 +476,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             }
             catch (Exception e)
             {
-                _httpServer.Log(EventSeverity.ERROR, 
+                _httpServer.Log(EventSeverity.Error, 
                     "MobileListenerLauncher.ProcessPostCommand() - threw an exception: " + 
                     e.Message, ClientLogging.IPRGet, true);
             }
@@ -496,7 +496,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             }
             catch (Exception e)
             {
-                _httpServer.Log(EventSeverity.ERROR,
+                _httpServer.Log(EventSeverity.Error,
                     "MobileListenerLauncher.NewProcessPostCommand() - threw an exception: " +
                     e.Message, ClientLogging.IPRGet, true);
                 numMobilePostThreads--;
@@ -518,7 +518,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             }
             catch (Exception e)
             {
-                _httpServer.Log(EventSeverity.ERROR,
+                _httpServer.Log(EventSeverity.Error,
                     "MobileListenerLauncher.ProcessGetCommandThread() - threw an exception: " +
                     e.Message, ClientLogging.IPRGet, true);
                 numMobileGetThreads--;

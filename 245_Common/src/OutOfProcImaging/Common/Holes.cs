@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text;
 using System.Drawing;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 
 namespace Velneto.RetailPlatform.Imaging.Common

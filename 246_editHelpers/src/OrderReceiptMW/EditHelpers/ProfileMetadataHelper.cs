@@ -12,6 +12,7 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
+using IImxTransform = IMXRESSELECTOPERATIONCTRLLib.IImxTransform;
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers
 {

@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using ROX;
+using IImxTransform = IMXRESSELECTOPERATIONCTRLLib.IImxTransform;
 using CSV = Velneto.RetailPlatform.Imaging.Common.CSV;
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers

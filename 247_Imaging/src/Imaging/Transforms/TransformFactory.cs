@@ -17,7 +17,6 @@ using IMXTRANSFORMCOLLECTIONCTRLLib;
 using IMXUNDERWATERPHOTOCORRECTIONOPERATIONCTRLLib;
 using Velneto.RetailPlatform.ProductDefinitions;
 using IMXPREFILTEREDRESAMPLEOPERATIONCTRLLib;
-using Velneto.RetailPlatform.PathAccessor;
 
 namespace Velneto.RetailPlatform.Imaging.Transforms
 {

@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 namespace Velneto.RetailPlatform.Input

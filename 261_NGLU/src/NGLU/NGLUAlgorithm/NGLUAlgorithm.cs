@@ -189,7 +189,7 @@ namespace Velneto.RetailPlatform.NGLU
 
             try
             {
-                Log.LogEvent(EventSeverity.Info, EventCategory.DeviceStatus, string.Format("Adding plugin [{0}]", pluginName));
+                Log.LogEvent(EventSeverity.Informational, EventCategory.DeviceStatus, string.Format("Adding plugin [{0}]", pluginName));
 
                 string configPath = this.Settings.GetConfigPath(pluginName);
 

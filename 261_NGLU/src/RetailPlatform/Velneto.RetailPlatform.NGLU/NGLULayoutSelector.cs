@@ -5,7 +5,6 @@ using System.Windows;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 

@@ -5,7 +5,7 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.CommonDefs;

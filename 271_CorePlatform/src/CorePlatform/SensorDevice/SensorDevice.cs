@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Device;
 using System.Threading;
 using DEVICEINSTALLCTRLLib;
 using USBMONITORLib;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.SensorDevice
 {

@@ -65,7 +65,7 @@ namespace Velneto.RetailPlatform.RemoteN2ROrderTracker
         private object mFlowEventLock = new object();
         private object mMessageQueueLock = new object();
         private Thread mFulfillmentTrackingThread;
-        private _IEpxFlowControllerEvents_Event mFlowEvents;
+        private _ICalbelorFlowControllerEvents_Event mFlowEvents;
         private static RemoteN2ROrderTracker mRemoteN2ROrderTracker;
         private static MessageQueue mMessageQueue;
         private const string msgQueueName = @".\Private$\RemoteN2ROrderTrackerQ";

@@ -1107,7 +1107,7 @@ namespace RpMiscSetupWorker
 
 							if (updateFlow == true)
 							{
-								CyteRa.EpxFlowControllerClass flowController = new CyteRa.EpxFlowControllerClass();
+								CyteRa.CalbelorFlowControllerClass flowController = new CyteRa.CalbelorFlowControllerClass();
 								flowController.ChangeOrderPriority(nOrderID, newPriority);
 							}
 						}

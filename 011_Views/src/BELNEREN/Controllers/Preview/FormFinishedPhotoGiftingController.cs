@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -10,7 +10,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 
 namespace Velneto.PM.Views.Preview
 {   
@@ -150,7 +150,7 @@ namespace Velneto.PM.Views.Preview
 			switch(sourceEvent.mCaptureEventType)
 			{
 				case  DataCaptureEventArgs.CaptureEventType.CaptureStart:	//  From an event, we don't know what the end of progression is going to be
-					m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "scanSource_DataCaptureEvent() - (CaptureStart)");
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "scanSource_DataCaptureEvent() - (CaptureStart)");
 					progressEvent = new CaptureProgressEventArgs(CaptureProgressEventArgs.CaptureProgressEventType.CaptureStarted);
 					if(CaptureProgressEvent != null)
 					{
@@ -166,7 +166,7 @@ namespace Velneto.PM.Views.Preview
 					}
 					break;
 				case  DataCaptureEventArgs.CaptureEventType.CaptureError:
-					m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "scanSource_DataCaptureEvent() - (CaptureError)");
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "scanSource_DataCaptureEvent() - (CaptureError)");
 					progressEvent = new CaptureProgressEventArgs(CaptureProgressEventArgs.CaptureProgressEventType.CaptureError);
 					if(CaptureProgressEvent != null)
 					{
@@ -174,7 +174,7 @@ namespace Velneto.PM.Views.Preview
 					}
 					break;
 				case  DataCaptureEventArgs.CaptureEventType.CaptureComplete:
-					m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "scanSource_DataCaptureEvent() - (CaptureComplete)");
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "scanSource_DataCaptureEvent() - (CaptureComplete)");
 					IScanImageSource  scannerSource   = (IScanImageSource)GetCurrentImageSource();
 					scannerSource.DataCaptureEvent -= new DataCaptureEventHandler(this.scanSource_DataCaptureEvent);
 					progressEvent = new CaptureProgressEventArgs(CaptureProgressEventArgs.CaptureProgressEventType.CaptureComplete);
@@ -224,12 +224,12 @@ namespace Velneto.PM.Views.Preview
 						(monitor.HiResFileStatus == HiResImageDataStatus.Completed) ||
 						(monitor.HiResFileStatus == HiResImageDataStatus.Retrieving))
 				{
-					m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "InitializeKioskFormView() - false");
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "InitializeKioskFormView() - false");
 					transitionNow = false;
 				}
 				else
 				{
-					m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "InitializeKioskFormView() - true");
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "InitializeKioskFormView() - true");
 					transitionNow = true;
 				}
 			}
@@ -250,7 +250,7 @@ namespace Velneto.PM.Views.Preview
 				IScanImageSource  scannerSource   = imageSource as IScanImageSource;
 				if(scannerSource != null)
 				{
-					m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MonitorBackgroundCapture(),  monitor.HiResMemoryStatus =" + monitor.HiResMemoryStatus.ToString() + ",  monitor.HiResFileStatus =" + monitor.HiResFileStatus.ToString());
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MonitorBackgroundCapture(),  monitor.HiResMemoryStatus =" + monitor.HiResMemoryStatus.ToString() + ",  monitor.HiResFileStatus =" + monitor.HiResFileStatus.ToString());
 
 					if ((monitor.HiResMemoryStatus == HiResImageDataStatus.Retrieving) ||
 						(monitor.HiResFileStatus == HiResImageDataStatus.Retrieving))
@@ -261,36 +261,36 @@ namespace Velneto.PM.Views.Preview
 						if ((monitor.HiResMemoryStatus == HiResImageDataStatus.Retrieving) ||
 						   (monitor.HiResFileStatus == HiResImageDataStatus.Retrieving))
 						{
-							m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MonitorBackgroundCapture() - true");
+							m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MonitorBackgroundCapture() - true");
 							notComplete   = true;
 						}
 						else
 						{
-							m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MonitorBackgroundCapture() - false 1");
+							m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MonitorBackgroundCapture() - false 1");
 							scannerSource.DataCaptureEvent -= new DataCaptureEventHandler(this.scanSource_DataCaptureEvent);
 							notComplete   = false;
 						}
 					}
 					else if (monitor.HiResFileStatus == HiResImageDataStatus.Retrieving)
 					{
-						m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MonitorBackgroundCapture() - false 2");
+						m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MonitorBackgroundCapture() - false 2");
 						notComplete   = false;
 					}
 					else
 					{
-						m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MonitorBackgroundCapture() - false 3");
+						m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MonitorBackgroundCapture() - false 3");
 						notComplete   = false;
 					}
 				}
 				else
 				{
-					m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MonitorBackgroundCapture() - false 4");
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MonitorBackgroundCapture() - false 4");
 					notComplete   = false;
 				}
 			}
 			else
 			{
-				m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MonitorBackgroundCapture() - false 5");
+				m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MonitorBackgroundCapture() - false 5");
 				notComplete   = false;
 			}
 			return  notComplete;
@@ -322,7 +322,7 @@ namespace Velneto.PM.Views.Preview
 			IImageSource  imageSource   = GetCurrentImageSource();
 			if(imageSource != null)
 			{
-				m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "CompleteCaptureProcessing() - true");
+				m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CompleteCaptureProcessing() - true");
 				bool storeCapturedImageToFile = false;
 				IMonitorBackgroundCapture  monitor    = imageSource as IMonitorBackgroundCapture;
 				if((monitor != null) && (monitor.HiResMemoryStatus == HiResImageDataStatus.Retrieved))
@@ -339,7 +339,7 @@ namespace Velneto.PM.Views.Preview
 			}
 			else
 			{
-				m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "CompleteCaptureProcessing() - false");
+				m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CompleteCaptureProcessing() - false");
 				complete    = false;
 			}
 			return  complete;
@@ -352,7 +352,7 @@ namespace Velneto.PM.Views.Preview
 			IMonitorBackgroundCapture  monitor    = imageSource as IMonitorBackgroundCapture;
 			if(monitor != null)
 			{
-				m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "CaptureError()");
+				m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CaptureError()");
 				captureError	= monitor.HiResCaptureError;
 			}
 			return  captureError;

@@ -4,7 +4,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.CommonForms;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.DestinationSupport;

@@ -480,7 +480,7 @@ namespace Velneto.PM.Views.Preview
             } 
             catch ( Exception exp)
             {
-                mLog.LogEvent( Velneto.RetailPlatform.Logging.EventSeverity.Critical, 
+                mLog.LogEvent( Velneto.RetailPlatform.Logging.EventSeverity.Error, 
                     Velneto.RetailPlatform.Logging.EventCategory.ControlFlow,
                     "GetThumbnailImage exception = " + exp.ToString());
             }

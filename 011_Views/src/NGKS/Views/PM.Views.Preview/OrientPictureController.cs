@@ -20,8 +20,8 @@ using Velneto.PM.MIKEObjects;
 using Velneto.PM.CommonForms;
 using Velneto.PM.Common.Session;
 using Velneto.PM.ShoppingCart;
-using Velneto.PM.EnablerManager;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using Velneto.PM.EnablerManagement;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 
 namespace Velneto.PM.Views.Preview
 {
@@ -147,7 +147,7 @@ namespace Velneto.PM.Views.Preview
             {
                 if (!IsKioskMarketplaceScan && _item == null)
                 {
-                    _EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "IProductItem is null, are we still in the FormOrientPicture::RenderCurrentImage method?");
+                    _EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "IProductItem is null, are we still in the FormOrientPicture::RenderCurrentImage method?");
                 }
 
                 if (_item != null)
@@ -250,7 +250,7 @@ namespace Velneto.PM.Views.Preview
             }
             catch (Exception exc)
             {
-                _EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "RotateCurrentImage - exception rotating the current image, exception = " + exc.ToString());
+                _EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "RotateCurrentImage - exception rotating the current image, exception = " + exc.ToString());
             }
         }
 
@@ -328,7 +328,7 @@ namespace Velneto.PM.Views.Preview
             }
             catch (Exception exc)
             {
-                _EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "bail - exception cleaning up a scanned image source, exception = " + exc.ToString());
+                _EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "bail - exception cleaning up a scanned image source, exception = " + exc.ToString());
             }
         }
 
@@ -528,7 +528,7 @@ namespace Velneto.PM.Views.Preview
                 }
                 catch (Exception exc)
                 {
-                    _EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "GetCurrentInputSource - exception accessing the current input source, exception = " + exc.ToString());
+                    _EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "GetCurrentInputSource - exception accessing the current input source, exception = " + exc.ToString());
                     _inSource = null;
                 }
             }
@@ -552,7 +552,7 @@ namespace Velneto.PM.Views.Preview
             }
             catch (Exception exc)
             {
-                _EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "DeleteCurrentInputSource - exception deleting a scanned image source from input source collection = " + inputSourceCollectionName + ", exception = " + exc.ToString());
+                _EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "DeleteCurrentInputSource - exception deleting a scanned image source from input source collection = " + inputSourceCollectionName + ", exception = " + exc.ToString());
             }
         }
         
@@ -661,7 +661,7 @@ namespace Velneto.PM.Views.Preview
                 }
                 catch (Exception exc)
                 {
-                    _EventLogger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "DeleteCurrentItem - exception deleting a product item, exception = " + exc.ToString());
+                    _EventLogger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "DeleteCurrentItem - exception deleting a product item, exception = " + exc.ToString());
                 }
             }
             _item = null;

@@ -12,7 +12,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.Views.Preview

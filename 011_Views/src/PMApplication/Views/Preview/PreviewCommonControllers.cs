@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.Preview
 {

@@ -47,7 +47,7 @@ namespace Velneto.PM.Views.Preview
 			{
                 try
                 {
-					m_EventLogger.LogEvent(EventSeverity.Information, EventCategory.Undefined, "Dispose()");
+					m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "Dispose()");
                     MyController.CaptureProgressEvent -= new CaptureProgressEventHandler(MyController_CaptureProgressEvent);
                 }
                 catch (Exception e)
@@ -130,7 +130,7 @@ namespace Velneto.PM.Views.Preview
 
         public void KioskViewActivated()
         {
-			m_EventLogger.LogEvent(EventSeverity.Information, EventCategory.Undefined, "KioskViewActivated() - 1");
+			m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "KioskViewActivated() - 1");
 
             progressBar1.Visible = true;
             progressBar1.Value = 0;
@@ -160,7 +160,7 @@ namespace Velneto.PM.Views.Preview
                 // start the timer for this screen
 			    DelayCompleteTimer.Enabled = true;
 
-				m_EventLogger.LogEvent(EventSeverity.Information, EventCategory.Undefined, "KioskViewActivated() - 2");
+				m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "KioskViewActivated() - 2");
             }
         }
 
@@ -202,7 +202,7 @@ namespace Velneto.PM.Views.Preview
                 switch (args.EventType)
                 {
                     case CaptureProgressEventArgs.CaptureProgressEventType.CaptureStarted:
-						m_EventLogger.LogEvent(EventSeverity.Information, EventCategory.Undefined, "MyController_CaptureProgressEvent() - (CaptureStarted)");
+						m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MyController_CaptureProgressEvent() - (CaptureStarted)");
                         break;
                     case CaptureProgressEventArgs.CaptureProgressEventType.CaptureProgress:
                         if (InvokeRequired)
@@ -219,7 +219,7 @@ namespace Velneto.PM.Views.Preview
                         CaptureComplete2(sender, e as CaptureProgressEventArgs);
                         break;
                     case CaptureProgressEventArgs.CaptureProgressEventType.CaptureComplete:
-						m_EventLogger.LogEvent(EventSeverity.Information, EventCategory.Undefined, "MyController_CaptureProgressEvent() - (CaptureComplete)");
+						m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MyController_CaptureProgressEvent() - (CaptureComplete)");
                         CaptureComplete2(sender, e as CaptureProgressEventArgs);
                         break;
                     default:
@@ -271,7 +271,7 @@ namespace Velneto.PM.Views.Preview
             MyController.CompleteCaptureProcessing();
 
             MyController.CaptureComplete();
-            m_EventLogger.LogEvent(EventSeverity.Information, EventCategory.Undefined, "CaptureComplete()");
+            m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CaptureComplete()");
         }
 
         private void CheckForCaptureError()
@@ -281,7 +281,7 @@ namespace Velneto.PM.Views.Preview
             displayError = MyController.CaptureError();
             if (displayError != null)
             {
-				m_EventLogger.LogEvent(EventSeverity.Information, EventCategory.Undefined, "CheckForCaptureError()");
+				m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CheckForCaptureError()");
                 // log the error
                 LoggingHelper logging = new LoggingHelper("HiResDataProgressForm");
                 logging.LogErr("Scan operation failed with error: " + MyController.CaptureError());

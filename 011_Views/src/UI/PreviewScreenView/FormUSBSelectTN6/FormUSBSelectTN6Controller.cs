@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Common.Session;
 using Log = Velneto.RetailPlatform.LoggingHelper.Logger;
 using Velneto.RetailPlatform.Device;

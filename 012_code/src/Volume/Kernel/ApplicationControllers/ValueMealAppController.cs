@@ -5,7 +5,7 @@ using Velneto.PM.KioskMenuManagement;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.PM.AppObjects;
 

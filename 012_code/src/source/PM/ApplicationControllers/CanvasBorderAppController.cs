@@ -7,7 +7,6 @@ using Velneto.PM.AppObjects;
 
 using Velneto.RetailPlatform.Config.Exceptions;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigUtil;
 
 namespace Velneto.PM.ApplicationControllers
 {

@@ -4,7 +4,7 @@ namespace Velneto.PM.ApplicationControllers
     using Velneto.PM.Common.Session;
     using Velneto.PM.ProductSetupHelpers;
     using Velneto.RetailPlatform.MultiheadHelper;
-    using Velneto.RetailPlatform.PathAccessor;
+    using Velneto.RetailPlatform.Config;
     using Microsoft.ApplicationBlocks.UIProcess;
     using System;
     using System.Collections;

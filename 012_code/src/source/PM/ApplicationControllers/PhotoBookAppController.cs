@@ -11,7 +11,7 @@ namespace Velneto.PM.ApplicationControllers
     using Velneto.PM.Common.Session;
     using Velneto.PM.MIKEObjects;
     using Velneto.RetailPlatform.Config.Exceptions;
-    using Velneto.RetailPlatform.ConfigUtil;
+    using Velneto.RetailPlatform.Config;
     using Velneto.PM.ProductSetupHelpers;
 
     /// <summary>

@@ -9,7 +9,6 @@ namespace Velneto.PM.ApplicationControllers
 
     using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.Config.Exceptions;
-    using Velneto.RetailPlatform.ConfigUtil;
     using Velneto.PM.MIKEObjects;
 	using Velneto.PM.AppObjects;
 	using Velneto.RetailPlatform.Logging;

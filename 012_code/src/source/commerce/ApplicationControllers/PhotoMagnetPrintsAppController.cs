@@ -1,6 +1,6 @@
 using System;
 
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 
 using Velneto.PM.KioskMenuManagement;

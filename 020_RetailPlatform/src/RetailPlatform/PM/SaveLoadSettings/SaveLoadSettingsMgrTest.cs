@@ -1,6 +1,6 @@
-using Velneto.RetailPlatform.LoggingHelper;
-using Velneto.RetailPlatform.PathAccessor;
-using Velneto.PM.EnablerManager;
+using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.Config;
+using Velneto.PM.EnablerManagement;
 
 
 

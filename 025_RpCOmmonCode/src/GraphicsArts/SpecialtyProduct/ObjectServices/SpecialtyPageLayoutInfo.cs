@@ -5,17 +5,16 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.PerformanceLogging;
 using Velneto.RetailPlatform.Imaging;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ObjectServices.Support;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Transforms.UserMods;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.PathAccessor.Utility;
 using Velneto.RetailPlatform.NGLU;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ShoppingCart;
 
 namespace Velneto.RetailPlatform.SpecialtyProduct.Common

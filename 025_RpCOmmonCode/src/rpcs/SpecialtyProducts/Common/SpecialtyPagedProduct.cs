@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.SpecialtyProduct.Interfaces;

@@ -245,7 +245,7 @@ namespace Velneto.RetailPlatform.Instrumentation
         public void LogInfo(bool logToAppLogToo, string format, params object[] args)
         {
             TraceLoggingHelper logger = (_innerLoggingHelper != null) ? _innerLoggingHelper : this;
-            logger.LogMessage(MsgPrio.LOW, EventSeverity.Info, logToAppLogToo, _prefixString, format, args);
+            logger.LogMessage(MsgPrio.LOW, EventSeverity.Informational, logToAppLogToo, _prefixString, format, args);
         }
 
         public void LogInfo(string format, params object[] args)

@@ -17,7 +17,6 @@ using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.Views.ImageEditXL;
 using Velneto.PM.Views.SelectionViewsXL;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Transforms;
@@ -25,7 +24,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 using Constants = Velneto.PM.CommonLib.Constants;
 using LayerChangeMode = Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.LayerChangeMode;

@@ -14,7 +14,7 @@ using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponents;
 
 using Velneto.RP.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 
 #endregion
 

@@ -5,7 +5,7 @@ using System.Diagnostics;
 
 using Velneto.RetailPlatform.ReceiptPrinting;
 using Velneto.RetailPlatform.ZebraPrinters;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.AppObjects;
 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using System.Messaging;
 using System.Diagnostics;
 

@@ -1,4 +1,4 @@
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;

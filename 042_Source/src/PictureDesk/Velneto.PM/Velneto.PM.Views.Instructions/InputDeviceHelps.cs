@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.Input.AqInput;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.PM.CommonForms;

@@ -111,7 +111,7 @@ namespace Velneto.PM.Views.Instructions
                     }
                     catch (Exception ex)
                     {
-                        this._logger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "Exception accessing the print scanner device name from session state data, message = " + ex.ToString());
+                        this._logger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "Exception accessing the print scanner device name from session state data, message = " + ex.ToString());
                         _scannerDeviceName = null;
                     }
                 }
@@ -232,7 +232,7 @@ namespace Velneto.PM.Views.Instructions
             }
             catch (Exception ex)
             {
-                this._logger.LogEvent(EventSeverity.Warn, EventCategory.DeviceStatus, "Exception initiating check for sources on the print scanner device, message = " + ex.ToString());
+                this._logger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus, "Exception initiating check for sources on the print scanner device, message = " + ex.ToString());
             }
 
             if (!check && null != captureDevice)

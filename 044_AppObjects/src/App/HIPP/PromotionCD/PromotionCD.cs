@@ -190,7 +190,7 @@ namespace Velneto.PM.AppObjects
 			}
 			catch (Exception e)
 			{
-			    mLog.LogEvent(EventSeverity.Information,className+":CDExists: CD not found: "+e.Message);
+			    mLog.LogEvent(EventSeverity.Informational,className+":CDExists: CD not found: "+e.Message);
 				return false;
 			}
 			return true;

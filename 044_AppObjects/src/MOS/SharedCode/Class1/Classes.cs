@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.EnablerManagement;

@@ -7,7 +7,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.SpecialtyProduct;
 using Velneto.RetailPlatform.Imaging.DataObjects;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.AppObjects

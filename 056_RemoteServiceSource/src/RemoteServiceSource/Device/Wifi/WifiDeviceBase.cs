@@ -2,7 +2,7 @@ using System;
 using DEVICEINSTALLCTRLLib;
 
 using Velneto.RetailPlatform.CustomerProject;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;

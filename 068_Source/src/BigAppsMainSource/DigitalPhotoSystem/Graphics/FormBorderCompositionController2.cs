@@ -12,8 +12,8 @@ using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.ProductInfo;
-using Velneto.RetailPlatform.LoggingHelper;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.Config;
 
 using ContentService = Velneto.RetailPlatform.ContentServiceClient;
 using ContentAccessor = Velneto.RetailPlatform.ContentAccessor;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.WinForm;
 
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;

@@ -11,7 +11,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Gui.WinForm;

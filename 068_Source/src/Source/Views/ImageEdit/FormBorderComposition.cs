@@ -9,7 +9,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Input;
 using Velneto.PM.CommonForms;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;

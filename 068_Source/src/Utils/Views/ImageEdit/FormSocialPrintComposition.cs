@@ -7,7 +7,7 @@ using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Keyboards;

@@ -18,7 +18,7 @@ using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.CommonForms;
 using Velneto.PM.Common.Session;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.ServicesLogging;
 
 using BO = Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;

@@ -1,6 +1,6 @@
 using System;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.PM.WebBrowser;
 using System.Linq;
 using Velneto.PM.AppObjects;

@@ -114,7 +114,7 @@ namespace Velneto.PM.Views.InstallBorders
         {
             // Required for Windows Form Designer support
             mLog = new LoggingHelper("SelectBordersFormBase");
-            mLog.LogEvent(EventSeverity.Info, "SelectBordersFormBase created");
+            mLog.LogEvent(EventSeverity.Informational, "SelectBordersFormBase created");
 
             InitializeComponent();
             

@@ -11,7 +11,6 @@ using Velneto.RetailPlatform.Configuration;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.SoftwareManifest;
 using Velneto.RetailPlatform.DeviceHistoryLog;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.RetailPlatform.Licensing;
 
 namespace Velneto.RetailPlatform.ModuleMgmt

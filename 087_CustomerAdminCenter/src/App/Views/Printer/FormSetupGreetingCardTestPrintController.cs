@@ -15,7 +15,7 @@ namespace Velneto.PM.Views.Printer
 		private LoggingHelper _logger;
 		#region class data members
 		private PosPrint spt = null;
-		private IEpxFlowController flow = null;
+		private ICalbelorFlowController flow = null;
 		private int currOrderID;
 		#endregion
 		#region Events
@@ -84,14 +84,14 @@ namespace Velneto.PM.Views.Printer
 		}
 		#endregion		
 
-		#region EpxFlowController Events
+		#region CalbelorFlowController Events
 
 		private void flowOrderCompleted(int orderID)
 		{
 			doOrderFinish(orderID, (FormSetupGreetingCardTestPrint.resultCompleted));
 		}
 
-		private void flowOrderCancelled(int orderID, EpxFlowEventQualifier reason)
+		private void flowOrderCancelled(int orderID, CalbelorFlowEventQualifier reason)
 		{
 			doOrderFinish(orderID, (FormSetupGreetingCardTestPrint.resultCancelled));
 		}

@@ -18,12 +18,12 @@ using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ObjectServices;
 using Cfg=Velneto.RetailPlatform.Config.Cfg;
 
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.Input.Grouping;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Device.IPR;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Imaging.Common;
 
 namespace Velneto.PM.Views.Selection

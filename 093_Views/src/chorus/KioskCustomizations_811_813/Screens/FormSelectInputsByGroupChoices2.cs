@@ -15,7 +15,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Gui;
 using Velneto.RetailPlatform.Gui.WinForm;

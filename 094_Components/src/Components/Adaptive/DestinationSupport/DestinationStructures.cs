@@ -1,4 +1,3 @@
-using Velneto.RetailPlatform.PermanentServices.PermanentServicesPublicInterfacesAndEnums;
 
 namespace Velneto.RetailPlatform.DestinationSupport
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Specialized;
-using Velneto.RetailPlatform.PermanentServices.PermanentServicesPublicInterfacesAndEnums;
 using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.RetailPlatform.DestinationSupport

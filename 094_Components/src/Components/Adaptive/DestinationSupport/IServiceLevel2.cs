@@ -1,5 +1,4 @@
 using System.Collections;
-using Velneto.RetailPlatform.PermanentServices.PermanentServicesPublicInterfacesAndEnums;
 
 
 namespace Velneto.RetailPlatform.DestinationSupport

@@ -380,17 +380,17 @@ namespace Velneto.RetailPlatform.SOLRINEX
                 string appEventLogLevelString = APPEventLogLevelString;
                 appEventLogLevelString = (appEventLogLevelString == null) ? "" : appEventLogLevelString.ToLower();
 
-                EventSeverity retVal = EventSeverity.DEBUG;  // the polite misnomer for the detailed logging
+                EventSeverity retVal = EventSeverity.Debug;  // the polite misnomer for the detailed logging
 
                 switch (appEventLogLevelString)
                 {
                     case "normal":
                     case "info":
                     default:
-                        retVal = EventSeverity.INFORMATION;
+                        retVal = EventSeverity.Informational;
                         break;
                     case "debug":
-                        retVal = EventSeverity.DEBUG;
+                        retVal = EventSeverity.Debug;
                         break;
                 }
                 return retVal;

@@ -5,7 +5,7 @@ using ROX = RetailOrderXML;
 using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;

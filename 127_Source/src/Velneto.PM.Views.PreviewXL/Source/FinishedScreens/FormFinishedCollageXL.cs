@@ -373,7 +373,7 @@ namespace Velneto.PM.Views.Preview
             }
             catch (Exception exception)
             {
-                m_EventLogger.LogEvent(EventSeverity.Exception, EventCategory.Undefined, exception.Message);
+                m_EventLogger.LogEvent(EventSeverity.Error, EventCategory.Undefined, exception.Message);
                 ViewBusy = false;
             }
 
@@ -630,7 +630,7 @@ namespace Velneto.PM.Views.Preview
             }
             catch (Exception exception)
             {
-                m_EventLogger.LogEvent(EventSeverity.Exception, EventCategory.Undefined, exception.Message);
+                m_EventLogger.LogEvent(EventSeverity.Error, EventCategory.Undefined, exception.Message);
             }
 
         }

@@ -48,7 +48,7 @@ namespace Velneto.PM.Views.Preview
             {
                 try
                 {
-                    m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "Dispose()");
+                    m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "Dispose()");
                     MyController.CaptureProgressEvent -= new CaptureProgressEventHandler(MyController_CaptureProgressEvent);
                 }
                 catch(Exception e)
@@ -135,7 +135,7 @@ namespace Velneto.PM.Views.Preview
 
         public void KioskViewActivated()
         {
-            m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "KioskViewActivated() - 1");
+            m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "KioskViewActivated() - 1");
 
             // start capture
             progressBar1.Visible = true;
@@ -168,7 +168,7 @@ namespace Velneto.PM.Views.Preview
                 DelayCompleteTimer.Tick += new EventHandler(ReadyToComplete);
                 DelayCompleteTimer.Interval = 100;
                 DelayCompleteTimer.Start();
-                m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "KioskViewActivated() - 2");
+                m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "KioskViewActivated() - 2");
             }
         }
 
@@ -213,7 +213,7 @@ namespace Velneto.PM.Views.Preview
                 switch(((CaptureProgressEventArgs)e).EventType)
                 {
                     case CaptureProgressEventArgs.CaptureProgressEventType.CaptureStarted:
-                        m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "MyController_CaptureProgressEvent() - (CaptureStarted)");
+                        m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "MyController_CaptureProgressEvent() - (CaptureStarted)");
                         break;
 
                     case CaptureProgressEventArgs.CaptureProgressEventType.Progress:
@@ -263,7 +263,7 @@ namespace Velneto.PM.Views.Preview
             MyController.CompleteCaptureProcessing();
             MyController.CaptureComplete();
 
-            m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "CaptureComplete()");
+            m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CaptureComplete()");
         }
 
         private void CaptureComplete2(object sender, CaptureProgressEventArgs e)
@@ -294,7 +294,7 @@ namespace Velneto.PM.Views.Preview
 
             if(MyController.CaptureError() != null)
             {
-                m_EventLogger.LogEvent(EventSeverity.Info, EventCategory.Undefined, "CheckForCaptureError()");
+                m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CheckForCaptureError()");
                 LoggingHelper HjtLogger = new LoggingHelper("HiResDataProgressForm");
 
                 HjtLogger.LogErr("Scan operation failed with error: " + MyController.CaptureError());

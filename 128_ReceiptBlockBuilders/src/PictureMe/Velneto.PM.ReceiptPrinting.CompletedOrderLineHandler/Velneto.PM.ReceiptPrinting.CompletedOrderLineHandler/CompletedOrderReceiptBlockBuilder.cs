@@ -4,7 +4,7 @@ using System.Text;
 
 using Velneto.PM.AppObjects;
 
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.ShoppingCart;

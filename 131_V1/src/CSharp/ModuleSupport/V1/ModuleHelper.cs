@@ -256,7 +256,7 @@ namespace Velneto.PM.ModuleSupport
                     softManEntry.InstallMediaName = mediaName;
                     softManSupport.UpdateEntry( softManEntry );
 
-                    _logger.LogEvent( EventSeverity.Info, "UpdateManifest successfully updated manifest entry for " + title + ". (" + mediaName + ")" );
+                    _logger.LogEvent( EventSeverity.Informational, "UpdateManifest successfully updated manifest entry for " + title + ". (" + mediaName + ")" );
                 }
             }
             catch ( Exception err )
@@ -290,7 +290,7 @@ namespace Velneto.PM.ModuleSupport
                 {
                     softManEntry.ISoftwareID.VersionStr = VersionStr;
                     softManSupport.UpdateEntry( softManEntry );
-                    _logger.LogEvent( EventSeverity.Info, "UpdateManifest successfully updated manifest entry for " + title + ". (" + VersionStr + ")" );
+                    _logger.LogEvent( EventSeverity.Informational, "UpdateManifest successfully updated manifest entry for " + title + ". (" + VersionStr + ")" );
                 }
             }
             catch ( Exception err )

@@ -4,7 +4,6 @@ using System.Data.OleDb;
 using System.Text;
 using System.Collections;
 
-using Velneto.RetailPlatform.Constants;
 
 namespace Velneto.RetailPlatform.Media
 {
@@ -78,7 +77,7 @@ namespace Velneto.RetailPlatform.Media
 			}
 			catch(Exception e)
 			{
-				m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, "Can not open DB(" + databaseName + ")" + e.Message);
+				m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, "Can not open DB(" + databaseName + ")" + e.Message);
 				m_isOpen=false;
 			}
 						
@@ -100,7 +99,7 @@ namespace Velneto.RetailPlatform.Media
 			}
 			catch(Exception e)
 			{
-				m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, "Exception trying to close DB(" + databaseName + ")" + e.Message);
+				m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, "Exception trying to close DB(" + databaseName + ")" + e.Message);
 			}
 		}
 		
@@ -156,7 +155,7 @@ namespace Velneto.RetailPlatform.Media
 
             catch (System.Exception e)
             {
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, e.Message);
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, e.Message);
                 return 0;
             }
             finally
@@ -218,7 +217,7 @@ namespace Velneto.RetailPlatform.Media
 			} 
             catch (System.Exception e)
             {
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, e.Message);
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, e.Message);
                 return defaultValue;
             }
 		    finally 
@@ -264,7 +263,7 @@ namespace Velneto.RetailPlatform.Media
 				reader = cmd.ExecuteReader();
                 if (reader == null)
                 {
-                    m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, "null rdr. Lock failed?");
+                    m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, "null rdr. Lock failed?");
                 }
                 else
                 {
@@ -281,7 +280,7 @@ namespace Velneto.RetailPlatform.Media
 			}	
 			catch (System.Exception e)
 			{
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, e.Message);
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, e.Message);
 				return;
 			}
 		    finally 
@@ -324,7 +323,7 @@ namespace Velneto.RetailPlatform.Media
 				reader = cmd.ExecuteReader();
                 if (reader == null)
                 {
-                    m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, "null rdr. Lock failed?");
+                    m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, "null rdr. Lock failed?");
                 }
                 else
                 {
@@ -342,7 +341,7 @@ namespace Velneto.RetailPlatform.Media
             }
             catch (System.Exception e)
 			{
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, e.Message);
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, e.Message);
 			}
 		    finally 
 			{
@@ -390,7 +389,7 @@ namespace Velneto.RetailPlatform.Media
 
 			catch (System.Exception e)
 			{
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, e.Message);
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, e.Message);
                 return null;
 			}
 			finally 

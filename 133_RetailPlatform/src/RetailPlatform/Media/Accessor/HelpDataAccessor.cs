@@ -4,7 +4,6 @@ namespace Velneto.RetailPlatform.Media
 	using System.Text;
 	using System.Data.OleDb;
 	using Velneto.RetailPlatform.Config;
-	using Velneto.RetailPlatform.Constants;
 
 	public class HelpDataAccessor : BitmapAccessor
 	{
@@ -105,7 +104,7 @@ namespace Velneto.RetailPlatform.Media
 			}
             catch (System.Exception e)
 			{
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, e.Message);
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, e.Message);
 				cmd.Dispose();
 				return "";
 			}
@@ -159,7 +158,7 @@ namespace Velneto.RetailPlatform.Media
 			}
             catch (System.Exception e)
 			{
-                m_EventLogger.LogEvent(Logging.EventSeverity.Warn, Logging.EventCategory.ControlFlow, e.Message);
+                m_EventLogger.LogEvent(Logging.EventSeverity.Warning, Logging.EventCategory.ControlFlow, e.Message);
 				cmd.Dispose();
 				return retval;
 			}

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.PathAccessor;
 
 namespace Velneto.DPS.AppObjects
 {

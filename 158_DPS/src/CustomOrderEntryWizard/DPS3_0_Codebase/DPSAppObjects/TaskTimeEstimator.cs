@@ -8,7 +8,6 @@ using Microsoft.ApplicationBlocks.UIProcess;   // State
 using ALARMOBJECTSLib;                              
 using BravoNex;
 
-using Velneto.RetailPlatform.ConfigSetInterfaces;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ConfigMonitor;
 using Velneto.RetailPlatform.Device;

@@ -14,7 +14,7 @@ namespace Velneto.DPS.EnterOrder
     using Velneto.DPS.ManageOrders;
     using Velneto.RetailPlatform.Device;
     using Velneto.RetailPlatform.LabMgr.Shared;
-    using Velneto.RetailPlatform.LoggingHelper;
+    using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.Input;
 
     /// <summary>

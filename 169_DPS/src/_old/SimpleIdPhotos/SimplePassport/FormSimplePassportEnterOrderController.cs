@@ -664,10 +664,10 @@ namespace Velneto.DPS.SimplePassports
                 string strRecipeId = Cfg.GetString(_CFG_RECIPE_KEY, _CFG_RECIPE_NO_PREVIEW, @"{config}\recipe.xml");
                 strRecipeId = PathAccessor.Qualify(strRecipeId);
 
-                IEpxFlowController tempFlowController = null;
+                ICalbelorFlowController tempFlowController = null;
                 try
                 {
-                    tempFlowController = ((CyteRa.IEpxFlowController)PermanentServices.GetService("Flow Controller"));
+                    tempFlowController = ((CyteRa.ICalbelorFlowController)PermanentServices.GetService("Flow Controller"));
                 }
                 catch (Exception x)
                 {

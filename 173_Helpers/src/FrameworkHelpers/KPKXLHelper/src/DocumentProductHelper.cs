@@ -15,7 +15,7 @@ using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Shared.Destinations;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Enablers;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -51,14 +51,14 @@ namespace Velneto.PM.Views.Checkout
             ViewChange result = ViewChange.ShowView;
             int waitTimeout = 0;
 
-            CyteRa.IEpxFlowController flow = null;
+            CyteRa.ICalbelorFlowController flow = null;
 
             try
             {
                 object objFlow = PermanentServices.GetService("Flow Controller");
-                if (objFlow is CyteRa.IEpxFlowController)
+                if (objFlow is CyteRa.ICalbelorFlowController)
                 {
-                    flow = (CyteRa.IEpxFlowController)objFlow;
+                    flow = (CyteRa.ICalbelorFlowController)objFlow;
 
                     Velneto.PM.Common.Session.ISession setsession = SessionManager.Instance.GetTaskSession(State.TaskId);
 
@@ -442,7 +442,7 @@ namespace Velneto.PM.Views.Checkout
         // This process repeats while the task status is TASK_WORKER_ACTIVE.  If the task status becomes complete (success or
         // failure) or it stays as TASK_WORKER_ACTIVE, the method returns a value that will allow the view to be shown (success
         // or failure) or hidden (still waiting on something or unable to determine status).
-        private ViewChange MonitorWithTaskStatusDataFromFlow(CyteRa.IEpxFlowController flow)
+        private ViewChange MonitorWithTaskStatusDataFromFlow(CyteRa.ICalbelorFlowController flow)
         {
             ViewChange monitorViewChange = ViewChange.ShowView;
             try
@@ -578,7 +578,7 @@ namespace Velneto.PM.Views.Checkout
         // Boolean that will indicate that the order needs to be
         // placed (start the order) (True) or not (False).  The ViewChange property is also set to inform the caller if the show 
         // the “ORDER PLACEMENT INTERRUPTED” view or not if the results indicate that the order should not be placed again.
-        private bool CheckForExistingOrder(IOrderAccessor orderAccessor, CyteRa.IEpxFlowController flowController, out ViewChange vc)
+        private bool CheckForExistingOrder(IOrderAccessor orderAccessor, CyteRa.ICalbelorFlowController flowController, out ViewChange vc)
         {
             bool needToStartOrder = false;
             vc = ViewChange.ShowView;
@@ -701,7 +701,7 @@ namespace Velneto.PM.Views.Checkout
         }
 
         // If the task is not found for the order ID, this method returns false, otherwise, it checks the status of the task to see if it is done
-        private bool OrderCompletionWorkerIsDone(CyteRa.IEpxFlowController flowController, int orderId, out int taskStatus)
+        private bool OrderCompletionWorkerIsDone(CyteRa.ICalbelorFlowController flowController, int orderId, out int taskStatus)
         {
             bool workerIsDone = false;
             taskStatus = (int)RemoteOrderAPIConstants.ORDER_STATUS.TASK_WORKER_ACTIVE +

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart;

@@ -30,7 +30,7 @@ namespace Velneto.PM.Views.Checkout
 
         public ViewChange InitializeKioskFormView()
         {
-            ViewChange ret = ViewChange.NoChange;
+            ViewChange ret = ViewChange.RejectShow;
 
             bool mediaLoaded = false;
 
@@ -84,7 +84,7 @@ namespace Velneto.PM.Views.Checkout
             bool bypass = Cfg.GetBool("Debug", "BypassRemove", false);
             if (bypass)
             {
-                ret = ViewChange.NoChange;
+                ret = ViewChange.RejectShow;
             }
 
             // Changed to use the Media detection devices concept.  This will allow

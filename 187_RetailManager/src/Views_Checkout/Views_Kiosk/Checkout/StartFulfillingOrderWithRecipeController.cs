@@ -54,9 +54,9 @@ namespace Velneto.PM.Views.Checkout
                 object serviceExObj = PermanentServices.GetService("Flow Controller");
                 
                 // Cast the service object to an CyteRa.IEpxFlowController
-                if (serviceExObj is IEpxFlowController)
+                if (serviceExObj is ICalbelorFlowController)
 				{
-                    IEpxFlowController flowControllerEx = (IEpxFlowController)serviceExObj;
+                    ICalbelorFlowController flowControllerEx = (ICalbelorFlowController)serviceExObj;
 
                     // Get the ShoppingCart BO
                     ISession session = SessionManager.Instance.GetTaskSession(State.TaskId);

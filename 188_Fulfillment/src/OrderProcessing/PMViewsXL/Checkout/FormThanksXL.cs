@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.InputInterface;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Config;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;

@@ -9,7 +9,7 @@ using Velneto.PM.Views;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.LocalContentManager;
 using Velneto.RetailPlatform.ContentAccessor;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.InstallBorders
 {

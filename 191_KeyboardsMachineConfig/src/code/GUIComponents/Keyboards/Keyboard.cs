@@ -5,7 +5,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WinForm.Keyboards;
 using Velneto.RetailPlatform.Media.Utilities;

@@ -306,11 +306,11 @@ namespace Velneto.PM.Views.SelroTor
 		 */
 		public void StartTask(string taskName)
 		{
-			_logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Info, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, "FormEasyFitMainMenuController:StartTask() called");
+			_logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Informational, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, "FormEasyFitMainMenuController:StartTask() called");
 			ITaskInitializer initializer = null;
 			Guid sessionID = UIPUtil.StartNavigationTask(taskName, new SessionTask(initializer));
 			string logMessage = "FormEasyFitMainMenuController:StartTask() called" + " - taskName: " + taskName;
-			_logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Info, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, logMessage);
+			_logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Informational, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, logMessage);
 
 			UIPManager.NotifyLaunchListeners(taskName, sessionID);
 		}

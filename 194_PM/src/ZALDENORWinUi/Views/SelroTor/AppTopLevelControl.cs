@@ -11,7 +11,7 @@ namespace Velneto.PM.Views.SelroTor
 
 	using Microsoft.ApplicationBlocks.UIProcess;
 
-	using Velneto.RetailPlatform.ConfigUtil;
+	using Velneto.RetailPlatform.Config;
 	using Velneto.RetailPlatform.Gui.WinForm;
 	using Velneto.RetailPlatform.ProductSupport;
 	using Velneto.RetailPlatform.Media;
@@ -22,7 +22,7 @@ namespace Velneto.PM.Views.SelroTor
 	using Velneto.PM.AppObjects;
 
 
-	using Velneto.RetailPlatform.LoggingHelper;
+	using Velneto.RetailPlatform.Logging;
 	using Velneto.PM.ModuleSupport.TopScreenModule;
 	using Velneto.PM.GUIComponents;
 

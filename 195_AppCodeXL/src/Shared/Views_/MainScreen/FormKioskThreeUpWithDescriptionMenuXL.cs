@@ -15,7 +15,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WPF;
 using GUIComponents = Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.GUIComponents;
 
 using Logging = Velneto.RetailPlatform.Logging;

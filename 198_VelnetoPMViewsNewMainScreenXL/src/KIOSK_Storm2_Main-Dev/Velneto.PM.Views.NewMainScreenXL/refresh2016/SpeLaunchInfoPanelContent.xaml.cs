@@ -20,7 +20,7 @@ using Velneto.PM.ModuleSupport.WelcomeScreenSlidesModule;
 using Velneto.PM.WPF.CommonXL.Controls;
 
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 namespace Velneto.PM.Views.MainScreen
 {
 	public partial class SpeLaunchInfoPanelContent

@@ -52,7 +52,7 @@ namespace Velneto.PM.Views.Output.CD
         // navigations, so we cannot count on this method to set our ViewChange. Keeping
         // it in a member variable allows us to check it in a place where we are controlling
         // navigation with the intelligence.
-        private ViewChange mVC = ViewChange.CONTINUE;
+        private ViewChange mVC = ViewChange.RejectShow;
 
         /// <summary>
         /// InitializeKioskFormView will determine if the prompt should be displayed.
@@ -115,7 +115,7 @@ namespace Velneto.PM.Views.Output.CD
                 if (_cdProduct == null)
                 {
                     /* There is no CD in the cart, we will skip this prompt */
-                    mVC = ViewChange.CONTINUE;
+                    mVC = ViewChange.RejectShow;
                     return mVC;
                 }
 
@@ -126,7 +126,7 @@ namespace Velneto.PM.Views.Output.CD
                        Applies to the unlikely case when more than one CD kits have been added the the cart.
                        where the combined number of the CDs to be generated is two.
                     */             
-                    mVC = ViewChange.CONTINUE;
+                    mVC = ViewChange.RejectShow;
                     return mVC;
                 }
 
@@ -139,13 +139,13 @@ namespace Velneto.PM.Views.Output.CD
                 else
                 {
                     /* All images can be fit into one cd thus we do not show this prompt. */
-                    mVC = ViewChange.CONTINUE;
+                    mVC = ViewChange.RejectShow;
                 }
             }
             else
             {
                 /* Feature is turned off */
-                mVC = ViewChange.CONTINUE;
+                mVC = ViewChange.RejectShow;
             }
             return mVC;
         }

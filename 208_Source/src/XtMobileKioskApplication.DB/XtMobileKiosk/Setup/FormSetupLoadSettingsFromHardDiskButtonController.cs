@@ -10,7 +10,6 @@ using Velneto.PM.CommonForms;
 using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Logging;

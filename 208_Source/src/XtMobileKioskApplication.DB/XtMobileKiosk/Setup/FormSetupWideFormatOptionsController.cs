@@ -1,6 +1,6 @@
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.Setup;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Media;
 
 namespace Velneto.PM.Views.Setup

@@ -188,7 +188,7 @@ namespace Velneto.PM.Views.Setup
                     String str = (String)LogFilelistBox.Items[i];
                     if (str.ToUpper().IndexOf(inputstr.ToUpper()) >= 0)
                     {
-                        _logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormRemoteOrderHistory: Found [" + inputstr + "] at index [" + i + "]");
+                        _logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormRemoteOrderHistory: Found [" + inputstr + "] at index [" + i + "]");
                         LogFilelistBox.SetSelected(i, true);
                         found = true;
                         break; 
@@ -196,7 +196,7 @@ namespace Velneto.PM.Views.Setup
                 }
                 if (found == false)
                 {
-                    _logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormRemoteOrderHistory: Cant find: [" + inputstr + "]");
+                    _logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormRemoteOrderHistory: Cant find: [" + inputstr + "]");
                     KioskMessageBoxXL askWindow = new KioskMessageBoxXL();
                     askWindow.TextColor = Color.Red;
                     askWindow.LabelDatabaseKeys = "Common.OK";

@@ -6,7 +6,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -2,7 +2,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 
 namespace Velneto.PM.Views.Setup
 {

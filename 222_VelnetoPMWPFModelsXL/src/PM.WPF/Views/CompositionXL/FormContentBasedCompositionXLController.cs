@@ -35,7 +35,7 @@ using Velneto.RetailPlatform.LayeredTextBoxKeyboardParser;
 using Velneto.RetailPlatform.Multiheads;
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetKiosk.ShoppingCart;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.Winform.ControlUtil;
 using Color = System.Windows.Media.Color;

@@ -187,7 +187,7 @@ namespace Velneto.RetailPlatform.Alarm
             }
             if (numButtons <= 0)
             {
-                m_EventLogger.LogEvent(EventSeverity.Info, "In CreateAlarmChoiceButtons() - No alarm choice availble for alarm object. ");
+                m_EventLogger.LogEvent(EventSeverity.Informational, "In CreateAlarmChoiceButtons() - No alarm choice availble for alarm object. ");
                 helpBtn.Visible = true;
                 return;
             }

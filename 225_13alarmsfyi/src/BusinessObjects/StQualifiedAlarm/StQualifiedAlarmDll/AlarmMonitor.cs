@@ -74,7 +74,7 @@ namespace Velneto.RetailPlatform.Alarm
                 }
                 catch (Exception ex)
                 {
-                    m_EventLogger.LogEvent(EventSeverity.Exception, "In LaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}", ex.ToString());
+                    m_EventLogger.LogEvent(EventSeverity.Error, "In LaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}", ex.ToString());
                 }
 
                 m_EventLogger.LogEvent(EventSeverity.Debug, "In LaunchAlarmHandler() - There are {0} alarms in system alarm collection.", numOfAlarms);
@@ -90,7 +90,7 @@ namespace Velneto.RetailPlatform.Alarm
                     }
                     catch (Exception ex)
                     {
-                        m_EventLogger.LogEvent(EventSeverity.Exception, "In LaunchAlarmHandler() - Failed to get alarm from system alarm collection. Exception Log: {0}", ex.ToString());
+                        m_EventLogger.LogEvent(EventSeverity.Error, "In LaunchAlarmHandler() - Failed to get alarm from system alarm collection. Exception Log: {0}", ex.ToString());
                     }
 
                     //alarm may be deleted... anyway, null object may be received from api.
@@ -110,7 +110,7 @@ namespace Velneto.RetailPlatform.Alarm
                         }
                         catch (Exception ex)
                         {
-                            m_EventLogger.LogEvent(EventSeverity.Exception, "In LaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
+                            m_EventLogger.LogEvent(EventSeverity.Error, "In LaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
                             continue;
                         }
 
@@ -184,7 +184,7 @@ namespace Velneto.RetailPlatform.Alarm
                                     }
                                     catch (Exception ex)
                                     {
-                                        m_EventLogger.LogEvent(EventSeverity.Exception, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
+                                        m_EventLogger.LogEvent(EventSeverity.Error, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
                                         continue;
                                     }
                                 }
@@ -195,7 +195,7 @@ namespace Velneto.RetailPlatform.Alarm
                                 }
                                 catch (Exception ex)
                                 {
-                                    m_EventLogger.LogEvent(EventSeverity.Exception, "In LaunchAlarmHandler() - Failed to add alarm to collection. Exception Log: {0}", ex.ToString());
+                                    m_EventLogger.LogEvent(EventSeverity.Error, "In LaunchAlarmHandler() - Failed to add alarm to collection. Exception Log: {0}", ex.ToString());
                                 }
 
                                 m_EventLogger.LogEvent(EventSeverity.Debug, "In LaunchAlarmHandler() - Launched Alarm Handler {0} for alarm number {1}. This is a non blocking alarm.", alarmHandlerName, alarmNumber);
@@ -226,7 +226,7 @@ namespace Velneto.RetailPlatform.Alarm
                                     }
                                     catch (Exception ex)
                                     {
-                                        m_EventLogger.LogEvent(EventSeverity.Exception, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
+                                        m_EventLogger.LogEvent(EventSeverity.Error, "In LaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
                                         continue;
                                     }
                                 }
@@ -266,7 +266,7 @@ namespace Velneto.RetailPlatform.Alarm
                 }
                 catch (Exception ex)
                 {
-                    m_EventLogger.LogEvent(EventSeverity.Exception, "In ReLaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}", ex.ToString());
+                    m_EventLogger.LogEvent(EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to get count from system alarm collection. Exception Log: {0}", ex.ToString());
                 }
 
                 m_EventLogger.LogEvent(EventSeverity.Debug, "In ReLaunchAlarmHandler() - There are {0} alarms in system alarm collection.", numOfAlarms);
@@ -291,7 +291,7 @@ namespace Velneto.RetailPlatform.Alarm
                         }
                         catch (Exception ex)
                         {
-                            m_EventLogger.LogEvent(EventSeverity.Exception, "In ReLaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
+                            m_EventLogger.LogEvent(EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
                             continue;
                         }
 
@@ -365,7 +365,7 @@ namespace Velneto.RetailPlatform.Alarm
                                 }
                                 catch (Exception ex)
                                 {
-                                    m_EventLogger.LogEvent(EventSeverity.Exception, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
+                                    m_EventLogger.LogEvent(EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
                                     continue;
                                 }
                             }
@@ -403,7 +403,7 @@ namespace Velneto.RetailPlatform.Alarm
                                     }
                                     catch (Exception ex)
                                     {
-                                        m_EventLogger.LogEvent(EventSeverity.Exception, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
+                                        m_EventLogger.LogEvent(EventSeverity.Error, "In ReLaunchAlarmHandler() - Failed to StartNavigationTask. Exception Log: {0}", ex.ToString());
                                         continue;
                                     }
                                 }
@@ -536,7 +536,7 @@ namespace Velneto.RetailPlatform.Alarm
                         }
                         catch (Exception ex)
                         {
-                            m_EventLogger.LogEvent(EventSeverity.Exception, "In OnAlarmCleared() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
+                            m_EventLogger.LogEvent(EventSeverity.Error, "In OnAlarmCleared() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
                             return;
                         }
 
@@ -560,13 +560,13 @@ namespace Velneto.RetailPlatform.Alarm
                                 cAlarmId = ((IEpxAlarm)_currentAlarm).get_value(AlarmDefinitions.alarmIdName);
                                 if (cAlarmId == null)
                                 {
-                                    m_EventLogger.LogEvent(EventSeverity.Exception, "In OnAlarmCleared() - Failed to get alarmid from current alarm object.");
+                                    m_EventLogger.LogEvent(EventSeverity.Error, "In OnAlarmCleared() - Failed to get alarmid from current alarm object.");
                                     return;
                                 }
                             }
                             catch (Exception ex)
                             {
-                                m_EventLogger.LogEvent(EventSeverity.Exception, "In OnAlarmCleared() - Failed to get alarmid from current alarm object. Exception Log: {0}", ex.ToString());
+                                m_EventLogger.LogEvent(EventSeverity.Error, "In OnAlarmCleared() - Failed to get alarmid from current alarm object. Exception Log: {0}", ex.ToString());
                                 return;
                             }
 
@@ -598,7 +598,7 @@ namespace Velneto.RetailPlatform.Alarm
                         }
                         catch (Exception ex)
                         {
-                            m_EventLogger.LogEvent(EventSeverity.Exception, "In OnAlarmCleared() - Failed delete call to system alarm collection. Exception Log: {0}", ex.ToString());
+                            m_EventLogger.LogEvent(EventSeverity.Error, "In OnAlarmCleared() - Failed delete call to system alarm collection. Exception Log: {0}", ex.ToString());
                         }
 
                     }//else not null
@@ -639,7 +639,7 @@ namespace Velneto.RetailPlatform.Alarm
                         }
                         catch (Exception ex)
                         {
-                            m_EventLogger.LogEvent(EventSeverity.Exception, "In OnAlarmRaised() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
+                            m_EventLogger.LogEvent(EventSeverity.Error, "In OnAlarmRaised() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
                             return;
                         }
 
@@ -686,7 +686,7 @@ namespace Velneto.RetailPlatform.Alarm
                         }
                         catch (Exception ex)
                         {
-                            m_EventLogger.LogEvent(EventSeverity.Exception, "In OnAlarmUpdated() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
+                            m_EventLogger.LogEvent(EventSeverity.Error, "In OnAlarmUpdated() - Failed to get alarmid or number from alarm object. Exception Log: {0}", ex.ToString());
                             return;
                         }
 

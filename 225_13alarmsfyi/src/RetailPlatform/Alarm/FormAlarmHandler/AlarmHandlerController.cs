@@ -309,7 +309,7 @@ namespace Velneto.RetailPlatform.Alarm
             EndTask( TaskEndOptions.EndSideTask );
 
             // Log it
-            m_EventLogger.LogEvent( EventSeverity.Info, "AlarmHandler is being closed." );
+            m_EventLogger.LogEvent( EventSeverity.Informational, "AlarmHandler is being closed." );
         }
 
 
@@ -487,7 +487,7 @@ namespace Velneto.RetailPlatform.Alarm
 				EndTask( TaskEndOptions.EndSideTask );
 
                 // Log it
-                m_EventLogger.LogEvent( EventSeverity.Info, "AlarmHandler is being closed." );
+                m_EventLogger.LogEvent( EventSeverity.Informational, "AlarmHandler is being closed." );
 			}
 		}
 

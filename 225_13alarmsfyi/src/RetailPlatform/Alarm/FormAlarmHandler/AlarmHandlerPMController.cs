@@ -277,7 +277,7 @@ namespace Velneto.RetailPlatform.Alarm
             EndTask( TaskEndOptions.EndSideTask );
 
             // Log it
-            m_EventLogger.LogEvent( EventSeverity.Info, "AlarmHandler is being closed." );
+            m_EventLogger.LogEvent( EventSeverity.Informational, "AlarmHandler is being closed." );
         }
 
 
@@ -383,7 +383,7 @@ namespace Velneto.RetailPlatform.Alarm
 				EndTask( TaskEndOptions.EndSideTask );
 
                 // Log it
-                m_EventLogger.LogEvent( EventSeverity.Info, "AlarmHandler is being closed." );
+                m_EventLogger.LogEvent( EventSeverity.Informational, "AlarmHandler is being closed." );
 			}
 		}
 

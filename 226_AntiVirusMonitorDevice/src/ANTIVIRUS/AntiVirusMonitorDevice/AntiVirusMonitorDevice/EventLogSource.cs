@@ -29,7 +29,7 @@ namespace Velneto.RetailPlatform.AntiVirusMonitorDevice
                     if (_entry.EntryType.Equals(System.Diagnostics.EventLogEntryType.Warning))
                         return (int)EventSeverity.Warning;
                     else
-                        return (int)EventSeverity.Info;
+                        return (int)EventSeverity.Informational;
                 }
             }
         }

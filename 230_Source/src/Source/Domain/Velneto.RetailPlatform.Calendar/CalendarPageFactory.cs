@@ -4,7 +4,7 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;

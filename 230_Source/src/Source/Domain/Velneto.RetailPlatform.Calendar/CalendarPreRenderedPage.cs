@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 

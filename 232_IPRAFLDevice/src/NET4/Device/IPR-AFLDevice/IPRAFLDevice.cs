@@ -9,7 +9,7 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Interfaces.ValueObjects;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.GalleryWrapper;
 
 namespace Velneto.RetailPlatform.Device.IPR

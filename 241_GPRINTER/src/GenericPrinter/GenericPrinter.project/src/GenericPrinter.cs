@@ -6,7 +6,6 @@ using EPXHOPMANAGERLib;
 
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.PermanentServices;
 
@@ -134,7 +133,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     "SetSinglePrinterMode failed: " + e.ToString());
             }
@@ -161,7 +160,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     "SetMaintenanceMode failed: " + e.ToString());
             }
@@ -202,7 +201,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 }
                 catch (Exception e)
                 {
-                    _eventLogger.LogEvent(EventSeverity.WARN,
+                    _eventLogger.LogEvent(EventSeverity.Warning,
                                           EventCategory.DeviceStatus,
                         "PrintingEnabled failed: " + e.ToString());
                 }
@@ -240,7 +239,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 }
                 catch (System.NotImplementedException)
                 {
-                    _eventLogger.LogEvent(EventSeverity.WARN,
+                    _eventLogger.LogEvent(EventSeverity.Warning,
                                           EventCategory.DeviceStatus,
                         string.Format("DonorCode getter failed because printer \"{0}\" doesn't give that information",
                                                                        _physicalPrinterName));
@@ -248,7 +247,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 }
                 catch (Exception e)
                 {
-                    _eventLogger.LogEvent(EventSeverity.ERR,
+                    _eventLogger.LogEvent(EventSeverity.Error,
                                           EventCategory.DeviceStatus,
                         string.Format("DonorBarcode getter failed for printer \"{0}\": {1}",
                                                                        _physicalPrinterName, e.ToString()));
@@ -276,14 +275,14 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 }
                 catch (System.NotImplementedException)
                 {
-                    _eventLogger.LogEvent(EventSeverity.WARN,
+                    _eventLogger.LogEvent(EventSeverity.Warning,
                                           EventCategory.DeviceStatus,
                         string.Format("PrintCount getter failed because printer \"{0}\" doesn't give that information",
                                                                        _physicalPrinterName));
                 }
                 catch (Exception e)
                 {
-                    _eventLogger.LogEvent(EventSeverity.ERR,
+                    _eventLogger.LogEvent(EventSeverity.Error,
                                           EventCategory.DeviceStatus,
                         string.Format("PrintCount getter failed for printer \"{0}\": {1}",
                                                                        _physicalPrinterName, e.ToString()));
@@ -330,7 +329,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (System.NotImplementedException)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     string.Format("MultiplePrintCounts failed because printer \"{0}\" doesn't give that information",
                                                              _physicalPrinterName));
@@ -338,7 +337,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.ERR,
+                _eventLogger.LogEvent(EventSeverity.Error,
                                       EventCategory.DeviceStatus,
                     string.Format("MultiplePrintCounts failed for printer \"{0}\": {1}",
                                                              _physicalPrinterName, e.ToString()));
@@ -391,14 +390,14 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 }
                 catch (System.NotImplementedException)
                 {
-                    _eventLogger.LogEvent(EventSeverity.WARN,
+                    _eventLogger.LogEvent(EventSeverity.Warning,
                                           EventCategory.DeviceStatus,
                         string.Format("PrinterModel getter failed because printer \"{0}\" doesn't give that information",
                                                                        _physicalPrinterName));
                 }
                 catch (Exception e)
                 {
-                    _eventLogger.LogEvent(EventSeverity.ERR,
+                    _eventLogger.LogEvent(EventSeverity.Error,
                                           EventCategory.DeviceStatus,
                         string.Format("PrinterModel getter failed for printer \"{0}\": {1}",
                                                                        _physicalPrinterName, e.ToString()));
@@ -447,7 +446,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.CRIT,
+                _eventLogger.LogEvent(EventSeverity.Error,
                                       EventCategory.DeviceStatus,
                     string.Format("AddRBMHealthCheckInfoForColorSensors failed for printer \"{0}\": {1}",
                                                                    _physicalPrinterName, e.ToString()));
@@ -502,7 +501,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (System.NotImplementedException)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     string.Format("GetColorSensorValues failed because printer \"{0}\" doesn't give that information",
                                                                    _physicalPrinterName));
@@ -510,7 +509,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (System.Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.ERR,
+                _eventLogger.LogEvent(EventSeverity.Error,
                                       EventCategory.DeviceStatus,
                     string.Format("GetColorSensorValues failed for printer \"{0}\": {1}",
                                                                    _physicalPrinterName, e.ToString()));
@@ -585,7 +584,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.CRIT,
+                _eventLogger.LogEvent(EventSeverity.Error,
                                       EventCategory.DeviceStatus,
                     string.Format("AddRBMHealthCheckInfoForEPLPConsumables failed for printer \"{0}\": {1}",
                                                                    _physicalPrinterName, e.ToString()));
@@ -621,7 +620,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 if (!IsConnected)
                 {
                     // If the printer isn't found, no need to ask it printer info
-                    _eventLogger.LogEvent(EventSeverity.WARN,
+                    _eventLogger.LogEvent(EventSeverity.Warning,
                                           EventCategory.DeviceStatus,
                         string.Format("GetEPLPConsumablesInfo failed because printer \"{0}\" is not found.",
                                                                        _physicalPrinterName));
@@ -652,7 +651,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (System.NotImplementedException)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     string.Format("GetEPLPConsumablesInfo failed because printer \"{0}\" doesn't give that information",
                                                                    _physicalPrinterName));
@@ -660,7 +659,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (System.Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.ERR,
+                _eventLogger.LogEvent(EventSeverity.Error,
                                       EventCategory.DeviceStatus,
                     string.Format("GetEPLPConsumablesInfo failed for printer \"{0}\": {1}",
                                                                    _physicalPrinterName, e.ToString()));
@@ -700,7 +699,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (Exception exception)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     @"Error loading serial number" + exception.ToString());
             }
@@ -725,7 +724,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (Exception exception)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     @"Error loading firmware version" + exception.ToString());
             }
@@ -785,14 +784,14 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
             catch (System.NotImplementedException)
             {
-                _eventLogger.LogEvent(EventSeverity.WARN,
+                _eventLogger.LogEvent(EventSeverity.Warning,
                                       EventCategory.DeviceStatus,
                     string.Format("ReloadBackprinterStatus failed because printer \"{0}\" doesn't give that information",
                                                                    _physicalPrinterName));
             }
             catch (Exception e)
             {
-                _eventLogger.LogEvent(EventSeverity.ERR,
+                _eventLogger.LogEvent(EventSeverity.Error,
                                       EventCategory.DeviceStatus,
                     string.Format("ReloadBackprinterStatus failed for printer \"{0}\": {1}",
                                                                    _physicalPrinterName, e.ToString()));
@@ -830,22 +829,22 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 return;
             try
             {
-                _hop = (IEpxHopErrorHandler)PermanentServices.GetService("EpxHOPMgr");
+                _hop = (IEpxHopErrorHandler)PermanentServices.PermanentServices.GetService("EpxHOPMgr");
                 if (_hop == null)
                 {
-                    _eventLogger.LogEvent(EventSeverity.CRIT,
+                    _eventLogger.LogEvent(EventSeverity.Error,
                                           EventCategory.DeviceStatus,
                                           @"Error getting hopmanager from permanent services");
                     _hop = (IEpxHopErrorHandler)new EpxHopErrorHandlerClass();
                     _hop.InitHOP();
-                    _eventLogger.LogEvent(EventSeverity.WARN,
+                    _eventLogger.LogEvent(EventSeverity.Warning,
                                           EventCategory.DeviceStatus,
                                           @"Created HOP");
                 }
             }
             catch (Exception exception)
             {
-                _eventLogger.LogEvent(EventSeverity.CRIT,
+                _eventLogger.LogEvent(EventSeverity.Error,
                                       EventCategory.DeviceStatus,
                     @"Error getting hopmanager" + exception.ToString());
             }

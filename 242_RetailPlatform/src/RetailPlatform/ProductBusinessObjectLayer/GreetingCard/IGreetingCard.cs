@@ -1,7 +1,7 @@
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.LoggingHelper;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 

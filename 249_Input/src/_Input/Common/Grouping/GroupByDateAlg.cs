@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Config.Model;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using System.Threading;
 using Velneto.RetailPlatform.Input.Sorting;

@@ -1,4 +1,4 @@
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.RetailPlatform.InternetConnector
 {

@@ -14,7 +14,6 @@ using Velneto.RetailPlatform.Input.Grouping;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Device.IPR;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.InternetConnector;
 using Velneto.RetailPlatform.IPRConnector;

@@ -1,5 +1,5 @@
 using System;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.Net2RetailServices
 {

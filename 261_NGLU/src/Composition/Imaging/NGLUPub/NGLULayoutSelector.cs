@@ -7,7 +7,6 @@ using Velneto.RetailPlatform.Imaging.Common.MPFile;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.NGLU;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Styles;
 using Velneto.RetailPlatform.TileLayout;
 using Velneto.RetailPlatform.CommonDefs;

@@ -14,7 +14,6 @@ using Velneto.RetailPlatform.NGLUEffects;
 
 using System.Windows;
 using System.Drawing.Drawing2D;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.CommonDefs;
 using System.Xml;

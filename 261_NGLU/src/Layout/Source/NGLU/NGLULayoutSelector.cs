@@ -2,7 +2,7 @@ using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Styles;
 using System;
 using System.Collections.Generic;

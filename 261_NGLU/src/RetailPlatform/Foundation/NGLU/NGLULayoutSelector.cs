@@ -5,7 +5,7 @@ using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Styles;
 using System.Collections.Generic;
 using System.Linq;

@@ -197,7 +197,7 @@ namespace Velneto.RetailPlatform.Util.Zipper
 
 					if (lastSlashIdx > 1)
 					{
-						string destPath = destFolder + "\\" + zipName.Substring(0, lastSlashIdx);
+						string destPath = destFolder + Path.DirectorySeparatorChar + zipName.Substring(0, lastSlashIdx);
 						checkInsideFolder(destFolder, destPath);
 
 						DirectoryInfo d = new DirectoryInfo(destPath);
@@ -212,15 +212,15 @@ namespace Velneto.RetailPlatform.Util.Zipper
 					// emitted to the file system as plain files.
 					if ( !ze.isDirectory() )
 					{
-						checkInsideFolder(destFolder, destFolder + "\\" + zipName);
-						if (System.IO.File.Exists(destFolder + "\\" + zipName))
+						checkInsideFolder(destFolder, destFolder + Path.DirectorySeparatorChar + zipName);
+						if (System.IO.File.Exists(destFolder + Path.DirectorySeparatorChar + zipName))
 						{
-							System.IO.File.SetAttributes(destFolder + "\\" + zipName, FileAttributes.Normal);
+							System.IO.File.SetAttributes(destFolder + Path.DirectorySeparatorChar + zipName, FileAttributes.Normal);
 						}
-						FileOutputStream fos = new FileOutputStream( destFolder + "\\" + zipName );
+						FileOutputStream fos = new FileOutputStream( destFolder + Path.DirectorySeparatorChar + zipName );
 						StreamCopier.copy( zipStream, fos );
 						fos.close();
-						ExtractFilenameVect.addElement(destFolder + "\\" + zipName);
+						ExtractFilenameVect.addElement(destFolder + Path.DirectorySeparatorChar + zipName);
 					}
 				}
 
@@ -342,7 +342,7 @@ namespace Velneto.RetailPlatform.Util.Zipper
 			for( int i = 0; i < list.Length; ++i )
 			{
 				java.io.File t;
-                string tPath = f.getAbsolutePath() + "\\" + list[i];
+                string tPath = f.getAbsolutePath() + Path.DirectorySeparatorChar + list[i];
 				t = new java.io.File(tPath);
 				if ( t.isFile() )
 				{

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using Velneto.PM.SaveLoadSettingsMgr;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
-using Velneto.RetailPlatform.ConfigUtil;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.SettingsSpecification;
 
 namespace LoadSettings

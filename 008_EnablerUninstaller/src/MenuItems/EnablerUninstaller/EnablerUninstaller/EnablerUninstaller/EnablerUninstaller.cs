@@ -3,7 +3,7 @@ using System.Collections;
 using System.IO;
 using System.Xml;
 using System.Text;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.EnablerManagement
@@ -70,7 +70,7 @@ namespace Velneto.PM.EnablerManagement
 					return;
 				}
 
-				if (EnablerManager.EnablerManager.Uninstall(args[1], ref errorDoc) == false)
+				if (EnablerManager.Uninstall(args[1], ref errorDoc) == false)
 					WriteOutResultsDoc();
 
 				return;
@@ -90,7 +90,7 @@ namespace Velneto.PM.EnablerManagement
 			{
 				//if this candidate is to be uninstalled, call the EnablerManager to do so
 				if (WillThisEnablerBeUninstalled(arUninstallCandidates[i].ToString()) == true)
-					EnablerManager.EnablerManager.Uninstall(arUninstallCandidates[i].ToString(), ref errorDoc);
+					EnablerManager.Uninstall(arUninstallCandidates[i].ToString(), ref errorDoc);
 			}
 
 			//clear the uninstall flag for the next time around
@@ -117,7 +117,7 @@ namespace Velneto.PM.EnablerManagement
 		/// </summary>
 		private static bool WillThisEnablerBeUninstalled(string enablerName)
 		{
-			string sKeyStored = Path.Combine(EnablerConstants.enablerRegistryCS, EnablerManager.EnablerManager.GetRegistryNameByEnabler(enablerName));
+			string sKeyStored = Path.Combine(EnablerConstants.enablerRegistryCS, EnablerManager.GetRegistryNameByEnabler(enablerName));
 
 			if (Cfg.KeyExists(sKeyStored) == true)
 				return true;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Drawing;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;

@@ -1,6 +1,6 @@
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ProductSupport;

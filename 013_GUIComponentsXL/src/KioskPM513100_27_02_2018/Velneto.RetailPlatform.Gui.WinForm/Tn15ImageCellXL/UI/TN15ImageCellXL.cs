@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.GUIComponents
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 // Imaging API
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;

@@ -17,7 +17,7 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.PM.CommonForms;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Imaging.Common;
-    using Velneto.RetailPlatform.Config.UserModeSettings;
+    using static Velneto.RetailPlatform.Config.UserModeSettings;
     using ScrollEventHandler = Velneto.RetailPlatform.Gui.WinForm.ScrollEventHandler;
     
     [CLSCompliant(false)]

@@ -5,7 +5,7 @@ using System.Collections;
 using Velneto.RetailPlatform.Instrumentation;
 using Velneto.RetailPlatform.Config;
 using Velneto.OM.Business;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 
 namespace Velneto.DPS.LabelPrinter
 {

@@ -7,7 +7,7 @@ using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 
 [assembly: CLSCompliant(true)]
 namespace Velneto.PM.Views.Instructions

@@ -727,9 +727,9 @@ namespace Velneto.PM.AppObjects
 
             long availFreeSpace = freeBytesAvailable - promoSize;
 
-            logger.LogEvent(EventSeverity.Information, "PromotionHelper: " + totalNumberOfBytes.ToString() + " <=> " +
+            logger.LogEvent(EventSeverity.Informational, "PromotionHelper: " + totalNumberOfBytes.ToString() + " <=> " +
                 freeBytesAvailable.ToString());
-            logger.LogEvent(EventSeverity.Information, "PromotionHelper: Disk Space for Promotions " + availFreeSpace.ToString() + " <=> " +
+            logger.LogEvent(EventSeverity.Informational, "PromotionHelper: Disk Space for Promotions " + availFreeSpace.ToString() + " <=> " +
                 minFreeSpace.ToString());
 
             if (availFreeSpace > minFreeSpace)
@@ -775,7 +775,7 @@ namespace Velneto.PM.AppObjects
             //Check if the required CD drive is removed
             if (!isValidCD)
             {
-                logger.LogEvent(EventSeverity.Information, "PromotionHelper: In FormInstallPromotions: CD not found");
+                logger.LogEvent(EventSeverity.Informational, "PromotionHelper: In FormInstallPromotions: CD not found");
                 mErrorMessageKey = "FormInstallPromotions.InsertValidCD";
                 return false;
             }
@@ -791,7 +791,7 @@ namespace Velneto.PM.AppObjects
             //Check if the promotion need more disk space to be installed
             if (!hasEnoughSpace)
             {
-                logger.LogEvent(EventSeverity.Information, "PromotionHelper: In FormInstallPromotions: Cannot install promotion. Insufficient disk space.");
+                logger.LogEvent(EventSeverity.Informational, "PromotionHelper: In FormInstallPromotions: Cannot install promotion. Insufficient disk space.");
                 mErrorMessageKey = "FormInstallPromotions.DiskSpaceFull";
                 return false;
             }
@@ -800,7 +800,7 @@ namespace Velneto.PM.AppObjects
             bool hasExpired = checkExpirationDate(promoExp);
             if (!hasExpired)
             {
-                logger.LogEvent(EventSeverity.Information, "PromotionHelper: In FormInstallPromotions: Cannot install promotion. Expired.");
+                logger.LogEvent(EventSeverity.Informational, "PromotionHelper: In FormInstallPromotions: Cannot install promotion. Expired.");
                 string[] args = new string[2];
                 args[0] = formatWildCardDate(promoExp);
                 args[1] = formatWildCardDate(getCurrentDate().ToString());

@@ -1061,7 +1061,7 @@ namespace Velneto.PM.Views.Instructions
             }
             catch (Exception ex)
             {
-                _logger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "Exception occurred in FormBrowserConnectTransferFiles.StopPipeConnectionTimer() : {0}.", ex.Message);
+                _logger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "Exception occurred in FormBrowserConnectTransferFiles.StopPipeConnectionTimer() : {0}.", ex.Message);
             }
         }
 
@@ -1131,7 +1131,7 @@ namespace Velneto.PM.Views.Instructions
             }
             catch (Exception ex)
             {
-                _logger.LogEvent(EventSeverity.Warn, EventCategory.ControlFlow, "Exception occurred in FormBrowserConnectTransferFiles.StopTransferTimer() : {0}.", ex.Message);
+                _logger.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, "Exception occurred in FormBrowserConnectTransferFiles.StopTransferTimer() : {0}.", ex.Message);
             }
         }
 

@@ -365,7 +365,7 @@ namespace Velneto.PM.Views.Products
 		/// </summary>
         private void LogProductSelectionList(ProductSelectionList list)
         {
-            if (i.LoggingLevel == EventSeverity.Info)
+            if (i.LoggingLevel == EventSeverity.Informational)
             {
                 if(list != null)
                 {

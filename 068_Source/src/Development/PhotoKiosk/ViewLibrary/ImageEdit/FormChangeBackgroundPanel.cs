@@ -17,7 +17,6 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.PM.PhotoGiftingSupport.Properties;
 using Velneto.RetailPlatform.ProductSupport;
 

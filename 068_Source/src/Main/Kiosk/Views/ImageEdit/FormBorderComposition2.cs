@@ -10,7 +10,7 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.PM.CommonForms;
     using Velneto.PM.GUIComponents;
     using Velneto.PM.MIKEObjects;
-    using Velneto.RetailPlatform.Config.UserModeSettings;
+    using static Velneto.RetailPlatform.Config.UserModeSettings;
     using Velneto.RetailPlatform.Device;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Imaging.Common;

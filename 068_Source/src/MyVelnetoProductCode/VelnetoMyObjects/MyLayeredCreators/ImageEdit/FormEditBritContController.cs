@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;

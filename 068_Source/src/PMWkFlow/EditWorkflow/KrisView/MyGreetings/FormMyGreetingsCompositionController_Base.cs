@@ -15,7 +15,7 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.PM.Common.Session;
     using Velneto.PM.MIKEObjects;
     using Velneto.PM.Views.Preview;
-    using Velneto.PM.EnablerManager;
+    using Velneto.PM.EnablerManagement;
     using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.ContentAccessor;

@@ -27,16 +27,14 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.PathAccessor;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.AutoPageLayout;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Views.Preview;
-using Velneto.RetailPlatform.LoggingHelper;
 
 namespace Velneto.PM.Views.ImageEdit
 {

@@ -10,7 +10,7 @@ using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.Views.Preview;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Imaging.Common;

@@ -18,7 +18,7 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.GreetingCard;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using System;

@@ -9,10 +9,10 @@ using System.Threading;
 
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using WindowsApplicationHelper;
 
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 
 using Velneto.RetailPlatform.ContentAccessor;

@@ -149,7 +149,7 @@ namespace Velneto.RetailPlatform.Network
 							settings.IndentChars = "\t";
 							settings.NewLineHandling = NewLineHandling.Entitize;
 
-							ILogEvent eventLogger = GlobalEventLogger.GlobalLogger.GetEventLogger("XmlDocConfigSet",EventSeverity.Info);
+							ILogEvent eventLogger = GlobalEventLogger.GlobalLogger.GetEventLogger("XmlDocConfigSet",EventSeverity.Informational);
 
 							Action<EventSeverity, string> logAction = (sev, msg) => {
 								eventLogger.LogEvent(sev, EventCategory.ControlFlow, msg);

@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Framework;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.TimerObjects;
 

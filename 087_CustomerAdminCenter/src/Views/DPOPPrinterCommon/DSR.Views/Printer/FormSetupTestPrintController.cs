@@ -18,7 +18,7 @@ namespace Velneto.PM.Views.Printer
     {
         private LoggingHelper _logger;
         private ISimplePrint spt;
-        private IEpxFlowController flow;
+        private ICalbelorFlowController flow;
         private int currOrderID;
 
         public event FormSetupTestPrint.OrderFinishHandler OnOrderFinish;
@@ -89,7 +89,7 @@ namespace Velneto.PM.Views.Printer
             doOrderFinish(orderID, FormSetupTestPrint.resultCompleted);
         }
 
-        private void flowOrderCancelled(int orderID, EpxFlowEventQualifier reason)
+        private void flowOrderCancelled(int orderID, CalbelorFlowEventQualifier reason)
         {
             doOrderFinish(orderID, FormSetupTestPrint.resultCancelled);
         }

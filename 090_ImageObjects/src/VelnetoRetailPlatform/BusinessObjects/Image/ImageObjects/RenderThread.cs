@@ -16,6 +16,8 @@ using IMXRESAMPLEOPERATIONCTRLLib;
 using IMXDIWUSERIMAGEAGGLib;
 using IMXDIWBGSCENECOMPOSEAGGLib;
 using IMXDIWGRAPHICCOMPOSEAGGLib;
+using IImxTransform = IMXCROPOPERATIONCTRLLib.IImxTransform;
+using ImxSpatialUnit = IMXRESAMPLEOPERATIONCTRLLib.ImxSpatialUnit;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects 
 {

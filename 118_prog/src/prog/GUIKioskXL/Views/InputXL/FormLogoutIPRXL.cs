@@ -11,7 +11,7 @@ namespace Velneto.PM.Views.Input
     using Velneto.PM.GUIComponents;
     using Velneto.PM.ModuleSupport.FeatureModule;
     using Velneto.PM.ModuleSupport.FeatureModule.Order;
-    using Velneto.RetailPlatform.LoggingHelper;
+    using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.Media;
 
     public class FormLogoutIPRXL : KioskFormBaseXL, IKioskViewTransition, IKioskActionSettings

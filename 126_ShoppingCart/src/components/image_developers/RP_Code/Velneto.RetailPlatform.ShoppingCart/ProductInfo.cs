@@ -32,7 +32,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
     using Velneto.RetailPlatform.XmlConfigSet;
 	using Velneto.RetailPlatform.BusinessObjects;
 
-    using Velneto.RetailPlatform.ConfigSetInterfaces;
+    using Velneto.RetailPlatform.Config;
 
 	/* Summary of class ProductInfo:
 

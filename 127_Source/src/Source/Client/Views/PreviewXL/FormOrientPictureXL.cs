@@ -303,7 +303,7 @@ namespace Velneto.PM.Views.Preview
                 m_EventLogger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Error, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, exc.Message);
             }
 
-            m_EventLogger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Information, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, "RenderCurrentImage method complete");
+            m_EventLogger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Informational, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, "RenderCurrentImage method complete");
         }
 
         private void buttonRotate_ClickEvent(object sender, EventArgs e)

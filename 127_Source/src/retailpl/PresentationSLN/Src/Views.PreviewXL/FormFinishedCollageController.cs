@@ -17,7 +17,7 @@ using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Gui.WPFBase;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.MITETEC.Helpers;
 
 namespace Velneto.PM.Views.Preview

@@ -9,7 +9,7 @@ using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
 using FENMEVIK.Util;
 using Velneto.PM.MIKEObjects.Impl;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui;
 using Velneto.PM.Common.Utilities;
 using Velneto.PM.ProductConfiguration.GUIComponents;
@@ -18,7 +18,6 @@ using Velneto.PM.Gui.WinForm;
 using Velneto.PM.Input;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.GreetingCard;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.Preview

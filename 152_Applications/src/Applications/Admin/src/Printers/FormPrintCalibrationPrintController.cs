@@ -2,7 +2,7 @@ using System;
 
 using Velneto.PM.SimplePrint;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.GUI.WPF;

@@ -9,7 +9,7 @@ using Velneto.DPS.ManageOrders;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Fx35Endpoints.KioskQueueByte;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.ProductSupport;
 using LAB_MANAGER_SERVICELib;

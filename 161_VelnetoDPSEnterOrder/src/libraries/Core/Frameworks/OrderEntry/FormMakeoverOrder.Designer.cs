@@ -9,7 +9,7 @@ namespace Velneto.DPS.EnterOrder
   using System.Drawing.Drawing2D;
   using Velneto.RetailPlatform.Imaging.ImageObjects;
   using System.Timers;
-  using Velneto.RetailPlatform.ConfigUtil;
+  using Velneto.RetailPlatform.Config;
   using Velneto.DPS.ManageOrders;
   using Microsoft.ApplicationBlocks.UIProcess;
 

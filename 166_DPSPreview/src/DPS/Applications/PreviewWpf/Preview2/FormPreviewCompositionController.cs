@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 
 
-using Velneto.RetailPlatform.ConfigUtil;
 
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -8,7 +8,7 @@ using System.IO;
 
 using Velneto.PM.Views.SelroTor;
 using Velneto.PM.ModuleSupport.TopScreenModule;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.WinForm;
 using Velneto.PM.Common.Session;
 using MediaKpk = Velneto.RetailPlatform.Media;
 using Velneto.PM.CommonForms;
@@ -8,7 +7,7 @@ using Velneto.PM.CommonForms.Parameters;
 using Velneto.PM.KioskMenuManagement;
 using Velneto.PM.TaskEndManagement;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.GUIComponents;
 
 namespace Velneto.PM.Views.MainScreen

@@ -1,7 +1,7 @@
 namespace Velneto.PM.Views.Network
 {
     using Velneto.PM.AppObjects;
-    using Velneto.PM.EnablerManager;
+    using Velneto.PM.EnablerManagement;
     using Velneto.PM.GUIComponents;
     using Velneto.PM.Views.SelectionViews;
     using Velneto.RetailPlatform.Logging;

@@ -6,10 +6,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.OrderManagementSupport;

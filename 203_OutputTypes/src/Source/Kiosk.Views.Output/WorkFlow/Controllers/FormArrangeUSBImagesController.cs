@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.DeviceObjs;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.CommonForms;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.KioskXml;
 
 namespace Velneto.PM.Views.Output
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.Service;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Views.Common;

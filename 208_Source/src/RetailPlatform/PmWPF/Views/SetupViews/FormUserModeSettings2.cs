@@ -1,7 +1,7 @@
 using System;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System.Collections.Generic;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.CommonForms;

@@ -14,7 +14,6 @@ using Velneto.PM.CommonForms;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.CMSSupport;
 using Velneto.PM.EnablerManagement;

@@ -34,7 +34,7 @@ using System.IO;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.MIKEObjects;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.Pricing;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
@@ -47,7 +47,6 @@ using Velneto.RetailPlatform.PhotoBook.ModelsForMainFramePhotoBook;
 using Velneto.TwinStarUI;
 using KPKXL.Helpers;
 using Velneto.RetailPlatform.NGLU;
-using Velneto.RetailPlatform.LoggingHelper;
 
 using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.Common;

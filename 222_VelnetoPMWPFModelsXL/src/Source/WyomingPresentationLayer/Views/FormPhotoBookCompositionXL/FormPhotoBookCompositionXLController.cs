@@ -26,7 +26,7 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.Styles;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponentsWPF;

@@ -1,6 +1,6 @@
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.AppObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.WPF.CommonXL;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.Config;

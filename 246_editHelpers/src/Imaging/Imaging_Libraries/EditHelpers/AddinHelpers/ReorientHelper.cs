@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.Config;
 using ROX = Velneto.RetailPlatform.BusinessObjects.BusinessObjects;
 using EditHelpers = Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.ProductDefinitions;
 using IMXREORIENTOPERATIONCTRLLib;
 

@@ -1,5 +1,5 @@
 using System.Collections;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Device.IPR;
 
 namespace Velneto.RetailPlatform.Input.Grouping

@@ -1,7 +1,7 @@
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using Velneto.RetailPlatform.ConfigUtil;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.Net2RetailServices
 {

@@ -4,10 +4,9 @@
 
 
     using Velneto.RetailPlatform.TileLayout;
-    using Velneto.RetailPlatform.ConfigUtil;
     using Velneto.RetailPlatform.CommonDefs;
     using Velneto.RetailPlatform.Logging;
-    using Velneto.RetailPlatform.PathAccessor;
+    using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.NGLUEffects;
 
     namespace Velneto.RetailPlatform.NGLU

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization.Formatters.Binary;
 
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -70,7 +70,7 @@ namespace PrepForShutdown
                     catch (Exception ex)
                     {
                         new
-                        Kodak.
+                        Velneto.
                         RetailPlatform.
                         Logging.
                         LoggingHelper("PrepForShutdown").
@@ -88,7 +88,7 @@ namespace PrepForShutdown
             catch (Exception ex)
             {
                 new
-                Kodak.
+                Velneto.
                 RetailPlatform.
                 Logging.
                 LoggingHelper("PrepForShutdown").

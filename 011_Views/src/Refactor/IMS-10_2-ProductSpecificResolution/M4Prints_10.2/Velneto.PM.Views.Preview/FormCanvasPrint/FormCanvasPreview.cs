@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
-using KIMFormManager = Microsoft.ApplicationBlocks.UIProcess.FormManager;
 
 namespace Velneto.PM.Views.Preview
 {

@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.ProductSupport;
 

@@ -6,7 +6,7 @@ using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 using System.Threading;
-using Velneto.RetailPlatform.ConfigSetInterfaces;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Device;

@@ -9,6 +9,8 @@ namespace Velneto.PM.AppObjects
     using IMXRESSELECTOPERATIONCTRLLib;
     using IMXDISPLAYABLEIMAGECTRLLib;
     using IMXDIWUSERIMAGEAGGLib;
+    using IImxTransform = IMXRESSELECTOPERATIONCTRLLib.IImxTransform;
+    using ImxColorSpace = IMXCONSTANTSOURCECTRLLib.ImxColorSpace;
 
     /// <summary>
     /// This class will initialize the RDIP Stack. After it has finished

@@ -5,7 +5,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using FormKKCDialog;
 
 using Velneto.RetailPlatform.MultiheadHelper;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Media;

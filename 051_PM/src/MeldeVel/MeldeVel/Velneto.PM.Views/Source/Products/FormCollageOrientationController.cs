@@ -3,7 +3,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.ContentAccessor;

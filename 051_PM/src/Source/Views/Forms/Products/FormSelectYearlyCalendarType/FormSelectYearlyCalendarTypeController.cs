@@ -5,7 +5,7 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 
 using Velneto.PM.MIKEObjects;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.Products
 {

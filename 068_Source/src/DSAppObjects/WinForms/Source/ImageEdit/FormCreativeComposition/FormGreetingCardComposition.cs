@@ -7,7 +7,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.GUI.WPF;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 
@@ -22,7 +22,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DestinationSupport;
 
 

@@ -21,7 +21,6 @@ using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Gui.WinForm;
 
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
@@ -68,8 +67,8 @@ namespace Velneto.PM.Views.ImageEdit
             base.State["SelectedFaceIndex"] = int_index;
             Roi selectedFaceRoi = (Roi)_faceROIs[int_index];
             base.State["SelectedFaceRoi"] = (Roi)_faceROIs[int_index];
-            _EventLogger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Information, EventCategory.Undefined, "HandleRetouch " + int_index.ToString());
-            _EventLogger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Information, EventCategory.Undefined, "Face ROI " + selectedFaceRoi.XLoc.ToString() + " "
+            _EventLogger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Informational, EventCategory.Undefined, "HandleRetouch " + int_index.ToString());
+            _EventLogger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Informational, EventCategory.Undefined, "Face ROI " + selectedFaceRoi.XLoc.ToString() + " "
                                                                                                          + selectedFaceRoi.YLoc.ToString() + " "
                                                                                                          + selectedFaceRoi.Width.ToString() + " "
                                                                                                          + selectedFaceRoi.Height.ToString());

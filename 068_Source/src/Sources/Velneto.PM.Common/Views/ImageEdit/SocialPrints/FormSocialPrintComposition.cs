@@ -23,7 +23,7 @@ namespace Velneto.PM.Views.ImageEdit{
  using Velneto.PM.Views.Preview;
 
  using Velneto.RetailPlatform.BusinessObjects;
- using Velneto.RetailPlatform.ConfigUtil;
+ using Velneto.RetailPlatform.Config;
  using Velneto.RetailPlatform.ContentServiceClient;
  using Velneto.RetailPlatform.Gui.WinForm;
  using Velneto.RetailPlatform.Imaging.Common;
@@ -31,7 +31,7 @@ namespace Velneto.PM.Views.ImageEdit{
  using Velneto.RetailPlatform.Imaging.EditHelpers;
  using Velneto.RetailPlatform.Imaging.ImageObjects;
  using Velneto.RetailPlatform.Imaging.Transforms;
- using Velneto.RetailPlatform.LoggingHelper;
+ using Velneto.RetailPlatform.Logging;
  using Velneto.RetailPlatform.Media;
 
  using Velneto.RetailPlatform.LayeredCompositeUtilities;

@@ -9,7 +9,7 @@ using Velneto.PM.Views.Gui;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Config.UserModeSettings;
+using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using FormBatchSelectTN6;

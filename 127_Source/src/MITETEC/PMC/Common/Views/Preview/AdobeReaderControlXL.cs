@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 
 using AxAcroPDFLib;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 

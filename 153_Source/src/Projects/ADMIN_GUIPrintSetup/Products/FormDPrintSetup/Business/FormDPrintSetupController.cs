@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.CommonForms;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.SaveLoadSettingsInterfaces;
 using FormDPrintSetup;

@@ -338,10 +338,10 @@ namespace Velneto.DPS.EnterOrder
 
                 recipeFile = Velneto.RetailPlatform.Config.PathAccessor.Qualify(recipeFile);
 
-                CyteRa.IEpxFlowController flowController = null;
+                CyteRa.ICalbelorFlowController flowController = null;
                 try
                 {
-                    flowController = (CyteRa.IEpxFlowController)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller");
+                    flowController = (CyteRa.ICalbelorFlowController)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller");
                 }
                 catch (Exception ex)
                 {

@@ -4,7 +4,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Velneto.PM.ShoppingCart;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DiscountManagers;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart;

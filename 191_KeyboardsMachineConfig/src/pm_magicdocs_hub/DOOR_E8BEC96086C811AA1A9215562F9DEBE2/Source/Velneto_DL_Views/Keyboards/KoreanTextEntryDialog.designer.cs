@@ -500,7 +500,7 @@ namespace Velneto.PM.Views.Keyboards
            }
            catch (Exception ex)
            {
-               logger.LogEvent(EventSeverity.Severe,
+               logger.LogEvent(EventSeverity.Error,
                     EventCategory.ControlFlow,
                     " KoreanTextEntryDialog error " + ex.Message);
                return null;

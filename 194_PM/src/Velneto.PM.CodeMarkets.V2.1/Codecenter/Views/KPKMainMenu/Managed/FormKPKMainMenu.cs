@@ -167,12 +167,12 @@ namespace Velneto.PM.Views.SelroTor
                     IBarcodeScannerEvents barcodeScannerEvents = (IBarcodeScannerEvents)barcodeScannerDevice;
                     barcodeScannerEvents.BarCodeScanned += new BarCodeScannedHandler(barcodeScannerEvents_BarCodeScanned);
 
-                    _logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormKPKMainMenu constructor - Added barcode event callback");
+                    _logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormKPKMainMenu constructor - Added barcode event callback");
                 }
             }
             catch
             {
-                _logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormKPKMainMenu constructor - Failed to arm and add barcode event callback");
+                _logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormKPKMainMenu constructor - Failed to arm and add barcode event callback");
             }
 						
 		}
@@ -1156,13 +1156,13 @@ namespace Velneto.PM.Views.SelroTor
     private void barcodeScannerEvents_BarCodeScanned(IBarcodeType barcodeType, string code)
     {
       StartTemplatePhotoBookAppTaskDelegate del = new StartTemplatePhotoBookAppTaskDelegate(StartTemplatePhotoBookAppTaskHandler);
-      _logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormKPKMainMenu:barcodeScannerEvents_BarCodeScanned() called" );
+      _logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormKPKMainMenu:barcodeScannerEvents_BarCodeScanned() called" );
       this.BeginInvoke(del);
     }
 
     private void StartTemplatePhotoBookAppTaskHandler()
     {
-      _logger.LogEvent(EventSeverity.Information, EventCategory.ControlFlow, "FormKPKMainMenu:StartTemplatePhotoBookAppTaskHandler() called" );
+      _logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, "FormKPKMainMenu:StartTemplatePhotoBookAppTaskHandler() called" );
       MyController.StartTask("TemplatePhotoBookApp");
     }
 

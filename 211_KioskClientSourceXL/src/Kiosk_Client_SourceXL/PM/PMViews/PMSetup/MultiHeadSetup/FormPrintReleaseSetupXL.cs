@@ -1248,7 +1248,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
             }
             catch (Exception exp)
             {
-                Logger.LogEvent(EventSeverity.Info, EventCategory.ControlFlow, exp.Message);
+                Logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, exp.Message);
             }
         }
 
@@ -1263,7 +1263,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
             }
             catch (Exception exp)
             {
-                Logger.LogEvent(EventSeverity.Info, EventCategory.ControlFlow, exp.Message);
+                Logger.LogEvent(EventSeverity.Informational, EventCategory.ControlFlow, exp.Message);
             }
         }
 

@@ -1036,7 +1036,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
             }
             catch(Exception ex)
             {
-                _logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Err, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, ex.Message);
+                _logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Error, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, ex.Message);
                 return null;
             }
 
@@ -1054,7 +1054,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
             }
             catch (Exception exc)
             {
-                _logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Err, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, exc.Message);
+                _logger.LogEvent(Velneto.RetailPlatform.Logging.EventSeverity.Error, Velneto.RetailPlatform.Logging.EventCategory.ControlFlow, exc.Message);
                 result = DialogResult.Abort;
             }
             if(result == DialogResult.OK)

@@ -16,7 +16,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 namespace Velneto.PM.Views.Setup305
 {
 	/// <summary>KioskForm Template</summary>

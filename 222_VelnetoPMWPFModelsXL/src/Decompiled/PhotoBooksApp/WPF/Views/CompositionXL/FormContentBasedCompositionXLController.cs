@@ -21,7 +21,7 @@ using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 

@@ -7,7 +7,7 @@ using Velneto.PM.WPF.CommonXL;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.WPF.Views.SelectionXL
 {

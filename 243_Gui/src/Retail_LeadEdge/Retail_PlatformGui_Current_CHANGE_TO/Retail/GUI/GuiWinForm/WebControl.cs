@@ -5,7 +5,7 @@ using System.Security.Permissions;
 using System.Windows.Forms;
 
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.ConfigUtilLib;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 

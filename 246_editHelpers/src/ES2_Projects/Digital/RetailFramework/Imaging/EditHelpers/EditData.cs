@@ -9,7 +9,7 @@ using ImageOrientation       = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation;
 using CreativeSourceType     = IMXDIWGRAPHICCOMPOSEAGGLib.ImxCreativeSourceType;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Input;
 using System.Xml.Serialization;

@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using ROX;
 
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers

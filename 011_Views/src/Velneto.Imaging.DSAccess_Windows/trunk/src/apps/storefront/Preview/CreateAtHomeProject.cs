@@ -5,7 +5,7 @@ using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.RalteVan;
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.LoggingHelper;
+using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.Preview
 {

@@ -31,7 +31,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.ImageEdit
 {

@@ -17,7 +17,6 @@ using Velneto.PM.Views.ImageEdit;
 using Velneto.PM.Views.SelectionViews;
 
 using Velneto.RetailPlatform.Imaging.Common.Logger;
-using Velneto.RetailPlatform.LoggingHelper;
 using Velneto.PM.Views.Preview;
 
 namespace Velneto.PM.Views.ImageEdit

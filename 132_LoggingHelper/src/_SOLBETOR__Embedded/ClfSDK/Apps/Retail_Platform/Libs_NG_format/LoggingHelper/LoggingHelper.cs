@@ -211,6 +211,17 @@ namespace Velneto.RetailPlatform.Logging
 		public void LogDebug(string format, Object arg0, Object arg1, Object arg2) { this.LogEvent( EventSeverity.Debug, format, arg0, arg1, arg2); }
 		public void LogDebug(string format, params Object[] args) { this.LogEvent( EventSeverity.Debug, format, args); }
 
+		private static LoggingHelper _perfLog;
+
+		/// <summary>
+		/// Writes a performance entry (what happened, e.g. "btn" or "view", and on what) to the "Perf" log source.
+		/// </summary>
+		public static void WritePerfLogEntry(string kind, string name)
+		{
+			if (_perfLog == null) _perfLog = new LoggingHelper("Perf");
+			_perfLog.LogDebug("PERF " + kind + " " + name);
+		}
+
 	}
 
 

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.Configuration;
 
 using Velneto.RetailPlatform.Utility;
 using Velneto.RetailPlatform.Media;

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.Output
 {

@@ -11,7 +11,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.DataHelper;
 
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.Views.Keyboards;
 

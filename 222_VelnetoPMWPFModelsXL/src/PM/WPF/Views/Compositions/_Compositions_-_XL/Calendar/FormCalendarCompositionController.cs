@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Velneto.PM.AppConfig.Interfaces;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.EnablerManager;
+using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.WPF.Models.SelectionXL;
 using Velneto.PM.WPF.Views.SelectionXL;

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Drawing;
 using System.Linq;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 
 /// <summary>
 /// Contains extensions to the CTSFile class

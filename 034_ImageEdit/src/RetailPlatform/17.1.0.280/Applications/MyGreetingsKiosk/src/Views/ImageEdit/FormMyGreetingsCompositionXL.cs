@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.MediaReportingShared;
 
 // core type references
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.PathAccessor;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Imaging;
@@ -21,7 +21,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.Displays;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.UIProcess.Interfaces;
 
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Gui.WinForm;

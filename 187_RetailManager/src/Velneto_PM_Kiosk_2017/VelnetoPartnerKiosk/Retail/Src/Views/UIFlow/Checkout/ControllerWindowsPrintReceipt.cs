@@ -373,7 +373,7 @@ namespace Velneto.PM.Views.Checkout
             {
                 if (_log == null)
                 {
-                    _log = new Velneto.RetailPlatform.Logging.LoggingHelper("ControllerPrintReceipt", EventSeverity.Info);
+                    _log = new Velneto.RetailPlatform.Logging.LoggingHelper("ControllerPrintReceipt", EventSeverity.Informational);
                 }
                 return _log;
             }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.PermanentServices;
 using Velneto.RetailPlatform.Logging;

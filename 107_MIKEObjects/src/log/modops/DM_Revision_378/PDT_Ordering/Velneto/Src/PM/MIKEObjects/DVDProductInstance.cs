@@ -5,7 +5,7 @@ using System.Collections;
 
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ShoppingCart;

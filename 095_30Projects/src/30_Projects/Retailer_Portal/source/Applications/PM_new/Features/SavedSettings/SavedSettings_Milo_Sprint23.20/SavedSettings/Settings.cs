@@ -27,7 +27,7 @@ namespace Velneto.PM.SaveLoadSettings
             {
                 if (_log == null)
                 {
-                    _log = new LoggingHelper("CustomerInfoSettings", EventSeverity.Info);
+                    _log = new LoggingHelper("CustomerInfoSettings", EventSeverity.Informational);
                 }
                 return _log;
             }

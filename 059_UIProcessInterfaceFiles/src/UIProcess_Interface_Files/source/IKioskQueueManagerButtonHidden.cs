@@ -1,0 +1,9 @@
+namespace Microsoft.ApplicationBlocks.UIProcess
+{
+	/// <summary>
+	/// Marks a view during which the queue manager button stays hidden.
+	/// </summary>
+	public interface IKioskQueueManagerButtonHidden
+	{
+	}
+}

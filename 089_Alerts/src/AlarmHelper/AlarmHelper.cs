@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using ALARMOBJECTSLib;
+using Velneto.RetailPlatform.Logging;
+
+namespace Velneto.RetailPlatform.AlarmHelper
+{
+    /// <summary>Told when an operator clears one of the alarms a source raised, with the choice taken.</summary>
+    public interface IAlarmHelperCB
+    {
+        void AlarmClearedCallback(string alarmId, string alarmChoice);
+    }
+
+    /// <summary>IAlarmHelperCB that is also told which source the cleared alarm came from.</summary>
+    public interface IAlarmHelperCB2 : IAlarmHelperCB
+    {
+        void AlarmClearedCallback2(string alarmId, string alarmChoice, string alarmSource);
+    }
+
+    public interface IAlarmHelper
+    {
+        bool Init(string sourceType, string sourceName, string componentName, IAlarmHelperCB callback);
+        bool RaiseAlarm(string alarmId, string[] choices, tagAlarmClass alarmClass, string[] names = null, object[] values = null);
+        bool RaiseError(string alarmId, string[] choices = null, string[] names = null, object[] values = null);
+        bool RaiseWarning(string alarmId, string[] choices = null, string[] names = null, object[] values = null);
+        bool RaiseInformation(string alarmId, string[] choices = null, string[] names = null, object[] values = null);
+        bool ClearAlarm(string alarmId);
+    }
+
+    public interface IAlarmHelper2 : IAlarmHelper
+    {
+        bool UpdateAlarm(string alarmId, string[] choices, string[] names, object[] values);
+    }
+
+    public interface IAlarmHelper3 : IAlarmHelper2
+    {
+        int AlarmCount { get; }
+    }
+
+    /// <summary>
+    /// Raises and clears the alarms of one alarm source (a device, a service) and keeps the ones that stand,
+    /// each with its class, its choices and its name/value bag. Every raise and clear is logged under the
+    /// source's name; the kiosk's alarm server (ALARMOBJECTSLib) is outside this code base.
+    /// </summary>
+    public class AlarmHelper : IAlarmHelper3
+    {
+        private class RaisedAlarm
+        {
+            public tagAlarmClass AlarmClass;
+            public string[] Choices;
+            public string[] Names;
+            public object[] Values;
+        }
+
+        private readonly Dictionary<string, RaisedAlarm> _alarms = new Dictionary<string, RaisedAlarm>();
+        private LoggingHelper _log = new LoggingHelper("AlarmHelper");
+        private string _sourceName;
+        private IAlarmHelperCB _callback;
+
+        public bool Init(string sourceType, string sourceName, string componentName, IAlarmHelperCB callback)
+        {
+            _sourceName = sourceName;
+            _callback = callback;
+            _log = new LoggingHelper(componentName ?? "AlarmHelper");
+            return true;
+        }
+
+        public bool RaiseAlarm(string alarmId, string[] choices, tagAlarmClass alarmClass, string[] names = null, object[] values = null)
+        {
+            lock (_alarms)
+            {
+                _alarms[alarmId] = new RaisedAlarm { AlarmClass = alarmClass, Choices = choices, Names = names, Values = values };
+            }
+            _log.LogWarn("Alarm {0} raised by {1} ({2}){3}", alarmId, _sourceName, alarmClass, Bag(names, values));
+            return true;
+        }
+
+        public bool RaiseError(string alarmId, string[] choices = null, string[] names = null, object[] values = null)
+        {
+            return RaiseAlarm(alarmId, choices, tagAlarmClass.kServiceAlarmClass, names, values);
+        }
+
+        public bool RaiseWarning(string alarmId, string[] choices = null, string[] names = null, object[] values = null)
+        {
+            return RaiseAlarm(alarmId, choices, tagAlarmClass.AlarmClass_WARNING, names, values);
+        }
+
+        public bool RaiseInformation(string alarmId, string[] choices = null, string[] names = null, object[] values = null)
+        {
+            return RaiseAlarm(alarmId, choices, tagAlarmClass.kOperatorAlarmClass, names, values);
+        }
+
+        /// <summary>Replaces the bag of a standing alarm; false when the alarm does not stand.</summary>
+        public bool UpdateAlarm(string alarmId, string[] choices, string[] names, object[] values)
+        {
+            lock (_alarms)
+            {
+                RaisedAlarm alarm;
+                if (!_alarms.TryGetValue(alarmId, out alarm))
+                    return false;
+                alarm.Choices = choices;
+                alarm.Names = names;
+                alarm.Values = values;
+            }
+            _log.LogInfo("Alarm {0} of {1} updated{2}", alarmId, _sourceName, Bag(names, values));
+            return true;
+        }
+
+        /// <summary>Takes the alarm down; false when it did not stand.</summary>
+        public bool ClearAlarm(string alarmId)
+        {
+            bool cleared;
+            lock (_alarms)
+            {
+                cleared = alarmId != null && _alarms.Remove(alarmId);
+            }
+            if (cleared)
+                _log.LogInfo("Alarm {0} of {1} cleared", alarmId, _sourceName);
+            return cleared;
+        }
+
+        public int AlarmCount
+        {
+            get { lock (_alarms) return _alarms.Count; }
+        }
+
+        private static string Bag(string[] names, object[] values)
+        {
+            if (names == null || values == null)
+                return "";
+            List<string> pairs = new List<string>();
+            for (int i = 0; i < names.Length && i < values.Length; i++)
+                pairs.Add(names[i] + "=" + values[i]);
+            return ": " + string.Join(", ", pairs.ToArray());
+        }
+    }
+}

@@ -1,0 +1,4 @@
+// Stand-in for the maker's CAMERACARDREADERLib COM server: the types the code names; they keep what they are given, answer empty and raise no error.
+namespace CAMERACARDREADERLib
+{
+}

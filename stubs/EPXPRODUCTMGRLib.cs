@@ -1,0 +1,5 @@
+// Stand-in for the maker's EPXPRODUCTMGRLib COM server: the types the code names; they keep what they are given, answer empty and raise no error.
+namespace EPXPRODUCTMGRLib
+{
+    public enum EpxProductFamily { EpxProductFamilyInternalSpec }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the maker's EpxSimpleLauncherLib COM server: the types the code names; they keep what they are given, answer empty and raise no error.
+namespace EpxSimpleLauncherLib
+{
+    public interface IEpxLaunch
+    {
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for the maker's imaging engine COM library IMXCOMIMAGESOURCECTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+namespace IMXCOMIMAGESOURCECTRLLib
+{
+    public interface IImxComImageSource
+    {
+        void AddInputObject(object reader);
+        object GetInputObject();
+        void update();
+    }
+    public interface IImxComImageSource2
+    {
+        void AddInputObject(object reader);
+        object ControlName();
+        object SelectedHeightInPixels { get; set; }
+        object SelectedWidthInPixels { get; set; }
+        bool UseStripMode { get; set; }
+    }
+    public interface IImxSource
+    {
+        string ControlName();
+        void DumpGraph(string filename);
+        global::IMXDIWUSERIMAGEAGGLib.ImxColorSpace GetColorSpace(int p0);
+        double GetHeight(int p0);
+        double GetHorzResolution(int firstLevel, int res);
+        int GetNumResolutions(int firstLevel);
+        double GetVertResolution(int firstLevel, int res);
+        double GetWidth(int p0);
+        bool StatusOK();
+    }
+    public class ImxComImageSourceClass : global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource2
+    {
+        public void AddInputObject(object reader) { }
+        public object ControlName() { return default; }
+        public object SelectedHeightInPixels { get; set; }
+        public object SelectedWidthInPixels { get; set; }
+        public bool UseStripMode { get; set; }
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for the maker's imaging engine COM library IMXNOPOPERATIONCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+namespace IMXNOPOPERATIONCTRLLib
+{
+    public enum CA_LE_METADATA_DIGITAL_PROCESS_IMAGE_SOURCE { CA_LE_METADATA_DIGITAL_PROCESS_IMAGE_SOURCE_FILM_SCANNER, CA_LE_METADATA_DIGITAL_PROCESS_IMAGE_SOURCE_REFLECTION_PRINT_SCANNER }
+    public enum CA_LE_METADATA_RESOLUTION_UNIT { CA_LE_METADATA_RESOLUTION_UNIT_IN }
+    public interface IEKCMetaDataRead
+    {
+        void GetMetaData(string p0);
+    }
+    public interface IEKCMetaDataWrite
+    {
+        void LoadMetaDataRegistryFile(string p0, object p1);
+        void SetMetaData(string metadataKey, dynamic metadataValue);
+    }
+    public interface IImxNopOperation
+    {
+        string ControlName();
+        int ImageHeight { get; set; }
+        string ImageSource { get; set; }
+        int ImageWidth { get; set; }
+        string Label { get; set; }
+        bool OverrideColorSpace { get; set; }
+        bool OverrideImageSize { get; set; }
+        object UnitOfMeasure { get; set; }
+    }
+    public interface IImxTrampData
+    {
+        void ContainsKey(string p0, out bool bDefaultHolder);
+        void GetTrampData(string p0, out object isADefaultEditObj);
+        void SetTrampData(string p0, string p1);
+    }
+    public interface IImxTransform
+    {
+        void DumpGraph(string filename);
+        double GetHeight(int p0);
+        double GetHorzResolution(int p0, int rezIndex);
+        int GetNumResolutions(int p0);
+        double GetVertResolution(int p0, int rezIndex);
+        double GetWidth(int p0);
+        string Label { get; set; }
+    }
+    public class ImxNopOperation : global::IMXNOPOPERATIONCTRLLib.IImxNopOperation
+    {
+        public string ControlName() { return default; }
+        public double GetHeight(int p0) { return default; }
+        public double GetWidth(int p0) { return default; }
+        public int ImageHeight { get; set; }
+        public string ImageSource { get; set; }
+        public int ImageWidth { get; set; }
+        public string Label { get; set; }
+        public bool OverrideColorSpace { get; set; }
+        public bool OverrideImageSize { get; set; }
+        public object UnitOfMeasure { get; set; }
+    }
+    public class ImxNopOperationClass : global::IMXNOPOPERATIONCTRLLib.ImxNopOperation
+    {
+        public string ControlName() { return default; }
+        public double GetHeight(int p0) { return default; }
+        public double GetWidth(int p0) { return default; }
+        public int ImageHeight { get; set; }
+        public string ImageSource { get; set; }
+        public int ImageWidth { get; set; }
+        public string Label { get; set; }
+        public bool OverrideColorSpace { get; set; }
+        public bool OverrideImageSize { get; set; }
+        public object UnitOfMeasure { get; set; }
+    }
+    public enum ImxSpatialUnit { IMX_AS_GIVEN }
+    public enum TALNORIO_MMA_DUPLICATE_ENTRY_MODE { CMDRF_EXCLUDE_DUPLICATE, TALNORIO_MMA_SKIP_DUPLICATES }
+}

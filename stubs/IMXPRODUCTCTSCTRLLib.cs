@@ -1,0 +1,68 @@
+// Stand-in for the maker's imaging engine COM library IMXPRODUCTCTSCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+namespace IMXPRODUCTCTSCTRLLib
+{
+    public interface IImxCtsCalendarInfo
+    {
+        void SetCalendarDaysOfWeekNamesById(int index, string p1);
+        void SetCalendarDaysOfWeekNamesByName(string name, string p1);
+        void SetCalendarFirstDayInWeekById(int index, int p1);
+        void SetCalendarFirstDayInWeekByName(string name, int p1);
+        void SetCalendarMonthById(int index, int p1);
+        void SetCalendarMonthByName(string name, int p1);
+        void SetCalendarMonthNameById(int index, string p1);
+        void SetCalendarMonthNameByName(string name, string p1);
+        void SetCalendarYearById(int index, int p1);
+        void SetCalendarYearByName(string name, int p1);
+    }
+    public interface IImxProductCts
+    {
+        string Filename { get; set; }
+        double GetHeight(int p0);
+        string GetTextInHoleByName(string textHoleName);
+        double GetWidth(int p0);
+        int NumImageHoles { get; set; }
+        int NumTextHoles { get; set; }
+        void SetTextInHoleByName(string textHoleName, string textHoleValue);
+        int get_CompositionGroup(int i);
+        double get_CompositionHeight(int imageIndex);
+        double get_CompositionWidth(int imageIndex);
+        bool get_ForcePrintBorder();
+        char get_PrintPropertyV();
+        double get_XLocation(int imageIndex);
+        double get_YLocation(int imageIndex);
+    }
+    public interface IImxProductCts2
+    {
+        void SetImageInHoleById(int nIndex, string name);
+        void SetXmlAttributeInImageHoleById(int nIndex, string p1, string p2, bool p3);
+    }
+    public interface IImxProductCts4
+    {
+        int NumQRCodeImageHoles { get; set; }
+        void SetQRCodeImageInHoleById(int nID, string controlName);
+        void SetQRCodeImageInHoleByName(string holeName, string controlName);
+    }
+    public interface IImxTransform
+    {
+        string ControlName();
+        double GetHeight(int p0);
+        double GetWidth(int p0);
+    }
+    public class ImxProductCtsClass : global::IMXPRODUCTCTSCTRLLib.IImxProductCts
+    {
+        public string Filename { get; set; }
+        public double GetHeight(int p0) { return default; }
+        public string GetTextInHoleByName(string textHoleName) { return default; }
+        public double GetWidth(int p0) { return default; }
+        public int NumImageHoles { get; set; }
+        public int NumTextHoles { get; set; }
+        public void SetTextInHoleByName(string textHoleName, string textHoleValue) { }
+        public int get_CompositionGroup(int i) { return default; }
+        public double get_CompositionHeight(int imageIndex) { return default; }
+        public double get_CompositionWidth(int imageIndex) { return default; }
+        public bool get_ForcePrintBorder() { return default; }
+        public char get_PrintPropertyV() { return default; }
+        public double get_XLocation(int imageIndex) { return default; }
+        public double get_YLocation(int imageIndex) { return default; }
+    }
+}

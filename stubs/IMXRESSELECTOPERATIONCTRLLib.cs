@@ -1,0 +1,57 @@
+// Stand-in for the maker's imaging engine COM library IMXRESSELECTOPERATIONCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+namespace IMXRESSELECTOPERATIONCTRLLib
+{
+    public interface IImxResSelectOperation : global::IMXRESSELECTOPERATIONCTRLLib.IImxTransform
+    {
+        string ControlName();
+        double GetHorzResolution(int p0, int nCount);
+        double GetVertResolution(int p0, int nCount);
+        string ImageSource { get; set; }
+        string Label { get; set; }
+        int RelativeResolution { get; set; }
+        bool UseFixedResolution { get; set; }
+        int XResolution { get; set; }
+        int YResolution { get; set; }
+    }
+    public interface IImxTrampData
+    {
+        void ContainsKey(string p0, ref bool containsKey);
+        void GetTrampData(string p0, ref object sourceWidth);
+    }
+    public interface IImxTransform
+    {
+        string ControlName();
+        double GetHeight(int p0);
+        double GetHorzResolution(int p0, int nCount);
+        int GetNumResolutions(int p0);
+        double GetVertResolution(int p0, int nCount);
+        double GetWidth(int p0);
+        string ImageSource { get; set; }
+        string Label { get; set; }
+        void StatusOK();
+    }
+    public class ImxResSelectOperation
+    {
+        public object ControlName() { return default; }
+        public object ImageSource { get; set; }
+        public bool UseFixedResolution { get; set; }
+        public int XResolution { get; set; }
+        public int YResolution { get; set; }
+    }
+    public class ImxResSelectOperationClass : global::IMXRESSELECTOPERATIONCTRLLib.IImxResSelectOperation
+    {
+        public string ControlName() { return default; }
+        public double GetHeight(int p0) { return default; }
+        public double GetHorzResolution(int p0, int nCount) { return default; }
+        public int GetNumResolutions(int p0) { return default; }
+        public double GetVertResolution(int p0, int nCount) { return default; }
+        public double GetWidth(int p0) { return default; }
+        public string ImageSource { get; set; }
+        public string Label { get; set; }
+        public int RelativeResolution { get; set; }
+        public void StatusOK() { }
+        public bool UseFixedResolution { get; set; }
+        public int XResolution { get; set; }
+        public int YResolution { get; set; }
+    }
+}

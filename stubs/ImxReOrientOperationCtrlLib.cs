@@ -1,0 +1,4 @@
+// Stand-in for the maker's imaging engine COM library ImxReOrientOperationCtrlLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+namespace ImxReOrientOperationCtrlLib
+{
+}

@@ -1,0 +1,10 @@
+// Stand-in for the maker's PngWriterWrapperLib COM server: the types the code names; they keep what they are given, answer empty and raise no error.
+namespace PngWriterWrapperLib
+{
+    public class PngWriterWrapperLibClass
+    {
+        public dynamic ClosePngFileForWriting() { return default; }
+        public dynamic OpenPngFileForWriting(string filename, uint pixelWidth, uint pixelHeight, int bitsPerPixel, uint p4) { return default; }
+        public dynamic WritePngImageData(global::System.Windows.Media.Imaging.BitmapSource bitmapSource, int p1) { return default; }
+    }
+}

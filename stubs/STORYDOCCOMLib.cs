@@ -1,0 +1,4 @@
+// Stand-in for the maker's story-document COM library (upper-case name): types that keep what they are given.
+namespace STORYDOCCOMLib
+{
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Collections;
+using System.IO;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Common.Session;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The PM kiosk's start (issue 8) over a copy of its shipped system base (apps/PMKiosk/systembase).
+    // SystemBaseFinder and ConfigManager keep what they found for the life of an AppDomain, so each test
+    // runs in a fresh AppDomain whose SYSTEMBASE is the copy.
+    [Collection("SystemBase")]
+    public class KioskStartTests
+    {
+        static string ShippedSystemBase()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            return Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase");
+        }
+
+        static string CopyOfShippedSystemBase()
+        {
+            var source = ShippedSystemBase();
+            var target = Path.Combine(Path.GetTempPath(), "pmkiosk-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(target, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return target;
+        }
+
+        static void InFreshDomain(CrossAppDomainDelegate body)
+        {
+            var systemBase = CopyOfShippedSystemBase();
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", systemBase);
+            var domain = AppDomain.CreateDomain("kiosk-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        // A task started with a SessionTask gets a customer session holding the configured session-state;
+        // ending the task by Start Over cancels that session.
+        [Fact]
+        public void TaskSessionHoldsTheConfiguredSessionStateAndStartOverCancelsIt()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var task = new SessionTask(null);
+                var taskId = Guid.NewGuid();
+                task.Create(taskId);
+
+                var session = SessionManager.Instance.GetTaskSession(taskId);
+                Assert.Same(task.Session, session);
+                Assert.IsType<Hashtable>(session.GetBusinessObject("session-state"));
+
+                SessionManager.Instance.TaskEnd(taskId, TaskEndOptions.EndStartOver);
+                Assert.Null(SessionManager.Instance.GetTaskSession(taskId));
+            }));
+        }
+
+        // Ending a task with EndKeepData (e.g. "more shopping") carries its session over to the next task.
+        [Fact]
+        public void KeepDataCarriesTheSessionOverToTheNextTask()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var first = new SessionTask(null);
+                var firstId = Guid.NewGuid();
+                first.Create(firstId);
+                ((Hashtable)first.Session.GetBusinessObject("session-state"))["item-code"] = "4x6";
+
+                SessionManager.Instance.TaskEnd(firstId, TaskEndOptions.EndKeepData);
+
+                var next = new SessionTask(null);
+                Assert.Same(first.Session, next.Session);
+                Assert.Equal("4x6", ((Hashtable)next.Session.GetBusinessObject("session-state"))["item-code"]);
+            }));
+        }
+    }
+}
