@@ -1,7 +1,26 @@
 // Stand-in for the CefSharp Chromium browser (not served by the registry): the handler and request interfaces the code names; loads nothing.
 namespace CefSharp
 {
-    public enum CEF { IsInitialized, Initialize, VisitAllCookies }
+    // the browser engine: never started here, so it holds no cookies to visit
+    public static class CEF
+    {
+        public static bool IsInitialized { get; private set; }
+
+        public static bool Initialize(Settings settings)
+        {
+            IsInitialized = true;
+            return true;
+        }
+
+        public static bool VisitAllCookies(ICookieVisitor visitor)
+        {
+            return false;
+        }
+    }
+    public class Settings
+    {
+        public string CachePath { get; set; }
+    }
     public interface ICookieVisitor
     {
     }
@@ -20,14 +39,14 @@ namespace CefSharp
     }
     public interface IRequestResponse
     {
-        dynamic Request { get; set; }
+        IRequest Request { get; set; }
     }
     public interface IWebBrowser
     {
         string Address { get; set; }
-        dynamic GetBoundObjects();
+        System.Collections.Generic.IDictionary<string, object> GetBoundObjects();
         bool IsBrowserInitialized { get; set; }
-        dynamic IsLoading { get; set; }
+        bool IsLoading { get; set; }
         void Load(string url);
         object LoadHandler { get; set; }
         void RegisterJsObject(string p0, object p1);

@@ -2,7 +2,6 @@ using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.CommonCode;
-using Velneto.RetailPlatform.ConfigSet;
 
 namespace Velneto.PM.AppObjects
 {

@@ -8,7 +8,6 @@ using mike = Velneto.PM.MIKEObjects;
 using session = Velneto.PM.Common.Session;
 using renderthread = Velneto.RetailPlatform.Imaging.ImageObjects.RenderThread;
 using prodinfo = Velneto.RetailPlatform.ShoppingCart.ProductInfo;
-using Logger = Velneto.RetailPlatform.LoggingHelper.Logger;
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.ShoppingCart;
 #endregion

@@ -13,7 +13,6 @@ using mikeorder = Velneto.RetailPlatform.ShoppingCart;
 using pb = Velneto.RetailPlatform.PhotoBook;
 using renderthread = Velneto.RetailPlatform.Imaging.ImageObjects.RenderThread;
 using prodinfo = Velneto.RetailPlatform.ShoppingCart.ProductInfo;
-using Logger = Velneto.RetailPlatform.LoggingHelper.Logger;
 #endregion
 
 namespace Velneto.PM.Views.ImageEdit

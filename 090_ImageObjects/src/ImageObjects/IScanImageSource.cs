@@ -1,5 +1,3 @@
-using Log = Velneto.RetailPlatform.LoggingHelper.Log;
-using LogLevel = Velneto.RetailPlatform.LoggingHelper.LogLevel;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -522,7 +522,7 @@ namespace Velneto.PM.SaveLoadSettings
                     else
                     {
                         // if copying without finding pricing, log out a warning
-                        Velneto.RetailPlatform.LoggingHelper.Logger.LogWarn("Did not find PriceableItemId {0} in saved XML file", id);
+                        new Velneto.RetailPlatform.Logging.LoggingHelper("SavedSettingsEditor").LogWarn("Did not find PriceableItemId {0} in saved XML file", id);
                     }
                 }
             }

@@ -4,7 +4,6 @@ using System.Xml.Schema;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Configuration;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WinForm.Extender;
 using Velneto.RetailPlatform.Gui.WinForm.Extender.Customize;

@@ -19,7 +19,6 @@ using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Views.PreviewXL;
 using Velneto.PM.Views.SelectionViewsXL;
 using Velneto.RetailPlatform.Imaging.Common;
-using Config = Velneto.RetailPlatform.ConfigUtil.ConfigurationUtility;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.PM.GUIComponentsXL;

@@ -21,7 +21,6 @@ using Velneto.PM.Views.MainScreen;
 using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.ConfigMonitor;
-using Files = Velneto.RetailPlatform.ConfigUtil;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.GUIComponents;

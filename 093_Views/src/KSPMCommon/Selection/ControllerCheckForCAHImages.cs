@@ -11,7 +11,6 @@ using Velneto.PM.EnablerManagement;
 using Velneto.PM.Common.Session;
 using Velneto.PM.Views.Preview;
 
-using Velneto.RetailPlatform.Configuration;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media.Adapters;
 using Velneto.RetailPlatform.Logging;

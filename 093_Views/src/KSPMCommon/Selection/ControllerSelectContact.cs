@@ -11,7 +11,7 @@ using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using FormSelectContact;
 
-using Velneto.RetailPlatform.Configuration;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Device.IPR;
 using Velneto.RetailPlatform.Logging;

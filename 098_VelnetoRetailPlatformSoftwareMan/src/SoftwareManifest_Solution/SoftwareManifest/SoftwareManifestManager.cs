@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.AlarmHelper;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.ConfigSet;
 using Velneto.RetailPlatform.RpCommonCode;
 using System.IO;
 using System.Text;

@@ -15,7 +15,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ShapedTransparency;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Constants;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.Input;

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Constants;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.PickupTime;
 using Velneto.PM.GUIComponents;
 using Velneto.DPS.AppObjects;

@@ -10,7 +10,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.SaveLoadSettings;
 using Velneto.RetailPlatform.Network;
-using Velneto.RetailPlatform.ConfigSet;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Destination;
 using Velneto.RetailPlatform.Product;
 using Velneto.RetailPlatform.Logging;

@@ -2,7 +2,6 @@ using System.Threading;
 using System.Net;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ConfigUtil.Qsc;
 
 
 

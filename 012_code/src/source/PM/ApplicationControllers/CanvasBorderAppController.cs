@@ -5,7 +5,6 @@ using Velneto.PM.KioskMenuManagement;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 
-using Velneto.RetailPlatform.Config.Exceptions;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.ApplicationControllers

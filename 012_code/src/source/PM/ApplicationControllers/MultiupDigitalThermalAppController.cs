@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Velneto.RetailPlatform.Config.Exceptions;
 using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.KioskMenuManagement;

@@ -9,7 +9,7 @@ namespace Velneto.PM.ApplicationControllers
     using Velneto.PM.Common.Session;
     using Velneto.PM.EnablerManagement;
 
-    using Velneto.RetailPlatform.Config.Exceptions;
+    using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.ProductSupport;
     using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.BusinessObjects.Exceptions;

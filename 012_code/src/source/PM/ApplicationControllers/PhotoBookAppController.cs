@@ -10,7 +10,6 @@ namespace Velneto.PM.ApplicationControllers
     using Velneto.PM.AppObjects;
     using Velneto.PM.Common.Session;
     using Velneto.PM.MIKEObjects;
-    using Velneto.RetailPlatform.Config.Exceptions;
     using Velneto.RetailPlatform.Config;
     using Velneto.PM.ProductSetupHelpers;
 

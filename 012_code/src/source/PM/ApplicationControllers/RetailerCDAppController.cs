@@ -8,7 +8,6 @@ namespace Velneto.PM.ApplicationControllers
     using Velneto.PM.Common.Session;
 
     using Velneto.RetailPlatform.Config;
-    using Velneto.RetailPlatform.Config.Exceptions;
     using Velneto.PM.MIKEObjects;
 	using Velneto.PM.AppObjects;
 	using Velneto.RetailPlatform.Logging;

@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.ObjectServices.Support;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Transforms.UserMods;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.PathAccessor.Utility;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.Logging;
 

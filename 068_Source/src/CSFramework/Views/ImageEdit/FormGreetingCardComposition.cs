@@ -26,7 +26,6 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
 using System.Drawing.Drawing2D;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Colorlog = Velneto.RetailPlatform.LoggingHelper.LoggingInstance;
 
 
 namespace Velneto.PM.Views.ImageEdit

@@ -37,8 +37,6 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using OrderFields = Velneto.PM.GUIComponents.OrderInformationFields;
 using LocationLimitMode = Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.LocationLimitMode;
 using PrimaryLayerRoiTreatment = Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.PrimaryLayerRoiTreatment;
-using RetailPlatformLogger = Velneto.RetailPlatform.Logging.Logger;
-using RetailPlatformLoggingHelper = Velneto.RetailPlatform.LoggingHelper.Logger;
 
 using Velneto.PM.Views.Preview;
 

@@ -40,7 +40,7 @@ using SMGN = Velneto.PM.Common.Session.SessionManager.SessionManager;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.PM.GreetingCardSupport.GreetingCardHelpers;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Configuration;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.ImageEdit
 {

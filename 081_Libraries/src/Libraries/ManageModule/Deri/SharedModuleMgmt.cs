@@ -7,7 +7,6 @@ using System.Reflection;
 
 using RpCommonCode;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Configuration;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.SoftwareManifest;
 using Velneto.RetailPlatform.DeviceHistoryLog;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Velneto.PM.AppObjects;
-using Velneto.PM.AppObjects.RetailerSettings;
+using static Velneto.PM.AppObjects.RetailerSettings;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.WebBrowser;
 using Velneto.RetailPlatform.Logging;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using Velneto.PM.AppObjects;
-using Velneto.PM.AppObjects.RetailerSettings;
+using static Velneto.PM.AppObjects.RetailerSettings;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.WebBrowser;
 using Velneto.RetailPlatform.Logging;

@@ -16,7 +16,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects.DisplayProperties;
 using Velneto.RetailPlatform.Imaging.Layouts;
 using Velneto.RetailPlatform.Imaging.ObjectSave.ROXObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.PathAccessor.Helpers;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 

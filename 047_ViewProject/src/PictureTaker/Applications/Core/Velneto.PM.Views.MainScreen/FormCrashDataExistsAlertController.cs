@@ -4,7 +4,7 @@ namespace Velneto.PM.Views.MainScreen
 	using System.Collections.Generic;
 	using Microsoft.ApplicationBlocks.UIProcess;
 	using Velneto.RetailPlatform.Media;
-	using Velneto.RetailPlatform.Configuration;
+	using Velneto.RetailPlatform.Config;
 	using Velneto.PM.AppObjects;
 	using Velneto.RetailPlatform.Logging;
 	using Velneto.RetailPlatform.SoftwareManifest;

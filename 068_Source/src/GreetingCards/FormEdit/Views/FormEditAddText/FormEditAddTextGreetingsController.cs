@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Logging = Velneto.RetailPlatform.Logging;
-using Trace = Velneto.RetailPlatform.LoggingHelper;
 
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Preview;

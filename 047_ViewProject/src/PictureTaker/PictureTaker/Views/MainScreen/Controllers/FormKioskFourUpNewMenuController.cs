@@ -10,7 +10,7 @@ namespace Velneto.PM.Views.MainScreen
 
 	using Velneto.PM.TaskEndManagement;
 	using Velneto.PM.Common;
-	using Velneto.RetailPlatform.Configuration;
+	using Velneto.RetailPlatform.Config;
 
 
 	[CLSCompliant(false)]

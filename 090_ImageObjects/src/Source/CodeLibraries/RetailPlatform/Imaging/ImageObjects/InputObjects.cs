@@ -14,7 +14,6 @@ using Velneto.RetailPlatform.Dev.ConfigSets;
 using Velneto.RetailPlatform.Imaging.Common.Gemini;
 using Velneto.RetailPlatform.Dev.ConfigSets.ConfigGroups.CalendarConfigUtil.CalendarConfigObject;
 using Velneto.RetailPlatform.Imaging.Common.Input.Calendar;
-using Velneto.RetailPlatform.ConfigUtil.PostProduction;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -7,10 +7,8 @@ using RpCommonCode;
 using Velneto.DPS.AppObjects;
 using Velneto.PM.AppObjects;
 using RBM = Velneto.RetailPlatform.RBMSupport;
-using CONFIG = Velneto.RetailPlatform.ConfigUtil;
 using Velneto.RetailPlatform.DPPMediaSupport;
 using Velneto.MultiheadHelper.DPS;
-using PathAccessor = Velneto.RetailPlatform.PathAccessor;
 
 namespace Velneto.DPS.Admin.SystemConfig
 {
