@@ -32,6 +32,8 @@ namespace CefSharp
     }
     public interface IRequest
     {
+        System.Collections.Generic.IDictionary<string, string> GetHeaders();
+        void SetHeaders(System.Collections.Generic.IDictionary<string, string> headers);
         string Url { get; set; }
     }
     public interface IRequestHandler

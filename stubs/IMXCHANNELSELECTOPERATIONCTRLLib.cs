@@ -6,4 +6,5 @@ namespace IMXCHANNELSELECTOPERATIONCTRLLib
         object OutputColorSpace { get; set; }
         void SelectChannels(int[] p0);
     }
+    public enum ImxColorSpace { omronCS_RGB, omronCS_Luminance }
 }

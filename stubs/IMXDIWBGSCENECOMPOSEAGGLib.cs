@@ -13,7 +13,7 @@ namespace IMXDIWBGSCENECOMPOSEAGGLib
         string BackgroundPath { get; set; }
         double CreativeHeight { get; set; }
         double CreativeWidth { get; set; }
-        object SourceType { get; set; }
+        global::IMXDIWBGSCENECOMPOSEAGGLib.ImxCreativeSourceType SourceType { get; set; }
     }
     public enum ImxCreativeSourceType { ImxCreativeSourceConfig, ImxCreativeSourceConfigWithTemplateSize }
 }

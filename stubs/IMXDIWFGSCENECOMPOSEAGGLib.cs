@@ -7,10 +7,11 @@ namespace IMXDIWFGSCENECOMPOSEAGGLib
         double CreativeWidth { get; set; }
         string ForegroundMaskPath { get; set; }
         string ForegroundPath { get; set; }
-        object SourceType { get; set; }
+        global::IMXDIWFGSCENECOMPOSEAGGLib.ImxCreativeSourceType SourceType { get; set; }
     }
     public interface IImxFgSceneComposeAgg
     {
         void StatusOK();
     }
+    public enum ImxCreativeSourceType { IMX_CREATIVE_SOURCE_TYPE_INVALID, ImxCreativeSourceFile, ImxCreativeSourceConfig }
 }

@@ -29,7 +29,7 @@ namespace IMXDIWGRAPHICCOMPOSEAGGLib
         string GraphicPath { get; set; }
         global::IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation Orientation { get; set; }
         double ScaleFactor { get; set; }
-        object SourceType { get; set; }
+        global::IMXDIWGRAPHICCOMPOSEAGGLib.ImxCreativeSourceType SourceType { get; set; }
         double XLocation { get; set; }
         double YLocation { get; set; }
     }

@@ -23,4 +23,12 @@ namespace IMXDIWUSERIMAGEAGGLib
         void SetRegionOfInterest(double p0, double p1, double p2, double p3);
     }
     public enum ImxColorSpace { ImxCSRGB, ImxCSRGBA }
+    public interface IImxSource
+    {
+        bool StatusOK();
+        double GetWidth(int p0);
+        double GetHeight(int p0);
+        double GetHorzResolution(int p0, int p1);
+        double GetVertResolution(int p0, int p1);
+    }
 }

@@ -9,9 +9,12 @@ namespace IMXPREFILTEREDRESAMPLEOPERATIONCTRLLib
         dynamic ImageHeight { get; set; }
         dynamic ImageWidth { get; set; }
         bool IntegerMath { get; set; }
-        object Mode { get; set; }
+        ImxResamplingMode Mode { get; set; }
         bool Optimized8Bit { get; set; }
-        object Type { get; set; }
-        object UnitOfMeasure { get; set; }
+        ImxResamplingType Type { get; set; }
+        ImxSpatialUnit UnitOfMeasure { get; set; }
     }
+    public enum ImxResamplingMode { ImxModeDynamicCoefficients }
+    public enum ImxResamplingType { ImxTypeNormalizedBilinear }
+    public enum ImxSpatialUnit { ImxScaleFactor }
 }

@@ -1,9 +1,12 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
+using Velneto.PM.Views.Keyboards;
+using Velneto.PM.Views.Thermal;
 using Xunit;
 
 namespace Velneto.Tests
@@ -121,6 +124,34 @@ namespace Velneto.Tests
                 box.ButtonPressed = -1;
                 box.ShowDialog();
                 Assert.Equal(0, box.ButtonPressed);
+            }
+        }
+
+        [Fact]
+        public void NumericKeyboardTakesTheTappedDigitsAndOkClosesWithTheValidatedText()
+        {
+            using (var keyboard = new DialogSetupMediaCatEnterNumber())
+            {
+                var guard = new Timer { Interval = 10000 }; // closes it should the taps not reach it
+                guard.Tick += (s, e) => { guard.Stop(); keyboard.Close(); };
+                keyboard.Shown += (s, e) =>
+                {
+                    guard.Start();
+                    keyboard.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        var buttons = keyboard.Controls.OfType<ImageButton>().ToArray();
+                        Func<NumericKeyboard.KEY_ID, ImageButton> key = id => buttons.First(b => b.Tag is NumericKeyboard.KEY_ID && (NumericKeyboard.KEY_ID)b.Tag == id);
+                        key(NumericKeyboard.KEY_ID.KEY_4).PerformClick();
+                        key(NumericKeyboard.KEY_ID.KEY_2).PerformClick();
+                        key(NumericKeyboard.KEY_ID.KEY_BACK).PerformClick();
+                        key(NumericKeyboard.KEY_ID.KEY_7).PerformClick();
+                        buttons.First(b => b.Name == "okButton").PerformClick();
+                    }));
+                };
+                Assert.Equal(DialogResult.OK, keyboard.ShowDialog());
+                guard.Dispose();
+                Assert.Equal("47", keyboard.GetPlainText());
+                Assert.Equal("47", keyboard.val);
             }
         }
     }

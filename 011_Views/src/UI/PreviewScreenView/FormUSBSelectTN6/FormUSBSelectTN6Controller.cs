@@ -15,7 +15,6 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Common.Session;
-using Log = Velneto.RetailPlatform.LoggingHelper.Logger;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.WifiCaptureDevice;
@@ -30,6 +29,7 @@ namespace Velneto.PM.Views.Preview
 	[CLSCompliant(false)]
 	public class FormUSBSelectTN6Controller: FormBatchSelectTN6Controller, FormBatchSelectTN6.IController8, FormBatchSelectTN6.IController13
 	{
+		private static readonly LoggingHelper Log = new LoggingHelper("FormUSBSelectTN6Controller");
 		// ----------------------------------------------------
 		// Protected Member Variables
         protected ItemBatchInformation _currentItemBatch = null;                   // Object used to keep track of our images
