@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using Velneto.PM.GUIComponents;
+using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.ModuleSupport;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Network;

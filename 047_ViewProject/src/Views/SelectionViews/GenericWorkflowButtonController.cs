@@ -10,7 +10,7 @@ namespace Velneto.PM.Views.SelectionViews
 	/// </summary>
 	public class GenericWorkflowButtonController : ControllerBase, ILaunchUIP, ILaunchNameAssignable
 	{
-		private string _launchName;
+		protected string _launchName;
 
 		public GenericWorkflowButtonController(Navigator navigator)
 			: base(navigator)

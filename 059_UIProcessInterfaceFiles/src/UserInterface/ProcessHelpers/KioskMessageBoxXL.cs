@@ -12,6 +12,15 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 	/// </summary>
 	public class KioskMessageBoxXL : KioskMessageBox
 	{
+		/// <summary>
+		/// The buttons of a Yes/No box, by index.
+		/// </summary>
+		public enum ButtonPressedValue
+		{
+			Yes = 0,
+			No = 1
+		}
+
 		public KioskMessageBoxXL()
 			: base()
 		{

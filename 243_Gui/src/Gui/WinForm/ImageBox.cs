@@ -13,7 +13,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 	/// which take their background from its painted Image.
 	/// </summary>
 	[CLSCompliant(false)]
-	public class ImageBox : Panel, ITransparencyImageProvider, ITransparentControl3, ITransparentControl2, ITransparentControl, IAutomatedTestingSupport
+	public class ImageBox : UserControl, ITransparencyImageProvider, ITransparentControl3, ITransparentControl2, ITransparentControl, IAutomatedTestingSupport
 	{
 		public event EventHandler ImageChanged;
 

@@ -36,7 +36,7 @@ namespace Velneto.DPS.Main
 		private Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton _twentyFourHourButton;
 		private Velneto.RetailPlatform.Gui.WinForm.TransparentLabel _twentyFourHourLabel;
 		private Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton[] _hourToggleButtons;
-		private Velneto.PM.GUIComponents.RadioGroup _hourButtonGroup;
+		private Velneto.RetailPlatform.Gui.WinForm.RadioGroup _hourButtonGroup;
 
 
 		private delegate void ShowMessageBoxHandler(string messagekey);

@@ -11,15 +11,27 @@ namespace Velneto.PM.Views.Keyboards
 	/// A touch number pad dialog: a title (TitleDatabaseKey, else InitTitle's key, or TitleText), the number
 	/// entered so far (starting from InitText; shown as '*' in password mode), keys 0-9 and Back that change it
 	/// through ChangeText (at most MaxDigits digits), and OK / Cancel. OK closes with DialogResult.OK when
-	/// FinalValidate accepts the text; GetPlainText gives the text entered.
+	/// FinalValidate accepts the text; GetPlainText gives the text entered. As a view whose controller is an
+	/// IController it is a password pad: OK asks the controller whether the password is right (the controller
+	/// goes on if so; the pad clears if not) and Cancel tells the controller.
 	/// </summary>
-	public class NumericKeyboard : DialogBaseForm
+	public class NumericKeyboard : DialogBaseForm, IKioskInitializeView
 	{
+		/// <summary>
+		/// The controller of a password pad view.
+		/// </summary>
+		public interface IController
+		{
+			bool IsPasswordCorrect(string entered);
+			void Cancel();
+			ViewChange ShouldShowView();
+		}
+
 		public enum KEY_ID
 		{
 			KEY_0, KEY_1, KEY_2, KEY_3, KEY_4, KEY_5, KEY_6, KEY_7, KEY_8, KEY_9, KEY_BACK,
 			// the names some keyboards give the Back key
-			BACK = KEY_BACK, KEYID_BACK = KEY_BACK, KEY_BACKSPACE = KEY_BACK
+			BACK = KEY_BACK, BACKSPACE = KEY_BACK, KEYID_BACK = KEY_BACK, KEY_BACKSPACE = KEY_BACK
 		}
 
 		private const int KeySize = 90;
@@ -190,6 +202,23 @@ namespace Velneto.PM.Views.Keyboards
 
 		#endregion
 
+		private IController MyController
+		{
+			get { return Controller as IController; }
+		}
+
+		public override void Initialize(TaskArgumentsHolder args, ViewSettings settings)
+		{
+			base.Initialize(args, settings);
+			if (MyController != null) SetPasswordMode(true);
+		}
+
+		public virtual ViewChange InitializeKioskFormView()
+		{
+			SetPlainText("");
+			return MyController == null ? ViewChange.AcceptShow : MyController.ShouldShowView();
+		}
+
 		private void ShowText()
 		{
 			_textLabel.Text = _passwordMode ? new string('*', _plainText.Length) : _plainText;
@@ -214,15 +243,36 @@ namespace Velneto.PM.Views.Keyboards
 
 		private void okButton_Click(object sender, EventArgs e)
 		{
-			if (!FinalValidate(_plainText)) return;
-			DialogResult = DialogResult.OK;
-			Close();
+			if (MyController != null)
+			{
+				if (!MyController.IsPasswordCorrect(_plainText))
+				{
+					SetPlainText("");
+					return;
+				}
+			}
+			else if (!FinalValidate(_plainText))
+			{
+				return;
+			}
+			if (Modal)
+			{
+				DialogResult = DialogResult.OK;
+				Close();
+			}
 		}
 
 		private void cancelButton_Click(object sender, EventArgs e)
 		{
-			DialogResult = DialogResult.Cancel;
-			Close();
+			if (MyController != null)
+			{
+				MyController.Cancel();
+			}
+			if (Modal)
+			{
+				DialogResult = DialogResult.Cancel;
+				Close();
+			}
 		}
 	}
 }

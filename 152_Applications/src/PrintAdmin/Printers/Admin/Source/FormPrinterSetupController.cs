@@ -6,6 +6,7 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.CommonForms;
+using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;

@@ -7,6 +7,7 @@ using Velneto.RetailPlatform.ConfigConnectPrinterDevice;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.DPS.CommonForms;
+using Velneto.PM.CommonForms;
 using Velneto.DPS.AppObjects;
 
 

@@ -27,7 +27,7 @@ namespace Velneto.DPS.Admin.SystemConfig
             _logger = new LoggingHelper("FormSetupMultiheadController");
         }
 
-        protected Velneto.DPS.CommonForms.PleaseWaitDialog _pleaseWaitBox;
+        protected Velneto.PM.CommonForms.PleaseWaitDialog _pleaseWaitBox;
 
 
         #region Multihead Data
@@ -148,7 +148,7 @@ namespace Velneto.DPS.Admin.SystemConfig
                 }
                 else
                 {
-                    _pleaseWaitBox = new Velneto.DPS.CommonForms.PleaseWaitDialog();
+                    _pleaseWaitBox = new Velneto.PM.CommonForms.PleaseWaitDialog();
                     _pleaseWaitBox.SetLabelText(value);
                     _pleaseWaitBox.Visible = true;
                     _pleaseWaitBox.Update();
