@@ -34,8 +34,8 @@ namespace BravoNex
         string GetDateTime(string strRequestID);
         object GetFiles(string strRequestID);
         string GetImagePath(string strRequestID);
-        object GetOrderState(string strRequestID, ref int nTransitionCode, ref string strTransitionMessage);
-        object GetRequestedMedia(string request);
+        global::BravoNex.CribState GetOrderState(string strRequestID, ref int nTransitionCode, ref string strTransitionMessage);
+        global::BravoNex.CribMedia GetRequestedMedia(string request);
         object GetRequests(object cribFilterActiveAndPending, object p1);
         void ReleaseRequest(string p0);
         void ReleaseRequestWithAttributes(string requestId, string[] aAttributeKeys, object[] aAttributeValues);

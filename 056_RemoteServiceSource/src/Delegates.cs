@@ -27,7 +27,11 @@ namespace Velneto.RetailPlatform.Device
         OK,
         NotFound,
         Error,
-        Undefined
+        Undefined,
+        Unknown,
+        Healthy,
+        Warning,
+        CannotConnect
     }
 
     public enum ErrorType

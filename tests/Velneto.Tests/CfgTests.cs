@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Velneto.RetailPlatform.Config;
+using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
 using Xunit;
 
@@ -64,6 +65,9 @@ namespace Velneto.Tests
                 "<MasterConfig>\n" +
                 "  <ConfigTypeDef Name=\"Xml\" Assembly=\"{kiosk-dlls}\\Velneto.dll\" Class=\"Velneto.RetailPlatform.Config.XmlDocConfigSet\" />\n" +
                 "  <ConfigSetDef Name=\"Session\" SetType=\"Xml\" Location=\"{config}\\Session.xml\" Access=\"Full\" />\n" +
+                "  <ConfigSetDef Name=\"UserModeRuntime\" SetType=\"Xml\" Location=\"{config}\\UserModes.xml\" Access=\"Full\" />\n" +
+                "  <ConfigSetDef Name=\"RetailerSettings\" SetType=\"Xml\" Location=\"{config}\\RetailerSettings.xml\" Access=\"Full\" />\n" +
+                "  <ConfigSetDef Name=\"RetailerSettingsValues\" SetType=\"Xml\" Location=\"{config}\\RetailerSettingsValues.xml\" Access=\"Full\" />\n" +
                 "  <MasterInclude Path=\"{config}\\Private\\master-private.xml\" />\n" +
                 "</MasterConfig>\n");
             Directory.CreateDirectory(Path.Combine(config, "Private"));
@@ -128,13 +132,68 @@ namespace Velneto.Tests
             Assert.Equal("dflt", Cfg.GetString(@"Unknown\Key", "Value", "dflt"));
             Assert.False(Cfg.KeyExists(@"Unknown\Key"));
             Assert.False(Cfg.SetString(@"Unknown\Key", "Value", "x"));
-            Assert.Equal(new[] { "Session", "SetupPrivate" }, Cfg.GetSubKeyNames(@"\").OrderBy(n => n, StringComparer.Ordinal).ToArray());
+            Assert.Contains("SetupPrivate", Cfg.GetSubKeyNames(@"\"));
         }
 
         [Fact]
         public void ReadOnlySetRefusesWritesAndMissingOrBadValuesGiveTheDefault()
         {
             InFreshDomain(NewSystemBase(), () => Run(ReadOnlyAndMissing));
+        }
+
+        static void UserModes()
+        {
+            WriteConfig();
+            Cfg.SetString(@"UserModeRuntime\Settings", "Current User Mode", "one");
+            Cfg.SetBool(@"UserModeRuntime\Settings\one", "UM_ROUTING_FORM_ENABLED", true);
+            Cfg.SetBool(@"UserModeRuntime\Settings\two", "UM_ROUTING_FORM_ENABLED", false);
+            Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_SHOW_LIABILITY", true);
+            Assert.True(UserModeSettings.IsEnabled("UM_ROUTING_FORM_ENABLED"));
+            Assert.True(UserModeSettings.Setup.ChangeCurrentUserMode("two"));
+            Assert.False(UserModeSettings.IsEnabled("UM_ROUTING_FORM_ENABLED"));
+            Assert.True(UserModeSettings.IsEnabled("UM_SHOW_LIABILITY"));   // modeless: the same in every mode
+            Assert.False(UserModeSettings.IsEnabled("UM_NOT_CONFIGURED"));
+
+            // hidden: keeps the value it had in the current mode, in every mode, until shown again
+            var routing = new UserModeSettings.UserModeSetting("UM_ROUTING_FORM_ENABLED");
+            UserModeSettings.Setup.SetHidden(routing.Name, true);
+            Assert.True(routing.Hidden);
+            Assert.False(routing.IsEnabled("one"));
+            UserModeSettings.Setup.SetHidden(routing.Name, false);
+            Assert.False(routing.Hidden);
+            Assert.True(routing.IsEnabled("one"));
+        }
+
+        [Fact]
+        public void UserModeSettingFollowsTheCurrentModeUnlessModelessOrHidden()
+        {
+            InFreshDomain(NewSystemBase(), () => Run(UserModes));
+        }
+
+        static void Retailer()
+        {
+            WriteConfig();
+            Cfg.SetBool(@"RetailerSettings\Definitions\StoreName", "Required", true);
+            Cfg.SetInt(@"RetailerSettings\Definitions\StoreName", "MaxLength", 10);
+            Cfg.SetString(@"RetailerSettings\Definitions\Knumber", "KeyPath", @"RetailerSettingsValues\Kiosk");
+            Cfg.SetString(@"RetailerSettingsValues\Kiosk", "Knumber", "K123");
+            Assert.Equal(new[] { "StoreName", "Knumber" }, RetailerSettings.Available.Select(d => d.KeyName).ToArray());
+            Assert.Equal("K123", RetailerSettings.LookUpRetailerDefinition("KNumber").CurrentValue);
+            Assert.False(RetailerSettings.RequiredFieldsFilledIn());
+
+            var name = RetailerSettings.LookUpRetailerDefinition("StoreName");
+            Assert.False(name.doValidateClass(" ", name));
+            Assert.False(name.doValidateClass("Photo Shop Downtown", name));
+            Assert.True(name.doValidateClass("Photo Shop", name));
+            name.doPostProcess("Photo Shop", name);
+            Assert.Equal("Photo Shop", Cfg.GetString(@"RetailerSettingsValues\RetailerInfo", "StoreName"));
+            Assert.True(RetailerSettings.RequiredFieldsFilledIn());
+        }
+
+        [Fact]
+        public void RetailerSettingsAreRequiredUntilSavedAndRefuseTooLongEntries()
+        {
+            InFreshDomain(NewSystemBase(), () => Run(Retailer));
         }
 
         static void Passwords()

@@ -183,7 +183,7 @@ public class FormReviewOrderItems : FormBatchSelectTN20
 
 	private void ShowNoItemsWarning() 
 	{
-		DialogBaseForm npdf = new KioskMessageBox() ;
+		KioskMessageBox npdf = new KioskMessageBox() ;
 		npdf.ButtonDatabaseKeys = "Dialog.Button.OK" ;
 		npdf.LabelDatabaseKeys = "Common.OK" ;
 		npdf.AutoDismissButtonIndex = 0 ;

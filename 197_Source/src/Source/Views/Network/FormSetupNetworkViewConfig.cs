@@ -236,7 +236,7 @@ namespace Velneto.PM.Views.Network
 
             public ViewChange ShouldShowForm()
             {
-                return (ViewChange)UIPAction.DefaultAction;                        // default action.
+                return ViewChange.AcceptShow;                        // default action.
             }
         }
         #endregion
