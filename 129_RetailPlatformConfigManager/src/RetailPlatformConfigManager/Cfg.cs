@@ -22,19 +22,27 @@ namespace Velneto.RetailPlatform.Config
 			get { return ConfigManager.Instance; }
 		}
 
+		// Set when the manager could not be made: the system base stays what it was, so it is not tried again.
+		private static bool mNoManager;
+
 		// The manager, or null when there is none (no master.xml): then every key is missing.
 		private static IConfigManager Mgr
 		{
 			get
 			{
+				if (mNoManager)
+				{
+					return null;
+				}
 				try
 				{
 					return ConfigManager.Instance;
 				}
 				catch (Exception e1)
 				{
+					mNoManager = true;
 					GlobalEventLogger.GlobalLogger.LogEvent(CFG_LOG_NAME, EventSeverity.Error, EventCategory.ControlFlow,
-						"Configuration manager not available: " + e1.Message);
+						"Configuration manager not available, every configuration value is missing: " + e1.Message);
 					return null;
 				}
 			}
