@@ -10,8 +10,8 @@ namespace IMXPRODUCTHOLEFILLERCTRLLib
         double ImageHeight { get; set; }
         double ImageWidth { get; set; }
         void RemoveAllHoles();
-        object ResamplingType { get; set; }
-        object UnitOfMeasure { get; set; }
+        ImxResamplingType ResamplingType { get; set; }
+        ImxSpatialUnit UnitOfMeasure { get; set; }
     }
     public interface IImxProductHoleFillerDisp
     {
@@ -28,4 +28,6 @@ namespace IMXPRODUCTHOLEFILLERCTRLLib
     public class ImxProductHoleFiller
     {
     }
+    public enum ImxSpatialUnit { omronSU_Inch }
+    public enum ImxResamplingType { omronRT_BILINEAR }
 }

@@ -9,6 +9,7 @@ namespace IMXROTATEOPERATIONCTRLLib
         int Channel2FillColor { get; set; }
         int Channel3FillColor { get; set; }
         dynamic NewSizeMode { get; set; }
-        object ResamplingType { get; set; }
+        ImxResamplingType ResamplingType { get; set; }
     }
+    public enum ImxResamplingType { GaussianResampling }
 }

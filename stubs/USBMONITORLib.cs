@@ -4,7 +4,7 @@ namespace USBMONITORLib
     public class MonitorClass
     {
         public global::System.Array GetLogicalDriveStrings(int p0, string p1) { return default; }
-        public void GetMassStorageInfo(out object p0, out object physicalNames) { p0 = default; physicalNames = default; }
+        public void GetMassStorageInfo(out object driveList, out object physicalNames) { driveList = new string[0]; physicalNames = new string[0]; }
         public void GetUsbDeviceInfo(object p0, object p1, ref string deviceInstanceID, ref global::USBMONITORLib.USB_INTERFACE_CLASS interfaceClass) { }
         public bool RemoveNonUsbMsd { get; set; }
         public void SaveRemoveNonUsbMsdSetting() { }

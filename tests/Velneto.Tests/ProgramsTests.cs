@@ -88,6 +88,14 @@ namespace Velneto.Tests
         }
 
         [Fact]
+        public void NetSpeedTestAnswersAnUnknownCommandWithItsUsage()
+        {
+            var text = Output(() => Call("NetSpeedTest", "NetSpeedTest.NetSpeedTest", "Main", (object)new[] { "upload" }));
+            Assert.Contains("Usage: NetSpeedTest [ping RBM|SOLRERIO|Cumulus|<address>] | [download] [<count>]", text);
+            Assert.DoesNotContain("Pinging", text);
+        }
+
+        [Fact]
         public void ZipItPutsTheNamedFilesInANewArchive()
         {
             var dir = TempDir();

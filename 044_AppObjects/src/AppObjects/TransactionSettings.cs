@@ -10,5 +10,11 @@ namespace Velneto.PM.AppObjects
         {
             get { return Cfg.GetBool("PubPayProcessing", "KKCPayMode", false); }
         }
+
+        /// <summary>True when customers may pay some other way than at the clerk (a kiosk key card).</summary>
+        public static bool IsAnyPayModeActiveBesidesClerk
+        {
+            get { return KKCPayModeActivated; }
+        }
     }
 }

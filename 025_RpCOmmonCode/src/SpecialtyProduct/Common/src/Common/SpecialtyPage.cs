@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-using Velneto.RetailPlatform.CommonDefs.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Content.ContentService;
 using Velneto.RetailPlatform.ContentServiceClient;

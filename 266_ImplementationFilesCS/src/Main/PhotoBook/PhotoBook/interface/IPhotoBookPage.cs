@@ -11,7 +11,6 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.RalteVan;
-using RetailPlatformException = Velneto.RetailPlatform.CommonDefs.CommonException;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.ConfigUtilCart;
 using Velneto.RetailPlatform.Input;

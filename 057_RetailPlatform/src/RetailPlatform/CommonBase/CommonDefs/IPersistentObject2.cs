@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+
+namespace Velneto.RetailPlatform.CommonDefs
+{
+	/// <summary>
+	/// A persistent object that depends on other stored objects (by record id).
+	/// </summary>
+	public interface IPersistentObject2
+	{
+		bool DepedenciesCanChange { get; }
+		List<string> Dependencies { get; }
+	}
+}
