@@ -14,7 +14,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.GUI.WinForm;
+using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Imaging.EditHelpers;

@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.GUI.WinForm;
+using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.Setup;
 using Velneto.RetailPlatform.Logging;
