@@ -10,7 +10,7 @@ using Velneto.RetailPlatform.Gui.WinForm.Extender.Customize;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.RetailPlatform.Media.Common;
+using Velneto.RetailPlatform.Media;
 
 namespace Velneto.PM.Views.Keyboards
 {

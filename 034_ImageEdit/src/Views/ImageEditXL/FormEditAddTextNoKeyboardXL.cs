@@ -12,7 +12,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 
-using MediaSupportInterface;
+using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 

@@ -12,7 +12,7 @@ using Velneto.PM.Common.Session;
 using Velneto.PM.Views.Preview;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Media.Adapters;
+using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.OrderConverterInterfaces;

@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Imaging;
-using Velneto.RetailPlatform.Media.Common;
+using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 
 using Velneto.DPS.AppObjects;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Media.Languages;
+using static Velneto.RetailPlatform.Media.Languages;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 

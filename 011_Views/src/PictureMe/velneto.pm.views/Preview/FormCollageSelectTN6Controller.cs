@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using Velneto.PM.AppObjects;
-using MetadataSupport = Velneto.RetailPlatform.Media.MetadataSupport;
+using MetadataSupport = Velneto.RetailPlatform.Media;
 using MediaSupport = Velneto.RetailPlatform.Media.MediaSupport;
 using SessionManager = Velneto.PM.Common.Session.SessionManager;
 

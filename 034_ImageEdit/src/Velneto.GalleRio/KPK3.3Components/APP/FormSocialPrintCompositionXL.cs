@@ -22,7 +22,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.LayeredCompositeUtilities.Backgrounds;
 using FieldInfo=System.Reflection.FieldInfo;
-using Video=Velneto.RetailPlatform.Media.Video;
+using Video=Velneto.RetailPlatform.Media;
 using MGCHelper=Velneto.RetailPlatform.ProductSupport.MGCHelper;
 using NodeInfo=Velneto.RetailPlatform.ProductSupport.MGCHelper.NodeInfo;
 

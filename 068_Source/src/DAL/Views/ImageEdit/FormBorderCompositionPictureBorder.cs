@@ -12,7 +12,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Views.ImageEdit.Properties;
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
-using Message = Velneto.RetailPlatform.Media.Message;
+using Message = Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 
 namespace Velneto.PM.Views.ImageEdit

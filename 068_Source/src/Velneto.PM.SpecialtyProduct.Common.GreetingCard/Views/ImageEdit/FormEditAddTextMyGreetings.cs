@@ -19,7 +19,7 @@ using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Media.Interfaces;
+using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.PM.Views.Keyboards;

@@ -22,7 +22,7 @@ using Velneto.PM.EnablerManagement;
 using Velneto.PM.ServicesLogging;
 
 using BO = Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
-using MediaIds = Velneto.RetailPlatform.Media.MediaIds;
+using MediaIds = Velneto.PM.Views.ImageEdit;
 using GuiRP = Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Views.ChapterSelectors;
 

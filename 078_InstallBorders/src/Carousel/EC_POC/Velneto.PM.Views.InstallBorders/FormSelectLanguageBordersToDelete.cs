@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Media.Languages;
+using static Velneto.RetailPlatform.Media.Languages;
 using Velneto.PM.GUIComponents;
 
 namespace Velneto.PM.Views.InstallBorders

@@ -8,7 +8,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WinForm.Keyboards;
-using Velneto.RetailPlatform.Media.Utilities;
+using Velneto.RetailPlatform.Media;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Configuration;
 using Velneto.PM.Common.Session;

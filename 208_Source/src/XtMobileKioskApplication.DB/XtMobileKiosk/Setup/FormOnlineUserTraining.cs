@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
 using FormOptions = Velneto.PM.CommonForms.FormOptions;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Media.Languages;
+using static Velneto.RetailPlatform.Media.Languages;
 
 namespace Velneto.PM.Views.Setup
 {

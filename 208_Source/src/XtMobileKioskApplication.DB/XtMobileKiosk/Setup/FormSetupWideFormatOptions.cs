@@ -3,7 +3,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms.FormOptions;
 using FormOptionUtility = Velneto.PM.CommonForms.FormOptions.FormOptionUtility;
-using Velneto.RetailPlatform.Media.Languages;
+using static Velneto.RetailPlatform.Media.Languages;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.Media.Gui;
+using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Media;
 
 namespace Velneto.PM.Views.InstallBorders

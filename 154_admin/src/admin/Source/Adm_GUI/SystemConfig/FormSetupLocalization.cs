@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Media.Languages;
+using static Velneto.RetailPlatform.Media.Languages;
 
 namespace Velneto.DPS.Admin.SystemConfig
 {

@@ -16,7 +16,7 @@ using FormBatchSelectTN6;
 using Velneto.PM.CommonForms;
 using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;
-using Velneto.RetailPlatform.Media.MediaSupport3;
+using Velneto.RetailPlatform.Media;
 
 namespace Velneto.PM.Views.Preview
 {

@@ -7,7 +7,7 @@ using RpCommonCode;
 using Velneto.DPS.AppObjects;
 using Velneto.PM.AppObjects;
 using RBM = Velneto.RetailPlatform.RBMSupport;
-using Velneto.RetailPlatform.DPPMediaSupport;
+using Velneto.RetailPlatform.Media;
 using Velneto.MultiheadHelper.DPS;
 
 namespace Velneto.DPS.Admin.SystemConfig
