@@ -177,7 +177,7 @@ namespace Velneto.PM.PlatformConversionModule
       //we save over the values from the registry with the values our application really uses
       try
       {
-        SysConfigHashtable["Volume"] = AudioMixerHelper.GetVolume();
+        SysConfigHashtable["Volume"] = Velneto.RetailPlatform.Media.AudioMixerHelper.GetVolume();
       }
       catch (Exception)
       {
