@@ -4,7 +4,6 @@ using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.Device.IPR;
 using System;
 using System.IO;
-using ROX = Velneto.RetailPlatform.ShoppingCart.Conversion.ROX;
 using Velneto.RetailPlatform.Imaging.Common;
 using Transforms = Velneto.RetailPlatform.Imaging.Transforms;
 using CVT = Velneto.RetailPlatform.ShoppingCart.Conversion;

@@ -5,7 +5,6 @@ using Velneto.RetailPlatform.Device.IPR;
 using System;
 using System.IO;
 using System.Threading;
-using ROX = Velneto.RetailPlatform.ShoppingCart.Conversion.ROX;
 using Velneto.RetailPlatform.Imaging.Common;
 using Transforms = Velneto.RetailPlatform.Imaging.Transforms;
 using CVT = Velneto.RetailPlatform.ShoppingCart.Conversion;

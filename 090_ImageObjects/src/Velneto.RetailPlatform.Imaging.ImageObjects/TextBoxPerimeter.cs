@@ -3,7 +3,6 @@ using System.Drawing;
 using Velneto.RetailPlatform.PerformanceLogging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using ROX = Velneto.AXIS3.Receipt;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

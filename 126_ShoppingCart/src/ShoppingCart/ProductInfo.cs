@@ -21,7 +21,6 @@ using ThoughtWorks.QRCode.Codec.Data;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Input;
 using NEW_BUSINESS = Velneto.RetailPlatform.BusinessObjects;
-using ROX = Velneto.RetailPlatform.ShoppingCart.Conversion.ROXObjects;
 
 namespace Velneto.RetailPlatform.ShoppingCart
 {

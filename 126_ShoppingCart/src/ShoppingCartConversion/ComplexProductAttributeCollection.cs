@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using BusinessObjects = Velneto.RetailPlatform.BusinessObjects;
-using ROX = Velneto.RetailPlatform.RobustObjectWrapper;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using System.Text;
 

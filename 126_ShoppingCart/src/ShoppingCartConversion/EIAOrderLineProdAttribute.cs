@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using BusinessObjects = Velneto.RetailPlatform.BusinessObjects;
-using ROX = Velneto.RetailPlatform.RobustObjectWrapper;
 
 namespace Velneto.RetailPlatform.ShoppingCart
 {

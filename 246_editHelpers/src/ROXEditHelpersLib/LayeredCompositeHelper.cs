@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Config;
-using ROX = Velneto.RetailPlatform.ShoppingCart.Conversion;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
 namespace Velneto.RetailPlatform.Imaging.EditHelpers
 {
     [Serializable]
@@ -265,12 +265,12 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         #region ROX methods and  members
         public override IBusinessObj AddObjectToOrder(IBusinessObj order, 
                                                       IBusinessObj relatedObject,
-                                                      ROX.ICheckConversionCancellation check,
-                                                      out ROX.ConversionErrorType err)
+                                                      ICheckConversionCancellation check,
+                                                      out ConversionErrorType err)
         {
 
             //grandchild needs added before parent since many parents rely on caching grandchild objects
-            ROX.IConvertLayeredObject convertLayeredObject = mLayeredComposite as ROX.IConvertLayeredObject;
+            IConvertLayeredObject convertLayeredObject = mLayeredComposite as IConvertLayeredObject;
             if (convertLayeredObject != null)
             {
                  convertLayeredObject.AddLayeredObjectToOrder(order, relatedObject, null, check, out err);
@@ -280,7 +280,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         public override void DumpCachedBOReferences(bool bForwardCallToUpstreamObjects)
         {
-            ROX.IConvertLayeredObject convertLayeredObject = mLayeredComposite as ROX.IConvertLayeredObject;
+            IConvertLayeredObject convertLayeredObject = mLayeredComposite as IConvertLayeredObject;
             if (convertLayeredObject != null)
                 convertLayeredObject.DumpCachedBOReferences(bForwardCallToUpstreamObjects);
             base.DumpCachedBOReferences(bForwardCallToUpstreamObjects);
@@ -289,9 +289,9 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public override object ConvertToROXObject(ROX.Order order,
                                                   object relatedObj,
                                                   ShoppingCart.Conversion.SessionData sessionData,
-                                                  ROX.ICheckConversionCancellation check, out ROX.ConversionErrorType err)
+                                                  ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ROX.ConversionErrorType.ErrCantConverttobject; //default
+            err = ConversionErrorType.ErrCantConverttobject; //default
             ShoppingCart.Conversion.EditCycle ret = new ShoppingCart.Conversion.EditCycle();
             UpdateEditCycleWithUserAppliedSetting(ret);
             ret.Commit = true;//always true since actual value

@@ -1,5 +1,4 @@
 using System; 
-using ROX = Velneto.RetailPlatform.ShoppingCart.Conversion.DataObjects; 
 using System.Collections.Generic;
 using System.Linq;
 using Velneto.RetailPlatform.CommonDefs;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Drawing;
-using ROX = Velneto.RetailPlatform.BusinessObjects.ProductRenderRequestSchema;
 using ROXBO = Velneto.RetailPlatform.BusinessObjects.BusinessObject;
 
 using Velneto.RetailPlatform.CommonDefs;

@@ -7,7 +7,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.ShoppingCart;
-using ROX = Velneto.RetailPlatform.SpecialtyProduct.ROX;
 using Velneto.RetailPlatform.CommonDefs;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.NGLU;

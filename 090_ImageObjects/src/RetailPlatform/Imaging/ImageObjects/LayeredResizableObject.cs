@@ -3,7 +3,6 @@ using System.Text;
 using Velneto.RetailPlatform.Imaging.Common;
 using Imx = Velneto.RetailPlatform.Imaging.Transforms;
 using KP = Velneto.RetailPlatform.Imaging.Transforms;
-using ROX = Velneto.RetailPlatform.ShoppingCart.RetailOrderXsd;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects

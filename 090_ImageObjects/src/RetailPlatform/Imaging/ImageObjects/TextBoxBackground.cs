@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using ROX = Velneto.RetailPlatform.ShoppingCart.RetailOrderXsd;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Config;

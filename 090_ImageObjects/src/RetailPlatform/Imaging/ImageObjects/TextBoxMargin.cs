@@ -1,5 +1,4 @@
 using System;
-using ROX = Velneto.RetailPlatform.ShoppingCart.RetailOrderXsd;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Config;

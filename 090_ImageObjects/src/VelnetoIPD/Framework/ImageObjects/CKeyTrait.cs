@@ -18,7 +18,6 @@ using IMXDIWGRAPHICCOMPOSEAGGLib;
 using IMXDIWCREATIVETEXTCOMPOSEAGGLib;
 using IMXDIWTEXTRENDERCOMPOSEAGGLib;
 using ImxCKeyCalibrationInfoCtrlLib;
-using ROX = Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ROX = RetailOrderXML;
 using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.CommonDefs;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Velneto.RetailPlatform.ContentServiceClient;
 using CTS = Velneto.RetailPlatform.Imaging.Common.CTS;
-using ROX = Velneto.RetailPlatform.Imaging.Common.ROX;
 using ImageOps = Velneto.RetailPlatform.Imaging.Common;
 using ImageObjectsCTS = Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Config;

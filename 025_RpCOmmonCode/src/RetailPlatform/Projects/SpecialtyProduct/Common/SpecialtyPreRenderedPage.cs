@@ -24,7 +24,6 @@ using TextureHorzSizingPolicySTS = Velneto.RetailPlatform.Imaging.Common.CTS.Tex
 using TextureSideCTS = Velneto.RetailPlatform.Imaging.Common.CTS.TextureSide;
 using TextureVertSizingPolicySTS = Velneto.RetailPlatform.Imaging.Common.CTS.TextureVertSizingPolicy;
 using TranslationCTS = Velneto.RetailPlatform.Imaging.Common.CTS.Translation;
-using ROX = Velneto.RetailPlatform.Imaging.Common.ROX;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.RpCommonCode;
 using Velneto.RetailPlatform.ShoppingCart;

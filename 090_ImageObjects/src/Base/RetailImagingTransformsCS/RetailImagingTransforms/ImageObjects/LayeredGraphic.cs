@@ -6,7 +6,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using ROX = Velneto.RetailPlatform.BusinessObjectsToXml;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 using Velneto.RetailPlatform.PerformanceLogging;

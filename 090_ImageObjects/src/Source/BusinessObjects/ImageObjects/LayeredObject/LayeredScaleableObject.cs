@@ -3,7 +3,6 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.PerformanceLogging;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Imaging.Common;
-using ROX = RpCommonCode;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

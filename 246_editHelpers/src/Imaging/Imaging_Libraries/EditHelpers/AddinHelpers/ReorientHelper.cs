@@ -5,7 +5,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Config;
-using ROX = Velneto.RetailPlatform.BusinessObjects.BusinessObjects;
 using EditHelpers = Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.ProductDefinitions;

@@ -26,7 +26,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.RpCommonCode;
-using ROX = RpCommonCode.ROX;
 using SCE = Velneto.RetailPlatform.ShoppingCart.Conversion;
 using StoryDocComLib;
 using IMXVIDEOFRAMESOURCECTRLLib;

@@ -2,7 +2,6 @@
 
 using System;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using ROX = RpCommonCode;
 
 #endregion
 
