@@ -984,7 +984,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 				if (xRefs.Contains(fieldName) && this[fieldName] != null)
 				{
 					BONameSource xRefTo = (BONameSource) xRefs[fieldName];
-					if( xRefTo.m_sourceType == BONameSource.SourceType.FIELD)
+					if( xRefTo.m_sourceType == BONameSourceType.FIXED_NAME)
 					{
 						fieldXrefList.Add(new FieldXRef(cloneRow, fieldName, xRefTo.m_source, this[fieldName]));
 					}

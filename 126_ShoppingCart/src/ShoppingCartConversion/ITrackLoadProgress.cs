@@ -1,7 +1,8 @@
 namespace Velneto.RetailPlatform.ShoppingCart.Conversion
 {
     /// <summary>
-    /// Gives a loader insight into the loading process: it reports each object loaded and asks whether to stop.
+    /// Gives a loader insight into the loading process: it reports each object loaded. A tracker that can also
+    /// stop the load implements <see cref="ICheckLoadCancellation"/>.
     /// </summary>
     public interface ITrackLoadProgress
     {
@@ -9,10 +10,5 @@ namespace Velneto.RetailPlatform.ShoppingCart.Conversion
         /// Called when the loader has completed loading an object.
         /// </summary>
         void ObjectLoaded();
-
-        /// <summary>
-        /// True once the load is to stop.
-        /// </summary>
-        bool LoadCancelled { get; }
     }
 }

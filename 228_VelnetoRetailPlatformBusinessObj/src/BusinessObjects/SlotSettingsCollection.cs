@@ -15,7 +15,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 			string[] names = { "Slot", "GroupCode", "DataSource", "ConnectString" };
 			object[] values = { slot, group, dataSource, connectString };
 
-			IRow newRow = m_factory.AddChildObject(this, m_boInfo.m_boName,
+			IRow newRow = (IRow) m_factory.AddChildObject(this, m_boInfo.m_boName,
 				"SlotSettings", m_parentDataRow, names, values, null);
 
 			AddRow((Row)newRow);

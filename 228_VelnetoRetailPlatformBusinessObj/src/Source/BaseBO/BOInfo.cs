@@ -2,6 +2,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 {
     using System;
     using System.Collections;
+    using System.Collections.Generic;
     using System.Collections.Specialized;
     using System.Reflection;
     using System.Text;
@@ -24,6 +25,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         public string m_synonymOfboName;
         public bool m_isTestObject;
         public bool m_getAllRows;
+        public bool m_delayedInsert;
         public string m_tableName;
         public TableInfo m_tableInfo;
         public HybridDictionary m_parentInfoMap;
@@ -31,6 +33,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         public HybridDictionary m_fieldXRefMap;
         public HybridDictionary m_fieldHandlerMap;
         protected string m_filterBase;
+        protected Dictionary<string, string> m_filters;
 
         public BOInfo()
         {
@@ -44,6 +47,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
             this.m_synonymOfboName = "";
             this.m_isTestObject = false;
             this.m_getAllRows = false;
+            this.m_delayedInsert = false;
             this.m_tableName = null;
             this.m_tableInfo = null;
             this.m_parentInfoMap = new HybridDictionary(true);
@@ -51,6 +55,16 @@ namespace Velneto.RetailPlatform.BusinessObjects
             this.m_fieldXRefMap = new HybridDictionary(true);
             this.m_fieldHandlerMap = new HybridDictionary(true);
             this.m_filterBase = "";
+            this.m_filters = new Dictionary<string, string>();
+        }
+
+        /// <summary>
+        /// Parameter name/value pairs the schema gives this BO's select procedure (e.g. a type code that
+        /// picks this collection's rows out of a shared table).
+        /// </summary>
+        public Dictionary<string, string> Filters
+        {
+            get { return this.m_filters; }
         }
 
         /// <summary>

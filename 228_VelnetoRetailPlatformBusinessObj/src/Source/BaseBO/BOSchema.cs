@@ -21,7 +21,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
     ///   &lt;TableDef Name="Order"&gt;&lt;ChildRelations&gt;&lt;ChildRelation ChildTableName="Image"&gt;
     ///       &lt;Column ParentColumn="id" ChildColumn="orderId" UniqueKey="Y"/&gt;&lt;/ChildRelation&gt;&lt;/ChildRelations&gt;&lt;/TableDef&gt;
     ///   &lt;BusinessObject Name="Order" ClassName="..." TableName="Order" Collection="N" RootObject="Y" ...&gt;
-    ///       &lt;Parent Name="OrderCollection"/&gt; &lt;FieldXRef FieldName=".." BOName=".."/&gt; &lt;FieldHandler FieldName=".." ClassName=".."/&gt;
+    ///       &lt;Parent Name="OrderCollection"/&gt; &lt;Filter Name=".." Value=".."/&gt; &lt;FieldXRef FieldName=".." BOName=".."/&gt; &lt;FieldHandler FieldName=".." ClassName=".."/&gt;
     ///   &lt;/BusinessObject&gt;
     /// &lt;/BOSchema&gt;
     /// </summary>
@@ -133,6 +133,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
                     info.m_pseudoBO = IsYes(boDef, "PseudoBO", false);
                     info.m_isTestObject = IsYes(boDef, "TestObject", false);
                     info.m_getAllRows = IsYes(boDef, "GetAllRows", false);
+                    info.m_delayedInsert = IsYes(boDef, "DelayedInsert", false);
                     info.m_pseudonymFor = boDef.GetAttribute("PseudonymFor");
                     info.m_synonymOfboName = boDef.GetAttribute("SynonymOf");
                     info.m_tableName = boDef.GetAttribute("TableName");
@@ -145,6 +146,11 @@ namespace Velneto.RetailPlatform.BusinessObjects
                     foreach (XmlElement parent in boDef.SelectNodes("Parent"))
                     {
                         info.m_parentInfoMap.Add(parent.GetAttribute("Name"), null);
+                    }
+
+                    foreach (XmlElement filter in boDef.SelectNodes("Filter"))
+                    {
+                        info.Filters.Add(filter.GetAttribute("Name"), filter.GetAttribute("Value"));
                     }
 
                     foreach (XmlElement xRef in boDef.SelectNodes("FieldXRef"))

@@ -59,7 +59,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         {
             ValueCollection collection = (ValueCollection) clone;
             int index = collection.AddValue(row[base.m_valueColumnIndex]);
-            return collection[index];
+            return (Row) collection[index];
         }
     }
 }

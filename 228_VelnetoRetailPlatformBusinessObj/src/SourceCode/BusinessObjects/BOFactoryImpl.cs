@@ -9,9 +9,6 @@ using System.Xml.Schema;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using Velneto.RetailPlatform.BusinessObjects.PublicDefsAndInterfaces;
-using Velneto.RetailPlatform.BusinessObjects.BOSchemaBootstrap;
-using Velneto.RetailPlatform.BusinessObjects.PublicInterfacesAndClasses;
 
 namespace Velneto.RetailPlatform.BusinessObjects
 {
@@ -326,19 +323,19 @@ namespace Velneto.RetailPlatform.BusinessObjects
 			// Get join clause.
 			switch (joinType)
 			{
-				case JoinType.INNER_JOIN:
+				case JoinType.INNER:
 					jClause = " INNER JOIN ";
 					break;
 					
-				case JoinType.LEFT_OUTER_JOIN:
+				case JoinType.LEFT_OUTER:
 					jClause = " LEFT OUTER JOIN ";
 					break;
 
-				case JoinType.RIGHT_OUTER_JOIN:
+				case JoinType.RIGHT_OUTER:
 					jClause = " RIGHT OUTER JOIN ";
 					break;
 
-				case JoinType.FULL_OUTER_JOIN:
+				case JoinType.FULL_OUTER:
 					jClause = " FULL OUTER JOIN ";
 					break;
 

@@ -319,7 +319,7 @@ namespace Velneto.PM.Views.MainScreen
                         { 
                             // Get the DeviceEnabler, use it to check if the device is enabled.
                             DeviceHelper devHelp  = new DeviceHelper();
-                            IDeviceEnabler devEnabler = devHelp.GetDeviceEnabler(dev.DeviceName);
+                            string devEnabler = devHelp.GetDeviceEnabler(dev.DeviceName);
                             if (EnablerManager.IsDeviceEnabled(devEnabler))
                             { // found one
                                 bFoundSelected = true;

@@ -24,8 +24,7 @@ using System.ServiceProcess;
 using Velneto.RetailPlatform.SoftwareManifest;
 using System.Runtime.InteropServices;
 using Velneto.RetailPlatform.ReceiptPrinting;
-using Velneto.RetailPlatform.AppBase;
-using Velneto.RetailPlatform.TLOGProxy;
+using VersionService = Velneto.PM.AppObjects.VersionService;
 
 
 namespace Velneto.RetailPlatform.RBMSupport
@@ -1596,7 +1595,7 @@ namespace Velneto.RetailPlatform.RBMSupport
                     _logger.LogInfo("About to update the manifest attributes");
                     List<Category> pickList = new List<Category>();
                     // "Category 1: In app enabled-items:  application, frameworks, patch plugins"
-                    pickList.Add(Category.Application);
+                    pickList.Add(Category.APPLICATION);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.application.version", GetInstalledListByManifestCategory(pickList));
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.application.buildversion", GetManifestAppCategoryVersionOrClassification("version"));
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.application.classification", GetManifestAppCategoryVersionOrClassification("classification"));
@@ -1605,47 +1604,44 @@ namespace Velneto.RetailPlatform.RBMSupport
 
                     //"Category 2: Patches"
                     pickList.Clear();
-                    pickList.Add(Category.Patch);
+                    pickList.Add(Category.PATCH);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.patches.installed", GetInstalledListByManifestCategory(pickList));
 
                     //"Category 4: Workflow modules and Apps to start on app start"
                     pickList.Clear();
-                    pickList.Add(Category.Module);
+                    pickList.Add(Category.MODULE);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.modules.installed", GetInstalledListByManifestCategory(pickList));
 
                     // "Category 3: Hotfix type items:  customer hotfixes, emergency enablers, emergency disablers"
                     pickList.Clear();
-                    pickList.Add(Category.OtherEnablers);
+                    pickList.Add(Category.ENABLER);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.enablers.installed", GetInstalledListByManifestCategory(pickList));
 
 
                     //"Category 5: content items:  border or cropping (operator fixed designs only)"
                     pickList.Clear();
-                    pickList.Add(Category.BorderContent);
+                    pickList.Add(Category.BORDER);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.border.content.installed", GetInstalledListByManifestCategory(pickList));
 
                     //"Category 6: optical media content (operator fixed designs only)"	
                     pickList.Clear();
-                    pickList.Add(Category.DvdmusicContent);
+                    pickList.Add(Category.MUSIC);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.dvdmusic.content.installed", GetInstalledListByManifestCategory(pickList));
 
                     //"Category 7: product catalog items, including local photo gifting"
                     pickList.Clear();
-                    pickList.Add(Category.Catalog);
+                    pickList.Add(Category.PHOTO_GIFTING_CATALOG);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.photogifting.catalog.installed", GetInstalledListByManifestCategory(pickList));
 
                     //"Category 8: CMS settings plus local printer settings (anything that can be changed dynamically in the app while it
                     // is running), may contain data built up over time (e. g. scanner settings)"
                     pickList.Clear();
-                    pickList.Add(Category.CmsSettings);
+                    pickList.Add(Category.CMS_SETTINGS);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.cmssettings.installed", GetInstalledListByManifestCategory(pickList));
 
                     //Category: Others (Operator, Localization, CustomerUI, Custom) 
                     pickList.Clear();
-                    pickList.Add(Category.Others);
-                    pickList.Add(Category.LangContent);
-                    pickList.Add(Category.CustomerContent);
-                    pickList.Add(Category.UserMade);
+                    pickList.Add(Category.OTHER);
                     updateDeviceAttributeFile(SW_MANIFEST, "prop.dmd.softwaremanifest.others.installed", GetInstalledListByManifestCategory(pickList));
                     _logger.LogInfo("Done updating manifest attributes");
                 }   // enabled
@@ -1668,7 +1664,7 @@ namespace Velneto.RetailPlatform.RBMSupport
         private static string GetInstalledListByManifestCategory(List<Category> category, bool checkOverrideDisplayName)
         {
             StringBuilder install = new StringBuilder();
-            List<IManifestEntry> mInst = new SoftwareManifestManager().GetEntriesByCategory(ManifestType.installed,
+            List<IManifestEntry> mInst = new SoftwareManifestManager().GetEntriesByCategory(ManifestType.Current,
                                                                                            category);
             if ((mInst == null) || (mInst.Count == 0))
             {
@@ -1711,9 +1707,9 @@ namespace Velneto.RetailPlatform.RBMSupport
             StringBuilder detailReport = new StringBuilder();
             // category is just 1.
             List<Category> pickList = new List<Category>();
-            pickList.Add(Category.Application);
+            pickList.Add(Category.APPLICATION);
             List<IManifestEntry> manifestEntries =
-                            new SoftwareManifestManager().GetEntriesByCategory(ManifestType.installed,
+                            new SoftwareManifestManager().GetEntriesByCategory(ManifestType.Current,
                                                                                pickList);
             if ((manifestEntries == null) || (manifestEntries.Count == 0))
             {

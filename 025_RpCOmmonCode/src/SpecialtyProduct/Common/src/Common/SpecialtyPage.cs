@@ -1492,7 +1492,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                         return null;
                     }
 
-                    ROX.ProductInputImage backgroundUserImageRox = converter.ConvertToROXProductInputImage(order, relatedObj, sessionData, check, ref err);
+                    ROX.ProductInputImage backgroundUserImageRox = converter.ConvertToROXProductInputImage(order, relatedObj, sessionData, check, out err);
                     if (err != ConversionErrorType.NoError)
                     {
                         return null;

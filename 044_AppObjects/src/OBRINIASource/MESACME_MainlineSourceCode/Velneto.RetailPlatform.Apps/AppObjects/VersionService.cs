@@ -18,6 +18,22 @@ namespace Velneto.PM.AppObjects
 				}
 		}
 
+		/// <summary>
+		/// the product version's number alone ("7.2.0.15" out of "Version 7.2.0.15 beta"),
+		/// empty when the version holds no number
+		/// </summary>
+		public static string ProductVersion_NumberOnly()
+		{
+			string version = ProductVersion;
+			int start = version.IndexOfAny("0123456789".ToCharArray());
+			if (start < 0)
+				return string.Empty;
+			int end = start;
+			while (end < version.Length && (char.IsDigit(version[end]) || version[end] == '.'))
+				end++;
+			return version.Substring(start, end - start).TrimEnd('.');
+		}
+
 		//PlatformVer is the old Code-Release Version for the Retail Platform
 		private const string   ProductVersionKey = "PlatformVer";
 

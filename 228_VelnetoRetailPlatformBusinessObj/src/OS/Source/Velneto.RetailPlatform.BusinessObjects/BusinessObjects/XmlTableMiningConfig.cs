@@ -1,5 +1,3 @@
-using Velneto.RetailPlatform.BusinessObjects.BusinessObjects;
-using Velneto.Log;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.BusinessObjects

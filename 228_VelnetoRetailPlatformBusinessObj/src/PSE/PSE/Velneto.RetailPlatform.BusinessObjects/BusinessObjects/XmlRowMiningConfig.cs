@@ -1,8 +1,6 @@
 using System;
 using System.Xml;
 using System.Collections.Specialized;
-using Velneto.RetailPlatform.BusinessObjects.BusinessObjects;
-using Velneto.Log;
 using Velneto.RetailPlatform.Logging;
 namespace Velneto.RetailPlatform.BusinessObjects
 {
@@ -114,9 +112,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
                     fieldMap.m_requireTestType = ParseRequireTestType(requireElement.GetAttribute("Test"));
                     switch (fieldMap.m_requireTestType)
 					{
-						case XmlMiningFieldMap.RequireTestType.IsValueNULL:
+						case XmlMiningFieldMap.RequireTestType.NULL:
 							break;
-						case XmlMiningFieldMap.RequireTestType.IsValueNotNULL:
+						case XmlMiningFieldMap.RequireTestType.NOT_NULL:
 							break;
 						default:
 							fieldMap.m_requireTestValue = requireElement.GetAttribute("Value");

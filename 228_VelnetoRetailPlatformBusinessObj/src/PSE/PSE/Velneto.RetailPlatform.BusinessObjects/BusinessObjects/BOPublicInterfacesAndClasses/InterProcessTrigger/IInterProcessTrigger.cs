@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using OSG.Common;
 
 namespace Velneto.RetailPlatform.BusinessObjects
 {

@@ -1,0 +1,13 @@
+using System;
+
+namespace ROX
+{
+    /// <summary>
+    /// A ROX (retail order XML) ProductInput, what the shopping cart's converters make of theirs.
+    /// </summary>
+    /// <remarks>Its members are added as the converters that read and write them come into the build.</remarks>
+    [Serializable]
+    public partial class ProductInput
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Velneto.RetailPlatform.ShoppingCart.Conversion
+{
+    /// <summary>
+    /// Thrown while loading from ROX when a ROX object lacks an element it must hold.
+    /// </summary>
+    [Serializable]
+    public class ROXFormatException : Exception
+    {
+        /// <summary>
+        /// <paramref name="roxObjectName"/> (e.g. "ROX.Artifact") lacks <paramref name="missingElementName"/> (e.g. "ROX.LayeredComposite").
+        /// </summary>
+        public ROXFormatException(string roxObjectName, string missingElementName)
+            : base(string.Format("Badly formed ROX: {0} has no {1}", roxObjectName, missingElementName))
+        {
+        }
+    }
+}
