@@ -1,9 +1,12 @@
+using System;
+using System.Collections.Generic;
+using IMXANSELOPERATIONCTRLLib;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Xunit;
 
 namespace Velneto.Tests
 {
-    // Imaging render chain (issue 2): reference counting of transforms and their upstream sources.
+    // Imaging render chain (issue 2): reference counting of transforms and their upstream sources; RDIP small-image rule.
     public class ImagingTests
     {
         static readonly string[] Srgb = { "sRGB" };
@@ -25,6 +28,39 @@ namespace Velneto.Tests
 
             Assert.Null(xform.Source_NoAddRef);
             Assert.Equal(0, upstream.ReferenceCount);
+        }
+
+        class RecordingAnselOperation : IImxAnselOperation
+        {
+            public readonly Dictionary<string, int> Values = new Dictionary<string, int>();
+            public void removeAnselContextValue(string mName) { Values.Remove(mName); }
+            public void setAnselContextValueBool(string p0, short p1) { Values[p0] = p1; }
+            public void setAnselContextValueShort(string p0, int p1) { Values[p0] = p1; }
+            public void setAnselContextValueString(string p0, string p1) { }
+            public void setAnselDebugOutputDirectory(string p0) { }
+            public void setCapabilityState(string p0, short p1) { }
+        }
+
+        // The RDIP (automatic picture fix) is told an image is small when its megapixels are at most the
+        // configured small-image size, and large above it.
+        [Fact]
+        public void RdipTransformFlagsImagesUpToTheSmallImageSize()
+        {
+            RecordingAnselOperation ansel = new RecordingAnselOperation();
+            RdipTransform rdip = new RdipTransform(ansel, 1, Srgb, "sRGB", 1.0);
+
+            rdip.SetSmallImageParam(1024, 1024);
+            Assert.Equal(1, ansel.Values["_PM_SmallImage_"]);
+
+            rdip.SetSmallImageParam(1025, 1024);
+            Assert.Equal(0, ansel.Values["_PM_SmallImage_"]);
+        }
+
+        // A node that is no ANSEL operation (nor a collection holding one) is refused when wrapped.
+        [Fact]
+        public void RdipTransformRefusesANodeWithoutAnselOperation()
+        {
+            Assert.Throws<Exception>(() => new RdipTransform(new object(), 1, Srgb, "sRGB", 1.0));
         }
     }
 }
