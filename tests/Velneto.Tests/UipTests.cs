@@ -71,6 +71,8 @@ namespace Velneto.Tests
         }
     }
 
+    // UIP tasks, containers and the configuration are process-wide: tests that start tasks share this collection.
+    [Collection("UIP")]
     public class UipTests : IDisposable
     {
         private readonly string _dir;

@@ -15,7 +15,7 @@ using Velneto.RetailPlatform.Media;
 using System.CodeDom.Compiler;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using System.Runtime.CompilerServices;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.OrderConverterInterfaces;
 using Velneto.PM.OrderManagementSupport;
 

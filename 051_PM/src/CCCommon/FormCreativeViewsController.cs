@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.ProductSupport;

@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.BusinessObjects.BOFactory.Config;
 using RetailWorkflow.Classes.SVG;
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.CommonDefs;
 using RetailWorkflow.Miscellaneous;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory.BusinessObjectInterface;

@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.DataHelper;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.EnablerManagement;
 #endregion
 

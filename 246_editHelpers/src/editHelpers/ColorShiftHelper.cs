@@ -10,7 +10,7 @@ using IMXPRODUCTCTSCTRLLib;
 using IMXIMAGECHAINHOLDERLib;
 using IMXCOLORADJUSTOPERATIONCTRLLib;
 
-using OrdMgr = global::Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses.IBusinessRuleMgr;
+using OrdMgr = global::Velneto.RetailPlatform.BusinessObjects.IBusinessRuleMgr;
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers
 {

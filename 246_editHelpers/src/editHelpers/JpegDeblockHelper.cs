@@ -9,7 +9,7 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using IMXPRODUCTCTSCTRLLib;
 using IMXIMAGECHAINHOLDERLib;
 
-using OrdMgr = global::Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses.IBusinessRuleMgr;
+using OrdMgr = global::Velneto.RetailPlatform.BusinessObjects.IBusinessRuleMgr;
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers
 {

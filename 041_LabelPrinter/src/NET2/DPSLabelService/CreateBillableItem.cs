@@ -13,7 +13,6 @@ using Velneto.RetailPlatform.Device.PrinterManager;
 using Velneto.RetailPlatform.Barcode;
 
 using Velneto.RetailPlatform.Retailer;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 namespace Velneto.DPS.LabelPrinter
 {
     #region "Billable Data Bundle"

@@ -7,7 +7,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.BusinessObjects.BusinessObjects;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.GUI.WPF;

@@ -44,7 +44,6 @@ using IMXFILESOURCECTRLLib;
 using IMXPNGIMAGESOURCECTRLLib;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using IMXDIWBGSCENECOMPOSEAGGLib;
 using IMXDIWTEXTRENDERCOMPOSEAGGLib;
 using IMXDIWFGSCENECOMPOSEAGGLib;

@@ -4,7 +4,6 @@ using Microsoft.Win32;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.ShoppingCart.ProductHelpers;
 using Velneto.RetailPlatform.ConfigMonitor;
 using Velneto.RetailPlatform.ConfigConnectPrinterDevice;

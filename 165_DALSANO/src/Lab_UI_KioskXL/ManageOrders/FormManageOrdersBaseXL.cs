@@ -18,7 +18,7 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.GUI.WPF;
 
 using Velneto.PM.AppObjects;

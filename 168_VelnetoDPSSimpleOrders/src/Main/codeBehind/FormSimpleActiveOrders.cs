@@ -24,7 +24,7 @@ using Velneto.DPS.SimpleAlerts;
 using Velneto.DPS.EnterOrder;
 using Velneto.DPS.DataLayerFactory;
 using Velneto.DPS.BusinessObjects.BOInterfaces;
-using Velneto.RetailPlatform.BusinessObjects.PublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BackOfficeInterface;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;

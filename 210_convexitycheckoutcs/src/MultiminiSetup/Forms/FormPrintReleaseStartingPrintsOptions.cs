@@ -11,7 +11,7 @@ using Velneto.PM.SaveLoadSettingsManager;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Printer.PrintEngineInterfacesAndClasses;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using SettingsManifestManagerInterfaces = Velneto.PM.SettingsManifestManagerInterfaces;
 using XmlMgr = Velneto.PM.SettingsManifestManagerInterfaces.SettingsXMLManager;

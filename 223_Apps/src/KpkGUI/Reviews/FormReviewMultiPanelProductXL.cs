@@ -7,7 +7,7 @@ using System.Windows.Media.Animation;
 using System.Windows;
 using Velneto.PM.GUIComponents;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 
 
 namespace Velneto.PM.WPF.Views.Review

@@ -3,7 +3,7 @@ using System.Threading;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.ConfigMonitor;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 
 using Alarm = Velneto.RetailPlatform.AlarmHelper.AlarmHelper;
 using Instrumentation = Velneto.RetailPlatform.Instrumentation;

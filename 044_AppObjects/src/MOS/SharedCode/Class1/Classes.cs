@@ -10,7 +10,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.DeviceManager;
@@ -20,7 +20,7 @@ using EPXCONFIGLib;
 using Velneto.RetailPlatform.ConfigConnectPrinterDevice;
 
 using Device = Velneto.RetailPlatform.Device;
-using BusinessObjects = Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using BusinessObjects = Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.AppObjects
 {

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.DestinationSupport;

@@ -28,7 +28,7 @@ using Velneto.RetailPlatform.Gui;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.PhotoBook;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;

@@ -21,7 +21,7 @@ using Velneto.PM.Common.Session;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.ServicesLogging;
 
-using BO = Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using BO = Velneto.RetailPlatform.BusinessObjects;
 using MediaIds = Velneto.PM.Views.ImageEdit;
 using GuiRP = Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Views.ChapterSelectors;

@@ -5,7 +5,7 @@ namespace Velneto.DPS.EnterOrder
     using System.Resources;
     using System.Windows.Forms;
     using Velneto.DPS.AppObjects;
-    using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+    using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.LabMgr.LabMgrClient;
     using Velneto.RetailPlatform.Media;

@@ -9,7 +9,7 @@ using Velneto.PM.CustomException;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.CMSSupport;
 
 //Namespace Cover for Class Items

@@ -1,5 +1,5 @@
 using Velneto.PM.AppObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WPF;
 using Microsoft.ApplicationBlocks.UIProcess;

@@ -9,7 +9,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.CompositionXL;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using System.Windows.Threading;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
 {

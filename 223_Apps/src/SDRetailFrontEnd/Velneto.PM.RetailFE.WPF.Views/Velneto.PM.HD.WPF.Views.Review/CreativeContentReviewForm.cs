@@ -15,7 +15,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Gui.WPF.MultiPanelCropEditor;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.PM.MIKEObjects;
-using ExceptionFlow = Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses.ExceptionFlow;
+using ExceptionFlow = Velneto.RetailPlatform.BusinessObjects.ExceptionFlow;
 
 namespace Velneto.PM.WPF.Views.Review
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 using Velneto.PM.SaveLoadSettingsMgr;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.SettingsSpecification;
 

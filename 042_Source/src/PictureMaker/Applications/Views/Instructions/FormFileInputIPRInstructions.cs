@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Logging;
 
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.ProductSupport;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.Views.Keyboards;
 

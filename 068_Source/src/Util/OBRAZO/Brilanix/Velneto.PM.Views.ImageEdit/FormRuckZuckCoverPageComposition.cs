@@ -12,7 +12,7 @@ using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.SelectionViews;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;

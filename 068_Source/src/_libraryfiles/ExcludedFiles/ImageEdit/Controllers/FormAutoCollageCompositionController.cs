@@ -22,7 +22,7 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.NGLU;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.PM.AppObjects;

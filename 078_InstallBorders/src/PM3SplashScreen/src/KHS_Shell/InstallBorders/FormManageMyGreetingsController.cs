@@ -7,7 +7,7 @@ using System.Threading;
 
 
 
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Logging;
 using WindowsApplicationHelper;

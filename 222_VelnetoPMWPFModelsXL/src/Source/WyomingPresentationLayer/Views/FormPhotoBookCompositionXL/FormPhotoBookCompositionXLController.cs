@@ -11,7 +11,7 @@ using Velneto.PM.WPF.ModelsXL.Personalization.Services;
 using Velneto.PM.WPF.Views;
 using Velneto.PM.WPF.Views.CommonXL;
 using Velneto.PM.WPF.Views.SelectionXL;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.GUI;
 using Velneto.RetailPlatform.Imaging.Common;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 
 
 namespace Velneto.RetailPlatform.BusinessObjects.Inserters

@@ -1,5 +1,5 @@
 using Velneto.RetailPlatform.DocumentScanService;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using System;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Logging;

@@ -4,7 +4,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

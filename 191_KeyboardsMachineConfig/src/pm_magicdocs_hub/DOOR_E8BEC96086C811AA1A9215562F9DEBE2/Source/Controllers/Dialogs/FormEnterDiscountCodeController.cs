@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Velneto.PM.ShoppingCart;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DiscountManagers;
 using Velneto.RetailPlatform.Logging;

@@ -3,7 +3,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.WPF.Views.Review
 {

@@ -15,7 +15,6 @@ using Velneto.RetailPlatform.ContentService;
 
 using Velneto.RetailPlatform.BusinessObjects.LinqBusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.BOFactory;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.FileManager;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Logging;
