@@ -1,0 +1,25 @@
+using System;
+using System.Xml.Serialization;
+
+namespace ROX
+{
+    /// <summary>
+    /// A ROX object that is written once per session under a label; every other use of it in the order is a
+    /// reference to that label.
+    /// </summary>
+    [Serializable]
+    public abstract class LabeledObject
+    {
+        /// <summary>The label under which the object is written in the session.</summary>
+        [XmlAttribute]
+        public string Label { get; set; }
+
+        /// <summary>The label of the object this one stands for; set on a reference, null on the object itself.</summary>
+        [XmlAttribute]
+        public string Reference { get; set; }
+
+        /// <summary>The shopping cart object made from (or loaded into) this ROX object; not written.</summary>
+        [XmlIgnore]
+        public object RetailObject { get; set; }
+    }
+}
