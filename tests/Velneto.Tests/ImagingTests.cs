@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using IMXANSELOPERATIONCTRLLib;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Xunit;
 
 namespace Velneto.Tests
@@ -61,6 +63,31 @@ namespace Velneto.Tests
         public void RdipTransformRefusesANodeWithoutAnselOperation()
         {
             Assert.Throws<Exception>(() => new RdipTransform(new object(), 1, Srgb, "sRGB", 1.0));
+        }
+
+        // A text box margin is written once into the order's session under a label, and the caller gets a
+        // reference to that label; the sides that have no margin are written as unspecified and load back as none.
+        [Fact]
+        public void TextBoxMarginGoesIntoTheSessionOnceAndLoadsBack()
+        {
+            TextBoxMargin margin = new TextBoxMargin(1.0, null, 0.25, null);
+            ROX.SessionData session = new ROX.SessionData();
+            ConversionErrorType err;
+
+            ROX.TextBoxMargin reference = (ROX.TextBoxMargin)margin.ConvertToROXObject(new ROX.Order(), null, session, new NullCheckConversionCancellation(), out err);
+
+            ROX.TextBoxMargin written = Assert.Single(session.TextBoxMargins);
+            Assert.Same(written, Assert.Single(session.Session.Items));
+            Assert.Equal(written.Label, reference.Reference);
+            Assert.True(written.TopInInchesSpecified);
+            Assert.False(written.BottomInInchesSpecified);
+
+            TextBoxMargin loaded = new TextBoxMargin(9.0, 9.0, 9.0, 9.0);
+            loaded.LoadFromROXObject(written, null, session, null);
+            Assert.Equal(1.0, loaded.TopInInches);
+            Assert.Null(loaded.BottomInInches);
+            Assert.Equal(0.25, loaded.LeftInInches);
+            Assert.Null(loaded.RightInInches);
         }
     }
 }
