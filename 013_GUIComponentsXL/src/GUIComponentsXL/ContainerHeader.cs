@@ -24,6 +24,7 @@ namespace Velneto.PM.GUIComponents
         private readonly ImageButton homeButton;
         private readonly Dictionary<string, ImageButton> customButtons = new Dictionary<string, ImageButton>();
         private readonly Dictionary<string, Action> customActions = new Dictionary<string, Action>();
+        private readonly List<Control> shownButtons = new List<Control>();
         private string screenTitleDatabaseKey;
 
         public ContainerHeader()
@@ -128,8 +129,8 @@ namespace Velneto.PM.GUIComponents
 
         public bool HomeButtonVisible
         {
-            get { return homeButton.Visible; }
-            set { homeButton.Visible = value; LayoutButtons(); }
+            get { return shownButtons.Contains(homeButton); }
+            set { ShowButton(homeButton, value); }
         }
 
         public string HomeButtonTextKey
@@ -152,8 +153,8 @@ namespace Velneto.PM.GUIComponents
 
         public bool TipsButtonVisible
         {
-            get { return tipsButton.Visible; }
-            set { tipsButton.Visible = value; LayoutButtons(); }
+            get { return shownButtons.Contains(tipsButton); }
+            set { ShowButton(tipsButton, value); }
         }
 
         public string TipsButtonTextKey
@@ -176,8 +177,8 @@ namespace Velneto.PM.GUIComponents
 
         public bool ShoppingCartButtonVisible
         {
-            get { return shoppingCartButton.Visible; }
-            set { shoppingCartButton.Visible = value; LayoutButtons(); }
+            get { return shownButtons.Contains(shoppingCartButton); }
+            set { ShowButton(shoppingCartButton, value); }
         }
 
         public string ShoppingCartButtonText
@@ -224,8 +225,7 @@ namespace Velneto.PM.GUIComponents
             button.DatabaseKey = buttonDatabaseKey;
             button.TextDatabaseKey = textDatabaseKey;
             button.Enabled = enabled;
-            button.Visible = visible;
-            LayoutButtons();
+            ShowButton(button, visible);
         }
 
         /// <summary>
@@ -248,6 +248,7 @@ namespace Velneto.PM.GUIComponents
                 ImageButton button = customButtons[id];
                 customButtons.Remove(id);
                 customActions.Remove(id);
+                shownButtons.Remove(button);
                 Controls.Remove(button);
                 button.Dispose();
             }
@@ -261,6 +262,18 @@ namespace Velneto.PM.GUIComponents
         }
 
         #endregion
+
+        /// <summary>
+        /// Shows or hides a button and lays the header out again (Visible alone reads false until the form shows).
+        /// </summary>
+        private void ShowButton(Control button, bool visible)
+        {
+            button.Visible = visible;
+            shownButtons.Remove(button);
+            if (visible)
+                shownButtons.Add(button);
+            LayoutButtons();
+        }
 
         protected override void OnResize(EventArgs e)
         {
@@ -280,14 +293,14 @@ namespace Velneto.PM.GUIComponents
             int right = Width;
             foreach (ImageButton button in new ImageButton[] { homeButton, shoppingCartButton, tipsButton })
             {
-                if (!button.Visible)
+                if (!shownButtons.Contains(button))
                     continue;
                 right -= ButtonWidth;
                 button.Bounds = new Rectangle(right, 0, ButtonWidth, height);
             }
             foreach (ImageButton button in customButtons.Values)
             {
-                if (!button.Visible)
+                if (!shownButtons.Contains(button))
                     continue;
                 right -= ButtonWidth;
                 button.Bounds = new Rectangle(right, 0, ButtonWidth, height);

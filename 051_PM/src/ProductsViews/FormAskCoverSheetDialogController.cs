@@ -18,7 +18,7 @@ using Velneto.RetailPlatform.Config;
 using System.Collections;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.ImageEdit;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Device.Helpers;
 using Velneto.PM.Common.Session;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.BusinessObjects.BO;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;

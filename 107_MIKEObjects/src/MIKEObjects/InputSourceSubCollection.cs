@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.BusinessObjects.BO;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Input;
 

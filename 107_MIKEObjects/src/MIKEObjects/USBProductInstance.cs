@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using Velneto.RetailPlatform.BusinessObjects.BO;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.MIKEObjects

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Velneto.PM.MIKEObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Collage;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;

@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.MIKEObjects
 {

@@ -7,7 +7,6 @@ using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.MultiPanel;
 using System.Collections.Generic;

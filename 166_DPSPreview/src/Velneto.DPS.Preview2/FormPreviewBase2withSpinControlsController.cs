@@ -20,7 +20,7 @@ using Velneto.DPS.ManageOrders;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.CommonForms;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.BusinessObjects.Interfaces;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.DPS.Preview2
 {

@@ -11,7 +11,7 @@ using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.AppObjects;
-using Velneto.RetailPlatform.BusinessObjects.Factory;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.MergeConfiguration
 {

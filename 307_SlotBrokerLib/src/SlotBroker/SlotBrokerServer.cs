@@ -6,7 +6,7 @@ using System.Text;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Remoting;
 using Velneto.RetailPlatform.Config.BO;
-using Velneto.RetailPlatform.BusinessObjects.BO;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config.BO.New;
 using Velneto.RetailPlatform.SlotBroker.Events;
 using Velneto.RetailPlatform.SlotBroker.Threading;

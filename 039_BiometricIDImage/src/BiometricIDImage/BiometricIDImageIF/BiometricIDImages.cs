@@ -1,4 +1,4 @@
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Common;

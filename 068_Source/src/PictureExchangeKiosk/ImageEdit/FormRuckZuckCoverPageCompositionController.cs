@@ -16,7 +16,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.PhotoBook;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;

@@ -7,7 +7,7 @@ using System.Collections;
 using System.ComponentModel;
 
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.BOFactory;
 using Velneto.RetailPlatform.Gui.WinForm;

@@ -26,7 +26,6 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.RetailPlatform.AppConfiguration;
     using Velneto.RetailPlatform.AutoPageLayout;
     using Velneto.RetailPlatform.BusinessObjects;
-    using Velneto.RetailPlatform.BusinessObjects.BOFactory;
     using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.ContentAccessor;
     using Velneto.RetailPlatform.ContentAccessor.EpsonArt4Proj;

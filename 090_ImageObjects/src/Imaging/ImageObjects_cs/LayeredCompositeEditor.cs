@@ -32,7 +32,6 @@ using IMXMEMORYSOURCECTRLLib;
 using IMXMEMORYSINKCTRLLib;
 using IMXRAWIMAGESOURCECTRLLib;
 using IMXDISPLAYABLEIMAGECTRLLib;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using IMXDIWGRAPHICCOMPOSEAGGLib;
 using IMXLUTOPERATIONCTRLLib;
 using System.Windows.Forms;

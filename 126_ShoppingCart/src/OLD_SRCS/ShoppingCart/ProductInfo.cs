@@ -17,7 +17,6 @@ using Velneto.RetailPlatform.ProductDefinitions;
 using Velneto.RetailPlatform.Imaging.Transforms.Client;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.XmlConfigSet;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Config;
 using System.Drawing.Printing;

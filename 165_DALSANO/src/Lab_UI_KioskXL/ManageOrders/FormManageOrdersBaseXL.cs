@@ -17,7 +17,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.GUI.WPF;
 

@@ -4,8 +4,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ProductSupport;
 using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.PM.AppObjects;
-using Velneto.RetailPlatform.BusinessObjects.Interfaces;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.PM.EnablerManagement;

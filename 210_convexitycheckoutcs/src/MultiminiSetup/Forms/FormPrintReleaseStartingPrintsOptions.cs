@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Printer.PrintEngineInterfacesAndClasses;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using SettingsManifestManagerInterfaces = Velneto.PM.SettingsManifestManagerInterfaces;
 using XmlMgr = Velneto.PM.SettingsManifestManagerInterfaces.SettingsXMLManager;
 using Velneto.PM.AppObjects.Settings;

@@ -15,7 +15,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.PM.WPF.Models;
 using Velneto.PM.WPF.Views.SelectionXL;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.WPF.Views.CompositionXL

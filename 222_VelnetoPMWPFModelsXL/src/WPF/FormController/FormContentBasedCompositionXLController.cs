@@ -56,7 +56,7 @@ using Velneto.PM.Views.Keyboards;
 using Velneto.PM.WPF.CommonXL.AgfaToGoogle;
 using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.CommonXL;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Microsoft.Win32;
 using Size = System.Windows.Size;
 using Velneto.PM.Special.ImageExchange;

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Imaging.Common;

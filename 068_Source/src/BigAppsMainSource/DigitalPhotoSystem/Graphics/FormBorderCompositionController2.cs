@@ -27,7 +27,7 @@ using Velneto.PM.CommonForms;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.AppObjects;
 
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.PM.Views.ImageEdit 
 {	

@@ -21,7 +21,7 @@ using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.Kiosk.ProductSpecification;
-using Velneto.RetailPlatform.BusinessObjects.BOInterfaces;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponents;

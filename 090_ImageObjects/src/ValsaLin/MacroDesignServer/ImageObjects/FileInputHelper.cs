@@ -14,7 +14,6 @@ using IMXDISPLAYABLEIMAGECTRLLib;
 using IMXPNGIMAGESINKCTRLLib;
 
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.CommonDefs;

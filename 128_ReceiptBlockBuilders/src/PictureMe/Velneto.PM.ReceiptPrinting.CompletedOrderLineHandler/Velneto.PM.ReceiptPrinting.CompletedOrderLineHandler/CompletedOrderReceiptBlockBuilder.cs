@@ -6,7 +6,7 @@ using Velneto.PM.AppObjects;
 
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.LabOrderIDGen;
 using Velneto.RetailPlatform.ReceiptPrinting;

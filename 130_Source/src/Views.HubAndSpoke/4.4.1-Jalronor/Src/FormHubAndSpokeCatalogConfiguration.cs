@@ -11,7 +11,7 @@ namespace Velneto.PM.Views.HubAndSpoke
     using Velneto.PM.GUIComponents;
     using Velneto.PM.HubCatalogManagement;
     using Velneto.RetailPlatform.Gui.WinForm;
-    using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+    using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.Media;
     using Microsoft.ApplicationBlocks.UIProcess;

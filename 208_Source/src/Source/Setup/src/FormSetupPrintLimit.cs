@@ -8,7 +8,6 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.CustomException;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.CMSSupport;
 

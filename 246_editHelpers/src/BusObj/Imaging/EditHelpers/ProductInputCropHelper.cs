@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 
 using IMXCROPOPERATIONCTRLLib;
 using ROX;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 
 
 

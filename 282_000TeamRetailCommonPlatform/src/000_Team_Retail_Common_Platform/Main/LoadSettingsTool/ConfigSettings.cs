@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Velneto.PM.SaveLoadSettingsMgr;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.SettingsSpecification;

@@ -16,7 +16,7 @@ using Velneto.RetailPlatform.Payment.PaymentSupport;
 using Velneto.PM.OrderManagementSupport;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.CriticalPathSolutions;
 using Velneto.RetailPlatform.Media;
 

@@ -8,7 +8,6 @@ using System.Threading;
 
 
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Logging;
 using WindowsApplicationHelper;
 

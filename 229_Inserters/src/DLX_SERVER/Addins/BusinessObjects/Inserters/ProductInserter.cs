@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using DLXVIRTUALTOREALRESOLVERLib;
 using System.Collections.Generic;
 

@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
-using Velneto.RetailPlatform.BusinessObjects.BOInterfaces;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.PhotoBook;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.GreetingCard;

@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.Device.IPRSupport;
 using System.Globalization;
 using Velneto.RetailPlatform.Dev.ConfigSets.ConfigGroups;
-using Velneto.RetailPlatform.BusinessObjects.Factory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.Dev.BusinessObjects;
 using Velneto.RetailPlatform.Dev.ConfigSets;

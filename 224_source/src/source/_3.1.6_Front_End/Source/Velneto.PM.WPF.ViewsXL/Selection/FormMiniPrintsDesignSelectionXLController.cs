@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.WPF.Views.Preview;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Gui.WPF.Controls;
 using Velneto.RetailPlatform.ProductDefinitions.Data.RemoteClient;

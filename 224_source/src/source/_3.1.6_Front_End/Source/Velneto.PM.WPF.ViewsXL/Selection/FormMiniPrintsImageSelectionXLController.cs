@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicClasses;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Image;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.PM.WPF.Models;

@@ -14,7 +14,6 @@ using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.ContentService;
 
 using Velneto.RetailPlatform.BusinessObjects.LinqBusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
 using Velneto.RetailPlatform.FileManager;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Logging;

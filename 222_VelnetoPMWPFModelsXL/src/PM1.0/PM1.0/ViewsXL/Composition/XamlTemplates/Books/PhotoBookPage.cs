@@ -19,7 +19,7 @@ using Velneto.PM.WPF.Views.SelectionXL;
 using Velneto.PM.WPF.Views.CommonXL;
 using System.Windows.Controls;
 using Velneto.PM.WPF.Models.SelectionXL;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.WPF.Views.CommonXL;
 using Size = System.Windows.Size;

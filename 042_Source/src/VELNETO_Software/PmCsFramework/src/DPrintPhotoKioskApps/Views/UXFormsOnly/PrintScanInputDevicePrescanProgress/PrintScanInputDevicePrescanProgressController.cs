@@ -10,7 +10,6 @@ using Velneto.PM.Views.Preview;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.Interfaces;
 using Velneto.PM.CommonForms.ScreenSaver;
 using Velneto.PM.CommonForms.VelnetoStyle;
 using Velneto.RetailPlatform.Imaging.Transforms;
