@@ -96,6 +96,18 @@ namespace Velneto.Tests
         }
 
         [Fact]
+        public void PrepForShutdownInTaskModeWritesTheCompletionFileTheSchedulingRunWaitsFor()
+        {
+            // the code names C:\temp\PrepForShutdownComplete.tmp; on Linux that is one file of that name in the current folder
+            var dir = TempDir();
+            var saved = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try { Call("PrepForShutdown", "PrepForShutdown.PrepForShutdown", "Main", (object)new[] { "task" }); }
+            finally { Environment.CurrentDirectory = saved; }
+            Assert.True(File.Exists(Path.Combine(dir, "C:\\temp\\PrepForShutdownComplete.tmp")));
+        }
+
+        [Fact]
         public void ZipItPutsTheNamedFilesInANewArchive()
         {
             var dir = TempDir();
