@@ -19,7 +19,6 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.DeviceManager.Exceptions;
 using Velneto.RetailPlatform.Device.Enumerations;
-using Velneto.RetailPlatform.BusinessObjects.Exceptions;
 
 using Velneto.PM.Common.Log;
 using Velneto.PM.AppObjects;

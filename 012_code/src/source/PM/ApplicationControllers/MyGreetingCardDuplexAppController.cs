@@ -12,7 +12,6 @@ namespace Velneto.PM.ApplicationControllers
     using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.ProductSupport;
     using Velneto.RetailPlatform.BusinessObjects;
-    using Velneto.RetailPlatform.BusinessObjects.Exceptions;
     using Velneto.PM.AppObjects;
 
     [CLSCompliant(false)]
