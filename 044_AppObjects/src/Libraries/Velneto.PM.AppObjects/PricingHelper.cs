@@ -54,7 +54,7 @@ namespace Velneto.PM.AppObjects
         /// <summary>
         /// How to use the ProductFilter
         /// </summary>
-        private Velneto.RetailPlatform.Pricing.eFilterType mProductFilterMode = eFilterType.eFILTER_EXCLUDE_FROM_OUTPUT;
+        private Velneto.RetailPlatform.Pricing.eFilterType mProductFilterMode = eFilterType.Exclude;
 
         private PricingLineItem mDummy = new PricingLineItem(PricingLineItem.LineType.Undefined);
 
@@ -80,7 +80,7 @@ namespace Velneto.PM.AppObjects
             this.mPC.PricesIncludeTax = Cfg.GetBool("PricingSettingsValues", "TaxesInclusive", false);
             this.mPC.TaxEverything = Cfg.GetBool(PricingPrivateCfgKey, "TaxEverything", false);
             this.mPC.DecimalPlaces = PricingHelper.CurrencyDecimalPlaces;
-            this.mPC.SortBy = eSortType.eSORT_DEFAULT;
+            this.mPC.SortBy = eSortType.SORT_NORMAL;
 
             if (!Cfg.GetBool(PricingPrivateCfgKey, "TaxWhenPricingIsInUnits", false))
             {
@@ -400,7 +400,7 @@ namespace Velneto.PM.AppObjects
             set 
             { 
                 Cfg.SetString("PricingSettingsValues", "Currency", value);
-                PricingData.GetSingleton().CurrencyMode = PricingHelper.CurrencyIsUnitsIsh ? eCurrencyMode.eCURRENCY_MODE_FOR_UNITS_OR_RAW : eCurrencyMode.eCURRENCY_MODE_FOR_USER_MONEY;
+                PricingData.GetSingleton().CurrencyMode = PricingHelper.CurrencyIsUnitsIsh ? eCurrencyMode.UNITS_CURRENCY_MODE : eCurrencyMode.MOOLAH_CURRENCY_MODE;
                 PricingData.GetSingleton().DecimalPlaces = PricingHelper.CurrencyDecimalPlaces;
             }
         }
@@ -882,7 +882,7 @@ namespace Velneto.PM.AppObjects
                         end = 0;
                         piBandPrice = new decimal(0.0);
                         solePrice = new decimal(0.0);
-                        priceableItem.GetPriceBandInfo(0, out beg, out end, out unitPrice, out solePrice);
+                        priceableItem.GetPriceBandInfo(0, ref beg, ref end, ref unitPrice, ref solePrice);
                         if (!sUnitPrice2.HasValue) sUnitPrice2 = unitPrice;
                         else if (unitPrice < sUnitPrice2 && sUnitPrice2.HasValue)
                             sUnitPrice2 = unitPrice;
@@ -948,7 +948,7 @@ namespace Velneto.PM.AppObjects
                     int end = 0;
                     for (int i = 0; i < priceableItem.NumPriceBands; ++i)
                     {
-                        priceableItem.GetPriceBandInfo(i, out beg, out end, out unitPrice, out piBandPrice);
+                        priceableItem.GetPriceBandInfo(i, ref beg, ref end, ref unitPrice, ref piBandPrice);
                         if (beg <= minimumQuantity && end >= minimumQuantity)
                         {
                             // we found our band
@@ -1152,7 +1152,7 @@ namespace Velneto.PM.AppObjects
 
             this.mPC.InitFromOrder(this.mOrderAccessor);
 
-            int numProducts = mPC.GetNumLineItems(eLineType.eLINE_TYPE_PRODUCT);
+            int numProducts = mPC.GetNumLineItems(eLineType.LINE_ITEM_PRODUCT);
             if (0 == numProducts && ProductFilterProductsRequired)
             {
                 return;
@@ -1172,26 +1172,26 @@ namespace Velneto.PM.AppObjects
             if(mIncludeChargesWhetherPricingHasBeenEnabled ||
                 toBeActive)
             {
-                numCharges = mPC.GetNumLineItems(eLineType.eLINE_TYPE_CHARGE);
+                numCharges = mPC.GetNumLineItems(eLineType.LINE_ITEM_CHARGE);
             }
 
             if (mIncludeChargesWhetherPricingHasBeenEnabled ||
                 toBeActive)
             {
-                numChargesFromOriginalOrder = mPC.GetNumLineItems(eLineType.eLINE_TYPE_CHARGE_FROM_ORIGINAL_ORDER);
+                numChargesFromOriginalOrder = mPC.GetNumLineItems(eLineType.LINE_ITEM_ORDER_LEVEL_PROMOTION);
             }
 
             if (toBeActive)
             {
-                numFees = mPC.GetNumLineItems(eLineType.eLINE_TYPE_FEE);
+                numFees = mPC.GetNumLineItems(eLineType.LINE_ITEM_FEE);
 
                 if (!mPC.PricesIncludeTax)
                 {
-                    numTaxes = mPC.GetNumLineItems(eLineType.eLINE_TYPE_TAX);
+                    numTaxes = mPC.GetNumLineItems(eLineType.LINE_ITEM_TAX);
                 }
                 else if (m_IncludeInclusiveTaxes)
                 {
-                    numIncTaxes = mPC.GetNumLineItems(eLineType.eLINE_TYPE_TAX);
+                    numIncTaxes = mPC.GetNumLineItems(eLineType.LINE_ITEM_TAX);
                 }
             }
 
@@ -1209,13 +1209,13 @@ namespace Velneto.PM.AppObjects
             decimal total;
 
             // Set the Subtotal and Total
-            mPC.GetLineItem(eLineType.eLINE_TYPE_SUB_TOTAL, 0, out identifier, out name, out sku, out quantity, out solePrice, out bandPrice, out subtotal);
-            mPC.GetLineItem(eLineType.eLINE_TYPE_TOTAL, 0, out identifier, out name, out sku, out quantity, out solePrice, out bandPrice, out total);
+            mPC.GetLineItem(eLineType.LINE_ITEM_NET_AMT, 0, out identifier, out name, out sku, out quantity, out solePrice, out bandPrice, out subtotal);
+            mPC.GetLineItem(eLineType.LINE_ITEM_AMT_DUE, 0, out identifier, out name, out sku, out quantity, out solePrice, out bandPrice, out total);
 
             mSubtotal = subtotal;
             mTotal = total;
 
-            eLineItemSubType subLineType = eLineItemSubType.eLINE_ITEM_SUB_TYPE_INFO;
+            eLineItemSubType subLineType = eLineItemSubType.LINE_ITEM_SUBTYPE_UNDEFINED;
             int lvl = -1;
             string productDestination = null;
 
@@ -1238,7 +1238,7 @@ namespace Velneto.PM.AppObjects
                 // Build first the product line items
                 for (i = 0; i < numProducts; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.eLINE_TYPE_PRODUCT, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount, out lvl, out productDestination, out subLineType);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_PRODUCT, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount, out lvl, out productDestination, out subLineType);
 
                     mLineItems[index].type = PricingLineItem.LineType.Product;
                     if (LineItemsNeedTranslation)
@@ -1256,7 +1256,7 @@ namespace Velneto.PM.AppObjects
                     mLineItems[index].solePrice = solePrice;
                     mLineItems[index].serviceLevel = lvl;
                     mLineItems[index].destination = productDestination;
-                    mLineItems[index].subType = subLineType;
+                    mLineItems[index].subType = (PricingLineItem.SubLineType)subLineType;
 
                     ++index;
                 }
@@ -1264,7 +1264,7 @@ namespace Velneto.PM.AppObjects
                 // Build the fee line items
                 for (i = 0; i < numFees; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.eLINE_TYPE_FEE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_FEE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Fee;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1278,7 +1278,7 @@ namespace Velneto.PM.AppObjects
                 // Build the charge line items
                 for (i = 0; i < numCharges; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.eLINE_TYPE_CHARGE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_CHARGE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Charge;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1292,7 +1292,7 @@ namespace Velneto.PM.AppObjects
                 // Build the charge line items from the original orders (printadditional data)
                 for (i = 0; i < numChargesFromOriginalOrder; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.eLINE_TYPE_CHARGE_FROM_ORIGINAL_ORDER, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_ORDER_LEVEL_PROMOTION, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Charge;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1306,7 +1306,7 @@ namespace Velneto.PM.AppObjects
                 // Build the tax line items
                 for (i = 0; i < numTaxes; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.eLINE_TYPE_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Tax;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1320,7 +1320,7 @@ namespace Velneto.PM.AppObjects
 
                 for (i = 0; i < numIncTaxes; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.eLINE_TYPE_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.InclusiveTax;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1345,7 +1345,7 @@ namespace Velneto.PM.AppObjects
         /// <param name="orderID">The ID of the order to extract the pricing from in the database</param>
         public void PopulateDatabaseProductRevenue(int orderID)
         {
-            this.mDatabaseOrdAcc.InitFromOrder(orderID, eProductStage.eSTAGE_REVENUE);
+            this.mDatabaseOrdAcc.InitFromOrder(orderID, eProductStage.Fulfilled);
             this.mPC.PutPricingInfo(mDatabaseOrdAcc, false);
         }
 
@@ -1687,7 +1687,7 @@ namespace Velneto.PM.AppObjects
         {
             get
             {
-                if (mPC.SortBy == eSortType.eSORT_BY_SL)
+                if (mPC.SortBy == eSortType.SORT_SERVICE_LEVEL)
                 {
                     return true;
                 }
@@ -1698,11 +1698,11 @@ namespace Velneto.PM.AppObjects
             {
                 if (value == true)
                 {
-                    mPC.SortBy = eSortType.eSORT_BY_SL;
+                    mPC.SortBy = eSortType.SORT_SERVICE_LEVEL;
                 }
                 else
                 {
-                    mPC.SortBy = eSortType.eSORT_DEFAULT;
+                    mPC.SortBy = eSortType.SORT_NORMAL;
                 }
             }
         }
@@ -1716,11 +1716,11 @@ namespace Velneto.PM.AppObjects
         {
             if (PricingHelper.Currency == "units")
             {
-                mPC.CurrencyMode = eCurrencyMode.eCURRENCY_MODE_FOR_UNITS_OR_RAW;
+                mPC.CurrencyMode = eCurrencyMode.UNITS_CURRENCY_MODE;
             }
             else
             {
-                mPC.CurrencyMode = eCurrencyMode.eCURRENCY_MODE_FOR_USER_MONEY;
+                mPC.CurrencyMode = eCurrencyMode.MOOLAH_CURRENCY_MODE;
             }
         }
 
