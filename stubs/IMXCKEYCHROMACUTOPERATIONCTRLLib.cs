@@ -23,7 +23,7 @@ namespace IMXCKEYCHROMACUTOPERATIONCTRLLib
     }
     public class ImxCKeyChromaCutOperationClass
     {
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public string ImageSource { get; set; }
         public string Label { get; set; }
         public bool StatusOK() { return default; }

@@ -5,7 +5,7 @@ namespace IMXCKEYCHROMAEDITOPERATIONCTRLLib
     {
         public void AddClickPoint(double xNormalized, double yNormalized) { }
         public void ClearClickPoints() { }
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public bool DoEditsInMemory { get; set; }
         public string ImageSource { get; set; }
         public string Label { get; set; }

@@ -3,11 +3,11 @@ namespace IMXCKEYTAGIMAGESOURCECTRLLib
 {
     public interface IImxSource
     {
-        object ControlName();
+        string ControlName();
     }
     public class ImxCKeyTagImageSourceClass
     {
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public string Filename { get; set; }
         public int GetHeight(int p0) { return default; }
         public object GetUnit(int p0) { return default; }

@@ -10,7 +10,7 @@ namespace IMXCOMIMAGESOURCECTRLLib
     public interface IImxComImageSource2
     {
         void AddInputObject(object reader);
-        object ControlName();
+        string ControlName();
         object SelectedHeightInPixels { get; set; }
         object SelectedWidthInPixels { get; set; }
         bool UseStripMode { get; set; }
@@ -21,16 +21,16 @@ namespace IMXCOMIMAGESOURCECTRLLib
         void DumpGraph(string filename);
         global::IMXDIWUSERIMAGEAGGLib.ImxColorSpace GetColorSpace(int p0);
         double GetHeight(int p0);
-        double GetHorzResolution(int firstLevel, int res);
+        int GetHorzResolution(int firstLevel, int res);
         int GetNumResolutions(int firstLevel);
-        double GetVertResolution(int firstLevel, int res);
+        int GetVertResolution(int firstLevel, int res);
         double GetWidth(int p0);
         bool StatusOK();
     }
     public class ImxComImageSourceClass : global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource2
     {
         public void AddInputObject(object reader) { }
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public object SelectedHeightInPixels { get; set; }
         public object SelectedWidthInPixels { get; set; }
         public bool UseStripMode { get; set; }

@@ -9,7 +9,7 @@ namespace IMXCONSTANTSOURCECTRLLib
         double Code2 { get; set; }
         double Code3 { get; set; }
         object ColorSpace { get; set; }
-        object ControlName();
+        string ControlName();
         object DataType { get; set; }
         double ImageHeight { get; set; }
         double ImageWidth { get; set; }
@@ -27,7 +27,7 @@ namespace IMXCONSTANTSOURCECTRLLib
     public class ImxConstantSource
     {
         public object ColorSpace { get; set; }
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public global::IMXCONSTANTSOURCECTRLLib.ImxDataType DataType { get; set; }
         public double ImageHeight { get; set; }
         public double ImageWidth { get; set; }
@@ -40,7 +40,7 @@ namespace IMXCONSTANTSOURCECTRLLib
         public double Code2 { get; set; }
         public double Code3 { get; set; }
         public object ColorSpace { get; set; }
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public object DataType { get; set; }
         public double ImageHeight { get; set; }
         public double ImageWidth { get; set; }

@@ -17,14 +17,14 @@ namespace IMXDIWGRAPHICCOMPOSEAGGLib
     }
     public interface IImxCreativeDefinition
     {
-        double CreativeHeight { get; set; }
-        double CreativeWidth { get; set; }
+        int CreativeHeight { get; set; }
+        int CreativeWidth { get; set; }
         global::IMXDIWGRAPHICCOMPOSEAGGLib.ImxCreativeSourceType SourceType { get; set; }
     }
     public interface IImxCreativeGraphicDefinition
     {
-        double CreativeHeight { get; set; }
-        double CreativeWidth { get; set; }
+        int CreativeHeight { get; set; }
+        int CreativeWidth { get; set; }
         string GraphicMaskPath { get; set; }
         string GraphicPath { get; set; }
         global::IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation Orientation { get; set; }

@@ -6,9 +6,9 @@ namespace IMXDIWUSERIMAGEAGGLib
         string ControlName();
         global::IMXDIWUSERIMAGEAGGLib.ImxColorSpace GetColorSpace(int p0);
         double GetHeight(int p0);
-        double GetHorzResolution(int p0, int res);
+        int GetHorzResolution(int p0, int res);
         int GetNumResolutions(int p0);
-        double GetVertResolution(int p0, int res);
+        int GetVertResolution(int p0, int res);
         double GetWidth(int p0);
         string ImageSource { get; set; }
         void StatusOK();
@@ -28,7 +28,7 @@ namespace IMXDIWUSERIMAGEAGGLib
         bool StatusOK();
         double GetWidth(int p0);
         double GetHeight(int p0);
-        double GetHorzResolution(int p0, int p1);
-        double GetVertResolution(int p0, int p1);
+        int GetHorzResolution(int p0, int p1);
+        int GetVertResolution(int p0, int p1);
     }
 }

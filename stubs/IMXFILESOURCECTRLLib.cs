@@ -3,7 +3,7 @@ namespace IMXFILESOURCECTRLLib
 {
     public interface IImxFileSource2
     {
-        object ControlName();
+        string ControlName();
         string Filename { get; set; }
         bool UseStripMode { get; set; }
     }
@@ -22,7 +22,7 @@ namespace IMXFILESOURCECTRLLib
     }
     public class ImxFileSourceClass : global::IMXFILESOURCECTRLLib.IImxFileSource2
     {
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public string Filename { get; set; }
         public bool UseStripMode { get; set; }
     }

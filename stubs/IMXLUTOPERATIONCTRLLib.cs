@@ -11,7 +11,7 @@ namespace IMXLUTOPERATIONCTRLLib
     }
     public interface IImxTransform
     {
-        object ControlName();
+        string ControlName();
     }
     public enum ImxColorSpace { }
     public enum ImxDataType { }

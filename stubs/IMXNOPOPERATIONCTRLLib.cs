@@ -33,9 +33,9 @@ namespace IMXNOPOPERATIONCTRLLib
     {
         void DumpGraph(string filename);
         double GetHeight(int p0);
-        double GetHorzResolution(int p0, int rezIndex);
+        int GetHorzResolution(int p0, int rezIndex);
         int GetNumResolutions(int p0);
-        double GetVertResolution(int p0, int rezIndex);
+        int GetVertResolution(int p0, int rezIndex);
         double GetWidth(int p0);
         string Label { get; set; }
     }

@@ -7,7 +7,7 @@ namespace IMXPNGIMAGESOURCECTRLLib
     }
     public interface IImxPngImageSource
     {
-        object ControlName();
+        string ControlName();
         string Filename { get; set; }
         global::IMXPNGIMAGESOURCECTRLLib.ImxColorSpace GetColorSpace(int p0);
         int GetHorzResolution(int p0, int p1);
@@ -18,7 +18,7 @@ namespace IMXPNGIMAGESOURCECTRLLib
     public enum ImxColorSpace { ImxCSRGB, ImxCSRGBA, ImxCSLum }
     public class ImxPngImageSourceClass : global::IMXPNGIMAGESOURCECTRLLib.IImxPngImageSource
     {
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public string Filename { get; set; }
         public global::IMXPNGIMAGESOURCECTRLLib.ImxColorSpace GetColorSpace(int p0) { return default; }
         public int GetHorzResolution(int p0, int p1) { return default; }

@@ -4,8 +4,8 @@ namespace IMXRESSELECTOPERATIONCTRLLib
     public interface IImxResSelectOperation : global::IMXRESSELECTOPERATIONCTRLLib.IImxTransform
     {
         string ControlName();
-        double GetHorzResolution(int p0, int nCount);
-        double GetVertResolution(int p0, int nCount);
+        int GetHorzResolution(int p0, int nCount);
+        int GetVertResolution(int p0, int nCount);
         string ImageSource { get; set; }
         string Label { get; set; }
         int RelativeResolution { get; set; }
@@ -22,9 +22,9 @@ namespace IMXRESSELECTOPERATIONCTRLLib
     {
         string ControlName();
         double GetHeight(int p0);
-        double GetHorzResolution(int p0, int nCount);
+        int GetHorzResolution(int p0, int nCount);
         int GetNumResolutions(int p0);
-        double GetVertResolution(int p0, int nCount);
+        int GetVertResolution(int p0, int nCount);
         double GetWidth(int p0);
         string ImageSource { get; set; }
         string Label { get; set; }
@@ -32,7 +32,7 @@ namespace IMXRESSELECTOPERATIONCTRLLib
     }
     public class ImxResSelectOperation
     {
-        public object ControlName() { return default; }
+        public string ControlName() { return default; }
         public object ImageSource { get; set; }
         public bool UseFixedResolution { get; set; }
         public int XResolution { get; set; }
@@ -42,9 +42,9 @@ namespace IMXRESSELECTOPERATIONCTRLLib
     {
         public string ControlName() { return default; }
         public double GetHeight(int p0) { return default; }
-        public double GetHorzResolution(int p0, int nCount) { return default; }
+        public int GetHorzResolution(int p0, int nCount) { return default; }
         public int GetNumResolutions(int p0) { return default; }
-        public double GetVertResolution(int p0, int nCount) { return default; }
+        public int GetVertResolution(int p0, int nCount) { return default; }
         public double GetWidth(int p0) { return default; }
         public string ImageSource { get; set; }
         public string Label { get; set; }

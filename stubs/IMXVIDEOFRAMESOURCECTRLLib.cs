@@ -3,7 +3,7 @@ namespace IMXVIDEOFRAMESOURCECTRLLib
 {
     public interface IImxSource
     {
-        object ControlName();
+        string ControlName();
     }
     public interface IImxVideoFrameSource
     {

@@ -1,5 +1,5 @@
-// Stand-in for the maker's PngWriterWrapperLib COM server: the types the code names; they keep what they are given, answer empty and raise no error.
-namespace PngWriterWrapperLib
+// Stand-in for the maker's PNG writer wrapper (namespace Velneto.RetailPlatform.PngWriterWrapperLib, as its callers import it): the types the code names; they keep what they are given, answer empty and raise no error.
+namespace Velneto.RetailPlatform.PngWriterWrapperLib
 {
     public class PngWriterWrapperLibClass
     {

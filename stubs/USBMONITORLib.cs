@@ -1,4 +1,5 @@
-// Stand-in for the maker's USB monitor COM server: reports no USB devices.
+// Stand-in for the maker's USB monitor COM server and its Windows USB helper (WindowsUSB: device search and arrival and
+// removal notices): reports no USB devices, and no device arrives or leaves.
 namespace USBMONITORLib
 {
     public class MonitorClass
@@ -19,4 +20,19 @@ namespace USBMONITORLib
         public string ParentDevice { get; set; }
     }
     public enum USB_INTERFACE_CLASS { USB_INTERFACE_CLASS_MASS_STORAGE }
+    public static class WindowsUSB
+    {
+        public delegate void DeviceArrivalEventHandler(string deviceInstanceID);
+        public delegate void DeviceRemovalEventHandler(string deviceInstanceID);
+
+        public static event DeviceArrivalEventHandler DeviceArrived { add { } remove { } }
+        public static event DeviceRemovalEventHandler DeviceRemoved { add { } remove { } }
+
+        public static global::System.Collections.Generic.List<USBDeviceInfo> FindByHardwareId(string interfaceGuid, string hardwareId, bool presentOnly)
+        {
+            return new global::System.Collections.Generic.List<USBDeviceInfo>();
+        }
+
+        public static string HID_GetSerialNumberFromPath(string devicePath) { return null; }
+    }
 }

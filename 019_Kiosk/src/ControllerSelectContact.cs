@@ -1,6 +1,6 @@
 using System;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.Views.Selection.FormSelectContact;
+using static Velneto.PM.Views.Selection.FormSelectContact;
 using Velneto.RetailPlatform.Device.IPR;
 using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.WebApp;

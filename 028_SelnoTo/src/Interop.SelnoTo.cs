@@ -149,7 +149,7 @@ namespace SelnoTo
         int ImageHandle { get; }
         
         [DispId(0x60010026)]
-        ValidEKCFormat CurrentFormat
+        ValidGARTELIOFormat CurrentFormat
         {
             get;
             [param: In()]
@@ -356,7 +356,7 @@ namespace SelnoTo
         int ImageHandle { get; }
         
         [DispId(0x60010026)]
-        ValidEKCFormat CurrentFormat
+        ValidGARTELIOFormat CurrentFormat
         {
             get;
             [param: In()]

@@ -6,7 +6,7 @@ namespace Velneto.PM.Views.Instructions
     using System.IO;
 
     using Microsoft.ApplicationBlocks.UIProcess;
-    using FormPrintScanInputDeviceInstructions;
+    using static FormPrintScanInputDeviceInstructions;
     using Velneto.PM.GUIComponents;
     using Velneto.RetailPlatform.DeviceManager;
     using Velneto.RetailPlatform.Config;

@@ -31,7 +31,9 @@ namespace Velneto.RetailPlatform.Device
         Unknown,
         Healthy,
         Warning,
-        CannotConnect
+        CannotConnect,
+        Disabled,
+        Configure
     }
 
     public enum ErrorType

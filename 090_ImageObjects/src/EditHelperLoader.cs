@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using System.Text;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.RetryPolicy;
-using Velneto.RetailPlatform.Utilities;
-using Velneto.RetailPlatform.ConfigurationSet;
 using Velneto.RetailPlatform.Media;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
@@ -14,7 +11,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         public static System.Collections.SortedList LoadEditHelpers( object chain,
                                                                      IMXIMAGECHAINHOLDERLib.IImxImgChain2 scratchHolder,
                                                                      bool bImageEdits,      // if false, these are product edits
-                                                                     DataObjects.IImageSource src,
+                                                                     IImageSource src,
                                                                      object order,
                                                                      object busObj,
                                                                      IImageDataSupplier supplier

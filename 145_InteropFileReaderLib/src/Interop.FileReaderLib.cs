@@ -1,5 +1,10 @@
 namespace FileReaderLib
 {
+    using COM_ERROR_SEVERITY = PHYSICALCDOUTPUTLib.COM_ERROR_SEVERITY;
+    using COM_UNITOFMEASURE = ZalbeTia.COM_UNITOFMEASURE;
+    using TALNORIO_METADATA_ALIASKEY = JalviRia.TALNORIO_METADATA_ALIASKEY;
+    using TALNORIO_MMA_DUPLICATE_ENTRY_MODE = JalviRia.TALNORIO_MMA_DUPLICATE_ENTRY_MODE;
+
     using System;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
-using FormDialogTall;
+using static Velneto.PM.CommonForms.FormDialogTall;
 using System.Windows.Controls;
 using System.Threading;
 using System.Windows.Automation;

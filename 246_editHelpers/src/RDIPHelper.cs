@@ -334,7 +334,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     {
                         return;
                     }
-                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.Bool, parValue);
+                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.BOOL, parValue);
                     if (mCollection != null)
                     {
                         SetupCollection(mCollection);
@@ -386,7 +386,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     {
                         return;
                     }
-                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.Double, parValue);
+                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.DOUBLE, parValue);
                     if (mCollection != null)
                     {
                         SetupCollection(mCollection);
@@ -435,7 +435,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     {
                         return;
                     }
-                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.String, parValue);
+                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.STRING, parValue);
                     if (mCollection != null)
                     {
                         SetupCollection(mCollection);
@@ -484,7 +484,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     {
                         return;
                     }
-                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.Int, parValue);
+                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.INT, parValue);
                     if (mCollection != null)
                     {
                         SetupCollection(mCollection);
@@ -551,7 +551,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     {
                         return;
                     }
-                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.Short, parValue);
+                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.SHORT, parValue);
                     if (mCollection != null)
                     {
                         SetupCollection(mCollection);
@@ -600,7 +600,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     {
                         return;
                     }
-                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.Float, parValue);
+                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.FLOAT, parValue);
                     if (mCollection != null)
                     {
                         SetupCollection(mCollection);
@@ -673,7 +673,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     {
                         return;
                     }
-                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.ShortArray, parValue);
+                    mDynamicContextValueParamValues[i].ChangeContextValue(AnselContextValue.AnselContextValueType.ARR_SHORT, parValue);
                     if (mCollection != null)
                     {
                         SetupCollection(mCollection);
@@ -962,13 +962,13 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     object parsedValue = AnselContextValue.ParseValue(paramValue);
                     switch (mDynamicContextValueParamValues[i].mType)
                     {
-                        case AnselContextValue.AnselContextValueType.ShortArray:
-                        case AnselContextValue.AnselContextValueType.Bool:
-                        case AnselContextValue.AnselContextValueType.Double:
-                        case AnselContextValue.AnselContextValueType.Float:
-                        case AnselContextValue.AnselContextValueType.Int:
-                        case AnselContextValue.AnselContextValueType.Short:
-                        case AnselContextValue.AnselContextValueType.String:
+                        case AnselContextValue.AnselContextValueType.ARR_SHORT:
+                        case AnselContextValue.AnselContextValueType.BOOL:
+                        case AnselContextValue.AnselContextValueType.DOUBLE:
+                        case AnselContextValue.AnselContextValueType.FLOAT:
+                        case AnselContextValue.AnselContextValueType.INT:
+                        case AnselContextValue.AnselContextValueType.SHORT:
+                        case AnselContextValue.AnselContextValueType.STRING:
                             mDynamicContextValueParamValues[i].ChangeContextValue(mDynamicContextValueParamValues[i].mType, parsedValue);
                             break;
                         default:

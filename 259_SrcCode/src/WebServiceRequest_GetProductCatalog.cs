@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using VelnetoHome.RetailInterfaceApp;
+
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;

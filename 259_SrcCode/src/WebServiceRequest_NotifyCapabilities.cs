@@ -30,7 +30,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 
                 foreach (MonitoringService_v1_0.capabilitiesProduct product in capabilityProductList)
                 {
-                    if (!product.statusSpecified || product.status == MonitoringService_v1_0.status.enabled)
+                    if (!product.statusSpecified || product.status == MonitoringService_v1_0.capabilitiesProductStatus.ACTIVE)
                     {
                         if (enabledCount == 0)
                             logString.Append("\r\nENABLED Products:\r\n");
@@ -48,7 +48,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 
                 foreach (MonitoringService_v1_0.capabilitiesProduct product in capabilityProductList)
                 {
-                    if (product.statusSpecified && product.status != MonitoringService_v1_0.status.enabled)
+                    if (product.statusSpecified && product.status != MonitoringService_v1_0.capabilitiesProductStatus.ACTIVE)
                     {
                         if (enabledCount == 0)
                             logString.Append("\r\nDISABLED Products:\r\n");

@@ -1,8 +1,10 @@
+extern alias velneto;
 using System.Data;
 using System.Text;
 using System.Xml;
 using Velneto.RetailPlatform.BusinessObjects;
 using Xunit;
+using SqlCommand = velneto::System.Data.SqlClient.SqlCommand;
 
 namespace Velneto.Tests
 {
@@ -50,8 +52,8 @@ namespace Velneto.Tests
         {
             DataRow orderRow;
             BOInfo[] infos = OrderAndImages(out orderRow);
-            var all = new System.Data.SqlClient.SqlCommand();
-            var unique = new System.Data.SqlClient.SqlCommand();
+            var all = new SqlCommand();
+            var unique = new SqlCommand();
 
             TableInfo.AddForeignKeyParams(infos[0], infos[1], orderRow, all, false);
             TableInfo.AddForeignKeyParams(infos[0], infos[1], orderRow, unique, true);

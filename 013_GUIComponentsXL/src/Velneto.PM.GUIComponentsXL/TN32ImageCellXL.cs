@@ -1050,7 +1050,7 @@ namespace Velneto.PM.GUIComponents
             string productInfoString = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(_productInfo);
             string quantityString = _quantity.ToString();
 
-            transparentLabelProduct.Text = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextStringSubst("TN6ImageCell.QuantityProduct", quantityString, productInfoString);
+            transparentLabelProduct.Text = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextStringSubst("TN6ImageCell.QuantityProduct", new string[] { quantityString, productInfoString });
         }
 
         private void RaiseQuantityChanged()

@@ -351,7 +351,7 @@ namespace Velneto.RetailPlatform.Instrumentation
 		/// <param name="args">Values to fill into the format parms marked {0}, {1}, etc</param>
 		public void LogInfo(String format, params Object[] args)
 		{
-			if (mLoggingToDB && (mDBLevel >= MsgPrio.INFO))
+			if (mLoggingToDB && (mDBLevel >= MsgPrio.LOW))
 			{
 				try
 				{
@@ -385,7 +385,7 @@ namespace Velneto.RetailPlatform.Instrumentation
 		/// <param name="args">Values to fill into the format parms marked {0}, {1}, etc</param>
 		public void LogDebug(String format, params Object[] args)
 		{
-			if (mLoggingToDB && (mDBLevel >= MsgPrio.DEBUG))
+			if (mLoggingToDB && (mDBLevel >= MsgPrio.VERBOSE))
 			{
 				try
 				{
@@ -419,7 +419,7 @@ namespace Velneto.RetailPlatform.Instrumentation
 		/// <param name="args">Values to fill into the format parms marked {0}, {1}, etc</param>
 		public void LogXmlInfo(String format, params Object[] args)
 		{
-			if (mLoggingToDB && (mDBLevel >= MsgPrio.DEBUG))
+			if (mLoggingToDB && (mDBLevel >= MsgPrio.VERBOSE))
 			{
 				try
 				{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.WifiCaptureDevice;
 using Velneto.RetailPlatform.Device.IPR;
 using Velneto.RetailPlatform.Logging;
 

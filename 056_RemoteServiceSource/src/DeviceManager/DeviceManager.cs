@@ -7,20 +7,24 @@ using Velneto.RetailPlatform.Logging;
 namespace Velneto.RetailPlatform.DeviceManager
 {
     /// <summary>
-    /// The kiosk's devices, as configured: each subkey of DeviceManager is a device,
-    /// with values Class (the IDevice type), ValueDatastore (the configuration key
-    /// its InitObject gets) and Enabled (default true). Devices are made on first use.
+    /// The kiosk's devices, as configured: each subkey DeviceManager\NAME is a device, with values Class
+    /// (the IDevice type), PrivateDatastore and ValueDatastore (the keys of its settings; the device reads
+    /// them in InitObject, which gets DeviceManager\NAME). Whether a device is enabled is kept in
+    /// DeviceManagerValues\Device Enabled (see DeviceManagerSettings). Devices are made on first use;
+    /// InitDevices initialises them and reports each step through DeviceManagerEvent.
     /// </summary>
     public class DeviceManager
     {
-        private const string DevicesKey = "DeviceManager";
-
         private static DeviceManager _instance;
         private static string _currentCaptureDevice;
 
         private Hashtable _devices;    // name -> IDevice, in configured order in _names
         private ArrayList _names;
+        private DeviceManagerSettings _settings = new DeviceManagerSettings();
         private LoggingHelper _log = new LoggingHelper("DeviceManager");
+
+        /// <summary>Raised while InitDevices runs: its start and end, and each device's start, data and status.</summary>
+        public event DeviceManagerEventHandler DeviceManagerEvent;
 
         public static DeviceManager Instance
         {
@@ -37,6 +41,12 @@ namespace Velneto.RetailPlatform.DeviceManager
             get { return Instance; }
         }
 
+        /// <summary>The device manager of the devices that got this cookie (DeviceManagerCookie): the kiosk has one.</summary>
+        public static DeviceManager Instance3(string deviceManagerCookie)
+        {
+            return Instance;
+        }
+
         /// <summary>Name of the capture device the customer uses now.</summary>
         public static string CurrentCaptureDevice
         {
@@ -44,13 +54,13 @@ namespace Velneto.RetailPlatform.DeviceManager
             set { _currentCaptureDevice = value; }
         }
 
-        /// <summary>Names of the enabled devices.</summary>
+        /// <summary>Names of the enabled devices (those that could be made), in configured order.</summary>
         public string[] DeviceNames
         {
             get { return GetNames(true); }
         }
 
-        /// <summary>Names of the configured devices that are not enabled.</summary>
+        /// <summary>Names of the devices that could be made but are not enabled.</summary>
         public string[] DeviceNamesNotEnabled
         {
             get { return GetNames(false); }
@@ -62,7 +72,7 @@ namespace Velneto.RetailPlatform.DeviceManager
             ArrayList names = new ArrayList();
             foreach (string name in _names)
             {
-                if (IsEnabled(name) == enabled)
+                if (_devices[name] != null && _settings.IsDeviceEnabled(name) == enabled)
                     names.Add(name);
             }
             return (string[])names.ToArray(typeof(string));
@@ -73,10 +83,17 @@ namespace Velneto.RetailPlatform.DeviceManager
             return GetDevice(deviceName) != null;
         }
 
+        /// <summary>Whether the enabled device of that name is there and healthy.</summary>
+        public bool IsHealthy(string deviceName)
+        {
+            IDevice device = GetDevice(deviceName);
+            return device != null && device.DeviceHealthy;
+        }
+
         /// <summary>The enabled device of that name, or null.</summary>
         public IDevice GetDevice(string deviceName)
         {
-            if (!IsEnabled(deviceName))
+            if (!_settings.IsDeviceEnabled(deviceName))
                 return null;
             return GetDeviceNotEnabled(deviceName);
         }
@@ -85,7 +102,7 @@ namespace Velneto.RetailPlatform.DeviceManager
         public IDevice GetDeviceNotEnabled(string deviceName)
         {
             Load();
-            return (IDevice)_devices[deviceName];
+            return deviceName == null ? null : (IDevice)_devices[deviceName];
         }
 
         /// <summary>The enabled devices of that type (class or interface).</summary>
@@ -96,21 +113,26 @@ namespace Velneto.RetailPlatform.DeviceManager
             foreach (string name in _names)
             {
                 IDevice device = (IDevice)_devices[name];
-                if (device != null && deviceType.IsInstanceOfType(device) && IsEnabled(name))
+                if (device != null && deviceType.IsInstanceOfType(device) && _settings.IsDeviceEnabled(name))
                     found.Add(device);
             }
             return (IDevice[])found.ToArray(typeof(IDevice));
         }
 
-        /// <summary>Initializes every enabled device (a device that fails is logged and skipped).</summary>
+        /// <summary>
+        /// Initializes every enabled device in configured order (a device that fails is logged and skipped).
+        /// Raises InitStart, then for each device DeviceStart, its DeviceInfo data and its DeviceStatus, then InitEnd.
+        /// </summary>
         public void InitDevices()
         {
             Load();
+            SendEvent(new DeviceManagerEventArgs(DeviceManagerEventArgs.DeviceManagerEventType.InitStart, null));
             foreach (string name in _names)
             {
                 IDevice device = GetDevice(name);
                 if (device == null)
                     continue;
+                SendEvent(new DeviceManagerEventArgs(DeviceManagerEventArgs.DeviceManagerEventType.DeviceStart, name));
                 try
                 {
                     device.InitDevice();
@@ -120,6 +142,7 @@ namespace Velneto.RetailPlatform.DeviceManager
                     _log.LogErr("InitDevice of {0} failed: {1}", name, e.Message);
                 }
             }
+            SendEvent(new DeviceManagerEventArgs(DeviceManagerEventArgs.DeviceManagerEventType.InitEnd, null));
         }
 
         /// <summary>Resets every enabled device.</summary>
@@ -134,19 +157,65 @@ namespace Velneto.RetailPlatform.DeviceManager
             }
         }
 
-        public void EnableDevice(string deviceName)
+        public bool EnableDevice(string deviceName)
         {
-            Cfg.SetBool(DevicesKey + "\\" + deviceName, "Enabled", true);
+            return _settings.SetDeviceEnabled(deviceName, true);
         }
 
-        public void DisableDevice(string deviceName)
+        public bool DisableDevice(string deviceName)
         {
-            Cfg.SetBool(DevicesKey + "\\" + deviceName, "Enabled", false);
+            return _settings.SetDeviceEnabled(deviceName, false);
         }
 
-        private bool IsEnabled(string deviceName)
+        /// <summary>At the end of the health check on a kiosk that reports to RBM: the devices write their RBM-only alerts.</summary>
+        public void DoEndHealthCheckWorkForRBMSystem()
         {
-            return Cfg.GetBool(DevicesKey + "\\" + deviceName, "Enabled", true);
+            foreach (IDevice device in GetDevices(typeof(IAddRBMAlertsAtEndOfDM)))
+                ((IAddRBMAlertsAtEndOfDM)device).WriteRBMOnlyAlerts();
+        }
+
+        /// <summary>After the health check on a kiosk that reports to RBM: the EPLP printers' consumables are read and logged.</summary>
+        public void DoExtraHealthCheckWorkForRBMSystem()
+        {
+            foreach (IDevice device in GetDevices(typeof(IHopPrinterEPLPConsumablesInfo)))
+            {
+                System.Collections.Generic.List<string> codes = new System.Collections.Generic.List<string>();
+                System.Collections.Generic.List<string> values = new System.Collections.Generic.List<string>();
+                ((IHopPrinterEPLPConsumablesInfo)device).AddRBMHealthCheckInfoForEPLPConsumables(codes, values);
+                for (int i = 0; i < codes.Count && i < values.Count; i++)
+                    _log.LogInfo("{0}: {1} = {2}", device.DeviceName, codes[i], values[i]);
+            }
+        }
+
+        /// <summary>After the health check on a kiosk without RBM: there are no RBM alerts to write, so nothing is sent.</summary>
+        public void DoExtraHealthCheckWorkForNonRBMSystem()
+        {
+            _log.LogInfo("DoExtraHealthCheckWorkForNonRBMSystem: no RBM, no device alerts are written.");
+        }
+
+        private void SendEvent(DeviceManagerEventArgs e)
+        {
+            DeviceManagerEventHandler handler = DeviceManagerEvent;
+            if (handler == null)
+                return;
+            try
+            {
+                handler(this, e);
+            }
+            catch (Exception ex)
+            {
+                _log.LogErr("A DeviceManagerEvent handler failed: {0}", ex.ToString());
+            }
+        }
+
+        private void Device_OnInitDataEvent(object sender, DeviceInitEventArgs e)
+        {
+            SendEvent(new DeviceManagerEventArgs(DeviceManagerEventArgs.DeviceManagerEventType.DeviceInfo, e.DeviceName, e.DeviceInfo));
+        }
+
+        private void Device_OnInitEndEvent(object sender, DeviceInitEventArgs e)
+        {
+            SendEvent(new DeviceManagerEventArgs(e.DeviceName, e.Status, e.ErrorID));
         }
 
         private void Load()
@@ -157,17 +226,21 @@ namespace Velneto.RetailPlatform.DeviceManager
                     return;
                 _devices = new Hashtable();
                 _names = new ArrayList();
-                string[] names = Cfg.KeyExists(DevicesKey) ? Cfg.GetSubKeyNames(DevicesKey) : new string[0];
+                string[] names = Cfg.KeyExists(DeviceManagerSettings.DevicesKey) ? Cfg.GetSubKeyNames(DeviceManagerSettings.DevicesKey) : new string[0];
                 foreach (string name in names)
                 {
                     _names.Add(name);
-                    string key = DevicesKey + "\\" + name;
+                    string key = _settings.GetConfigPath(name);
                     string className = Cfg.GetString(key, "Class", null);
                     try
                     {
                         IDevice device = (IDevice)Activator.CreateInstance(Type.GetType(className, true));
-                        if (device.InitObject(name, Cfg.GetString(key, "ValueDatastore", key)))
+                        if (device.InitObject(name, key))
+                        {
+                            device.OnInitDataEvent += Device_OnInitDataEvent;
+                            device.OnInitEndEvent += Device_OnInitEndEvent;
                             _devices[name] = device;
+                        }
                         else
                             _log.LogErr("Device {0} ({1}) did not initialize", name, className);
                     }

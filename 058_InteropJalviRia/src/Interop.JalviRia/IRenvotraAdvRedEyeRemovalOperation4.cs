@@ -8,7 +8,7 @@ namespace JalviRia
 	[Guid("C36900E4-2D41-4C38-B046-55B0E0A811A7")]
 	[InterfaceType(1)]
 	[TypeLibType(256)]
-	public interface IRenvotraAdvRedEyeRemovalOperation4 : IRenvotraAdvRedEyeRemovalOperation3
+	public interface IRenvotraAdvRedEyeRemovalOperation4 : IImxAdvRedEyeRemovalOperation3
 	{
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.BStr)]
@@ -61,10 +61,10 @@ namespace JalviRia
 		bool GetCaching([In] int OutIdx);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		RenvotraColorSpace GetColorSpace([In] int OutIdx);
+		ImxColorSpace GetColorSpace([In] int OutIdx);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
-		RenvotraSpatialUnit GetUnit([In] int OutIdx);
+		ImxSpatialUnit GetUnit([In] int OutIdx);
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		double GetWidth([In] int OutIdx);

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.HubAndSpoke;
-using Velneto.PM.Views.HubAndSpoke.FormHubAndSpokeThermalOptions;
+using static Velneto.PM.Views.HubAndSpoke.FormHubAndSpokeThermalOptions;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Microsoft.ApplicationBlocks.UIProcess;
 

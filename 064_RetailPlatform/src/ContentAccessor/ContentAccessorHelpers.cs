@@ -171,47 +171,47 @@ namespace Velneto.RetailPlatform.ContentAccessor
       switch (groupingType)
       {
         case ContentGroupingType.ASPECT_RATIO:
-          return ContentSvc.GroupingType.AspectRatio;
+          return ContentSvc.GroupingType.ASPECT_RATIO;
         case ContentGroupingType.CLASS:
-          return ContentSvc.GroupingType.Class;
+          return ContentSvc.GroupingType.CLASS;
         case ContentGroupingType.CONTENT_DESIGN:
-          return ContentSvc.GroupingType.ContentDesign;
+          return ContentSvc.GroupingType.CONTENT_DESIGN;
         case ContentGroupingType.DESIGNER:
-          return ContentSvc.GroupingType.Designer;
+          return ContentSvc.GroupingType.DESIGNER;
         case ContentGroupingType.GROUP0:
-          return ContentSvc.GroupingType.Group0;
+          return ContentSvc.GroupingType.GROUP0;
         case ContentGroupingType.GROUP1:
-          return ContentSvc.GroupingType.Group1;
+          return ContentSvc.GroupingType.GROUP1;
         case ContentGroupingType.GROUP2:
-          return ContentSvc.GroupingType.Group2;
+          return ContentSvc.GroupingType.GROUP2;
         case ContentGroupingType.GROUP3:
-          return ContentSvc.GroupingType.Group3;
+          return ContentSvc.GroupingType.GROUP3;
         case ContentGroupingType.GROUP4:
-          return ContentSvc.GroupingType.Group4;
+          return ContentSvc.GroupingType.GROUP4;
         case ContentGroupingType.GROUP5:
-          return ContentSvc.GroupingType.Group5;
+          return ContentSvc.GroupingType.GROUP5;
         case ContentGroupingType.GROUP6:
-          return ContentSvc.GroupingType.Group6;
+          return ContentSvc.GroupingType.GROUP6;
         case ContentGroupingType.GROUP7:
-          return ContentSvc.GroupingType.Group7;
+          return ContentSvc.GroupingType.GROUP7;
         case ContentGroupingType.GROUP8:
-          return ContentSvc.GroupingType.Group8;
+          return ContentSvc.GroupingType.GROUP8;
         case ContentGroupingType.GROUP9:
-          return ContentSvc.GroupingType.Group9;
+          return ContentSvc.GroupingType.GROUP9;
         case ContentGroupingType.IMAGE_HOLES:
-          return ContentSvc.GroupingType.ImageHoles;
+          return ContentSvc.GroupingType.IMAGE_HOLES;
         case ContentGroupingType.LANGUAGE:
-          return ContentSvc.GroupingType.Language;
+          return ContentSvc.GroupingType.LANGUAGE;
         case ContentGroupingType.PRODUCT:
-          return ContentSvc.GroupingType.Product;
+          return ContentSvc.GroupingType.PRODUCT;
         case ContentGroupingType.USAGE:
-          return ContentSvc.GroupingType.Usage;
+          return ContentSvc.GroupingType.USAGE;
         case ContentGroupingType.VENDOR:
-          return ContentSvc.GroupingType.Vendor;
+          return ContentSvc.GroupingType.VENDOR;
         case ContentGroupingType.CREATIVE_DESIGN:
-          return ContentSvc.GroupingType.CreativeDesign;
+          return ContentSvc.GroupingType.CREATIVE_DESIGN;
         case ContentGroupingType.LAYOUT_DESIGN:
-          return ContentSvc.GroupingType.LayoutDesign;
+          return ContentSvc.GroupingType.LAYOUT_DESIGN;
         default:
           throw new ContentAccessorException(
             ContentAccessorError.UNRECOGNIZED_GROUPING_TYPE,
@@ -235,47 +235,47 @@ namespace Velneto.RetailPlatform.ContentAccessor
     {
       switch (groupingType)
       {
-        case ContentService.ServiceRef.GroupingType.AspectRatio:
+        case ContentService.ServiceRef.GroupingType.ASPECT_RATIO:
           return ContentGroupingType.ASPECT_RATIO;
-        case ContentService.ServiceRef.GroupingType.Class:
+        case ContentService.ServiceRef.GroupingType.CLASS:
           return ContentGroupingType.CLASS;
-        case ContentService.ServiceRef.GroupingType.ContentDesign:
+        case ContentService.ServiceRef.GroupingType.CONTENT_DESIGN:
           return ContentGroupingType.CONTENT_DESIGN;
-        case ContentService.ServiceRef.GroupingType.Designer:
+        case ContentService.ServiceRef.GroupingType.DESIGNER:
           return ContentGroupingType.DESIGNER;
-        case ContentService.ServiceRef.GroupingType.Group0:
+        case ContentService.ServiceRef.GroupingType.GROUP0:
           return ContentGroupingType.GROUP0;
-        case ContentService.ServiceRef.GroupingType.Group1:
+        case ContentService.ServiceRef.GroupingType.GROUP1:
           return ContentGroupingType.GROUP1;
-        case ContentService.ServiceRef.GroupingType.Group2:
+        case ContentService.ServiceRef.GroupingType.GROUP2:
           return ContentGroupingType.GROUP2;
-        case ContentService.ServiceRef.GroupingType.Group3:
+        case ContentService.ServiceRef.GroupingType.GROUP3:
           return ContentGroupingType.GROUP3;
-        case ContentService.ServiceRef.GroupingType.Group4:
+        case ContentService.ServiceRef.GroupingType.GROUP4:
           return ContentGroupingType.GROUP4;
-        case ContentService.ServiceRef.GroupingType.Group5:
+        case ContentService.ServiceRef.GroupingType.GROUP5:
           return ContentGroupingType.GROUP5;
-        case ContentService.ServiceRef.GroupingType.Group6:
+        case ContentService.ServiceRef.GroupingType.GROUP6:
           return ContentGroupingType.GROUP6;
-        case ContentService.ServiceRef.GroupingType.Group7:
+        case ContentService.ServiceRef.GroupingType.GROUP7:
           return ContentGroupingType.GROUP7;
-        case ContentService.ServiceRef.GroupingType.Group8:
+        case ContentService.ServiceRef.GroupingType.GROUP8:
           return ContentGroupingType.GROUP8;
-        case ContentService.ServiceRef.GroupingType.Group9:
+        case ContentService.ServiceRef.GroupingType.GROUP9:
           return ContentGroupingType.GROUP9;
-        case ContentService.ServiceRef.GroupingType.ImageHoles:
+        case ContentService.ServiceRef.GroupingType.IMAGE_HOLES:
           return ContentGroupingType.IMAGE_HOLES;
-        case ContentService.ServiceRef.GroupingType.Language:
+        case ContentService.ServiceRef.GroupingType.LANGUAGE:
           return ContentGroupingType.LANGUAGE;
-        case ContentService.ServiceRef.GroupingType.Product:
+        case ContentService.ServiceRef.GroupingType.PRODUCT:
           return ContentGroupingType.PRODUCT;
-        case ContentService.ServiceRef.GroupingType.Usage:
+        case ContentService.ServiceRef.GroupingType.USAGE:
           return ContentGroupingType.USAGE;
-        case ContentService.ServiceRef.GroupingType.Vendor:
+        case ContentService.ServiceRef.GroupingType.VENDOR:
           return ContentGroupingType.VENDOR;
-        case ContentService.ServiceRef.GroupingType.CreativeDesign:
+        case ContentService.ServiceRef.GroupingType.CREATIVE_DESIGN:
           return ContentGroupingType.CREATIVE_DESIGN;
-        case ContentService.ServiceRef.GroupingType.LayoutDesign:
+        case ContentService.ServiceRef.GroupingType.LAYOUT_DESIGN:
           return ContentGroupingType.LAYOUT_DESIGN;
         default:
           throw new ContentAccessorException(
@@ -305,11 +305,11 @@ namespace Velneto.RetailPlatform.ContentAccessor
       switch (resolution)
       {
         case CreativeResolution.PRINT:
-          return ContentSvc.Resolution.Print;
+          return ContentSvc.Resolution.PRINT;
         case CreativeResolution.SCREEN:
-          return ContentSvc.Resolution.Screen;
+          return ContentSvc.Resolution.SCREEN;
         case CreativeResolution.THUMBNAIL:
-          return ContentSvc.Resolution.Thumbnail;
+          return ContentSvc.Resolution.THUMBNAIL;
         default:
           throw new ContentAccessorException(
             ContentAccessorError.UNRECOGNIZED_RESOLUTION,

@@ -17,7 +17,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         public ModuleInstaller()
         {
             InstallMediaName = null;
-            InstallMechanism = SoftwareManifest.InstallMechanism.NONE;
+            InstallMechanism = SoftwareManifest.InstallMechanism.UNDEFINED;
         }
 
         public string InstallFromPath
@@ -39,7 +39,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
                 Cfg.ChangeConfigSetLocation(SharedModuleStatics.CFG_ROOT_KEY_INSTALL_MODULES, mQualifiedInstallPath);
 
                 InstallMediaName = null;
-                InstallMechanism = SoftwareManifest.InstallMechanism.NONE;
+                InstallMechanism = SoftwareManifest.InstallMechanism.UNDEFINED;
 
                 mbInitialized = false;
             }
@@ -322,8 +322,8 @@ namespace Velneto.RetailPlatform.ModuleMgmt
             }
 
 
-            List<IManifestEntry> manifestEntries = mSWManifestMgr.GetEntriesByCategory(SoftwareManifest.ManifestType.APPLICATIONS,
-                    new List<Category>() { SoftwareManifest.Category.A_A } );
+            List<IManifestEntry> manifestEntries = mSWManifestMgr.GetEntriesByCategory(SoftwareManifest.ManifestType.Current,
+                    new List<Category>() { SoftwareManifest.Category.APPLICATION } );
 
             if (manifestEntries == null || manifestEntries.Count == 0)
             {
@@ -454,7 +454,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
                         return false;
                     }
 
-                    List<IManifestEntry> manifestEntries = mSWManifestMgr.GetEntriesByCategory(SoftwareManifest.ManifestType.APPLICATIONS, new List<Category>() { category });
+                    List<IManifestEntry> manifestEntries = mSWManifestMgr.GetEntriesByCategory(SoftwareManifest.ManifestType.Current, new List<Category>() { category });
                     string[] subKeysInThisCat = Cfg.GetSubKeyNames(rulesKey + "\\" + subKey);
 
 
@@ -535,13 +535,13 @@ namespace Velneto.RetailPlatform.ModuleMgmt
             switch (versionType)
 
             {
-                case VersionType.ALPHANUMERIC:
+                case VersionType.String:
                  return  (String.Compare(manifestVersion.ToString(), moduleRequiredVersion.ToString(), true) >= 0);
-                case VersionType.DATETIME:
+                case VersionType.DateTime:
                  return  System.Convert.ToDateTime(manifestVersion) >= System.Convert.ToDateTime(moduleRequiredVersion);
-                case VersionType.NUMERIC:
+                case VersionType.Decimal:
                     return System.Convert.ToDecimal(manifestVersion) >= System.Convert.ToDecimal(moduleRequiredVersion);
-                case VersionType.NONE:
+                case VersionType.NA:
                 default:
                     return true;
             }
@@ -556,13 +556,13 @@ namespace Velneto.RetailPlatform.ModuleMgmt
 
             switch (versionType)
             {
-                case VersionType.ALPHANUMERIC:
+                case VersionType.String:
                     return (String.Compare(manifestVersion.ToString(), moduleRequiredVersion.ToString(), true) <= 0);
-                case VersionType.DATETIME:
+                case VersionType.DateTime:
                      return System.Convert.ToDateTime(manifestVersion) <= System.Convert.ToDateTime(moduleRequiredVersion);
-                case VersionType.NUMERIC:
+                case VersionType.Decimal:
                     return System.Convert.ToDecimal(manifestVersion) <= System.Convert.ToDecimal(moduleRequiredVersion);
-                case VersionType.NONE:
+                case VersionType.NA:
                 default:
                     return true;
             }

@@ -147,7 +147,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         /// </remarks>
         public virtual void Load()
         {
-            Load(InstallMechanism.Unspecified, null);
+            Load(InstallMechanism.UNDEFINED, null);
         }
 
         /// <summary>
@@ -964,7 +964,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
                 mSWManifestMgr.UpdateEntry(
                         new ManifestEntry(new SoftwareID(mModuleData.SWManifestTitle) { Version = mModuleData.SequenceID })
                     {
-                        Category = Category.Module, //per algo design to work off RPBuilder main menu
+                        Category = Category.MODULE, //per algo design to work off RPBuilder main menu
                         InstallMechanism = installMechanism,
                         InstallMediaName = installMediaName,
                         //note we do not pass an assoicated data in because a loaded, but not active module should still
@@ -1011,13 +1011,13 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         {
             try
             {
-                IManifestEntry rpct = mSWManifestMgr.GetEntry(ManifestType.InstallManifest, mModuleData.SWManifestTitle);
+                IManifestEntry rpct = mSWManifestMgr.GetEntry(ManifestType.Current, mModuleData.SWManifestTitle);
 
                 if (null == rpct)
                 {
                     rpct = new ManifestEntry(new SoftwareID(mModuleData.UniqueID) { Version = mModuleData.SequenceID })
                     {
-                        Category = Category.Module, //per algo design to work off RPBuilder main menu
+                        Category = Category.MODULE, //per algo design to work off RPBuilder main menu
                         InstallMechanism = mModuleData.InstallMechanism,
                         InstallMediaName = mModuleData.InstallMediaName,
                         //note we do not pass an assoicated data in because a loaded, but not active module should still

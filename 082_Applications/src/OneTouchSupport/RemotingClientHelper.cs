@@ -129,7 +129,7 @@ namespace Velneto.RetailPlatform.Network
                         _log.LogErr(message, args);
                         break;
 
-                    case EventSeverity.Debug:
+                    case EventSeverity.Informational:
                         _log.LogInfo(message, args);
                         break;
 

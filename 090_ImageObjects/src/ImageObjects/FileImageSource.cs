@@ -16,7 +16,6 @@ using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.Input.Source;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.PerformanceLogging;
@@ -221,7 +220,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         protected override string createFilePath(Int32 nOrderID)
 		{
-	        string originalName = GetOriginalFileName(OriginalFileNameContext.ORIGINAL_ALL);
+	        string originalName = GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE);
 
 			mCopiedFileName = createFilePath(nOrderID, originalName);
 
@@ -315,7 +314,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			}
 
             
-			if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) == null))
+			if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) == null))
 			{
 				return false;
 			}
@@ -332,7 +331,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 				try
 				{
-					SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
+					SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
 					if (FileImageSource.mFileReader == null)
 					{
 						return false;
@@ -342,7 +341,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 					mMetaData = new Hashtable();
 					GetInputType();
-					string filename = GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) != null ? GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) : "null-string";
+					string filename = GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) != null ? GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) : "null-string";
 					string inputType = mInputType != null ? mInputType : "null-string";
 					Log.LogInfo("File: \"{0}\", Input Type: \"{1}\"", filename, inputType);
                     
@@ -371,16 +370,16 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				}
 				catch(System.Exception ex)
 				{
-					if (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) != null)
+					if (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) != null)
 					{
-						this.Log.LogErr("Caught exception in FileImageSource.GetImageInformation for file \"{0}\": {1}", GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS), ex.ToString());
+						this.Log.LogErr("Caught exception in FileImageSource.GetImageInformation for file \"{0}\": {1}", GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE), ex.ToString());
 					}
 					else
 					{
 						this.Log.LogErr("Caught exception in FileImageSource.GetImageInformation: {1}", ex.ToString());
 					}
 					mHelper = null;
-                    if (mDataWasCopied || System.IO.File.Exists(GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS)))
+                    if (mDataWasCopied || System.IO.File.Exists(GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE)))
                     {
                         //  The source was bad, so we will not attempt to set it up again.
                         mSourceWasSetup = true;
@@ -469,7 +468,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				return false;
 			}
-			if ((sourceRes != ImageSize.SMALL) && (mImageSize != ImageSize.SMALL))
+			if ((sourceRes != ImageSize.Thumbnail) && (mImageSize != ImageSize.Thumbnail))
 			{
 				return false;
 			}
@@ -872,22 +871,22 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 					case ImageRotation.Rotate_0:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.PORTRAIT;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.Nop;
 					}
 					case ImageRotation.Rotate_90:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.LANDSCAPE;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.Rcw;
 					}
 					case ImageRotation.Rotate_180:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_PORTRAIT;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.R180;
 					}
 					case ImageRotation.Rotate_270:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_LANDSCAPE;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.Rccw;
 					}
 				}
-				return Velneto.RetailPlatform.Imaging.Common.Orientation.PORTRAIT;
+				return Velneto.RetailPlatform.Imaging.Common.Orientation.Nop;
 			}
 			set
 			{
@@ -895,22 +894,22 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 				switch (o)
 				{
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.PORTRAIT:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.Nop:
 					{
 						Rotation = ImageRotation.Rotate_0;
 						break;
 					}
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.LANDSCAPE:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.Rcw:
 					{
 						Rotation = ImageRotation.Rotate_90;
 						break;
 					}
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_PORTRAIT:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.R180:
 					{
 						Rotation = ImageRotation.Rotate_180;
 						break;
 					}
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_LANDSCAPE:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.Rccw:
 					{
 						Rotation = ImageRotation.Rotate_270;
 						break;
@@ -928,7 +927,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {
 				lock (FileImageSource.mFileReaderLock)
 				{
-					if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) == null))
+					if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) == null))
 					{
 						return null;
 					}
@@ -953,7 +952,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 						return metaDataVal;
 					}
 					
-					SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
+					SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
 
 					if (FileImageSource.mFileReader == null)
 					{
@@ -1153,7 +1152,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			return true;
 		}
 	
-		public override DeviceSourceType CaptureDeviceType { get { return DeviceSourceType.Download; } }
+		public override DeviceSourceType CaptureDeviceType { get { return DeviceSourceType.DigitalImage; } }
 
 		public override string InputTypeIdentifier
 		{ 
@@ -1175,7 +1174,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		}
 		public override ImageSize[] GetAvailableResolutions()
 		{
-			ImageSize[] arr = {ImageSize.FULL, ImageSize.SMALL, ImageSize.LARGE, ImageSize.TARGET};
+			ImageSize[] arr = {ImageSize.HighRes, ImageSize.Thumbnail, ImageSize.ScreenRes, ImageSize.Target};
 			return arr;
 		}
 		public override void IdentifyTransforms(ITransformList xformList, ImageSize sourceRes, string editExclusions)
@@ -1662,7 +1661,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     mSourceWasSetup = false;
                     if (GetImageInformation() == false)
                     {
-                        string filename = (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_ALL) == null) ? "null-string" : GetOriginalFileName(OriginalFileNameContext.ORIGINAL_ALL);
+                        string filename = (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) == null) ? "null-string" : GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE);
                         string inputTypeStr = (mCopiedFileName == null) ? "null-string" : mCopiedFileName;
                         
                         throw new Exception("While in FileImageSource.LoadFromBusinessObject, GetImageInformation returned false. Original filename = \"" + filename + "\", Copied filename = \"" + inputTypeStr + "\"");
@@ -1835,7 +1834,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				    }
 				    lock (FileImageSource.mFileReaderLock)
 				    {
-					    SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
+					    SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
 
 					    if (FileImageSource.mFileReader == null)
 					    {
@@ -1864,7 +1863,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			mImageSize = sourceRes;
 
 			bool useEmbeddedThumbnail = false;
-			if (sourceRes == ImageSize.SMALL && UseThumbnailResWhenSpecified == false)
+			if (sourceRes == ImageSize.Thumbnail && UseThumbnailResWhenSpecified == false)
 			{
 				useEmbeddedThumbnail = CheckForEmbeddedThumbnail();
 			}
@@ -1970,14 +1969,14 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					}
 				}
 			}
-			else if (sourceRes == ImageSize.SMALL)
+			else if (sourceRes == ImageSize.Thumbnail)
 			{
 				if (UseThumbnailResWhenSpecified == false)
 				{
-					sourceRes = ImageSize.LARGE;
+					sourceRes = ImageSize.ScreenRes;
 				}
 			}
-			else if (sourceRes == ImageSize.TARGET)
+			else if (sourceRes == ImageSize.Target)
 			{
                 try
                 {
@@ -2096,17 +2095,17 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			string filename;
 			OriginalFileNameContext congtextToGet;
 
-			if (sourceRes == ImageSize.SMALL)
+			if (sourceRes == ImageSize.Thumbnail)
 			{
-				congtextToGet = OriginalFileNameContext.ORIGINAL_USER_IMAGE_SMALL;				
+				congtextToGet = OriginalFileNameContext.Thumbnail;				
 			}
-			else if (sourceRes == ImageSize.LARGE)
+			else if (sourceRes == ImageSize.ScreenRes)
 			{
-				congtextToGet = OriginalFileNameContext.ORIGINAL_USER_IMAGE_LARGE;
+				congtextToGet = OriginalFileNameContext.Screen;
 			}
 			else // must be IMG_RES_FULL or IMG_RES_TARGET
 			{
-				congtextToGet = OriginalFileNameContext.ORIGINAL_USER_IMAGE_FULL;
+				congtextToGet = OriginalFileNameContext.High;
 			}
 			
 			filename = ImageFileName(congtextToGet);
@@ -2114,7 +2113,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			// Find either the LOW or HIGH renditions image file (if we should), and if no file exists, default
 			// back to the full rendition.
 			string mainAssociatedFileName = mDataWasCopied ? mCopiedAssociatedFileName : mAssociatedFileName;
-			if (sourceRes == ImageSize.LOW_RES)
+			if (sourceRes == ImageSize.LowRes)
 			{
 				if (!string.IsNullOrEmpty(LowResFileName) && File.Exists(LowResFileName))
 				{
@@ -2131,17 +2130,17 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 						}
 						else
 						{
-							sourceRes = ImageSize.FULL;
+							sourceRes = ImageSize.HighRes;
 						}
 					}
 				}
 				else
 				{
-					sourceRes = ImageSize.FULL;
+					sourceRes = ImageSize.HighRes;
 				}
 			}
 
-            ChainSourceType chainSourceType = ChainSourceType.ORDERED_IMAGE;
+            ChainSourceType chainSourceType = ChainSourceType.User;
             if (clientData != null)
             {
                 chainSourceType = (ChainSourceType)clientData;
@@ -2216,7 +2215,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 						fileMgmt.KeepImageFileOpen = false;
 					}
 				}
-				else if (fileToUse.EndsWith(".png", true, CultureInfo.InvariantCulture) && chainSourceType != ChainSourceType.ORDERED_IMAGE)
+				else if (fileToUse.EndsWith(".png", true, CultureInfo.InvariantCulture) && chainSourceType != ChainSourceType.User)
 				{
 					// Ref chain sources that are PNG should use the faster PNG Source transform
 					// Check out the PNG source to see how the chain needs to be expanded
@@ -2236,7 +2235,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 							{
 								colorTransform = "ChannelSelect_LUM";
 							}
-							else if (pngxform.ColorSpace != PngSourceTransform.PngColorSpace.Grayscale)
+							else if (pngxform.ColorSpace != PngSourceTransform.PngColorSpace.LUM)
 							{
 								Log.LogErr("PngSourceTransform for file=" + fileToUse + " has color space " + pngxform.ColorSpace + " for ChainSourceType is " + chainSourceType);
 								xform.Release();
@@ -2320,7 +2319,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				}
 				else if (!mAssociatedFileName.IsNullOrEmpty() && bAllowMaskResample &&
 					    (clientData != null) && ((ChainSourceType)clientData == ChainSourceType.ASSOCIATED_FILE) &&
-					    (sourceRes != ImageSize.LARGE))
+					    (sourceRes != ImageSize.ScreenRes))
 				{
 					// Safe to release existing xform, now we just want a Resample xform, that will pull FROM the source
 					xform.Release();
@@ -2335,7 +2334,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					resampleOp.ImageHeight = 0.0;
 					resampleOp.Type = IMXRESAMPLEOPERATIONCTRLLib.ImxResamplingType.IMX_BILINEAR;
 				}
-				else if (sourceRes == ImageSize.LARGE)
+				else if (sourceRes == ImageSize.ScreenRes)
 				{
 					// Right now we can only ask the active x to use minimum screen res.
 					// There are times when we want a better approximation.
@@ -2391,7 +2390,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                             mShortDimMinSize = Cfg.GetInt("Transforms", "ShortDimMinScreenResSize", 200);
                         }
                     
-                        ImagingHelperFuncs.CalculateResolution(mTargetScreenResSize, mShortDimMinSize, currentImageWidth, currentImageHeight, ref width, ref height);
+                        ImagingHelperFuncs.CalculateResolution(mTargetScreenResSize, mShortDimMinSize, currentImageWidth, currentImageHeight, out width, out height);
 
 					    xform = xformList["ThumbResample"];
 					    IMXRESAMPLEOPERATIONCTRLLib.IImxResampleOperation resampleOp = (IMXRESAMPLEOPERATIONCTRLLib.IImxResampleOperation)xform.Xform;
@@ -2403,7 +2402,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					    resampleOp.Type = IMXRESAMPLEOPERATIONCTRLLib.ImxResamplingType.IMX_BILINEAR;
 				    }
 				}
-				else if (sourceRes == ImageSize.TARGET && maxPixels > 0)
+				else if (sourceRes == ImageSize.Target && maxPixels > 0)
 	            {
 	                // Find a suitable image resolution.
 	                Int32 numResolutions = 0;
@@ -3081,7 +3080,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				try
 				{
-					SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
+					SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
 					if (FileImageSource.mFileReader == null)
 					{
 						return;
@@ -3190,7 +3189,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				return false;
 			}			
-			if (imgSize == ImageSize.SMALL && mUseEmbeddedThumbnail)
+			if (imgSize == ImageSize.Thumbnail && mUseEmbeddedThumbnail)
 			{
 				return false;
 			}
@@ -3478,7 +3477,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 		protected virtual bool GetThumbnailWidthAndHeight()
 		{
-			SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
+			SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
 			if (FileImageSource.mFileReader == null)
 			{
 				mCheckedEmbeddedThumbnail = true;

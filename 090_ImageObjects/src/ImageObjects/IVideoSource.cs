@@ -1,8 +1,6 @@
 using System.Drawing;
 using System;
-using RpCommonCode.Logging;
 using Velneto.RetailPlatform.Imaging.Common;
-using LoggingHelper = RpCommonCode.Logging.LoggingHelper;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -4,7 +4,6 @@ using System.Text;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.Log;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Config;

@@ -1,6 +1,5 @@
 using System;
 using Velneto.RetailPlatform.Imaging.Common;
-using kcs = Velneto.RetailPlatform.ConfigSetInterfaces;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Config;
@@ -21,6 +20,11 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             Filename = filename;
             ColorSpace = colorspace;
+        }
+
+        public System.Drawing.Image GetImage(uint maxSize)
+        {
+            throw new NotImplementedException("FileReaderRenderable implements IRenderable.GetChain instead of IRenderable.GetImage");
         }
 
         public ITransform GetChain(string colorSpace, ImageSize res, string editExclusions)
@@ -72,7 +76,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             ITransform first = null;
             try
             {
-                first = this.GetChain(null /*colorSpace*/, ImageSize.Default, null /*editExclusions*/);
+                first = this.GetChain(null /*colorSpace*/, ImageSize.None, null /*editExclusions*/);
 
                 // Note that the actual IMXSOURCE to query is ultimately dependent upon the specific file, file format, and reader plug-in used
                 // (for example, when working with a TIF file, the source IMXSOURCE may actually be a "source within a source", representing

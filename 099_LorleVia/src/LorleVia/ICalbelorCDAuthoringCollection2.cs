@@ -2,7 +2,7 @@ namespace LorleVia {
     [System.Runtime.InteropServices.ComImport]
     [System.Runtime.InteropServices.Guid("194549C6-F263-407E-8227-B9ABE210296D")]
     [System.Runtime.InteropServices.TypeLibType((short)4160)]
-    public interface ICalbelorCDAuthoringCollection2 : ICalbelorCDAuthoringCollection {
+    public interface ICalbelorCDAuthoringCollection2 : IEpxCDAuthoringCollection {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1)]
@@ -37,7 +37,7 @@ namespace LorleVia {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(6)]
-        void GetWriterState(out CalbelorWriterState pWriterState);
+        void GetWriterState(out EpxWriterState pWriterState);
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(7)]
@@ -79,7 +79,7 @@ namespace LorleVia {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(15)]
-        void GetRenderingState(out CalbelorRenderingState pRenderState);
+        void GetRenderingState(out EpxRenderingState pRenderState);
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(16)]

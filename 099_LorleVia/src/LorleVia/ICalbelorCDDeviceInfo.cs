@@ -53,6 +53,6 @@ namespace LorleVia {
         new bool IsCDAuthoringComponentInitialized();
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void GetDeviceManufacture(out Calbelor_DVDCD_DeviceManufacture pnManufacture);
+        void GetDeviceManufacture(out Epx_DVDCD_DeviceManufacture pnManufacture);
     }
 }

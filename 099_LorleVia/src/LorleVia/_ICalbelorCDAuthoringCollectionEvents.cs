@@ -8,23 +8,23 @@ namespace LorleVia {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1)]
         void CDRenderingStatusUpdate(
-            [System.Runtime.InteropServices.In()] CalbelorRenderingState currentRenderingState, 
+            [System.Runtime.InteropServices.In()] EpxRenderingState currentRenderingState, 
             [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFormatedOrderNumbers);
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(2)]
         void CDWritingStatusUpdate(
-            [System.Runtime.InteropServices.In()] CalbelorWriterState currentWritingState, 
+            [System.Runtime.InteropServices.In()] EpxWriterState currentWritingState, 
             [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFormatedOrderNumbers);
     }
 
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _ICalbelorCDAuthoringCollectionEvents_CDRenderingStatusUpdateEventHandler(
-        [System.Runtime.InteropServices.In()] CalbelorRenderingState currentRenderingState, 
+        [System.Runtime.InteropServices.In()] EpxRenderingState currentRenderingState, 
         [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFormatedOrderNumbers);
 
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void _ICalbelorCDAuthoringCollectionEvents_CDWritingStatusUpdateEventHandler(
-        [System.Runtime.InteropServices.In()] CalbelorWriterState currentWritingState, 
+        [System.Runtime.InteropServices.In()] EpxWriterState currentWritingState, 
         [System.Runtime.InteropServices.In()] [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)] string bsFormatedOrderNumbers);
 }

@@ -217,7 +217,7 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
                     {
                         Charge itemCharge = new Charge();
                         itemCharge.Name = sChargeName;
-                        itemCharge.ChargeType = ChargeType.Product;
+                        itemCharge.ChargeType = ChargeType.Promotion;
                         itemCharge.ChargeTag = sDiscountAppliedTag;
                         itemCharge.UPC = sBarcode;
                         itemCharge.ChargeDestinationTag = "";
@@ -417,7 +417,7 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
         {
             Charge itemCharge = new Charge();
             itemCharge.Name = sDiscountName;
-            itemCharge.ChargeType = ChargeType.Product;
+            itemCharge.ChargeType = ChargeType.Promotion;
             itemCharge.ChargeTag = sChargeIdentifier;
             itemCharge.UPC = sBarcode;
             itemCharge.ChargeDestinationTag = "";
@@ -484,7 +484,7 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
                 DiscountProductSet productSet = mProductItemMap[mDiscountProductItem];
                 if (productSet != null)
                 {
-                    QualifiedProductSort sortBy = m_bApplyToProductPricesHigh.HasValue ? ((m_bApplyToProductPricesHigh.GetValueOrDefault() && m_bApplyToProductPricesHigh.HasValue) ? QualifiedProductSort.HighestPrice : QualifiedProductSort.LowestPrice) : QualifiedProductSort.None;
+                    QualifiedProductSort sortBy = m_bApplyToProductPricesHigh.HasValue ? ((m_bApplyToProductPricesHigh.GetValueOrDefault() && m_bApplyToProductPricesHigh.HasValue) ? QualifiedProductSort.PricesDescending : QualifiedProductSort.PricesAscending) : QualifiedProductSort.Destination;
                     List<DiscountQualifiedProductInfo> productList = productSet.GetQualifiedProductInfo(cart, sortBy, true);
                     if (productList.Count > 0)
                     {

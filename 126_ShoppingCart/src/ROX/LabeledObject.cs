@@ -22,4 +22,29 @@ namespace ROX
         [XmlIgnore]
         public object RetailObject { get; set; }
     }
+
+    /// <summary>
+    /// A labeled ROX object of kind <typeparamref name="T"/>: a reference resolves to the object written under its label.
+    /// </summary>
+    [Serializable]
+    public abstract class LabeledObject<T> : LabeledObject where T : LabeledObject<T>
+    {
+        /// <summary>
+        /// The object this one stands for: itself when it is no reference, else the object of the session written
+        /// under its <see cref="LabeledObject.Reference"/>.
+        /// </summary>
+        public T Resolve(SessionData sessionData)
+        {
+            if (Reference == null)
+            {
+                return (T)this;
+            }
+            T found = sessionData.ListOf<T>()[Reference];
+            if (found == null)
+            {
+                throw new Velneto.RetailPlatform.ShoppingCart.Conversion.ROXFormatException("ROX." + typeof(T).Name, "the object labeled \"" + Reference + "\"");
+            }
+            return found;
+        }
+    }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace ROX
@@ -7,7 +8,7 @@ namespace ROX
     /// The objects of one kind in a session, each under a label of its own.
     /// </summary>
     [Serializable]
-    public class LabeledObjectList<T> : List<T> where T : LabeledObject
+    public class LabeledObjectList<T> : List<T>, ILabeledObjectList where T : LabeledObject
     {
         private int mLastLabelNumber;
 
@@ -25,5 +26,30 @@ namespace ROX
             while (Exists(o => o.Label == label));
             return label;
         }
+
+        /// <summary>The object written under <paramref name="label"/>, or null.</summary>
+        public T this[string label]
+        {
+            get { return Find(o => o.Label == label); }
+        }
+
+        /// <summary>The objects of the list.</summary>
+        public T[] Elements
+        {
+            get { return ToArray(); }
+        }
+
+        void ILabeledObjectList.AddObject(object item)
+        {
+            Add((T)item);
+        }
+    }
+
+    /// <summary>
+    /// A list of labeled objects whose kind the caller does not know.
+    /// </summary>
+    internal interface ILabeledObjectList : IList
+    {
+        void AddObject(object item);
     }
 }

@@ -3,11 +3,17 @@ using System;
 namespace ROX
 {
     /// <summary>
-    /// The root of a ROX (retail order XML) order: what the shopping cart objects convert into and load from.
+    /// The root of a ROX (retail order XML) order: what the shopping cart converts into and loads from. The items
+    /// (products, photo books...) are in the order the cart holds them; the order's own charges, attributes and
+    /// customer attributes come with them.
     /// </summary>
-    /// <remarks>Its members are added as the converters that read and write them come into the build.</remarks>
     [Serializable]
-    public partial class Order
+    public partial class Order : LabeledObject<Order>
     {
+        public AttributeList Attributes { get; set; }
+        public Charge[] Charge { get; set; }
+        public string Currency { get; set; }
+        public AttributeList CustomerAttributes { get; set; }
+        public OrderedItem[] OrderedItem { get; set; }
     }
 }

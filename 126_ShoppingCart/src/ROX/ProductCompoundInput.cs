@@ -9,5 +9,8 @@ namespace ROX
     [Serializable]
     public partial class ProductCompoundInput
     {
+        public AttributeList CalendarGrid { get; set; }
+        public ProductInputImage ProductInputImage { get; set; }
+        public TextBoxCollection TextBoxCollection { get; set; }
     }
 }

@@ -7,7 +7,12 @@ namespace ROX
     /// </summary>
     /// <remarks>Its members are added as the converters that read and write them come into the build.</remarks>
     [Serializable]
-    public partial class ProductInput
+    public partial class ProductInput : LabeledObject<ProductInput>
     {
+        public Artifact Artifact { get; set; }
+        public ProductInputFlags Flags { get; set; }
+        public LicensedContent LicensedContent { get; set; }
+        public ProductEdits ProductEdits { get; set; }
+        public Source Source { get; set; }
     }
 }

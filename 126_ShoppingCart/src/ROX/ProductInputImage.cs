@@ -9,5 +9,7 @@ namespace ROX
     [Serializable]
     public partial class ProductInputImage
     {
+        public Artifact Artifact { get; set; }
+        public ProductEdits ProductEdits { get; set; }
     }
 }

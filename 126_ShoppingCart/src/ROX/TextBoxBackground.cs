@@ -6,7 +6,7 @@ namespace ROX
     /// The fill of a text box: its color as "R,G,B" (null: none) and its opacity.
     /// </summary>
     [Serializable]
-    public class TextBoxBackground : LabeledObject
+    public class TextBoxBackground : LabeledObject<TextBoxBackground>
     {
         public string FillColor { get; set; }
         public double FillOpacity { get; set; }

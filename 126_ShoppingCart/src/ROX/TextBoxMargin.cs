@@ -6,7 +6,7 @@ namespace ROX
     /// The margins of a text box, in inches; a side whose ...Specified is false has none.
     /// </summary>
     [Serializable]
-    public class TextBoxMargin : LabeledObject
+    public class TextBoxMargin : LabeledObject<TextBoxMargin>
     {
         public double TopInInches { get; set; }
         public bool TopInInchesSpecified { get; set; }

@@ -6,7 +6,7 @@ namespace ROX
     /// The line around a text box: its color as "R,G,B" (null: none), opacity and thickness in inches.
     /// </summary>
     [Serializable]
-    public class TextBoxPerimeter : LabeledObject
+    public class TextBoxPerimeter : LabeledObject<TextBoxPerimeter>
     {
         public string Color { get; set; }
         public double Opacity { get; set; }

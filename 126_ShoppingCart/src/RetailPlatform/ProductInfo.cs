@@ -922,11 +922,11 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 ProductInput input = mInputs[inputIndex] as ProductInput;
                 if (input == null)
                 {
-                    return ProductInputFlags.None;
+                    return (ProductInputFlags)0;
                 }
                 return (ProductInputFlags) input.Flags;
             }
-            return ProductInputFlags.None;
+            return (ProductInputFlags)0;
         }
 
         public void SetProductInputFlags(int inputIndex, ProductInputFlags flags)

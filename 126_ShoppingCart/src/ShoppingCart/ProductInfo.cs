@@ -7,13 +7,9 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory.Config;
-using RetailWorkflow.Classes.SVG;
 using System.Collections.ObjectModel;
 using System.Xml.Serialization;
 using Velneto.RetailPlatform.CommonDefs;
-using RetailWorkflow.Miscellaneous;
-using Velneto.RetailPlatform.BusinessObjects.BOFactory.BusinessObjectInterface;
 using ThoughtWorks.QRCode.Codec;
 using ThoughtWorks.QRCode.Codec.Data;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
@@ -65,8 +61,8 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 AppendSimple(sb, indent, "AllowDuplicateInputs", Definition.AllowDuplicateInputs);
                 AppendSimple(sb, indent, "IsABundle", Definition.IsABundle);
                 AppendSimple(sb, indent, "BundleGroupId", mBundleGroupId);
-                AppendSimple(sb, indent, "BundleIBelongTo", mBundleIBelongTo == null ? null : mBundleIBelongTo.ProductNameTag);
-                AppendSimple(sb, indent, "PrimaryProductInfo", mPrimaryProductInfo == null ? null : mPrimaryProductInfo.ProductNameTag);
+                AppendSimple(sb, indent, "BundleIBelongTo", mBundleIBelongTo == null ? null : mBundleIBelongTo.p.ProductTag);
+                AppendSimple(sb, indent, "PrimaryProductInfo", mPrimaryProductInfo == null ? null : mPrimaryProductInfo.p.ProductTag);
 
                 if (mBundleProductInfos == null || mBundleProductInfos.Count == 0)
                 {

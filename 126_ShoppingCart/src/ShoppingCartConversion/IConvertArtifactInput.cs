@@ -11,5 +11,10 @@ namespace Velneto.RetailPlatform.ShoppingCart.Conversion
         /// Adds this input to <paramref name="artifact"/> in <paramref name="order"/> and returns the business object made for it.
         /// </summary>
         IBusinessObj AddArtifactInputToOrder(IBusinessObj order, IBusinessObj artifact, ICheckConversionCancellation check, out ConversionErrorType err);
+
+        /// <summary>
+        /// Forgets the business objects cached by AddArtifactInputToOrder (and, when <paramref name="bForwardCallToUpstreamObjects"/>, those of the objects it holds).
+        /// </summary>
+        void DumpCachedInputBOReferences(bool bForwardCallToUpstreamObjects);
     }
 }

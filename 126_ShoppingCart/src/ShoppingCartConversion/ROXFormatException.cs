@@ -15,5 +15,13 @@ namespace Velneto.RetailPlatform.ShoppingCart.Conversion
             : base(string.Format("Badly formed ROX: {0} has no {1}", roxObjectName, missingElementName))
         {
         }
+
+        /// <summary>
+        /// <paramref name="roxObjectName"/> lacks <paramref name="missingElementName"/>, or holds one it can't take; <paramref name="detail"/> says why.
+        /// </summary>
+        public ROXFormatException(string roxObjectName, string missingElementName, string detail)
+            : base(string.Format("Badly formed ROX: {0} has no {1}: {2}", roxObjectName, missingElementName, detail))
+        {
+        }
     }
 }

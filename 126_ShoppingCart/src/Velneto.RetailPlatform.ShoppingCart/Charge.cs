@@ -445,7 +445,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
             if (mPriceOverride < 0)
                 mPriceOverride = -1;	// negative is default/start-over value
 
-            ChargeType = Velneto.RetailPlatform.BusinessObjects.ChargeType.CHGUNKNOWN;
+            ChargeType = Velneto.RetailPlatform.BusinessObjects.ChargeType.Undefined;
             Percentage = 0;
             Value = 0;
             UnitPrice = 0;
@@ -500,7 +500,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
             mRevenue = GetRowDecimal(row, "revenue", -1);
             mCreatorID = GetRowString(row, "creatorid", null);
 
-            ChargeType = (Velneto.RetailPlatform.BusinessObjects.ChargeType)GetRowInt(row, "type", (int)Velneto.RetailPlatform.BusinessObjects.ChargeType.CHGUNKNOWN);
+            ChargeType = (Velneto.RetailPlatform.BusinessObjects.ChargeType)GetRowInt(row, "type", (int)Velneto.RetailPlatform.BusinessObjects.ChargeType.Undefined);
             Name = GetRowString (row, "name", null);
             UPC = GetRowString(row, "upc", null);
             Percentage = GetRowDecimal(row, "percentage", 0);
@@ -685,7 +685,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 
                 rCharge.Name = Name;
                 rCharge.UPC = UPC;
-                if (ChargeType == Velneto.RetailPlatform.BusinessObjects.ChargeType.CHGUNKNOWN)
+                if (ChargeType == Velneto.RetailPlatform.BusinessObjects.ChargeType.Undefined)
                     rCharge.TypeSpecified = false;
                 else
                 {
@@ -770,7 +770,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 			mNumberOfCopies = charge.QuantitySpecified ? charge.Quantity : 0;
             mRevenue = charge.RevenueSpecified ? charge.Revenue : -1;
 
-            ChargeType = charge.TypeSpecified ? (Velneto.RetailPlatform.BusinessObjects.ChargeType)charge.Type : Velneto.RetailPlatform.BusinessObjects.ChargeType.CHGUNKNOWN;
+            ChargeType = charge.TypeSpecified ? (Velneto.RetailPlatform.BusinessObjects.ChargeType)charge.Type : Velneto.RetailPlatform.BusinessObjects.ChargeType.Undefined;
             Name = charge.Name;
             UPC = charge.UPC;
             Percentage = charge.PercentageSpecified ? charge.Percentage : 0;

@@ -331,7 +331,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 {
                     row["relatedid"]         = mBundleGroupId;
                     row["numberfulfilled"]   = mNumberOfCopies;
-                    row["completionstatus"]  = Velneto.RetailPlatform.BusinessObjects.CompletionStatus.YesItsComplete;
+                    row["completionstatus"]  = Velneto.RetailPlatform.BusinessObjects.CompletionStatus.COMPLETED;
                 }
                 catch (Exception e)
                 {
@@ -363,7 +363,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 {
                     row["relatedPackageId"] = mPackageGroupId;
                     row["numberfulfilled"] = mNumberOfCopies;
-                    row["completionstatus"] = Velneto.RetailPlatform.BusinessObjects.CompletionStatus.YesItsComplete;
+                    row["completionstatus"] = Velneto.RetailPlatform.BusinessObjects.CompletionStatus.COMPLETED;
                 }
                 catch (Exception e)
                 {
@@ -579,7 +579,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
             object onRowValue = null;
             try
             {
-                if (mProductType != Velneto.RetailPlatform.BusinessObjects.ProductType.Unknown)
+                if (mProductType != Velneto.RetailPlatform.BusinessObjects.ProductType.Undefined)
                 {
                     onRowCol = "type";
                     onRowValue = mProductType;
@@ -668,7 +668,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
                         {
                             convertInput = (Velneto.RetailPlatform.ShoppingCart.Conversion.IConvertProductInput)input.InputObj; //this is the cast we depend on working - we already checked it at the top of AddProductToCart
 
-                            inputBo = convertInput.AddProductInputToOrder(order, mLastBO, check, ref mLastInputErrs[i]);
+                            inputBo = convertInput.AddProductInputToOrder(order, mLastBO, check, out mLastInputErrs[i]);
 
                             if (mLastInputErrs[i] == ConversionErrorType.Cancelled)
                             {

@@ -7,9 +7,10 @@ namespace Velneto.RetailPlatform.Config
 {
 	/// <summary>
 	/// Imports a configuration export into the configuration store:
-	///   &lt;CfgExport&gt; &lt;Version Name="..."&gt;n&lt;/Version&gt;
-	///       &lt;Key Name="Set\Key\Path"&gt; &lt;Value Name="ValueName"&gt;text&lt;/Value&gt; ... &lt;/Key&gt; ... &lt;/CfgExport&gt;
-	/// Each Value is written with Cfg under its Key's path; the Version elements are not settings.
+	///   &lt;CfgExport&gt; &lt;Version Name="..."&gt;n&lt;/Version&gt; &lt;DelKey Name="Set\Key\Path"/&gt;
+	///       &lt;AddKey Name="Set\Key\Path"&gt; &lt;AddValue Name="ValueName"&gt;text&lt;/AddValue&gt; ... &lt;/AddKey&gt; ... &lt;/CfgExport&gt;
+	/// (the format CfgExporter and the settings editors write). A DelKey removes its key; each AddValue is written
+	/// with Cfg under its AddKey's path; the Version elements are not settings.
 	/// </summary>
 	public static class CfgImporter
 	{
@@ -41,12 +42,16 @@ namespace Velneto.RetailPlatform.Config
 
 			foreach (XmlNode key in doc.DocumentElement.ChildNodes)
 			{
-				if (key.NodeType != XmlNodeType.Element || key.Name != "Key" || key.Attributes["Name"] == null)
+				if (key.NodeType != XmlNodeType.Element || key.Attributes["Name"] == null)
+					continue;
+				if (key.Name == "DelKey")
+					Cfg.DeleteKey(key.Attributes["Name"].Value);
+				if (key.Name != "AddKey")
 					continue;
 				string keyPath = key.Attributes["Name"].Value;
 				foreach (XmlNode value in key.ChildNodes)
 				{
-					if (value.NodeType != XmlNodeType.Element || value.Name != "Value" || value.Attributes["Name"] == null)
+					if (value.NodeType != XmlNodeType.Element || value.Name != "AddValue" || value.Attributes["Name"] == null)
 						continue;
 					string valueName = value.Attributes["Name"].Value;
 					if (!Cfg.SetString(keyPath, valueName, value.InnerText))

@@ -25,6 +25,9 @@ namespace Velneto.PM.Views.HubAndSpoke
         {
             PrintFinish,
             WhiteBorder,
+            // the names the XL view gives them
+            Finish = PrintFinish,
+            Border = WhiteBorder,
         }
 
         private IController MyController

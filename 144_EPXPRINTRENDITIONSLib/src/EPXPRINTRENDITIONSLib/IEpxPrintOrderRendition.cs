@@ -16,6 +16,9 @@ namespace EPXPRINTRENDITIONSLib
         [MethodImpl(MethodImplOptions.InternalCall)]
         void RemoveProduct(int lProductId);
 
+        [DispId(3)]
+        int OrderId { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+
         [DispId(4)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         [return: MarshalAs(UnmanagedType.IUnknown)]

@@ -140,6 +140,9 @@ namespace EPXPRINTRENDITIONSLib
         [global::System.Runtime.InteropServices.DispId(2)]
         public virtual extern void RemoveProduct(int lProductId);
 
+        [global::System.Runtime.InteropServices.DispId(3)]
+        public virtual extern int OrderId { [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [global::System.Runtime.InteropServices.DispId(4)]
         [return: global::System.Runtime.InteropServices.MarshalAs(global::System.Runtime.InteropServices.UnmanagedType.IUnknown)]

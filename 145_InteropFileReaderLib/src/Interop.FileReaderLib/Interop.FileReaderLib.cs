@@ -92,7 +92,7 @@ namespace FileReaderLib
    
     [StructLayout(LayoutKind.Sequential, Pack=4)]
     [ComConversionLoss()]
-    public struct __MIDL___MIDL_itf_FileReader_0002_0164_0002
+    public struct BYTEARRAY
     {
         public uint dwBufferLength;
         [ComConversionLoss()]
@@ -101,7 +101,7 @@ namespace FileReaderLib
 
     [StructLayout(LayoutKind.Sequential, Pack=4)]
     [ComConversionLoss()]
-    public struct __MIDL___MIDL_itf_FileReader_0002_0164_0003
+    public struct GARTELIOFormatArray
     {
         public uint dwBufferLength;
         public uint dwNumElements;
@@ -111,7 +111,7 @@ namespace FileReaderLib
 
     [StructLayout(LayoutKind.Sequential, Pack=4)]
     [ComConversionLoss()]
-    public struct __MIDL___MIDL_itf_FileReader_0002_0164_0005
+    public struct COM_UNITOFMEASUREARRAY
     {
         public uint dwBufferLength;
         public uint dwNumElements;

@@ -378,7 +378,7 @@ namespace Velneto.PM.CommonForms
             // CancelX
             // 
             this.CancelX.ButtonClickTogglesHighlight = true;
-            this.CancelX.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.ResizedImage;
+            this.CancelX.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.ScaleToFit;
             this.CancelX.ButtonSize = new System.Drawing.Size(40, 50);
             this.CancelX.Checked = false;
             this.CancelX.DatabaseKey = "Common.Transfer.Cancel";

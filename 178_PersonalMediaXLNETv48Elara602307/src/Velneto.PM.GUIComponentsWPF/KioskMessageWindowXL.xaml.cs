@@ -1,4 +1,5 @@
 using Velneto.PM.WPF.Models;
+using Velneto.RetailPlatform.Gui.WPF;
 using System;
 using System.Windows;
 using Velneto.RetailPlatform.Logging;

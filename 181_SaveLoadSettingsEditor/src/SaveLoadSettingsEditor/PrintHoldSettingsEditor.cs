@@ -4,7 +4,7 @@ using Velneto.PM.Database;
 
 namespace Velneto.PM.SaveLoadSettings
 {
-    public class PrintHoldSettingsEditor : SettingsEditorBase, Velneto.PM.SaveLoadSettingsInterfaces.ISettingsEditor2
+    public class PrintHoldSettingsEditor : SettingsEditorBase, Velneto.PM.SaveLoadSettings.ISettingsEditor2
     {
         public PrintHoldSettingsEditor()
 		{

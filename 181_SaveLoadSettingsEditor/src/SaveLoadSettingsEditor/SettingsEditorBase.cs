@@ -1,6 +1,6 @@
 using Velneto.RetailPlatform.Logging;
 using System.Xml;
-using Velneto.PM.SaveLoadSettingsInterfaces;
+using Velneto.PM.SaveLoadSettings;
 
 namespace Velneto.PM.SaveLoadSettings
 {

@@ -3,7 +3,7 @@ using System.Xml;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.PM.SaveLoadSettingsInterfaces;
+using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.DestinationSupport;
 

@@ -2,7 +2,7 @@ using System.Xml;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.PM.SaveLoadSettingsInterfaces;
+using Velneto.PM.SaveLoadSettings;
 
 namespace Velneto.PM.SaveLoadSettings
 {

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 
 using Velneto.RetailPlatform.Gui.Web;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.WebApp.Scripting;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.KioskMarketplace

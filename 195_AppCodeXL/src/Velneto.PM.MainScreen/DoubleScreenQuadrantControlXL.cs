@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.MainScreen;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 
 namespace Velneto.PM.Views.MainScreen
 {

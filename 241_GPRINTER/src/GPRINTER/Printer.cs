@@ -25,7 +25,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
         protected override bool DoInitDevice()
         {
             _deviceHealthy = false;
-            _errorCode = Velneto.RetailPlatform.Device.DeviceStatusCode.GeneralError;
+            _errorCode = Velneto.RetailPlatform.Device.DeviceStatusCode.Error;
             IEpxPrinterDeviceInfo hop = (IEpxPrinterDeviceInfo)_hop;
             if (_hop == null)
             {
@@ -134,7 +134,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 if (HopStatus != KIOSK_DEVICE_HOP_NO_ERR)
                 {
                     RecordEvent("GetCurrentHopErrorCode errorCode : "+ HopStatus + " for printer: " + _physicalPrinterName, EventSeverity.Error);
-                    _errorCode = DeviceStatusCode.SystemError;
+                    _errorCode = DeviceStatusCode.Error;
                     _errorID = ErrorMessage;
                     if (m_ExtraInfo)
                     {
@@ -143,7 +143,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 }
                 else
                 {
-                    _errorCode = DeviceStatusCode.NoError;
+                    _errorCode = DeviceStatusCode.OK;
                     ReloadSerial();
                     ReloadFirmwareVersion();
                     ReloadEnabledStatus();
@@ -162,7 +162,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                     SendInitDataEvent(_uiName);
                 }
                 _deviceHealthy = false;
-                _errorCode = DeviceStatusCode.GeneralError;
+                _errorCode = DeviceStatusCode.Error;
             }
             return fIsPrinterConnected;
         }
@@ -245,7 +245,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
         protected override bool DoInitDevice()
         {
             _deviceHealthy = false;
-            _errorCode = Velneto.RetailPlatform.Device.DeviceStatusCode.GeneralError;
+            _errorCode = Velneto.RetailPlatform.Device.DeviceStatusCode.Error;
             bool fIsPrinterConnected = false;
             if (_hop == null)
             {
@@ -290,12 +290,12 @@ namespace Velneto.RetailPlatform.GenericPrinter
                                         ref ErrorMessage);
                     if (HopStatus != KIOSK_DEVICE_HOP_NO_ERR)
                     {
-                        _errorCode = DeviceStatusCode.SystemError;
+                        _errorCode = DeviceStatusCode.Error;
                         _errorID = ErrorMessage;
                     }
                     else
                     {
-                        _errorCode = DeviceStatusCode.NoError;
+                        _errorCode = DeviceStatusCode.OK;
                         ReloadSerial();
                         ReloadFirmwareVersion();
                         ReloadEnabledStatus();
@@ -306,7 +306,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 else
                 {
                     _deviceHealthy = false;
-                    _errorCode = DeviceStatusCode.GeneralError;
+                    _errorCode = DeviceStatusCode.Error;
                 }
             }
 

@@ -288,19 +288,19 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         public override object ConvertToROXObject(ROX.Order order,
                                                   object relatedObj,
-                                                  ShoppingCart.Conversion.SessionData sessionData,
+                                                  ROX.SessionData sessionData,
                                                   ICheckConversionCancellation check, out ConversionErrorType err)
         {
             err = ConversionErrorType.ErrCantConverttobject; //default
-            ShoppingCart.Conversion.EditCycle ret = new ShoppingCart.Conversion.EditCycle();
+            ROX.EditCycle ret = new ROX.EditCycle();
             UpdateEditCycleWithUserAppliedSetting(ret);
             ret.Commit = true;//always true since actual value
             ret.Renderable = true; //not important - save message would have been transformed already
             ret.Name = new string[] { Name }; //add name for summary labels
-            List<ShoppingCart.Conversion.EditOp> editOps = new List<ShoppingCart.Conversion.EditOp>();
+            List<ROX.EditOp> editOps = new List<ROX.EditOp>();
             
-            ShoppingCart.Conversion.EditOp[] layerEditOps = null;
-            ShoppingCart.Conversion.EditOp editOp = null;
+            ROX.EditOp[] layerEditOps = null;
+            ROX.EditOp editOp = null;
             for(int i = 0; i < mLayeredComposite.LayeredObjectCount;i++)
             {
                 IConvertToEditOps convertToEdits = mLayeredComposite.GetLayeredObject(i) as IConvertToEditOps;
@@ -309,7 +309,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     layerEditOps = convertToEdits.GetEditOps();
                     if (layerEditOps != null && layerEditOps.Length > 0)
                     {
-                        editOp = new ShoppingCart.Conversion.EditOp();
+                        editOp = new ROX.EditOp();
                         editOp.Name = "Layer";
                         editOp.Value = mLayeredComposite.GetLayeredObject(i).Name;
                         editOps.Add(editOp);//there will always be at least 1 parm

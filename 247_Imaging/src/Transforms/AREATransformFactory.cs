@@ -2,7 +2,6 @@ using System;
 using System.Text;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Core;
 using JalviRia;
 using Velneto.RetailPlatform.Logging;
 
@@ -124,7 +123,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
         // A POST-check-in method is required to clear parameter values set by the
         // client on the transform.
         public override void 
-		PostCheckIn(Velneto.RetailPlatform.Core.ITransform xform)
+		PostCheckIn(ITransform xform)
         {
             AREATransform transform = (AREATransform)xform;
             transform.SetXform(null);

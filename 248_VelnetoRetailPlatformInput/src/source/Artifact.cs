@@ -1032,7 +1032,7 @@ namespace Velneto.RetailPlatform.Input
 								else
 								{
 									// trying to get rid of references to library movies, going down imaging constructors
-									Type ssType = Type.GetType("Velneto.RetailPlatform.Imaging.ImageObjects.SubsampledImage, Velneto.RetailPlatform.Imaging.ImageObjects, Version=1.0.0.0,Culture=neutral,PublicKeyToken=null");
+									Type ssType = Type.GetType("Velneto.RetailPlatform.Imaging.ImageObjects.SubsampledImage, Velneto, Version=1.0.0.0,Culture=neutral,PublicKeyToken=null");
 									object oimg = Activator.CreateInstance(ssType);
 									ILoadFromROXObject<ROX.SubsampledImage>	img = (ILoadFromROXObject<ROX.SubsampledImage>) oimg;
 									

@@ -1,6 +1,5 @@
 using System;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;

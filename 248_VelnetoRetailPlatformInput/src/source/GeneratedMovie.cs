@@ -1,5 +1,4 @@
 using System;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using ROX;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Text;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;

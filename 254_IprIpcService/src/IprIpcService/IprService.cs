@@ -4,7 +4,7 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Windows;
 using System.Runtime.Serialization.Formatters.Binary;
-using Velneto.RetailPlatform.IprIpcWrapper;
+using Velneto.RetailPlatform.IprIpc;
 
 
 namespace Velneto.RetailPlatform.IprIpc

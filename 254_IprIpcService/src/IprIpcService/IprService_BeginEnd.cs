@@ -6,7 +6,7 @@ using System.Windows;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using Velneto.RetailPlatform.InternetConnector;
-using Velneto.RetailPlatform.IprIpcWrapper;
+using Velneto.RetailPlatform.IprIpc;
 
 namespace Velneto.RetailPlatform.IprIpc
 {

@@ -29,7 +29,7 @@ namespace Velneto.RetailPlatform.MediaDetectionDevice
         private bool m_continueStoryShare = false;
         private System.IO.FileSystemWatcher mBtWatcher;
         private System.IO.FileSystemWatcher mBtBPPWatcher;
-        private StoryShareReader m_StoryShareReader;
+        private Velneto.RetailPlatform.Input.Grouping.StoryShareParser m_StoryShareReader;
 
         private ArrayList m_StoryShareStories;
         private string[] m_stDrives = new string[DRIVE_SIZE];
@@ -86,7 +86,7 @@ namespace Velneto.RetailPlatform.MediaDetectionDevice
 		{
 			//Assume healthy until something happens.
 			_deviceHealthy = true;
-			_errorCode = Velneto.RetailPlatform.Device.DeviceStatusCode.Okay;
+			_errorCode = Velneto.RetailPlatform.Device.DeviceStatusCode.OK;
 
 			return true;
 		}
@@ -329,7 +329,7 @@ namespace Velneto.RetailPlatform.MediaDetectionDevice
                             {
                                 // for thumb drive capture devices, only check availability
                                 Velneto.RetailPlatform.FileCaptureDevice.IThumbDriveCaptureDevice thumbdrive = d as Velneto.RetailPlatform.FileCaptureDevice.IThumbDriveCaptureDevice;
-                                if (null != thumbdrive && thumbdrive.IsDeviceAvailable(false) != Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode.Healthy)
+                                if (null != thumbdrive && thumbdrive.IsDeviceAvailable(false) != Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode.VALID_USB_MSD_AVAILABLE)
                                 {
                                     continue;
                                 }
@@ -611,7 +611,7 @@ namespace Velneto.RetailPlatform.MediaDetectionDevice
                                         else
                                         {
                                             Velneto.RetailPlatform.FileCaptureDevice.IThumbDriveCaptureDevice thumbdrive = d as Velneto.RetailPlatform.FileCaptureDevice.IThumbDriveCaptureDevice;
-                                            if (null != thumbdrive && thumbdrive.IsDeviceAvailable(false) != Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode.Healthy)
+                                            if (null != thumbdrive && thumbdrive.IsDeviceAvailable(false) != Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode.VALID_USB_MSD_AVAILABLE)
                                             {
                                                 continue;
                                             }
@@ -1002,7 +1002,7 @@ namespace Velneto.RetailPlatform.MediaDetectionDevice
                             {
                                 if (null == m_StoryShareReader)
                                 {
-                                    m_StoryShareReader = new StoryShareReader();
+                                    m_StoryShareReader = new Velneto.RetailPlatform.Input.Grouping.StoryShareParser();
                                 }
 
                                 if (m_StoryShareReader.ReadStoryShare(descript))

@@ -52,7 +52,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 		private int _printCmdDelay;
 
 		private string _lastDevFoundKey = "";
-		private ReceiptPrinterDeviceStatus _currentStatus = ReceiptPrinterDeviceStatus.Unknown;
+		private ReceiptPrinterDeviceStatus _currentStatus = ReceiptPrinterDeviceStatus.UnknownErrorCondition;
 
 		// Hashtable containing all valid USB Receipt Printers' device string to model name mappings
 		// loaded from the configuration.
@@ -145,7 +145,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 
 			#region local variables
 			_deviceHealthy = false;
-			_errorCode = DeviceStatusCode.NOT_PRESENT;
+			_errorCode = DeviceStatusCode.NotFound;
 			String modelName = null; // i.e. NP-3411
 			String fwRevision = null; // i.e. Ver.V1.05 12/18/02
 			String extraMsg = "";
@@ -155,7 +155,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 			{
 				// Printer appears to be present on the system - try to initialize it...
 				_deviceHealthy = true;
-				_errorCode = DeviceStatusCode.NORMAL;
+				_errorCode = DeviceStatusCode.OK;
 
 				#region Try to initialize printer communications (reset it)
 				// To reset, send the RESET command 
@@ -180,10 +180,10 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 				}
 				#endregion
 				#region If is actually possible to get printer info from the printer and was reset initialite the printer...
-				if(_currentStatus != ReceiptPrinterDeviceStatus.Ready) // Not in Init but can communicate - bad status
+				if(_currentStatus != ReceiptPrinterDeviceStatus.OnlineAndIdle) // Not in Init but can communicate - bad status
 				{
 					extraMsg = " (" + _currentStatus.ToString() + ")";
-					_errorCode = DeviceStatusCode.FAILED;
+					_errorCode = DeviceStatusCode.Error;
 				}
 				#endregion
 			}
@@ -233,11 +233,11 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 		private ReceiptPrinterDeviceStatus ConvertByteToReceiptPrinterDeviceStatus(byte statusByte)
 		{
 			// let set it to something that will get set by this method (debug)
-			ReceiptPrinterDeviceStatus resultStatus = ReceiptPrinterDeviceStatus.Jam;
+			ReceiptPrinterDeviceStatus resultStatus = ReceiptPrinterDeviceStatus.PaperJam;
 
 			if(BAD_DATA == statusByte)
 			{
-				_currentStatus = ReceiptPrinterDeviceStatus.Jam; // couldn't communicate with device
+				_currentStatus = ReceiptPrinterDeviceStatus.PaperJam; // couldn't communicate with device
 
 			}else{
 
@@ -249,11 +249,11 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 				}
 				if(LOW_PAPER == (statusByte & LOW_PAPER))
 				{
-					_currentStatus = ReceiptPrinterDeviceStatus.PaperLow; // only have one LOW PAPER fault code so no need to search further here...
+					_currentStatus = ReceiptPrinterDeviceStatus.Paper_Low; // only have one LOW PAPER fault code so no need to search further here...
 				}
 				else if(HEAD_OPEN == (statusByte & HEAD_OPEN))
 				{
-					_currentStatus = ReceiptPrinterDeviceStatus.CoverOpen;
+					_currentStatus = ReceiptPrinterDeviceStatus.Head_Open;
 				}
 				else if(PAPER_END == (statusByte & PAPER_END))
 				{
@@ -261,30 +261,30 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 				}
 				else if(ABNORMAL_HEAD_TEMP == (statusByte & ABNORMAL_HEAD_TEMP))
 				{
-					_currentStatus = ReceiptPrinterDeviceStatus.HeadTempAbnormal;
+					_currentStatus = ReceiptPrinterDeviceStatus.Abnormal_Head_Temp;
 				}
 				else if(CUTTER_ERROR == (statusByte & CUTTER_ERROR))
 				{
-					_currentStatus = ReceiptPrinterDeviceStatus.CutterError;
+					_currentStatus = ReceiptPrinterDeviceStatus.Cutter_Error;
 				}
 				else if(PRESENTER_ERROR == (statusByte & PRESENTER_ERROR))
 				{
-					_currentStatus = ReceiptPrinterDeviceStatus.PresenterError;
+					_currentStatus = ReceiptPrinterDeviceStatus.Presenter_Error;
 				}
 				else
 				{
-					_currentStatus = ReceiptPrinterDeviceStatus.Ready;
+					_currentStatus = ReceiptPrinterDeviceStatus.OnlineAndIdle;
 				}
 
 				resultStatus = _currentStatus;
 			}
 
 			// Let the Windows device objects know if printer is not Ready...
-			if(_currentStatus == ReceiptPrinterDeviceStatus.Jam)
+			if(_currentStatus == ReceiptPrinterDeviceStatus.PaperJam)
 			{
 				if(!UsbReceiptPrinterPresent(_path))
 				{
-					_currentStatus = ReceiptPrinterDeviceStatus.NotPresent;
+					_currentStatus = ReceiptPrinterDeviceStatus.Offline;
 				}
 
 				resultStatus = _currentStatus;
@@ -297,10 +297,10 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
             #region local variables
             bool printOk = true;
 			int pageIndex = 1;
-			ProgressEventType evType = ProgressEventType.PrintingCancelled;
+			ProgressEventType evType = ProgressEventType.ReceiptEnd_Cancel;
 			ReceiptProgressEventArgs progress = null;
 			ReceiptErrorEventArgs error = null;
-			ReceiptPrinterDeviceStatus status = ReceiptPrinterDeviceStatus.Ready;
+			ReceiptPrinterDeviceStatus status = ReceiptPrinterDeviceStatus.OnlineAndIdle;
             #endregion
 
             // Maximum receive buffer size is queried only once and is stored 
@@ -309,7 +309,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
             int receiveBufferSize = _maxReceiveBufferSize;
 
 			// begin-print event 
-			progress = new ReceiptProgressEventArgs(ProgressEventType.PrintBegin, 0, pages.Length);
+			progress = new ReceiptProgressEventArgs(ProgressEventType.ReceiptStart, 0, pages.Length);
 			SendReceiptDeviceProgressEvent(progress);
 
 			try
@@ -328,7 +328,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 					#endregion
 					#region Convert next print buffer to byte array...
 					// pre-page event 
-					progress = new ReceiptProgressEventArgs(ProgressEventType.Update, pageIndex, pages.Length);
+					progress = new ReceiptProgressEventArgs(ProgressEventType.PageStart, pageIndex, pages.Length);
 					SendReceiptDeviceProgressEvent(progress);
 
 					// convert print buffer from string to byte array...
@@ -458,7 +458,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 													// Check for timeout here...
 													if(printTime.TotalSeconds > PRINTING_TIMEOUT)
 													{
-														_currentStatus = ReceiptPrinterDeviceStatus.Jam;
+														_currentStatus = ReceiptPrinterDeviceStatus.PaperJam;
 														errorWritingPageData(_currentStatus, "Error writing page data (timeout).", pages.Length, EJECT_PAGE);
 														printOk = false;
 														return printOk;
@@ -489,7 +489,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 									// sent to the printer for this image...
 									if(blockLines <= 0 || count <= 0)
 									{ 
-										_currentStatus = ReceiptPrinterDeviceStatus.Unknown;
+										_currentStatus = ReceiptPrinterDeviceStatus.UnknownErrorCondition;
 										// bail out!?
 										errorWritingPageData(_currentStatus, "Error writing page data.", pages.Length, EJECT_PAGE);
 										printOk = false;
@@ -527,7 +527,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 
 								}else{
 
-									_currentStatus = ReceiptPrinterDeviceStatus.Unknown;
+									_currentStatus = ReceiptPrinterDeviceStatus.UnknownErrorCondition;
 									errorWritingPageData(_currentStatus, "Error writing page data.", pages.Length, EJECT_PAGE);
 									printOk = false;
 									return printOk;
@@ -537,7 +537,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 								printTime = DateTime.Now - beginningPrintTime;
 								if(printTime.TotalSeconds > PRINTING_TIMEOUT)
 								{
-									_currentStatus = ReceiptPrinterDeviceStatus.Jam;
+									_currentStatus = ReceiptPrinterDeviceStatus.PaperJam;
 									errorWritingPageData(_currentStatus, "Error writing page data (timeout).", pages.Length, EJECT_PAGE);
 									printOk = false;
 									return printOk;
@@ -576,7 +576,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
                     # endregion
 
 					// post-print event 
-					progress = new ReceiptProgressEventArgs(ProgressEventType.PrintComplete, pageIndex, pages.Length);
+					progress = new ReceiptProgressEventArgs(ProgressEventType.PageEnd, pageIndex, pages.Length);
 					SendReceiptDeviceProgressEvent(progress);
 
 					status = PrinterStatus();
@@ -588,15 +588,15 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
                     }	
 					pageIndex++;
 				}
-				evType = ProgressEventType.PrintFinished;
+				evType = ProgressEventType.ReceiptEnd_Success;
 			}// if print call completed normally...
 			catch (Exception e)
 			{ // NOTE: This will event get fired off if the USB cable is disconnected...
 				_eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus, e.ToString());
-				error = new ReceiptErrorEventArgs(ReceiptPrinterDeviceStatus.Unknown, e.ToString());
+				error = new ReceiptErrorEventArgs(ReceiptPrinterDeviceStatus.UnknownErrorCondition, e.ToString());
 				SendReceiptDeviceErrorEvent(error);
 
-				evType = ProgressEventType.PrintingCancelled; // fire this off in lieu of printFinished on failure
+				evType = ProgressEventType.ReceiptEnd_Cancel; // fire this off in lieu of printFinished on failure
 			}
 			finally
 			{
@@ -632,7 +632,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 			SendReceiptDeviceErrorEvent(error);
 
 			// send a PrintingCancelled all pages to indicate receipt device has stopped
-			progress = new ReceiptProgressEventArgs(ProgressEventType.PrintingCancelled, 0, pageCount);
+			progress = new ReceiptProgressEventArgs(ProgressEventType.ReceiptEnd_Cancel, 0, pageCount);
 			SendReceiptDeviceProgressEvent(progress);
 
 			// Should we discard any remaining print?
@@ -656,14 +656,14 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 			bool needed = false;
 
 			// Test Device Manager...
-			if( status == ReceiptPrinterDeviceStatus.CoverOpen ||
+			if( status == ReceiptPrinterDeviceStatus.Head_Open ||
 				status == ReceiptPrinterDeviceStatus.OutOfPaper ||
-				status == ReceiptPrinterDeviceStatus.RequiresUserInput ||
-				status == ReceiptPrinterDeviceStatus.Jam ||
-				status == ReceiptPrinterDeviceStatus.PaperLow	||
-				status == ReceiptPrinterDeviceStatus.Busy	||
-				status == ReceiptPrinterDeviceStatus.CutterError ||
-				status == ReceiptPrinterDeviceStatus.NotPresent )
+				status == ReceiptPrinterDeviceStatus.OnlineButNotReady ||
+				status == ReceiptPrinterDeviceStatus.PaperJam ||
+				status == ReceiptPrinterDeviceStatus.Paper_Low	||
+				status == ReceiptPrinterDeviceStatus.OnlineAndBusy	||
+				status == ReceiptPrinterDeviceStatus.Cutter_Error ||
+				status == ReceiptPrinterDeviceStatus.Offline )
 			{
 				needed = true;
 			}
@@ -753,27 +753,27 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 						}else if(!readStatus){
 
 							// Of the noted communication errors return Jam.
-							_currentStatus = ReceiptPrinterDeviceStatus.Jam;
+							_currentStatus = ReceiptPrinterDeviceStatus.PaperJam;
 							_eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, "sendPrinterCommand - Communication error! Read Data failed.");
 						}
 						
 					}else{
 
 						// Of the noted communication errors return Jam.
-						_currentStatus = ReceiptPrinterDeviceStatus.Jam;
+						_currentStatus = ReceiptPrinterDeviceStatus.PaperJam;
 						_eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, "sendPrinterCommand - Communication error! Write Data failed.");
 					}
 				}
 				else
 				{
 					// Of the noted communication errors return Jam.
-					_currentStatus = ReceiptPrinterDeviceStatus.Jam;
+					_currentStatus = ReceiptPrinterDeviceStatus.PaperJam;
 					_eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, "sendPrinterCommand - Communication error! Open Port failed.");
 				}
 			}
 			catch (Exception e)
 			{
-				_currentStatus = ReceiptPrinterDeviceStatus.Unknown;
+				_currentStatus = ReceiptPrinterDeviceStatus.UnknownErrorCondition;
 				_eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, string.Format("sendPrinterCommand - ERROR! Exception caught:\n{0}", e.ToString()));
 			}
 			finally

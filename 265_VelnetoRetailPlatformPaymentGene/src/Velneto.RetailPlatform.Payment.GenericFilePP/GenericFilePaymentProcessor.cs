@@ -154,7 +154,7 @@ namespace Velneto.RetailPlatform.Payment.GenericFilePP
 
 		/// <summary> Do any diagnostic thing
 		/// </summary>
-		public override Velneto.RetailPlatform.CommonDefs.Result DoDiagnostic()
+		public override Result DoDiagnostic()
 		{
 			return null;
 		}
@@ -253,7 +253,7 @@ namespace Velneto.RetailPlatform.Payment.GenericFilePP
 			return m_healthCheck;
 		}
 
-		public override Velneto.RetailPlatform.CommonDefs.Result RecoverTransactionRequired()
+		public override Result RecoverTransactionRequired()
 		{
 			return null;
 		}
@@ -304,16 +304,16 @@ namespace Velneto.RetailPlatform.Payment.GenericFilePP
 			string cardType = "UNKNOWN";
 			switch (theType)
 			{
-			case PaymentType.CREDIT:
+			case PaymentType.Credit:
 				cardType = "CREDIT";
 				break;
-			case PaymentType.DEBIT:
+			case PaymentType.Debit:
 				cardType = "DEBIT";
 				break;
-			case PaymentType.GIFT:
+			case PaymentType.Gift:
 				cardType = "GIFT";
 				break;
-			case PaymentType.KKC:
+			case PaymentType.Check:
 				cardType = "KKC";
 				break;
 			}

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.MessageSender;
 using Velneto.RetailPlatform.Config;
 using BO = Velneto.RetailPlatform.BusinessObjects;
 using CyteRa;

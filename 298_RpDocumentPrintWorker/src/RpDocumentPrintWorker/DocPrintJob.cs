@@ -77,7 +77,7 @@ namespace RpDocumentPrintWorker
 				else if (Status == JobStatus.Cancelled)
 				{
 					// send status to EPX informing it that this product has been cancelled
-					DocumentPrintObject.UpdateProductStatus(product, CompletionStatus.Cancelled);
+					DocumentPrintObject.UpdateProductStatus(product, CompletionStatus.CANCELED);
 				}
 
 				HostWorker.UpdateTaskStatus(this);

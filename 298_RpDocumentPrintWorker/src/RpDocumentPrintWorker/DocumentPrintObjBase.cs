@@ -43,7 +43,7 @@ namespace RpDocumentPrintWorker
             {
                 productBO["completionstatus"] = completionStatus;
 
-                if (completionStatus == CompletionStatus.Complete)
+                if (completionStatus == CompletionStatus.COMPLETED)
                 {
                     productBO["datefulfilled"] = System.DateTime.Now;
 

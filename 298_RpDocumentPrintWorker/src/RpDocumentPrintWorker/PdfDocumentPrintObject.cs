@@ -153,7 +153,7 @@ namespace RpDocumentPrintWorker
             Log.LogInfo("Entering {0} to Printer type={1} address={2}",
                 tracelogMsg, PrinterType, PrinterAddress);
 
-            UpdateProductStatus(productBO, CompletionStatus.Printing);
+            UpdateProductStatus(productBO, CompletionStatus.IN_PROGRESS);
 
             ProductProperties pp = GetProductProperties(productIdentifier, destination);
             string printerName = null;
@@ -237,7 +237,7 @@ namespace RpDocumentPrintWorker
             catch (Exception)
             {
                 // In case of error, mark product printing as failed (re-throw).
-                UpdateProductStatus(productBO, CompletionStatus.Errored);
+                UpdateProductStatus(productBO, CompletionStatus.ABORTED);
 
                 throw;
             }
@@ -264,7 +264,7 @@ namespace RpDocumentPrintWorker
             }
 
             // Mark product as fulfilled
-            UpdateProductStatus(productBO, CompletionStatus.Complete, printerName);
+            UpdateProductStatus(productBO, CompletionStatus.COMPLETED, printerName);
         }
 
 

@@ -5,9 +5,7 @@ using System.Text;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Remoting;
-using Velneto.RetailPlatform.Config.BO;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.Config.BO.New;
 using Velneto.RetailPlatform.SlotBroker.Events;
 using Velneto.RetailPlatform.SlotBroker.Threading;
 
@@ -622,8 +620,8 @@ namespace Velneto.RetailPlatform.SlotBroker
 					string[] computerNames2 = new string[1] {computerName};
 					string[] groups2 = new string[1] {group};
 					int[] slots2 = new int[1] {slot};
-                    bool b = SlotBrokerHelper.SetSlotTableData(slots2, computerNames2, groups2, out xmlSlotTableOut);
-                    return b ? SlotBrokerEventType.Error_None : SlotBrokerEventType.Error_SlotDataNotFound;
+                    bool bSet = SlotBrokerHelper.SetSlotTableData(slots2, computerNames2, groups2, out xmlSlotTableOut);
+                    return bSet ? SlotBrokerEventType.Error_None : SlotBrokerEventType.Error_SlotDataNotFound;
 				}
 				
 

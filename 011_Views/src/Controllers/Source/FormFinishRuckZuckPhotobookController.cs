@@ -26,7 +26,7 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.PriceList;
-using Velneto.RetailPlatform.ShoppingCart.ProductInfo;
+using static Velneto.RetailPlatform.ShoppingCart.ProductInfo;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -6,7 +6,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.AppObjects;
 
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;

@@ -730,7 +730,7 @@ namespace Velneto.PM.GUIComponents {
             }
 
             string quantity = _quantity.ToString();
-            this.transparentLabelProduct.Text = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextStringSubst("TN6ImageCell.QuantityProduct", quantity, productInfo);
+            this.transparentLabelProduct.Text = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextStringSubst("TN6ImageCell.QuantityProduct", new string[] { quantity, productInfo });
         }
 
         private void RaiseQuantityChanged() {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Velneto.PM.Views.FileSelection;
 
 namespace Velneto.PM.Views.WebApp
 {

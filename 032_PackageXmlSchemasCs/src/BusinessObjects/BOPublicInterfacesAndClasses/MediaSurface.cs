@@ -24,6 +24,12 @@ namespace Velneto.RetailPlatform.BusinessObjects
         PEBBLED_MATTE,
         MATTE,
         LAB_DEFAULT,
-        SEMI_GLOSS
+        SEMI_GLOSS,
+        // the surfaces that later versions of the business objects name, as the misc setup worker (300) sets them
+        MatteFauxCanvasPoster,
+        MetallicPoster,
+        AdhesivePaper,
+        CanvasPoster,
+        Autodetect
     }
 }

@@ -239,8 +239,8 @@ namespace Velneto.PM.Views.MainScreen
             // 
             this.buttonLabel1.DatabaseKey = null;
             this.buttonLabel1.Font = new System.Drawing.Font("Arial", 10F);
-            this.buttonLabel1.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + Velneto.RetailPlatform.Media.TextCategory.Pricing) 
-            + Velneto.RetailPlatform.Media.TextCategory.Text)));
+            this.buttonLabel1.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + (int)Velneto.RetailPlatform.Media.TextCategory.Pricing) 
+            + (int)Velneto.RetailPlatform.Media.TextCategory.Text)));
             this.buttonLabel1.ForeColor = System.Drawing.Color.White;
             this.buttonLabel1.IdentifierForControl = null;
             this.buttonLabel1.Location = new System.Drawing.Point(252, 299);
@@ -253,8 +253,8 @@ namespace Velneto.PM.Views.MainScreen
             this.buttonLabel1.TextAlignLocked = false;
             this.buttonLabel1.TextColorKey = null;
             this.buttonLabel1.TextDatabaseKey = null;
-            this.buttonLabel1.TextFontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + Velneto.RetailPlatform.Media.TextCategory.Pricing) 
-            + Velneto.RetailPlatform.Media.TextCategory.Text)));
+            this.buttonLabel1.TextFontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + (int)Velneto.RetailPlatform.Media.TextCategory.Pricing) 
+            + (int)Velneto.RetailPlatform.Media.TextCategory.Text)));
             this.buttonLabel1.TextMargin = 0;
             this.buttonLabel1.TextOpacity = 255;
             this.buttonLabel1.TextTrimming = System.Drawing.StringTrimming.Word;
@@ -290,8 +290,8 @@ namespace Velneto.PM.Views.MainScreen
             // 
             this.buttonLabel2.DatabaseKey = null;
             this.buttonLabel2.Font = new System.Drawing.Font("Arial", 10F);
-            this.buttonLabel2.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + Velneto.RetailPlatform.Media.TextCategory.Pricing) 
-            + Velneto.RetailPlatform.Media.TextCategory.Text)));
+            this.buttonLabel2.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + (int)Velneto.RetailPlatform.Media.TextCategory.Pricing) 
+            + (int)Velneto.RetailPlatform.Media.TextCategory.Text)));
             this.buttonLabel2.ForeColor = System.Drawing.Color.White;
             this.buttonLabel2.IdentifierForControl = null;
             this.buttonLabel2.Location = new System.Drawing.Point(252, 634);
@@ -304,8 +304,8 @@ namespace Velneto.PM.Views.MainScreen
             this.buttonLabel2.TextAlignLocked = false;
             this.buttonLabel2.TextColorKey = null;
             this.buttonLabel2.TextDatabaseKey = null;
-            this.buttonLabel2.TextFontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + Velneto.RetailPlatform.Media.TextCategory.Pricing) 
-            + Velneto.RetailPlatform.Media.TextCategory.Text)));
+            this.buttonLabel2.TextFontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(((Velneto.RetailPlatform.Media.TextCategory.Description + (int)Velneto.RetailPlatform.Media.TextCategory.Pricing) 
+            + (int)Velneto.RetailPlatform.Media.TextCategory.Text)));
             this.buttonLabel2.TextMargin = 0;
             this.buttonLabel2.TextOpacity = 255;
             this.buttonLabel2.TextTrimming = System.Drawing.StringTrimming.Word;

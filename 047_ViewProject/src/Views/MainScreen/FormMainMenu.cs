@@ -4,25 +4,17 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.Common.Application;
-using Velneto.RetailPlatform.Gui.AgfaPhoto;
 using Velneto.PM.Common;
 using Velneto.RetailPlatform.Config;
-using Velneto.PM.Application;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.LabMgr;
 using Velneto.RetailPlatform.Media;
 
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.Kiosk.Payment.PaymentSupport;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Common.Session;
 
-using Velneto.RetailPlatform.Payment.PaymentSupport;
-using Velneto.RetailPlatform.Payment.CreditCard;
-using Velneto.RetailPlatform.Payment.PACShared;
-using Velneto.RetailPlatform.PPACDevice;
 
 namespace Velneto.PM.Views.MainScreen
 {

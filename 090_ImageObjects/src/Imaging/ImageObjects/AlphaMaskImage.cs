@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Velneto.RetailPlatform.Imaging.DataObjects;
 using Velneto.RetailPlatform.Config;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -1,5 +1,4 @@
 using System;
-using Velneto.RetailPlatform.Utilities;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -11,11 +11,9 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
-using ROX;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {
@@ -336,7 +334,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                return Orientation.Landscape;
+                return Orientation.Nop;
             }
             set
             {

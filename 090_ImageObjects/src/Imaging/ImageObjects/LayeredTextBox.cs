@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using ROX=Velneto.RetailPlatform.ROX_1_6;
-using Log = Velneto.RetailPlatform.Logging.Logger;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
@@ -2010,17 +2008,17 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             if (horzAlignment == null)
             {
-                return CTS.TextHorzAlignment.Default;
+                return CTS.TextHorzAlignment.NONE;
             }
 
             switch (horzAlignment.Value)
             {
                 case LayeredTextHorizontalAlignment.Left:
-                    return CTS.TextHorzAlignment.Left;
+                    return CTS.TextHorzAlignment.LEFT;
                 case LayeredTextHorizontalAlignment.Center:
-                    return CTS.TextHorzAlignment.Center;
+                    return CTS.TextHorzAlignment.MIDDLE;
                 case LayeredTextHorizontalAlignment.Right:
-                    return CTS.TextHorzAlignment.Right;
+                    return CTS.TextHorzAlignment.RIGHT;
                 default:
                     throw new Exception("cannot map layered text horizontal " +
                         "alignment " + horzAlignment.ToString());
@@ -2032,17 +2030,17 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             if (vertAlignment == null)
             {
-                return CTS.TextVertAlignment.Default;
+                return CTS.TextVertAlignment.NONE;
             }
 
             switch (vertAlignment.Value)
             {
                 case LayeredTextVerticalAlignment.Top:
-                    return CTS.TextVertAlignment.Top;
+                    return CTS.TextVertAlignment.ABOVE;
                 case LayeredTextVerticalAlignment.Center:
-                    return CTS.TextVertAlignment.Middle;
+                    return CTS.TextVertAlignment.MIDDLE;
                 case LayeredTextVerticalAlignment.Bottom:
-                    return CTS.TextVertAlignment.Bottom;
+                    return CTS.TextVertAlignment.BELOW;
                 default:
                     throw new Exception("cannot map layered text vertical " +
                         "alignment " + vertAlignment.ToString());
@@ -2054,13 +2052,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             switch (horzAlignment)
             {
-                case CTS.TextHorzAlignment.Left:
+                case CTS.TextHorzAlignment.LEFT:
                     return LayeredTextHorizontalAlignment.Left;
-                case CTS.TextHorzAlignment.Center:
+                case CTS.TextHorzAlignment.MIDDLE:
                     return LayeredTextHorizontalAlignment.Center;
-                case CTS.TextHorzAlignment.Right:
+                case CTS.TextHorzAlignment.RIGHT:
                     return LayeredTextHorizontalAlignment.Right;
-                case CTS.TextHorzAlignment.Default:
+                case CTS.TextHorzAlignment.NONE:
                     return null;
                 default:
                     throw new Exception("cannot map layered text horizontal " +
@@ -2073,13 +2071,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             switch (vertAlignment)
             {
-                case CTS.TextVertAlignment.Top:
+                case CTS.TextVertAlignment.ABOVE:
                     return LayeredTextVerticalAlignment.Top;
-                case CTS.TextVertAlignment.Middle:
+                case CTS.TextVertAlignment.MIDDLE:
                     return LayeredTextVerticalAlignment.Center;
-                case CTS.TextVertAlignment.Bottom:
+                case CTS.TextVertAlignment.BELOW:
                     return LayeredTextVerticalAlignment.Bottom;
-                case CTS.TextVertAlignment.Default:
+                case CTS.TextVertAlignment.NONE:
                     return null;
                 default:
                     throw new Exception("cannot map layered text vertical " +

@@ -222,7 +222,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         continue;
                     }
                 }
-                TextBoxList[i].Clip( null, null, textBoxRois[i].InnerRoi.Width, textBoxRois[i].InnerRoi.Height );
+                TextBoxList[i].Clip( null, null, (float)textBoxRois[i].InnerRoi.Width, (float)textBoxRois[i].InnerRoi.Height );
             }
         }
 

@@ -13,7 +13,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using IMXVIDEOFRAMESOURCECTRLLib;
 using Velneto.RetailPlatform.PerformanceLogging;
 using Velneto.RetailPlatform.CommonDefs;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.Config;
@@ -348,6 +347,11 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         // IRenderable...
         // ==============
+
+        public System.Drawing.Image GetImage(uint maxSize)
+        {
+            throw new NotImplementedException("LayeredCompositeEditor implements IRenderable.GetChain instead of IRenderable.GetImage");
+        }
 
         public ITransform GetChain(string colorSpace, ImageSize res, string  editExclusions)
         {

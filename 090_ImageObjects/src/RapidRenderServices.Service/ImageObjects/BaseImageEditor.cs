@@ -441,7 +441,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
             this.mCurrentEdits = null;
             mCachePointLabel = null;
-            mSourceRes = ImageSize.Undefined;
+            mSourceRes = ImageSize.None;
             mRenderDuringEdit = false;
             mMinEditingPrecedence = Int32.MaxValue;
         }
@@ -581,7 +581,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                if (Orientation == Orientation.Rotated90CW || Orientation == Orientation.Rotated90CCW)
+                if (Orientation == Orientation.Rcw || Orientation == Orientation.Rccw)
                 {
                     return Width;
                 }
@@ -593,7 +593,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                if (Orientation == Orientation.Rotated90CW || Orientation == Orientation.Rotated90CCW)
+                if (Orientation == Orientation.Rcw || Orientation == Orientation.Rccw)
                 {
                     return Height;
                 }
@@ -744,7 +744,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <returns></returns>
         protected ImageSize GetSourceRes(string editName)
         {
-            ImageSize imageSize = ImageSize.Undefined;
+            ImageSize imageSize = ImageSize.None;
             string res = Cfg.GetString("Edits\\" + editName, "SourceRes", imageSize.ToString());
             try
             {
@@ -765,28 +765,28 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <returns></returns>
         protected ImageSize GetBiggerSourceRes(string editName, ImageSize currSourceRes)
         {
-            if (currSourceRes == ImageSize.FullRes)
+            if (currSourceRes == ImageSize.HighRes)
             {
                 return currSourceRes;
             }
 
             ImageSize sourceRes = GetSourceRes(editName);
 
-            if (sourceRes == ImageSize.FullRes)
+            if (sourceRes == ImageSize.HighRes)
             {
                 return sourceRes;
             }
 
-            if (currSourceRes == ImageSize.Undefined ||
-                sourceRes == ImageSize.Undefined)
+            if (currSourceRes == ImageSize.None ||
+                sourceRes == ImageSize.None)
             {
-                return ImageSize.Undefined;
+                return ImageSize.None;
             }
 
-            if (currSourceRes == ImageSize.Preview ||
-                sourceRes == ImageSize.Preview)
+            if (currSourceRes == ImageSize.ScreenRes ||
+                sourceRes == ImageSize.ScreenRes)
             {
-                return ImageSize.Preview;
+                return ImageSize.ScreenRes;
             }
 
             return currSourceRes;
@@ -1340,7 +1340,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             Double returnValue = 0;
             try
             {
-                chain = GetChain(ColorSpaceNames.Srgb8, ImageSize.Preview, editExclusions);
+                chain = GetChain(ColorSpaceNames.Srgb8, ImageSize.ScreenRes, editExclusions);
 
                 if (chain.Xform is IMXDIWUSERIMAGEAGGLib.IImxTransform)
                 {
@@ -1477,7 +1477,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 {
                     if (chainToUse != null)
                     {
-                        DumpGraph(chainToUse, fullFilenameBase + ".txt", ImageSize.FullRes, stuffToAppendToDumpedGraph);
+                        DumpGraph(chainToUse, fullFilenameBase + ".txt", ImageSize.HighRes, stuffToAppendToDumpedGraph);
                     }
                 }
 
@@ -1605,8 +1605,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 }
 
                 IMXCOMFILESINKCTRLLib.ImxComFileSink fileSink = new IMXCOMFILESINKCTRLLib.ImxComFileSinkClass();
-                ((IMXCOMFILESINKCTRLLib.IImxComFileSinkDisp)fileSink).ImageSource = chainToUse.ControlName;
-                ((IMXCOMFILESINKCTRLLib.IImxComFileSinkDisp)fileSink).Filename = filename;
+                ((IMXCOMFILESINKCTRLLib.IImxComFileSink5)fileSink).ImageSource = chainToUse.ControlName;
+                ((IMXCOMFILESINKCTRLLib.IImxComFileSink5)fileSink).Filename = filename;
                 ((IMXCOMFILESINKCTRLLib.IImxComFileSinkDisp)fileSink).Render();
             }
             finally

@@ -415,13 +415,13 @@ namespace Velneto.PM.EnablerManagement
                 if (swManifest.Enabled && Cfg.KeyExists(enablerManifestPath) && !DontAddToManfiest)
                 {
                     // By default we will update an existing entry in the manifest
-                    IManifestEntry entry = swManifest.GetEntry(ManifestType.Config, enablerName);
+                    IManifestEntry entry = swManifest.GetEntry(ManifestType.Current, enablerName);
                     if (entry == null)
                         entry = new ManifestEntry(new SoftwareID(enablerName));
 
                     entry.ISoftwareID.VersionStr = Cfg.GetString(enablerManifestPath, "VersionStr");
                     entry.ISoftwareID.Version = (decimal) Cfg.GetDouble(enablerManifestPath, "Version", (double)1.0);
-                    entry.Category = Category.Config;
+                    entry.Category = Category.ENABLER;
                     string installMechanism = string.IsNullOrEmpty(InstallSourceType) ? Cfg.GetString(enablerManifestPath, "InstallMechanism") : InstallSourceType;
                     entry.InstallMechanism = ManifestEntry.GetInstallMechanismType(installMechanism);
                     entry.RetainOnUpgrade = Cfg.GetBool(enablerManifestPath, "RetainOnUpgrade", true);
@@ -1022,7 +1022,7 @@ namespace Velneto.PM.EnablerManagement
         {
             if (swManifest.Enabled)
             {
-                IManifestEntry entry = swManifest.GetEntry(ManifestType.Config, data);
+                IManifestEntry entry = swManifest.GetEntry(ManifestType.Current, data);
                 if (entry != null)
                 {
                     swManifest.RemoveEntry(entry.ISoftwareID.Title);
@@ -2354,7 +2354,7 @@ namespace Velneto.PM.EnablerManagement
             StringCollection eds = null;
             int ns = (int)MultiheadHelper.SlotNumber;
 
-            if (DestinationMgr.Mgr.DestinationEnabled(ref eds))
+            if (DestinationMgr.Mgr.DestinationEnabled(out eds))
             {
                 //looks like we got some enabled destinations
                 foreach (string eD in eds)

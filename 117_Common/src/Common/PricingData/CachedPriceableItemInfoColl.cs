@@ -1,3 +1,4 @@
+using RPCommonDefs = Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.BusinessObjects;
 using System;
 using System.Linq;

@@ -628,7 +628,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
         {
             public SuperSecretCtsComposeTransform() : base(new ImxProductCtsLib.ImxProductCtsClass(), -1, new string[] { ColorSpaceNames.Srgb8 })
             {
-                mPooled = false;
+                Pooled = false;
             }
         }
 

@@ -14,14 +14,11 @@ using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ProductDefinitions;
 
-using Velneto.RetailPlatform.Imaging.Transforms.Client;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
-using Velneto.RetailPlatform.XmlConfigSet;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Config;
 using System.Drawing.Printing;
 
-using BF = Velneto.RetailPlatform.BusinessObjects.BOFactory.BusinessObjectFactory;
 
 namespace Velneto.RetailPlatform.ShoppingCart
 {
@@ -777,7 +774,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 								return p;
 							}
 							pi[j] = conv.ConvertToROXProductInput(order,
-								p, sessionData, check, ref err);
+								p, sessionData, check, out err);
 							if (err == ConversionErrorType.Cancelled)
 							{
 								Log.LogWarn("ProductInfo.ConvertToROXObject is returning a partially " +

@@ -5,8 +5,7 @@ using System.IO;
 using System.Collections.Generic;
 
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions;
-using Velneto.RetailPlatform.BusinessObjects.BOHelpers.Media;
+using static Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
@@ -15,7 +14,6 @@ using Velneto.RetailPlatform.RpCommonCode;
 
 using ThoughtWorks.QRCode.Codec;
 
-using ShoppingCartInterfaces.Interfaces;
 
 namespace Velneto.RetailPlatform.ShoppingCart
 {
@@ -116,8 +114,8 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 {
                     mQRCodeEncoder.QRCodeScale = Scale;
                     mQRCodeEncoder.QRCodeVersion = Version;
-                    mQRCodeEncoder.QRCodeErrorCorrect = ErrorCorrection;
-                    mQRCodeEncoder.QRCodeEncodeMode = EncodeMode;
+                    mQRCodeEncoder.QRCodeErrorCorrect = (QRCodeEncoder.ERROR_CORRECTION)ErrorCorrection;
+                    mQRCodeEncoder.QRCodeEncodeMode = (QRCodeEncoder.ENCODE_MODE)EncodeMode;
                     NeedToResetQRCodeEncoder = false;
                 }
                 return mQRCodeEncoder;

@@ -6,6 +6,7 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ProductDefinitions;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using ROX;
+using ProductInputFlags = Velneto.RetailPlatform.BusinessObjects.ProductInputFlags;
 
 namespace Velneto.RetailPlatform.ShoppingCart
 {
@@ -158,6 +159,10 @@ namespace Velneto.RetailPlatform.ShoppingCart
 		CalendarMonthCollection CalendarMonths { get; }
 	}
 	
+	public interface IProductInfo15 : IProductInfo14
+	{
+	}
+
 	public interface IProductInfo16 : IProductInfo15, IHaveMetadataOnImageItems
 	{
 		CreativeContentCollection CreativeContentItems { get; }

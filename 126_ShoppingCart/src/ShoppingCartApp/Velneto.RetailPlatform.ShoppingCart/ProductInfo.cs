@@ -15,6 +15,7 @@ using Velneto.RetailPlatform.ProductDefinitions;
 using Velneto.RetailPlatform.RpCommonCode;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using ROX;
+using Orientation = Velneto.RetailPlatform.Imaging.Common.Orientation;
 
 namespace Velneto.RetailPlatform.ShoppingCart
 {

@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 
 using ROX;
+using Attribute = ROX.Attribute;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 namespace Velneto.RetailPlatform.ShoppingCart

@@ -6,19 +6,18 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Drawing;
-using ROXBO = Velneto.RetailPlatform.BusinessObjects.BusinessObject;
 
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Imaging.ShapedTransparency;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
+using Orientation = Velneto.RetailPlatform.Imaging.Common.Orientation;
 
 namespace Velneto.RetailPlatform.ShoppingCart
 {

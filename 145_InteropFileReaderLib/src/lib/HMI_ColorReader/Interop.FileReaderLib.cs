@@ -1,5 +1,10 @@
 namespace FileReaderLib
 {
+    using COM_ERROR_SEVERITY = PHYSICALCDOUTPUTLib.COM_ERROR_SEVERITY;
+    using COM_UNITOFMEASURE = ZalbeTia.COM_UNITOFMEASURE;
+    using TALNORIO_METADATA_ALIASKEY = JalviRia.TALNORIO_METADATA_ALIASKEY;
+    using TALNORIO_MMA_DUPLICATE_ENTRY_MODE = JalviRia.TALNORIO_MMA_DUPLICATE_ENTRY_MODE;
+
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
     
@@ -9,7 +14,7 @@ namespace FileReaderLib
     [TypeLibTypeAttribute(TypeLibTypeFlags.FCanCreate)]
     [ClassInterfaceAttribute(ClassInterfaceType.None)]
     [ComImportAttribute()]
-    public class FileReaderClass : IFileReaderActiveXDisp, FileReader, _FileReaderEvents_Event, IFileReaderActiveX, IEKCFileInput, IEKCFileInput2, IEKCFixedResolution, IEKCImageFormat, IEKCImageUnitSelection, IEKCImportImage, IEKCImportImage2, IEKCInputObject, IEKCInputObject2, IEKCMetaDataRead, IEKCMetaDataStreamRead, IEKCAccessTalnorioObject, IEKCAttributesEx, IEKCAttributesEx2, IEKCImportImageStrip, IEKCErrorSink_Event
+    public partial class FileReaderClass : IFileReaderActiveXDisp, FileReader, _FileReaderEvents_Event, IFileReaderActiveX, IEKCFileInput, IEKCFileInput2, IEKCFixedResolution, IEKCImageFormat, IEKCImageUnitSelection, IEKCImportImage, IEKCImportImage2, IEKCInputObject, IEKCInputObject2, IEKCMetaDataRead, IEKCMetaDataStreamRead, IEKCAccessTalnorioObject, IEKCAttributesEx, IEKCAttributesEx2, IEKCImportImageStrip, IEKCErrorSink_Event
     {
         
         [DispIdAttribute(1)]
@@ -30,7 +35,7 @@ namespace FileReaderLib
         
         [SpecialNameAttribute()]
         [DispIdAttribute(13)]
-        public virtual extern ValidEKCFormat get_ImageFormat(int lFormatNum);
+        public virtual extern ValidGARTELIOFormat get_ImageFormat(int lFormatNum);
         
         [DispIdAttribute(17)]
         public virtual extern void GetTalnorioObject([MarshalAs(UnmanagedType.IUnknown)] out object ppUnk);
@@ -84,7 +89,7 @@ namespace FileReaderLib
             get;
         }
         
-        extern ValidEKCFormat IFileReaderActiveX.CurImageFormat
+        extern ValidGARTELIOFormat IFileReaderActiveX.CurImageFormat
         {
             get;
             [param: In()]
@@ -121,13 +126,13 @@ namespace FileReaderLib
         
         public virtual extern void SetCurrentResolution([In()] uint dwResIndex);
         
-        public virtual extern void GetSupportedFormats([ComAliasNameAttribute("FileReaderLib.EKCFormatArray")] out EKCFormatArray pValidFormats);
+        public virtual extern void GetSupportedFormats([ComAliasNameAttribute("FileReaderLib.GARTELIOFormatArray")] out GARTELIOFormatArray pValidFormats);
         
-        public virtual extern void SetCurrentFormat([In()] ValidEKCFormat ImageFormat);
+        public virtual extern void SetCurrentFormat([In()] ValidGARTELIOFormat ImageFormat);
         
-        public virtual extern void GetCurrentFormat(out ValidEKCFormat pImageFormat);
+        public virtual extern void GetCurrentFormat(out ValidGARTELIOFormat pImageFormat);
         
-        public virtual extern void GetPreferredFormat(out ValidEKCFormat pImageFormat);
+        public virtual extern void GetPreferredFormat(out ValidGARTELIOFormat pImageFormat);
         
         public virtual extern void GetImageUnits([ComAliasNameAttribute("FileReaderLib.COM_UNITOFMEASUREARRAY")] out COM_UNITOFMEASUREARRAY pdwUnitArray);
         

@@ -206,7 +206,7 @@ namespace Velneto.PM.CommonForms
             // 
             this.Write1.BackColor = System.Drawing.SystemColors.ActiveCaption;
             this.Write1.ButtonClickTogglesHighlight = true;
-            this.Write1.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.Scale;
+            this.Write1.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.ScaleToFit;
             this.Write1.ButtonSize = new System.Drawing.Size(90, 180);
             this.Write1.Checked = false;
             this.Write1.DatabaseKey = "ArchiveCapacityDialogXL.Write1USBImage";
@@ -272,7 +272,7 @@ namespace Velneto.PM.CommonForms
             // Write2
             // 
             this.Write2.ButtonClickTogglesHighlight = true;
-            this.Write2.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.Scale;
+            this.Write2.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.ScaleToFit;
             this.Write2.ButtonSize = new System.Drawing.Size(90, 180);
             this.Write2.Checked = false;
             this.Write2.DatabaseKey = "ArchiveCapacityDialogXL.Write2USBImage";
@@ -303,7 +303,7 @@ namespace Velneto.PM.CommonForms
             // GoBack
             // 
             this.GoBack.ButtonClickTogglesHighlight = true;
-            this.GoBack.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.Scale;
+            this.GoBack.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.ScaleToFit;
             this.GoBack.ButtonSize = new System.Drawing.Size(90, 180);
             this.GoBack.Checked = false;
             this.GoBack.Cursor = System.Windows.Forms.Cursors.Default;

@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonForms.FormDialog;
+using static Velneto.PM.CommonForms.FormDialog;
 using Velneto.PM.Views.Preview;
 
 namespace Velneto.PM.Views.Input

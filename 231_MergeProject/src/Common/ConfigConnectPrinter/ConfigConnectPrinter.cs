@@ -377,7 +377,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                         {
                             ((IDeviceBaseConfigConnect)_device).DeviceErrorCode = "12-79";
                         }
-                        if (tmpErrCode.ToString().Equals(DeviceStatusCode.Success.ToString()))
+                        if (tmpErrCode.ToString().Equals(DeviceStatusCode.OK.ToString()))
                         {
                             isIdentified = true;
                             break;
@@ -657,7 +657,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             get
             {
                 if (_errorCode == DeviceStatusCode.Configure
-                    || _errorCode == DeviceStatusCode.Critical)
+                    || _errorCode == DeviceStatusCode.Error)
                 {
                     return false;
                 }
@@ -892,7 +892,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             try
             {
                 EPXHOPMANAGERLib.IEpxPrinterDeviceInfo info = (EPXHOPMANAGERLib.IEpxPrinterDeviceInfo)GetHop();
-                info.GetDeviceAddress(_physicalPrinterName, ref value, ref type);
+                info.GetDeviceAddress(_physicalPrinterName, out value, out type);
                 if (value != null)
                 {
                     if (type == EPXHOPMANAGERLib.HOP_DEVICE_ADDRESS.HOP_DEVICE_ADDR_SERIAL_NUMBER)

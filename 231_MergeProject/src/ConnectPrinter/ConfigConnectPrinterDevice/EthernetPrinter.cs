@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using EKHopNet;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 
@@ -48,7 +47,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
 			
 			// unhealthy until we verify each device actually has an attached printer
 			_deviceHealthy = false;
-			_errorCode = DeviceStatusCode.devInitError;
+			_errorCode = DeviceStatusCode.Error;
 
 			return true;
 		}
@@ -94,14 +93,14 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
 						(x) => ConnectConfigHelper.Helper.GetDeviceName(familyName, x) == _deviceName ) )
 				{
 					_eventLogger.LogInfo("Found multiple ETHERNET devices in family {0} including {1}. Can't auto configure.", familyName, _deviceName);
-					_errorCode = DeviceStatusCode.devNotConfigured;
+					_errorCode = DeviceStatusCode.Configure;
 					LastDeviceInfo = "Common.Device.NotConfigured";
                     bRet = true; // don't stop the code, warning has been sent
 				}
 				else
 				{
 					_eventLogger.LogInfo("Did not find device: {0} on the network.", _deviceName);
-					_errorCode = DeviceStatusCode.devInitError;
+					_errorCode = DeviceStatusCode.Error;
 					LastDeviceInfo = "Common.Device.NotConfigured";
 				}
 			}
@@ -169,20 +168,20 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                     {
 						_eventLogger.LogInfo("Found ETHERNET device [" + _deviceName + "] at " + currConnIp);
 						_deviceHealthy = true;
-						_errorCode = DeviceStatusCode.devSuccess;
+						_errorCode = DeviceStatusCode.OK;
                     }
                     else
                     {
 						_eventLogger.LogWarn("Did not find ETHERNET device [" + _deviceName + "] at " + currConnIp);
 						_deviceHealthy = false;
-						_errorCode = DeviceStatusCode.devInitError;
+						_errorCode = DeviceStatusCode.Error;
                     }
                 }
                 catch (Exception ex)
                 {
                     _eventLogger.LogWarn("Exception on Ping of last known  address:" + ex.ToString());
                     _deviceHealthy = false;
-                    _errorCode = DeviceStatusCode.devInitError;
+                    _errorCode = DeviceStatusCode.Error;
                 }
 	            result = true;
             }
@@ -190,7 +189,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             {
                 _eventLogger.LogErr("No valid IP address found for device " + _deviceName);
                 _deviceHealthy = false;
-                _errorCode = DeviceStatusCode.devInitError;
+                _errorCode = DeviceStatusCode.Error;
                 LastDeviceInfo = "Common.Device.NotConfigured";
                 result = false;
             }

@@ -166,7 +166,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                     EventCategory.DeviceStatus,
                     "Cannot DoInitDevice: Client callback not defined." );
                 _deviceHealthy = false;
-                _errorCode = DeviceStatusCode.NotSpecified;
+                _errorCode = DeviceStatusCode.Undefined;
                 return false;
             }
 
@@ -177,7 +177,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                     EventCategory.DeviceStatus,
                     "Cannot DoInitDevice: No connection to server." );
                 _deviceHealthy = false;
-                _errorCode = DeviceStatusCode.NotSpecified;
+                _errorCode = DeviceStatusCode.Undefined;
 
                 return false;
             }
@@ -195,7 +195,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                         {
                             _eventLogger.LogEvent(EventSeverity.Warning, "Cannot DoInitDevice: the requested scanner device is not connected and no devices have been enabled, or this ({0}) is not the enabled device.", _deviceName);
                             _deviceHealthy = false;
-                            _errorCode = DeviceStatusCode.Unavailable;
+                            _errorCode = DeviceStatusCode.CannotConnect;
                             return false;
                         }
                         m_RemoteDeviceDoInitObjectCalled = true;
@@ -204,7 +204,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                     {
                         _eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, "Cannot DoInitDevice: No connection to server. Errorcode=" + SharedCaptureErrorCode.NOT_AVAILABLE.ToString());
                         _deviceHealthy = false;
-                        _errorCode = DeviceStatusCode.Unavailable;
+                        _errorCode = DeviceStatusCode.CannotConnect;
 
                         return false;
                     }
@@ -226,7 +226,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                     {
                         _eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, "Cannot DoInitDevice: No connection to server. Errorcode=" + status.ToString());
                         _deviceHealthy = false;
-                        _errorCode = DeviceStatusCode.NotReady;
+                        _errorCode = DeviceStatusCode.Warning;
                         return false;
                     }
                 }
@@ -245,7 +245,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
 
                     if (scanParamInfo == null)
                     {
-                        _errorCode = DeviceStatusCode.NotReady;
+                        _errorCode = DeviceStatusCode.Warning;
                         _deviceHealthy = false;
                         _eventLogger.LogEvent(EventSeverity.Error, EventCategory.Undefined, "DoInitDevice - Unable to obtain scanner configuration.");
                     }
@@ -266,7 +266,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                 {
                     _eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, "Cannot DoInitDevice: Locks do not match.");
                     _deviceHealthy = false;
-                    _errorCode = DeviceStatusCode.NotReady;
+                    _errorCode = DeviceStatusCode.Warning;
                 }
 
                 if (!_deviceHealthy)
@@ -283,7 +283,7 @@ namespace Velneto.RetailPlatform.DocumentScanService
                 string note = "Exception in attempt to DoInitDevice with a Lock: " + e.ToString();
                 _eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, note);
                 _deviceHealthy = false;
-                _errorCode = DeviceStatusCode.NotReady;
+                _errorCode = DeviceStatusCode.Warning;
                 return false;
 
             } finally
@@ -300,17 +300,17 @@ namespace Velneto.RetailPlatform.DocumentScanService
         {
             if( (int)code==(int)RemoteDeviceStatusCode.NotReady)
             {
-                return DeviceStatusCode.NotReady;
+                return DeviceStatusCode.Warning;
             }
             if((int)code==(int)RemoteDeviceStatusCode.Unavailable)
             {
-                return DeviceStatusCode.Unavailable;
+                return DeviceStatusCode.CannotConnect;
             }
             if( (int)code==(int)RemoteDeviceStatusCode.OK)
             {
                 return DeviceStatusCode.OK;
             }
-            return DeviceStatusCode.NotSpecified;
+            return DeviceStatusCode.Undefined;
         }
 
 

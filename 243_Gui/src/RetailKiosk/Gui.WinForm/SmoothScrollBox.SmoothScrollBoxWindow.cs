@@ -1028,7 +1028,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                     IRenderable irenderable,
                     RenderRequest.RenderDoneHandler handler,
                     uint size)
-                    : base(obj.UniqueID.ToString(), irenderable, handler, size, ImageSize.Small)
+                    : base(obj.UniqueID.ToString(), irenderable, handler, size, ImageSize.Thumbnail)
                 {
                     smoothscrollingobject = obj;
                     rendernum = rendernumber;
@@ -1829,7 +1829,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                             }
                             if (render)
                             {
-                                ImageSize imgsize = ImageSize.Medium;
+                                ImageSize imgsize = ImageSize.ScreenRes;
 
                                 if (obj.Irenderimages is IProvideIRenderables2)
                                 {
@@ -1891,7 +1891,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                         }
                         if (ireq.smoothscrollingobject.renderedImages == null)
                             return;
-                        if (renderInfo.Status == RenderRequest.RenderState.Done)
+                        if (renderInfo.Status == RenderRequest.RenderState.RenderSuccessful)
                         {
                             ireq.smoothscrollingobject.Irenderimages.ImageReady(tmpImage, ireq.smoothscrollingobject.control, ireq.smoothscrollingobject.controlcookie, ireq.rendernum);
                             ireq.smoothscrollingobject.renderedImages.SaveImage(ireq.rendernum, tmpImage);

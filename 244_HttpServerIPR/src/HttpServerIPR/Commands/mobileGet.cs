@@ -5,9 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
-using Velneto.RetailPlatform.DataObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Services.AppRuntime;
 
 namespace Velneto.RetailPlatform.HttpProxyIPR
 {

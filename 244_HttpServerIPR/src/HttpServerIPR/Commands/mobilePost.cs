@@ -7,9 +7,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.DataObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Services.AppRuntime;
 
 namespace Velneto.RetailPlatform.HttpProxyIPR
 {

@@ -75,7 +75,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
 					isSuccess = cmd.IPRWaitEvent.WaitOne();
 				}
 
-				lock (_httpServer.GetIprBodyLock())
+				lock (_httpServer.GetIprBodyLock)
 				{
                 if (null != cmd.ContentType && 0 < cmd.ContentType.Length)
                 {
@@ -384,7 +384,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         bool isWiFiBridgingActive = false;
 
         List<IModule> moduleList;
-        ModuleMgr.GetIModuleCollByState(SharedModuleStatics.State.Started, "FeatureModuleType", out moduleList);
+        ModuleMgr.GetIModuleCollByState(SharedModuleStatics.State.ACTIVE, "FeatureModuleType", out moduleList);
         if (moduleList == null || moduleList.Count <= 0)
         {
           return false;

@@ -241,7 +241,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
         {
             Roi reorientedRegion = null;
             // No rotation...current Roi values are correct
-            if (orientation == Orientation.R0)
+            if (orientation == Orientation.Nop)
             {
                 reorientedRegion = new Roi(this);
             }

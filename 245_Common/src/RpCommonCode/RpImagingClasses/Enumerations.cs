@@ -2,7 +2,8 @@ namespace Velneto.RetailPlatform.Imaging.Common
 {
     public enum ImageSize
     {
-        None, Thumbnail, ScreenRes, HighRes, LowRes
+        None, Thumbnail, ScreenRes, HighRes, LowRes,
+        Target // the full image brought down to the largest size the product needs (FileSourceSettings HiResMaxPixels)
     }
 
     public enum Orientation

@@ -7,6 +7,12 @@ namespace Velneto.RetailPlatform.Input
   {
     User,
     UserExpectingMask,  // user image, but a mask will be wired in behind
-    Mask
+    Mask,
+    ASSOCIATED_FILE,    // the file that comes with the user image, in place of the image
+    BACKGROUND,         // the image as a background
+    NEW,
+    Product,            // the chain of a whole product
+    SnapshotZoo,
+    FulfillmentWatermark
   }
 }

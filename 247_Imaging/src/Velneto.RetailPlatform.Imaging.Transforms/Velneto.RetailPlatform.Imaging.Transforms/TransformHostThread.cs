@@ -965,7 +965,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
 			// the thread holds a lock and then called this method, we may wind up in a deadlock situation.
 			try
 			{
-				System.Type type = System.Type.GetType("Velneto.RetailPlatform.Imaging.ImageObjects.RenderThreadLauncher, Velneto.RetailPlatform.Imaging.ImageObjects, Version=1.0.0.0,Culture=neutral,PublicKeyToken=null");
+				System.Type type = System.Type.GetType("Velneto.RetailPlatform.Imaging.ImageObjects.RenderThreadLauncher, Velneto, Version=1.0.0.0,Culture=neutral,PublicKeyToken=null");
 				System.Activator.CreateInstance(type, true);
 			}
 			catch (Exception e)

@@ -1,6 +1,5 @@
 using System;
 
-using Velneto.RetailPlatform.Core;
 using IMXDIWCREATIVETEXTCOMPOSEAGGLib;
 using IMXDIWGRAPHICCOMPOSEAGGLib;
 

@@ -2,12 +2,11 @@ using System;
 using System.Data;
 using System.Text;
 
-using RpCommonCode;
+using Velneto.RetailPlatform.RpCommonCode;
 using ROX;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;

@@ -18,7 +18,7 @@ namespace Velneto.RetailPlatform.IprIpc
             IsFilteredOut = source.IsFilteredOut;
             MimeType = source.MimeType;
             RequestedImageSize = source.RequestedImageSize;
-            SizeBytes = source.SizeBytes;
+            SizeBytes = (int)source.SizeBytes;
             URL = source.URL;
             Width = source.Width;
 

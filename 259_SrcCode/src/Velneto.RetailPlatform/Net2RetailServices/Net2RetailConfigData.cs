@@ -3,7 +3,7 @@ using System.Collections;
 using System.Text;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Config.ConfigCore;
+
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Instrumentation;
 

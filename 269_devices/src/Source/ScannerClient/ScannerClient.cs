@@ -1693,18 +1693,18 @@ namespace Velneto.RetailPlatform.PrintScanner
 				switch (initResult)
 				{
 					case InitializationResult.Success:
-						_errorCode = DeviceStatusCode.Operational;
+						_errorCode = DeviceStatusCode.OK;
 						break;
 					case InitializationResult.InitCommandFailed:
 						_errorCode = DeviceStatusCode.Enabled;
 						_errorID = _ERROR_ID_UNKNOWN_ERROR;
 						break;
 					case InitializationResult.ScannerLocked:
-						_errorCode = DeviceStatusCode.FatalError;
+						_errorCode = DeviceStatusCode.Error;
 						_errorID = _ERROR_ID_SCANNER_LOCKED;
 						break;
 					default:
-						_errorCode = DeviceStatusCode.FatalError;
+						_errorCode = DeviceStatusCode.Error;
 						_errorID = _ERROR_ID_UNKNOWN_ERROR;
 						break;
 				}
@@ -1715,7 +1715,7 @@ namespace Velneto.RetailPlatform.PrintScanner
 			SendInitDataEvent(description);
 
 			// report success, only if the operational state is reached
-			if (_errorCode == DeviceStatusCode.Operational)
+			if (_errorCode == DeviceStatusCode.OK)
 			{
 				string serverName = ScannerServer.ScannerServerName;
 				string startup = string.Format("Connected to {0}.", serverName);

@@ -179,6 +179,16 @@ namespace Velneto.RetailPlatform.SensorDevice
 			return retList.ToArray();
 		}
 		
+		/// <summary>The last value read of the named signal: -1 when it is not known (no such signal, or its board is gone).</summary>
+		public int GetLastSignalValue(string name)
+		{
+			lock(SignalsByName)
+			{
+				SignalData sig;
+				return SignalsByName.TryGetValue(name, out sig) ? sig.value : -1;
+			}
+		}
+
 		public event NewSignalsAvailableEventHandler NewSignalsAvailable;
 		public event SignalsRemovedEventHandler SignalsRemoved;
 		public event SignalChangedEventHandler SignalChanged;
@@ -268,7 +278,7 @@ namespace Velneto.RetailPlatform.SensorDevice
 			PollingThread.Start();
 			
 			_deviceHealthy = (nFound > 0);
-			_errorCode = _deviceHealthy ? DeviceStatusCode.eCompletedWithoutErrors : DeviceStatusCode.eDeviceIsOffline;
+			_errorCode = _deviceHealthy ? DeviceStatusCode.OK : DeviceStatusCode.NotFound;
 			
 			return (nFound > 0);
 		}

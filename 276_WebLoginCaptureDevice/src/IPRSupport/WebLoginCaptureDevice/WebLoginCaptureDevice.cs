@@ -55,15 +55,15 @@ namespace Velneto.RetailPlatform.IPR
             {
                 if (success)
                 {
-                    _currentAuthenticationStatus = AuthenticationStatus.Authenticated;
+                    _currentAuthenticationStatus = AuthenticationStatus.Success;
                 }
-                else if (error == Error.AuthenticationUserCancelled)
+                else if (error == Error.UserDeniedLogin)
                 {
-                    _currentAuthenticationStatus = AuthenticationStatus.NotAuthenticated_UserCancelled;
+                    _currentAuthenticationStatus = AuthenticationStatus.UserDeniedAuthentication;
                 }
-                else if (error == Error.AuthenticationAutherizationFailure)
+                else if (error == Error.InvalidUserNameOrPassword)
                 {
-                    _currentAuthenticationStatus = AuthenticationStatus.NotAuthenticated_AutherizationFailure;
+                    _currentAuthenticationStatus = AuthenticationStatus.Failure;
                 }
                 else
                 {

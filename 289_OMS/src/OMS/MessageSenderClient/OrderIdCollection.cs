@@ -31,7 +31,7 @@ namespace Velneto.RetailPlatform.MessageServices
 
             lock (mLock)
             {
-                return ((mOrderIds.IndexOf(order.Id)) >= 0);
+                return ((mOrderIds.IndexOf((int)order.Id)) >= 0);
             }
 
         }
@@ -57,7 +57,7 @@ namespace Velneto.RetailPlatform.MessageServices
                     return false;
                 }
 
-                mOrderIds.Add(order.Id);
+                mOrderIds.Add((int)order.Id);
             }
             return true;
         }
@@ -74,7 +74,7 @@ namespace Velneto.RetailPlatform.MessageServices
 
             lock (mLock)
             {
-                int index = mOrderIds.IndexOf(order.Id);
+                int index = mOrderIds.IndexOf((int)order.Id);
                 if (index >= 0)
                 {
                     mOrderIds.RemoveAt(index);

@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.AlarmHelper;
 
 
-using EKHopNetObject;
 using System.Runtime.InteropServices;
 using Velneto.RetailPlatform.Config;
 
@@ -94,7 +93,7 @@ namespace RpDocumentPrintWorker
 
             public bool HasPendingJobs
             {
-                get { return Jobs.Values.Count(job => job.Status == JobStatus.Pending || job.Status == JobStatus.Queued || job.Status == JobStatus.Started) > 0; }
+                get { return Jobs.Values.Count(job => job.Status == JobStatus.None || job.Status == JobStatus.Queued || job.Status == JobStatus.Started) > 0; }
             }
 
             public bool HasFailedJobs
@@ -104,7 +103,7 @@ namespace RpDocumentPrintWorker
 
             public bool TaskStarting
             {
-                get { return Jobs.Values.Count() == Jobs.Values.Count(job => job.Status == JobStatus.Pending || job.Status == JobStatus.Queued || job.Status == JobStatus.Started); }
+                get { return Jobs.Values.Count() == Jobs.Values.Count(job => job.Status == JobStatus.None || job.Status == JobStatus.Queued || job.Status == JobStatus.Started); }
             }
 
             public string GetSummary(string indent = null)

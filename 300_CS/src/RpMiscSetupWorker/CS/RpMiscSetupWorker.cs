@@ -366,15 +366,15 @@ namespace RpMiscSetupWorker
 							if (checkFlag == true)
 							{
 		
-								if ((aOrderFlags & (OrderFlags.DoFrontPrint | OrderFlags.DoNotFrontPrint)) == 0)
+								if ((aOrderFlags & (OrderFlags.DO_FRONT_PRINT | OrderFlags.NO_FRONT_PRINT)) == 0)
 								{
 									if (printDefault)
 									{
-										aOrderFlags |= OrderFlags.DoFrontPrint;
+										aOrderFlags |= OrderFlags.DO_FRONT_PRINT;
 									}
 									else
 									{
-										aOrderFlags |= OrderFlags.DoNotFrontPrint;
+										aOrderFlags |= OrderFlags.NO_FRONT_PRINT;
 									}
 									MyLogger.LogInfo("FrontPrinting not set. Setting \"Flags\" to {0}", aOrderFlags);
 								}
@@ -388,15 +388,15 @@ namespace RpMiscSetupWorker
 							if (checkFlag == true)
 							{
 		
-								if ((aOrderFlags & (OrderFlags.DoNotSysGen | OrderFlags.SysGen)) == 0)
+								if ((aOrderFlags & (OrderFlags.NO_SYS_GEN_ANNOTATION | OrderFlags.DO_SYS_GEN_ANNOTATION)) == 0)
 								{
 									if (printDefault)
 									{
-										aOrderFlags |= OrderFlags.SysGen;
+										aOrderFlags |= OrderFlags.DO_SYS_GEN_ANNOTATION;
 									}
 									else
 									{
-										aOrderFlags |= OrderFlags.DoNotSysGen;
+										aOrderFlags |= OrderFlags.NO_SYS_GEN_ANNOTATION;
 									}
 									MyLogger.LogInfo("SysGen not set. Setting \"Flags\" to {0}", aOrderFlags);
 								}
@@ -445,9 +445,9 @@ namespace RpMiscSetupWorker
 						OrderFlags aOrderFlags = (OrderFlags)BOOrder["Flags"];
 
 						// only force to backPrintOnly if it hasn't been set by the BE
-						if ((aOrderFlags & (OrderFlags.DoBackPrint | OrderFlags.DoNotBackPrint)) == 0)
+						if ((aOrderFlags & (OrderFlags.DO_BACK_PRINT | OrderFlags.NO_BACK_PRINT)) == 0)
 						{
-							aOrderFlags |= OrderFlags.DoBackPrint;  // Default to back printing
+							aOrderFlags |= OrderFlags.DO_BACK_PRINT;  // Default to back printing
 							MyLogger.LogInfo("BackPrinting not set. Setting \"Flags\" to {0}", aOrderFlags);
 						}
 						else
@@ -496,15 +496,15 @@ namespace RpMiscSetupWorker
 							{
 		
 								// only force to backPrintOnly if it hasn't been set by the BE
-								if ((aOrderFlags & (OrderFlags.DoBackPrint | OrderFlags.DoNotBackPrint)) == 0)
+								if ((aOrderFlags & (OrderFlags.DO_BACK_PRINT | OrderFlags.NO_BACK_PRINT)) == 0)
 								{
 									if (printDefault)
 									{
-										aOrderFlags |= OrderFlags.DoBackPrint;  // Default to back printing
+										aOrderFlags |= OrderFlags.DO_BACK_PRINT;  // Default to back printing
 									}
 									else
 									{
-										aOrderFlags |= OrderFlags.DoNotBackPrint;
+										aOrderFlags |= OrderFlags.NO_BACK_PRINT;
 									}
 									MyLogger.LogInfo("BackPrinting not set. Setting \"Flags\" to {0}", aOrderFlags);
 								}
@@ -522,15 +522,15 @@ namespace RpMiscSetupWorker
 							if (checkFlag == true)
 							{
 		
-								if ((aOrderFlags & (OrderFlags.DoNotSysGen | OrderFlags.SysGen)) == 0)
+								if ((aOrderFlags & (OrderFlags.NO_SYS_GEN_ANNOTATION | OrderFlags.DO_SYS_GEN_ANNOTATION)) == 0)
 								{
 									if (printDefault)
 									{
-										aOrderFlags |= OrderFlags.SysGen;
+										aOrderFlags |= OrderFlags.DO_SYS_GEN_ANNOTATION;
 									}
 									else
 									{
-										aOrderFlags |= OrderFlags.DoNotSysGen;
+										aOrderFlags |= OrderFlags.NO_SYS_GEN_ANNOTATION;
 									}
 									MyLogger.LogInfo("SysGen not set. Setting \"Flags\" to {0}", aOrderFlags);
 								}
@@ -721,7 +721,7 @@ namespace RpMiscSetupWorker
 								// FauxCanvasPosterLP  -> FauxCanvasPoster
 								numPostersChanged++;
 								numFauxCanvasPostersChanged++;
-								product["mediasurface"] = MediaSurface.FauxCanvasPoster;
+								product["mediasurface"] = MediaSurface.FAUX_CANVAS;
 							}
 							else if( fulfilledDestination.IndexOf("MetallicPoster", StringComparison.InvariantCultureIgnoreCase) >= 0 )
 							{
@@ -801,7 +801,7 @@ namespace RpMiscSetupWorker
                 if (refByConfigValue == true)
 				{
 					BOOrder = (IRow)MyBOFactory.GetBO("order", nOrderID, false);
-					BOOrder["PickUpStatus"] = (int)PickUpStatus.ReadyForPickUp;
+					BOOrder["PickUpStatus"] = (int)PickUpStatus.NEEDS_PICKUP;
 					BOOrder.Update();
 					MyLogger.LogInfo("Order[{0}]: Set PickUpStatus ={1}[num:{2}]", nOrderID, ((PickUpStatus)BOOrder["PickUpStatus"]), (int)BOOrder["PickUpStatus"]);
 				}
@@ -1321,8 +1321,8 @@ namespace RpMiscSetupWorker
 					// Check if FLP port is connected and/or to D4000 PP
 					EPXHOPMANAGERLib.IEpxPrinterDeviceInfo printerDeviceInfo = (EPXHOPMANAGERLib.IEpxPrinterDeviceInfo)GetEpxHopMgr();
 					bool isPP1Connected = false, isPP2Connected = false;
-					printerDeviceInfo.IsPrinterConnected("D4000PP1", out isPP1Connected);
-					printerDeviceInfo.IsPrinterConnected("D4000PP2", out isPP2Connected);
+					printerDeviceInfo.IsPrinterConnected("D4000PP1", ref isPP1Connected);
+					printerDeviceInfo.IsPrinterConnected("D4000PP2", ref isPP2Connected);
 					if (isPP1Connected | isPP2Connected)
 					{
 						isFLPConnected = true;

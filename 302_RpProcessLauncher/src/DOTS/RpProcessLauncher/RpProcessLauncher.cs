@@ -33,7 +33,7 @@ namespace RpProcessLauncher
 
                 // Some service and agent executables were launched with either BIN/ or
                 // DATA/KSSYSTEM/BIN/ but now all EXE's must start with BIN/ (when using full path).
-                exe = PathAccessor.Qualify(exe, qualifierIsBinFolder: true);
+                exe = PathAccessor.Qualify(exe);
 
                 if (arg != null)
                 {

@@ -273,12 +273,12 @@ namespace Velneto.RetailPlatform.SlotBroker
 			{
 				string hostMachineName = GetComputerName(SlotAPEX);
 
-				if(hostMachineName.IsNullOrEmpty())
+				if(string.IsNullOrEmpty(hostMachineName))
 				{
 					hostMachineName = GetComputerName(SlotHost);
 				}
 
-				return (hostMachineName.IsNullOrEmpty()) ? "localhost" : hostMachineName;
+				return (string.IsNullOrEmpty(hostMachineName)) ? "localhost" : hostMachineName;
 			}
 		}
 		public static string GetMyIPAddress()

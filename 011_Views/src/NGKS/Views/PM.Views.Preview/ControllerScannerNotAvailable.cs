@@ -8,10 +8,10 @@ using Velneto.RetailPlatform.DeviceManager;
 
 using Velneto.RetailPlatform.PrintScanner;
 
-using Velneto.PM.CommonForms.FormDialog;
+using static Velneto.PM.CommonForms.FormDialog;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.AppObjects;
-using Velneto.PM.AppObjects.PrintScannerHelper;
+using static Velneto.PM.AppObjects.PrintScannerHelper;
 
 
 namespace Velneto.PM.Views.Preview

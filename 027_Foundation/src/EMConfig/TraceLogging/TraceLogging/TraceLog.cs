@@ -181,10 +181,24 @@ namespace Velneto.RetailPlatform.Instrumentation
                                 capture.Append("\n");
                             }
 
-                            capture.Append(prio);
-                            capture.Append(" ");
-                            capture.Append(dt.ToString("MM/dd HH:mm:ss.fff"));
-                            capture.Append(" ");
+                            bool[] flags = null;
+                            if (m_captureFlags != null)
+                            {
+                                lock (this.m_capturesLock)
+                                {
+                                    m_captureFlags.TryGetValue(Thread.CurrentThread.ManagedThreadId, out flags);
+                                }
+                            }
+                            if (flags == null || flags[0])
+                            {
+                                capture.Append(prio);
+                                capture.Append(" ");
+                            }
+                            if (flags == null || flags[1])
+                            {
+                                capture.Append(dt.ToString("MM/dd HH:mm:ss.fff"));
+                                capture.Append(" ");
+                            }
                             capture.Append(entry);
                             if (truncated)
                             {
@@ -431,12 +445,41 @@ namespace Velneto.RetailPlatform.Instrumentation
             }
         }
 
+        /// <summary>
+        /// Captures the entries of this thread, with or without their priority and time.
+        /// </summary>
+        public void BeginCapture(StringBuilder sb, bool capturePriority, bool captureDateTime)
+        {
+            BeginCapture(sb);
+            if (sb != null)
+            {
+                lock (this.m_capturesLock)
+                {
+                    if (m_captureFlags == null)
+                    {
+                        m_captureFlags = new Dictionary<int, bool[]>();
+                    }
+
+                    m_captureFlags[Thread.CurrentThread.ManagedThreadId] = new bool[] { capturePriority, captureDateTime };
+                }
+            }
+        }
+
         public StringBuilder EndCapture()
         {
             var result = (StringBuilder)null;
 
             lock (this.m_capturesLock)
             {
+                if (m_captureFlags != null)
+                {
+                    m_captureFlags.Remove(Thread.CurrentThread.ManagedThreadId);
+                    if (m_captureFlags.Count == 0)
+                    {
+                        m_captureFlags = null;
+                    }
+                }
+
                 if (m_captures != null)
                 {
                     int threadId = Thread.CurrentThread.ManagedThreadId;
@@ -463,6 +506,7 @@ namespace Velneto.RetailPlatform.Instrumentation
 
         private object m_capturesLock = new object();
         private Dictionary<int, StringBuilder> m_captures = null;
+        private Dictionary<int, bool[]> m_captureFlags = null;
 
         #endregion
     }

@@ -292,6 +292,27 @@ namespace Velneto.RetailPlatform.Instrumentation
             _fileLog.BeginCapture(sb);
         }
 
+        public void BeginCapture(StringBuilder sb, bool capturePriority, bool captureDateTime)
+        {
+            _fileLog.BeginCapture(sb, capturePriority, captureDateTime);
+        }
+
+        /// <summary>
+        /// Logs (debug) that a call was entered.
+        /// </summary>
+        public void LogEntering(string callStr)
+        {
+            LogDebug("Entering {0}", callStr);
+        }
+
+        /// <summary>
+        /// Logs (debug) that the call was left, with an optional addition.
+        /// </summary>
+        public void LogLeaving(string optionalAddlStr = null)
+        {
+            LogDebug(string.IsNullOrEmpty(optionalAddlStr) ? "Leaving" : "Leaving {0}", optionalAddlStr);
+        }
+
         public StringBuilder EndCapture()
         {
             return _fileLog.EndCapture();

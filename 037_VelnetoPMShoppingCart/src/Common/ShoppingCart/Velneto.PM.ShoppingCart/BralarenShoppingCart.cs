@@ -19,7 +19,7 @@ namespace Velneto.PM.ShoppingCart
     }
 
     [Serializable]
-    public class BralarenShoppingCart : ShoppingCart, INeedInit, ICartConversionSupport
+    public class KpkShoppingCart : Velneto.RetailPlatform.ShoppingCart.ShoppingCart, INeedInit, ICartConversionSupport
     {
         [NonSerialized]
         private ISession _session;
@@ -34,9 +34,9 @@ namespace Velneto.PM.ShoppingCart
         [NonSerialized]
         private Velneto.RetailPlatform.Logging.LoggingHelper _logger;
 
-        public BralarenShoppingCart()
+        public KpkShoppingCart()
         {
-            _logger = new Velneto.RetailPlatform.Logging.LoggingHelper("BralarenShoppingCart");
+            _logger = new Velneto.RetailPlatform.Logging.LoggingHelper("KpkShoppingCart");
         }
 
         public void Init(ISession ssn)

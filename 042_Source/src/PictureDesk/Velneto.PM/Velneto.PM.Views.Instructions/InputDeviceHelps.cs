@@ -2,17 +2,13 @@ using System.Collections;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Input.AqInput;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.PM.CommonForms;
-using Velneto.PM.AppObjects.Presenters.Devices.InputDevices;
 using System.Windows.Forms;
-using Velneto.PM.AppObjects.State;
 using Velneto.PM.Common.Session;
 using Velneto.PM.Common;
 

@@ -1328,6 +1328,67 @@ namespace Velneto.RetailPlatform.Gui.Web
         }
 
         /// <summary>
+        /// Accessor for whether the html element having input focus is a password input.
+        /// </summary>
+        public Boolean IsFocussedElementPassword
+        {
+            get
+            {
+                var jscript = "(function(){var c=document.activeElement;return''+(c!==null&&typeof c!='undefined'&&c.tagName.toLowerCase()==='input'&&c.hasAttribute('type')&&c.getAttribute('type').toLowerCase()==='password');})()";
+
+                Boolean bValue;
+                if (!GetDomPropertValue(jscript, out bValue))
+                {
+                    Log.LogWarn("get_IsFocussedElementPassword - get value failed.");
+                }
+
+                return bValue;
+            }
+        }
+
+        /// <summary>
+        /// The value of the input element with the specified html id (or name).
+        /// </summary>
+        public String GetInputElementText(String id)
+        {
+            var jscript = new StringBuilder("(function(id){var n=document.getElementById(id);if(n===null||typeof n=='undefined'){var a=document.getElementsByName(id);if(a!==null&&typeof a!='undefined'&&0<a.length){n=a[0];}}if(n!==null&&typeof n!='undefined'&&typeof n.value!='undefined'){return n.value;}return'';})('");
+            jscript.Append(EscapeJsString(id));
+            jscript.Append("')");
+
+            String sValue;
+            if (!GetDomPropertValue(jscript.ToString(), out sValue))
+            {
+                Log.LogWarn("GetInputElementText - get value failed.");
+            }
+
+            return sValue;
+        }
+
+        /// <summary>
+        /// Sets the value of the input element with the specified html id (or name).
+        /// </summary>
+        public void SetInputElementText(String id, String text)
+        {
+            var jscript = new StringBuilder("(function(id,t){var n=document.getElementById(id);if(n===null||typeof n=='undefined'){var a=document.getElementsByName(id);if(a!==null&&typeof a!='undefined'&&0<a.length){n=a[0];}}if(n!==null&&typeof n!='undefined'){n.value=t;}})('");
+            jscript.Append(EscapeJsString(id));
+            jscript.Append("','");
+            jscript.Append(EscapeJsString(text ?? String.Empty));
+            jscript.Append("')");
+
+            JavascriptRequest.DoScript(MyWebView, jscript.ToString());
+        }
+
+        /// <summary>
+        /// Scales the page (1.0 is its own size).
+        /// </summary>
+        public void ScalePage(float pageScaling)
+        {
+            var jscript = "document.body.style.zoom='" + pageScaling.ToString(System.Globalization.CultureInfo.InvariantCulture) + "';";
+
+            JavascriptRequest.DoScript(MyWebView, jscript);
+        }
+
+        /// <summary>
         /// Refresh the event handlers for all user input text elements.
         /// </summary>
         public void RefreshTextElementEvents()

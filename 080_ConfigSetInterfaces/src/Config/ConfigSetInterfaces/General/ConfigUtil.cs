@@ -20,6 +20,7 @@ namespace Velneto.RetailPlatform.Config
 		/// <param name="remainder">Remainder.</param>
 		public static void BreakPath(string path, ref string root, ref string remainder)
 		{
+			path = path.Replace('/', '\\');	// key paths made with Path.Combine on Linux
 			while (path.Length > 0 && path[0] == '\\')
 				path = path.Substring(1);
 			while (path.Length > 0 && path[path.Length - 1] == '\\')

@@ -5,7 +5,7 @@ using System.IO;
 using System.Reflection;
 
 
-using RpCommonCode;
+using Velneto.RetailPlatform.RpCommonCode;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.SoftwareManifest;
@@ -102,6 +102,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         public enum ModuleErrorStates { None=0, ReloadAttemptFailed };
 
         public static readonly string MODULE_EX_REASON = "Reason";
+        public static readonly string MODULE_LOG_STR = "(UIName = \"{0}\", MID = \"{1}\", UniqueID = \"{2}\", VersionNumber = \"{3}\", ModuleType = \"{4}\")";
         public static readonly string MODULE_DATA_DEFAULT_MID = "Default_MID";
         public static readonly string MODULE_DATA_DEFAULT_VERSION_NUMBER_STR = "0.0";
         public static readonly decimal MODULE_DATA_DEFAULT_VERSION_NUMBER = decimal.Parse("0.0");
@@ -114,7 +115,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         public static readonly string MODULE_DATA_DEFAULT_ACTION_TYPE_STR = MODULE_DATA_DEFAULT_ACTION_TYPE.ToString();
         public static readonly  FirstActivationAction MODULE_DATA_DEFAULT_FIRST_ACTIVATION_ACTION = FirstActivationAction.UNDEFINED;
         public static readonly string MODULE_DATA_DEFAULT_FIRST_ACTIVATION_ACTION_STR = MODULE_DATA_DEFAULT_FIRST_ACTIVATION_ACTION.ToString();
-        public static readonly InstallMechanism MODULE_DATA_DEFAULT_INSTALL_MECHANISM = InstallMechanism.NONE;
+        public static readonly InstallMechanism MODULE_DATA_DEFAULT_INSTALL_MECHANISM = InstallMechanism.UNDEFINED;
         public static readonly string MODULE_DATA_DEFAULT_INSTALL_MECHANISM_STR = MODULE_DATA_DEFAULT_INSTALL_MECHANISM.ToString();
         public static readonly bool MODULE_DATA_DEFAULT_ALLOW_LOAD_EVEN_IF_NOTHING_WILL_ACTIVATE = false;
         public static readonly DateTime? MODULE_DATA_DEFAULT_DATE_TIME = null;
@@ -407,7 +408,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
                         CreateAndLogAndThrowModuleException(log, SharedModuleStatics.ModuleExceptionReason.UNDEFINED, "ConvertStringToInstallMechanismEnum call to Enum.Parse() for typeof InstallMechanism with string " + s + " threw an exception for "
                             + " for config value with name = \"" + ((cfgValueName == null) ? "" : cfgValueName) + "\" exception = " + ex.Message);
                     }
-                    return InstallMechanism.NONE;
+                    return InstallMechanism.UNDEFINED;
                 }
             }
 
@@ -415,7 +416,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
             {
                 if (string.IsNullOrEmpty(s))
                 {
-                    return InstallMechanism.NONE;
+                    return InstallMechanism.UNDEFINED;
                 }
                 try
                 {
@@ -424,7 +425,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
                 catch (Exception ex)
                 {
                     CreateAndLogAndThrowModuleException(log, SharedModuleStatics.ModuleExceptionReason.UNDEFINED, "ConvertStringToInstallMechanismEnum call to Enum.Parse() for typeof InstallMechanism with string " + s + " threw an exception, exception = " + ex.Message);
-                    return InstallMechanism.NONE;
+                    return InstallMechanism.UNDEFINED;
                 }
             }
 
@@ -535,7 +536,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
                 switch (oCmd.Result)
                 {
                     case ConfigSetCommandResult.Failure:
-                    case ConfigSetCommandResult.Badparams:
+                    case ConfigSetCommandResult.UnknownCommand:
                         success = false;
                         break;
                     default:

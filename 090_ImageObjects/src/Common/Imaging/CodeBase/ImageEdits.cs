@@ -344,7 +344,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 				try
 					{
-					chainXform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.MaximumResolution, null, true, false, true, null);
+					chainXform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, true, false, true, null);
 					}
 				catch (Exception e)
 					{
@@ -728,7 +728,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         public virtual ITransform GetChainForFulfillment(string colorSpace)
         {
-            return this.FrameworkGetChain(colorSpace, ImageSize.MaximumResolution, null, true, false, true, null);
+            return this.FrameworkGetChain(colorSpace, ImageSize.HighRes, null, true, false, true, null);
         }
         #endregion
         #region handle "OnRamp" edits
@@ -1224,9 +1224,9 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             //	check for request for the smallest possible source decoding
             //	the exact size needed for a streamed video source (for example) should have been requested up front
             //	other sources (files, etc) get this call and act on it here.
-            if(ImageSize.ThumbnailVideoSize == sourceRes && this.DoNotAllowThumbnailRes)
+            if(ImageSize.Thumbnail == sourceRes && this.DoNotAllowThumbnailRes)
             {
-                sourceRes = ImageSize.ScreenResolution;
+                sourceRes = ImageSize.ScreenRes;
             }
 
             if (null == mImageSource)
@@ -1240,7 +1240,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             if(null != source)
                 allowScreenResCache = source.AllowScreenResCache;
 
-            if (ImageSize.ScreenResolution == sourceRes && allowScreenResCache
+            if (ImageSize.ScreenRes == sourceRes && allowScreenResCache
                 //  do not cache data for fulfillment source
                 && (null == clientData || ((ChainSourceType)clientData != ChainSourceType.SnapshotZoo && (ChainSourceType)clientData != ChainSourceType.FulfillmentWatermark)))
             {
@@ -1398,7 +1398,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     mShortDimMinSize = Cfg.GetInt("Transforms", "ShortDimMinScreenResSize", 200);
                 int srcWidth = 0;
                 int srcHeight = 0;
-                if (!ImagingHelperFuncs.SelectResolution(newXform.Xform as IMXDIWUSERIMAGEAGGLib.IImxTransform, newXform.Xform as IMXCOMIMAGESOURCECTRLLib.IImxSource, mTargetScreenResSize, mMinScreenResSize, mShortDimMinSize, ref srcWidth, ref srcHeight))
+                if (!ImagingHelperFuncs.SelectResolution(newXform.Xform as IMXDIWUSERIMAGEAGGLib.IImxTransform, newXform.Xform as IMXCOMIMAGESOURCECTRLLib.IImxSource, mTargetScreenResSize, mMinScreenResSize, mShortDimMinSize, out srcWidth, out srcHeight))
                 {
                     ScreenResCachePool.ReleasePoolToken(this);
                     mCachePrecedence = 0;
@@ -1411,7 +1411,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 {
                     int resampleWidth = 0;
                     int resampleHeight = 0;
-                    ImagingHelperFuncs.CalculateResolution(mTargetScreenResSize, mShortDimMinSize, (double)srcWidth, (double)srcHeight, ref resampleWidth, ref resampleHeight);
+                    ImagingHelperFuncs.CalculateResolution(mTargetScreenResSize, mShortDimMinSize, (double)srcWidth, (double)srcHeight, out resampleWidth, out resampleHeight);
                     int maxResampleDimension = resampleWidth > resampleHeight ? resampleWidth : resampleHeight;
                     xform = TransformPool.CheckOut("CachingResample");
                     xform.SetSource(newXform);
@@ -1546,9 +1546,9 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             //	check for request for the smallest possible source decoding
             //	the exact size needed for a streamed video source (for example) should have been requested up front
             //	other sources (files, etc) get this call and act on it here.
-            if(ImageSize.ThumbnailVideoSize == sourceRes && this.DoNotAllowThumbnailRes)
+            if(ImageSize.Thumbnail == sourceRes && this.DoNotAllowThumbnailRes)
             {
-                sourceRes = ImageSize.ScreenResolution;
+                sourceRes = ImageSize.ScreenRes;
             }
 
             if (0 >= minPrecedence)

@@ -24,6 +24,7 @@ using STORYDOCCOMLib;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
+using TextJustification = Velneto.RetailPlatform.Imaging.Common.TextJustification;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
@@ -1227,7 +1228,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         public override System.Drawing.Image GetImageForEditor(int editorMaxSize)
         {
-            Image retval = base.GetImageForEditor(editorMaxSize);
+            System.Drawing.Image retval = base.GetImageForEditor(editorMaxSize);
             return retval;
         }
 
@@ -1488,15 +1489,15 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {
                 switch (horzAlignment.Value)
                 {
-                    case LayeredTextHorizontalAlignment.Left: return TextHorzAlignment.TEXT_HORZ_ALIGNMENT_LEFT;
-                    case LayeredTextHorizontalAlignment.Center: return TextHorzAlignment.TEXT_HORZ_ALIGNMENT_CENTER;
-                    case LayeredTextHorizontalAlignment.Right: return TextHorzAlignment.TEXT_HORZ_ALIGNMENT_RIGHT;
+                    case LayeredTextHorizontalAlignment.Left: return TextHorzAlignment.LEFT;
+                    case LayeredTextHorizontalAlignment.Center: return TextHorzAlignment.MIDDLE;
+                    case LayeredTextHorizontalAlignment.Right: return TextHorzAlignment.RIGHT;
                 }
                 throw new Exception("cannot map layered text horizontal alignment " + horzAlignment.ToString());
             }
             else
             {
-                return TextHorzAlignment.TEXT_HORZ_ALIGNMENT_NONE;
+                return TextHorzAlignment.NONE;
             }
         }
 
@@ -1506,15 +1507,15 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {
                 switch (vertAlignment.Value)
                 {
-                    case LayeredTextVerticalAlignment.Top: return TextVertAlignment.TEXT_VERT_ALIGNMENT_TOP;
-                    case LayeredTextVerticalAlignment.Center: return TextVertAlignment.TEXT_VERT_ALIGNMENT_CENTER;
-                    case LayeredTextVerticalAlignment.Bottom: return TextVertAlignment.TEXT_VERT_ALIGNMENT_BOTTOM;
+                    case LayeredTextVerticalAlignment.Top: return TextVertAlignment.ABOVE;
+                    case LayeredTextVerticalAlignment.Center: return TextVertAlignment.MIDDLE;
+                    case LayeredTextVerticalAlignment.Bottom: return TextVertAlignment.BELOW;
                 }
                 throw new Exception("cannot map layered text vertical alignment " + vertAlignment.ToString());
             }
             else
             {
-                return TextVertAlignment.TEXT_VERT_ALIGNMENT_NONE;
+                return TextVertAlignment.NONE;
             }
         }
 
@@ -1522,10 +1523,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             switch (horzAlignment)
             {
-                case TextHorzAlignment.TEXT_HORZ_ALIGNMENT_LEFT: return LayeredTextHorizontalAlignment.Left;
-                case TextHorzAlignment.TEXT_HORZ_ALIGNMENT_CENTER: return LayeredTextHorizontalAlignment.Center;
-                case TextHorzAlignment.TEXT_HORZ_ALIGNMENT_RIGHT: return LayeredTextHorizontalAlignment.Right;
-                case TextHorzAlignment.TEXT_HORZ_ALIGNMENT_NONE: return null;
+                case TextHorzAlignment.LEFT: return LayeredTextHorizontalAlignment.Left;
+                case TextHorzAlignment.MIDDLE: return LayeredTextHorizontalAlignment.Center;
+                case TextHorzAlignment.RIGHT: return LayeredTextHorizontalAlignment.Right;
+                case TextHorzAlignment.NONE: return null;
             }
             throw new Exception("cannot map layered text horizontal alignment " + horzAlignment.ToString());
         }
@@ -1534,10 +1535,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             switch (vertAlignment)
             {
-                case TextVertAlignment.TEXT_VERT_ALIGNMENT_TOP: return LayeredTextVerticalAlignment.Top;
-                case TextVertAlignment.TEXT_VERT_ALIGNMENT_CENTER: return LayeredTextVerticalAlignment.Center;
-                case TextVertAlignment.TEXT_VERT_ALIGNMENT_BOTTOM: return LayeredTextVerticalAlignment.Bottom;
-                case TextVertAlignment.TEXT_VERT_ALIGNMENT_NONE: return null;
+                case TextVertAlignment.ABOVE: return LayeredTextVerticalAlignment.Top;
+                case TextVertAlignment.MIDDLE: return LayeredTextVerticalAlignment.Center;
+                case TextVertAlignment.BELOW: return LayeredTextVerticalAlignment.Bottom;
+                case TextVertAlignment.NONE: return null;
                 
             }
             throw new Exception("cannot map layered text vertical alignment " + vertAlignment.ToString());

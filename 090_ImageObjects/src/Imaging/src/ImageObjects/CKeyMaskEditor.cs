@@ -39,7 +39,6 @@ using IMXNOPOPERATIONCTRLLib;
 using ImxCKeyCalibrationInfoCtrlLib;
 using FileReaderLib;
 using StoryDocComLib;
-using IPR = Velneto.RetailPlatform.Device.IPRSupport;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {
@@ -165,7 +164,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
             #region EstablishInput
             // Now hook this into the chain
-            mInputImageXform = mRenderable.GetChain(ColorSpaceNames.Srgb8, Common.ImageSize.Full, null);
+            mInputImageXform = mRenderable.GetChain(ColorSpaceNames.Srgb8, Common.ImageSize.HighRes, null);
             if (mInputImageXform != null && mInputImageXform.Xform != null)
             {
                 // mImxNop is used as a pass through to provide input to chroma edit and chroma cut,

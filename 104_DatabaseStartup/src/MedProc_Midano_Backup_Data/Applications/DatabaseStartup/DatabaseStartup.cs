@@ -16,7 +16,7 @@ namespace DatabaseStartup
             {
                 try
                 {
-                    new BOFactory().GetBO("ProductInfoCollection", false).FindRows("RecordID='1'");
+                    ((IRowCollectionBase)new BOFactory().GetBO("ProductInfoCollection", false)).FindRows("RecordID='1'");
                     iDBCheck = 1;
                     break;
                 }

@@ -101,7 +101,7 @@ namespace Velneto.RetailPlatform.ShoppingCart {
 
             FulfilledProductTag = GetRowString( row, "FulfilledProductIdentifier" );
 
-            ProductType = (ProductType) GetRowInt( row, "type", (int) ProductType.Standard );
+            ProductType = (ProductType) GetRowInt( row, "type", (int) ProductType.Print );
             Name = GetRowString( row, "name", null );
             UPC = GetRowString( row, "upc", null );
             UnitPrice = GetRowDecimal( row, "unitprice", -1 );
@@ -681,10 +681,10 @@ namespace Velneto.RetailPlatform.ShoppingCart {
                 if( this.mHelpers != null ) {
                     foreach( IImageEditHelper i_helper in this.mHelpers.Values ) {
                         if( i_helper.InChain ) {
-                            i_helper.OriginalState = EditHelperOriginalState.Pre;
+                            i_helper.OriginalState = EditHelperOriginalState.InChain;
                         }
                         else {
-                            i_helper.OriginalState = EditHelperOriginalState.NonChain;
+                            i_helper.OriginalState = EditHelperOriginalState.NotInChain;
                         }
                     }
                 }

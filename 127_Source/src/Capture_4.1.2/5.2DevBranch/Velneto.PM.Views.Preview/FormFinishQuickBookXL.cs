@@ -11,7 +11,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using GUICommon = Velneto.RetailPlatform.Gui.WPF;
 
 using Velneto.PM.GUIComponents;

@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Config;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.MultiPanel;
 using System.Threading;

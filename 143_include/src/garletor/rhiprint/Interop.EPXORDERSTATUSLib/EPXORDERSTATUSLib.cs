@@ -108,7 +108,23 @@ namespace EPXORDERSTATUSLib
 		EPX_GENERIC_EVENT_COMPONENT_NETWORKOUTPUTORDERRENDITION,
 		EPX_GENERIC_EVENT_COMPONENT_DVDPREPWORKER,
 		EPX_GENERIC_EVENT_COMPONENT_DVDAUTHORING,
-		EPX_GENERIC_EVENT_COMPONENT_PRINTORDERRENDITION
+		EPX_GENERIC_EVENT_COMPONENT_PRINTORDERRENDITION,
+		// the components that later versions of the type library name, as their callers use them
+		EpxComponentCopyToUploadQueue,
+		EpxComponentCrib,
+		EpxComponentGroup,
+		EpxComponentCD,
+		EpxComponentDVD,
+		epxStatusComponentCD,
+		epxStatusComponentCDRender,
+		epxStatusComponentDVD,
+		epxStatusComponentFloppy,
+		epxStatusComponentUSB,
+		Machine,
+		Printer,
+		GenericNetworkTest,
+		DP2_COMPONENT_WORKFLOW_MGR,
+		COMP_STORE_CENTER
 	}
 	public enum EpxGenericEvents
 	{
@@ -130,7 +146,27 @@ namespace EPXORDERSTATUSLib
 		EPX_GENERIC_EVENT_ALARM_RAISED = 130,
 		EPX_GENERIC_EVENT_AUTHORING_PROGRESS = 140,
 		EPX_GENERIC_EVENT_CD_COMPLETED = 150,
-		EPX_GENERIC_EVENT_GUS_PROGRESS = 160
+		EPX_GENERIC_EVENT_GUS_PROGRESS = 160,
+		// the events that later versions of the type library name, as their callers use them
+		EpxGenericEventEstimatedTime,
+		EpxGenericEventEstimatedBytesProcessed,
+		EpxCribEventPrinterAssigned,
+		EpxGroupEventProcessing,
+		EpxCDEventStarting,
+		EpxDVDEventStarting,
+		EpxDVDEventAuthoringStarting,
+		EpxDVDEventComplete,
+		epxStatusWrite,
+		epxStatusProgress,
+		epxStatusCDVerify,
+		epxStatusCDPrepare,
+		epxStatusCDFinalize,
+		epxStatusDVDBurned,
+		PrintingAssignedOutput,
+		PrintingOfCopyCompleted,
+		GenericResultFail,
+		GENERATE_GENERIC_EVENT_WORKFLOW_ASYNC_COMPLETE,
+		EVENT_MAKEIDLECOMPLETE
 	}
 	[Guid("9A942822-909C-45E4-9E19-7E68B03D1CCB")]
 	[ComSourceInterfaces("EPXORDERSTATUSLib._IEpxOrderStatusCollectionEvents\0EPXORDERSTATUSLib._IEpxProductStatusEvents\0EPXORDERSTATUSLib._IEpxGenericStatusEvents\0\0")]
@@ -144,6 +180,9 @@ namespace EPXORDERSTATUSLib
 		[TypeLibFunc((short)1)]
 		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 		public virtual extern global::System.Collections.IEnumerator GetEnumerator();
+
+		[DispId(1)]
+		public virtual extern int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
@@ -183,6 +222,9 @@ namespace EPXORDERSTATUSLib
 		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 		public virtual extern global::System.Collections.IEnumerator GetEnumerator();
 
+		[DispId(1)]
+		public virtual extern int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
 		[DispId(2)]
@@ -199,6 +241,9 @@ namespace EPXORDERSTATUSLib
 		[TypeLibFunc((short)1)]
 		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 		new global::System.Collections.IEnumerator GetEnumerator();
+
+		[DispId(1)]
+		int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
@@ -236,6 +281,9 @@ namespace EPXORDERSTATUSLib
 		[TypeLibFunc((short)1)]
 		[return: MarshalAs(UnmanagedType.CustomMarshaler, MarshalType = "System.Runtime.InteropServices.CustomMarshalers.EnumeratorToEnumVariantMarshaler, CustomMarshalers, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a")]
 		new global::System.Collections.IEnumerator GetEnumerator();
+
+		[DispId(1)]
+		int Count { [MethodImpl(MethodImplOptions.InternalCall)] get; }
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]

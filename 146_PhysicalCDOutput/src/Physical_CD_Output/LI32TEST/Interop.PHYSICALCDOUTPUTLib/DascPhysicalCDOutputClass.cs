@@ -5,7 +5,7 @@ namespace PHYSICALCDOUTPUTLib
   [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
   [global::System.Runtime.InteropServices.ComSourceInterfaces("PHYSICALCDOUTPUTLib.IDascCallback\0\0")]
   [global::System.Runtime.InteropServices.Guid("42876812-360C-11D3-80AF-0060082E14B2")]
-  public class DascPhysicalCDOutputClass : IDascObject, DascPhysicalCDOutput, IDascCallback_Event, IDascObject2, IDascDeviceControl, IDascJob, IDascJob2, IDascJob3, IDascJob4, IDascJob5, IDascJob6, IDascJob7, IDascVerify, IDascVerify2
+  public partial class DascPhysicalCDOutputClass : IDascObject, DascPhysicalCDOutput, IDascCallback_Event, IDascObject2, IDascDeviceControl, IDascJob, IDascJob2, IDascJob3, IDascJob4, IDascJob5, IDascJob6, IDascJob7, IDascVerify, IDascVerify2
   {
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
     public virtual extern void InitObject();
@@ -224,7 +224,7 @@ namespace PHYSICALCDOUTPUTLib
     public virtual extern void GetDiscInfo(out DASC_DISC_INFO_t pstDiscInfo);
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-    public virtual extern void GetPVDInfo(out DASC_PVD_INFO_t pstPVDInfo);
+    public virtual extern void GetPVDInfo(out __MIDL___MIDL_itf_PhysicalCDOutput_0001_0064_0065 pstPVDInfo);
 
     [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
     public virtual extern void GetContentDat(out DASC_CONTENT_DAT_t pstContentDat);

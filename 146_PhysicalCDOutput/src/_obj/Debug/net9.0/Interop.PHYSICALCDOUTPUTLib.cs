@@ -787,7 +787,7 @@ namespace PHYSICALCDOUTPUTLib
         void GetDiscInfo(out DASC_DISC_INFO_t pstDiscInfo);
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
-        void GetPVDInfo(out DASC_PVD_INFO_t pstPVDInfo);
+        void GetPVDInfo(out __MIDL___MIDL_itf_PhysicalCDOutput_0001_0064_0065 pstPVDInfo);
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         void GetContentDat(out DASC_CONTENT_DAT_t pstContentDat);

@@ -31,7 +31,13 @@ namespace Velneto.PM.Views.Keyboards
 		{
 			KEY_0, KEY_1, KEY_2, KEY_3, KEY_4, KEY_5, KEY_6, KEY_7, KEY_8, KEY_9, KEY_BACK,
 			// the names some keyboards give the Back key
-			BACK = KEY_BACK, BACKSPACE = KEY_BACK, KEYID_BACK = KEY_BACK, KEY_BACKSPACE = KEY_BACK
+			BACK = KEY_BACK, BACKSPACE = KEY_BACK, KEYID_BACK = KEY_BACK, KEY_BACKSPACE = KEY_BACK, BackspaceKey = KEY_BACK,
+			// the names some keyboards give the digit keys
+			N0 = KEY_0, N1 = KEY_1, N2 = KEY_2, N3 = KEY_3, N4 = KEY_4, N5 = KEY_5, N6 = KEY_6, N7 = KEY_7, N8 = KEY_8, N9 = KEY_9,
+			Zero = KEY_0, One = KEY_1, Two = KEY_2, Three = KEY_3, Four = KEY_4, Five = KEY_5, Six = KEY_6, Seven = KEY_7,
+			Eight = KEY_8, Nine = KEY_9,
+			// keys of the XL keyboards that a keyboard handles in its ChangeText / ShouldKeyEnabled
+			KEY_OK, CLR, CommaKey, HyphenKey
 		}
 
 		private const int KeySize = 90;

@@ -16,7 +16,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Payment;
 using Velneto.RetailPlatform.Payment.PaymentSupport;
-using Velneto.RetailPlatform.Pricing.PricingData;
+using static Velneto.RetailPlatform.Pricing.PricingData;
 
 namespace Velneto.PM.Views.MainScreen
 {

@@ -1,6 +1,6 @@
 namespace Velneto.PM.Views.Selection
 {
-    using FormDocumentArrangeXL;
+    using static FormDocumentArrangeXL;
     using Velneto.PM.MIKEObjects;
     using Velneto.PM.Views.Preview;
     using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -1,6 +1,6 @@
 namespace Velneto.PM.Views.Selection
 {
-    using FormDocumentArrangeXL;
+    using static FormDocumentArrangeXL;
     using Velneto.MITETEC.Helpers;
     using Velneto.PM.Common.Session;
     using Velneto.PM.MIKEObjects;

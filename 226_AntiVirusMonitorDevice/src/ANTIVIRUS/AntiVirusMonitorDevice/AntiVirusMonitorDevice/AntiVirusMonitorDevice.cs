@@ -97,7 +97,7 @@ namespace Velneto.RetailPlatform.AntiVirusMonitorDevice
             //Write alert if AV is not installed.
             if (!isAVInstalled())
             {
-                _errorCode = DeviceStatusCode.AV_NOT_INSTALLED;
+                _errorCode = DeviceStatusCode.NotFound;
                 _eventLogger.LogErr("Anti virus exe was not found and should have during health checks");
                 _deviceHealthy = false;
                 SendInitDataEvent(monitorAntiVirus.getSoftwareVersion());
@@ -109,7 +109,7 @@ namespace Velneto.RetailPlatform.AntiVirusMonitorDevice
             //Check if AV process is running.
             if (!isAVProcessRunning()) 
             {
-                _errorCode = DeviceStatusCode.AV_NOT_RUNNING;
+                _errorCode = DeviceStatusCode.Error;
                 _deviceHealthy = false;
                 _eventLogger.LogErr(string.Format("Anti virus process is not running at time of health checks"));
                 if (RBMHelper.Enabled)
@@ -253,7 +253,7 @@ namespace Velneto.RetailPlatform.AntiVirusMonitorDevice
                 if (avEvents[index].virusEvent.Equals(eventType))
                 {
                     //something went wrong you have found an event now mark the device unhealthy.
-                    _errorCode = DeviceStatusCode.AV_NOT_RUNNING;
+                    _errorCode = DeviceStatusCode.Error;
                     _deviceHealthy = false;
                     //This will not save default formatting because apparently can't save it to the config file.
                     //so the logging mess has been replaced by stringbuilder and commas to separate

@@ -33,13 +33,15 @@ namespace Velneto.RetailPlatform.BusinessObjects
             XmlTextReader reader = new XmlTextReader(xmlFile) {
                 XmlResolver = null
             };
-            XmlValidatingReader reader2 = new XmlValidatingReader(reader) {
+            // Validated through XmlReaderSettings (Mono's XmlValidatingReader finds no element of a schema it is given).
+            XmlReaderSettings settings = new XmlReaderSettings {
                 ValidationType = ValidationType.Schema,
                 XmlResolver = null
             };
-            reader2.Schemas.Add(xmlSchema);
+            settings.Schemas.Add(xmlSchema);
             ValidationEventHandler handler = new ValidationEventHandler(XmlBaseConfig.ValidationHandler);
-            reader2.ValidationEventHandler += handler;
+            settings.ValidationEventHandler += handler;
+            XmlReader reader2 = XmlReader.Create(reader, settings);
             XmlDocument document = new XmlDocument();
             document.Load(reader2);
             HybridDictionary dictionary2 = new HybridDictionary();

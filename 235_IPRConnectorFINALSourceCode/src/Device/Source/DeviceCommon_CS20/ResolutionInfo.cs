@@ -64,11 +64,11 @@ namespace Velneto.RetailPlatform.Device.IPR
             }
             else if (resIndex == SCREEN_RES_INDEX)
             {
-                return ImageSize.TvQuality;
+                return ImageSize.ScreenRes;
             }
             else
             {
-                return ImageSize.Hires;
+                return ImageSize.HighRes;
             }
         }
 
@@ -83,7 +83,7 @@ namespace Velneto.RetailPlatform.Device.IPR
             {
                 return THUMB_RES_INDEX;
             }
-            else if (imgSize == ImageSize.TvQuality)
+            else if (imgSize == ImageSize.ScreenRes)
             {
                 return SCREEN_RES_INDEX;
             }

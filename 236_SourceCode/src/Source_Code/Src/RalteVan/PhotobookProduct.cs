@@ -7,7 +7,7 @@ namespace Velneto.RetailPlatform.RalteVan
 
     class PhotobookProduct : MultiPageProduct
     {
-        private RalteVan _myDOC = null;
+        private IRalteVan _myDOC = null;
         private string _strOrderFilePath = "";
 
         public PhotobookProduct()
@@ -95,7 +95,7 @@ namespace Velneto.RetailPlatform.RalteVan
             set { _strOrderFilePath = value; }
         }
 
-        public RalteVan MyOrderConverter
+        public IRalteVan MyOrderConverter
         {
             get { return _myDOC; }
             set { _myDOC = value; }

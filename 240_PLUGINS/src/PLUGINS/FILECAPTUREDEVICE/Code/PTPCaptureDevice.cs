@@ -14,7 +14,7 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
 {
     public partial class PTPCaptureDevice : ThumbDriveCaptureDevice, IPTPCaptureDevice
     {
-        protected DeviceManager _dm;
+        protected WIA.DeviceManager _dm;
         protected WIA.DeviceInfos dis;
         protected WIA.Device _wdev;
 
@@ -239,13 +239,13 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
                 }
 
 
-                arg._FindSourcesEventType = Input.Grouping.FindSourcesEventArgs.FindSourcesEventType.FIND_SOURCES_STARTED;
+                arg._FindSourcesEventType = Input.Grouping.FindSourcesEventArgs.FindSourcesEventType.FindSourcesStart;
                 arg._numberOfSources = this.MostRecentTransferCount;
                 arg._progress = 0;
                 arg._currentSources = 0;
                 HandleFindSourcesEvent(this, arg);
 
-                arg._FindSourcesEventType = Input.Grouping.FindSourcesEventArgs.FindSourcesEventType.FIND_SOURCES_IN_PROGRESS;
+                arg._FindSourcesEventType = Input.Grouping.FindSourcesEventArgs.FindSourcesEventType.FindSourcesProgress;
                 DownloadImages(arg);
                 _groupContext.ReOrganize();
 
@@ -288,7 +288,7 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
                     _eventLogger.LogErr("Error starting WIAServiceRestarter: " + ex.ToString());
                 }
 
-                arg._FindSourcesEventType = Input.Grouping.FindSourcesEventArgs.FindSourcesEventType.FIND_SOURCES_ENDED;
+                arg._FindSourcesEventType = Input.Grouping.FindSourcesEventArgs.FindSourcesEventType.FindSourcesComplete;
                 HandleFindSourcesEvent(this, arg);
             }
         }

@@ -52,7 +52,7 @@ namespace Velneto.RetailPlatform.FileCaptureDevice {
 
         protected override bool DoInitDevice() {
             _deviceHealthy = true;
-            _errorCode = DeviceStatusCode.DS_SUCCESS;
+            _errorCode = DeviceStatusCode.OK;
 
             _deviceInfo.Clear();
             if (isUSBPortConfigured()) {

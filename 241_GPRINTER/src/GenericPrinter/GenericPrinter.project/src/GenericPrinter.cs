@@ -48,7 +48,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
         protected override bool DoInitDevice()
         {
             _deviceHealthy = false;
-            _errorCode = DeviceStatusCode.IS_OFFLINE;
+            _errorCode = DeviceStatusCode.NotFound;
 
             bool connected = false;
 
@@ -62,7 +62,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             }
 
             IEpxPrinterDeviceInfo deviceInfo = (IEpxPrinterDeviceInfo)_hop;
-            deviceInfo.IsPrinterConnected(_physicalPrinterName, out connected);
+            deviceInfo.IsPrinterConnected(_physicalPrinterName, ref connected);
 
 
             if (connected)
@@ -71,19 +71,19 @@ namespace Velneto.RetailPlatform.GenericPrinter
 
                 // Check HOP error
 
-                Int32 hopErrorCode;
-                string hopErrorString;
+                Int32 hopErrorCode = 0;
+                string hopErrorString = null;
 
-                deviceInfo.GetCurrentHopErrorCode(_physicalPrinterName, out hopErrorCode, out hopErrorString);
+                deviceInfo.GetCurrentHopErrorCode(_physicalPrinterName, ref hopErrorCode, ref hopErrorString);
 
                 if (hopErrorCode != KIOSK_DEVICE_HOP_NO_ERR)
                 {
-                    _errorCode = DeviceStatusCode.HAS_ERROR;
+                    _errorCode = DeviceStatusCode.Error;
                     _errorID = hopErrorString;
                 }
                 else
                 {
-                    _errorCode = DeviceStatusCode.IS_OK;
+                    _errorCode = DeviceStatusCode.OK;
 
                     // Refresh serial number info
 
@@ -111,7 +111,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
             else
             {
                 _deviceHealthy = false;
-                _errorCode = DeviceStatusCode.IS_OFFLINE;
+                _errorCode = DeviceStatusCode.NotFound;
             }
 
             return true;
@@ -143,11 +143,11 @@ namespace Velneto.RetailPlatform.GenericPrinter
         {
             try
             {
-                Int32 hopErrorCode;
-                string hopErrorString;
+                Int32 hopErrorCode = 0;
+                string hopErrorString = null;
 
                 IEpxPrinterDeviceInfo deviceInfo = (IEpxPrinterDeviceInfo)_hop;
-                deviceInfo.GetCurrentHopErrorCode(_physicalPrinterName, out hopErrorCode, out hopErrorString);
+                deviceInfo.GetCurrentHopErrorCode(_physicalPrinterName, ref hopErrorCode, ref hopErrorString);
 
                 if ((hopErrorCode == 602)
                  || (hopErrorCode == 622))
@@ -266,7 +266,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 {
                     if (_hop is IEpxPrinterDeviceInfo)
                     {
-                        ((IEpxPrinterDeviceInfo)_hop).GetPrintCount(_physicalPrinterName, out result);
+                        ((IEpxPrinterDeviceInfo)_hop).GetPrintCount(_physicalPrinterName, ref result);
                     }
                     else
                     {
@@ -362,7 +362,7 @@ namespace Velneto.RetailPlatform.GenericPrinter
         {
             get
             {
-                if (_errorCode == DeviceStatusCode.IS_OFFLINE || _errorCode == DeviceStatusCode.DISABLED)
+                if (_errorCode == DeviceStatusCode.NotFound || _errorCode == DeviceStatusCode.Disabled)
                 {
                     // If the printer isn't found, no need to ask it printer info
                     return false;
@@ -630,17 +630,17 @@ namespace Velneto.RetailPlatform.GenericPrinter
                 {
                     Int32 colorPrintCountsLocal = 0;
                     ((IEpxEPLPConsumablesInfo)_hop).GetEPLPConsumablesInfo(_physicalPrinterName,
-                                                                           out blackImageDrumLifePercentRemain,
-                                                                           out cyanImageDrumLifePercentRemain,
-                                                                           out magentaImageDrumLifePercentRemain,
-                                                                           out yellowImageDrumLifePercentRemain,
-                                                                           out beltLifePercentRemain,
-                                                                           out fuserLifePercentRemain,
-                                                                           out blackTonerPercentRemain,
-                                                                           out cyanTonerPercentRemain,
-                                                                           out magentaTonerPercentRemain,
-                                                                           out yellowTonerPercentRemain,
-                                                                           out colorPrintCountsLocal);
+                                                                           ref blackImageDrumLifePercentRemain,
+                                                                           ref cyanImageDrumLifePercentRemain,
+                                                                           ref magentaImageDrumLifePercentRemain,
+                                                                           ref yellowImageDrumLifePercentRemain,
+                                                                           ref beltLifePercentRemain,
+                                                                           ref fuserLifePercentRemain,
+                                                                           ref blackTonerPercentRemain,
+                                                                           ref cyanTonerPercentRemain,
+                                                                           ref magentaTonerPercentRemain,
+                                                                           ref yellowTonerPercentRemain,
+                                                                           ref colorPrintCountsLocal);
                     colorPrintCounts = colorPrintCountsLocal;
                 }
                 else

@@ -27,7 +27,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         /// </summary>
         protected string mEditName;
 
-        protected EditHelperOriginalState mOriginalState = EditHelperOriginalState.EndingState;
+        protected EditHelperOriginalState mOriginalState = EditHelperOriginalState.NonExistent;
         protected bool mInChain;
         /// <summary>
         /// A flag that indicates when an the user has enabled the edit.

@@ -116,7 +116,7 @@ namespace Velneto.RetailPlatform.Input {
 
 				case ROX.SourceType.Image: { //image is a handy way to load ImageSource by reflection
 						Type t = Type.GetType(@"Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource" + @", " +
-											  @"Velneto.RetailPlatform.Imaging.ImageObjects" + @", " +
+											  @"Velneto" + @", " +
 											  @"Version=" + @"1.0.0.0" + "," +
 											  @"Culture=" + @"neutral" + "," +
 											  @"PublicKeyToken=" + @"null");
@@ -128,7 +128,7 @@ namespace Velneto.RetailPlatform.Input {
 
 				case ROX.SourceType.Web: { //web is a handy way to load WebImageSource by reflection
 						Type t = Type.GetType(@"Velneto.RetailPlatform.Imaging.ImageObjects.WebImageSource" + @", " +
-											  @"Velneto.RetailPlatform.Imaging.ImageObjects" + @", " +
+											  @"Velneto" + @", " +
 											  @"Version=" + @"1.0.0.0" + "," +
 											  @"Culture=" + @"neutral" + "," +
 											  @"PublicKeyToken=" + @"null");
@@ -140,7 +140,7 @@ namespace Velneto.RetailPlatform.Input {
 
 				case ROX.SourceType.Video: { //video is a handy way to load VideoSource by reflection
 						Type t = Type.GetType(@"Velneto.RetailPlatform.Imaging.ImageObjects.VideoSource" + @", " +
-											  @"Velneto.RetailPlatform.Imaging.ImageObjects" + @", " +
+											  @"Velneto" + @", " +
 											  @"Version=" + @"1.0.0.0" + "," +
 											  @"Culture=" + @"neutral" + "," +
 											  @"PublicKeyToken=" + @"null");
@@ -713,7 +713,7 @@ namespace Velneto.RetailPlatform.Input {
             err = mLastErr;
 
             try {
-                WriteDataToFile(order.Id, false);
+                WriteDataToFile(Convert.ToInt32(order.Id), false);
             }
             catch (Exception e) {
                 mLastErr = ConversionErrorType.WriteDataFailed;
@@ -750,7 +750,7 @@ namespace Velneto.RetailPlatform.Input {
             err = mLastErr;
 
             try {
-                WriteDataToFile(order.Id, false);
+                WriteDataToFile(Convert.ToInt32(order.Id), false);
             }
             catch (Exception e) {
                 mLastErr = ConversionErrorType.WriteDataFailed;
@@ -1085,7 +1085,7 @@ namespace Velneto.RetailPlatform.Input {
 												   LoadedData ld) {
 
 			IBusinessObj bo = (IBusinessObj)busObj;
-			int nID = bo.Id;
+			int nID = Convert.ToInt32(bo.Id);
 			string boFactoryID = bo.Name;
 			if (boFactoryID == "ProductInput") {
 				if (mInputNodeAttributes != null) {

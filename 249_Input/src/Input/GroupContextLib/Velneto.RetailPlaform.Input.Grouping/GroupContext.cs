@@ -366,7 +366,7 @@ namespace Velneto.RetailPlatform.Input.Grouping
                 
                 int index = _sources.Add( source );
 
-                if ((itemType == IPRItemType.PICTURE) || (itemType == IPRItemType.PAPER_NO_VIDEO))
+                if ((itemType == IPRItemType.Photo) || (itemType == IPRItemType.Screenshot))
                     _numImagesFound++;
 
                 // Now create a new group for this single source and return
@@ -1027,21 +1027,21 @@ namespace Velneto.RetailPlatform.Input.Grouping
                 return;
             }
 
-            if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.Start)
+            if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.SortingStart)
                 return; // Just ignore it.
 
-            if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.Error)
+            if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.SortingError)
             {
                 _sortingErrReceived = true;
                 _eventLogger.LogErr("HandleSortEvent received an error event : " + ((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._error);
             }
-            else if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.Progress)
+            else if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.SortingProgress)
             {
                 double sortCompletionPercentage = (double)_percentOfFileSortingWork * (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._progress * 0.01);
                 int overallprogress = (int)((double)_percentOfFileFindingWork + sortCompletionPercentage);
                 SendFindSourcesProgressEvent(overallprogress);
             }
-            else if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.Stop)
+            else if (((Velneto.RetailPlatform.Input.Sorting.SortEventArgs)args)._sortEventType == Velneto.RetailPlatform.Input.Sorting.SortEventArgs.SortEventType.SortingComplete)
             {
                 _sortDone.Set();
             }

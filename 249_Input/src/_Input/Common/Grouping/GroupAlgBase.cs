@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Config.Model;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Input.Sorting;
 

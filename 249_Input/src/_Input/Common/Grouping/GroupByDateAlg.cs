@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Config.Model;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using System.Threading;
@@ -173,7 +172,7 @@ namespace Velneto.RetailPlatform.Input.Grouping
 				foreach(ISource2 source in _sourceList)
 				{
 					DateTime dt = DateTime.Now;
-					source.GetDateTimeInfo(SourceInfoEnum.SourceCreated, ref dt);
+					source.GetDateTimeInfo(SourceInfoEnum.CREATION_DATETIME, ref dt);
 					switch(i)
 					{
 						case 0: //year

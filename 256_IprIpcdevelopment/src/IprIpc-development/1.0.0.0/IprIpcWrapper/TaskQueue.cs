@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Reflection;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.IprConnector;
-using Velneto.RetailPlatform.IprIpcShared;
+using Velneto.RetailPlatform.IPRConnector;
+using Velneto.RetailPlatform.IprIpc;
 
 namespace Velneto.RetailPlatform.IprIpc
 {

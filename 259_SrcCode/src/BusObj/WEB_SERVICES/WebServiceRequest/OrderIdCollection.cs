@@ -34,7 +34,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 
             lock (mLock)
             {
-                return mOrderIds.IndexOf(order.Id) >= 0;
+                return mOrderIds.IndexOf(Convert.ToInt32(order.Id)) >= 0;
             }
         }
 
@@ -59,7 +59,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
                     }
                     return false;
                 }
-                mOrderIds.Add(order.Id);
+                mOrderIds.Add(Convert.ToInt32(order.Id));
                 return true;
             }
         }
@@ -77,7 +77,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 
             lock (mLock)
             {
-                int index = mOrderIds.IndexOf(order.Id);
+                int index = mOrderIds.IndexOf(Convert.ToInt32(order.Id));
                 if (index >= 0)
                 {
                     mOrderIds.RemoveAt(index);

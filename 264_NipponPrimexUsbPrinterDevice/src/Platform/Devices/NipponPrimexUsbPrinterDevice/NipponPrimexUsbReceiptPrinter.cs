@@ -25,7 +25,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
         private string _printerInfo; 
         const string USB_PRINTER_MODEL_KEY = "UsbPrinterModels";
         private string _lastDevFoundKey = "";
-        private ReceiptPrinterDeviceStatus _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceOffline;
+        private ReceiptPrinterDeviceStatus _currentStatus = ReceiptPrinterDeviceStatus.Offline;
 
         // _validDosDeviceSubstrings is used to search through the DosDevice mappings to map the
         // particular type of receipt printer to the DosDevice path.
@@ -65,7 +65,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
         {
             // default to not healthy
             _deviceHealthy = false;
-            _errorCode = DeviceStatusCode.OtherError;
+            _errorCode = DeviceStatusCode.Error;
 
             string eventString = "";
 
@@ -74,16 +74,16 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
             {
                 // device is healthy
                 _deviceHealthy = true;
-                _errorCode = DeviceStatusCode.NoError;
+                _errorCode = DeviceStatusCode.OK;
 
                 PrinterStatus();
 
                 // Checking status if printer is there...
                 // Any error means we should get out and do not attempt to get the printer model number.
-                if (_currentStatus != ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceReady)
+                if (_currentStatus != ReceiptPrinterDeviceStatus.OnlineAndIdle)
                 {
                     eventString = " (" + _currentStatus.ToString() + ")";
-                    _errorCode = DeviceStatusCode.OtherKnown;
+                    _errorCode = DeviceStatusCode.Warning;
                 }
                 else
                 {
@@ -153,19 +153,19 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
                     if (bytesRead == bytesToRead)
                     {
                         if (LOW_PAPER == (response[0] & LOW_PAPER))
-                            _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceLowOrMissingPaper;
+                            _currentStatus = ReceiptPrinterDeviceStatus.Paper_Low;
                         else if (HEAD_OPEN == (response[0] & HEAD_OPEN))
-                            _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceFlapOpen;
+                            _currentStatus = ReceiptPrinterDeviceStatus.Head_Open;
                         else if (PAPER_END == (response[0] & PAPER_END))
-                            _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceOutOfPaper;
+                            _currentStatus = ReceiptPrinterDeviceStatus.OutOfPaper;
                         else if (ABNORMAL_HEAD_TEMP == (response[0] & ABNORMAL_HEAD_TEMP))
-                            _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceOtherError;
+                            _currentStatus = ReceiptPrinterDeviceStatus.UnknownErrorCondition;
                         else if (CUTTER_ERROR == (response[0] & CUTTER_ERROR))
-                            _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceKnifeError;
+                            _currentStatus = ReceiptPrinterDeviceStatus.Cutter_Error;
                         else if (PRESENTER_ERROR == (response[0] & PRESENTER_ERROR))
-                            _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDevicePresenterError;
+                            _currentStatus = ReceiptPrinterDeviceStatus.Presenter_Error;
                         else
-                            _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceReady; // Everything is good!
+                            _currentStatus = ReceiptPrinterDeviceStatus.OnlineAndIdle; // Everything is good!
 
                         keepTrying = false;
                     }
@@ -234,14 +234,14 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
         public override bool PrintPages(object[] pages)
         {
             int i = 1;
-            ProgressEventType progressEventType = ProgressEventType.PrintAborted;
+            ProgressEventType progressEventType = ProgressEventType.ReceiptEnd_Error;
             ReceiptProgressEventArgs argsReceiptProgress = null;
             ReceiptErrorEventArgs argsReceiptError = null;
             ReceiptPrinterDeviceStatus status;
 
             // initialize progress
             argsReceiptProgress = new
-                ReceiptProgressEventArgs(ProgressEventType.InitializationComplete, 
+                ReceiptProgressEventArgs(ProgressEventType.ReceiptStart, 
                 0, 
                 pages.Length);
             SendReceiptDeviceProgressEvent(argsReceiptProgress);
@@ -261,11 +261,11 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
                 if (!openedSuccess)
                 {
                     argsReceiptError = new ReceiptErrorEventArgs(
-                        ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceCommunicationError,
+                        ReceiptPrinterDeviceStatus.CommunicationError,
                         "Error opening port [" + this._path + "]");
 
                     SendReceiptDeviceErrorEvent(argsReceiptError);
-                    progressEventType = ProgressEventType.PrintAborted;
+                    progressEventType = ProgressEventType.ReceiptEnd_Error;
                     return false;
                 }
 
@@ -285,7 +285,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
 
                     // Sending progress event
                     argsReceiptProgress = new ReceiptProgressEventArgs(
-                        ProgressEventType.PrintingStarting,
+                        ProgressEventType.PageStart,
                         i,
                         pages.Length);
                     
@@ -305,7 +305,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
                     if (!comPort.WriteData(pagesBytes))
                     {
                         argsReceiptError = new ReceiptErrorEventArgs(
-                            ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceCommunicationError,
+                            ReceiptPrinterDeviceStatus.CommunicationError,
                             "Error writing page data");
 
                         throw new Exception(String.Format("An error occurred while printing: {0}", status.ToString()));
@@ -314,7 +314,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
 
                     // send page printed event
                     argsReceiptProgress = new ReceiptProgressEventArgs(
-                        ProgressEventType.PrintingComplete,
+                        ProgressEventType.PageEnd,
                         i,
                         pages.Length);
 
@@ -349,7 +349,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
 
 
                 // print job completed
-                progressEventType = ProgressEventType.PrintComplete;
+                progressEventType = ProgressEventType.ReceiptEnd_Success;
             }
 
             catch (Exception e)
@@ -358,13 +358,13 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
 
                 if (argsReceiptError == null)
                 {
-                    argsReceiptError = new ReceiptErrorEventArgs(ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceOffline, e.ToString());
+                    argsReceiptError = new ReceiptErrorEventArgs(ReceiptPrinterDeviceStatus.Offline, e.ToString());
                 }
 
                 SendReceiptDeviceErrorEvent(argsReceiptError);
 
                 // error with printing job
-                progressEventType = ProgressEventType.PrintAborted;
+                progressEventType = ProgressEventType.ReceiptEnd_Error;
 
             }
 
@@ -404,13 +404,13 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
         private bool UserInteractionNeeded(ReceiptPrinterDeviceStatus status)
         {
             bool isOpen = false;
-            if (status == ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceFlapOpen ||
-                status == ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceTransientFlapOpen ||
-                status == ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceOutOfPaper ||
-                status == ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceOtherError ||
-                status == ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceKnifeError ||
-                status == ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceCommunicationError ||
-                status == ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceLowOrMissingPaper
+            if (status == ReceiptPrinterDeviceStatus.Head_Open ||
+                status == ReceiptPrinterDeviceStatus.Head_Open ||
+                status == ReceiptPrinterDeviceStatus.OutOfPaper ||
+                status == ReceiptPrinterDeviceStatus.UnknownErrorCondition ||
+                status == ReceiptPrinterDeviceStatus.Cutter_Error ||
+                status == ReceiptPrinterDeviceStatus.CommunicationError ||
+                status == ReceiptPrinterDeviceStatus.Paper_Low
                 )
             {
                 isOpen = true;
@@ -528,20 +528,20 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
                     }
                     else
                     {
-                        _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceCommunicationError;
+                        _currentStatus = ReceiptPrinterDeviceStatus.CommunicationError;
                         _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus, "sendPrinterCommand - Communication error! Write Data failed.");
                     }
                 }
                 else
                 {
-                    _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceCommunicationError;
+                    _currentStatus = ReceiptPrinterDeviceStatus.CommunicationError;
                     _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus, "sendPrinterCommand - Communication error! Open Port failed.");
                 }
 
             }
             catch (Exception e)
             {
-                _currentStatus = ReceiptPrinterDeviceStatus.ReceiptPrinterDeviceCommunicationError;
+                _currentStatus = ReceiptPrinterDeviceStatus.CommunicationError;
                 _eventLogger.LogEvent(EventSeverity.Warning, EventCategory.DeviceStatus,
                     "sendPrinterCommand - ERROR! Exception caught:\n" + e.ToString());
             }

@@ -136,7 +136,7 @@ namespace Velneto.RetailPlatform.Pricing
 		TaxItem[] m_PossibleTaxes = null;         // Don't know if these apply, but our 'input' about taxes.
 
 		// other stuff
-		eSortType           m_sortType = eSortType.SORT_PRIORITY;
+		eSortType           m_sortType = eSortType.SORT_NORMAL;
 
         // Data retrieved from Priceable Item Database.
 		IPricingData m_PricingData = null;  // Our interface to the priceable item database.
@@ -1069,7 +1069,7 @@ namespace Velneto.RetailPlatform.Pricing
 					EliminateDuplicates(ref arr);
 				}
 
-				if ( m_sortType == eSortType.SORT_PRIORITY )
+				if ( m_sortType == eSortType.SORT_NORMAL )
 				{
 					arr.Sort();
 				}
@@ -1416,7 +1416,7 @@ namespace Velneto.RetailPlatform.Pricing
             m_nNetAmount = (m_nNetAmount > 0) ? m_nNetAmount : 0;
 
 
-            if (PricingDataObj.CurrencyMode == eCurrencyMode.CURRENCY_UNITS && m_bDoNotTaxWhenCurrencyModeIsUnits)
+            if (PricingDataObj.CurrencyMode == eCurrencyMode.UNITS_CURRENCY_MODE && m_bDoNotTaxWhenCurrencyModeIsUnits)
             {
                 m_Taxes = new PricingLineItem[0];
             }
@@ -2088,7 +2088,7 @@ namespace Velneto.RetailPlatform.Pricing
 
             int nDecimalPlaces = this.PricingDataObj.DecimalPlaces;
 
-            if (eRoundRule == eRoundRuleType.GEN_ROUND_RULE_ROUND_CONTROL)
+            if (eRoundRule == eRoundRuleType.ROUND_OFF_UP_ON_5_EVEN)
             {
                 decFinalAmount = Math.Round(d, nDecimalPlaces);
                 return decFinalAmount;
@@ -2126,7 +2126,7 @@ namespace Velneto.RetailPlatform.Pricing
 
             switch (eRoundRule)
             {
-                case eRoundRuleType.GEN_ROUND_RULE_ROUND_DOWN:
+                case eRoundRuleType.ROUND_UP:
                     {
                         if (decActualRemainder > 0)
                         {
@@ -2141,7 +2141,7 @@ namespace Velneto.RetailPlatform.Pricing
                     }
                     break;
                 // round normally
-                case eRoundRuleType.GEN_ROUND_RULE_ROUND_NORMAL:
+                case eRoundRuleType.ROUND_OFF_UP_ON_5:
                     {
                         if (decActualRemainder >= new decimal(0.5))
                         {
@@ -2155,7 +2155,7 @@ namespace Velneto.RetailPlatform.Pricing
                         }
                     }
                     break;
-                case eRoundRuleType.GEN_ROUND_RULE_ROUND_UP:
+                case eRoundRuleType.ROUND_OFF_UP_ON_5_ODD:
                 default:
                     {
                         if (decActualRemainder > new decimal(0.5))

@@ -26,4 +26,11 @@ namespace Velneto.RetailPlatform.Pricing
 		PRICESCOMEFrom_DBORPOS,				///< Prices come from the database or the POS
 		IndividualLists						///< Prices come from individual price lists
 	};
+
+	/// <summary> What an order accessor's charge is to the pricing calculator.</summary>
+	public enum OrderPricingChargeType
+	{
+		ORDER_PRICING_CHARGE_TYPE_SYSTEM_SERVICE,	///< A service charged by the system (e.g. a service level)
+		ORDER_PRICING_CHARGE_TYPE_PROMOTION			///< A promotion (a discount)
+	};
 }

@@ -6,7 +6,7 @@ using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.ShoppingCart.ProductInfo;
+using static Velneto.RetailPlatform.ShoppingCart.ProductInfo;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.Media;
 

@@ -1,6 +1,5 @@
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.PM.Common.Session;
-using Velneto.PM.Views.WebAppCompat;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Input;
 using Velneto.PM.CommonForms;

@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.EnablerManagement;
-using Velneto.PM.SaveLoadSettings.Interfaces;
+
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;

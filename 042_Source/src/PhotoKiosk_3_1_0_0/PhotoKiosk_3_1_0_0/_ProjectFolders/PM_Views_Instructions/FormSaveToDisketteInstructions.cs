@@ -4,11 +4,9 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Imaging.Transforms.FilterEffects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.Common.Session;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.BusinessObjects;
 

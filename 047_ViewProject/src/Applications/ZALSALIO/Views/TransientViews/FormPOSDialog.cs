@@ -10,7 +10,6 @@ using Velneto.PM.Common.Session;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.CriticalPathSolutions;
 
 using Velneto.PM.AppObjects;
 

@@ -3,11 +3,9 @@ namespace Velneto.PM.Views.MainScreen
     using System.Windows.Forms;
     using Microsoft.ApplicationBlocks.UIProcess;
     using Velneto.PM.CommonForms;
-    using Velneto.RetailPlatform.Gui.WinForm.Controls;
     using Velneto.PM.GUIComponents;
     using Velneto.PM.AppObjects;
     using Velneto.RetailPlatform.Logging;
-    using Velneto.PM.SaveLoadSettingsMgr;
 
     /// <summary>
     /// Summary description for FormCrashRecoverySetup.

@@ -11,7 +11,6 @@ using Velneto.PM.TaskEndManagement;
 using Velneto.PM.DiskDrives;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;

@@ -64,11 +64,11 @@ namespace Velneto.PM.Views.HubAndSpokeXL
 
 		#region Windows Form Designer generated code
 	
-		private FormHubAndSpoke.FormHubAndSpokeDeliveryOptions.IController MyController
+		private HubAndSpoke.FormHubAndSpokeDeliveryOptions.IController MyController
 		{
 			get
 			{
-				return Controller as FormHubAndSpoke.FormHubAndSpokeDeliveryOptions.IController;
+				return Controller as HubAndSpoke.FormHubAndSpokeDeliveryOptions.IController;
 			}
 		}
 

@@ -110,7 +110,7 @@ namespace Velneto.RetailPlatform.ContentAccessor
             string designId = "";
             foreach (var filter in mMyCollection.Filters)
             {
-                if (filter.GroupingType == FilterGroupingType.Group)
+                if (filter.GroupingType == ContentGroupingType.CREATIVE_DESIGN)
                 {
                     designId = filter.Id;   // most specific design ID, if any
                     break;

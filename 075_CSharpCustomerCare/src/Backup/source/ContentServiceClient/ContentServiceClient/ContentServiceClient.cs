@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using System.ServiceModel;
 
-using Velneto.RetailPlatform.ContentService;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.CommonDefs;
@@ -108,7 +107,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         /// <param name="startingOffset">0-based index for first content node in returned result</param>
         /// <param name="numberToReturn">number of content nodes to return (up to 200).</param>
         /// <returns>GetContentResponse holding ContentNodes – see GetContentResponse, ContentNodes and ContentRefinements</returns>
-        public Velneto.RetailPlatform.ContentService.ServiceRef.GetContentResponse GetContentForDesignWithSearchOptions(Velneto.RetailPlatform.ContentService.SearchOptions searchOptions,
+        public Velneto.RetailPlatform.ContentService.ServiceRef.GetContentResponse GetContentForDesignWithSearchOptions(SearchOptions searchOptions,
                     string designType, string designId, int startingOffset, int numberToReturn)
         {
             // IContentService (in the Service Ref dll) has a method with the same prototype.
@@ -131,21 +130,21 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             {
                 List<Filter> searchFilters = MySvcRefContentServiceClient.CreateFilterList(searchFilterString, this.Language);
                 
-                bool hasFoldedFlatCard = searchFilters.Count(f => f.Grouping == GroupingType.FoldedFlatCard) > 0;
+                bool hasFoldedFlatCard = searchFilters.Count(f => f.Grouping == GroupingType.CONTENT_DESIGN) > 0;
 
                 if (hasFoldedFlatCard)
-                    searchFilters.RemoveAll(f => f.Grouping != GroupingType.FoldedFlatCard && f.Grouping != GroupingType.FlatCard);
+                    searchFilters.RemoveAll(f => f.Grouping != GroupingType.CONTENT_DESIGN && f.Grouping != GroupingType.LAYOUT_DESIGN);
                 else
                 {
-                    searchFilters.RemoveAll(f => f.Grouping == GroupingType.FilterType && f.Id == "CreativeDesign");
-                    searchFilters.Add(new Filter { Grouping = GroupingType.FilterType, Id = "FoldedCard"});
-                    searchFilters.Add(new Filter { Grouping = GroupingType.FilterType, Id = "FlatCard" });
-                    searchFilters.Add(new Filter { Grouping = GroupingType.FilterType, Id = "FlatDuplexCard"});
+                    searchFilters.RemoveAll(f => f.Grouping == GroupingType.USAGE && f.Id == "CreativeDesign");
+                    searchFilters.Add(new Filter { Grouping = GroupingType.USAGE, Id = "FoldedCard"});
+                    searchFilters.Add(new Filter { Grouping = GroupingType.USAGE, Id = "FlatCard" });
+                    searchFilters.Add(new Filter { Grouping = GroupingType.USAGE, Id = "FlatDuplexCard"});
                 }
 
                 foreach (string creativeDesign in creativeDesignIdentifiers)
                 {
-                    searchFilters.Add(new Filter { Grouping = GroupingType.MetadataValue, Id = creativeDesign });
+                    searchFilters.Add(new Filter { Grouping = GroupingType.CREATIVE_DESIGN, Id = creativeDesign });
                 }
 
                 return GetContent(searchFilters, 0, 50);
@@ -264,13 +263,13 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             if (contentInfo == null)
             {
                 string msg = string.Format("ContentService returned null ContentInfo for contentId: {0}", contentId);
-                throw BuildException(msg,ContentServiceError.Null);
+                throw BuildException(msg,ContentServiceError.INTERNAL_ERROR);
             }
 
             if (string.IsNullOrEmpty(contentInfo.Usage))
             {
                 string msg = string.Format("ContentService returned null or empty ContentInfo.Usage for contentId: {0}", contentId);
-                throw BuildException(msg, ContentServiceError.Null);
+                throw BuildException(msg, ContentServiceError.INTERNAL_ERROR);
             }
 
             string configuredUsageKey = contentInfo.Usage;
@@ -283,7 +282,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
                 if (!contentInfo.Usage.Contains(usage))
                 {
                     string msg = string.Format("Specified usage: {0} does not match ContentInfo.Usage: {1} specified via contentId: {2}", usage, contentInfo.Usage, contentId);
-                    throw BuildException(msg, ContentServiceError.Null);
+                    throw BuildException(msg, ContentServiceError.INTERNAL_ERROR);
                 }
             }
 
@@ -301,7 +300,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             if (instanceType == null)
             {
                 string msg = string.Format("Configured ContentInfoObject type: {0} is not valid for contentId: {1}", assetsToInclude.ContentInfoObject, contentId);
-                throw BuildException(msg, ContentServiceError.Null);
+                throw BuildException(msg, ContentServiceError.INTERNAL_ERROR);
             }
 
             var contentInfoObject = Activator.CreateInstance(instanceType, ConvertLanguageEnumToAppLangString(language), contentInfo) as IContentInfo;
@@ -309,23 +308,23 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             if (contentInfoObject == null)
             {
                 string msg = string.Format("Configured ContentInfoObject type: {0} could not be created", assetsToInclude.ContentInfoObject);
-                throw BuildException(msg, ContentServiceError.Null);
+                throw BuildException(msg, ContentServiceError.INTERNAL_ERROR);
             }
 
             contentInfoObject.Usage = configuredUsageKey;
 
-            GetAssetsResponse assetsResponse = GetAssets_Internal(submitterId, language, contentId, Resolution.Normal);
+            GetAssetsResponse assetsResponse = GetAssets_Internal(submitterId, language, contentId, Resolution.SCREEN);
 
             if (assetsResponse == null)
             {
                 string msg = string.Format("ContentService returned null GetAssetsResponse for contentId: {0}", contentId);
-                throw BuildException(msg, ContentServiceError.Null);
+                throw BuildException(msg, ContentServiceError.INTERNAL_ERROR);
             }
 
             if (assetsResponse.Assets == null)
             {
                 string msg = string.Format("ContentService returned null AssetGroup[] Assets for contentId: {0}", contentId);
-                throw BuildException(msg, ContentServiceError.Null);
+                throw BuildException(msg, ContentServiceError.INTERNAL_ERROR);
             }
 
             foreach (AssetGroup group in assetsResponse.Assets)
@@ -377,7 +376,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         /// <param name="startingOffset">This is the record that the user would like returned to them, or the position in the list where they would like to begin browsing from.</param>
         /// <param name="numberToReturn">How many records to return starting from the startingOffset.</param>
         /// <returns></returns>
-        public GetContentResponse GetContentForSearchOptions(Velneto.RetailPlatform.ContentService.SearchOptions searchOptions, int startingOffset, int numberToReturn)
+        public GetContentResponse GetContentForSearchOptions(SearchOptions searchOptions, int startingOffset, int numberToReturn)
         {
             return GetContentForSearchOptions(ContentSubmitter, searchOptions, startingOffset, numberToReturn);
         }
@@ -478,7 +477,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             }
         }
 
-        public GetContentResponse GetContentEx(string submitterId, Language language, Filter[] filters, int startingOffset, int numberToReturn, SortType sortType = SortType.default_)
+        public GetContentResponse GetContentEx(string submitterId, Language language, Filter[] filters, int startingOffset, int numberToReturn, SortType sortType = SortType.DEFAULT)
         {
             try
             {
@@ -490,7 +489,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             }
         }
 
-        public GetContentResponse GetContentEx2(string submitterId, Language language, Filter[] filters, int startingOffset, int numberToReturn, SortType sortType = SortType.default_, Omit omissions = Omit.none)
+        public GetContentResponse GetContentEx2(string submitterId, Language language, Filter[] filters, int startingOffset, int numberToReturn, SortType sortType = SortType.DEFAULT, Omit omissions = Omit.NOTHING)
         {
             try
             {
@@ -720,7 +719,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         }
 
         #region ISearchOptionsExtentions 
-        public Velneto.RetailPlatform.ContentService.SearchOptions CreateSearchOptions(string submitterId, Language language, bool metricTranslations, string searchStarter, string returnedRefinementGroups)
+        public SearchOptions CreateSearchOptions(string submitterId, Language language, bool metricTranslations, string searchStarter, string returnedRefinementGroups)
         {
             try
             {
@@ -732,7 +731,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             }
         }
 
-        public Velneto.RetailPlatform.ContentService.SearchOptions UpdateSearchOptions(string submitterId, Velneto.RetailPlatform.ContentService.SearchOptions searchOptions)
+        public SearchOptions UpdateSearchOptions(string submitterId, SearchOptions searchOptions)
         {
             try
             {
@@ -744,7 +743,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             }
         }
 
-        public GetContentResponse GetContentForSearchOptions(string submitterId, Velneto.RetailPlatform.ContentService.SearchOptions searchOptions, int startingOffset, int numberToReturn)
+        public GetContentResponse GetContentForSearchOptions(string submitterId, SearchOptions searchOptions, int startingOffset, int numberToReturn)
         {
             try
             {
@@ -756,7 +755,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             }
         }
 
-        public GetContentResponse GetContentForDesignWithSearchOptions(string submitterId, Velneto.RetailPlatform.ContentService.SearchOptions searchOptions,
+        public GetContentResponse GetContentForDesignWithSearchOptions(string submitterId, SearchOptions searchOptions,
                     string designType, string designId, int startingOffset, int numberToReturn)
         {
             try
@@ -826,13 +825,13 @@ namespace Velneto.RetailPlatform.ContentServiceClient
 
         #region GetCardContent methods
 
-        private void GetCardContent(ContentInfoObjectConfig contentConfig, IContentInfo contentInfoObject, AssetInfo[] assetInfos)
+        private void GetCardContent(ContentInfoObjectConfig contentConfig, IContentInfo contentInfoObject, ContentService.ServiceRef.AssetInfo[] assetInfos)
         {
-            List<AssetInfo> tmpList = new List<AssetInfo>();
+            List<ContentService.ServiceRef.AssetInfo> tmpList = new List<ContentService.ServiceRef.AssetInfo>();
 
             foreach (string desc in contentConfig.AssetDescriptions)
             {
-                foreach (AssetInfo assetInfo in assetInfos)
+                foreach (ContentService.ServiceRef.AssetInfo assetInfo in assetInfos)
                 {
                     if (string.IsNullOrEmpty(assetInfo.Description))
                         continue;
@@ -856,12 +855,12 @@ namespace Velneto.RetailPlatform.ContentServiceClient
 
         #region GetTheme methods
 
-        private void GetTheme(Language language, ContentInfoObjectConfig contentConfig, IContentInfo contentInfoObject, AssetInfo[] assetInfos)
+        private void GetTheme(Language language, ContentInfoObjectConfig contentConfig, IContentInfo contentInfoObject, ContentService.ServiceRef.AssetInfo[] assetInfos)
         {
             string metaData = null;
-            List<AssetInfo> assets = new List<AssetInfo>();
+            List<ContentService.ServiceRef.AssetInfo> assets = new List<ContentService.ServiceRef.AssetInfo>();
 
-            foreach (AssetInfo assetInfo in assetInfos)
+            foreach (ContentService.ServiceRef.AssetInfo assetInfo in assetInfos)
             {
                 if (assetInfo == null || string.IsNullOrEmpty(assetInfo.Description))
                     continue;
@@ -877,7 +876,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
                 }
             }
 
-            foreach (AssetInfo assetInfo in assets)
+            foreach (ContentService.ServiceRef.AssetInfo assetInfo in assets)
             {
                 Background tmpBg = new Background(ConvertLanguageEnumToAppLangString(language),
                                                 Path.GetFileNameWithoutExtension(assetInfo.LocalFilename),
@@ -891,10 +890,10 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         #endregion GetTheme methods
 
         #region GetCalendarTheme methods
-        private void GetCalendarTheme(Language language, ContentInfoObjectConfig contentConfig, IContentInfo contentInfoObject, AssetInfo[] assetInfos)
+        private void GetCalendarTheme(Language language, ContentInfoObjectConfig contentConfig, IContentInfo contentInfoObject, ContentService.ServiceRef.AssetInfo[] assetInfos)
         {
             CalendarTheme theme = (CalendarTheme)contentInfoObject;
-            AssetInfo coverBg = null,
+            ContentService.ServiceRef.AssetInfo coverBg = null,
                       coverThumb = null,
                       topBg = null,
                       top = null,
@@ -903,7 +902,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
                       backBg = null,
                       back = null;
 
-            foreach (AssetInfo assetInfo in assetInfos)
+            foreach (ContentService.ServiceRef.AssetInfo assetInfo in assetInfos)
             {
                 switch (assetInfo.Description)
                 {
@@ -978,7 +977,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         /// <param name="bgAssetInfo"></param>
         /// <param name="bgId"></param>
         /// <param name="bgName"></param>
-        private void GetBgInfo(AssetInfo bgAssetInfo, CalendarTheme theme, int? bgIndex, out string bgId, out string bgName, out string bgPath)
+        private void GetBgInfo(ContentService.ServiceRef.AssetInfo bgAssetInfo, CalendarTheme theme, int? bgIndex, out string bgId, out string bgName, out string bgPath)
         {
             bgId = null;
             bgName = null;

@@ -7,7 +7,6 @@ using ROX;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using Velneto.RetailPlatform.Input.Source;
 using Velneto.RetailPlatform.CommonDefs;
 using IMXCONSTANTSOURCECTRLLib;
 using IMXREORIENTOPERATIONCTRLLib;

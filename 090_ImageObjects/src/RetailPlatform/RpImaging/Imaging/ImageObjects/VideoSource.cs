@@ -353,7 +353,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
                 try
                 {
-                    VideoSourceRenderRequest request = new VideoSourceRenderRequest("VideoSourceRequest", this, null, 0, ImageSize.Auto, frameNumber);
+                    VideoSourceRenderRequest request = new VideoSourceRenderRequest("VideoSourceRequest", this, null, 0, ImageSize.None, frameNumber);
                     Image frameImage = null;
                     RenderThread.Queue.AddAndWait(request, out frameImage);
 
@@ -382,7 +382,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 if (frameNumber < 0 || frameNumber >= NumberOfFrames) throw new ArgumentOutOfRangeException("frameNumber");
 
                 // Nearest is handled by the quick query, which picks the closer of the previous and next iframes
-                if (direction == iFrameDirection.Nearest)
+                if (direction == iFrameDirection.nearest)
 					return GetQuickFrameImage(frameNumber, out actualFrameNumber);
 
                 actualFrameNumber = ImxVideoFrameSource.GetNextIFrameNumber(frameNumber, (int)direction);
@@ -398,7 +398,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         }
 
         /// <summary>
-        /// Same exact functionality as GetIFrameImage(frameNumber, iFrameDirection.Nearest, out actualFrameNumber), but is optimized for speed of rendering instead of accuracy.  Preferred when the returned frame number is not important AND speed matters.
+        /// Same exact functionality as GetIFrameImage(frameNumber, iFrameDirection.nearest, out actualFrameNumber), but is optimized for speed of rendering instead of accuracy.  Preferred when the returned frame number is not important AND speed matters.
         /// </summary>
         /// <param name="frameNumber"></param>
         /// <param name="actualFrameNumber"></param>
@@ -687,7 +687,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     // Do these before any other work, in the event that one of the ISource or IRenderable members is called which can mess up chain construction
                     tempXformVideoFrameSource = xformVideoFrameSource;
                     myImxVideoFrameSource = (IImxVideoFrameSource)tempXformVideoFrameSource.Xform;
-                    myImxVideoFrameSource.Filename = ImageFileName(OriginalFileNameContext.Default);
+                    myImxVideoFrameSource.Filename = ImageFileName(OriginalFileNameContext.FILE_NAME_USAGE);
                     myImxVideoFrameSource.FrameNumber = 0;                                 // Opening for the first time, start the file on the first frame!  Needed by SizeOfVideo function!
 
                     // YccToRgb: Default to UHD; for SD go with HD (override via Cfg)
@@ -703,7 +703,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         Orientation metaDataOrientation = ((FileReaderLib.IEKCMetaDataRead)myImxVideoFrameSource).GetMetaDataOrientation();                    // The VideoFrameSourceCtrl provides the GetMetaDataOrientation function which fetches the orientation from metadata being read off the source (be it exif or casio)
                         // ReadMetaData can either fail due to memory or not support the file/camera.  It can also succeed, but return .NoOrientation Orientation
                         // Both of these scenarios leave the orientation unset.
-                        if (metaDataOrientation != Velneto.RetailPlatform.Imaging.Common.Orientation.NoOrientation)
+                        if (metaDataOrientation != Velneto.RetailPlatform.Imaging.Common.Orientation.Nop)
                             orientation = metaDataOrientation;
                     }
 

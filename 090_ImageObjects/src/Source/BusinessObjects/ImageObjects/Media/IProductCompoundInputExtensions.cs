@@ -34,7 +34,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             foreach (ITextBox tb in textBoxes)
             {
                 TextBoxType? tbType = tb.TypeOfTextBox;
-                if (tbType == TextBoxType.Captions && tbType.HasValue)
+                if (tbType == TextBoxType.Caption && tbType.HasValue)
                 {
                     tb.VisibleByDefault = suggestCaptionsBeVisible;
                 }

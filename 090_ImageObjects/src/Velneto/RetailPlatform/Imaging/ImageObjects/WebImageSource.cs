@@ -9,8 +9,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.CodecUtility;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Config;

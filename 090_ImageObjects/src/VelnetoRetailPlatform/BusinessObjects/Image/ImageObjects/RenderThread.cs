@@ -221,7 +221,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     // Add a resample to the chain if we're rendering an image.  For the composite renders, the zoomed to fit
                     // text indicator in the composite does not zoom the image so there is no need for a resample.
                     //
-                    if (req.ImageType == RenderRequest.RenderImageType.Image)
+                    if (req.ImageType == RenderRequest.RenderImageType.ImaView)
                     {
                         // Make a crop based on the requested ROI.
                         AppendCrop(req, ref renderChain);

@@ -7,9 +7,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using BOTypes = Velneto.RetailPlatform.BusinessObjects.BusinessObjectTypes;
-using BOError = Velneto.RetailPlatform.BusinessObjects.BusinessObjectTypes.Error;
-using BOWarning = Velneto.RetailPlatform.BusinessObjects.BusinessObjectTypes.Warning;
 
 namespace Velneto.RetailPlatform.ShoppingCart 
 {    

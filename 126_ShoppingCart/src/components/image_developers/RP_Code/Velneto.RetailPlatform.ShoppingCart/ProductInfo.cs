@@ -29,7 +29,6 @@ namespace Velneto.RetailPlatform.ShoppingCart
 
 	using Velneto.RetailPlatform.Media;
 
-    using Velneto.RetailPlatform.XmlConfigSet;
 	using Velneto.RetailPlatform.BusinessObjects;
 
     using Velneto.RetailPlatform.Config;
@@ -118,7 +117,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
         // Access via this.Charges property
         private ChargeCollection mCharges = null;
 
-        private BusObj.ProductType mProductType = BusObj.ProductType.ePrint;
+        private BusObj.ProductType mProductType = BusObj.ProductType.Print;
         private string mName = null;
         private string mUPC = null;
         private decimal mUnitPrice = -1m;
@@ -867,7 +866,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 
 				// Properties
 
-				mProductType = BusObj.ProductType.ePrint;
+				mProductType = BusObj.ProductType.Print;
 				mName = null;
 				mUPC = null;
 				mUnitPrice = -1m;

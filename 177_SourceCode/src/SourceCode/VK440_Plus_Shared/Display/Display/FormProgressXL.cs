@@ -156,7 +156,7 @@ namespace Velneto.PM.CommonForms
 			this.cancelButton.BorderVisible = false;
 			this.cancelButton.BorderWidth = 1;
 			this.cancelButton.ButtonClickTogglesHighlight = true;
-			this.cancelButton.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.Stretch;
+			this.cancelButton.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.AnimorphicScale;
 			this.cancelButton.ButtonSize = new System.Drawing.Size(40, 50);
 			this.cancelButton.Checked = false;
 			this.cancelButton.DatabaseKey = "Common.Transfer.Cancel";

@@ -3,7 +3,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using MediaKpk = Velneto.RetailPlatform.Media;
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonForms.Parameters;
 using Velneto.PM.KioskMenuManagement;
 using Velneto.PM.TaskEndManagement;
 using Velneto.RetailPlatform.Logging;

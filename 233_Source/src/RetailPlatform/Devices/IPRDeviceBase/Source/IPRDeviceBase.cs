@@ -9,12 +9,10 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.Device.IPR.Business;
 using Velneto.RetailPlatform.FileCaptureDevice;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.LoggingObjects;
 using Velneto.RetailPlatform.RBMSupport;
 
 using ExecutionStateFlags = System.UInt32;
@@ -344,7 +342,7 @@ namespace Velneto.RetailPlatform.Device.IPR
             _deviceHealthy = TestConnection();
 
             //if we don't, return false...
-            _errorCode = (TestConnectionSuccess ? DeviceStatusCode.NO_ERROR : DeviceStatusCode.HW_NO_RESPONSE);
+            _errorCode = (TestConnectionSuccess ? DeviceStatusCode.OK : DeviceStatusCode.CannotConnect);
 
             //Send the server source that we are about to look at...
             SendInitDataEvent(Cfg.GetString(CfgServerTestURLKey, CfgServerTestURLValue));

@@ -535,16 +535,16 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 					{
 						//normal
 						case 0:
-							value = Orientation.Landscape;
+							value = Orientation.Nop;
 							break;
 						case 1:
-							value = Orientation.Portrait;
+							value = Orientation.Rcw;
 							break;
 						case 3:
-							value = Orientation.PortraitReverse;
+							value = Orientation.Rccw;
 							break;
 						case 2:
-							value = Orientation.LandscapeReverse;
+							value = Orientation.R180;
 							break;
 					}
 					break;
@@ -590,7 +590,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 			{
 				// In general this value will be whatever the user has selected
 				// from the wheel
-				if (mReorientVal == Orientation.Landscape)
+				if (mReorientVal == Orientation.Nop)
 					return false;
 				else
 					return true;
@@ -616,7 +616,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
 			GetFlipDirectionAndRotation(xform.Orientation, out mFlipDirection, out mReorientVal);
 
-			if (mReorientVal == Orientation.Landscape &&
+			if (mReorientVal == Orientation.Nop &&
 				mFlipDirection == FlipDirection.None)
 			{
 				return false;
@@ -739,39 +739,39 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 				case FlipDirection.None:
 					switch (rotate)
 					{
-						case Orientation.Landscape :
+						case Orientation.Nop :
 							return ImxOrientation.imxOrientNormal;
-						case Orientation.Portrait :
+						case Orientation.Rcw :
 							return ImxOrientation.imxOrientRot90;
-						case Orientation.PortraitReverse :
+						case Orientation.Rccw :
 							return ImxOrientation.imxOrientRot270;
-						case Orientation.LandscapeReverse :
+						case Orientation.R180 :
 							return ImxOrientation.imxOrientRot180;
 					}
 					break;
 				case FlipDirection.Vertical:
 					switch (rotate)
 					{
-						case Orientation.Landscape :
+						case Orientation.Nop :
 							return ImxOrientation.imxOrientMirrorHorizontal;
-						case Orientation.Portrait :
+						case Orientation.Rcw :
 							return ImxOrientation.imxOrientTranspose;
-						case Orientation.PortraitReverse :
+						case Orientation.Rccw :
 							return ImxOrientation.imxOrientMirrorVertical;
-						case Orientation.LandscapeReverse :
+						case Orientation.R180 :
 							return ImxOrientation.imxOrientTransverse;
 					}
 					break;
 				case FlipDirection.Horizontal:
 					switch (rotate)
 					{
-						case Orientation.Landscape:
+						case Orientation.Nop:
 							return ImxOrientation.imxOrientMirrorVertical;
-						case Orientation.Portrait :
+						case Orientation.Rcw :
 							return ImxOrientation.imxOrientTransverse;
-						case Orientation.PortraitReverse :
+						case Orientation.Rccw :
 							return ImxOrientation.imxOrientMirrorHorizontal;
-						case Orientation.LandscapeReverse :
+						case Orientation.R180 :
 							return ImxOrientation.imxOrientTranspose;
 					}
 					break;
@@ -783,36 +783,36 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 		private void GetFlipDirectionAndRotation(IMXREORIENTOPERATIONCTRLLib.ImxOrientation orientation, out FlipDirection flip, out Orientation rotate)
 		{
 			flip = FlipDirection.None;
-			rotate = Orientation.Landscape;
+			rotate = Orientation.Nop;
 			switch (orientation)
 			{
 				case ImxOrientation.imxOrientRot90 :
 					flip = FlipDirection.None;
-					rotate = Orientation.Portrait;
+					rotate = Orientation.Rcw;
 					break;
 				case ImxOrientation.imxOrientRot270 :
 					flip = FlipDirection.None;
-					rotate = Orientation.PortraitReverse;
+					rotate = Orientation.Rccw;
 					break;
 				case ImxOrientation.imxOrientRot180 :
 					flip = FlipDirection.None;
-					rotate = Orientation.LandscapeReverse;
+					rotate = Orientation.R180;
 					break;
 				case ImxOrientation.imxOrientMirrorVertical :
 					flip = FlipDirection.Horizontal;
-					rotate = Orientation.Landscape;
+					rotate = Orientation.Nop;
 					break;
 				case ImxOrientation.imxOrientMirrorHorizontal :
 					flip = FlipDirection.Vertical;
-					rotate = Orientation.Landscape;
+					rotate = Orientation.Nop;
 					break;
 				case ImxOrientation.imxOrientTranspose :
 					flip = FlipDirection.Horizontal;
-					rotate = Orientation.LandscapeReverse;
+					rotate = Orientation.R180;
 					break;
 				case ImxOrientation.imxOrientTransverse :
 					flip = FlipDirection.Vertical;
-					rotate = Orientation.LandscapeReverse;
+					rotate = Orientation.R180;
 					break;
 				case ImxOrientation.imxOrientNormal :
 				default:

@@ -5,11 +5,9 @@ using IMXPRODUCTHOLEFILLERCTRLLib;
 using IMXCOMIMAGESOURCECTRLLib;
 using IMXIMAGECHAINHOLDERLib;
 
-using Velneto.RetailPlatform.Imaging.Util;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 
-using Velneto.RetailPlatform.Imaging.Xmp;
 using Velneto.RetailPlatform.Imaging.Common;
 
 namespace Velneto.RetailPlatform.Imaging.Transforms

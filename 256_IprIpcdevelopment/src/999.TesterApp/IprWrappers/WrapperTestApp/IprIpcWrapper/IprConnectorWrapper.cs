@@ -5,7 +5,7 @@ using System.Text;
 using System.Threading;
 using Velneto.RetailPlatform.InternetConnector;
 using Velneto.RetailPlatform.IPRConnector;
-using Velneto.RetailPlatform.IprIpcShared;
+using Velneto.RetailPlatform.IprIpc;
 using Velneto.RetailPlatform.Logging;
 using LogHelper = Velneto.RetailPlatform.Logging.LoggingHelper;
 
@@ -381,7 +381,7 @@ namespace Velneto.RetailPlatform.IprIpc
                          {
                              var success = true;
                              string errorMessage = null;
-                             var authId = ConnectorAuthentication.rpGeneric;
+                             var authId = ConnectorAuthentication.ClientLogin;
                              var doTaskHandlerException = DefaultDoTaskHandler(() =>
                                  {
                                      var connector = GetConnector(iprDevice);
@@ -947,7 +947,7 @@ namespace Velneto.RetailPlatform.IprIpc
                                      if (connector != null)
                                      {
                                          var isAuthenticated = false;
-                                         Error authenticationError = null;
+                                         Error authenticationError = Error.NoError;
 
                                          var result = ((IWebAuthentication)connector).AuthenticationEnded(navigationUrl,
                                                                                     out isAuthenticated,

@@ -109,7 +109,8 @@ namespace Velneto.RetailPlatform.Net2RetailServices
         WAITABLE, //long request
         FIRE_AND_FORGET, //don't require a response
         MUST_DELIVER, //schedule items must not be deleted until response received
-        UPDATEABLE // items which are overwritten such as health and status items
+        UPDATEABLE, // items which are overwritten such as health and status items
+        VERIFY_SERVICE // checks that a service answers; tried once
     };
 
     public enum OrderType

@@ -6,9 +6,9 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.RpCommonCode;
-using RpCommonCode;
+
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Net2Host.ResultCodes;
+
 
 namespace Velneto.RetailPlatform.Net2RetailServices {
     /// <summary>

@@ -218,7 +218,7 @@ namespace Velneto.RetailPlatform.SlotBroker
                 return;
             }
 
-            if (SlotBrokerHelper.ComputerComparison.Exact == cc)
+            if (SlotBrokerHelper.ComputerComparison.NamesMatch == cc)
             {
                 // no need, since name is already set
                 return;

@@ -8,7 +8,7 @@ using Velneto.PM.MIKEObjects;
 using MIKE = Velneto.PM.MIKEObjects;
 
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.Imaging.ImageObjects.ThumbnailCache;
+using static Velneto.RetailPlatform.Imaging.ImageObjects.ThumbnailCache;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 
 using Velneto.PM.AppObjects;

@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using System.Timers;
 
 namespace Velneto.PM.Views.Instructions

@@ -1,7 +1,6 @@
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.Views.OnlineHelp;
 
 namespace Velneto.PM.Views.Instructions
 {

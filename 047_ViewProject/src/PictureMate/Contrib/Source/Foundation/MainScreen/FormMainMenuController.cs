@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Velneto.PM.ManagerSupport;
 using Velneto.RetailPlatform.DestinationSupport;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.KioskMenuManagement;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using FormKKCDialog;
+using static Velneto.PM.Views.MainScreen.FormKKCDialog;
 
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.Logging;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using ROX = Velneto.RetailPlatform.ROX;
+
 
 using System.Xml.Linq;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -16,10 +16,7 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.DataAccessors;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.Imaging.Common.LoadSave;
-using Velneto.RetailPlatform.Imaging.ImageCore;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
@@ -548,7 +545,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 		public virtual ITransform GetChainForFulfillment(string colorSpace)
 		{
-      return FrameworkGetChain(colorSpace, ImageSize.Original, null, true, false, true, null);
+      return FrameworkGetChain(colorSpace, ImageSize.HighRes, null, true, false, true, null);
 		}
 
     // ------------------------------------------------------------------------
@@ -725,7 +722,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				DumpDiagnostics("EndEdit-" + mCurrentEdits, null);
 			}
-			mSourceRes = ImageSize.Original;
+			mSourceRes = ImageSize.HighRes;
 
 			base.EndEdit(commit);
 		}
@@ -993,7 +990,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 					return mImageEdits.Orientation;
 				}
-				return Imaging.Common.Orientation.Portrait;
+				return Imaging.Common.Orientation.Nop;
 			}
 		}
 		
@@ -1252,7 +1249,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				err = SCE.ConversionErrorType.EditChainFailure;
 				try
 				{
-          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.Original, null, false, false, true, null);
+          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, false, false, true, null);
 					if (imageChainTransform == null)
 					{
 						Log.LogErr("While in ProductEdits.AddProductInputToOrder, could not get edit chain");
@@ -1401,7 +1398,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				err = ConversionErrorType.EditChainFailure;
 				try
 				{
-          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.Original, null, false, false, true, null);
+          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, false, false, true, null);
 					if (imageChainTransform == null)
 					{
 						Log.LogErr("While in ProductEdits.AddArtifactInputToOrder, could not get edit chain");
@@ -1541,7 +1538,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				Log.LogErr("While in ProductEdits.AddObjectToOrder, reference to ImageEdits object is null");
 				return null;
 			}
-			IConvertObject iconv = Source2;
+			IConvertObject iconv = Source2 as IConvertObject;
 			if (iconv == null)
 			{
 				Log.LogErr("While in ProductEdits.AddObjectToOrder, ImageEdits object does not implement IConvertObject");
@@ -1620,7 +1617,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		{
 			if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
 			{
-				sourceRes = ImageSize.Medium;
+				sourceRes = ImageSize.ScreenRes;
 			}
 			if (mImageEdits == null)
 			{
@@ -1649,7 +1646,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		{
 			if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
 			{
-				sourceRes = ImageSize.Medium;
+				sourceRes = ImageSize.ScreenRes;
 			}
 			if (mImageEdits == null)
 			{
@@ -1962,7 +1959,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		public void DumpROXLabels()
 		{
 			mROXLabel = null;
-			IConvertToROXObject iImg = mImageEdits;
+			IConvertToROXObject iImg = mImageEdits as IConvertToROXObject;
 			if (iImg != null)
 			{
 				iImg.DumpROXLabels();
@@ -2210,7 +2207,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		{
 			get
 			{
-				return Source2 != null && Source2.ValidForSaveToArchiveItem;
+				return Source2 is ISaveToArchiveItem && ((ISaveToArchiveItem)Source2).ValidForSaveToArchiveItem;
 			}
 		}
 
@@ -2225,7 +2222,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				throw new InvalidForSaveToArchiveItemException(ToString() + " is not valid for performing a SaveToArchiveItem.");
 			}
 			
-			Source2.SaveToArchiveItem(archiveItemBO, clientData);
+			((ISaveToArchiveItem)Source2).SaveToArchiveItem(archiveItemBO, clientData);
 		}
 
 		// ------------------------------------------------------------------------
@@ -2303,7 +2300,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 		public void LoadFromArchiveItemWithoutDepersisting(IRow archiveItemBO)
 		{
-			Source2.LoadFromArchiveItem(archiveItemBO);
+			((ISaveToArchiveItem)Source2).LoadFromArchiveItem(archiveItemBO);
 		}
 
 		// ------------------------------------------------------------------------
@@ -2489,7 +2486,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 						if ((Source != null) && (Source.Source != null))
 						{
 							DateTime val = DateTime.Now;
-							Source.Source.GetDateTimeInfo(SourceInfoEnum.CREATE_TIME, ref val);
+							Source.Source.GetDateTimeInfo(SourceInfoEnum.CREATION_DATETIME, ref val);
 					    return val;
 						}
 					}
@@ -2761,13 +2758,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 					switch (Orientation)
 					{
-						case Orientation.Inverse:
+						case Orientation.R180:
 							imMap.RotateFlip(RotateFlipType.Rotate180FlipNone);
 							break;
-						case Orientation.Left:
+						case Orientation.Rccw:
 							imMap.RotateFlip(RotateFlipType.Rotate270FlipNone);
 							break;
-						case Orientation.Right:
+						case Orientation.Rcw:
 							imMap.RotateFlip(RotateFlipType.Rotate90FlipNone);
 							break;
 						default:
@@ -2934,7 +2931,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					foreach (var tbx in mTextBoxes)
 					{
 						TextBoxType? type = tbx.TypeOfTextBox;
-						if (type == TextBoxType.Dynamic && !String.IsNullOrEmpty(tbx.Text))
+						if (type == TextBoxType.Caption && !String.IsNullOrEmpty(tbx.Text))
 						{
 							searchText = context.SetAssetCaption((StoryDocComLib.IStoryAsset)ourAssetObj, tbx.Text);
 							tb = tbx;

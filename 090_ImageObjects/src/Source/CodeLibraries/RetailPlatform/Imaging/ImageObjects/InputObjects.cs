@@ -1,19 +1,11 @@
 using System;
 using System.Linq;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.Transforms.Editing;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ObjectServices;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using System.Globalization;
-using Velneto.RetailPlatform.Dev.ConfigSets.ConfigGroups;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects.Inserters;
-using Velneto.RetailPlatform.Dev.BusinessObjects;
-using Velneto.RetailPlatform.Dev.ConfigSets;
-using Velneto.RetailPlatform.Imaging.Common.Gemini;
-using Velneto.RetailPlatform.Dev.ConfigSets.ConfigGroups.CalendarConfigUtil.CalendarConfigObject;
-using Velneto.RetailPlatform.Imaging.Common.Input.Calendar;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

@@ -2,8 +2,8 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Windows.Forms;
-using Velneto.PM.SaveLoadSettingsInterfaces;
-using Velneto.PM.SaveLoadSettingsMgr;
+using Velneto.PM.SaveLoadSettings;
+
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;

@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using RpCommonCode;
+using Velneto.RetailPlatform.RpCommonCode;
 using TransformInterfaces = Velneto.RetailPlatform.Imaging.Transforms;
 using ImageObjectInterfaces = Velneto.RetailPlatform.Imaging.ImageObjects;
 
@@ -162,7 +162,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 			if (mHelpers == null)
 				mHelpers = new SortedList();
 			mHelpers[editName] = helper;
-			helper.OriginalState = ImageObjectInterfaces.EditHelperOriginalState.HelperNotPresent;
+			helper.OriginalState = ImageObjectInterfaces.EditHelperOriginalState.NonExistent;
 
 			return helper;
 		}
@@ -437,7 +437,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 				if (helper.OriginalState == ImageObjectInterfaces.EditHelperOriginalState.InChain) {
 					helper.InChain = true;
 				}
-				else if (helper.OriginalState == ImageObjectInterfaces.EditHelperOriginalState.OutOfChain) {
+				else if (helper.OriginalState == ImageObjectInterfaces.EditHelperOriginalState.NotInChain) {
 					helper.InChain = false;
 				}
 				else {

@@ -12,7 +12,7 @@ using Velneto.RetailPlatform.Config;
 using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
-using FormBatchSelectTN6;
+using static Velneto.PM.Views.Preview.FormBatchSelectTN6;
 using Velneto.PM.CommonForms;
 using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;

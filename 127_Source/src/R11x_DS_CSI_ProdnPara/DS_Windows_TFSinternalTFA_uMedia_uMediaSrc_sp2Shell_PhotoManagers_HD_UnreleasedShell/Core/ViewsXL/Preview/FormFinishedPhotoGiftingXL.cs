@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.GUI.WPF;
 #if !__MonoCS__
 using System.Windows.Ink;
 #else

@@ -1,11 +1,8 @@
 using System;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Setup;
-using Velneto.PM.CatalogConfiguration;
-using Velneto.PM.CustomActions;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Views.Keyboards;
-using Velneto.PM.Event.Args;
 using Velneto.RetailPlatform.Logging;
 
 

@@ -59,7 +59,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     return null;
                 }
 
-                ROX.HoleDescriptor roxHoleDescriptorObj = new RpCommonCode.HoleDescriptor();
+                ROX.HoleDescriptor roxHoleDescriptorObj = new ROX.HoleDescriptor();
 
                 roxHoleDescriptorObj.RotationAngle = this.RotationAngle;
                 roxHoleDescriptorObj.RotationAngleSpecified = true;
@@ -85,7 +85,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         #region ILoadFromROXObject<ROXHoleDescriptor> Members
 
-        public virtual void LoadFromROXObject(ROX.HoleDescriptor obj, RpCommonCode.Order order, RpCommonCode.SessionData sessionData, ITrackLoadProgress tracker)
+        public virtual void LoadFromROXObject(ROX.HoleDescriptor obj, ROX.Order order, ROX.SessionData sessionData, ITrackLoadProgress tracker)
         {
             this.DumpROXLabels();
 

@@ -87,7 +87,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         #region ILoadFromROXObject<ROX.HoleDescriptor> Members
 
-        public new virtual void LoadFromROXObject(ROX.HoleDescriptor obj, RpCommonCode.Order order, RpCommonCode.SessionData sessionData, ITrackLoadProgress tracker)
+        public new virtual void LoadFromROXObject(ROX.HoleDescriptor obj, ROX.Order order, ROX.SessionData sessionData, ITrackLoadProgress tracker)
         {
             base.LoadFromROXObject(obj, order, sessionData, tracker);
             

@@ -1,0 +1,11 @@
+namespace Velneto.PM.GUIComponents
+{
+	/// <summary>
+	/// The order information fields of the classic (1024x768) preview and selection screens: order total,
+	/// pictures, prints ordered and remaining, most selectable. The same fields as the XL screens'
+	/// OrderInformationFieldsXL; the classic screens size and place it.
+	/// </summary>
+	public class OrderInformationFields : OrderInformationFieldsXL
+	{
+	}
+}

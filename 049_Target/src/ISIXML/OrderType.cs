@@ -1,0 +1,11 @@
+namespace Velneto.RetailPlatform.ISIXML
+{
+    /// <summary>
+    /// An ISI XML order's OrderType.
+    /// </summary>
+    public enum OrderType
+    {
+        Product,
+        reorder
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace ROX
+{
+    /// <summary>
+    /// A ROX (retail order XML) CTSTheme.
+    /// </summary>
+    [Serializable]
+    public class CTSTheme : LabeledObject<CTSTheme>
+    {
+    }
+}

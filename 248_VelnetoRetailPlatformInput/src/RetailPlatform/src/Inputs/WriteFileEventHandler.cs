@@ -1,0 +1,5 @@
+namespace Velneto.RetailPlatform.Input
+{
+    /// <summary>Handles the events of ISource.WriteDataToFile.</summary>
+    public delegate void WriteFileEventHandler(object sender, WriteFileEventArgs e);
+}

@@ -1,0 +1,678 @@
+-- The DLX database of the SQL Server stand-in (stubs/System.Data.SqlClient.cs): SQLite. DLX.db is made from this file
+-- (sqlite3 DLX.db < DLX.sql); the stored procedures are the files DLX/NAME.sql.
+PRAGMA page_size=1024;
+
+CREATE TABLE [BOConfigParam] (
+  [paramId] integer PRIMARY KEY AUTOINCREMENT,
+  [paramName] nvarchar(255) COLLATE NOCASE,
+  [paramValue] ntext COLLATE NOCASE
+);
+CREATE TABLE [SlotSettings] (
+  [slotSettingsId] integer PRIMARY KEY AUTOINCREMENT,
+  [Slot] int,
+  [GroupCode] nvarchar(255) COLLATE NOCASE,
+  [DataSource] nvarchar(255) COLLATE NOCASE,
+  [ConnectString] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Version] (
+  [versionId] integer PRIMARY KEY AUTOINCREMENT,
+  [object] nvarchar(255) COLLATE NOCASE,
+  [version] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ExternalFileRef] (
+  [externalFileRefId] integer PRIMARY KEY AUTOINCREMENT,
+  [OwnerBOName] nvarchar(255) COLLATE NOCASE,
+  [OwnerId] int,
+  [fullFileName] nvarchar(255) COLLATE NOCASE,
+  [fileNameAttribute] nvarchar(255) COLLATE NOCASE,
+  [refDeleted] bit DEFAULT 0,
+  [created] datetime DEFAULT (datetime('now','localtime'))
+);
+CREATE TABLE [Order] (
+  [orderId] integer PRIMARY KEY AUTOINCREMENT,
+  [status] int DEFAULT 0,
+  [Flags] int DEFAULT 0,
+  [orderNumber] nvarchar(255) COLLATE NOCASE,
+  [created] datetime DEFAULT (datetime('now','localtime')),
+  [originatingClient] nvarchar(255) COLLATE NOCASE,
+  [customerId] nvarchar(255) COLLATE NOCASE,
+  [PaymentMethod] nvarchar(255) COLLATE NOCASE,
+  [ExternalOrderNumber] nvarchar(255) COLLATE NOCASE,
+  [PickUpStatus] int,
+  [priorityLevel] int,
+  [originalOrderId] int,
+  [total] money,
+  [subtotal] money,
+  [orderCurrency] nvarchar(255) COLLATE NOCASE,
+  [labId] nvarchar(255) COLLATE NOCASE,
+  [labOrderId] nvarchar(255) COLLATE NOCASE,
+  [madeOver] bit,
+  [time1] datetime,
+  [time2] datetime,
+  [revenue] money,
+  [completionStatus] int,
+  [sequenceNumber] int,
+  [previewRequired] bit,
+  [Net2Retail] bit
+);
+CREATE TABLE [OrderAttribute] (
+  [orderAttributeId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [attributeName] nvarchar(255) COLLATE NOCASE,
+  [attributeValue] ntext COLLATE NOCASE
+);
+CREATE TABLE [LastLabOrderId] (
+  [lastLabOrderIdId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [labOrderId] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Customer] (
+  [customerInfoId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [customerId] nvarchar(255) COLLATE NOCASE,
+  [salutation] nvarchar(255) COLLATE NOCASE,
+  [firstName] nvarchar(255) COLLATE NOCASE,
+  [middleInitial] nvarchar(255) COLLATE NOCASE,
+  [lastName] nvarchar(255) COLLATE NOCASE,
+  [phone] nvarchar(255) COLLATE NOCASE,
+  [email] nvarchar(255) COLLATE NOCASE,
+  [address1] nvarchar(255) COLLATE NOCASE,
+  [address2] nvarchar(255) COLLATE NOCASE,
+  [address3] nvarchar(255) COLLATE NOCASE,
+  [city] nvarchar(255) COLLATE NOCASE,
+  [stateProvince] nvarchar(255) COLLATE NOCASE,
+  [postalCode] nvarchar(255) COLLATE NOCASE,
+  [country] nvarchar(255) COLLATE NOCASE,
+  [area] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [CustomerAddress] (
+  [customerAddressId] integer PRIMARY KEY AUTOINCREMENT,
+  [customerInfoId] int REFERENCES [Customer]([customerInfoId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [type] nvarchar(255) COLLATE NOCASE,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [address1] nvarchar(255) COLLATE NOCASE,
+  [address2] nvarchar(255) COLLATE NOCASE,
+  [address3] nvarchar(255) COLLATE NOCASE,
+  [city] nvarchar(255) COLLATE NOCASE,
+  [stateProvince] nvarchar(255) COLLATE NOCASE,
+  [postalCode] nvarchar(255) COLLATE NOCASE,
+  [country] nvarchar(255) COLLATE NOCASE,
+  [phone] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Fulfiller] (
+  [fulfillerRowId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [fulfillerId] nvarchar(255) COLLATE NOCASE,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [retailerId] nvarchar(255) COLLATE NOCASE,
+  [brandingString] nvarchar(255) COLLATE NOCASE,
+  [applicationName] nvarchar(255) COLLATE NOCASE,
+  [applicationVersion] nvarchar(255) COLLATE NOCASE,
+  [phone] nvarchar(255) COLLATE NOCASE,
+  [address1] nvarchar(255) COLLATE NOCASE,
+  [address2] nvarchar(255) COLLATE NOCASE,
+  [city] nvarchar(255) COLLATE NOCASE,
+  [stateProvince] nvarchar(255) COLLATE NOCASE,
+  [postalCode] nvarchar(255) COLLATE NOCASE,
+  [country] nvarchar(255) COLLATE NOCASE,
+  [language] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Charge] (
+  [chargeId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [chargeIdentifier] nvarchar(255) COLLATE NOCASE,
+  [itemName] nvarchar(255) COLLATE NOCASE,
+  [type] nvarchar(255) COLLATE NOCASE,
+  [quantity] int,
+  [unitPrice] money,
+  [totalPrice] money,
+  [priceOverride] money,
+  [revenue] money
+);
+CREATE TABLE [Modifier] (
+  [modifierId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [modifierItemName] nvarchar(255) COLLATE NOCASE,
+  [quantity] int,
+  [unitPrice] money,
+  [totalPrice] money
+);
+CREATE TABLE [Preference] (
+  [preferenceId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [value] ntext COLLATE NOCASE
+);
+CREATE TABLE [ImageSource] (
+  [imageSourceId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [factoryId] nvarchar(255) COLLATE NOCASE,
+  [CaptureComplete] bit,
+  [inputDevice] nvarchar(255) COLLATE NOCASE,
+  [inputFormat] nvarchar(255) COLLATE NOCASE,
+  [imagesOnMedia] int,
+  [captureTime] datetime,
+  [captureDeviceManufacturer] nvarchar(255) COLLATE NOCASE,
+  [captureDeviceModel] nvarchar(255) COLLATE NOCASE,
+  [inputTypeManufacturer] nvarchar(255) COLLATE NOCASE,
+  [inputTypeModel] nvarchar(255) COLLATE NOCASE,
+  [originalFileName] nvarchar(255) COLLATE NOCASE,
+  [fileName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Frame] (
+  [frameId] integer PRIMARY KEY AUTOINCREMENT,
+  [imageSourceId] int REFERENCES [ImageSource]([imageSourceId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [factoryId] nvarchar(255) COLLATE NOCASE,
+  [originalFile] nvarchar(255) COLLATE NOCASE,
+  [associatedFile] nvarchar(255) COLLATE NOCASE,
+  [originalFileName] nvarchar(255) COLLATE NOCASE,
+  [fileName] nvarchar(255) COLLATE NOCASE,
+  [sequenceNumber] int
+);
+CREATE TABLE [ImageRendition] (
+  [imageRenditionId] integer PRIMARY KEY AUTOINCREMENT,
+  [frameId] int REFERENCES [Frame]([frameId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [imageChain] ntext COLLATE NOCASE,
+  [fileName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Image] (
+  [imageId] integer PRIMARY KEY AUTOINCREMENT,
+  [frameId] int REFERENCES [Frame]([frameId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [imageFile] nvarchar(255) COLLATE NOCASE,
+  [associatedFile] nvarchar(255) COLLATE NOCASE,
+  [embeddedProfileFile] nvarchar(255) COLLATE NOCASE,
+  [thumbnailFile] nvarchar(255) COLLATE NOCASE,
+  [wipColorSpace] int,
+  [InputType] nvarchar(255) COLLATE NOCASE,
+  [ColorSpaceName] nvarchar(255) COLLATE NOCASE,
+  [ImageSourceTag] nvarchar(255) COLLATE NOCASE,
+  [OnRampEnhanceMode] nvarchar(255) COLLATE NOCASE,
+  [width] float,
+  [height] float,
+  [CCRotation] int,
+  [Roi] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [EditOpsOnImage] (
+  [editOpsOnImageId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [sequenceNumber] int,
+  [operation] nvarchar(255) COLLATE NOCASE,
+  [parameters] ntext COLLATE NOCASE
+);
+CREATE TABLE [BackPrintLine] (
+  [backPrintLineId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [Line] int,
+  [text] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Product] (
+  [productId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [factoryId] nvarchar(255) COLLATE NOCASE,
+  [productIdentifier] nvarchar(255) COLLATE NOCASE,
+  [quantity] int DEFAULT 1,
+  [numberOfCopies] int DEFAULT 1,
+  [destination] nvarchar(255) COLLATE NOCASE,
+  [serviceLevel] nvarchar(255) COLLATE NOCASE,
+  [mediaSurface] nvarchar(255) COLLATE NOCASE,
+  [numberFulfilled] int DEFAULT 0,
+  [fulfilledProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [fulfilledDestination] nvarchar(255) COLLATE NOCASE,
+  [orderedProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [originalDestination] nvarchar(255) COLLATE NOCASE,
+  [completionStatus] int DEFAULT 0,
+  [yellable] bit DEFAULT 1,
+  [slotWhereFulfilled] int,
+  [dateFulfilled] datetime,
+  [systemOrdered] bit DEFAULT 0,
+  [omitFromInvoice] bit DEFAULT 0,
+  [relatedId] int,
+  [relatedPackageId] int,
+  [bundleGroupId] int,
+  [unitPrice] money,
+  [totalPrice] money,
+  [priceOverride] money,
+  [revenue] money,
+  [isVirtual] bit DEFAULT 0,
+  [labOrderId] nvarchar(255) COLLATE NOCASE,
+  [printer] nvarchar(255) COLLATE NOCASE,
+  [logicalOutputDevice] nvarchar(255) COLLATE NOCASE,
+  [format] nvarchar(255) COLLATE NOCASE,
+  [aspectRatio] nvarchar(255) COLLATE NOCASE,
+  [referenceIdentifier] nvarchar(255) COLLATE NOCASE,
+  [shipToHome] bit,
+  [titleName] nvarchar(255) COLLATE NOCASE,
+  [movieThemeName] nvarchar(255) COLLATE NOCASE,
+  [enablePanAndZoom] bit,
+  [productInputFlags] int
+);
+CREATE TABLE [ProductAddress] (
+  [productAddressId] integer PRIMARY KEY AUTOINCREMENT,
+  [productId] int REFERENCES [Product]([productId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [address1] nvarchar(255) COLLATE NOCASE,
+  [address2] nvarchar(255) COLLATE NOCASE,
+  [city] nvarchar(255) COLLATE NOCASE,
+  [stateProvince] nvarchar(255) COLLATE NOCASE,
+  [postalCode] nvarchar(255) COLLATE NOCASE,
+  [country] nvarchar(255) COLLATE NOCASE,
+  [phone] nvarchar(255) COLLATE NOCASE,
+  [email] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [TextLine] (
+  [textLineId] integer PRIMARY KEY AUTOINCREMENT,
+  [productId] int REFERENCES [Product]([productId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [Line] int,
+  [text] ntext COLLATE NOCASE,
+  [textHoleName] nvarchar(255) COLLATE NOCASE,
+  [font] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Logo] (
+  [logoId] integer PRIMARY KEY AUTOINCREMENT,
+  [productId] int REFERENCES [Product]([productId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [logoName] nvarchar(255) COLLATE NOCASE,
+  [fileName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [CreativeContent] (
+  [creativeContentId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [contentType] nvarchar(255) COLLATE NOCASE,
+  [identifier] nvarchar(255) COLLATE NOCASE,
+  [fileName] nvarchar(255) COLLATE NOCASE,
+  [value] ntext COLLATE NOCASE
+);
+CREATE TABLE [FinishingInstructions] (
+  [finishingInstructionsId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [value] ntext COLLATE NOCASE
+);
+CREATE TABLE [ImageNode] (
+  [imageNodeId] integer PRIMARY KEY AUTOINCREMENT,
+  [productId] int REFERENCES [Product]([productId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [factoryId] nvarchar(255) COLLATE NOCASE,
+  [InputBOName] nvarchar(255) COLLATE NOCASE,
+  [InputBOId] int,
+  [imageRenditionId] int,
+  [sequenceNumber] int,
+  [quantity] int,
+  [imageChain2] ntext COLLATE NOCASE,
+  [PostProductImageChain] ntext COLLATE NOCASE
+);
+CREATE TABLE [Artifact] (
+  [artifactId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [factoryId] nvarchar(255) COLLATE NOCASE,
+  [type] nvarchar(255) COLLATE NOCASE,
+  [fileName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ArtifactInput] (
+  [artifactInputId] integer PRIMARY KEY AUTOINCREMENT,
+  [productId] int REFERENCES [Product]([productId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [factoryId] nvarchar(255) COLLATE NOCASE,
+  [InputBOName] nvarchar(255) COLLATE NOCASE,
+  [InputBOId] int,
+  [fileName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [MovieTitle] (
+  [movieTitleId] integer PRIMARY KEY AUTOINCREMENT,
+  [productId] int REFERENCES [Product]([productId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [titleName] nvarchar(255) COLLATE NOCASE,
+  [Line] int,
+  [text] ntext COLLATE NOCASE
+);
+CREATE TABLE [OrderProductUpsell] (
+  [orderProductUpsellId] integer PRIMARY KEY AUTOINCREMENT,
+  [orderId] int REFERENCES [Order]([orderId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [productIdentifier] nvarchar(255) COLLATE NOCASE,
+  [accepted] bit
+);
+CREATE TABLE [ProductFeature] (
+  [productFeatureId] integer PRIMARY KEY AUTOINCREMENT,
+  [productId] int REFERENCES [Product]([productId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [value] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ProductAttribute] (
+  [productAttributeId] integer PRIMARY KEY AUTOINCREMENT,
+  [ownerBOName] nvarchar(255) COLLATE NOCASE,
+  [ownerId] int,
+  [AttributeName] nvarchar(255) COLLATE NOCASE,
+  [AttributeValue] ntext COLLATE NOCASE
+);
+CREATE TABLE [ProductInfo] (
+  [RecordID] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [SpecFileName] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [IsVelnetoInstalled] bit DEFAULT 1,
+  [ProductUsage] nvarchar(255) COLLATE NOCASE,
+  [ProductFamily] nvarchar(255) COLLATE NOCASE,
+  [IsVirtual] bit DEFAULT 0,
+  [BOFactoryID] nvarchar(255) COLLATE NOCASE,
+  [ExternalProductName] nvarchar(255) COLLATE NOCASE,
+  [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [PageWidth] float,
+  [PageHeight] float,
+  [MultiPageGroupNumber] int,
+  [SortValue] int,
+  [IsHidden] bit DEFAULT 0,
+  [Language] nvarchar(255) COLLATE NOCASE,
+  [IsBTCEnabled] bit DEFAULT 0,
+  [MainHoleWidth] float,
+  [MainHoleHeight] float,
+  [ImageHoleCount] int,
+  [TextHoleCount] int,
+  [LogoHoleCount] int,
+  [ConsumerTextHoleCount] int,
+  [ImageCount] int,
+  [Resolution] int,
+  [AspectRatio] nvarchar(255) COLLATE NOCASE,
+  [Format] nvarchar(255) COLLATE NOCASE,
+  [MaxPrintWidth] float,
+  [MaxPrintHeight] float,
+  [RoyaltyIdentifier] nvarchar(255) COLLATE NOCASE,
+  [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE,
+  [UsageUIName] nvarchar(255) COLLATE NOCASE,
+  [Type] nvarchar(255) COLLATE NOCASE,
+  [Flags] int
+);
+CREATE TABLE [ProductDestination] (
+  [productDestinationId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductId] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1,
+  [ServiceLevel] nvarchar(255) COLLATE NOCASE,
+  [MediaSurface] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int,
+  [Tier] nvarchar(255) COLLATE NOCASE,
+  [IsBTCEnabled] bit DEFAULT 0,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [UIName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ProductDestinationProperty] (
+  [productDestinationPropertyId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [PropertyName] nvarchar(255) COLLATE NOCASE,
+  [PropertyValue] ntext COLLATE NOCASE
+);
+CREATE TABLE [ProductProperty] (
+  [productPropertyId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [PropertyName] nvarchar(255) COLLATE NOCASE,
+  [PropertyValue] ntext COLLATE NOCASE
+);
+CREATE TABLE [CategoryToProductXRef] (
+  [categoryToProductXRefId] integer PRIMARY KEY AUTOINCREMENT,
+  [CategoryName] nvarchar(255) COLLATE NOCASE,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [NavigationPath] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Category] (
+  [categoryId] integer PRIMARY KEY AUTOINCREMENT,
+  [CategoryName] nvarchar(255) COLLATE NOCASE,
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int,
+  [IsHidden] bit DEFAULT 0,
+  [IsEnabled] bit DEFAULT 1,
+  [Language] nvarchar(255) COLLATE NOCASE,
+  [ParentCategoryName] nvarchar(255) COLLATE NOCASE,
+  [contentPath] nvarchar(255) COLLATE NOCASE,
+  [title] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ServiceLevel] (
+  [serviceLevelId] integer PRIMARY KEY AUTOINCREMENT,
+  [ServiceLevel] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int,
+  [IsEnabled] bit DEFAULT 1
+);
+CREATE TABLE [ProductBundle] (
+  [productBundleId] integer PRIMARY KEY AUTOINCREMENT,
+  [BundleName] nvarchar(255) COLLATE NOCASE,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Quantity] int,
+  [BundleGroupId] int,
+  [latest] bit DEFAULT 1
+);
+CREATE TABLE [PriceableItem] (
+  [priceableItemRowId] integer PRIMARY KEY AUTOINCREMENT,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [ItemName] nvarchar(255) COLLATE NOCASE,
+  [UPC] nvarchar(255) COLLATE NOCASE,
+  [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1
+);
+CREATE TABLE [Price] (
+  [priceId] integer PRIMARY KEY AUTOINCREMENT,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [MinQty] int,
+  [SolePriceInUnits] int,
+  [SolePriceInMoolah] money,
+  [BandPriceInUnits] int,
+  [BandPriceInMoolah] money,
+  [Tier] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [CategoryGroupXref] (
+  [categoryGroupXrefId] integer PRIMARY KEY AUTOINCREMENT,
+  [GroupName] nvarchar(255) COLLATE NOCASE,
+  [CategoryName] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int
+);
+CREATE TABLE [CategoryPriceableItemXref] (
+  [categoryPriceableItemXrefId] integer PRIMARY KEY AUTOINCREMENT,
+  [CategoryName] nvarchar(255) COLLATE NOCASE,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int
+);
+CREATE TABLE [CategoryItemXRef] (
+  [categoryItemXRefId] integer PRIMARY KEY AUTOINCREMENT,
+  [CategoryName] nvarchar(255) COLLATE NOCASE,
+  [ItemName] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int
+);
+CREATE TABLE [FulfilledLocation] (
+  [fulfilledLocationId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [ServiceLevel] nvarchar(255) COLLATE NOCASE,
+  [FulfilledProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [FulfilledDestination] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1
+);
+CREATE TABLE [IncomingProductMap] (
+  [incomingProductMapId] integer PRIMARY KEY AUTOINCREMENT,
+  [productIdentifier] nvarchar(255) COLLATE NOCASE,
+  [serviceLevel] nvarchar(255) COLLATE NOCASE,
+  [mediaSurface] nvarchar(255) COLLATE NOCASE,
+  [destination] nvarchar(255) COLLATE NOCASE,
+  [externalProductName] nvarchar(255) COLLATE NOCASE,
+  [quantity] int
+);
+CREATE TABLE [OutgoingProductMap] (
+  [outgoingProductMapId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [ExternalProductName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Creative] (
+  [creativeRowId] integer PRIMARY KEY AUTOINCREMENT,
+  [CreativeID] nvarchar(255) COLLATE NOCASE,
+  [CreativeName] nvarchar(255) COLLATE NOCASE,
+  [ContentType] nvarchar(255) COLLATE NOCASE,
+  [FileName] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1
+);
+CREATE TABLE [VirtualToRepresentedProductXRef] (
+  [virtualToRepresentedProductXRefId] integer PRIMARY KEY AUTOINCREMENT,
+  [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [RepresentedProductIdentifier] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [VirtualCreative] (
+  [virtualCreativeId] integer PRIMARY KEY AUTOINCREMENT,
+  [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [SpecFileName] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1,
+  [SortValue] int
+);
+CREATE TABLE [VirtualCreativeProperties] (
+  [virtualCreativePropertiesId] integer PRIMARY KEY AUTOINCREMENT,
+  [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Name] nvarchar(255) COLLATE NOCASE,
+  [Value] ntext COLLATE NOCASE
+);
+CREATE TABLE [BookCover] (
+  [bookCoverId] integer PRIMARY KEY AUTOINCREMENT,
+  [BookCoverIdentifier] nvarchar(255) COLLATE NOCASE,
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [UINameKey] nvarchar(255) COLLATE NOCASE,
+  [UIGlyphKey] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1
+);
+CREATE TABLE [BookCoverAttributes] (
+  [bookCoverAttributesId] integer PRIMARY KEY AUTOINCREMENT,
+  [BookCoverIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Name] nvarchar(255) COLLATE NOCASE,
+  [Value] ntext COLLATE NOCASE
+);
+CREATE TABLE [ProductBookCoverXRef] (
+  [productBookCoverXRefId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [BookCoverIdentifier] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [CreativeContentInfo] (
+  [creativeContentInfoId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Identifier] nvarchar(255) COLLATE NOCASE,
+  [Type] nvarchar(255) COLLATE NOCASE,
+  [FileName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [LicensedAudio] (
+  [licensedAudioId] integer PRIMARY KEY AUTOINCREMENT,
+  [Name] nvarchar(255) COLLATE NOCASE,
+  [CategoryName] nvarchar(255) COLLATE NOCASE,
+  [title] nvarchar(255) COLLATE NOCASE,
+  [contentPath] nvarchar(255) COLLATE NOCASE,
+  [vendorId] nvarchar(255) COLLATE NOCASE,
+  [sortValue] int,
+  [IsEnabled] bit DEFAULT 1
+);
+CREATE TABLE [TextHoleToProductXRef] (
+  [textHoleToProductXRefId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [TextHoleName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [AnnotationHoleDefinition] (
+  [annotationHoleDefinitionId] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Name] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit DEFAULT 1
+);
+CREATE TABLE [PriceableItemToUPCXref] (
+  [priceableItemToUPCXrefId] integer PRIMARY KEY AUTOINCREMENT,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [UPC] nvarchar(255) COLLATE NOCASE,
+  [UPCA] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [SharedDevice] (
+  [sharedDeviceId] integer PRIMARY KEY AUTOINCREMENT,
+  [Name] nvarchar(255) COLLATE NOCASE,
+  [Type] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [IsLocal] bit DEFAULT 1
+);
+CREATE TABLE [Tax] (
+  [taxId] integer PRIMARY KEY AUTOINCREMENT,
+  [Name] nvarchar(255) COLLATE NOCASE,
+  [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE,
+  [rate] float
+);
+CREATE TABLE [Taxable] (
+  [taxableId] integer PRIMARY KEY AUTOINCREMENT,
+  [ItemName] nvarchar(255) COLLATE NOCASE,
+  [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ChargeDestination] (
+  [chargeDestinationId] integer PRIMARY KEY AUTOINCREMENT,
+  [chargeIdentifier] nvarchar(255) COLLATE NOCASE,
+  [Destination] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ChargeInfo] (
+  [chargeInfoId] integer PRIMARY KEY AUTOINCREMENT,
+  [chargeIdentifier] nvarchar(255) COLLATE NOCASE,
+  [ItemName] nvarchar(255) COLLATE NOCASE,
+  [CategoryName] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Translation] (
+  [translationId] integer PRIMARY KEY AUTOINCREMENT,
+  [LookupKey] nvarchar(255) COLLATE NOCASE,
+  [languageCode] nvarchar(255) COLLATE NOCASE,
+  [Text] ntext COLLATE NOCASE
+);
+
+CREATE TRIGGER [Order_deleteOwned] AFTER DELETE ON [Order] BEGIN
+  DELETE FROM [OrderAttribute] WHERE [ownerId] = OLD.[orderId] AND [ownerBOName] IN ('Order');
+  DELETE FROM [Charge] WHERE [ownerId] = OLD.[orderId] AND [ownerBOName] IN ('Order');
+  DELETE FROM [Modifier] WHERE [ownerId] = OLD.[orderId] AND [ownerBOName] IN ('Order');
+  DELETE FROM [CreativeContent] WHERE [ownerId] = OLD.[orderId] AND [ownerBOName] IN ('Order');
+  UPDATE [ExternalFileRef] SET [refDeleted] = 1 WHERE [OwnerId] = OLD.[orderId] AND [OwnerBOName] IN ('Order');
+  DELETE FROM [FinishingInstructions] WHERE [ownerId] = OLD.[orderId] AND [ownerBOName] IN ('Order');
+END;
+CREATE TRIGGER [Product_deleteOwned] AFTER DELETE ON [Product] BEGIN
+  DELETE FROM [OrderAttribute] WHERE [ownerId] = OLD.[productId] AND [ownerBOName] IN ('Product');
+  DELETE FROM [Charge] WHERE [ownerId] = OLD.[productId] AND [ownerBOName] IN ('Product');
+  DELETE FROM [Modifier] WHERE [ownerId] = OLD.[productId] AND [ownerBOName] IN ('Product');
+  DELETE FROM [BackPrintLine] WHERE [ownerId] = OLD.[productId] AND [ownerBOName] IN ('Product');
+  DELETE FROM [CreativeContent] WHERE [ownerId] = OLD.[productId] AND [ownerBOName] IN ('Product');
+  DELETE FROM [FinishingInstructions] WHERE [ownerId] = OLD.[productId] AND [ownerBOName] IN ('Product');
+  DELETE FROM [ProductAttribute] WHERE [ownerId] = OLD.[productId] AND [ownerBOName] IN ('Product');
+END;
+CREATE TRIGGER [Image_deleteOwned] AFTER DELETE ON [Image] BEGIN
+  DELETE FROM [EditOpsOnImage] WHERE [ownerId] = OLD.[imageId] AND [ownerBOName] IN ('Image');
+  DELETE FROM [BackPrintLine] WHERE [ownerId] = OLD.[imageId] AND [ownerBOName] IN ('Image');
+END;
+CREATE TRIGGER [ImageNode_deleteOwned] AFTER DELETE ON [ImageNode] BEGIN
+  DELETE FROM [EditOpsOnImage] WHERE [ownerId] = OLD.[imageNodeId] AND [ownerBOName] IN ('ProductInput');
+END;
+
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('RPBOSchemaFile', '{platform-config}\RPBOSchema.xml');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('ProductBOSchemaFile', '');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('RPBOCloneConfigSchema', '{platform-config}\RPBOCloneConfig.xsd');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('RPBODataMiningConfigSchema', '{platform-config}\RPBODataMiningConfig.xsd');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('SQLCommandChunkSize', '50');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('ParameterizeQueries', 'true');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('LogLevel', 'info');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('NumMultiHeadIdBits', '0');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('PingCount', '0');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('PingTimeout', '1000');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('PingThreadDelay', '120000');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('GetDataRetryCount', '0');
+INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('GetDataRetryDelayMsec', '100');
+INSERT INTO [Version] ([object], [version]) VALUES ('version', '1.0');
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (1, '4x6', '4x6 Print', 'Print', 'Prints', 'Product', 6, 4, 1, 1);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue]) VALUES ('4x6', 'Local', 'Instant', 'Glossy', 1);
+INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '4x6', 1);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (2, '5x7', '5x7 Print', 'Print', 'Prints', 'Product', 7, 5, 1, 2);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue]) VALUES ('5x7', 'Local', 'Instant', 'Glossy', 2);
+INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '5x7', 2);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (3, '8x10', '8x10 Print', 'Print', 'Prints', 'Product', 10, 8, 1, 3);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue]) VALUES ('8x10', 'Local', 'Instant', 'Glossy', 3);
+INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '8x10', 3);
+INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Prints', 'Prints', 1);
+INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'Local', 'Instant', 1);

@@ -1,0 +1,4 @@
+-- A new row of Order from the fields given (the parent's keys, the BO name, AddRow's fields); gives it back.
+INSERT INTO [Order] ([status], [Flags], [orderNumber], [created], [originatingClient], [customerId], [PaymentMethod], [ExternalOrderNumber], [PickUpStatus], [priorityLevel], [originalOrderId], [total], [subtotal], [orderCurrency], [labId], [labOrderId], [madeOver], [time1], [time2], [revenue], [completionStatus], [sequenceNumber], [previewRequired], [Net2Retail])
+VALUES (COALESCE(@status, 0), COALESCE(@Flags, 0), @orderNumber, COALESCE(@created, (datetime('now','localtime'))), @originatingClient, @customerId, @PaymentMethod, @ExternalOrderNumber, @PickUpStatus, @priorityLevel, @originalOrderId, @total, @subtotal, @orderCurrency, @labId, @labOrderId, @madeOver, @time1, @time2, @revenue, @completionStatus, @sequenceNumber, @previewRequired, @Net2Retail);
+SELECT * FROM [Order] WHERE [orderId] = last_insert_rowid();

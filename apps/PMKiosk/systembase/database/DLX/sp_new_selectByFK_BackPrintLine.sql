@@ -1,0 +1,2 @@
+-- The rows of BackPrintLine that belong to the parent row named by @ownerId, @ownerBOName.
+SELECT * FROM [BackPrintLine] WHERE [ownerId] = @ownerId AND [ownerBOName] = @ownerBOName;

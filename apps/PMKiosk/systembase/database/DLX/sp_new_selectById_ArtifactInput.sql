@@ -1,0 +1,2 @@
+-- The row of ArtifactInput with the id @artifactInputId.
+SELECT * FROM [ArtifactInput] WHERE [artifactInputId] = @artifactInputId;

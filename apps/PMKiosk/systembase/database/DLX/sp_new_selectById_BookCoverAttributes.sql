@@ -1,0 +1,2 @@
+-- The row of BookCoverAttributes with the id @bookCoverAttributesId.
+SELECT * FROM [BookCoverAttributes] WHERE [bookCoverAttributesId] = @bookCoverAttributesId;

@@ -1,0 +1,2 @@
+-- The row of CategoryGroupXref with the id @categoryGroupXrefId.
+SELECT * FROM [CategoryGroupXref] WHERE [categoryGroupXrefId] = @categoryGroupXrefId;

@@ -1,0 +1,2 @@
+-- The row of CategoryItemXRef with the id @categoryItemXRefId.
+SELECT * FROM [CategoryItemXRef] WHERE [categoryItemXRefId] = @categoryItemXRefId;

@@ -1,0 +1,2 @@
+-- The row of CategoryPriceableItemXref with the id @categoryPriceableItemXrefId.
+SELECT * FROM [CategoryPriceableItemXref] WHERE [categoryPriceableItemXrefId] = @categoryPriceableItemXrefId;

@@ -1,0 +1,2 @@
+-- The row of ChargeDestination with the id @chargeDestinationId.
+SELECT * FROM [ChargeDestination] WHERE [chargeDestinationId] = @chargeDestinationId;

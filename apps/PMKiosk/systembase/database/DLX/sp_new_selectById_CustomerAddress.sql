@@ -1,0 +1,2 @@
+-- The row of CustomerAddress with the id @customerAddressId.
+SELECT * FROM [CustomerAddress] WHERE [customerAddressId] = @customerAddressId;

@@ -1,0 +1,2 @@
+-- The row of ExternalFileRef with the id @externalFileRefId.
+SELECT * FROM [ExternalFileRef] WHERE [externalFileRefId] = @externalFileRefId;

@@ -1,0 +1,2 @@
+-- The row of FulfilledLocation with the id @fulfilledLocationId.
+SELECT * FROM [FulfilledLocation] WHERE [fulfilledLocationId] = @fulfilledLocationId;

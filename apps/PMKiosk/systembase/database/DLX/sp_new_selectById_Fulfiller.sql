@@ -1,0 +1,2 @@
+-- The row of Fulfiller with the id @fulfillerRowId.
+SELECT * FROM [Fulfiller] WHERE [fulfillerRowId] = @fulfillerRowId;

@@ -1,0 +1,2 @@
+-- The row of Image with the id @imageId.
+SELECT * FROM [Image] WHERE [imageId] = @imageId;

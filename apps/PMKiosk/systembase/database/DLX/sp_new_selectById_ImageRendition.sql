@@ -1,0 +1,2 @@
+-- The row of ImageRendition with the id @imageRenditionId.
+SELECT * FROM [ImageRendition] WHERE [imageRenditionId] = @imageRenditionId;

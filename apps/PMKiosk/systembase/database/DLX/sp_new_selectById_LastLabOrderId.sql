@@ -1,0 +1,2 @@
+-- The row of LastLabOrderId with the id @lastLabOrderIdId.
+SELECT * FROM [LastLabOrderId] WHERE [lastLabOrderIdId] = @lastLabOrderIdId;

@@ -1,0 +1,2 @@
+-- The row of LicensedAudio with the id @licensedAudioId.
+SELECT * FROM [LicensedAudio] WHERE [licensedAudioId] = @licensedAudioId;

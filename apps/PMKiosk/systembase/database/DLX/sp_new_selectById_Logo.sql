@@ -1,0 +1,2 @@
+-- The row of Logo with the id @logoId.
+SELECT * FROM [Logo] WHERE [logoId] = @logoId;

@@ -1,0 +1,2 @@
+-- The row of Modifier with the id @modifierId.
+SELECT * FROM [Modifier] WHERE [modifierId] = @modifierId;

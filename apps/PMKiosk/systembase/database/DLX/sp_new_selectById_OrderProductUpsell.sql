@@ -1,0 +1,2 @@
+-- The row of OrderProductUpsell with the id @orderProductUpsellId.
+SELECT * FROM [OrderProductUpsell] WHERE [orderProductUpsellId] = @orderProductUpsellId;

@@ -1,0 +1,2 @@
+-- The row of Price with the id @priceId.
+SELECT * FROM [Price] WHERE [priceId] = @priceId;

@@ -1,0 +1,2 @@
+-- The row of PriceableItemToUPCXref with the id @priceableItemToUPCXrefId.
+SELECT * FROM [PriceableItemToUPCXref] WHERE [priceableItemToUPCXrefId] = @priceableItemToUPCXrefId;

@@ -1,0 +1,2 @@
+-- The row of ProductDestination with the id @productDestinationId.
+SELECT * FROM [ProductDestination] WHERE [productDestinationId] = @productDestinationId;

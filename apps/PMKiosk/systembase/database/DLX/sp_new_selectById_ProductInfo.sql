@@ -1,0 +1,2 @@
+-- The row of ProductInfo with the id @RecordID.
+SELECT * FROM [ProductInfo] WHERE [RecordID] = @RecordID;

@@ -1,0 +1,2 @@
+-- The row of ProductProperty with the id @productPropertyId.
+SELECT * FROM [ProductProperty] WHERE [productPropertyId] = @productPropertyId;

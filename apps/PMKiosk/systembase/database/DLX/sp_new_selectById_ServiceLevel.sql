@@ -1,0 +1,2 @@
+-- The row of ServiceLevel with the id @serviceLevelId.
+SELECT * FROM [ServiceLevel] WHERE [serviceLevelId] = @serviceLevelId;

@@ -1,0 +1,2 @@
+-- The row of SharedDevice with the id @sharedDeviceId.
+SELECT * FROM [SharedDevice] WHERE [sharedDeviceId] = @sharedDeviceId;

@@ -1,0 +1,2 @@
+-- The row of SlotSettings with the id @slotSettingsId.
+SELECT * FROM [SlotSettings] WHERE [slotSettingsId] = @slotSettingsId;

@@ -1,0 +1,2 @@
+-- The row of Tax with the id @taxId.
+SELECT * FROM [Tax] WHERE [taxId] = @taxId;

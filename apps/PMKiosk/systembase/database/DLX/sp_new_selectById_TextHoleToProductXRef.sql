@@ -1,0 +1,2 @@
+-- The row of TextHoleToProductXRef with the id @textHoleToProductXRefId.
+SELECT * FROM [TextHoleToProductXRef] WHERE [textHoleToProductXRefId] = @textHoleToProductXRefId;

@@ -1,0 +1,2 @@
+-- The row of TextLine with the id @textLineId.
+SELECT * FROM [TextLine] WHERE [textLineId] = @textLineId;

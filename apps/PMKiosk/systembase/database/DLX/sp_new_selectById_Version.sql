@@ -1,0 +1,2 @@
+-- The row of Version with the id @versionId.
+SELECT * FROM [Version] WHERE [versionId] = @versionId;

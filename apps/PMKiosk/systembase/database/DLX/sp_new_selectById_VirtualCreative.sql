@@ -1,0 +1,2 @@
+-- The row of VirtualCreative with the id @virtualCreativeId.
+SELECT * FROM [VirtualCreative] WHERE [virtualCreativeId] = @virtualCreativeId;

@@ -1,0 +1,2 @@
+-- The row of VirtualCreativeProperties with the id @virtualCreativePropertiesId.
+SELECT * FROM [VirtualCreativeProperties] WHERE [virtualCreativePropertiesId] = @virtualCreativePropertiesId;

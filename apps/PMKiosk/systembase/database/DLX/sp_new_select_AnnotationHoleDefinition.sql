@@ -1,0 +1,2 @@
+-- Every row of AnnotationHoleDefinition.
+SELECT * FROM [AnnotationHoleDefinition];

@@ -1,0 +1,2 @@
+-- Every row of BOConfigParam.
+SELECT * FROM [BOConfigParam];

@@ -1,0 +1,2 @@
+-- Every row of BookCover.
+SELECT * FROM [BookCover];

@@ -1,0 +1,2 @@
+-- Every row of BookCoverAttributes.
+SELECT * FROM [BookCoverAttributes];

@@ -1,0 +1,2 @@
+-- Every row of Category.
+SELECT * FROM [Category];

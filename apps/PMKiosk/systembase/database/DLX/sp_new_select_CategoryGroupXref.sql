@@ -1,0 +1,2 @@
+-- Every row of CategoryGroupXref.
+SELECT * FROM [CategoryGroupXref];

@@ -1,0 +1,2 @@
+-- Every row of CategoryItemXRef.
+SELECT * FROM [CategoryItemXRef];

@@ -1,0 +1,2 @@
+-- Every row of CategoryPriceableItemXref.
+SELECT * FROM [CategoryPriceableItemXref];

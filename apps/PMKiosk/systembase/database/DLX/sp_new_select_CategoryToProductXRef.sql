@@ -1,0 +1,2 @@
+-- Every row of CategoryToProductXRef.
+SELECT * FROM [CategoryToProductXRef];

@@ -1,0 +1,2 @@
+-- Every row of ChargeDestination.
+SELECT * FROM [ChargeDestination];

@@ -1,0 +1,2 @@
+-- Every row of ChargeInfo.
+SELECT * FROM [ChargeInfo];

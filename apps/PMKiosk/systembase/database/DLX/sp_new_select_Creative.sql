@@ -1,0 +1,2 @@
+-- Every row of Creative.
+SELECT * FROM [Creative];

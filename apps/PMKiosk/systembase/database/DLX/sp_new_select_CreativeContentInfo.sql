@@ -1,0 +1,2 @@
+-- Every row of CreativeContentInfo.
+SELECT * FROM [CreativeContentInfo];

@@ -1,0 +1,2 @@
+-- Every row of ExternalFileRef.
+SELECT * FROM [ExternalFileRef];

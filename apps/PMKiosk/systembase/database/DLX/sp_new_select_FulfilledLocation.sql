@@ -1,0 +1,2 @@
+-- Every row of FulfilledLocation.
+SELECT * FROM [FulfilledLocation];

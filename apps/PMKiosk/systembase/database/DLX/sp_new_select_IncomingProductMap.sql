@@ -1,0 +1,2 @@
+-- Every row of IncomingProductMap.
+SELECT * FROM [IncomingProductMap];

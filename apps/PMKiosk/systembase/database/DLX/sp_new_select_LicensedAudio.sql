@@ -1,0 +1,2 @@
+-- Every row of LicensedAudio.
+SELECT * FROM [LicensedAudio];

@@ -1,0 +1,2 @@
+-- Every row of Order.
+SELECT * FROM [Order];

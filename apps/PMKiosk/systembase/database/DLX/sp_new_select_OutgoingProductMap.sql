@@ -1,0 +1,2 @@
+-- Every row of OutgoingProductMap.
+SELECT * FROM [OutgoingProductMap];

@@ -1,0 +1,2 @@
+-- Every row of Price.
+SELECT * FROM [Price];

@@ -1,0 +1,2 @@
+-- Every row of PriceableItem.
+SELECT * FROM [PriceableItem];

@@ -1,0 +1,2 @@
+-- Every row of PriceableItemToUPCXref.
+SELECT * FROM [PriceableItemToUPCXref];

@@ -1,0 +1,2 @@
+-- Every row of ProductBookCoverXRef.
+SELECT * FROM [ProductBookCoverXRef];

@@ -1,0 +1,2 @@
+-- Every row of ProductBundle.
+SELECT * FROM [ProductBundle];

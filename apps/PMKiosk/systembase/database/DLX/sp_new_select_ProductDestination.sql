@@ -1,0 +1,2 @@
+-- Every row of ProductDestination.
+SELECT * FROM [ProductDestination];

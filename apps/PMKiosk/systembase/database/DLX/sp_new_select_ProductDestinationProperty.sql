@@ -1,0 +1,2 @@
+-- Every row of ProductDestinationProperty.
+SELECT * FROM [ProductDestinationProperty];

@@ -1,0 +1,2 @@
+-- Every row of ProductInfo.
+SELECT * FROM [ProductInfo];

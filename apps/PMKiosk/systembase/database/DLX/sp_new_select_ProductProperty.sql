@@ -1,0 +1,2 @@
+-- Every row of ProductProperty.
+SELECT * FROM [ProductProperty];

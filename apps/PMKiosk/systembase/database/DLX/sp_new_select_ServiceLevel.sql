@@ -1,0 +1,2 @@
+-- Every row of ServiceLevel.
+SELECT * FROM [ServiceLevel];

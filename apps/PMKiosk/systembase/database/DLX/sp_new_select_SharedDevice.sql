@@ -1,0 +1,2 @@
+-- Every row of SharedDevice.
+SELECT * FROM [SharedDevice];

@@ -1,0 +1,2 @@
+-- Every row of SlotSettings.
+SELECT * FROM [SlotSettings];

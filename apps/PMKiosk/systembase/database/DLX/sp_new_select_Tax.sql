@@ -1,0 +1,2 @@
+-- Every row of Tax.
+SELECT * FROM [Tax];

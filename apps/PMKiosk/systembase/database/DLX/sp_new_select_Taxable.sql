@@ -1,0 +1,2 @@
+-- Every row of Taxable.
+SELECT * FROM [Taxable];

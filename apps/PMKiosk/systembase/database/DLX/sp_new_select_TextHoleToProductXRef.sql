@@ -1,0 +1,2 @@
+-- Every row of TextHoleToProductXRef.
+SELECT * FROM [TextHoleToProductXRef];

@@ -1,0 +1,2 @@
+-- Every row of Translation.
+SELECT * FROM [Translation];

@@ -1,0 +1,2 @@
+-- Every row of Version.
+SELECT * FROM [Version];

@@ -1,0 +1,2 @@
+-- Every row of VirtualCreative.
+SELECT * FROM [VirtualCreative];

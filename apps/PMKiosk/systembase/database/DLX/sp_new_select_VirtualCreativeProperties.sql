@@ -1,0 +1,2 @@
+-- Every row of VirtualCreativeProperties.
+SELECT * FROM [VirtualCreativeProperties];

@@ -1,0 +1,2 @@
+-- Every row of VirtualToRepresentedProductXRef.
+SELECT * FROM [VirtualToRepresentedProductXRef];

@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+using Velneto.RetailPlatform.BusinessObjects;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The DLX database (issue 12): the business-object factory over the kiosk's shipped BO schema and database, on a copy
+    // of its system base (the SQL Server stand-in keeps the database in {sql-server-data}). The factory keeps its schema
+    // and connection for the life of an AppDomain, so each test runs in a fresh one.
+    [Collection("SystemBase")]
+    public class DatabaseTests
+    {
+        static void InFreshDomain(bool withDatabase, CrossAppDomainDelegate body)
+        {
+            var source = KioskSystemBase();
+            var target = Path.Combine(Path.GetTempPath(), "dlx-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(target, file.Substring(source.Length + 1));
+                if (!withDatabase && Path.GetFileName(copy) == "DLX.db")
+                    continue;
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", target);
+            var domain = AppDomain.CreateDomain("dlx-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+                try { Directory.Delete(target, true); } catch (IOException) { }
+            }
+        }
+
+        static string KioskSystemBase()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            return Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase");
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        // DatabaseStartup's check: ProductInfoCollection record 1 is found, and its Main returns 1 (success).
+        [Fact]
+        public void DatabaseStartupFindsProductInfoRecordOne()
+        {
+            InFreshDomain(true, () => Run(() =>
+            {
+                var main = Assembly.Load("DatabaseStartup").GetType("DatabaseStartup.DatabaseStartup", true)
+                    .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+                Assert.Equal(1, main.Invoke(null, new object[] { new string[0] }));
+            }));
+        }
+
+        // An order with two images is saved, read back by its id with its images (the order's tree, mined as XML),
+        // a product of it is cloned, and the order is deleted with what it holds.
+        [Fact]
+        public void OrderWithTwoImagesIsSavedReadBackClonedAndDeleted()
+        {
+            InFreshDomain(true, () => Run(() =>
+            {
+                var factory = new BOFactory();
+                object orderId;
+                var order = (IRow)factory.CreateBO("Order", out orderId);
+                order["orderNumber"] = "T-1";
+                var source = ((IRowCollection)order.GetChild("SourceCollection")).AddRow("DigitalSource");
+                var frame = ((IRowCollection)source.GetChild("FrameCollection")).AddRow("Frame");
+                var images = (IRowCollection)frame.GetChild("ImageCollection");
+                images.AddRow()["imageFile"] = "a.jpg";
+                images.AddRow()["imageFile"] = "b.jpg";
+                var products = (IProductCollection)order.GetChild("ProductCollection");
+                var product = products.AddRow();
+                product["productIdentifier"] = "4x6";
+                order.Update(true);
+                object frameId = frame.Id;
+                order.Dispose();
+
+                var saved = (IRow)new BOFactory().GetBO("Order", orderId);
+                Assert.Equal("T-1", saved["orderNumber"]);
+
+                var config = Path.Combine(Path.GetTempPath(), "mining-" + Guid.NewGuid().ToString("N") + ".xml");
+                File.WriteAllText(config,
+                    "<MiningConfig><Collection Name='OrderCollection' WriteElement='Y' xmlName='Orders' />" +
+                    "<Row Name='Order' WriteElement='Y'><Field Name='orderNumber' /></Row>" +
+                    "<Collection Name='SourceCollection' /><Row Name='DigitalSource' /><Collection Name='FrameCollection' /><Row Name='Frame' />" +
+                    "<Collection Name='ImageCollection' /><Row Name='Image' WriteElement='Y'><Field Name='imageFile' /></Row></MiningConfig>");
+                var xml = new StringWriter();
+                using (var writer = new XmlTextWriter(xml))
+                    factory.MineData(config, new[] { "OrderCollection" }, new[] { "orderId = " + orderId }, writer);
+                Assert.Equal("<Orders><Order><orderNumber>T-1</orderNumber><Image><imageFile>a.jpg</imageFile></Image>" +
+                    "<Image><imageFile>b.jpg</imageFile></Image></Order></Orders>", xml.ToString());
+
+                var savedProducts = (IProductCollection)saved.GetChild("ProductCollection");
+                var clone = savedProducts.CloneProduct(savedProducts[0]);
+                Assert.NotEqual(savedProducts[0].Id, clone.Id);
+                Assert.Equal("4x6", clone["productIdentifier"]);
+                Assert.Equal(2, ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId)).GetChild("ProductCollection")).RowCount);
+
+                ((IOrderCollection)factory.GetBO("OrderCollection")).CleanupOrders(new[] { orderId });
+                Assert.Null(factory.GetBO("Order", orderId, false));
+                Assert.Null(factory.GetBO("Frame", frameId, false));
+            }));
+        }
+
+        // Without the database file the stand-in server refuses the login, and the factory fails with that error.
+        [Fact]
+        public void FactoryFailsWithTheServersErrorWithoutTheDatabaseFile()
+        {
+            InFreshDomain(false, () => Run(() =>
+            {
+                var e = Assert.ThrowsAny<Exception>(() => new BOFactory());
+                Assert.Contains("Cannot open database \"DLX\"", e.ToString());
+            }));
+        }
+    }
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.Device;
+using Velneto.RetailPlatform.DeviceManager;
+using Velneto.RetailPlatform.ReceiptPrinting;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The device layer (issue 14): the kiosk's DeviceManager started from its shipped settings (a copy of
+    // apps/PMKiosk/systembase) and its receipt printer (whose port is the
+    // Communications stand-in, a file in {device-output}). Each test runs in a fresh AppDomain, as DeviceManager,
+    // SystemBaseFinder and ConfigManager keep what they found for the life of one.
+    [Collection("SystemBase")]
+    public class DeviceTests
+    {
+        const string ReceiptPrinter = "RECEIPTPRINTER";
+
+        static string CopyOfShippedSystemBase()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            var source = Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase");
+            var target = Path.Combine(Path.GetTempPath(), "pmkiosk-devices-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(Path.Combine(source, "config"), "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(target, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return target;
+        }
+
+        static void InFreshDomain(CrossAppDomainDelegate body)
+        {
+            var systemBase = CopyOfShippedSystemBase();
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", systemBase);
+            var domain = AppDomain.CreateDomain("devices-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        // The kiosk's start: DeviceManager makes the devices its settings name and initialises each in turn,
+        // reporting the start, each device's start and status, and the end.
+        [Fact]
+        public void ShippedDeviceManagerCreatesAndInitialisesTheReceiptPrinter()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var events = new List<DeviceManagerEventArgs>();
+                DeviceManager.Instance.DeviceManagerEvent += (sender, e) => events.Add(e);
+                DeviceManager.Instance.InitDevices();
+
+                Assert.IsAssignableFrom<ReceiptPrinterDeviceBase>(DeviceManager.Instance.GetDevice(ReceiptPrinter));
+                Assert.Equal(DeviceManagerEventArgs.DeviceManagerEventType.InitStart, events.First().EventType);
+                Assert.Equal(DeviceManagerEventArgs.DeviceManagerEventType.InitEnd, events.Last().EventType);
+                Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStart && e.DeviceName == ReceiptPrinter);
+                Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == ReceiptPrinter);
+            }));
+        }
+
+        // A receipt printed through ReceiptPrinterDeviceBase goes out through the printer's port (here a file),
+        // and the printer reports the receipt's end as a success.
+        [Fact]
+        public void ReceiptPrinterPrintsThePagesIntoItsOutputFile()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var printer = (IReceiptPrinterDevice)DeviceManager.Instance.GetDevice(ReceiptPrinter);
+                var progress = new List<ProgressEventType>();
+                printer.OnReceiptDeviceProgress += (sender, e) => progress.Add(e.EventType);
+
+                Assert.True(printer.PrintPages(new object[] { "VELNETO KIOSK\nOrder 42\n", "Thank you\n" }));
+
+                var output = Directory.GetFiles(PathAccessor.Qualify("{device-output}"), "commport*.bin").Single();
+                var printed = Encoding.ASCII.GetString(File.ReadAllBytes(output));
+                Assert.Contains("Order 42", printed);
+                Assert.Contains("Thank you", printed);
+                Assert.Equal(ProgressEventType.ReceiptEnd_Success, progress.Last());
+            }));
+        }
+
+        // A disabled device is not given out (nor among the devices of its type) until it is enabled again.
+        [Fact]
+        public void ADisabledDeviceIsNotGivenOutUntilEnabled()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var manager = DeviceManager.Instance;
+                Assert.True(manager.DisableDevice(ReceiptPrinter));
+
+                Assert.Null(manager.GetDevice(ReceiptPrinter));
+                Assert.Empty(manager.GetDevices(typeof(IReceiptPrinterDevice)));
+                Assert.Contains(ReceiptPrinter, manager.DeviceNamesNotEnabled);
+                Assert.NotNull(manager.GetDeviceNotEnabled(ReceiptPrinter));
+
+                Assert.True(manager.EnableDevice(ReceiptPrinter));
+                Assert.NotNull(manager.GetDevice(ReceiptPrinter));
+            }));
+        }
+
+        // A device whose class is not there is left out; the others are made and initialised.
+        [Fact]
+        public void ADeviceWhoseClassIsMissingIsLeftOut()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Assert.True(Cfg.SetString(@"DeviceManager\GHOSTDEVICE", "Class", "Velneto.RetailPlatform.NoSuchDevice, Velneto"));
+                var events = new List<DeviceManagerEventArgs>();
+                DeviceManager.Instance.DeviceManagerEvent += (sender, e) => events.Add(e);
+                DeviceManager.Instance.InitDevices();
+
+                Assert.Null(DeviceManager.Instance.GetDevice("GHOSTDEVICE"));
+                Assert.DoesNotContain("GHOSTDEVICE", DeviceManager.Instance.DeviceNames);
+                Assert.DoesNotContain(events, e => e.DeviceName == "GHOSTDEVICE");
+                Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == ReceiptPrinter);
+            }));
+        }
+    }
+}
