@@ -464,7 +464,7 @@ namespace Velneto.RetailPlatform.IPRConnector
             IInternetResponseData response = DoMethod(@"GetAlbums", false);
             Logger.LogDebug("IPRConnectorBase", "GetAlbums", "response XML.{0}{1}", Environment.NewLine, response.Data.ContainsKey(@"XML_Response") ? (String)response.Data[@"XML_Response"] : @"[NONE]");
 
-            if (response.ResponseError == Error.No_Error)
+            if (response.ResponseError == Error.NoError)
             {
                 albums = CreatePhotoAlbums(response);
             }
@@ -519,7 +519,7 @@ namespace Velneto.RetailPlatform.IPRConnector
             {
                 SetStateData("album_id_list", id_list);
                 response = DoMethod(@"GetPhotosInMultipleAlbums", false);
-                if (response.ResponseError == Error.No_Error)
+                if (response.ResponseError == Error.NoError)
                 {
                     CreatePhotosForAlbums(albums, response);
                 }
@@ -555,7 +555,7 @@ namespace Velneto.RetailPlatform.IPRConnector
             response = DoMethod(methodKey, false);
             Logger.LogDebug("IPRConnectorBase", "AddPhotosToAlbum", "response XML.{0}{1}", Environment.NewLine, response.Data.ContainsKey(@"XML_Response") ? (String)response.Data[@"XML_Response"] : @"[NONE]");
 
-            if (response.ResponseError == Error.No_Error)
+            if (response.ResponseError == Error.NoError)
             {
                 response.Data[@"ActionCfgData_Obj"] = new ActionCfgData(State, CfgBaseKey, methodKey);
                 IPhoto[] photos = CreatePhotosForAlbum(album, response, out totalPhotosFilteredOut);
@@ -581,7 +581,7 @@ namespace Velneto.RetailPlatform.IPRConnector
             orderXML = null;
             IInternetResponseData response = DoMethod(@"GetOrderFile", false);
             Logger.LogDebug("IPRConnectorBase", "GetOrder", "response XML.{0}{1}", Environment.NewLine, response.Data.ContainsKey(@"XML_Response") ? (String)response.Data[@"XML_Response"] : @"[NONE]");
-            if (response.ResponseError == Error.No_Error)
+            if (response.ResponseError == Error.NoError)
             {
                 orderXML = CreateOrder(response);
             }
@@ -596,7 +596,7 @@ namespace Velneto.RetailPlatform.IPRConnector
             SetStateData("revenue", revenue);
             SetStateData("unfulfillables", unfulfilledItemsList);
             IInternetResponseData response = DoMethod(@"Results", false);
-            if (response.ResponseError != Error.No_Error)
+            if (response.ResponseError != Error.NoError)
             {
                 Logger.LogError("IPRConnectorBase", "Results", "Failed: {0}", response.ResponseError.ToString());
             }

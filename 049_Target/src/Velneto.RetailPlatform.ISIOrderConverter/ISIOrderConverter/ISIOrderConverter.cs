@@ -15,6 +15,7 @@ using Velneto.RetailPlatform.OrderConverterInterfaces;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.ISIXML;
 using Velneto.RetailPlatform.Config;
+using static Velneto.RetailPlatform.ISIOrderConverter.ISIErrorHelper;
 
 
 namespace Velneto.RetailPlatform.ISIOrderConverter

@@ -421,6 +421,36 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
 
         #region create Bonjour in the background thread
 
+        /// <summary>
+        /// The Bonjour thread: makes the DNS-SD service and its event manager, tells the listener it is up, and once
+        /// the listener listens registers the kiosk's phone server (its machine name, HTTP on the port of the settings)
+        /// until the listener shuts down.
+        /// </summary>
+        private void BonjourHost()
+        {
+            try
+            {
+                m_service = new Bonjour.DNSSDService();
+                m_eventManager = new Bonjour.DNSSDEventManager();
+                m_eventManager.ServiceRegistered += ServiceRegistered;
+                m_eventManager.OperationFailed += OperationFailed;
+                _bonjourStarted.Set();
+
+                _startBonjour.WaitOne();
+                ushort port = ushort.Parse(_httpServer.httpss.GetPort());
+                m_myservice = m_service.Register(0, 0, Environment.MachineName, "_http._tcp", null, null, port, m_txt, m_eventManager);
+
+                _shutdownBonjour.WaitOne();
+                m_myservice.Stop();
+            }
+            catch (Exception ex)
+            {
+                _httpServer.Log(EventSeverity.Error, "MobileListenerLauncher.BonjourHost() - threw an exception: " + ex.Message,
+                    ClientLogging.MobileGet, true);
+                _bonjourStarted.Set();
+            }
+        }
+
         public void ServiceRegistered(Bonjour.DNSSDService service, 
             Bonjour.DNSSDFlags flags, string name, string regType, string domain)
         {

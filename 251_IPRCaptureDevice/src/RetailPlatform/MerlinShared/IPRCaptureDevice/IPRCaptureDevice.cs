@@ -753,7 +753,7 @@ namespace Velneto.RetailPlatform.IPR
             IInternetResponseData retData = Connector.Login();
             switch (retData.ResponseError)
             {
-                case Velneto.RetailPlatform.InternetConnector.Error.Success:
+                case Velneto.RetailPlatform.InternetConnector.Error.NoError:
                     _currentAuthenticationStatus = AuthenticationStatus.Success;
                     break;
                 case Velneto.RetailPlatform.InternetConnector.Error.AuthenticationFailure:
@@ -1354,7 +1354,7 @@ namespace Velneto.RetailPlatform.IPR
                 retVal = ConnectorPhoto.GetAlbums(TheSearchCriteria.WhoseStuff, startGetIndex, out totalAvailable, out albums);
                 Velneto.RetailPlatform.InternetConnector.Error retValEnum = retVal.ResponseError;
 
-                if (Velneto.RetailPlatform.InternetConnector.Error.Success == retValEnum) // did we succeed?
+                if (Velneto.RetailPlatform.InternetConnector.Error.NoError == retValEnum) // did we succeed?
                 {
                     Albums.AddRange(albums);
                 }
@@ -1466,7 +1466,7 @@ namespace Velneto.RetailPlatform.IPR
                         retVal = GetPhotosForAlbum(batchInfo.AlbumList[0]);
                     }
 
-                    if (retVal.ResponseError == Velneto.RetailPlatform.InternetConnector.Error.Success)
+                    if (retVal.ResponseError == Velneto.RetailPlatform.InternetConnector.Error.NoError)
                     {
                         foreach (IPhotoAlbum album in batchInfo.AlbumList)
                         {
@@ -1522,7 +1522,7 @@ namespace Velneto.RetailPlatform.IPR
                     if ((null == album) || (album.MediaCount != album.Count())) 
                     {
                         IInternetResponseData keepMeForDebugging = GetPhotosForAlbum(album);
-                        if (keepMeForDebugging.ResponseError != Velneto.RetailPlatform.InternetConnector.Error.Success)
+                        if (keepMeForDebugging.ResponseError != Velneto.RetailPlatform.InternetConnector.Error.NoError)
                         {
                             // only not considered an error if album is empty - just so happens to be the first (only?) time it's a failure
                             totalNumberOfPhotos -= album.MediaCount;
@@ -1583,7 +1583,7 @@ namespace Velneto.RetailPlatform.IPR
             while (true)
             {
                 retVal = ConnectorPhoto.AddPhotosToAlbum(startGetPhotoIndex, album, out totalPhotoCount, out retrievedPhotoCount, out recordsToGetPerPage);
-                if (retVal.ResponseError != Velneto.RetailPlatform.InternetConnector.Error.Success ||
+                if (retVal.ResponseError != Velneto.RetailPlatform.InternetConnector.Error.NoError ||
                     retrievedPhotoCount + recordsToGetPerPage >= totalPhotoCount)
                 {
                     break;
@@ -1786,7 +1786,7 @@ namespace Velneto.RetailPlatform.IPR
             {
                 InternetConnector.Contact[] socialContacts;
                 IInternetResponseData response = ((ISocialNetwork)Connector).GetContacts(out socialContacts);
-                if (response.ResponseError != Error.Success)
+                if (response.ResponseError != Error.NoError)
                 {
                     _eventLogger.LogWarn("IPRCaptureDevice.GetUsersContacts - {0} error response was returned from the connector. Will continue and try to get any contacts that were transferred.", response.ResponseError);
                 }
@@ -1813,7 +1813,7 @@ namespace Velneto.RetailPlatform.IPR
             Connector.SetStateData("message", message);
 
             IInternetResponseData response = ((ISocialNetwork)Connector).PostStatusUpdate();
-            return response.ResponseError == Error.Success;
+            return response.ResponseError == Error.NoError;
         }
 
         public bool PostStatusUpdate(string name, string caption, string link, string picture, string description)
@@ -1830,7 +1830,7 @@ namespace Velneto.RetailPlatform.IPR
             Connector.SetStateData("su_description", description);
 
             IInternetResponseData response = ((ISocialNetwork)Connector).PostStatusUpdate();
-            return response.ResponseError == Error.Success;
+            return response.ResponseError == Error.NoError;
         }
 
         /*

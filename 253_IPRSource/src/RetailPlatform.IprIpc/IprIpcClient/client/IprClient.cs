@@ -286,7 +286,7 @@ namespace Velneto.RetailPlatform.IprIpc
                     ServiceCall (callback);
                 } catch (IprIpcClientTimeoutException) {
                     resultData = new Response<ResponseData> (false, "Failed to invoke Login using the IprService.", new ResponseData ());
-                    resultData.Result.ResponseError = Error.Error_GeneralError;
+                    resultData.Result.ResponseError = Error.ServiceError;
                 }
 
                 return resultData.Result;
@@ -310,7 +310,7 @@ namespace Velneto.RetailPlatform.IprIpc
                     ServiceCall (callback);
                 } catch (IprIpcClientTimeoutException) {
                     resultData = new Response<ResponseData> (false, "Failed to invoke Logout using the IprService.", new ResponseData ());
-                    resultData.Result.ResponseError = Error.Error_GeneralError;
+                    resultData.Result.ResponseError = Error.ServiceError;
                 }
 
                 // Clear the internet cache
@@ -445,7 +445,7 @@ namespace Velneto.RetailPlatform.IprIpc
             Func<IResponse> callback = null;
             {
                 isAuthenticated = false;
-                authenticationError = Error.Error_None;
+                authenticationError = Error.NoError;
 
                 IResponse<Dictionary<string, object>> results = null;
                 try {
@@ -461,7 +461,7 @@ namespace Velneto.RetailPlatform.IprIpc
                 } catch (IprIpcClientTimeoutException) {
                     results = new Response<Dictionary<string, object>> (false, "Failed to invoke AuthenticationEnded using the IprService.", new Dictionary<string, object> ());
                     results.Result ["isAuthenticated"] = false;
-                    results.Result ["authenticationError"] = Error.Error_GeneralError;
+                    results.Result ["authenticationError"] = Error.ServiceError;
                     results.Result ["result"] = false;
                 }
 
@@ -541,7 +541,7 @@ namespace Velneto.RetailPlatform.IprIpc
                     ServiceCall (callback);
                 } catch (IprIpcClientTimeoutException) {
                     resultData = new Response<ResponseData> (false, "Failed to invoke CreateAlbum using the IprService.", new ResponseData ());
-                    resultData.Result.ResponseError = Error.Error_GeneralError;
+                    resultData.Result.ResponseError = Error.ServiceError;
                 }
 
                 return resultData.Result;
@@ -566,10 +566,10 @@ namespace Velneto.RetailPlatform.IprIpc
                 } catch (IprIpcClientTimeoutException) {
                     results = new Response<Dictionary<string, object>> (false, "Failed to invoke GetContacts using the IprService.", new Dictionary<string, object> ());
                     results.Result ["result"] = new ResponseData ();
-                    ((ResponseData)results.Result ["result"]).ResponseError = Error.Error_GeneralError;
+                    ((ResponseData)results.Result ["result"]).ResponseError = Error.ServiceError;
                 }
 
-                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.Error_None) {
+                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.NoError) {
                     var ccontacts = (List<Contact>)results.Result ["contacts"];
                     contacts = ccontacts.ConvertAll ((item) => item.CreateContact ()).ToArray ();
                 } else {
@@ -595,7 +595,7 @@ namespace Velneto.RetailPlatform.IprIpc
                     ServiceCall (callback);
                 } catch (IprIpcClientTimeoutException) {
                     resultData = new Response<ResponseData> (false, "Failed to invoke PostPhoto using the IprService.", new ResponseData ());
-                    resultData.Result.ResponseError = Error.Error_GeneralError;
+                    resultData.Result.ResponseError = Error.ServiceError;
                 }
 
                 return resultData.Result;
@@ -626,7 +626,7 @@ namespace Velneto.RetailPlatform.IprIpc
                     ServiceCall (callback);
                 } catch (IprIpcClientTimeoutException) {
                     resultData = new Response<ResponseData> (false, "Failed to invoke PostStatusUpdate using the IprService.", new ResponseData ());
-                    resultData.Result.ResponseError = Error.Error_GeneralError;
+                    resultData.Result.ResponseError = Error.ServiceError;
                 }
 
                 return resultData.Result;
@@ -653,10 +653,10 @@ namespace Velneto.RetailPlatform.IprIpc
                 } catch (IprIpcClientTimeoutException) {
                     results = new Response<Dictionary<string, object>> (false, "Failed to invoke GetAlbums using the IprService.", new Dictionary<string, object> ());
                     results.Result ["result"] = new ResponseData ();
-                    ((ResponseData)results.Result ["result"]).ResponseError = Error.Error_GeneralError;
+                    ((ResponseData)results.Result ["result"]).ResponseError = Error.ServiceError;
                 }
 
-                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.Error_None) {
+                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.NoError) {
                     albumsRequested = (int)results.Result ["albumsRequested"];
                     var cAlbums = (List<PhotoAlbum>)results.Result ["albums"];
 
@@ -690,10 +690,10 @@ namespace Velneto.RetailPlatform.IprIpc
                 } catch (IprIpcClientTimeoutException) {
                     results = new Response<Dictionary<string, object>> (false, "Failed to invoke GetAlbums using the IprService.", new Dictionary<string, object> ());
                     results.Result ["result"] = new ResponseData ();
-                    ((ResponseData)results.Result ["result"]).ResponseError = Error.Error_GeneralError;
+                    ((ResponseData)results.Result ["result"]).ResponseError = Error.ServiceError;
                 }
 
-                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.Error_None) {
+                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.NoError) {
                     albumsRequested = (int)results.Result ["albumsRequested"];
                     var ccAlbums = (List<PhotoAlbum>)results.Result ["albums"];
 
@@ -733,10 +733,10 @@ namespace Velneto.RetailPlatform.IprIpc
                 } catch (IprIpcClientTimeoutException) {
                     results = new Response<Dictionary<string, object>> (false, "Failed to invoke AddPhotosToAlbum using the IprService.", new Dictionary<string, object> ());
                     results.Result ["result"] = new ResponseData ();
-                    ((ResponseData)results.Result ["result"]).ResponseError = Error.Error_GeneralError;
+                    ((ResponseData)results.Result ["result"]).ResponseError = Error.ServiceError;
                 }
 
-                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.Error_None) {
+                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.NoError) {
                     // Deserialize the PhotoAlbum and update input argument 'album'
                     CopyPhotosToAlbum ((PhotoAlbum)results.Result ["album"], album);
     
@@ -775,10 +775,10 @@ namespace Velneto.RetailPlatform.IprIpc
                 } catch (IprIpcClientTimeoutException) {
                     results = new Response<Dictionary<string, object>> (false, "Failed to invoke AddPhotosToAlbums using the IprService.", new Dictionary<string, object> ());
                     results.Result ["result"] = new ResponseData ();
-                    ((ResponseData)results.Result ["result"]).ResponseError = Error.Error_GeneralError;
+                    ((ResponseData)results.Result ["result"]).ResponseError = Error.ServiceError;
                 }
 
-                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.Error_None) {
+                if (((IInternetResponseData)results.Result ["result"]).ResponseError == Error.NoError) {
                     // Deserialize the PhotoAlbums and update input argument 'albums'
                     var ccAlbums = (List<PhotoAlbum>)results.Result ["albums"];
                     CopyPhotosToAlbums (ccAlbums, albums);

@@ -92,7 +92,7 @@ namespace Velneto.RetailPlatform.InternetConnector
       {
         foreach (string cachedUrl in CachedCookieURLs)
         {
-          InternetCacheWrapper.DeleteCacheCookies(new Uri(cachedUrl));
+          InternetCacheWrapper.DeleteCacheCookies(new Uri(cachedUrl), true, null);
         }
       }
     }
