@@ -230,7 +230,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
             get
             {
                 // Translate ISIXML.ProductType to RP BusinessObjects.ProductType
-                BusinessObjects.ProductType prodType = BusinessObjects.ProductType.Unknown;
+                BusinessObjects.ProductType prodType = BusinessObjects.ProductType.Undefined;
                 if (mOrderLine != null)
                 {
                     switch (mOrderLine.ProductType)
@@ -260,7 +260,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
             get
             {
                 // Translate ISIXML.ProductType to RP BusinessObjects.ChargeType
-                BusinessObjects.ChargeType chargeType = BusinessObjects.ChargeType.Unknown;
+                BusinessObjects.ChargeType chargeType = BusinessObjects.ChargeType.Undefined;
                 if (mOrderLine != null)
                 {
                     switch (mOrderLine.ProductType)

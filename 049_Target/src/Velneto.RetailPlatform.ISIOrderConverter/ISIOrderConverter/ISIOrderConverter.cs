@@ -15,7 +15,6 @@ using Velneto.RetailPlatform.OrderConverterInterfaces;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.ISIXML;
 using Velneto.RetailPlatform.Config;
-using static Velneto.RetailPlatform.ISIOrderConverter.ISIErrorHelper;
 
 
 namespace Velneto.RetailPlatform.ISIOrderConverter
@@ -2308,7 +2307,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
             //  ------------------------------  NetReprint  ---------------------------------
 
             // Is the order a reprint?
-            if (mOrder != null && mOrder.type == OrderType.reorder)
+            if (mOrder != null && mOrder.type == Velneto.RetailPlatform.ISIXML.OrderType.reorder)
             {
                 orderAttrs["NetReprint"] = true;
             }
@@ -2667,7 +2666,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
                     if (String.Compare("CalculatedAtCheckout", tax.Type, true) != 0)
                     {
                         Charge shippingTax = new Charge();
-                        shippingTax.ChargeType = Velneto.RetailPlatform.BusinessObjects.ChargeType.ChargeTypeCharge;
+                        shippingTax.ChargeType = Velneto.RetailPlatform.BusinessObjects.ChargeType.Tax;
                         shippingTax.ChargeTag = "Custom";
                         shippingTax.ChargeDestinationTag = "OrderCharge_" + charges.Count.ToString();
 
@@ -3123,6 +3122,11 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
 
             // else fall-through to:
             return false;
+        }
+
+        private static ISIValidationErrors.AdditionalData[] AdditionalDataAsArray(params string[] namesAndValues)
+        {
+            return ISIErrorHelper.AdditionalDataAsArray(namesAndValues);
         }
 
         private String Safe(String s)
