@@ -1,23 +1,28 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
+using Velneto.RetailPlatform.FileCaptureDevice;
 using Velneto.RetailPlatform.ReceiptPrinting;
 using Xunit;
 
 namespace Velneto.Tests
 {
     // The device layer (issue 14): the kiosk's DeviceManager started from its shipped settings (a copy of
-    // apps/PMKiosk/systembase) and its receipt printer (whose port is the
+    // apps/PMKiosk/systembase), its folder capture device and its receipt printer (whose port is the
     // Communications stand-in, a file in {device-output}). Each test runs in a fresh AppDomain, as DeviceManager,
     // SystemBaseFinder and ConfigManager keep what they found for the life of one.
     [Collection("SystemBase")]
     public class DeviceTests
     {
+        const string FolderDevice = "FILEFOLDERREADERDEVICE";
         const string ReceiptPrinter = "RECEIPTPRINTER";
 
         static string CopyOfShippedSystemBase()
@@ -63,10 +68,38 @@ namespace Velneto.Tests
             catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
         }
 
+        static void WriteImage(string path, ImageFormat format)
+        {
+            using (var bitmap = new Bitmap(8, 6))
+            {
+                bitmap.SetPixel(1, 1, Color.Red);
+                bitmap.Save(path, format);
+            }
+        }
+
+        // Starts a search for sources and waits for its end; returns the events it sent.
+        static List<CheckForSourcesEventArgs.CheckForSourcesEventType> CheckForSources(ICaptureDevice device)
+        {
+            var events = new List<CheckForSourcesEventArgs.CheckForSourcesEventType>();
+            var done = new ManualResetEvent(false);
+            CheckForSourcesEventHandler handler = (sender, e) =>
+            {
+                var args = (CheckForSourcesEventArgs)e;
+                lock (events) events.Add(args._checkForSourcesEventType);
+                if (args._checkForSourcesEventType == CheckForSourcesEventArgs.CheckForSourcesEventType.CheckForSourcesComplete)
+                    done.Set();
+            };
+            device.CheckForSourcesEvent += handler;
+            Assert.True(device.CheckForSources());
+            Assert.True(done.WaitOne(60000), "the search for sources did not end");
+            device.CheckForSourcesEvent -= handler;
+            return events;
+        }
+
         // The kiosk's start: DeviceManager makes the devices its settings name and initialises each in turn,
         // reporting the start, each device's start and status, and the end.
         [Fact]
-        public void ShippedDeviceManagerCreatesAndInitialisesTheReceiptPrinter()
+        public void ShippedDeviceManagerCreatesAndInitialisesTheFolderCaptureDeviceAndTheReceiptPrinter()
         {
             InFreshDomain(() => Run(() =>
             {
@@ -74,11 +107,81 @@ namespace Velneto.Tests
                 DeviceManager.Instance.DeviceManagerEvent += (sender, e) => events.Add(e);
                 DeviceManager.Instance.InitDevices();
 
+                Assert.IsType<FileFolderCaptureDevice>(DeviceManager.Instance.GetDevice(FolderDevice));
                 Assert.IsAssignableFrom<ReceiptPrinterDeviceBase>(DeviceManager.Instance.GetDevice(ReceiptPrinter));
                 Assert.Equal(DeviceManagerEventArgs.DeviceManagerEventType.InitStart, events.First().EventType);
                 Assert.Equal(DeviceManagerEventArgs.DeviceManagerEventType.InitEnd, events.Last().EventType);
-                Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStart && e.DeviceName == ReceiptPrinter);
-                Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == ReceiptPrinter);
+                foreach (var name in new[] { FolderDevice, ReceiptPrinter })
+                {
+                    Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStart && e.DeviceName == name);
+                    Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == name);
+                }
+                var folderStatus = events.Single(e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == FolderDevice);
+                Assert.Equal(DeviceStatusCode.OK, folderStatus.StatusCode);
+                Assert.True(DeviceManager.Instance.GetDevice(FolderDevice).DeviceHealthy);
+            }));
+        }
+
+        // A folder of two pictures (and a file that is no picture) put where the folder capture device's settings
+        // point: the device finds the two pictures and gives them as its sources.
+        [Fact]
+        public void FolderCaptureDeviceReportsThePicturesInItsFolder()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var folder = PathAccessor.Qualify("{file-import-local-path}");
+                Directory.CreateDirectory(folder);
+                WriteImage(Path.Combine(folder, "first.jpg"), ImageFormat.Jpeg);
+                WriteImage(Path.Combine(folder, "second.png"), ImageFormat.Png);
+                File.WriteAllText(Path.Combine(folder, "notes.txt"), "no picture");
+
+                var device = (IFileCaptureDevice)DeviceManager.Instance.GetDevice(FolderDevice);
+                DeviceManager.Instance.InitDevices();
+                Assert.True(device.IsMediaLoaded);
+                var events = CheckForSources(device);
+
+                Assert.DoesNotContain(CheckForSourcesEventArgs.CheckForSourcesEventType.CheckForSourcesError, events);
+                Assert.Equal(2, device.NumberOfSources);
+                var files = device.FileList.Cast<string>().Select(Path.GetFileName).OrderBy(n => n).ToArray();
+                Assert.Equal(new[] { "first.jpg", "second.png" }, files);
+            }));
+        }
+
+        // The file patterns the device is given decide which pictures it takes.
+        [Fact]
+        public void FileFiltersLimitThePicturesFound()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var folder = PathAccessor.Qualify("{file-import-local-path}");
+                Directory.CreateDirectory(folder);
+                WriteImage(Path.Combine(folder, "first.jpg"), ImageFormat.Jpeg);
+                WriteImage(Path.Combine(folder, "second.png"), ImageFormat.Png);
+
+                var device = (IFileCaptureDevice)DeviceManager.Instance.GetDevice(FolderDevice);
+                DeviceManager.Instance.InitDevices();
+                device.FileFilters = "*.png";
+                CheckForSources(device);
+
+                Assert.Equal(1, device.NumberOfSources);
+                Assert.Equal("second.png", Path.GetFileName((string)device.FileList[0]));
+            }));
+        }
+
+        // Without its folder the device has no media: a search reports an error, ends, and finds nothing.
+        [Fact]
+        public void FolderCaptureDeviceWithoutItsFolderReportsAnErrorAndNoSources()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var device = (IFileCaptureDevice)DeviceManager.Instance.GetDevice(FolderDevice);
+                DeviceManager.Instance.InitDevices();
+                Assert.False(device.IsMediaLoaded);
+                var events = CheckForSources(device);
+
+                Assert.Contains(CheckForSourcesEventArgs.CheckForSourcesEventType.CheckForSourcesError, events);
+                Assert.Equal(CheckForSourcesEventArgs.CheckForSourcesEventType.CheckForSourcesComplete, events.Last());
+                Assert.Equal(0, device.NumberOfSources);
             }));
         }
 
@@ -136,7 +239,7 @@ namespace Velneto.Tests
                 Assert.Null(DeviceManager.Instance.GetDevice("GHOSTDEVICE"));
                 Assert.DoesNotContain("GHOSTDEVICE", DeviceManager.Instance.DeviceNames);
                 Assert.DoesNotContain(events, e => e.DeviceName == "GHOSTDEVICE");
-                Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == ReceiptPrinter);
+                Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == FolderDevice);
             }));
         }
     }

@@ -92,8 +92,7 @@ namespace Velneto.Tests
         public void ProcessLauncherStartsTheProgramWithItsArguments()
         {
             var file = Path.Combine(Path.GetTempPath(), "launched-" + Guid.NewGuid().ToString("N"));
-            string friendlyName, serviceName;
-            new global::RpProcessLauncher.RpProcessLauncher().Launch("echo", "\"/bin/sh\" -c \"echo launched > " + file + "\"", out friendlyName, out serviceName);
+            Launch("\"/bin/sh\" -c \"echo launched > " + file + "\"");
             for (int i = 0; i < 50 && !File.Exists(file); i++)
                 System.Threading.Thread.Sleep(100);
             Assert.Equal("launched", File.ReadAllText(file).Trim());
@@ -103,9 +102,16 @@ namespace Velneto.Tests
         [Fact]
         public void ProcessLauncherRefusesAnEmptyCommandLine()
         {
-            string friendlyName, serviceName;
-            var e = Assert.ThrowsAny<Exception>(() => new global::RpProcessLauncher.RpProcessLauncher().Launch("x", "   ", out friendlyName, out serviceName));
+            var e = Assert.ThrowsAny<Exception>(() => Launch("   "));
             Assert.Equal("Empty command line string", e.Message);
+        }
+
+        // The flow controller launches a service through the launcher's IEpxLaunch.Launch(name, command line).
+        static void Launch(string commandLine)
+        {
+            var launcher = Activator.CreateInstance(Type.GetType("RpProcessLauncher.RpProcessLauncher, Velneto", true));
+            try { launcher.GetType().GetMethod("Launch").Invoke(launcher, new object[] { "service", commandLine, null, null }); }
+            catch (System.Reflection.TargetInvocationException e) { throw e.InnerException; }
         }
     }
 }
