@@ -1,9 +1,13 @@
 // Stand-in for the maker's imaging engine COM library IMXIMAGECHAINHOLDERLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
 namespace IMXIMAGECHAINHOLDERLib
 {
+    /// <summary>The engine's co-creator: it makes the file reader stand-in for "FileReader.FileReader" and no engine node.</summary>
     public class CEpxCoCreatorClass : global::EpxCoCreator.IEpxCoCreator
     {
-        public object CreateObj(string progid) { return default; }
+        public object CreateObj(string progid)
+        {
+            return progid == "FileReader.FileReader" ? new global::FileReaderLib.FileReaderStandIn() : null;
+        }
     }
     public interface IImxImgChain2
     {

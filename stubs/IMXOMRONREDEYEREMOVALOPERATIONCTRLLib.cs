@@ -17,20 +17,20 @@ namespace IMXOMRONREDEYEREMOVALOPERATIONCTRLLib
     }
     public interface IImxOmronRedEyeRemovalOperation2
     {
-        object CorrectionColorLuminanceMode { get; set; }
+        ImxOmronCorrectionColorLuminanceMode CorrectionColorLuminanceMode { get; set; }
         bool DbgMarkCorrection { get; set; }
-        object DetectionAngle { get; set; }
+        ImxOmronDetectionAngle DetectionAngle { get; set; }
         int DetectionThreshold { get; set; }
         object FaceDetectionResults { get; set; }
         int FindCorrections();
-        object HalationCorrectionMode { get; set; }
+        ImxOmronHalationCorrectionMode HalationCorrectionMode { get; set; }
         int MaxFaceSize { get; set; }
         int MinFaceSize { get; set; }
         int MinMajDimension { get; set; }
         int NumCorrections { get; set; }
         int ReductionAreaCoefficient { get; set; }
         bool RetainFaceDetectionResults { get; set; }
-        object SingleEyeCorrectionMode { get; set; }
+        ImxOmronSingleEyeCorrectionMode SingleEyeCorrectionMode { get; set; }
     }
     public enum ImxOmronCorrectionColorLuminanceMode { }
     public enum ImxOmronDetectionAngle { IMX_OREO_DETECT_UP_DOWN_THEN_SLANT_LEVEL1_IN_THRESHOLDRANGE, omronDA_5Level }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using Velneto.PM.SaveLoadSettings;
+using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Config;
 using Xunit;
@@ -118,6 +119,32 @@ namespace Velneto.Tests
                 Assert.Equal("PrintsApp", Cfg.GetString(@"MenuManager\MenuItems\Prints", "LaunchName", null));
                 Assert.Equal("Menu.Prints", Cfg.GetString(@"MenuManager\MenuItems\Prints\GUI", "TextKey", null));
                 Assert.False(Cfg.KeyExists(@"MenuManager\MenuItems\Added"));
+            }));
+        }
+
+        // Each start-up module of the shipped StartList is made from its Definitions type; the licence enforcer
+        // reports a failed start-up when its executable is not there.
+        [Fact]
+        public void StartListModulesAreMadeFromTheirTypesAndTheEnforcerFailsWithoutItsExecutable()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                string[] names = Cfg.GetValueNames(@"StartupModules\StartList");
+                Assert.Contains("Service.Enforcer", names);
+                foreach (string name in names)
+                {
+                    string type = Cfg.GetString(@"StartupModules\Definitions\" + name, "Type", null);
+                    Assert.IsAssignableFrom<IStartupModule>(Activator.CreateInstance(Type.GetType(type, true)));
+                }
+
+                var enforcer = new EnforcerStartupModule();
+                bool? done = null;
+                string phase = null;
+                enforcer.StartupProgress += (percent, name, ok) => phase = name;
+                enforcer.StartupDone += ok => done = ok;
+                enforcer.StartStartup();
+                Assert.Equal("Enforcer", phase);
+                Assert.False(done.Value);
             }));
         }
     }

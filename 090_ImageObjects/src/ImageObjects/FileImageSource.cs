@@ -3098,7 +3098,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					{
 						if (thumbIndex != i)
 						{
-							int testMaskImageWidth = FileImageSource.mFileReader.get_CurImageHorzResolution(i);
+							int testMaskImageWidth = FileImageSource.mFileReader[i];
 							if (mMaskImageWidth < testMaskImageWidth)
 							{
 								mMaskImageWidth = testMaskImageWidth;
@@ -3491,7 +3491,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			}
 
 			int thumbIndex = ((int)FileImageSource.mFileReaderAttr.GetAttributeEx(FileReaderLib.COM_ATTRIBUTE_TAG.COM_ATTRIBUTE_THUMBNAIL)) + 1;
-			mThumbWidth  = FileImageSource.mFileReader.get_CurImageHorzResolution(thumbIndex);
+			mThumbWidth  = FileImageSource.mFileReader[thumbIndex];
 			mThumbHeight = FileImageSource.mFileReader.get_CurImageVertResolution(thumbIndex);
 			return true;
 		}
@@ -3510,7 +3510,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				if (thumbIndex != i)
 				{
-					int testImageWidth = FileImageSource.mFileReader.get_CurImageHorzResolution(i);
+					int testImageWidth = FileImageSource.mFileReader[i];
 					if (mImageWidth < testImageWidth)
 					{
 						mImageWidth = testImageWidth;

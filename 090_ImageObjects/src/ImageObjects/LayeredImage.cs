@@ -262,7 +262,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             roxLayeredImage.ImageEdits = (ConvertROX.ImageEdits)convertedROXObject;
         }
-        else if (InputImage is Velneto.RetailPlatform.BusinessObjects.ProductEdits)
+        else if (InputImage is ProductEdits)
         {
             roxLayeredImage.ProductEdits = (ConvertROX.ProductEdits)convertedROXObject;
         }
@@ -348,7 +348,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
           ConvertROX.ProductEdits roxEssentialChild = roxLayeredObject.ProductEdits.Resolve(sessionData);
 
           // This cast is safe because this class only interacts with roxs of the same xml schema/version
-          Velneto.RetailPlatform.BusinessObjects.ProductEdits newObj = new Velneto.RetailPlatform.BusinessObjects.ProductEdits();
+          ProductEdits newObj = new ProductEdits();
           // No unsafe cast is possible - the only classes supporting this interface are native:
           ILoadFromROXObject<ConvertROX.ProductEdits> iLoad = newObj; 
 

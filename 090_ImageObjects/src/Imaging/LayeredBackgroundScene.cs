@@ -14,7 +14,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
     /// This layered object is for a scene background, which can be any fill color as well as a background.
     /// </summary>
     [Serializable]
-    public class LayeredBackgroundScene : LayeredObject, ILayeredBackgroundScene, ILayeredBackground
+    public class LayeredBackgroundScene : LayeredObject, ILayeredBackgroundScene, ILayeredBackground, ILoadFromROXObject<ROX.LayeredBackgroundScene>
     {
         #region public constructors
 

@@ -9,5 +9,10 @@ namespace Velneto.RetailPlatform.ShoppingCart.Conversion
         /// Returns the ROX product compound input for this input.
         /// </summary>
         ROX.ProductCompoundInput ConvertToROXProductCompoundInput(ROX.Order order, object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err);
+
+        /// <summary>
+        /// Forgets the ROX labels kept from the last conversion.
+        /// </summary>
+        void DumpROXLabels();
     }
 }

@@ -1,7 +1,7 @@
 namespace Velneto.RetailPlatform.ReceiptPrinting
 {
     /// <summary>How the barcode lines of a line definition look.</summary>
-    public class BarcodeLineAttributes
+    public class BarcodeLineAttributes : ICodabarAttributes
     {
         /// <summary>The barcode symbologies a receipt can print (some under two names).</summary>
         public enum BarcodeFormat
@@ -19,5 +19,10 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
 
         public BarCodeType _barCodeType = BarCodeType.Undefined;
         public BarCodeTriState _displayHumanReadable = BarCodeTriState.FALSE;
+
+        public BarCodeTriState DisplayHumanReadable
+        {
+            get { return _displayHumanReadable; }
+        }
     }
 }

@@ -14,8 +14,8 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
         public StartStopSymbol _startSymbol;
         public StartStopSymbol _stopSymbol;
 
-        public CodabarLineNode(BarcodeLineAttributes barcodeAttributes, string data, StartStopSymbol startSymbol, StartStopSymbol stopSymbol)
-            : base(barcodeAttributes, data)
+        public CodabarLineNode(ICodabarAttributes barcodeAttributes, string data, StartStopSymbol startSymbol, StartStopSymbol stopSymbol)
+            : base((BarcodeLineAttributes)barcodeAttributes, data)
         {
             _startSymbol = startSymbol;
             _stopSymbol = stopSymbol;

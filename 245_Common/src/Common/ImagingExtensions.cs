@@ -249,6 +249,24 @@ namespace Velneto.RetailPlatform.Imaging.Common
                     return Orientation.Nop;
             }
         }   
+
+        /// <summary>
+        /// The color a setting writes as "red,green,blue" with values of 0..255; null (and an error in
+        /// <paramref name="log"/>) when the text is not three such values.
+        /// </summary>
+        public static Color? ToColorFromNonNormalizedVals(this string rgb, Velneto.RetailPlatform.Logging.ILoggingHelper log)
+        {
+            string[] parts = rgb == null ? new string[0] : rgb.Split(',');
+            int r, g, b;
+            if (parts.Length == 3 && int.TryParse(parts[0].Trim(), out r) && int.TryParse(parts[1].Trim(), out g) && int.TryParse(parts[2].Trim(), out b)
+                && r >= 0 && r <= 255 && g >= 0 && g <= 255 && b >= 0 && b <= 255)
+            {
+                return Color.FromArgb(r, g, b);
+            }
+            if (log != null)
+                log.LogErr("ToColorFromNonNormalizedVals: \"{0}\" is not a red,green,blue color of 0..255 values", rgb);
+            return null;
+        }
         
         #endregion Public Methods
     }

@@ -11,13 +11,11 @@ using Brush = System.Drawing.Brush;
 using PointF                    = System.Drawing.PointF;
 using Orientation               = Velneto.RetailPlatform.Imaging.Common.Orientation;
 using Roi                       = Velneto.RetailPlatform.Imaging.Common.Roi;
-using ColorTuple                = Velneto.RetailPlatform.Imaging.Common.ColorTuple;
 using TransformPool             = Velneto.RetailPlatform.Imaging.Transforms.TransformPool;
 using Transform                 = Velneto.RetailPlatform.Imaging.Transforms.Transform;
 using ITransform                = Velneto.RetailPlatform.Imaging.Transforms.ITransform;
 using ITransformList            = Velneto.RetailPlatform.Imaging.Transforms.ITransformList;
 using TransformCollection       = Velneto.RetailPlatform.Imaging.Transforms.TransformCollection;
-using IControlXformChainSupplier= Velneto.RetailPlatform.Imaging.Transforms.IControlXformChainSupplier;
 
 using ConversionErrorType       = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType;
 using ICheckConversionCancelation  = Velneto.RetailPlatform.ShoppingCart.Conversion.ICheckConversionCancellation;
@@ -1559,7 +1557,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             get
             {
                 if (Count == 0)
-                    return(Orientation.UpRightSideUp);
+                    return(Orientation.Nop);
 
                 return(Angle2Orientation(CurrPieceOfText.mRotationAngle));
             }
@@ -1590,13 +1588,13 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 text.mRotationAngle = Orientation2Angle(value);
 
                 bool shouldChangeROI = false;
-                if ((origOrientation == Orientation.UpRightSideUp) || (origOrientation == Orientation.UpRightSideUp180))
+                if ((origOrientation == Orientation.Nop) || (origOrientation == Orientation.R180))
                 {
-                    shouldChangeROI = (value == Orientation.Rotated90CW) || (value == Orientation.Rotated90CCW);
+                    shouldChangeROI = (value == Orientation.Rcw) || (value == Orientation.Rccw);
                 }
                 else
                 {
-                    shouldChangeROI = (value == Orientation.UpRightSideUp) || (value == Orientation.UpRightSideUp180);
+                    shouldChangeROI = (value == Orientation.Nop) || (value == Orientation.R180);
                 }
 
                 if (shouldChangeROI)
@@ -1653,7 +1651,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     case 3: break;
                     case 2: break;
                     default:
-                        throw new System.Exception("Invalid value " + value.ToString() + " for TextContainerHelper.Justification (must be " + ((int)TextJustification.Enumerator.LEFT).ToString() + "=LEFT, " + ((int)TextJustification.Enumerator.CENTER).ToString() + "=CENTER, or " + ((int)TextJustification.Enumerator.RIGHT).ToString() + "=RIGHT)");
+                        throw new System.Exception("Invalid value " + value.ToString() + " for TextContainerHelper.Justification (must be " + ((int)TextJustification.Left).ToString() + "=LEFT, " + ((int)TextJustification.Center).ToString() + "=CENTER, or " + ((int)TextJustification.Right).ToString() + "=RIGHT)");
                 }
 
                 mChanges = true;
@@ -2227,10 +2225,10 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             Orientation zeOrient = orient;
             switch (zeOrient)
             {
-                case Orientation.UpRightSideUp      : return (0.0);
-                case Orientation.Rotated90CW        : return (90.0);
-                case Orientation.UpRightSideUp180   : return (180.0);
-                case Orientation.Rotated90CCW       : return (270.0);
+                case Orientation.Nop      : return (0.0);
+                case Orientation.Rcw        : return (90.0);
+                case Orientation.R180   : return (180.0);
+                case Orientation.Rccw       : return (270.0);
                 default                             : return(0.0);
             }   //End switch
 
@@ -2239,15 +2237,15 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         private Orientation Angle2Orientation(double angle)
         {
             if (angle <= 45.0)
-                return(Orientation.UpRightSideUp);
+                return(Orientation.Nop);
             else if (angle <= 135.0)
-                return(Orientation.Rotated90CW);
+                return(Orientation.Rcw);
             else if (angle <= 225.0)
-                return(Orientation.UpRightSideUp180);
+                return(Orientation.R180);
             else if (angle <= 315.0)
-                return(Orientation.Rotated90CCW);
+                return(Orientation.Rccw);
 
-            return(Orientation.UpRightSideUp);
+            return(Orientation.Nop);
         }   //End Angle2Orientation
 
 

@@ -214,8 +214,15 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             }
             return exclusions;
         }
+        /// <summary>Whether a parameter was set since the edit cycle began.</summary>
+        public override bool EditValuesChanged
+        {
+            get { return AreModifying && mValuesChanged; }
+        }
+
         public override void BeginEdit(object transformList)
         {
+            mValuesChanged = false;
             GetTransformsForEditing((ITransformList)transformList);
             base.BeginEdit(transformList);
         }
@@ -325,6 +332,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         }
         public override void SetParameter(string paramName, string paramValue)
         {
+            mValuesChanged = true;
             if (paramName == "Layer")
             {
                 if(mCurrentLayer != null)
@@ -476,6 +484,8 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         // should always be LayeredCompositeCollection, but we don't want to force everyone other than the persist layer to be aware of that
         private string mCollectionName;
+        [NonSerialized]
+        private bool mValuesChanged;
 
         // since SetParameter is called from the context of an ImagingRequest based off an ROX message and the helper doesn't
         // parse an XML "schema" config file, we wan to maintain the mapping between the types and the config objects outside

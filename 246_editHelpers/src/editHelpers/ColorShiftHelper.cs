@@ -10,7 +10,7 @@ using IMXPRODUCTCTSCTRLLib;
 using IMXIMAGECHAINHOLDERLib;
 using IMXCOLORADJUSTOPERATIONCTRLLib;
 
-using OrdMgr = global::Velneto.RetailPlatform.BusinessObjects.IBusinessRuleMgr;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers
 {

@@ -9,7 +9,7 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using IMXPRODUCTCTSCTRLLib;
 using IMXIMAGECHAINHOLDERLib;
 
-using OrdMgr = global::Velneto.RetailPlatform.BusinessObjects.IBusinessRuleMgr;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers
 {

@@ -56,7 +56,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
             mTalnorioReader.CurrentImage = fileName;
             if (mOverrideImageFormat)
             {
-                mTalnorioReader.CurImageFormat = (ValidEKCFormat)mImageFormat;
+                mTalnorioReader.CurImageFormat = (ValidGARTELIOFormat)mImageFormat;
             }
 
             try

@@ -99,6 +99,12 @@ namespace Velneto.RetailPlatform.Input
 
         #region IConvertProductInput Members
 
+        /// <summary>Licensed content has no business object of its own: it goes into an order as an artifact's input.</summary>
+        public IBusinessObj AddProductInputToOrder(IBusinessObj order, IBusinessObj product, ICheckConversionCancellation check, out ConversionErrorType err)
+        {
+            throw new NotImplementedException("Velneto.RetailPlatform.Input.LicensedContent does not implement IConvertProductInput.AddProductInputToOrder (it is added as an artifact input)");
+        }
+
         public void DumpCachedInputBOReferences(bool bForwardCallToUpstreamObjects)
         {
         }

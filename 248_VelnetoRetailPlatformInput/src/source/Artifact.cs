@@ -759,6 +759,50 @@ namespace Velneto.RetailPlatform.Input
 		/// some configuration change in the middle of payment
 		/// </summary>
 		/// <param name="bForwardCallToUpstreamObjects">if true, calls down to the upstream group</param>
+		/// <summary>
+		/// Adds the artifact to the order (see AddObjectToOrder) and makes it an input of <paramref name="product"/>.
+		/// </summary>
+		public virtual IBusinessObj AddProductInputToOrder(IBusinessObj order, IBusinessObj product, ICheckConversionCancellation check, out ConversionErrorType err)
+		{
+			if (check.ConversionCancelled)
+			{
+				err = ConversionErrorType.Cancelled;
+				return null;
+			}
+
+			IBusinessObj artifactBO = AddObjectToOrder(order, null, check, out err);
+			if (artifactBO == null)
+			{
+				return null;
+			}
+
+			err = ConversionErrorType.Preprocessing;
+			IBusinessObj productInputBO = null;
+			try
+			{
+				BusinessObjects.Inserters.IInsertProductInput inserter = new BusinessObjects.Inserters.ProductInserter();
+				productInputBO = (IBusinessObj)inserter.AddInputNodeToProduct(order, product, artifactBO, null, MetadataOnImageItems);
+			}
+			catch (Exception e)
+			{
+				Log.LogErr("Exception caught when calling ProductInserter.AddInputNodeToProduct in Artifact.AddProductInputToOrder: {0}", e.ToString());
+				return null;
+			}
+			if (productInputBO == null)
+			{
+				Log.LogErr("ProductInserter.AddInputNodeToProduct returned null, when called in Artifact.AddProductInputToOrder");
+				return null;
+			}
+
+			err = ConversionErrorType.None;
+			return productInputBO;
+		}
+
+		public virtual void RemoveObjectFromOrder()
+		{
+			throw new NotImplementedException("Velneto.RetailPlatform.Input.Artifact does not implement IConvertObject.RemoveObjectFromOrder()");
+		}
+
 		public virtual void DumpCachedInputBOReferences( bool bForwardCallToUpstreamObjects )
 		{
 			DumpCachedBOReferences( bForwardCallToUpstreamObjects );

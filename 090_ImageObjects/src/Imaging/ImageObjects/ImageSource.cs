@@ -27,7 +27,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
     /// to a Source object.    The relationship between these classes is probably a source of confusion.
     /// </summary>
     [Serializable]
-    public abstract class ImageSource : Source, IRenderable2, IRenderable, IImageSource2, IImageSource, ISource2, ISource, IImageDataSupplier, IInitTransforms, IInitTransforms2, IImageResolutionSupplier, IGetChains
+    public abstract class ImageSource : Source, ISource6, IRenderable2, IRenderable, IImageSource2, IImageSource, ISource2, ISource, IImageDataSupplier, IInitTransforms, IInitTransforms2, IImageResolutionSupplier, IGetChains
     {
         #region Public API pieces used both in framework and outside of framework
         public abstract IImageEditHelper EditHelper { get; }
@@ -326,6 +326,22 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         //As with ROI above, Rotation is more common at the BusinessObjects layer, however there are
         //a couple hard coders who are forced to use Orientation because IImxEditOrientation for now doesn't
         //understand IPR (image processing rotation) as an operation...
+
+        #region Curation: what is known of the picture's origin
+
+        /// <summary>The name the picture's file had where it was curated (e.g. chosen in an app).</summary>
+        public virtual string CurationFileName { get; set; }
+
+        /// <summary>The picture's path on the customer's device.</summary>
+        public virtual string ClientPath { get; set; }
+
+        /// <summary>When the picture was taken, as its origin gave it.</summary>
+        public virtual string DateTimeOriginal { get; set; }
+
+        /// <summary>The MD5 hash of the picture's file, as its origin gave it.</summary>
+        public virtual string MD5Hash { get; set; }
+
+        #endregion
 
         /// <summary>
         /// Can't set orientation on a source.

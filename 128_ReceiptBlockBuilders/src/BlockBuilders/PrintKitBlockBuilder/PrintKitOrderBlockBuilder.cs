@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.LabOrderIDGen.LabOrderIDFactory;
+using Velneto.RetailPlatform.LabOrderIDGen;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ReceiptPrinting; 
 

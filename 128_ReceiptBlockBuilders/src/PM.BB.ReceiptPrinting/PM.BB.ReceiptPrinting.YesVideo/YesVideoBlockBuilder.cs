@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Text;
 using Velneto.PM.AppObjects;
-using Velneto.PM.ReceiptPrinting;
 using Velneto.RetailPlatform.LabOrderIDGen;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
@@ -11,7 +10,6 @@ using Velneto.RetailPlatform.ReceiptPrinting;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.EnablerManagement;
-using Velneto.PM.ProductManager;
 
 namespace Velneto.PM.ReceiptBlockBuilders
 {
@@ -408,7 +406,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
             Velneto.PM.AppObjects.PricingLineItem pricingLineItem = new PricingLineItem();
             pricingLineItem.bandPrice = 2.13M;
             pricingLineItem.quantity = 1;
-            pricingLineItem.type = PricingLineItem.LineType.Item;
+            pricingLineItem.type = PricingLineItem.LineType.Product;
             pricingLineItem.sku = "12345678";
             BarcodeNodeBase barcode = CreateLineItemBarcode(pricingLineItem);
             return barcode;

@@ -110,6 +110,18 @@ namespace Velneto.RetailPlatform.Imaging.Common
                     objAsRoi.Width == this.Width &&
                     objAsRoi.Height == this.Height);
         }
+        /// <summary>
+        /// Whether <paramref name="other"/> covers the same region, allowing for rounding (a millionth of a unit a value).
+        /// </summary>
+        public bool IsEqual(Roi other)
+        {
+            const double tolerance = 0.000001;
+            return other != null &&
+                   Math.Abs(other.XLoc - this.XLoc) < tolerance &&
+                   Math.Abs(other.YLoc - this.YLoc) < tolerance &&
+                   Math.Abs(other.Width - this.Width) < tolerance &&
+                   Math.Abs(other.Height - this.Height) < tolerance;
+        }
         override public int GetHashCode()
         {
             return base.GetHashCode();

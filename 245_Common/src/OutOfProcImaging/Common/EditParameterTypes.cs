@@ -509,6 +509,11 @@ namespace Velneto.RetailPlatform.Imaging.Common
         private bool mReadonly;
         private bool mCanIncrementDecrement;
 
+        public EditParameterDescription(string name, Type dtype)
+            : this(name, dtype, false)
+        {
+        }
+
         public EditParameterDescription(string name, Type dtype, bool rdonly)
         {
             mName = name;

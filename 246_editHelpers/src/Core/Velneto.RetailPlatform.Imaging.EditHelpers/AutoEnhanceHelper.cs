@@ -601,7 +601,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 IImageEditHelper helper = (IImageEditHelper)mAutoRedeyeHelper;
                 if (false != helper.InChain)
                 {
-                    if (helper.OriginalState != EditHelperOriginalState.TransformsInImageChain)
+                    if (helper.OriginalState != EditHelperOriginalState.InChain)
                     {
                         mEditContainer.RemoveEdit(mAutoRedeyeName);
                     }
@@ -614,7 +614,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 IImageEditHelper helper = (IImageEditHelper)mAutoRedeyeHelper;
                 if (false != helper.InChain)
                 {
-                    if (helper.OriginalState != EditHelperOriginalState.TransformsInImageChain)
+                    if (helper.OriginalState != EditHelperOriginalState.InChain)
                     {
                         mEditContainer.RemoveEdit(mAutoRedeyeName);
                     }
@@ -658,7 +658,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 IImageEditHelper helper = (IImageEditHelper)mAutoRedeyeHelper;
                 if (false != helper.InChain)
                 {
-                    if (helper.OriginalState != EditHelperOriginalState.TransformsInImageChain)
+                    if (helper.OriginalState != EditHelperOriginalState.InChain)
                     {
                         mEditContainer.RemoveEdit(mAutoRedeyeName);
                     }
@@ -671,7 +671,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 IImageEditHelper helper = (IImageEditHelper)mAutoRedeyeHelper;
                 if (false != helper.InChain)
                 {
-                    if (helper.OriginalState != EditHelperOriginalState.TransformsInImageChain)
+                    if (helper.OriginalState != EditHelperOriginalState.InChain)
                     {
                         mEditContainer.RemoveEdit(mAutoRedeyeName);
                     }
@@ -785,7 +785,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 return false;
             }
 
-            Init(Name, src);
+            Init(Name, (IImageDataSupplier)src);
 
             IMXRESSELECTOPERATIONCTRLLib.IImxTransform xformEXIT = FindTransform(imageChainHolder, Cfg.GetString(mConfigRoot, "EnhanceCollection") + "_EXIT");
 

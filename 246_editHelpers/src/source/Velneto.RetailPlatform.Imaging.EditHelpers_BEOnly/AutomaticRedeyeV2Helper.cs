@@ -176,7 +176,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 else
                 {
                     // Commit the edit. Can't know for sure if something actually changed or not
-                    redEye.VectorsToBytearray(ref mDefectVectors);
+                    redEye.VectorsToBytearray(out mDefectVectors);
                 }
 
                 retVal = true;
@@ -321,7 +321,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             mDisableAutoDetect = redEye.DisableAutoDetect;
             try
             {
-                redEye.VectorsToBytearray(ref mDefectVectors);
+                redEye.VectorsToBytearray(out mDefectVectors);
             }
             catch (System.Exception ex)
             {
@@ -856,7 +856,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                         = redEyeTransform.Xform as JalviRia.IImxAdvRedEyeRemovalOperation3;
                     if (redEye != null)
                     {
-                        redEye.VectorsToBytearray(ref ((AutomaticRedeyeV2Helper)clone).mDefectVectors);
+                        redEye.VectorsToBytearray(out ((AutomaticRedeyeV2Helper)clone).mDefectVectors);
                     }
                 }
                 finally
@@ -1156,7 +1156,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 if (mDefectVectors == null)
                 {
                     redEye.DetectDefects();
-                    redEye.VectorsToBytearray(ref mDefectVectors);
+                    redEye.VectorsToBytearray(out mDefectVectors);
                 }
                 else
                 {

@@ -296,9 +296,9 @@ namespace Velneto.PM.AppObjects
 			get
 			{
 				bool show = true;	// default is to show the form if not spec'ed
-				object field = DestinationMgr.Mgr.GetServiceLevelField(StandardServiceLevel, KPCDDestination, ShowProgressFormFieldName);
-				if (field != null)
-					show = (bool)field;
+				object @field = DestinationMgr.Mgr.GetServiceLevelField(StandardServiceLevel, KPCDDestination, ShowProgressFormFieldName);
+				if (@field != null)
+					show = (bool)@field;
 				return show;
 			}
 			set

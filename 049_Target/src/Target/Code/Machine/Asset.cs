@@ -176,5 +176,36 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
         {
             get { return mOnRampEnhanceMode; }
         }
+
+        /// <summary>
+        /// The input source of the asset's file (made once, until DumpSourceObj): the class the input type override
+        /// names, else the one the file extension mappings give; null for a placeholder or a missing file.
+        /// </summary>
+        public ISource GetSource(InputMedia mediaObj, LoggingHelper log)
+        {
+            if (mPlaceholder || mMissing)
+                return null;
+            if (mSource == null)
+            {
+                if (!string.IsNullOrEmpty(mInputTypeOverride))
+                {
+                    System.Type t = System.Type.GetType(mInputTypeOverride, true);
+                    mSource = (ISource)System.Activator.CreateInstance(t, mPath);
+                }
+                else
+                {
+                    mSource = SourceCreator.CreateInputSource("FileCaptureDatastorePrivate\\FileExtensionMappings", mPath);
+                }
+                mIsImage = mSource is Velneto.RetailPlatform.Imaging.ImageObjects.ImageSource;
+                Velneto.RetailPlatform.Imaging.ImageObjects.IImageSource3 imageSource = mSource as Velneto.RetailPlatform.Imaging.ImageObjects.IImageSource3;
+                if (imageSource != null && mOnRampEnhanceMode != null)
+                    imageSource.OnRampEnhanceModeOverride = mOnRampEnhanceMode;
+                if (log != null)
+                    log.LogDebug("Asset \"{0}\" opened as {1}", mPath, mSource.GetType().Name);
+            }
+            if (mSource.MediaObj == null && mediaObj != null)
+                mSource.MediaObj = mediaObj;
+            return mSource;
+        }
     }
 }

@@ -118,7 +118,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         int numResolutions = mReader.NumCurImageResolutions;
         for (int i = 1; i <= numResolutions; i++)
         {
-          int r = mReader.get_CurImageHorzResolution(i);
+          int r = mReader[i];
           if( r > w )
           {
             w = r;

@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.LabOrderIDGen;
 using Velneto.RetailPlatform.ReceiptPrinting;
-using Velneto.RetailPlatform.ReceiptBlockBuilders;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.ServicePrints;
@@ -669,7 +668,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
                 PricingHelper _pricing = (PricingHelper)_blockBuilderData[BlockBuilderHelper.PRICING_HELPER_KEY];
                 for (Int32 z = 0; z < _pricing.Count; z++)
                 {
-                    if (_pricing[z].type == PricingLineItem.LineType.Item)
+                    if (_pricing[z].type == PricingLineItem.LineType.Product)
                     {
                         _numKeys += _pricing[z].quantity;
                     }
@@ -692,7 +691,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
             for (Int32 z = 0; z < _pricingHelper.Count; z++)
             {
 
-                if (_pricingHelper[z].type == PricingLineItem.LineType.Item)
+                if (_pricingHelper[z].type == PricingLineItem.LineType.Product)
                 {
                     string metricOrEnglishTag,
                         name;

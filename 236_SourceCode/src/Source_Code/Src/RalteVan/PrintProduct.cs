@@ -1,6 +1,7 @@
 namespace Velneto.RetailPlatform.RalteVan
 {
 	using Velneto.RetailPlatform.Input;
+	using Velneto.RetailPlatform.Imaging.ImageObjects;
 	using Velneto.RetailPlatform.ShoppingCart;
 	using Velneto.RetailPlatform.ShoppingCart.Conversion;
 	using System.Collections.Generic;

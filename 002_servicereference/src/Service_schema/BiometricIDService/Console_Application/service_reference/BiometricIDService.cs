@@ -242,4 +242,18 @@ namespace BiometricIDServiceSchema
   public partial class AvailableDocumentTypes : List<DocumentTypesItems>
   {
   }
+
+  [CollectionDataContract(Name="FailedAcceptanceCriteria", ItemName="FailedAcceptanceCriterion", Namespace="BiometricIDServiceSchema")]
+  [DebuggerStepThrough]
+  [GeneratedCode("System.Runtime.Serialization", "3.0.0.0")]
+  public partial class FailedAcceptanceCriteria : List<string>
+  {
+  }
+
+  [CollectionDataContract(Name="DocumentTypes", ItemName="DocumentTypeItem", Namespace="BiometricIDServiceSchema")]
+  [DebuggerStepThrough]
+  [GeneratedCode("System.Runtime.Serialization", "3.0.0.0")]
+  public partial class DocumentTypes : List<DocumentTypeItem>
+  {
+  }
 }

@@ -24,9 +24,17 @@ namespace Velneto.PM.ApplicationControllers
 	/// <summary>
 	/// </summary>
 	[CLSCompliant(false)]
-	public class ApplicationControllerBase : MenuItemControllerBase, ITaskInitializer, ISessionSettings
+	public class ApplicationControllerBase : MenuItemControllerBase, ITaskInitializer, ISessionSettings, IOneTimeSettingsSource
     {
         protected ISettingsSource _settings;
+        protected Dictionary<string, object> _oneTimeStateData;
+
+        /// <summary>State values for the next launch only (the main menu hands them on), set into its State by SetStateValues.</summary>
+        public object OneTimeStateData
+        {
+            get { return _oneTimeStateData; }
+            set { _oneTimeStateData = value as Dictionary<string, object>; }
+        }
         protected string[] _availableInput;
         protected BatchConfigurationHelper _batchConfigHelper = null;
         protected ServicePrintCollection servicePrintCol = new ServicePrintCollection();

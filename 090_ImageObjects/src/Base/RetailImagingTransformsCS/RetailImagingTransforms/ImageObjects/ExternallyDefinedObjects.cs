@@ -18,7 +18,6 @@ using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.PerformanceLogging;
 
 using Velneto.RetailPlatform.RpCommonCode;
-using Velneto.RetailPlatform.Imaging.ImageObjects.Managers;
 
 namespace Velneto.RetailPlatform.Imaging.ImageObjects
 {

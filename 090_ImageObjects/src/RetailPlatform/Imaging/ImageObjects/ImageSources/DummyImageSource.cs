@@ -21,7 +21,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
     public class DummyImageSource : ImageSource, IPersistentObject
     {        
         private static readonly ImageSize[] 
-            msAvailableResolutionsArr = new ImageSize[] { ImageSize.getImageSize(0, 0) };
+            msAvailableResolutionsArr = new ImageSize[] { ImageSize.HighRes };
 
         private static readonly string
             msInputType = "image/untracked";
@@ -66,6 +66,25 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             mImageHeight = heightPriorToMetadataRotation;
 
             mOrientation = MapMetadataTagValueToImxOrientation(exifOrientationTagValue.ToString());
+        }
+
+        /// <summary>
+        /// The orientation an EXIF orientation tag value ("1".."8") gives the picture, in the terms FileImageSource turns
+        /// it into (6 turns it by 270 degrees, 8 by 90, 3 by 180; 2, 4, 5 and 7 also mirror it); other values leave it upright.
+        /// </summary>
+        private static ImxOrientation MapMetadataTagValueToImxOrientation(string tagValue)
+        {
+            switch (tagValue)
+            {
+                case "2": return ImxOrientation.kFlipOrientation0;
+                case "3": return ImxOrientation.kRotateOrientation180;
+                case "4": return ImxOrientation.kFlipOrientation180;
+                case "5": return ImxOrientation.kFlipOrientation90;
+                case "6": return ImxOrientation.kRotateOrientation270;
+                case "7": return ImxOrientation.kFlipOrientation270;
+                case "8": return ImxOrientation.kRotateOrientation90;
+                default: return ImxOrientation.kNormalOrientation;
+            }
         }
 
         #endregion
@@ -449,30 +468,30 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 switch (Rotation)
                 {
                     case ImageRotation.Rotate_0: 
-                        return Orientation.Orientation_0;
+                        return Orientation.Nop;
 
                     case ImageRotation.Rotate_90:
-                        return Orientation.Orientation_90;
+                        return Orientation.Rcw;
 
                     case ImageRotation.Rotate_180:
-                        return Orientation.Orientation_180;
+                        return Orientation.R180;
 
                     case ImageRotation.Rotate_270:
-                        return Orientation.Orientation_270;
+                        return Orientation.Rccw;
                 }
 
                 // Per base class Orientation property, getter always returns a value
-                return Orientation.Orientation_0;
+                return Orientation.Nop;
             }
 
             set
             {
                 switch (value)
                 {
-                    case Orientation.Orientation_0: Rotation = ImageRotation.Rotate_0; break;
-                    case Orientation.Orientation_90: Rotation = ImageRotation.Rotate_90; break;
-                    case Orientation.Orientation_180: Rotation = ImageRotation.Rotate_180; break;
-                    case Orientation.Orientation_270: Rotation = ImageRotation.Rotate_270; break;
+                    case Orientation.Nop: Rotation = ImageRotation.Rotate_0; break;
+                    case Orientation.Rcw: Rotation = ImageRotation.Rotate_90; break;
+                    case Orientation.R180: Rotation = ImageRotation.Rotate_180; break;
+                    case Orientation.Rccw: Rotation = ImageRotation.Rotate_270; break;
                     default:
                         throw new System.ArgumentException("Attempt to set unrecognized value (" + value.ToString() +
                                                            ") for DummyImageSource.Orientation", "Orientation");
@@ -517,7 +536,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         public override DeviceSourceType CaptureDeviceType
         {
-            get { return DeviceSourceType.kDst_Untracked; }
+            get { return DeviceSourceType.Unknown; }
         }
 
         public override void IdentifyTransforms(ITransformList xformList, ImageSize sourceRes, string editExclusions)

@@ -258,7 +258,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {
                 DumpDiagnostics("EndEdit-" + mCurrentEdits, null);
             }
-            mSourceRes = ImageSize.Full;
+            mSourceRes = ImageSize.HighRes;
 
             base.EndEdit( commit );
         }
@@ -595,7 +595,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                return Orientation.NotSpecified;
+                return Orientation.Nop;
             }
         }
 
@@ -633,7 +633,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// </summary>
         public override DeviceSourceType CaptureDeviceType
         {
-            get { return DeviceSourceType.DeviceSourceUnknown; }
+            get { return DeviceSourceType.Unknown; }
         }
 
         public override double ProductInputHeight
@@ -828,7 +828,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 try
                 {
 
-                    chain = this.FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.Full, null, true, false, true, null);
+                    chain = this.FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, true, false, true, null);
 
                     if (chain == null)
                     {
@@ -1018,6 +1018,43 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             }
 
             return mLastInputErrs[index];
+        }
+
+        /// <summary>
+        /// Adds the composite (its artifact and layers, see AddObjectToOrder) to the order and makes it an input of <paramref name="product"/>.
+        /// </summary>
+        public BusinessObjects.IBusinessObj AddProductInputToOrder(
+            BusinessObjects.IBusinessObj order,
+            BusinessObjects.IBusinessObj product,
+            ICheckConversionCancellation check,
+            out ConversionErrorType err)
+        {
+            BusinessObjects.IBusinessObj artifactBO = AddObjectToOrder(order, product, check, out err);
+            if (artifactBO == null)
+            {
+                return null;
+            }
+
+            BusinessObjects.IBusinessObj productInputBO = null;
+            try
+            {
+                BusinessObjects.Inserters.IInsertProductInput inserter = new BusinessObjects.Inserters.ProductInserter();
+                productInputBO = (BusinessObjects.IBusinessObj)inserter.AddInputNodeToProduct(order, product, artifactBO, null, MetadataOnImageItems);
+            }
+            catch (Exception e)
+            {
+                Log.LogErr("Exception caught in LayeredComposite.AddProductInputToOrder, while calling ProductInserter.AddInputNodeToProduct: {0}", e.ToString());
+            }
+            if (productInputBO == null)
+            {
+                err = ConversionErrorType.eExtendedErrorInformation;
+            }
+            return productInputBO;
+        }
+
+        public void RemoveObjectFromOrder()
+        {
+            throw new NotImplementedException("LayeredComposite does not implement IConvertObject.RemoveObjectFromOrder()");
         }
 
         public void DumpCachedInputBOReferences(bool bForwardCallToUpstreamObjects)
@@ -1756,7 +1793,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         public virtual Transforms.ITransform GetChainForFulfillment(string colorSpace)
         {
-            return FrameworkGetChain(colorSpace, ImageSize.Full, null, true, false, true, null );
+            return FrameworkGetChain(colorSpace, ImageSize.HighRes, null, true, false, true, null );
         }
 
         #endregion
@@ -1919,7 +1956,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         private void DoIdentifyTransforms(Velneto.RetailPlatform.Imaging.Transforms.ITransformList xformList, ImageSize sourceRes, string editExclusions)
         {
             if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
-                sourceRes = ImageSize.FullMedium;
+                sourceRes = ImageSize.ScreenRes;
 
             foreach (IImageEditHelper helper in Helpers.Values)
             {
@@ -1932,7 +1969,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         private void DoInitTransforms(Velneto.RetailPlatform.Imaging.Transforms.ITransformList xformList, ImageSize sourceRes, string editExclusions)
         {
             if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
-                sourceRes = ImageSize.FullMedium;
+                sourceRes = ImageSize.ScreenRes;
 
 
             // this really isn't necessary since helpers will have ordinal values set.  I'll leave it for now, though

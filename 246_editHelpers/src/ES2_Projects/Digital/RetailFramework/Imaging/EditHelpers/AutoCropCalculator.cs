@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 
-using ReadOnlyImage = Velneto.RetailPlatform.Imaging.ImageObjects.ReadOnlyImage;
 using Config        = Velneto.RetailPlatform.Config.Cfg;
 using LoggingHelper = Velneto.RetailPlatform.Logging.LoggingHelper;
 
@@ -52,7 +51,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string MSDParameterFile {
             get {
                 if ( mMSDParameterFile == null ) {
-                    return Config.GetString( ConfigStr, "MSGParameterFile", null );
+                    return Config.Cfg.GetString( ConfigStr, "MSGParameterFile", null );
                 } else {
                     return mMSDParameterFile;
                 }
@@ -65,7 +64,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string SDParameterFile {
             get {
                 if ( mSDParameterFile == null ) {
-                    return Config.GetString( ConfigStr, "DSParameterFile", null );
+                    return Config.Cfg.GetString( ConfigStr, "DSParameterFile", null );
                 } else {
                     return mSDParameterFile;
                 }
@@ -78,7 +77,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string FDParameterFile {
             get {
                 if ( mFDParameterFile == null ) {
-                    return Config.GetString( ConfigStr, "FDParameterFile", null );
+                    return Config.Cfg.GetString( ConfigStr, "FDParameterFile", null );
                 } else {
                     return mFDParameterFile;
                 }
@@ -91,7 +90,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string ASMFDTrainingDataDir {
             get {
                 if ( mASMFDTrainingDataDir == null ) {
-                    return Config.GetString( ConfigStr, "ASMFDTrainingDataDir", null );
+                    return Config.Cfg.GetString( ConfigStr, "ASMFDTrainingDataDir", null );
                 } else {
                     return mASMFDTrainingDataDir;
                 }
@@ -104,7 +103,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string ASMSearchParameterFile {
             get {
                 if ( mASMSearchParameterFile == null ) {
-                    return Config.GetString( ConfigStr, "ASMSearchParameterFile", null );
+                    return Config.Cfg.GetString( ConfigStr, "ASMSearchParameterFile", null );
                 } else {
                     return mASMSearchParameterFile;
                 }
@@ -117,7 +116,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string ASMModelFile {
             get {
                 if ( mASMModelFile == null ) {
-                    return Config.GetString( ConfigStr, "ASMModelFile", null );
+                    return Config.Cfg.GetString( ConfigStr, "ASMModelFile", null );
                 } else {
                     return mASMModelFile;
                 }
@@ -130,7 +129,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string BaseName {
             get {
                 if ( mBaseName == null ) {
-                    return Config.GetString( ConfigStr, "BaseName", "" );
+                    return Config.Cfg.GetString( ConfigStr, "BaseName", "" );
                 } else {
                     return mBaseName;
                 }
@@ -143,7 +142,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public short AspectX {
             get {
                 if ( mAspectX == Int16.MinValue ) {
-                    return (short)Config.GetInt( ConfigStr, "AspectX", -1 );
+                    return (short)Config.Cfg.GetInt( ConfigStr, "AspectX", -1 );
                 } else {
                     return mAspectX;
                 }
@@ -156,7 +155,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public short AspectY {
             get {
                 if ( mAspectY == Int16.MinValue ) {
-                    return (short)Config.GetInt( ConfigStr, "AspectY", -1 );
+                    return (short)Config.Cfg.GetInt( ConfigStr, "AspectY", -1 );
                 } else {
                     return mAspectY;
                 }
@@ -169,7 +168,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public double FaceBoxScaleFactor {
             get {
                 if ( Double.IsNaN( mFaceBoxScaleFactor ) ) {
-                    return Config.GetDouble( ConfigStr, "FaceBoxScaleFactor", 1.70 );
+                    return Config.Cfg.GetDouble( ConfigStr, "FaceBoxScaleFactor", 1.70 );
                 } else {
                     return mFaceBoxScaleFactor;
                 }
@@ -182,7 +181,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public double MaximumCropArea {
             get {
                 if ( Double.IsNaN( mMaximumCropArea ) ) {
-                    return Config.GetDouble( ConfigStr, "MaximumCropArea", 0.20 );
+                    return Config.Cfg.GetDouble( ConfigStr, "MaximumCropArea", 0.20 );
                 } else {
                     return mMaximumCropArea;
                 }
@@ -195,7 +194,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public double MinimumCropArea {
             get {
                 if ( Double.IsNaN( mMinimumCropArea ) ) {
-                    return Config.GetDouble( ConfigStr, "MinimumCropArea", 0.75 );
+                    return Config.Cfg.GetDouble( ConfigStr, "MinimumCropArea", 0.75 );
                 } else {
                     return mMinimumCropArea;
                 }
@@ -208,7 +207,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public bool AutoTrim {
             get {
                 if ( mAutoTrim == BoolParam.Default ) {
-                    return Config.GetBool( ConfigStr, "AutoTrim", false );
+                    return Config.Cfg.GetBool( ConfigStr, "AutoTrim", false );
                 } else {
                     return mAutoTrim == BoolParam.True;
                 }
@@ -221,7 +220,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public bool ForceMaximumSize {
             get {
                 if ( mForceMaximumSize == BoolParam.Default ) {
-                    return Config.GetBool( ConfigStr, "ForceMaximumSize", false );
+                    return Config.Cfg.GetBool( ConfigStr, "ForceMaximumSize", false );
                 } else {
                     return mForceMaximumSize == BoolParam.True;
                 }
@@ -234,7 +233,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public bool PreservePortraitLandscape {
             get {
                 if ( mPreservePortraitLandscape == BoolParam.Default ) {
-                    return Config.GetBool( ConfigStr, "PreservePortraitLandscape", true );
+                    return Config.Cfg.GetBool( ConfigStr, "PreservePortraitLandscape", true );
                 } else {
                     return mPreservePortraitLandscape == BoolParam.True;
                 }
@@ -247,7 +246,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public bool UseRuleOfThirds {
             get {
                 if ( mUseRuleOfThirds == BoolParam.Default ) {
-                    return Config.GetBool( ConfigStr, "UseRuleOfThirds", false );
+                    return Config.Cfg.GetBool( ConfigStr, "UseRuleOfThirds", false );
                 } else {
                     return mUseRuleOfThirds == BoolParam.True;
                 }
@@ -260,7 +259,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public bool UseRuleOfThirdsForAspectRatioResize {
             get {
                 if ( mUseRuleOfThirdsForAspectRatioResize == BoolParam.Default ) {
-                    return Config.GetBool( ConfigStr, "UseRuleOfThirdsForAspectRatioResize", true );
+                    return Config.Cfg.GetBool( ConfigStr, "UseRuleOfThirdsForAspectRatioResize", true );
                 } else {
                     return mUseRuleOfThirdsForAspectRatioResize == BoolParam.True;
                 }
@@ -282,7 +281,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     return null;
                 }
 
-                xform = image.GetChain( ColorSpaceNames.Srgb8, ImageSize.Display, editExclusions );
+                xform = image.GetChain( ColorSpaceNames.Srgb8, ImageSize.ScreenRes, editExclusions );
 
                 if ( xform == null ) {
                     Log.LogErr( "IRenderable.GetChain returned NULL in AutoCropCalculator.CalculateCrop" );

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using RpCommon;
 
 using ProductSelectOperation = IMXRESSELECTOPERATIONCTRLLib.IImxResSelectOperation;
 using CreativeTextCompose    = IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxDIWCreativeTextCompose;
@@ -15,7 +14,6 @@ using Velneto.RetailPlatform.Input;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Imaging.UserImages;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 
 namespace Velneto.RetailPlatform.Imaging.EditHelpers

@@ -1157,7 +1157,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 		{
 			IImageEditHelper helper = (IImageEditHelper)mAutoRedeyeHelper;
 
-			if( helper.OriginalState != EditHelperOriginalState.EditExistedPriorToBeginEdit )
+			if( helper.OriginalState != EditHelperOriginalState.InChain )
 			{
 				mEditContainer.RemoveEdit( AutoRedeyeEditName );
 			}

@@ -132,3 +132,196 @@ namespace Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0 {
         M_DISABLED,
     }
 }
+
+namespace Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0
+{
+    using System.ServiceModel;
+    using System.ServiceModel.Channels;
+    using System.Xml.Serialization;
+
+    // The messages of the Net2Retail monitoring service (MonitoringService_v1_0) and its client, as the
+    // WebServiceRequest_* classes use them.
+
+    internal static class Ns
+    {
+        public const string Monitoring = "http://namespace.fulfillment.example/repository/v1_0/MonitoringService";
+        public const string DeviceStatus = "http://namespace.fulfillment.example/common/v1_0/DeviceStatus";
+        public const string ModuleStatus = "http://namespace.fulfillment.example/common/v1_0/ModuleStatus";
+        public const string Capabilities = "http://namespace.fulfillment.example/common/v1_0/Capabilities";
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.Monitoring)]
+    public partial class FaultMessage : ExceptionHelper.INet2RetailFaultMessage
+    {
+        public string ErrorCode { get; set; }
+        public string DetailCode { get; set; }
+        public string Description { get; set; }
+    }
+
+    // notifyDeviceStatus
+
+    [XmlType(AnonymousType = true, Namespace = Ns.DeviceStatus)]
+    public partial class deviceStatusDeviceStatusDetail
+    {
+        public string key;
+        public string value;
+        public string description;
+    }
+
+    [XmlType(Namespace = Ns.DeviceStatus)]
+    public partial class deviceStatus
+    {
+        public string status;
+        [XmlElement("deviceStatusDetail")]
+        public deviceStatusDeviceStatusDetail[] deviceStatusDetails;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.Monitoring)]
+    public partial class notifyDeviceStatusRequest
+    {
+        public string submitterId;
+        public string country;
+        public deviceStatus deviceStatus;
+    }
+
+    [MessageContract(IsWrapped = false)]
+    public partial class notifyDeviceStatusRequest1
+    {
+        [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        public notifyDeviceStatusRequest notifyDeviceStatusRequest;
+    }
+
+    [MessageContract(WrapperName = "notifyDeviceStatusResponse", WrapperNamespace = Ns.Monitoring, IsWrapped = true)]
+    public partial class notifyDeviceStatusResponse
+    {
+    }
+
+    // notifyModuleStatus
+
+    [XmlType(AnonymousType = true, Namespace = Ns.ModuleStatus)]
+    public partial class moduleStatusModuleStatusDetail
+    {
+        public string key;
+        public string value;
+        public string description;
+    }
+
+    [XmlType(Namespace = Ns.ModuleStatus)]
+    public partial class moduleStatus
+    {
+        public moduleStatusModule module;
+        public moduleStatusStatus status;
+        [XmlElement("moduleStatusDetail")]
+        public moduleStatusModuleStatusDetail[] moduleStatusDetails;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.Monitoring)]
+    public partial class notifyModuleStatusRequest
+    {
+        public string submitterId;
+        public string country;
+        public moduleStatus moduleStatus;
+    }
+
+    [MessageContract(IsWrapped = false)]
+    public partial class notifyModuleStatusRequest1
+    {
+        [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        public notifyModuleStatusRequest notifyModuleStatusRequest;
+    }
+
+    [MessageContract(WrapperName = "notifyModuleStatusResponse", WrapperNamespace = Ns.Monitoring, IsWrapped = true)]
+    public partial class notifyModuleStatusResponse
+    {
+    }
+
+    // notifyCapabilities
+
+    [XmlType(AnonymousType = true, Namespace = Ns.Capabilities)]
+    public partial class capabilitiesProduct
+    {
+        public string deviceCode;
+        public string externalCode;
+        public capabilitiesProductStatus status;
+        [XmlIgnore]
+        public bool statusSpecified;
+    }
+
+    [XmlType(Namespace = Ns.Capabilities)]
+    public partial class capabilities
+    {
+        public capabilitiesModule module;
+        [XmlArrayItem("product", IsNullable = false)]
+        public capabilitiesProduct[] productList;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.Monitoring)]
+    public partial class notifyCapabilitiesRequest
+    {
+        public string submitterId;
+        public string country;
+        public capabilities capabilities;
+    }
+
+    [MessageContract(IsWrapped = false)]
+    public partial class notifyCapabilitiesRequest1
+    {
+        [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        public notifyCapabilitiesRequest notifyCapabilitiesRequest;
+    }
+
+    [MessageContract(WrapperName = "notifyCapabilitiesResponse", WrapperNamespace = Ns.Monitoring, IsWrapped = true)]
+    public partial class notifyCapabilitiesResponse
+    {
+    }
+
+    // submitDiagnosticFile
+
+    [XmlType(AnonymousType = true, Namespace = Ns.Monitoring)]
+    public partial class submitDiagnosticFileRequestDiagnosticFile
+    {
+        public string fileName;
+        public string fileType;
+        public string fileDescription;
+        public string checksum;
+        public string checksumType;
+        [XmlElement(DataType = "base64Binary")]
+        public byte[] file;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.Monitoring)]
+    public partial class submitDiagnosticFileRequest
+    {
+        public string submitterId;
+        public string country;
+        public submitDiagnosticFileRequestDiagnosticFile diagnosticFile;
+    }
+
+    [MessageContract(IsWrapped = false)]
+    public partial class submitDiagnosticFileRequest1
+    {
+        [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        public submitDiagnosticFileRequest submitDiagnosticFileRequest;
+    }
+
+    [MessageContract(WrapperName = "submitDiagnosticFileResponse", WrapperNamespace = Ns.Monitoring, IsWrapped = true)]
+    public partial class submitDiagnosticFileResponse
+    {
+    }
+
+    /// <summary>
+    /// WCF client of the monitoring service.
+    /// </summary>
+    public partial class MonitoringService_v1_0Client : ClientBase<MonitoringService_v1_0>, MonitoringService_v1_0
+    {
+        public MonitoringService_v1_0Client(Binding binding, EndpointAddress remoteAddress)
+            : base(binding, remoteAddress)
+        {
+        }
+
+        public notifyDeviceStatusResponse notifyDeviceStatus(notifyDeviceStatusRequest1 request) { return Channel.notifyDeviceStatus(request); }
+        public notifyModuleStatusResponse notifyModuleStatus(notifyModuleStatusRequest1 request) { return Channel.notifyModuleStatus(request); }
+        public notifyCapabilitiesResponse notifyCapabilities(notifyCapabilitiesRequest1 request) { return Channel.notifyCapabilities(request); }
+        public submitDiagnosticFileResponse submitDiagnosticFile(submitDiagnosticFileRequest1 request) { return Channel.submitDiagnosticFile(request); }
+    }
+}

@@ -86,3 +86,229 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderTrackerService_v1_0net 
         FATAL,
     }
 }
+
+namespace Velneto.RetailPlatform.Net2RetailServices.OrderTrackerService_v1_0repository
+{
+    using System.ServiceModel;
+    using System.ServiceModel.Channels;
+    using System.Xml.Serialization;
+
+    // The messages of the Net2Retail order tracking service (the repository) and its client, as
+    // WebServiceRequest_SubmitOrderStatus uses them.
+
+    internal static class Ns
+    {
+        public const string OrderTracker = "http://namespace.fulfillment.example/repository/v1_0/OrderTrackerService";
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class FaultMessage : ExceptionHelper.INet2RetailFaultMessage
+    {
+        public string ErrorCode { get; set; }
+        public string DetailCode { get; set; }
+        public string Description { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestAdditionalData
+    {
+        public string key;
+        public string value;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestAttachment
+    {
+        public string name;
+        public string type;
+        [XmlElement(DataType = "base64Binary")]
+        public byte[] metadata;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestStatusOrderLineData
+    {
+        public string key;
+        public string Value;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestStatusOrderLine
+    {
+        public string id;
+        public string qty;
+        public string productCode;
+        [XmlElement("data")]
+        public submitOrderStatusRequestStatusOrderLineData[] data;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestStatus
+    {
+        public string status;
+        [XmlElement("orderLine")]
+        public submitOrderStatusRequestStatusOrderLine[] orderLine;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequest
+    {
+        public string submitterId;
+        public string country;
+        public string retailerId;
+        public string retailerStoreId;
+        public string netId;
+        public string orderId;
+        public int redoCount;
+        [XmlIgnore]
+        public bool redoCountSpecified;
+        public string status;
+        public submitOrderStatusRequestSeverity severity;
+        public string detailCode;
+        public string description;
+        [XmlElement("orderLineStatus")]
+        public submitOrderStatusRequestStatus[] orderLineStatus;
+        [XmlElement("additionalData")]
+        public submitOrderStatusRequestAdditionalData[] additionalData;
+        [XmlElement("attachment")]
+        public submitOrderStatusRequestAttachment[] attachment;
+    }
+
+    [MessageContract(IsWrapped = false)]
+    public partial class submitOrderStatusRequest1
+    {
+        [MessageBodyMember(Namespace = Ns.OrderTracker, Order = 0)]
+        public submitOrderStatusRequest submitOrderStatusRequest;
+    }
+
+    [MessageContract(WrapperName = "submitOrderStatusResponse", WrapperNamespace = Ns.OrderTracker, IsWrapped = true)]
+    public partial class submitOrderStatusResponse
+    {
+    }
+
+    /// <summary>
+    /// WCF client of the order tracking service (the repository).
+    /// </summary>
+    public partial class OrderTrackingService_v1_0Client : ClientBase<OrderTrackingService_v1_0>, OrderTrackingService_v1_0
+    {
+        public OrderTrackingService_v1_0Client(Binding binding, EndpointAddress remoteAddress)
+            : base(binding, remoteAddress)
+        {
+        }
+
+        public submitOrderStatusResponse submitOrderStatus(submitOrderStatusRequest1 request) { return Channel.submitOrderStatus(request); }
+    }
+}
+
+namespace Velneto.RetailPlatform.Net2RetailServices.OrderTrackerService_v1_0net
+{
+    using System.ServiceModel;
+    using System.ServiceModel.Channels;
+    using System.Xml.Serialization;
+
+    // The messages of the Net2Retail order tracking service (a fulfillment net) and its client, as
+    // WebServiceRequest_SubmitOrderStatus uses them.
+
+    internal static class Ns
+    {
+        public const string OrderTracker = "http://namespace.fulfillment.example/net/v1_0/OrderTrackerService";
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class FaultMessage : ExceptionHelper.INet2RetailFaultMessage
+    {
+        public string ErrorCode { get; set; }
+        public string DetailCode { get; set; }
+        public string Description { get; set; }
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestAdditionalData
+    {
+        public string key;
+        public string value;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestAttachment
+    {
+        public string name;
+        public string type;
+        [XmlElement(DataType = "base64Binary")]
+        public byte[] metadata;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestStatusOrderLineData
+    {
+        public string key;
+        public string Value;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestStatusOrderLine
+    {
+        public string id;
+        public string qty;
+        public string productCode;
+        [XmlElement("data")]
+        public submitOrderStatusRequestStatusOrderLineData[] data;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequestStatus
+    {
+        public string status;
+        [XmlElement("orderLine")]
+        public submitOrderStatusRequestStatusOrderLine[] orderLine;
+    }
+
+    [XmlType(AnonymousType = true, Namespace = Ns.OrderTracker)]
+    public partial class submitOrderStatusRequest
+    {
+        public string submitterId;
+        public string country;
+        public string retailerId;
+        public string retailerStoreId;
+        public string netId;
+        public string orderId;
+        public int redoCount;
+        [XmlIgnore]
+        public bool redoCountSpecified;
+        public string status;
+        public submitOrderStatusRequestSeverity severity;
+        public string detailCode;
+        public string description;
+        [XmlElement("orderLineStatus")]
+        public submitOrderStatusRequestStatus[] orderLineStatus;
+        [XmlElement("additionalData")]
+        public submitOrderStatusRequestAdditionalData[] additionalData;
+        [XmlElement("attachment")]
+        public submitOrderStatusRequestAttachment[] attachment;
+    }
+
+    [MessageContract(IsWrapped = false)]
+    public partial class submitOrderStatusRequest1
+    {
+        [MessageBodyMember(Namespace = Ns.OrderTracker, Order = 0)]
+        public submitOrderStatusRequest submitOrderStatusRequest;
+    }
+
+    [MessageContract(WrapperName = "submitOrderStatusResponse", WrapperNamespace = Ns.OrderTracker, IsWrapped = true)]
+    public partial class submitOrderStatusResponse
+    {
+    }
+
+    /// <summary>
+    /// WCF client of the order tracking service (a fulfillment net).
+    /// </summary>
+    public partial class OrderTrackingService_v1_0Client : ClientBase<OrderTrackingService_v1_0>, OrderTrackingService_v1_0
+    {
+        public OrderTrackingService_v1_0Client(Binding binding, EndpointAddress remoteAddress)
+            : base(binding, remoteAddress)
+        {
+        }
+
+        public submitOrderStatusResponse submitOrderStatus(submitOrderStatusRequest1 request) { return Channel.submitOrderStatus(request); }
+    }
+}

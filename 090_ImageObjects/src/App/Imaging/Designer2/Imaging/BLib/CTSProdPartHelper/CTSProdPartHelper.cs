@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.Imaging.Common.CTS;
 using System.Drawing;
 using Velneto.RetailPlatform.RpCommonCode;
 using Image = Velneto.RetailPlatform.Imaging.Common.CTS.Image;
+using CTSImageSource = Velneto.RetailPlatform.Imaging.Common.CTS.ImageSource;
 using ICompositionElement = Velneto.RetailPlatform.Imaging.Common.SimpleCTSWriter.ICompositionElement;
 
 
@@ -305,7 +306,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                             textItem.TextBGFillColorOpacity = "0";
                         }
 
-                        List<ITextBox> textBoxes = holes[imageHoleIndices[imageHoleCounter]].Input != null ? holes[imageHoleIndices[imageHoleCounter]].Input.TextBoxes : null;
+                        ITextBoxCollection textBoxes = holes[imageHoleIndices[imageHoleCounter]].Input != null ? holes[imageHoleIndices[imageHoleCounter]].Input.TextBoxes : null;
 
                         //Lets see if there is a corresponding text for this image hole..
                         if ((textBoxes != null) && (textBoxes.Count > 0))
@@ -313,7 +314,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                             for (int i = 0; i < textBoxes.Count; i++)
                             {
                                 ITextBox textBox = textBoxes[i];
-                                if ((textBox.TypeOfTextBox == TextBoxType.ImageCaption) && textBox.HasAtLeastOneCharToDisplay)
+                                if ((textBox.TypeOfTextBox == TextBoxType.Caption) && textBox.HasAtLeastOneCharToDisplay)
                                 {
 
                                     if (bEditText)
@@ -357,7 +358,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 {
                     if (textHoleIndices.Count > 0)
                     {
-                        List<ITextBox> textBoxes = holes[textHoleIndices[textHoleCounter]].Input != null ? holes[textHoleIndices[textHoleCounter]].Input.TextBoxes : null;
+                        ITextBoxCollection textBoxes = holes[textHoleIndices[textHoleCounter]].Input != null ? holes[textHoleIndices[textHoleCounter]].Input.TextBoxes : null;
                         if ((textBoxes != null) && (textBoxes.Count > 0))
                         {
                             TextBoxRP textBoxRP = textBoxes[0] as TextBoxRP;
@@ -523,7 +524,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             foreach (Layer layer in canvas.Layer)
             {
                 //search for calendar holes
-                string daysOfWeekFormat = CTSExtensions.GetDaysOfWeekFormat(canvas, layer.Mask, ref isCalendarGrid);
+                string daysOfWeekFormat = CTSExtensions.GetDaysOfWeekFormat(canvas, layer.Mask, out isCalendarGrid);
                 if (isCalendarGrid)
                 {
                     //we have a calendar grid
@@ -531,7 +532,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     ProductInputCalendarGridHole h = new ProductInputCalendarGridHole(roi, partWidth, partHeight, daysOfWeekFormat);
 
                     //if we find a non-empty calendar grid hole, then also create a calendar grid on this instance of the hole,
-                    CalendarGridMetadata metadata = CTSExtensions.GetCalendarMetadata(canvas, layer.Mask, ref isCalendarGrid);
+                    CalendarGridMetadata metadata = CTSExtensions.GetCalendarMetadata(canvas, layer.Mask, out isCalendarGrid);
                     if (metadata.AcceptsUserImages || metadata.AcceptsUserText)
                         h.CalendarGrid = new CalendarGrid(roi, metadata);
 
@@ -635,7 +636,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
             Image outCtsItem = (Image)baseLayers[0].Item;
             outCtsItem.Label = "BackgroundImageCreatedByPhotoBookCTSProdPartHelper";
-            ImageSource outCtsImageSource = outCtsItem.ImageSource;
+            CTSImageSource outCtsImageSource = outCtsItem.ImageSource;
             outCtsImageSource.Label = "BackgroundImageSourceCreatedByCTSProdPartHelper";
             if (outCtsItem.Xformlist != null && outCtsItem.Xformlist.Length > 0)
             {
@@ -662,7 +663,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
                 if (null != img)
                 {
-                    ImageSource source = img.ImageSource;
+                    CTSImageSource source = img.ImageSource;
                     if (null != source)
                     {
                         ImageFile file = source.Item as ImageFile;
@@ -679,7 +680,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 Mask mask = ctsFileInMemory.Canvas[0].Layer[i].Mask;
                 if (null != mask)
                 {
-                    ImageSource source = mask.ImageSource;
+                    CTSImageSource source = mask.ImageSource;
                     if (null != source)
                     {
                         ImageFile file = source.Item as ImageFile;
@@ -726,15 +727,15 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             toReturn.YOffset = "0.0";
             toReturn.Width = width.ToString();
             toReturn.Height = height.ToString();
-            toReturn.AutoCropValue = LayerAutoCropValue.AutoCropValue0;
+            toReturn.AutoCropValue = LayerAutoCropValue.C;
             toReturn.Opacity = "1.0";
             toReturn.ResizeAlgorithm = LayerResizeAlgorithm.Bilinear;
 
             toReturn.Item = new Image();
             Image img = (Image)toReturn.Item;
             img.Label = "SolidBackgroundImageCreatedByPhotoBookCTSProdPartHelper";
-            img.ImageSource = new ImageSource();
-            ImageSource s = img.ImageSource;
+            img.ImageSource = new CTSImageSource();
+            CTSImageSource s = img.ImageSource;
             s.Label = "SolidBackgroundImageSourceCreatedByCTSProdPartHelper";
 
             s.MetaDatum = new MetaDatum[1];
@@ -793,7 +794,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         Image img = (Image)layer.Item;
                         if (img != null)
                         {
-                            ImageSource img_source = img.ImageSource;
+                            CTSImageSource img_source = img.ImageSource;
                             if (img_source != null && img_source.MetaDatum != null)
                             {
                                 foreach (MetaDatum data in img_source.MetaDatum)
@@ -850,7 +851,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         Image img = (Image)layer.Item;
                         if (img != null)
                         {
-                            ImageSource img_source = img.ImageSource;
+                            CTSImageSource img_source = img.ImageSource;
                             if (img_source != null && img_source.MetaDatum != null)
                             {
                                 foreach (MetaDatum data in img_source.MetaDatum)
@@ -969,7 +970,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             //from here, how to remove.. well we have to loop through them, and reconstruct an array.
             foreach (Layer layer in canvas.Layer)
             {
-                CTSExtensions.GetDaysOfWeekFormat(canvas, layer.Mask, ref boolIsCalendar);
+                CTSExtensions.GetDaysOfWeekFormat(canvas, layer.Mask, out boolIsCalendar);
 
                 if (!boolIsCalendar && CTSExtensions.IsNonReferencingImageHole(outCTS, layer))
                 {
@@ -1282,7 +1283,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 return;
             }
 
-            ImageSource img_source = layerItem.ImageSource;
+            CTSImageSource img_source = layerItem.ImageSource;
             if ((img_source == null) || (img_source.MetaDatum == null))
             {
                 return;

@@ -264,7 +264,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             ITransform xform = null;
             try
             {
-                xform = renderable.GetChain(ColorSpaceNames.Srgb8);
+                xform = renderable.GetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null);
                 if (xform == null)
                 {
                     Log.LogErr("IRenderable.GetChain returned NULL in CKeyMaskGenerator.DoGenerateMask(IRenderable, string, ITrait)");
