@@ -36,8 +36,7 @@ namespace FileReaderLib
                 mWidth = mHeight = 0;
                 if (value == null)
                     return;
-                using (var stream = System.IO.File.OpenRead(value))
-                using (var image = System.Drawing.Image.FromStream(stream, false, false))
+                using (var image = System.Drawing.Image.FromFile(value))
                 {
                     mWidth = image.Width;
                     mHeight = image.Height;

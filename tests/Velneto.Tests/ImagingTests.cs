@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using IMXANSELOPERATIONCTRLLib;
+using Velneto.RetailPlatform.Imaging.Common;
+using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Xunit;
@@ -30,6 +36,49 @@ namespace Velneto.Tests
 
             Assert.Null(xform.Source_NoAddRef);
             Assert.Equal(0, upstream.ReferenceCount);
+        }
+
+        // A transform list links its transforms into a chain; the chain it hands out keeps what it needs after the
+        // list lets go of its own references, and releasing the chain frees its transforms in turn.
+        [Fact]
+        public void TransformListChainOutlivesTheListAndIsFreedAlongItsSources()
+        {
+            Transform first = new Transform(new object(), 1, Srgb, "sRGB") { Pooled = false };
+            Transform second = new Transform(new object(), 1, Srgb, "sRGB") { Pooled = false };
+            first.AddRef();
+            second.AddRef();
+            ITransform chain;
+            using (TransformList list = new TransformList())
+            {
+                list.Insert(first);
+                list.Insert(second);
+                chain = list.MakeChain("sRGB", null);
+            }
+
+            Assert.Same(second, chain);
+            Assert.Same(first, chain.Source_NoAddRef);
+            Assert.Equal(1, second.ReferenceCount);
+            Assert.Equal(1, first.ReferenceCount);
+
+            chain.Release();
+            Assert.Equal(0, first.ReferenceCount);
+        }
+
+        // A text box keeps only the lines that fit: with room for one line, a text that needs more is truncated
+        // and what is displayed is the text's first words.
+        [Fact]
+        public void TextBoxClipKeepsTheLinesThatFit()
+        {
+            TextBoxRP box = new TextBoxRP();
+            box.Text = "one two three four five six seven eight nine ten";
+            box.FontPointSize = 12f;
+            box.ClipMaxNumLines = 1;
+
+            box.Clip(1.0f, 5.0f);
+
+            Assert.True(box.TextWasTruncated);
+            Assert.StartsWith("one", box.DisplayableText);
+            Assert.True(box.DisplayableText.Length < box.Text.Length);
         }
 
         class RecordingAnselOperation : IImxAnselOperation
@@ -88,6 +137,130 @@ namespace Velneto.Tests
             Assert.Null(loaded.BottomInInches);
             Assert.Equal(0.25, loaded.LeftInInches);
             Assert.Null(loaded.RightInInches);
+        }
+    }
+
+    // Imaging over the PM kiosk's shipped system base (issue 13): picture files read through the input source the
+    // file extension mappings name, the edits of a picture (rotate, crop) rendered on the picture's bitmap, CTS files.
+    [Collection("SystemBase")]
+    public class ImagingSystemBaseTests
+    {
+        static string CopyOfShippedSystemBase()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            var source = Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase");
+            var target = Path.Combine(Path.GetTempPath(), "pmkiosk-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(target, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return target;
+        }
+
+        // The imaging core starts the engine's host and render threads, which pump WinForms messages; under Mono a second
+        // AppDomain that does so crashes the test host, so every test of this class runs in one domain kept for the run.
+        static readonly Lazy<AppDomain> Domain = new Lazy<AppDomain>(() =>
+        {
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", CopyOfShippedSystemBase());
+            try
+            {
+                var domain = AppDomain.CreateDomain("imaging-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+                domain.DoCallBack(() => Velneto.RetailPlatform.Config.PathAccessor.Qualify("{config}"));   // the domain finds its system base now
+                return domain;
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+            }
+        });
+
+        static void InImagingDomain(CrossAppDomainDelegate body)
+        {
+            var domain = Domain.Value;
+            domain.SetData("failure", null);
+            domain.DoCallBack(body);
+            var failure = domain.GetData("failure") as string;
+            Assert.True(failure == null, failure);
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        // A picture of four colored quarters (top left red, top right green, bottom left blue, bottom right yellow).
+        static string NewPicture(int width, int height, ImageFormat format, string extension)
+        {
+            var path = Path.Combine(Path.GetTempPath(), "picture-" + Guid.NewGuid().ToString("N") + extension);
+            using (var bitmap = new Bitmap(width, height))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.FillRectangle(Brushes.Red, 0, 0, width / 2, height / 2);
+                g.FillRectangle(Brushes.Lime, width / 2, 0, width - width / 2, height / 2);
+                g.FillRectangle(Brushes.Blue, 0, height / 2, width / 2, height - height / 2);
+                g.FillRectangle(Brushes.Yellow, width / 2, height / 2, width - width / 2, height - height / 2);
+                bitmap.Save(path, format);
+            }
+            return path;
+        }
+
+        const string Mappings = @"FileCaptureDatastorePrivate\FileExtensionMappings";
+
+        // A picture file a capture device found becomes the input source its extension maps to, which reads the
+        // picture's size from the file.
+        [Fact]
+        public void PictureFileBecomesAFileImageSourceOfItsSize()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                var jpeg = NewPicture(64, 48, ImageFormat.Jpeg, ".jpg");
+                var png = NewPicture(30, 50, ImageFormat.Png, ".png");
+
+                var jpegSource = Assert.IsType<FileImageSource>(SourceCreator.CreateInputSource(Mappings, jpeg));
+                var pngSource = Assert.IsType<FileImageSource>(SourceCreator.CreateInputSource(Mappings, png));
+
+                Assert.Equal(jpeg, jpegSource.OriginalFileName);
+                Assert.Equal(64, jpegSource.MaxHorizontalResolution);
+                Assert.Equal(48, jpegSource.MaxVerticalResolution);
+                Assert.Equal(30.0, pngSource.Width);
+                Assert.Equal(50.0, pngSource.Height);
+            }));
+        }
+
+        // A picture turned clockwise and cropped to its left half renders as that part of the turned bitmap.
+        [Fact]
+        public void RotatedAndCroppedPictureRendersTheCroppedPartOfTheTurnedBitmap()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                var path = NewPicture(40, 20, ImageFormat.Png, ".png");
+                var source = (FileImageSource)SourceCreator.CreateInputSource(Mappings, path);
+                var imageEdits = new ImageEdits(source);
+                var productEdits = new ProductEdits(imageEdits);
+
+                var rotate = imageEdits.BeginEdit(EditNames.ReorientName, false);
+                rotate.WriteNamedOrientationParameter(ParameterNames.Orientation, Orientation.Rcw);
+                imageEdits.EndEdit(true);
+
+                var crop = productEdits.BeginEdit(EditNames.CropName, false);
+                crop.WriteNamedRoiParameter(ParameterNames.CropRegion, new Roi(0.0, 0.0, 0.5, 1.0));
+                productEdits.EndEdit(true);
+
+                using (var rendered = (Bitmap)productEdits.GetGDIImage())
+                {
+                    Assert.Equal(10, rendered.Width);
+                    Assert.Equal(40, rendered.Height);
+                    Assert.Equal(Color.Blue.ToArgb(), rendered.GetPixel(5, 5).ToArgb());
+                    Assert.Equal(Color.Yellow.ToArgb(), rendered.GetPixel(5, 35).ToArgb());
+                }
+            }));
         }
     }
 }

@@ -8,6 +8,7 @@ namespace Velneto.DPS.ManageOrders
         DPSAdmin,
         DPSManageAlarms,
         DPSTools,
+        NoTask,
     }
 
     public enum DPSOrderView : int

@@ -1,6 +1,6 @@
 using System;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.BusinessObjectsFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.DPS.SimpleAlerts
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.BusinessObjectsFactory;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.DPS.SimpleAlerts
 {

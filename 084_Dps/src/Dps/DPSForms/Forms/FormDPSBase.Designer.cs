@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.DPS.AppObjects;
+using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 

@@ -11,7 +11,7 @@ using Velneto.PM.Views.MainScreen;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.Views.MainScreen.FormManifestAlert;
+using static Velneto.PM.Views.MainScreen.FormManifestAlert;
 
 
 namespace Velneto.DPS.Main

@@ -38,6 +38,11 @@ namespace Velneto.DPS.ManageOrders
 			/// Tells the controller to initialize the application (start tasks, etc.).
 			/// </summary>
 			void InitTasks();
+
+			/// <summary>
+			/// Tells the controller to show the named view of the system information task (simple mode alerts).
+			/// </summary>
+			void NavigateToSystemInfoTaskView(string viewName);
 		}
 
 		#endregion
@@ -206,6 +211,11 @@ namespace Velneto.DPS.ManageOrders
 			{
 				m_log.LogErr("An error occurred while initializing the application. {0}", e.ToString());
 			}
+		}
+
+		public void NavigateToSystemInfoTaskView(string viewName)
+		{
+			Navigate(viewName);
 		}
 
 		#endregion

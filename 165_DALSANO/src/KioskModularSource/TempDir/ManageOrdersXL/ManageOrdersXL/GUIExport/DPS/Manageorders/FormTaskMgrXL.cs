@@ -33,7 +33,7 @@ namespace Velneto.DPS.ManageOrders
 			InitializeComponent();
 
 			m_log = new RetailPlatform.Logging.LoggingHelper("DPSFormTaskMgrXL");
-			m_task = DPSTask.SYSTEM_INFO;
+			m_task = DPSTask.DPSManageOrders;
 
             // if we're in simplemode we'll want to know about the simple alarms and react to them accordingly
             if (SimpleModeHelper.Instance.SimpleModeEnabled)
