@@ -111,6 +111,20 @@ namespace Velneto.PM.ApplicationControllers
             return Availability.Available;
         }
 
+        /// <summary>
+        /// A CLO application (its orders are fulfilled online through the CLO destination) is available only while
+        /// that destination is enabled.
+        /// </summary>
+        protected Availability CheckForCLOAvailability(ISettingsSource settings)
+        {
+            System.Collections.Specialized.StringCollection enabled;
+            if (DestinationMgr.Mgr.DestinationEnabled(out enabled) && enabled != null && enabled.Contains("CLO"))
+            {
+                return Availability.Available;
+            }
+            return Availability.NotEnabled;
+        }
+
         public override Availability GetAvailabilityForProduct(ISettingsSource settings, string product, string MMappKey)
         {
             return GetAvailabilityForProduct(settings, product, MMappKey, false);
