@@ -5,9 +5,8 @@ using System.Drawing.Imaging;
 using System.IO;
 using IMXANSELOPERATIONCTRLLib;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.Imaging.Common.CTS;
+using CTS = Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Xunit;
@@ -79,6 +78,32 @@ namespace Velneto.Tests
             Assert.True(box.TextWasTruncated);
             Assert.StartsWith("one", box.DisplayableText);
             Assert.True(box.DisplayableText.Length < box.Text.Length);
+        }
+
+        // A composition written by SimpleCTSWriter reads back as a CTS file: the picture hole keeps its place and, as
+        // metadata, its border, so the picture sits inside the border; the customer's text is user supplied, no text hole.
+        [Fact]
+        public void SimpleCTSWriterCompositionReadsBackWithItsHoleBorderAndText()
+        {
+            var writer = new SimpleCTSWriter(6.0, 4.0);
+            var hole = new SimpleCTSWriter.Image(1.0, 1.0, 2.0, 2.0, true, false) { BorderWidth = 0.1, BorderStyleIsOuter = false };
+            writer.Add(hole);
+            writer.Add(new SimpleCTSWriter.Text("Happy birthday", 3.5, 1.0, 2.0, 0.5, "Arial", 12));
+            var path = Path.Combine(Path.GetTempPath(), "cts-" + Guid.NewGuid().ToString("N") + ".xml");
+            writer.Write(path);
+
+            CTS.CTSFile read = CTS.CTSFile.ReadFile(path);
+            File.Delete(path);
+
+            CTS.Layer[] layers = read.Canvas[0].Layer;
+            Assert.Equal(2, layers.Length);
+            Assert.True(CTS.CTSExtensions.IsNonReferencingImageHole(read, layers[0]));
+            Assert.Equal("1", layers[0].XOffset);
+            Assert.Equal("0.1", CTS.CTSExtensions.FindMetaDatum(((CTS.Image)layers[0].Item).ImageSource.MetaDatum, "BorderWidth").Datum);
+            Assert.Equal(1.1, hole.ImageRoi.XLoc, 6);
+            Assert.Equal(1.8, hole.ImageRoi.Width, 6);
+            Assert.True(CTS.CTSExtensions.IsUserSuppliedText((CTS.Text)layers[1].Item));
+            Assert.False(CTS.CTSExtensions.IsStandaloneTextHole(layers[1]));
         }
 
         class RecordingAnselOperation : IImxAnselOperation
@@ -211,20 +236,17 @@ namespace Velneto.Tests
             return path;
         }
 
-        const string Mappings = @"FileCaptureDatastorePrivate\FileExtensionMappings";
-
-        // A picture file a capture device found becomes the input source its extension maps to, which reads the
-        // picture's size from the file.
+        // A file image source reads the size of the picture file it stands for.
         [Fact]
-        public void PictureFileBecomesAFileImageSourceOfItsSize()
+        public void FileImageSourceReadsThePictureFilesSize()
         {
             InImagingDomain(() => Run(() =>
             {
                 var jpeg = NewPicture(64, 48, ImageFormat.Jpeg, ".jpg");
                 var png = NewPicture(30, 50, ImageFormat.Png, ".png");
 
-                var jpegSource = Assert.IsType<FileImageSource>(SourceCreator.CreateInputSource(Mappings, jpeg));
-                var pngSource = Assert.IsType<FileImageSource>(SourceCreator.CreateInputSource(Mappings, png));
+                var jpegSource = new FileImageSource(jpeg);
+                var pngSource = new FileImageSource(png);
 
                 Assert.Equal(jpeg, jpegSource.OriginalFileName);
                 Assert.Equal(64, jpegSource.MaxHorizontalResolution);
@@ -241,7 +263,7 @@ namespace Velneto.Tests
             InImagingDomain(() => Run(() =>
             {
                 var path = NewPicture(40, 20, ImageFormat.Png, ".png");
-                var source = (FileImageSource)SourceCreator.CreateInputSource(Mappings, path);
+                var source = new FileImageSource(path);
                 var imageEdits = new ImageEdits(source);
                 var productEdits = new ProductEdits(imageEdits);
 

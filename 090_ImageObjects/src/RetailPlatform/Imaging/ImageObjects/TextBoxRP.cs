@@ -755,6 +755,82 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			}
 		}
 
+		/// <summary>The CTS form of <paramref name="alignment"/>.</summary>
+		public static TextHorzAlignment ConvertToCTSTextHorizontalAlignment(TextBoxTextHorizontalAlignment alignment)
+		{
+			switch (alignment)
+			{
+				case TextBoxTextHorizontalAlignment.Left: return TextHorzAlignment.LEFT;
+				case TextBoxTextHorizontalAlignment.Center: return TextHorzAlignment.MIDDLE;
+				case TextBoxTextHorizontalAlignment.Right: return TextHorzAlignment.RIGHT;
+				default: return TextHorzAlignment.NONE;
+			}
+		}
+
+		/// <summary>The CTS form of <paramref name="alignment"/>.</summary>
+		public static TextVertAlignment ConvertToCTSTextVerticalAlignment(TextBoxTextVerticalAlignment alignment)
+		{
+			switch (alignment)
+			{
+				case TextBoxTextVerticalAlignment.Top: return TextVertAlignment.ABOVE;
+				case TextBoxTextVerticalAlignment.Center: return TextVertAlignment.MIDDLE;
+				case TextBoxTextVerticalAlignment.Bottom: return TextVertAlignment.BELOW;
+				default: return TextVertAlignment.NONE;
+			}
+		}
+
+		/// <summary>
+		/// Writes the box into the CTS text item of its layer: the text as clipped, the font and its sizes, styles,
+		/// alignment, color and background; a value the box and its defaults leave unset keeps the item's.
+		/// </summary>
+		public void CopyToCTSTextItem(ref Text textItem)
+		{
+			if (textItem == null)
+				return;
+			CultureInfo c = CultureInfo.InvariantCulture;
+			textItem.TheText = RenderableText ?? string.Empty;
+			if (!string.IsNullOrEmpty(FontName))
+				textItem.Font = FontName;
+			float? size, minSize, maxSize;
+			FontPointSizeToUse(out size, out minSize, out maxSize);
+			if (size.HasValue)
+				textItem.FontSize = size.Value.ToString(c);
+			if (minSize.HasValue)
+				textItem.MinFontSize = minSize.Value.ToString(c);
+			if (maxSize.HasValue)
+				textItem.MaxFontSize = maxSize.Value.ToString(c);
+			if (FontStyleBold.HasValue)
+				textItem.Bold = FontStyleBold.Value ? TextBold.Yes : TextBold.No;
+			if (FontStyleItalic.HasValue)
+				textItem.Italic = FontStyleItalic.Value ? TextItalic.Yes : TextItalic.No;
+			if (FontStyleUnderscore.HasValue)
+				textItem.Underscore = FontStyleUnderscore.Value ? TextUnderscore.Yes : TextUnderscore.No;
+			if (FontStyleStrikeThrough.HasValue)
+				textItem.StrikeThrough = FontStyleStrikeThrough.Value ? TextStrikeThrough.Yes : TextStrikeThrough.No;
+			if (WordWrap.HasValue)
+				textItem.WordWrap = WordWrap.Value ? TextWordWrap.Yes : TextWordWrap.No;
+			if (HorizontalAlignment.HasValue)
+				textItem.HorzAlignment = ConvertToCTSTextHorizontalAlignment(HorizontalAlignment.Value);
+			if (VerticalAlignment.HasValue)
+				textItem.VertAlignment = ConvertToCTSTextVerticalAlignment(VerticalAlignment.Value);
+			if (Justification.HasValue)
+				textItem.Justification = ConvertToCTSTextJustification(Justification.Value);
+			if (TextColor.HasValue)
+				textItem.TextFillColor = textItem.TextStrokeColor = CTSExtensions.ColorToCTSNormalizedString(TextColor);
+			if (TextOpacity.HasValue)
+				textItem.TextFillColorOpacity = TextOpacity.Value.ToString(c);
+			if (Background != null && Background.TextBoxFillColor.HasValue)
+				textItem.TextBGFillColor = CTSExtensions.ColorToCTSNormalizedString(Background.TextBoxFillColor);
+			if (Background != null && Background.TextBoxFillOpacity.HasValue)
+				textItem.TextBGFillColorOpacity = Background.TextBoxFillOpacity.Value.ToString(c);
+			if (!string.IsNullOrEmpty(Language))
+				textItem.Language = Language;
+			if (!string.IsNullOrEmpty(Script))
+				textItem.Script = Script;
+			if (!string.IsNullOrEmpty(CharSet))
+				textItem.CharSet = CharSet;
+		}
+
 		#endregion
 
 		#region ROX conversion
