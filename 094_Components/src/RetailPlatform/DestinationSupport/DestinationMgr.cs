@@ -84,73 +84,73 @@ namespace Velneto.RetailPlatform.DestinationSupport
             _log = new LoggingHelper(DestinationMgr.CSDestinationMgr);
 
 			_thermalHT = new Hashtable();
-			_thermalHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MediaType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eMediaType),
-				Velneto.RetailPlatform.BusinessObjects.eMediaType.thermal, "G");
+			_thermalHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MediaType, "G")] =
+				Enum.Format(typeof(eMediaType),
+				eMediaType.thermal, "G");
 
 			_thermalA6HT = new Hashtable();
-			_thermalA6HT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.ThermalPrinterType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eThermalPrinterType),
-				Velneto.RetailPlatform.BusinessObjects.eThermalPrinterType.A6, "G");
+			_thermalA6HT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.ThermalPrinterType, "G")] =
+				Enum.Format(typeof(eThermalPrinterType),
+				eThermalPrinterType.A6, "G");
 
 			_thermalA4HT = new Hashtable();
-			_thermalA4HT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.ThermalPrinterType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eThermalPrinterType),
-				Velneto.RetailPlatform.BusinessObjects.eThermalPrinterType.A4, "G");
+			_thermalA4HT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.ThermalPrinterType, "G")] =
+				Enum.Format(typeof(eThermalPrinterType),
+				eThermalPrinterType.A4, "G");
 
 			_thermalLocalHT = new Hashtable();
-			_thermalLocalHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MediaType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eMediaType),
-				Velneto.RetailPlatform.BusinessObjects.eMediaType.thermal, "G");
+			_thermalLocalHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MediaType, "G")] =
+				Enum.Format(typeof(eMediaType),
+				eMediaType.thermal, "G");
 
 			_labHT = new Hashtable();
-			_labHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MediaType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eMediaType),
-				Velneto.RetailPlatform.BusinessObjects.eMediaType.lab, "G");
+			_labHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MediaType, "G")] =
+				Enum.Format(typeof(eMediaType),
+				eMediaType.lab, "G");
 
 			_labManagerHT = new Hashtable();
-			_labManagerHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.IsLabManagerDestination, "G")] =
+			_labManagerHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.IsLabManagerDestination, "G")] =
 				"true";
 
 			_multiheadHT = new Hashtable();
-			_multiheadHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MultiHeadable, "G")] = 
+			_multiheadHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MultiHeadable, "G")] = 
 				"true";
 
 			_cdHT = new Hashtable();
-			_cdHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MediaType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eMediaType),
-				Velneto.RetailPlatform.BusinessObjects.eMediaType.CD, "G");
+			_cdHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MediaType, "G")] =
+				Enum.Format(typeof(eMediaType),
+				eMediaType.CD, "G");
 
 			_dvdHT = new Hashtable();
-			_dvdHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MediaType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eMediaType),
-				Velneto.RetailPlatform.BusinessObjects.eMediaType.DVD, "G");
+			_dvdHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MediaType, "G")] =
+				Enum.Format(typeof(eMediaType),
+				eMediaType.DVD, "G");
 
 			_photoGiftHT = new Hashtable();
-			_photoGiftHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.isPhotoGiftDest, "G")] = 
+			_photoGiftHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.isPhotoGiftDest, "G")] = 
 				"true";
 
 			_laserHT = new Hashtable();
-			_laserHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MediaType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eMediaType),
-				Velneto.RetailPlatform.BusinessObjects.eMediaType.laser, "G");
+			_laserHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MediaType, "G")] =
+				Enum.Format(typeof(eMediaType),
+				eMediaType.laser, "G");
 
 			_inkjetHT = new Hashtable();
-			_inkjetHT[Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eDestinationProperty),
-				Velneto.RetailPlatform.BusinessObjects.eDestinationProperty.MediaType, "G")] =
-				Enum.Format(typeof(Velneto.RetailPlatform.BusinessObjects.eMediaType),
-				Velneto.RetailPlatform.BusinessObjects.eMediaType.inkjet, "G");
+			_inkjetHT[Enum.Format(typeof(eDestinationProperty),
+				eDestinationProperty.MediaType, "G")] =
+				Enum.Format(typeof(eMediaType),
+				eMediaType.inkjet, "G");
 
 			
 
