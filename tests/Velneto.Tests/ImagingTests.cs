@@ -7,6 +7,7 @@ using IMXANSELOPERATIONCTRLLib;
 using Velneto.RetailPlatform.Imaging.Common;
 using CTS = Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Xunit;
@@ -236,17 +237,20 @@ namespace Velneto.Tests
             return path;
         }
 
-        // A file image source reads the size of the picture file it stands for.
+        const string Mappings = @"FileCaptureDatastorePrivate\FileExtensionMappings";
+
+        // A picture file a capture device found becomes the input source its extension maps to (a file image source),
+        // which reads the picture's size from the file.
         [Fact]
-        public void FileImageSourceReadsThePictureFilesSize()
+        public void PictureFileBecomesAFileImageSourceOfItsSize()
         {
             InImagingDomain(() => Run(() =>
             {
                 var jpeg = NewPicture(64, 48, ImageFormat.Jpeg, ".jpg");
                 var png = NewPicture(30, 50, ImageFormat.Png, ".png");
 
-                var jpegSource = new FileImageSource(jpeg);
-                var pngSource = new FileImageSource(png);
+                var jpegSource = Assert.IsType<FileImageSource>(SourceCreator.CreateInputSource(Mappings, jpeg));
+                var pngSource = Assert.IsType<FileImageSource>(SourceCreator.CreateInputSource(Mappings, png));
 
                 Assert.Equal(jpeg, jpegSource.OriginalFileName);
                 Assert.Equal(64, jpegSource.MaxHorizontalResolution);

@@ -245,6 +245,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class registerRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public registerRequest registerRequest;
     }
 
@@ -262,6 +263,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class registerResponse1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public registerResponse registerResponse;
     }
 
@@ -280,6 +282,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class unregisterRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public unregisterRequest unregisterRequest;
     }
 
@@ -302,6 +305,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class confirmRegistrationRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public confirmRegistrationRequest confirmRegistrationRequest;
     }
 
@@ -323,6 +327,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getNetConfigurationRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public getNetConfigurationRequest getNetConfigurationRequest;
     }
 
@@ -349,6 +354,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getNetConfigurationResponse
     {
         [MessageBodyMember(Name = "getNetConfigurationResponse", Namespace = Ns.Repository, Order = 0)]
+        [XmlArray("getNetConfigurationResponse", Namespace = Ns.Repository)]
         [XmlArrayItem("netConfiguration", IsNullable = false)]
         public getNetConfigurationResponseNetConfiguration[] getNetConfigurationResponse1;
     }
@@ -366,6 +372,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getConfigurationRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public getConfigurationRequest getConfigurationRequest;
     }
 
@@ -380,6 +387,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getConfigurationResponse
     {
         [MessageBodyMember(Name = "getConfigurationResponse", Namespace = Ns.Repository, Order = 0)]
+        [XmlArray("getConfigurationResponse", Namespace = Ns.Repository)]
         [XmlArrayItem("parameter", IsNullable = false)]
         public getConfigurationResponseParameter[] getConfigurationResponse1;
     }
@@ -397,6 +405,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getStoreInfoRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public getStoreInfoRequest getStoreInfoRequest;
     }
 
@@ -412,6 +421,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getStoreInfoResponse1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public getStoreInfoResponse getStoreInfoResponse;
     }
 
@@ -428,6 +438,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getCommandsRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public getCommandsRequest getCommandsRequest;
     }
 
@@ -447,6 +458,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class getCommandsResponse
     {
         [MessageBodyMember(Name = "getCommandsResponse", Namespace = Ns.Repository, Order = 0)]
+        [XmlArray("getCommandsResponse", Namespace = Ns.Repository)]
         [XmlArrayItem("command", IsNullable = false)]
         public commandType[] getCommandsResponse1;
     }
@@ -471,6 +483,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class notifyCommandResultRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public notifyCommandResultRequest notifyCommandResultRequest;
     }
 
@@ -493,6 +506,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class registerModuleRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public registerModuleRequest registerModuleRequest;
     }
 
@@ -515,6 +529,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class unregisterModuleRequest1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public unregisterModuleRequest unregisterModuleRequest;
     }
 
@@ -540,6 +555,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0
     public partial class checkServiceStatusResponse1
     {
         [MessageBodyMember(Namespace = Ns.Repository, Order = 0)]
+        [XmlElement(Namespace = Ns.Repository)]
         public checkServiceStatusResponse checkServiceStatusResponse;
     }
 

@@ -397,7 +397,8 @@ CREATE TABLE [ProductDestination] (
   [Tier] nvarchar(255) COLLATE NOCASE,
   [IsBTCEnabled] bit DEFAULT 0,
   [PriceableItemId] nvarchar(255) COLLATE NOCASE,
-  [UIName] nvarchar(255) COLLATE NOCASE
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [CreativePriceGroup] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [ProductDestinationProperty] (
   [productDestinationPropertyId] integer PRIMARY KEY AUTOINCREMENT,
@@ -455,17 +456,23 @@ CREATE TABLE [PriceableItem] (
   [ItemName] nvarchar(255) COLLATE NOCASE,
   [UPC] nvarchar(255) COLLATE NOCASE,
   [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE,
-  [IsEnabled] bit DEFAULT 1
+  [IsEnabled] bit DEFAULT 1,
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [Type] nvarchar(255) COLLATE NOCASE,
+  [categoryname] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int
 );
 CREATE TABLE [Price] (
   [priceId] integer PRIMARY KEY AUTOINCREMENT,
   [PriceableItemId] nvarchar(255) COLLATE NOCASE,
   [MinQty] int,
-  [SolePriceInUnits] int,
+  [SolePriceInUnits] money,
   [SolePriceInMoolah] money,
-  [BandPriceInUnits] int,
+  [BandPriceInUnits] money,
   [BandPriceInMoolah] money,
-  [Tier] nvarchar(255) COLLATE NOCASE
+  [Tier] nvarchar(255) COLLATE NOCASE,
+  [UPCOverride] nvarchar(255) COLLATE NOCASE,
+  [isVelnetoInstalled] bit DEFAULT 1
 );
 CREATE TABLE [CategoryGroupXref] (
   [categoryGroupXrefId] integer PRIMARY KEY AUTOINCREMENT,
@@ -601,17 +608,26 @@ CREATE TABLE [Tax] (
   [taxId] integer PRIMARY KEY AUTOINCREMENT,
   [Name] nvarchar(255) COLLATE NOCASE,
   [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE,
-  [rate] float
+  [rate] money,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [UIName] nvarchar(255) COLLATE NOCASE,
+  [RoundingRule] int,
+  [SortValue] int
 );
 CREATE TABLE [Taxable] (
   [taxableId] integer PRIMARY KEY AUTOINCREMENT,
   [ItemName] nvarchar(255) COLLATE NOCASE,
-  [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE
+  [TaxItemIdToApply] nvarchar(255) COLLATE NOCASE,
+  [ItemIdToBeTaxed] nvarchar(255) COLLATE NOCASE,
+  [ItemIdType] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [ChargeDestination] (
   [chargeDestinationId] integer PRIMARY KEY AUTOINCREMENT,
   [chargeIdentifier] nvarchar(255) COLLATE NOCASE,
-  [Destination] nvarchar(255) COLLATE NOCASE
+  [Destination] nvarchar(255) COLLATE NOCASE,
+  [Tier] nvarchar(255) COLLATE NOCASE,
+  [PriceableItemId] nvarchar(255) COLLATE NOCASE,
+  [SortValue] int
 );
 CREATE TABLE [ChargeInfo] (
   [chargeInfoId] integer PRIMARY KEY AUTOINCREMENT,
@@ -666,13 +682,19 @@ INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('GetDataRetryCou
 INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('GetDataRetryDelayMsec', '100');
 INSERT INTO [Version] ([object], [version]) VALUES ('version', '1.0');
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (1, '4x6', '4x6 Print', 'Print', 'Prints', 'Product', 6, 4, 1, 1);
-INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue]) VALUES ('4x6', 'Local', 'Instant', 'Glossy', 1);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('4x6', 'Local', 'Instant', 'Glossy', 1, '4x6Print');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('4x6Print', '4x6 Print', '4x6 Print', '000000000046', 'Product', 'Prints', 1);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('4x6Print', 1, 0.39, 0.39, 0.39, 0.39);
 INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '4x6', 1);
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (2, '5x7', '5x7 Print', 'Print', 'Prints', 'Product', 7, 5, 1, 2);
-INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue]) VALUES ('5x7', 'Local', 'Instant', 'Glossy', 2);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('5x7', 'Local', 'Instant', 'Glossy', 2, '5x7Print');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('5x7Print', '5x7 Print', '5x7 Print', '000000000057', 'Product', 'Prints', 2);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('5x7Print', 1, 1.99, 1.99, 1.99, 1.99);
 INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '5x7', 2);
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (3, '8x10', '8x10 Print', 'Print', 'Prints', 'Product', 10, 8, 1, 3);
-INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue]) VALUES ('8x10', 'Local', 'Instant', 'Glossy', 3);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('8x10', 'Local', 'Instant', 'Glossy', 3, '8x10Print');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('8x10Print', '8x10 Print', '8x10 Print', '000000000810', 'Product', 'Prints', 3);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('8x10Print', 1, 3.99, 3.99, 3.99, 3.99);
 INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '8x10', 3);
 INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Prints', 'Prints', 1);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'Local', 'Instant', 1);

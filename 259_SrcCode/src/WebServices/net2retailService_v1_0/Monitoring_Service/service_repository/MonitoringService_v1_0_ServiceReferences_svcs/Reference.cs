@@ -188,6 +188,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0
     public partial class notifyDeviceStatusRequest1
     {
         [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        [XmlElement(Namespace = Ns.Monitoring)]
         public notifyDeviceStatusRequest notifyDeviceStatusRequest;
     }
 
@@ -227,6 +228,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0
     public partial class notifyModuleStatusRequest1
     {
         [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        [XmlElement(Namespace = Ns.Monitoring)]
         public notifyModuleStatusRequest notifyModuleStatusRequest;
     }
 
@@ -267,6 +269,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0
     public partial class notifyCapabilitiesRequest1
     {
         [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        [XmlElement(Namespace = Ns.Monitoring)]
         public notifyCapabilitiesRequest notifyCapabilitiesRequest;
     }
 
@@ -301,6 +304,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0
     public partial class submitDiagnosticFileRequest1
     {
         [MessageBodyMember(Namespace = Ns.Monitoring, Order = 0)]
+        [XmlElement(Namespace = Ns.Monitoring)]
         public submitDiagnosticFileRequest submitDiagnosticFileRequest;
     }
 

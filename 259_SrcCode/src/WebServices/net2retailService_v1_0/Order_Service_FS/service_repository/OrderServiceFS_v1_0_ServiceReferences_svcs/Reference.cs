@@ -117,6 +117,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class getPendingOrdersRequest1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public getPendingOrdersRequest getPendingOrdersRequest;
     }
 
@@ -139,6 +140,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class getPendingOrdersResponse
     {
         [MessageBodyMember(Name = "getPendingOrdersResponse", Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlArray("getPendingOrdersResponse", Namespace = Ns.OrderServiceFS)]
         [XmlArrayItem("order", IsNullable = false)]
         public getPendingOrdersResponseOrder[] getPendingOrdersResponse1;
     }
@@ -161,6 +163,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class getAssetListRequest1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public getAssetListRequest getAssetListRequest;
     }
 
@@ -178,6 +181,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class getAssetListResponse
     {
         [MessageBodyMember(Name = "getAssetListResponse", Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlArray("getAssetListResponse", Namespace = Ns.OrderServiceFS)]
         [XmlArrayItem("asset", IsNullable = false)]
         public getAssetListResponseAsset[] getAssetListResponse1;
     }
@@ -200,6 +204,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class getAssetRequest1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public getAssetRequest getAssetRequest;
     }
 
@@ -215,6 +220,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class getAssetResponse1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public getAssetResponse getAssetResponse;
     }
 
@@ -237,6 +243,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class commitOrderRequest1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public commitOrderRequest commitOrderRequest;
     }
 
@@ -250,6 +257,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class commitOrderResponse1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public commitOrderResponse commitOrderResponse;
     }
 
@@ -275,6 +283,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class requestTestorderRequest1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public requestTestorderRequest requestTestorderRequest;
     }
 
@@ -291,6 +300,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class requestTestorderResponse1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public requestTestorderResponse requestTestorderResponse;
     }
 
@@ -333,6 +343,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderServiceFS_v1_0
     public partial class checkServiceStatusResponse1
     {
         [MessageBodyMember(Namespace = Ns.OrderServiceFS, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderServiceFS)]
         public checkServiceStatusResponse checkServiceStatusResponse;
     }
 

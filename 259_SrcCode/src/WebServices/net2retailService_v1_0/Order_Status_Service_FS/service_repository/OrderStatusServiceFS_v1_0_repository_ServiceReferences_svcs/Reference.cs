@@ -178,6 +178,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderTrackerService_v1_0repo
     public partial class submitOrderStatusRequest1
     {
         [MessageBodyMember(Namespace = Ns.OrderTracker, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderTracker)]
         public submitOrderStatusRequest submitOrderStatusRequest;
     }
 
@@ -291,6 +292,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.OrderTrackerService_v1_0net
     public partial class submitOrderStatusRequest1
     {
         [MessageBodyMember(Namespace = Ns.OrderTracker, Order = 0)]
+        [XmlElement(Namespace = Ns.OrderTracker)]
         public submitOrderStatusRequest submitOrderStatusRequest;
     }
 

@@ -86,6 +86,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.MasterDataService_v1_0
     public partial class getProductCatalogRequest1
     {
         [MessageBodyMember(Namespace = Ns.MasterData, Order = 0)]
+        [XmlElement(Namespace = Ns.MasterData)]
         public getProductCatalogRequest getProductCatalogRequest;
     }
 
@@ -155,6 +156,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices.MasterDataService_v1_0
     public partial class getProductCatalogResponse
     {
         [MessageBodyMember(Name = "getProductCatalogResponse", Namespace = Ns.MasterData, Order = 0)]
+        [XmlArray("getProductCatalogResponse", Namespace = Ns.MasterData)]
         [XmlArrayItem("productCatalog", Namespace = Ns.ProductCatalog, IsNullable = false)]
         public productCatalog[] getProductCatalogResponse1;
     }
