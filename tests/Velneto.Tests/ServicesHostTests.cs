@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Threading;
 using RpWorkerWrapper;
 using Velneto.RetailPlatform.BusinessObjects;
 using Xunit;
@@ -12,7 +15,7 @@ namespace Velneto.Tests
     [Collection("SystemBase")]
     public class ServicesHostTests
     {
-        static void InKioskSystemBase(CrossAppDomainDelegate body)
+        static string CopyOfKioskSystemBase()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
@@ -26,6 +29,12 @@ namespace Velneto.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(copy));
                 File.Copy(file, copy);
             }
+            return target;
+        }
+
+        static void InKioskSystemBase(CrossAppDomainDelegate body)
+        {
+            var target = CopyOfKioskSystemBase();
             var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
             Environment.SetEnvironmentVariable("SYSTEMBASE", target);
             var domain = AppDomain.CreateDomain("services-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
@@ -104,6 +113,47 @@ namespace Velneto.Tests
         {
             var e = Assert.ThrowsAny<Exception>(() => Launch("   "));
             Assert.Equal("Empty command line string", e.Message);
+        }
+
+        // HttpProxyIPR, started as its own program, answers the IPR connector's connectivity check on the port of its
+        // settings (config/sets/HttpProxyIPR.xml) while no phone session has been lost.
+        [Fact]
+        public void HttpProxyIPRAnswersTheConnectivityCheckOnItsPort()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HttpProxyIPR.exe") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["SYSTEMBASE"] = systemBase;
+            using (var proxy = Process.Start(start))
+            {
+                try
+                {
+                    HttpStatusCode? status = null;
+                    for (int i = 0; i < 100 && status == null && !proxy.HasExited; i++)
+                    {
+                        try
+                        {
+                            var request = (HttpWebRequest)WebRequest.Create("http://localhost:8765/Connector/ConnectivityCheck");
+                            request.Timeout = 2000;
+                            using (var response = (HttpWebResponse)request.GetResponse())
+                                status = response.StatusCode;
+                        }
+                        catch (WebException) { Thread.Sleep(200); }
+                    }
+                    Assert.Equal(HttpStatusCode.OK, status);
+                }
+                finally
+                {
+                    if (!proxy.HasExited)
+                        proxy.Kill();
+                    proxy.WaitForExit(5000);
+                    try { Directory.Delete(systemBase, true); } catch (IOException) { }
+                }
+            }
         }
 
         // The flow controller launches a service through the launcher's IEpxLaunch.Launch(name, command line).

@@ -4,6 +4,7 @@ using System.IO;
 using Velneto.PM.ReceiptBlockBuilders;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Pricing;
 using Velneto.RetailPlatform.ReceiptPrinting;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Xunit;
@@ -132,6 +133,148 @@ namespace Velneto.Tests
         public void AdditionalInfoBlockWithoutInformationIsEmpty()
         {
             InFreshDomain(() => Run(() => Assert.Empty(Block(new Hashtable()))));
+        }
+    }
+
+    // Pricing (issue 13): the pricing calculator prices what an order accessor says was ordered from the prices the
+    // kiosk ships in its DLX database (a copy of its system base, in a fresh AppDomain: the business-object factory
+    // keeps its schema and connection for the life of a domain).
+    [Collection("SystemBase")]
+    public class PricingTests
+    {
+        static void InFreshDomain(CrossAppDomainDelegate body)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            var source = Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase");
+            var systemBase = Path.Combine(Path.GetTempPath(), "pricing-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(systemBase, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", systemBase);
+            var domain = AppDomain.CreateDomain("pricing-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        // What an order of prints holds: each product (identifier, destination, copies), priced from the database.
+        class PrintOrder : IOrderPricingAccessor, IOrderPricingMechanism, IEmbeddedOrderPricingAccessor
+        {
+            readonly string[] mProducts;
+            readonly int[] mCopies;
+
+            public PrintOrder(string[] products, int[] copies)
+            {
+                mProducts = products;
+                mCopies = copies;
+            }
+
+            public tagOrderPricingMechanism OrderPricingMechanism { get { return tagOrderPricingMechanism.PRICESCOMEFrom_DBORPOS; } }
+            public string[] InvoiceComments { get { return null; } }
+            public int NumUniqueProducts { get { return mProducts.Length; } }
+            public int NumUniqueCharges { get { return 0; } }
+            public int NumUniqueVirtualCreatives { get { return 0; } }
+
+            public int GetProductInfo(int nIndex, out string sProductId, out string sDestination, out string sTier, out string sCreativePriceGroup,
+                out string sOverriddenPrice, out int nBundleGroupId, out object oUniqueIds, out object oUsageData, out int serviceLevel)
+            {
+                sProductId = mProducts[nIndex];
+                sDestination = "Local";
+                sTier = null;
+                sCreativePriceGroup = null;
+                sOverriddenPrice = null;
+                nBundleGroupId = -1;
+                oUniqueIds = new[] { nIndex + 1 };
+                oUsageData = new[] { mCopies[nIndex] };
+                serviceLevel = 0;
+                return mCopies[nIndex];
+            }
+
+            public int GetProductInfo(int nIndex, out string sProductId, out string sDestination, out string sTier, out string sCreativePriceGroup,
+                out string sOverriddenPrice, out int nBundleGroupId, out object oUniqueIds, out object oUsageData, out int serviceLevel, out int nNumProductCharges)
+            {
+                nNumProductCharges = 0;
+                return GetProductInfo(nIndex, out sProductId, out sDestination, out sTier, out sCreativePriceGroup, out sOverriddenPrice, out nBundleGroupId,
+                    out oUniqueIds, out oUsageData, out serviceLevel);
+            }
+
+            public object GetBundleObj(int nIndex) { return null; }
+
+            public int GetVirtualCreativeInfo(int nIndex, out string sProductId, out string sCreativePriceGroup) { throw new IndexOutOfRangeException(); }
+
+            public int GetChargeInfo(int nIndex, out string sChargeId, out string sDestination, out string sService, out string sFinishingDestination) { throw new IndexOutOfRangeException(); }
+
+            public int GetChargeInfo(int nIndex, out string sChargeId, out string sDestination, out string sDescription, out string sOverriddenPrice,
+                out string sUPC, out decimal value, out decimal rate, out OrderPricingChargeType chargeType, out string sName) { throw new IndexOutOfRangeException(); }
+
+            public int GetProductChargeInfo(int nProductIndex, int nChargeIndex, out string sChargeId, out string sDestination, out string sDescription,
+                out string sOverriddenPrice, out string sUPC, out decimal value, out decimal rate, out OrderPricingChargeType chargeType, out string sName) { throw new IndexOutOfRangeException(); }
+
+            public decimal EmbeddedNetAmount { get { return 0; } }
+            public decimal EmbeddedAmountDue { get { return 0; } }
+            public int NumEmbeddedProducts { get { return 0; } }
+            public int NumEmbeddedCharges { get { return 0; } }
+            public int NumEmbeddedOrderLevelPromotions { get { return 0; } }
+            public int NumEmbeddedTaxes { get { return 0; } }
+
+            public decimal GetEmbeddedProduct(int nIndex, out int nUniqueId, out string sName, out decimal solePrice, out int quantity, out string sUPC,
+                out int nNumPromotions, out int nNumCharges, out int serviceLevel) { throw new IndexOutOfRangeException(); }
+
+            public decimal GetEmbeddedProductCharge(int nProductIndex, int nChargeIndex, out int nUniqueId, out string sName, out decimal solePrice,
+                out int quantity, out string sUPC) { throw new IndexOutOfRangeException(); }
+
+            public decimal GetEmbeddedProductPromotion(int nProductIndex, int nPromotionIndex, out int nUniqueId, out string sName, out decimal solePrice,
+                out int quantity, out string sUPC) { throw new IndexOutOfRangeException(); }
+
+            public decimal GetEmbeddedServiceCharge(int nIndex, out int nUniqueId, out string sName, out decimal solePrice, out int quantity, out string sUPC) { throw new IndexOutOfRangeException(); }
+
+            public decimal GetEmbeddedOrderLinePromotion(int nIndex, out int nUniqueId, out string sName, out decimal solePrice, out int quantity, out string sUPC) { throw new IndexOutOfRangeException(); }
+
+            public decimal GetEmbeddedTax(int nIndex, out int nUniqueId, out string sName, out decimal rate) { throw new IndexOutOfRangeException(); }
+        }
+
+        // Two 4x6 prints and a 5x7 print are priced from the shipped prices: a line each, and the amount due is their sum.
+        [Fact]
+        public void PrintsArePricedFromTheShippedPrices()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var calculator = new PricingCalculator();
+                calculator.InitFromOrder(new PrintOrder(new[] { "4x6", "5x7" }, new[] { 2, 1 }));
+
+                Assert.Equal(2, calculator.GetNumLineItems(eLineType.LINE_ITEM_PRODUCT));
+                string id, name, upc;
+                int quantity;
+                decimal solePrice, bandPrice, amount;
+                calculator.GetLineItem(eLineType.LINE_ITEM_PRODUCT, 0, out id, out name, out upc, out quantity, out solePrice, out bandPrice, out amount);
+                Assert.Equal("4x6 Print", name);
+                Assert.Equal(2, quantity);
+                Assert.Equal(0.78m, amount);
+                calculator.GetLineItem(eLineType.LINE_ITEM_AMT_DUE, 0, out id, out name, out upc, out quantity, out solePrice, out bandPrice, out amount);
+                Assert.Equal(2.77m, amount);
+            }));
         }
     }
 }

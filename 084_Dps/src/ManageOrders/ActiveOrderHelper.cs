@@ -4,6 +4,7 @@ using System.Threading;
 using EPXORDERSTATUSLib;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.LabMgr;
+using Velneto.DPS.AppObjects;
 
 namespace Velneto.DPS.ManageOrders
 {

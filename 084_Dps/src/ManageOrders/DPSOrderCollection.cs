@@ -456,7 +456,7 @@ namespace Velneto.DPS.ManageOrders
 
                 // Re-construct the order collection to meet our requirements
                 int nCompleteOrderStatus = Convert.ToInt32(OrderStatus.COMPLETE);
-                int nPickupStatus = Convert.ToInt32(PickUpStatus.READY_FOR_PICKUP);
+                int nPickupStatus = Convert.ToInt32(PickUpStatus.NEEDS_PICKUP);
                 string strConstraints = "status='" + nCompleteOrderStatus.ToString() + "'";
                 strConstraints += " AND (purgedfromwip IS NULL OR purgedfromwip = '0')";
                 strConstraints += " AND PickUpStatus='" + nPickupStatus.ToString() + "'";
@@ -1369,7 +1369,7 @@ namespace Velneto.DPS.ManageOrders
         {
             try
             {
-                if ((CribState.NEW != newstate) && (CribState.CLAIMED != newstate))
+                if ((CribState.ECS_UNVERIFIED != newstate) && (CribState.ECS_CLAIMED != newstate))
                 {
                     DeleteCribOrder(requestCookie);
                 }
@@ -1377,7 +1377,7 @@ namespace Velneto.DPS.ManageOrders
                 {
                     if (false == UpdateCribOrder(requestCookie, newstate))
                     {
-                        if ((CribState.NEW == newstate) || (CribState.CLAIMED == newstate))
+                        if ((CribState.ECS_UNVERIFIED == newstate) || (CribState.ECS_CLAIMED == newstate))
                         {
                             AddCribOrder(requestCookie);
                         }
@@ -2122,10 +2122,10 @@ namespace Velneto.DPS.ManageOrders
                 oNewOrder.CribRequestID = strRequestID;
 
                 // Set the input source
-                oNewOrder.InputSource = InputSource.NETWORK;
+                oNewOrder.InputSource = InputSource.InputSourceNetwork;
 
                 // Set the KPT value
-                oNewOrder.KPT = ImageProcessing.ON;
+                oNewOrder.KPT = ImageProcessing.KPTOn;
 
                 // Get the State of the order from CRIB
                 try
@@ -2137,7 +2137,7 @@ namespace Velneto.DPS.ManageOrders
                 catch (Exception e)
                 {
                     m_log.LogErr("An error occurred while getting the state of a CRIB order. {0}", e.ToString());
-                    oNewOrder.CribOrderState = CribState.CLAIMED;
+                    oNewOrder.CribOrderState = CribState.ECS_CLAIMED;
                 }
 
                 // Set the IsNet2Retail flag on the new DPSOrderInfo object
@@ -2164,9 +2164,9 @@ namespace Velneto.DPS.ManageOrders
                 }
 
                 // Only new orders, and claimed orders that don't have an order ID yet, are added.
-                if (CribState.NEW != oNewOrder.CribOrderState)
+                if (CribState.ECS_UNVERIFIED != oNewOrder.CribOrderState)
                 {
-                    if (CribState.CLAIMED == oNewOrder.CribOrderState)
+                    if (CribState.ECS_CLAIMED == oNewOrder.CribOrderState)
                     {
                         if (0 <= oNewOrder.OrderID)
                         {

@@ -54,5 +54,6 @@ namespace Velneto.DPS.ManageOrders
 		}
 
 		public bool IsGifting	{ get { return m_bGifting; } set { m_bGifting = value; } }
+		public double Height	{ get; set; }
 	}
 }

@@ -66,7 +66,7 @@ namespace Velneto.DPS.ManageOrders
 
 		public bool WaitingApproval {
 			get {
-				if( m_eApprovalStatus == OrderApprovalStatus._Waiting ) {
+				if( m_eApprovalStatus == OrderApprovalStatus.PENDING ) {
 					return true;
 				}
 				return false;
@@ -612,7 +612,7 @@ namespace Velneto.DPS.ManageOrders
 					m_bDoesntHaveRequiredTask = true;
 				}
 				bool bComplete = true;	// Until proven otherwise.
-				m_eApprovalStatus = OrderApprovalStatus._Approved;
+				m_eApprovalStatus = OrderApprovalStatus.APPROVED;
 
 				// Allow the foreach loop to throw and exception due to collection being updated.
 				// To avoid this, the number of requests can be limited where this function 
@@ -692,11 +692,11 @@ namespace Velneto.DPS.ManageOrders
 					{
 						if( task.State == EpxTaskState.eTaskRunning )
 						{
-							m_eApprovalStatus = OrderApprovalStatus._Waiting;
+							m_eApprovalStatus = OrderApprovalStatus.PENDING;
 						}
 						else if( task.State == EpxTaskState.eTaskCompleted )
 						{
-							m_eApprovalStatus = OrderApprovalStatus._Approved;
+							m_eApprovalStatus = OrderApprovalStatus.APPROVED;
 						}
 					}
 
@@ -1114,7 +1114,7 @@ namespace Velneto.DPS.ManageOrders
 
 		private string m_strCribRequestID = "";
 
-		private OrderApprovalStatus m_eApprovalStatus = OrderApprovalStatus._Approved;
+		private OrderApprovalStatus m_eApprovalStatus = OrderApprovalStatus.APPROVED;
 		#endregion
 	}
 }

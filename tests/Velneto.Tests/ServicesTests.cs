@@ -1,0 +1,355 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Xml.Linq;
+using Velneto.RetailPlatform.Config;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // RetailPlatform services (issue 16). The Net2Retail requests run against a SOAP stand-in answering on this
+    // machine (an HttpListener on 127.0.0.1); the Net2Retail settings of a system base the test writes point the
+    // requests at it. Each test runs in a fresh AppDomain, since Cfg keeps its system base for the life of a domain.
+    [Collection("SystemBase")]
+    public class ServicesTests
+    {
+        const string R = "http://namespace.repository.example/repository/v1_0/RepositoryService";
+        const string M = "http://namespace.fulfillment.example/repository/v1_0/MonitoringService";
+        const string O = "http://namespace.fulfillment.example/net/v1_0/OrderServiceFS";
+        const string T = "http://namespace.fulfillment.example/repository/v1_0/OrderTrackerService";
+        const string D = "http://namespace.fulfillment.example/repository/v1_0/MasterDataService";
+        const string PC = "http://namespace.fulfillment.example/common/v1_9/ProductCatalog";
+
+        static readonly Assembly Velneto = typeof(Cfg).Assembly;
+
+        static void InFreshDomain(CrossAppDomainDelegate body)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "n2r-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(dir, "config"));
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", dir);
+            var domain = AppDomain.CreateDomain("n2r-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("base", dir);
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        // The Net2Retail settings: each service of the repository, and the order services of net NET1, at the stand-in.
+        static void WriteNet2RetailSettings(string url)
+        {
+            var config = Path.Combine((string)AppDomain.CurrentDomain.GetData("base"), "config");
+            File.WriteAllText(Path.Combine(config, "pathaccessor.xml"),
+                "<PathAccessor>\n  <Path Name=\"config\">{system-base}\\config</Path>\n</PathAccessor>\n");
+            File.WriteAllText(Path.Combine(config, "master.xml"),
+                "<MasterConfig>\n" +
+                "  <ConfigTypeDef Name=\"Xml\" Assembly=\"" + Velneto.Location + "\" Class=\"Velneto.RetailPlatform.Config.XmlDocConfigSet\" />\n" +
+                "  <ConfigSetDef Name=\"Net2RetailDynamic\" SetType=\"Xml\" Location=\"{config}\\Net2RetailDynamic.xml\" Access=\"Full\" />\n" +
+                "  <ConfigSetDef Name=\"Net2RetailStatic\" SetType=\"Xml\" Location=\"{config}\\Net2RetailStatic.xml\" Access=\"Full\" />\n" +
+                "</MasterConfig>\n");
+            var services = new StringBuilder();
+            foreach (var service in new[] { "RepositoryService", "BootstrapRepositoryService", "MonitoringService", "MasterDataService", "RepositoryOrderTrackerService" })
+                services.Append("    <Key Name=\"" + service + "\"><Key Name=\"REPOSITORY\"><Value Name=\"Url\">" + url + service + "</Value></Key></Key>\n");
+            services.Append("    <Key Name=\"OrderServiceFS\"><Key Name=\"NET1\"><Value Name=\"Url\">" + url + "OrderServiceFS</Value></Key></Key>\n");
+            File.WriteAllText(Path.Combine(config, "Net2RetailDynamic.xml"),
+                "<Configuration>\n  <Key Name=\"Services\">\n" + services + "  </Key>\n" +
+                "  <Value Name=\"Retries\">0</Value>\n</Configuration>\n");
+            File.WriteAllText(Path.Combine(config, "Net2RetailStatic.xml"), "<Configuration />\n");
+        }
+
+        // A SOAP 1.1 service on 127.0.0.1: it answers each request with the body given for the request's element, and
+        // keeps the request bodies it got.
+        class SoapStandIn : IDisposable
+        {
+            readonly HttpListener mListener = new HttpListener();
+            public readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
+            public readonly List<XElement> Received = new List<XElement>();
+            public string Fault;
+
+            public SoapStandIn()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Url = "http://127.0.0.1:" + port + "/";
+                mListener.Prefixes.Add(Url);
+                mListener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            public string Url { get; private set; }
+
+            void Serve()
+            {
+                while (mListener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = mListener.GetContext(); }
+                    catch (Exception) { return; }
+                    XElement body;
+                    using (var reader = new StreamReader(context.Request.InputStream))
+                        body = XElement.Parse(reader.ReadToEnd()).Descendants().First(e => e.Name.LocalName == "Body").Elements().First();
+                    string reply;
+                    lock (Received)
+                    {
+                        Received.Add(body);
+                        if (Fault != null)
+                        {
+                            reply = "<s:Fault><faultcode>s:Client</faultcode><faultstring>" + Fault + "</faultstring></s:Fault>";
+                            context.Response.StatusCode = 500;
+                        }
+                        else
+                            reply = Replies[body.Name.LocalName];
+                    }
+                    var bytes = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>" + reply + "</s:Body></s:Envelope>");
+                    context.Response.ContentType = "text/xml; charset=utf-8";
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            }
+
+            public XElement Last(string localName)
+            {
+                lock (Received)
+                    return Received.Last(e => e.Name.LocalName == localName);
+            }
+
+            public void Dispose()
+            {
+                mListener.Stop();
+            }
+        }
+
+        static object NewRequest(string name, params object[] args)
+        {
+            var type = Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.WebServiceRequest_" + name, true);
+            return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args, null);
+        }
+
+        static object Get(object target, string property)
+        {
+            return target.GetType().GetProperty(property, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target, null);
+        }
+
+        static string Execute(object request)
+        {
+            return request.GetType().GetMethod("Execute").Invoke(request, null).ToString();
+        }
+
+        static object Enum(string typeName, string value)
+        {
+            return System.Enum.Parse(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices." + typeName, true), value);
+        }
+
+        static string Value(XElement request, string name)
+        {
+            return request.Descendants().First(e => e.Name.LocalName == name).Value;
+        }
+
+        static void EachRequestSendsItsRequestAndReadsTheReply()
+        {
+            using (var service = new SoapStandIn())
+            {
+                WriteNet2RetailSettings(service.Url);
+                string address = "<storeAddress><Address><Address1>1 Main St</Address1><City>Rochester</City><ZipCode>14650</ZipCode><Locale><Locale3><Country>US</Country></Locale3></Locale></Address></storeAddress>";
+                service.Replies["registerRequest"] = "<registerResponse xmlns=\"" + R + "\"><retailerId>RET1</retailerId><retailerStoreId>STORE7</retailerStoreId><confirmationToken>TOK</confirmationToken>" + address + "</registerResponse>";
+                service.Replies["confirmRegistrationRequest"] = "<confirmRegistrationResponse xmlns=\"" + R + "\" />";
+                service.Replies["getConfigurationRequest"] = "<getConfigurationResponse xmlns=\"" + R + "\"><parameter><key>SecondsToSleepBetweenHeartbeats</key><value>900</value></parameter></getConfigurationResponse>";
+                service.Replies["getNetConfigurationRequest"] = "<getNetConfigurationResponse xmlns=\"" + R + "\"><netConfiguration><netId>NET1</netId><module>N2R-FS</module><type>NET</type><endpoint><serviceNamespace>" + O + "</serviceNamespace><serviceEndpointUrl>" + service.Url + "OrderServiceFS</serviceEndpointUrl></endpoint></netConfiguration></getNetConfigurationResponse>";
+                service.Replies["getStoreInfoRequest"] = "<getStoreInfoResponse xmlns=\"" + R + "\"><retailerId>RET1</retailerId><retailerStoreId>STORE7</retailerStoreId>" + address + "</getStoreInfoResponse>";
+                service.Replies["registerModuleRequest"] = "<registerModuleResponse xmlns=\"" + R + "\" />";
+                service.Replies["notifyCommandResultRequest"] = "<notifyCommandResultResponse xmlns=\"" + R + "\" />";
+                service.Replies["checkServiceStatusRequest"] = "<checkServiceStatusResponse xmlns=\"" + R + "\"><status>ACTIVE</status></checkServiceStatusResponse>";
+                service.Replies["notifyDeviceStatusRequest"] = "<notifyDeviceStatusResponse xmlns=\"" + M + "\" />";
+                service.Replies["notifyModuleStatusRequest"] = "<notifyModuleStatusResponse xmlns=\"" + M + "\" />";
+                service.Replies["notifyCapabilitiesRequest"] = "<notifyCapabilitiesResponse xmlns=\"" + M + "\" />";
+                service.Replies["submitDiagnosticFileRequest"] = "<submitDiagnosticFileResponse xmlns=\"" + M + "\" />";
+                service.Replies["getPendingOrdersRequest"] = "<getPendingOrdersResponse xmlns=\"" + O + "\"><order><orderId>ORD5</orderId><netId>NET1</netId><redoCount>1</redoCount><priority>2</priority><size>3</size><type>PRODUCTION</type></order></getPendingOrdersResponse>";
+                service.Replies["getAssetListRequest"] = "<getAssetListResponse xmlns=\"" + O + "\"><asset><assetId>A1</assetId><type>ORDER_XML</type><url>" + service.Url + "a1</url><checksum>c</checksum><checksumType>MD5</checksumType></asset></getAssetListResponse>";
+                service.Replies["getAssetRequest"] = "<getAssetResponse xmlns=\"" + O + "\"><mimeType>image/jpeg</mimeType><assetData>" + Convert.ToBase64String(new byte[] { 1, 2, 3 }) + "</assetData></getAssetResponse>";
+                service.Replies["commitOrderRequest"] = "<commitOrderResponse xmlns=\"" + O + "\"><token>NEXT</token></commitOrderResponse>";
+                service.Replies["requestTestorderRequest"] = "<requestTestorderResponse xmlns=\"" + O + "\"><orderId>TEST9</orderId></requestTestorderResponse>";
+                service.Replies["getProductCatalogRequest"] = "<getProductCatalogResponse xmlns=\"" + D + "\"><productCatalog xmlns=\"" + PC + "\"><module>N2R-FS</module><domain>RETAILER</domain><lang>en-US</lang><catalog><versionId>3</versionId><externalCatalogNumber>CAT-9</externalCatalogNumber><product><deviceCode>4x6</deviceCode><variant><externalCode>P46</externalCode></variant></product></catalog></productCatalog></getProductCatalogResponse>";
+                service.Replies["submitOrderStatusRequest"] = "<submitOrderStatusResponse xmlns=\"" + T + "\" />";
+
+                var register = NewRequest("Register", "SUB", "US", "KIOSK", false);
+                Assert.Equal("SUCCESS", Execute(register));
+                Assert.Equal("KIOSK", Value(service.Last("registerRequest"), "deviceType"));
+                Assert.Equal("STORE7", Get(register, "StoreId"));
+                Assert.Equal("Rochester", Get(register, "City"));
+                Assert.Equal("US", Get(register, "Country"));
+
+                Assert.Equal("SUCCESS", Execute(NewRequest("ConfirmRegistration", "SUB", "US", "TOK")));
+                Assert.Equal("TOK", Value(service.Last("confirmRegistrationRequest"), "confirmationToken"));
+
+                var configuration = NewRequest("GetConfiguration", "SUB", "US");
+                Assert.Equal("SUCCESS", Execute(configuration));
+                var setting = ((Array)Get(configuration, "ConfigSettings")).GetValue(0);
+                Assert.Equal("SecondsToSleepBetweenHeartbeats", Get(setting, "Key"));
+                Assert.Equal("900", Get(setting, "Value"));
+
+                var netConfiguration = NewRequest("GetNetConfiguration", "SUB", "US");
+                Assert.Equal("SUCCESS", Execute(netConfiguration));
+                var net = ((Array)Get(netConfiguration, "NetConfiguration")).GetValue(0);
+                Assert.Equal("NET1", Get(net, "NetId"));
+                Assert.Equal(service.Url + "OrderServiceFS", Get(((Array)Get(net, "Endpoints")).GetValue(0), "ServiceEndpointUrl"));
+
+                var storeInfo = NewRequest("GetStoreInfo", "SUB", "US");
+                Assert.Equal("SUCCESS", Execute(storeInfo));
+                var store = Get(storeInfo, "StoreInfo");
+                Assert.Equal("RET1", Get(store, "RetailerId"));
+                Assert.Equal("1 Main St", Get(store, "Address1"));
+
+                var module = System.Enum.Parse(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0.registerModuleRequestModule", true), "N2RFS");
+                Assert.Equal("SUCCESS", Execute(NewRequest("RegisterModule", "SUB", "US", module)));
+                Assert.Equal("N2R-FS", Value(service.Last("registerModuleRequest"), "module"));
+
+                Assert.Equal("SUCCESS", Execute(NewRequest("CheckServiceStatus_Repository")));
+
+                var detail = Activator.CreateInstance(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.StatusDetail", true));
+                detail.GetType().GetProperty("Key").SetValue(detail, "Printer", null);
+                detail.GetType().GetProperty("Val").SetValue(detail, "Ready", null);
+                var details = Array.CreateInstance(detail.GetType(), 1);
+                details.SetValue(detail, 0);
+                Assert.Equal("SUCCESS", Execute(NewRequest("NotifyDeviceStatus", "SUB", "US", "ACTIVE", details)));
+                Assert.Equal("Ready", Value(service.Last("notifyDeviceStatusRequest"), "value"));
+
+                var statusModule = System.Enum.Parse(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0.moduleStatusModule", true), "N2RFL");
+                var moduleStatus = System.Enum.Parse(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0.moduleStatusStatus", true), "DISABLED");
+                Assert.Equal("SUCCESS", Execute(NewRequest("NotifyModuleStatus", "SUB", "US", statusModule, moduleStatus, details)));
+                Assert.Equal("DISABLED", Value(service.Last("notifyModuleStatusRequest"), "status"));
+
+                var productType = Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0.capabilitiesProduct", true);
+                var product = Activator.CreateInstance(productType);
+                productType.GetField("deviceCode").SetValue(product, "4x6");
+                var products = Array.CreateInstance(productType, 1);
+                products.SetValue(product, 0);
+                var capabilitiesModule = System.Enum.Parse(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.MonitoringService_v1_0.capabilitiesModule", true), "N2RFS");
+                Assert.Equal("SUCCESS", Execute(NewRequest("NotifyCapabilities", "SUB", "US", capabilitiesModule, products)));
+                Assert.Equal("4x6", Value(service.Last("notifyCapabilitiesRequest"), "deviceCode"));
+
+                Assert.Equal("SUCCESS", Execute(NewRequest("SubmitDiagnosticFile", "SUB", "US", "diag.zip", "ZIP", "logs", "abc", "MD5", new byte[] { 7, 8 })));
+                Assert.Equal(Convert.ToBase64String(new byte[] { 7, 8 }), Value(service.Last("submitDiagnosticFileRequest"), "file"));
+
+                var orders = NewRequest("GetPendingOrders", "RET1", "STORE7", "NET1", null);
+                Assert.Equal("SUCCESS", Execute(orders));
+                var pending = ((Array)Get(orders, "PendingOrders")).GetValue(0);
+                Assert.Equal("ORD5_1", Get(pending, "NetOrderId"));
+                Assert.Equal(3, Get(pending, "Size"));
+
+                var assetList = NewRequest("GetAssetList", "RET1", "STORE7", "ORD5_1", "NET1");
+                Assert.Equal("SUCCESS", Execute(assetList));
+                Assert.Equal("1", Value(service.Last("getAssetListRequest"), "redoCount"));
+                var asset = ((Array)Get(assetList, "AssetList")).GetValue(0);
+                Assert.Equal("ORDER_MANIFEST", Get(asset, "Type").ToString());
+
+                var getAsset = NewRequest("GetAsset", "RET1", "STORE7", "ORD5_1", "A1", "NET1");
+                Assert.Equal("SUCCESS", Execute(getAsset));
+                Assert.Equal(new byte[] { 1, 2, 3 }, (byte[])Get(getAsset, "AssetData"));
+
+                var commit = NewRequest("CommitOrder", "RET1", "STORE7", "ORD5_1", "SKIP", "T0", "NET1");
+                Assert.Equal("SUCCESS", Execute(commit));
+                Assert.Equal("SKIP", Value(service.Last("commitOrderRequest"), "commitType"));
+                Assert.Equal("NEXT", Get(commit, "Token"));
+
+                var item = Activator.CreateInstance(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.TestOrderItem", true));
+                item.GetType().GetProperty("ProductCode").SetValue(item, "P46", null);
+                item.GetType().GetProperty("Quantity").SetValue(item, "2", null);
+                var items = Array.CreateInstance(item.GetType(), 1);
+                items.SetValue(item, 0);
+                var testOrder = NewRequest("RequestTestOrder", "RET1", "STORE7", items, "NET1");
+                Assert.Equal("SUCCESS", Execute(testOrder));
+                Assert.Equal("P46", Value(service.Last("requestTestorderRequest"), "code"));
+                Assert.Equal("TEST9", Get(testOrder, "OrderId"));
+
+                var catalog = NewRequest("GetProductCatalog", "RET1");
+                Execute(catalog);
+                Assert.Equal("RET1", Value(service.Last("getProductCatalogRequest"), "retailerId"));
+                Assert.Equal("CAT-9", Get(catalog, "CatalogNumber"));
+
+                var status = NewRequest("SubmitOrderStatus", true, "SUB", "US", "RET1", "STORE7", null, "ORD5_1",
+                    Enum("OrderStatusCode", "PRINTED"), Enum("OrderStatusSeverity", "NOTIFY"), Enum("OrderStatusComponent", "FUL_FULFILLMENT"),
+                    Enum("OrderStatusDetail", "INF_INFORMATION"), null, null, null, null);
+                Assert.Equal("SUCCESS", Execute(status));
+                var sent = service.Last("submitOrderStatusRequest");
+                Assert.Equal("O600_CMP", Value(sent, "status"));
+                Assert.Equal("FULINF", Value(sent, "detailCode"));
+                Assert.Equal("EVENTTIME", Value(sent, "key"));
+            }
+        }
+
+        [Fact]
+        public void EachNet2RetailRequestSendsItsRequestToTheConfiguredServiceAndReadsTheReply()
+        {
+            InFreshDomain(() => Run(EachRequestSendsItsRequestAndReadsTheReply));
+        }
+
+        static void FaultAndUnreachableService()
+        {
+            using (var service = new SoapStandIn())
+            {
+                WriteNet2RetailSettings(service.Url);
+                // a SOAP fault without a fault message the device knows
+                service.Fault = "invalidSubmitterFault";
+                Assert.Equal("UNRECOGNIZED_WEB_SERVICE_ERR", Execute(NewRequest("GetConfiguration", "BAD", "US")));
+            }
+            // the stand-in is gone: nothing answers at the configured address
+            Assert.Equal("WEB_COMMUNICATION_FAILURE", Execute(NewRequest("GetConfiguration", "SUB", "US")));
+            // a service the settings don't name
+            Assert.Equal("MISSING_CONFIGURATION_DATA", Execute(NewRequest("CheckServiceStatus_OrderServiceFS", "NET2")));
+        }
+
+        [Fact]
+        public void ServiceFaultUnreachableServiceAndUnconfiguredNetGiveTheirResultCodes()
+        {
+            InFreshDomain(() => Run(FaultAndUnreachableService));
+        }
+
+        static void QueuedRequests()
+        {
+            using (var service = new SoapStandIn())
+            {
+                WriteNet2RetailSettings(service.Url);
+                service.Replies["getStoreInfoRequest"] = "<getStoreInfoResponse xmlns=\"" + R + "\"><retailerId>RET1</retailerId><retailerStoreId>STORE7</retailerStoreId></getStoreInfoResponse>";
+                var manager = Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.WebServiceRequestQueueManager", true);
+                var instance = manager.GetProperty("Instance", BindingFlags.Static | BindingFlags.Public).GetValue(null, null);
+                var addAndWait = manager.GetMethod("AddAndWait");
+                var first = NewRequest("GetStoreInfo", "SUB", "US");
+                var second = NewRequest("GetStoreInfo", "SUB2", "US");
+                addAndWait.Invoke(instance, new[] { first });
+                addAndWait.Invoke(instance, new[] { second });
+                Assert.Equal("SUCCESS", Get(first, "Result").ToString());
+                Assert.Equal("SUCCESS", Get(second, "Result").ToString());
+                Assert.Equal(new[] { "SUB", "SUB2" }, service.Received.Select(r => Value(r, "submitterId")).ToArray());
+            }
+        }
+
+        [Fact]
+        public void QueueManagerExecutesTheRequestsOfAQueueInOrderAndSetsTheirResult()
+        {
+            InFreshDomain(() => Run(QueuedRequests));
+        }
+    }
+}
