@@ -11,8 +11,8 @@ namespace IMXCOMIMAGESOURCECTRLLib
     {
         void AddInputObject(object reader);
         string ControlName();
-        object SelectedHeightInPixels { get; set; }
-        object SelectedWidthInPixels { get; set; }
+        int SelectedHeightInPixels { get; set; }
+        int SelectedWidthInPixels { get; set; }
         bool UseStripMode { get; set; }
     }
     public interface IImxSource
@@ -31,8 +31,8 @@ namespace IMXCOMIMAGESOURCECTRLLib
     {
         public void AddInputObject(object reader) { }
         public string ControlName() { return default; }
-        public object SelectedHeightInPixels { get; set; }
-        public object SelectedWidthInPixels { get; set; }
+        public int SelectedHeightInPixels { get; set; }
+        public int SelectedWidthInPixels { get; set; }
         public bool UseStripMode { get; set; }
     }
 }

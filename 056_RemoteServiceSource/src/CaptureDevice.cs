@@ -26,6 +26,13 @@ namespace Velneto.RetailPlatform.Device
         }
 
         public abstract bool CheckForSources();
+
+        // a device that also reads documents overrides this (ScannerClient)
+        public virtual bool CheckForSources(bool Docs)
+        {
+            return CheckForSources();
+        }
+
         public string TextInstructionKey
         {
             get

@@ -33,7 +33,8 @@ namespace Velneto.RetailPlatform.Device
         Warning,
         CannotConnect,
         Disabled,
-        Configure
+        Configure,
+        Enabled
     }
 
     public enum ErrorType
@@ -467,7 +468,8 @@ namespace Velneto.RetailPlatform.Device
     public enum ScanIntentType
     {
         ScanColor,
-        ScanBandW
+        ScanBandW,
+        BlackAndWhite = ScanBandW
     }
 
     public enum SharedCaptureErrorCode
@@ -475,7 +477,12 @@ namespace Velneto.RetailPlatform.Device
         SharedCaptureErrorNone,
         SharedCaptureErrorLocked,
         SharedCaptureErrorService,
-        SharedCaptureErrorDevice
+        SharedCaptureErrorDevice,
+        // the spellings the devices and their screens use
+        NONE = SharedCaptureErrorNone,
+        DEVICE_LOCKED = SharedCaptureErrorLocked, AlreadyLocked = SharedCaptureErrorLocked,
+        NOT_AVAILABLE = SharedCaptureErrorService, Unavailable = SharedCaptureErrorService,
+        NoDevice = SharedCaptureErrorDevice
     }
 
     public delegate void StoryShareEventHandler(ArrayList stories);

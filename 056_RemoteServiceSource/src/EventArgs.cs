@@ -21,7 +21,15 @@ namespace Velneto.RetailPlatform.Device
             CheckForSourcesStart,
             CheckForSourcesProgress,
             CheckForSourcesError,
-            CheckForSourcesComplete
+            CheckForSourcesComplete,
+            // the spellings the devices and their screens use
+            Driving = CheckForSourcesStart, STARTED = CheckForSourcesStart,
+            Progress = CheckForSourcesProgress, PROGRESS = CheckForSourcesProgress,
+            Failed = CheckForSourcesError, FAILED = CheckForSourcesError, ERROR = CheckForSourcesError, error = CheckForSourcesError,
+            Cancelled = CheckForSourcesError, CHECK_FOR_SOURCES_ERROR = CheckForSourcesError,
+            Done = CheckForSourcesComplete, Complete = CheckForSourcesComplete, COMPLETE = CheckForSourcesComplete, COMPLETED = CheckForSourcesComplete,
+            Completed = CheckForSourcesComplete, SUCCESSFUL = CheckForSourcesComplete, CheckSucceeded = CheckForSourcesComplete,
+            location = CheckForSourcesComplete, CHECK_FOR_SOURCES_COMPLETE = CheckForSourcesComplete
         }
     }
 }

@@ -134,7 +134,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects {
                     ++sufix;
                     subsampledFilename = outputFilenameBase + sufix.ToString() + mFileExtension;
                 }
-                rgbChain = mProductEdits.GetChain( ColorSpaceNames.Srgb8, ImageSize.ScreenRes, null );
+                rgbChain = mProductEdits.GetChain( ColorSpaceNames.Srgb8, ImageSize.Preview, null );
                 IMXRESSELECTOPERATIONCTRLLib.IImxTransform transform = (IMXRESSELECTOPERATIONCTRLLib.IImxTransform) rgbChain.Xform;
                 double nImageWidth = transform.GetWidth( 0 );
                 double nImageHeight = transform.GetHeight( 0 );
@@ -224,7 +224,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects {
                     log3.LogErr( "Null or empty output path passed to SubsampledImage.Render" );
                     return false;
                 }
-                rgbChain = renderable.GetChain( ColorSpaceNames.Srgb8, ImageSize.ScreenRes, editExclusions );
+                rgbChain = renderable.GetChain( ColorSpaceNames.Srgb8, ImageSize.Preview, editExclusions );
                 string chainControlName = null;
                 double w = 0.0;
                 double h = 0.0;

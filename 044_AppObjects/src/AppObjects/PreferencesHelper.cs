@@ -8,9 +8,8 @@ namespace Velneto.PM.AppObjects
 	using System.Xml;
 
 	using Velneto.RetailPlatform.Config;
-	using Velneto.RetailPlatform.Device.IPRSupport;
 	using Velneto.RetailPlatform.Device;
-	using Velneto.RetailPlatform.ExternalInterfaceAgent.Common;
+	using Velneto.RetailPlatform.ExternalInterfaceAgent;
 	using Velneto.RetailPlatform.Imaging.Common;
 	using Velneto.RetailPlatform.Media;
 	using Velneto.RetailPlatform.Logging;

@@ -220,7 +220,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         protected override string createFilePath(Int32 nOrderID)
 		{
-	        string originalName = GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE);
+	        string originalName = GetOriginalFileName(OriginalFileNameContext.ORIGINAL_ALL);
 
 			mCopiedFileName = createFilePath(nOrderID, originalName);
 
@@ -314,7 +314,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			}
 
             
-			if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) == null))
+			if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) == null))
 			{
 				return false;
 			}
@@ -331,7 +331,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 				try
 				{
-					SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
+					SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
 					if (FileImageSource.mFileReader == null)
 					{
 						return false;
@@ -341,7 +341,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 					mMetaData = new Hashtable();
 					GetInputType();
-					string filename = GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) != null ? GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) : "null-string";
+					string filename = GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) != null ? GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) : "null-string";
 					string inputType = mInputType != null ? mInputType : "null-string";
 					Log.LogInfo("File: \"{0}\", Input Type: \"{1}\"", filename, inputType);
                     
@@ -370,16 +370,16 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				}
 				catch(System.Exception ex)
 				{
-					if (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) != null)
+					if (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) != null)
 					{
-						this.Log.LogErr("Caught exception in FileImageSource.GetImageInformation for file \"{0}\": {1}", GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE), ex.ToString());
+						this.Log.LogErr("Caught exception in FileImageSource.GetImageInformation for file \"{0}\": {1}", GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS), ex.ToString());
 					}
 					else
 					{
 						this.Log.LogErr("Caught exception in FileImageSource.GetImageInformation: {1}", ex.ToString());
 					}
 					mHelper = null;
-                    if (mDataWasCopied || System.IO.File.Exists(GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE)))
+                    if (mDataWasCopied || System.IO.File.Exists(GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS)))
                     {
                         //  The source was bad, so we will not attempt to set it up again.
                         mSourceWasSetup = true;
@@ -468,7 +468,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				return false;
 			}
-			if ((sourceRes != ImageSize.Thumbnail) && (mImageSize != ImageSize.Thumbnail))
+			if ((sourceRes != ImageSize.SMALL) && (mImageSize != ImageSize.SMALL))
 			{
 				return false;
 			}
@@ -871,22 +871,22 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 					case ImageRotation.Rotate_0:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.Nop;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.PORTRAIT;
 					}
 					case ImageRotation.Rotate_90:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.Rcw;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.LANDSCAPE;
 					}
 					case ImageRotation.Rotate_180:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.R180;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_PORTRAIT;
 					}
 					case ImageRotation.Rotate_270:
 					{
-						return Velneto.RetailPlatform.Imaging.Common.Orientation.Rccw;
+						return Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_LANDSCAPE;
 					}
 				}
-				return Velneto.RetailPlatform.Imaging.Common.Orientation.Nop;
+				return Velneto.RetailPlatform.Imaging.Common.Orientation.PORTRAIT;
 			}
 			set
 			{
@@ -894,22 +894,22 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 				switch (o)
 				{
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.Nop:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.PORTRAIT:
 					{
 						Rotation = ImageRotation.Rotate_0;
 						break;
 					}
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.Rcw:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.LANDSCAPE:
 					{
 						Rotation = ImageRotation.Rotate_90;
 						break;
 					}
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.R180:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_PORTRAIT:
 					{
 						Rotation = ImageRotation.Rotate_180;
 						break;
 					}
-					case Velneto.RetailPlatform.Imaging.Common.Orientation.Rccw:
+					case Velneto.RetailPlatform.Imaging.Common.Orientation.INVERTED_LANDSCAPE:
 					{
 						Rotation = ImageRotation.Rotate_270;
 						break;
@@ -927,7 +927,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {
 				lock (FileImageSource.mFileReaderLock)
 				{
-					if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) == null))
+					if ((mDataWasCopied == false) && (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_OBVIOUS) == null))
 					{
 						return null;
 					}
@@ -952,7 +952,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 						return metaDataVal;
 					}
 					
-					SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
+					SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
 
 					if (FileImageSource.mFileReader == null)
 					{
@@ -1174,7 +1174,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		}
 		public override ImageSize[] GetAvailableResolutions()
 		{
-			ImageSize[] arr = {ImageSize.HighRes, ImageSize.Thumbnail, ImageSize.ScreenRes, ImageSize.Target};
+			ImageSize[] arr = {ImageSize.FULL, ImageSize.SMALL, ImageSize.LARGE, ImageSize.TARGET};
 			return arr;
 		}
 		public override void IdentifyTransforms(ITransformList xformList, ImageSize sourceRes, string editExclusions)
@@ -1661,7 +1661,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     mSourceWasSetup = false;
                     if (GetImageInformation() == false)
                     {
-                        string filename = (GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE) == null) ? "null-string" : GetOriginalFileName(OriginalFileNameContext.FILE_NAME_USAGE);
+                        string filename = (GetOriginalFileName(OriginalFileNameContext.ORIGINAL_ALL) == null) ? "null-string" : GetOriginalFileName(OriginalFileNameContext.ORIGINAL_ALL);
                         string inputTypeStr = (mCopiedFileName == null) ? "null-string" : mCopiedFileName;
                         
                         throw new Exception("While in FileImageSource.LoadFromBusinessObject, GetImageInformation returned false. Original filename = \"" + filename + "\", Copied filename = \"" + inputTypeStr + "\"");
@@ -1834,7 +1834,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				    }
 				    lock (FileImageSource.mFileReaderLock)
 				    {
-					    SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
+					    SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
 
 					    if (FileImageSource.mFileReader == null)
 					    {
@@ -1863,7 +1863,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			mImageSize = sourceRes;
 
 			bool useEmbeddedThumbnail = false;
-			if (sourceRes == ImageSize.Thumbnail && UseThumbnailResWhenSpecified == false)
+			if (sourceRes == ImageSize.SMALL && UseThumbnailResWhenSpecified == false)
 			{
 				useEmbeddedThumbnail = CheckForEmbeddedThumbnail();
 			}
@@ -1969,14 +1969,14 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					}
 				}
 			}
-			else if (sourceRes == ImageSize.Thumbnail)
+			else if (sourceRes == ImageSize.SMALL)
 			{
 				if (UseThumbnailResWhenSpecified == false)
 				{
-					sourceRes = ImageSize.ScreenRes;
+					sourceRes = ImageSize.LARGE;
 				}
 			}
-			else if (sourceRes == ImageSize.Target)
+			else if (sourceRes == ImageSize.TARGET)
 			{
                 try
                 {
@@ -2095,17 +2095,17 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			string filename;
 			OriginalFileNameContext congtextToGet;
 
-			if (sourceRes == ImageSize.Thumbnail)
+			if (sourceRes == ImageSize.SMALL)
 			{
-				congtextToGet = OriginalFileNameContext.Thumbnail;				
+				congtextToGet = OriginalFileNameContext.ORIGINAL_USER_IMAGE_SMALL;				
 			}
-			else if (sourceRes == ImageSize.ScreenRes)
+			else if (sourceRes == ImageSize.LARGE)
 			{
-				congtextToGet = OriginalFileNameContext.Screen;
+				congtextToGet = OriginalFileNameContext.ORIGINAL_USER_IMAGE_LARGE;
 			}
 			else // must be IMG_RES_FULL or IMG_RES_TARGET
 			{
-				congtextToGet = OriginalFileNameContext.High;
+				congtextToGet = OriginalFileNameContext.ORIGINAL_USER_IMAGE_FULL;
 			}
 			
 			filename = ImageFileName(congtextToGet);
@@ -2113,7 +2113,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			// Find either the LOW or HIGH renditions image file (if we should), and if no file exists, default
 			// back to the full rendition.
 			string mainAssociatedFileName = mDataWasCopied ? mCopiedAssociatedFileName : mAssociatedFileName;
-			if (sourceRes == ImageSize.LowRes)
+			if (sourceRes == ImageSize.LOW_RES)
 			{
 				if (!string.IsNullOrEmpty(LowResFileName) && File.Exists(LowResFileName))
 				{
@@ -2130,13 +2130,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 						}
 						else
 						{
-							sourceRes = ImageSize.HighRes;
+							sourceRes = ImageSize.FULL;
 						}
 					}
 				}
 				else
 				{
-					sourceRes = ImageSize.HighRes;
+					sourceRes = ImageSize.FULL;
 				}
 			}
 
@@ -2319,7 +2319,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				}
 				else if (!mAssociatedFileName.IsNullOrEmpty() && bAllowMaskResample &&
 					    (clientData != null) && ((ChainSourceType)clientData == ChainSourceType.ASSOCIATED_FILE) &&
-					    (sourceRes != ImageSize.ScreenRes))
+					    (sourceRes != ImageSize.LARGE))
 				{
 					// Safe to release existing xform, now we just want a Resample xform, that will pull FROM the source
 					xform.Release();
@@ -2334,7 +2334,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					resampleOp.ImageHeight = 0.0;
 					resampleOp.Type = IMXRESAMPLEOPERATIONCTRLLib.ImxResamplingType.IMX_BILINEAR;
 				}
-				else if (sourceRes == ImageSize.ScreenRes)
+				else if (sourceRes == ImageSize.LARGE)
 				{
 					// Right now we can only ask the active x to use minimum screen res.
 					// There are times when we want a better approximation.
@@ -2402,7 +2402,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					    resampleOp.Type = IMXRESAMPLEOPERATIONCTRLLib.ImxResamplingType.IMX_BILINEAR;
 				    }
 				}
-				else if (sourceRes == ImageSize.Target && maxPixels > 0)
+				else if (sourceRes == ImageSize.TARGET && maxPixels > 0)
 	            {
 	                // Find a suitable image resolution.
 	                Int32 numResolutions = 0;
@@ -3080,7 +3080,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				try
 				{
-					SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
+					SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
 					if (FileImageSource.mFileReader == null)
 					{
 						return;
@@ -3189,7 +3189,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				return false;
 			}			
-			if (imgSize == ImageSize.Thumbnail && mUseEmbeddedThumbnail)
+			if (imgSize == ImageSize.SMALL && mUseEmbeddedThumbnail)
 			{
 				return false;
 			}
@@ -3477,7 +3477,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 		protected virtual bool GetThumbnailWidthAndHeight()
 		{
-			SetupSharedFileReader(OriginalFileNameContext.FILE_NAME_USAGE);
+			SetupSharedFileReader(OriginalFileNameContext.ORIGINAL_OBVIOUS);
 			if (FileImageSource.mFileReader == null)
 			{
 				mCheckedEmbeddedThumbnail = true;

@@ -76,7 +76,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             ITransform first = null;
             try
             {
-                first = this.GetChain(null /*colorSpace*/, ImageSize.None, null /*editExclusions*/);
+                first = this.GetChain(null /*colorSpace*/, ImageSize.Default, null /*editExclusions*/);
 
                 // Note that the actual IMXSOURCE to query is ultimately dependent upon the specific file, file format, and reader plug-in used
                 // (for example, when working with a TIF file, the source IMXSOURCE may actually be a "source within a source", representing

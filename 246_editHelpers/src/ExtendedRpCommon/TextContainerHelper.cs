@@ -1557,7 +1557,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             get
             {
                 if (Count == 0)
-                    return(Orientation.Nop);
+                    return(Orientation.UpRightSideUp);
 
                 return(Angle2Orientation(CurrPieceOfText.mRotationAngle));
             }
@@ -1588,13 +1588,13 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 text.mRotationAngle = Orientation2Angle(value);
 
                 bool shouldChangeROI = false;
-                if ((origOrientation == Orientation.Nop) || (origOrientation == Orientation.R180))
+                if ((origOrientation == Orientation.UpRightSideUp) || (origOrientation == Orientation.UpRightSideUp180))
                 {
-                    shouldChangeROI = (value == Orientation.Rcw) || (value == Orientation.Rccw);
+                    shouldChangeROI = (value == Orientation.Rotated90CW) || (value == Orientation.Rotated90CCW);
                 }
                 else
                 {
-                    shouldChangeROI = (value == Orientation.Nop) || (value == Orientation.R180);
+                    shouldChangeROI = (value == Orientation.UpRightSideUp) || (value == Orientation.UpRightSideUp180);
                 }
 
                 if (shouldChangeROI)
@@ -2225,10 +2225,10 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             Orientation zeOrient = orient;
             switch (zeOrient)
             {
-                case Orientation.Nop      : return (0.0);
-                case Orientation.Rcw        : return (90.0);
-                case Orientation.R180   : return (180.0);
-                case Orientation.Rccw       : return (270.0);
+                case Orientation.UpRightSideUp      : return (0.0);
+                case Orientation.Rotated90CW        : return (90.0);
+                case Orientation.UpRightSideUp180   : return (180.0);
+                case Orientation.Rotated90CCW       : return (270.0);
                 default                             : return(0.0);
             }   //End switch
 
@@ -2237,15 +2237,15 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         private Orientation Angle2Orientation(double angle)
         {
             if (angle <= 45.0)
-                return(Orientation.Nop);
+                return(Orientation.UpRightSideUp);
             else if (angle <= 135.0)
-                return(Orientation.Rcw);
+                return(Orientation.Rotated90CW);
             else if (angle <= 225.0)
-                return(Orientation.R180);
+                return(Orientation.UpRightSideUp180);
             else if (angle <= 315.0)
-                return(Orientation.Rccw);
+                return(Orientation.Rotated90CCW);
 
-            return(Orientation.Nop);
+            return(Orientation.UpRightSideUp);
         }   //End Angle2Orientation
 
 

@@ -13,7 +13,12 @@ namespace Velneto.RetailPlatform.Instrumentation
         LOW = 12,
         MARKER = 15,
         TRIVIAL = 18,
-        VERBOSE = 21
+        VERBOSE = 21,
+        // the trace levels the print scanner client names (by its log level 1-4)
+        s = HIGH,
+        l = WARNING,
+        h = MARKER,
+        x = VERBOSE
     }
 
     [ComVisible(true)]

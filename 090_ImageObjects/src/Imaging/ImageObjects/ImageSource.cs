@@ -350,7 +350,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                return Orientation.Nop;
+                return Orientation.Landscape;
             }
             set
             {

@@ -441,7 +441,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
             this.mCurrentEdits = null;
             mCachePointLabel = null;
-            mSourceRes = ImageSize.None;
+            mSourceRes = ImageSize.Undefined;
             mRenderDuringEdit = false;
             mMinEditingPrecedence = Int32.MaxValue;
         }
@@ -581,7 +581,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                if (Orientation == Orientation.Rcw || Orientation == Orientation.Rccw)
+                if (Orientation == Orientation.Rotated90CW || Orientation == Orientation.Rotated90CCW)
                 {
                     return Width;
                 }
@@ -593,7 +593,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                if (Orientation == Orientation.Rcw || Orientation == Orientation.Rccw)
+                if (Orientation == Orientation.Rotated90CW || Orientation == Orientation.Rotated90CCW)
                 {
                     return Height;
                 }
@@ -744,7 +744,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <returns></returns>
         protected ImageSize GetSourceRes(string editName)
         {
-            ImageSize imageSize = ImageSize.None;
+            ImageSize imageSize = ImageSize.Undefined;
             string res = Cfg.GetString("Edits\\" + editName, "SourceRes", imageSize.ToString());
             try
             {
@@ -765,28 +765,28 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <returns></returns>
         protected ImageSize GetBiggerSourceRes(string editName, ImageSize currSourceRes)
         {
-            if (currSourceRes == ImageSize.HighRes)
+            if (currSourceRes == ImageSize.FullRes)
             {
                 return currSourceRes;
             }
 
             ImageSize sourceRes = GetSourceRes(editName);
 
-            if (sourceRes == ImageSize.HighRes)
+            if (sourceRes == ImageSize.FullRes)
             {
                 return sourceRes;
             }
 
-            if (currSourceRes == ImageSize.None ||
-                sourceRes == ImageSize.None)
+            if (currSourceRes == ImageSize.Undefined ||
+                sourceRes == ImageSize.Undefined)
             {
-                return ImageSize.None;
+                return ImageSize.Undefined;
             }
 
-            if (currSourceRes == ImageSize.ScreenRes ||
-                sourceRes == ImageSize.ScreenRes)
+            if (currSourceRes == ImageSize.Preview ||
+                sourceRes == ImageSize.Preview)
             {
-                return ImageSize.ScreenRes;
+                return ImageSize.Preview;
             }
 
             return currSourceRes;
@@ -1340,7 +1340,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             Double returnValue = 0;
             try
             {
-                chain = GetChain(ColorSpaceNames.Srgb8, ImageSize.ScreenRes, editExclusions);
+                chain = GetChain(ColorSpaceNames.Srgb8, ImageSize.Preview, editExclusions);
 
                 if (chain.Xform is IMXDIWUSERIMAGEAGGLib.IImxTransform)
                 {
@@ -1477,7 +1477,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 {
                     if (chainToUse != null)
                     {
-                        DumpGraph(chainToUse, fullFilenameBase + ".txt", ImageSize.HighRes, stuffToAppendToDumpedGraph);
+                        DumpGraph(chainToUse, fullFilenameBase + ".txt", ImageSize.FullRes, stuffToAppendToDumpedGraph);
                     }
                 }
 

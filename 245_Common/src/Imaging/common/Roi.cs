@@ -253,7 +253,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
         {
             Roi reorientedRegion = null;
             // No rotation...current Roi values are correct
-            if (orientation == Orientation.Nop)
+            if (orientation == Orientation.R0)
             {
                 reorientedRegion = new Roi(this);
             }

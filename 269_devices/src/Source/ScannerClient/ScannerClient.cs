@@ -487,7 +487,7 @@ namespace Velneto.RetailPlatform.PrintScanner
 								if (true == args.LocationOfPrint.IsPrintOnPlaten)
 								{
 									// set all of the values in the image source for this prescan
-									_lastScanImageSource.OriginalFileName = CreateFileNameFromPrescanFileName(args.FileName);
+									((ScanImageSource)_lastScanImageSource).OriginalFileName = CreateFileNameFromPrescanFileName(args.FileName);
 									((ScanImageSource)_lastScanImageSource).PrescanFoundPrint = args.LocationOfPrint.IsPrintOnPlaten;
 									((ScanImageSource)_lastScanImageSource).PrescanFileName = args.FileName;
 									((ScanImageSource)_lastScanImageSource).PrescanPrintLocationBottomInches = args.LocationOfPrint.PrintBottom;

@@ -20,6 +20,8 @@ namespace Velneto.RetailPlatform.PrintScanner
         /// <summary>
         /// This field is returned when the Client fails to connect to the Server
         /// </summary>
-        ServerConnectionFailed
+        ServerConnectionFailed,
+        // the spellings the screens use
+        FAIL_LOCKEDTOOTHER = LockNotAcquired, FAIL_NOSERVICE = ServerConnectionFailed, FAIL_EXCEPTION = UnknownError
     }
 }

@@ -76,6 +76,9 @@ namespace Velneto.RetailPlatform.PrintScanner
         /// <summary>
         /// Timeout for Synchronous/ Blocking scan request
         /// </summary>
-        SyncScanTimeout
+        SyncScanTimeout,
+        // the spellings the screens and the server use
+        ClientScanOk = Success, COMPLETED = Success, ClientScanNotInitialized = UnknownError,
+        ScannerLocked = ScannerLockedByAnotherClient, ServerResponseTimeoutExceeded = ScannerServerResponseTimeout
     }
 }

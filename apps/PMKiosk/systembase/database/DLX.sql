@@ -641,6 +641,13 @@ CREATE TABLE [Translation] (
   [languageCode] nvarchar(255) COLLATE NOCASE,
   [Text] ntext COLLATE NOCASE
 );
+-- The object store (ObjectServices.ObjectStore): one row a stored object, serialized.
+CREATE TABLE [ObjectStore] (
+  [id] nvarchar(255) COLLATE NOCASE PRIMARY KEY,
+  [storageName] nvarchar(255) COLLATE NOCASE,
+  [data] varbinary,
+  [modified] datetime
+);
 
 CREATE TRIGGER [Order_deleteOwned] AFTER DELETE ON [Order] BEGIN
   DELETE FROM [OrderAttribute] WHERE [ownerId] = OLD.[orderId] AND [ownerBOName] IN ('Order');

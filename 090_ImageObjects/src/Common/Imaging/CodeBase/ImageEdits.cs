@@ -344,7 +344,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 				try
 					{
-					chainXform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, true, false, true, null);
+					chainXform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.MaximumResolution, null, true, false, true, null);
 					}
 				catch (Exception e)
 					{
@@ -728,7 +728,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         public virtual ITransform GetChainForFulfillment(string colorSpace)
         {
-            return this.FrameworkGetChain(colorSpace, ImageSize.HighRes, null, true, false, true, null);
+            return this.FrameworkGetChain(colorSpace, ImageSize.MaximumResolution, null, true, false, true, null);
         }
         #endregion
         #region handle "OnRamp" edits
@@ -1224,9 +1224,9 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             //	check for request for the smallest possible source decoding
             //	the exact size needed for a streamed video source (for example) should have been requested up front
             //	other sources (files, etc) get this call and act on it here.
-            if(ImageSize.Thumbnail == sourceRes && this.DoNotAllowThumbnailRes)
+            if(ImageSize.ThumbnailVideoSize == sourceRes && this.DoNotAllowThumbnailRes)
             {
-                sourceRes = ImageSize.ScreenRes;
+                sourceRes = ImageSize.ScreenResolution;
             }
 
             if (null == mImageSource)
@@ -1240,7 +1240,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             if(null != source)
                 allowScreenResCache = source.AllowScreenResCache;
 
-            if (ImageSize.ScreenRes == sourceRes && allowScreenResCache
+            if (ImageSize.ScreenResolution == sourceRes && allowScreenResCache
                 //  do not cache data for fulfillment source
                 && (null == clientData || ((ChainSourceType)clientData != ChainSourceType.SnapshotZoo && (ChainSourceType)clientData != ChainSourceType.FulfillmentWatermark)))
             {
@@ -1546,9 +1546,9 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             //	check for request for the smallest possible source decoding
             //	the exact size needed for a streamed video source (for example) should have been requested up front
             //	other sources (files, etc) get this call and act on it here.
-            if(ImageSize.Thumbnail == sourceRes && this.DoNotAllowThumbnailRes)
+            if(ImageSize.ThumbnailVideoSize == sourceRes && this.DoNotAllowThumbnailRes)
             {
-                sourceRes = ImageSize.ScreenRes;
+                sourceRes = ImageSize.ScreenResolution;
             }
 
             if (0 >= minPrecedence)

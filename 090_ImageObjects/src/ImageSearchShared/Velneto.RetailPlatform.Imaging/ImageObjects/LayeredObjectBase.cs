@@ -45,7 +45,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             Name = GetType().Name;
             ImageSize = (ImageSize)Enum.Parse(typeof(ImageSize),
-                                              Cfg.GetString(ConfigKeyPath, "ImageSize", ImageSize.HighRes.ToString()),
+                                              Cfg.GetString(ConfigKeyPath, "ImageSize", ImageSize.Extralarge.ToString()),
                                               true);
         }
 

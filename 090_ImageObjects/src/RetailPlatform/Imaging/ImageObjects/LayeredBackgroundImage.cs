@@ -35,8 +35,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		{
 			get
 			{
-				return Supplier.Orientation == Orientation.Rccw ||
-					   Supplier.Orientation == Orientation.Rcw;
+				return Supplier.Orientation == Orientation.EightPointAntiClockwise ||
+					   Supplier.Orientation == Orientation.EightPointClockwise;
 			}
 		}
 

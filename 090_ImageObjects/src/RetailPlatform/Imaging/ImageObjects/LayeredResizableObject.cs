@@ -243,7 +243,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				if (xform == null)
 				{
 					deleteChain = true;
-					xform = this.GetChain(ColorSpaceNames.Srgb8, ImageSize.ScreenRes, null);
+					xform = this.GetChain(ColorSpaceNames.Srgb8, ImageSize.ImagePreview, null);
 					((IMXDIWUSERIMAGEAGGLib.IImxTransform)xform.Xform).StatusOK();
 				}
 				IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditComposite composite = (IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditComposite)xform.Xform;

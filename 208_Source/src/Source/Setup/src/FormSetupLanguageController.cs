@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.CustomExceptions;
 using Velneto.RetailPlatform.Media;
 
 namespace Velneto.PM.Views.Setup

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.CustomExceptions;
 using Velneto.PM.AppObjects;
 
 namespace Velneto.PM.Views.Setup

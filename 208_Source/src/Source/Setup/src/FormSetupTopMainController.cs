@@ -3,7 +3,6 @@ using System.Collections;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.CustomExceptions;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -645,10 +645,10 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0;
                 switch(parmValue)
                 {
-                    case Orientation.Nop:   imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0; break;
-                    case Orientation.Rccw:  imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE; break;
-                    case Orientation.Rcw: imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CLKWISE; break;
-                    case Orientation.R180: imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180; break;
+                    case Orientation.orient0:   imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0; break;
+                    case Orientation.orient90:  imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE; break;
+                    case Orientation.orient180: imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CLKWISE; break;
+                    case Orientation.orient270: imxRotation = IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180; break;
                 }
 
 
@@ -670,13 +670,13 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
             if(parmName == ParameterNames.GraphicOrientation)
             {
-                Orientation returnOrientation = Orientation.Nop;
+                Orientation returnOrientation = Orientation.orient0;
                 switch(mCurrentGraphicItem.GraphicOrientation)
                 {
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0:              returnOrientation = Orientation.Nop; break;
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180:            returnOrientation = Orientation.R180; break;
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE: returnOrientation = Orientation.Rccw; break;
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CLKWISE:     returnOrientation = Orientation.Rcw; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0:              returnOrientation = Orientation.orient0; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180:            returnOrientation = Orientation.orient270; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE: returnOrientation = Orientation.orient90; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CLKWISE:     returnOrientation = Orientation.orient180; break;
                 }
                 return returnOrientation;
             }
@@ -1096,13 +1096,13 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 op = new ROX.EditOp();
                 op.Name = parmGraphicOrientation;
 
-                Orientation orient = Orientation.Nop;
+                Orientation orient = Orientation.orient0;
                 switch(graphicItem.GraphicOrientation)
                 {
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0:              orient = Orientation.Nop; break;
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180:            orient = Orientation.R180; break;
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE: orient = Orientation.Rccw; break;
-                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CLKWISE:     orient = Orientation.Rcw; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0:              orient = Orientation.orient0; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180:            orient = Orientation.orient270; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE: orient = Orientation.orient90; break;
+                    case IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CLKWISE:     orient = Orientation.orient180; break;
                 }
                 op.Value = orient.ToString();
                 opList.Add(op);

@@ -23,6 +23,11 @@ namespace Velneto.RetailPlatform.Input
         /// <summary>The local copy a web source downloaded.</summary>
         Download,
         /// <summary>The address a web source downloads from.</summary>
-        URL
+        URL,
+
+        // The names FileImageSource and VideoSource use for the same requests.
+        /// <summary>The original file as it obviously stands (FILE_NAME_USAGE).</summary>
+        ORIGINAL_OBVIOUS = FILE_NAME_USAGE, ORIGINAL_ALL = FILE_NAME_USAGE, Default = FILE_NAME_USAGE,
+        ORIGINAL_USER_IMAGE_SMALL = Thumbnail, ORIGINAL_USER_IMAGE_LARGE = Screen, ORIGINAL_USER_IMAGE_FULL = High
     }
 }

@@ -172,7 +172,7 @@ namespace Velneto.RetailPlatform.Input.Grouping
 				foreach(ISource2 source in _sourceList)
 				{
 					DateTime dt = DateTime.Now;
-					source.GetDateTimeInfo(SourceInfoEnum.CREATION_DATETIME, ref dt);
+					source.GetDateTimeInfo(SourceInfoEnum.SourceCreated, ref dt);
 					switch(i)
 					{
 						case 0: //year

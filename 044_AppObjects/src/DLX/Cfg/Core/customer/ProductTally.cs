@@ -158,7 +158,7 @@ namespace Velneto.PM.AppObjects
            
                 // Fetch the order for our Destination Tag
                 orderBO = BOFactory.GetBO("Order",orderId,true);
-                fltnCollection = (IRowCollection) orderBO.GetChild("ProductCollection",true);
+                fltnCollection = (IRowCollection) ((IRow)orderBO).GetChild("ProductCollection",true);
                 
                 // We have to go through rows instead of subcollections because we want to ignore RmImagesTemp FLTNs
                 string destination;

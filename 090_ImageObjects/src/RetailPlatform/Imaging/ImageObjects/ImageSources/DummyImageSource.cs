@@ -468,30 +468,30 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 switch (Rotation)
                 {
                     case ImageRotation.Rotate_0: 
-                        return Orientation.Nop;
+                        return Orientation.Orientation_0;
 
                     case ImageRotation.Rotate_90:
-                        return Orientation.Rcw;
+                        return Orientation.Orientation_90;
 
                     case ImageRotation.Rotate_180:
-                        return Orientation.R180;
+                        return Orientation.Orientation_180;
 
                     case ImageRotation.Rotate_270:
-                        return Orientation.Rccw;
+                        return Orientation.Orientation_270;
                 }
 
                 // Per base class Orientation property, getter always returns a value
-                return Orientation.Nop;
+                return Orientation.Orientation_0;
             }
 
             set
             {
                 switch (value)
                 {
-                    case Orientation.Nop: Rotation = ImageRotation.Rotate_0; break;
-                    case Orientation.Rcw: Rotation = ImageRotation.Rotate_90; break;
-                    case Orientation.R180: Rotation = ImageRotation.Rotate_180; break;
-                    case Orientation.Rccw: Rotation = ImageRotation.Rotate_270; break;
+                    case Orientation.Orientation_0: Rotation = ImageRotation.Rotate_0; break;
+                    case Orientation.Orientation_90: Rotation = ImageRotation.Rotate_90; break;
+                    case Orientation.Orientation_180: Rotation = ImageRotation.Rotate_180; break;
+                    case Orientation.Orientation_270: Rotation = ImageRotation.Rotate_270; break;
                     default:
                         throw new System.ArgumentException("Attempt to set unrecognized value (" + value.ToString() +
                                                            ") for DummyImageSource.Orientation", "Orientation");

@@ -353,7 +353,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
                 try
                 {
-                    VideoSourceRenderRequest request = new VideoSourceRenderRequest("VideoSourceRequest", this, null, 0, ImageSize.None, frameNumber);
+                    VideoSourceRenderRequest request = new VideoSourceRenderRequest("VideoSourceRequest", this, null, 0, ImageSize.Auto, frameNumber);
                     Image frameImage = null;
                     RenderThread.Queue.AddAndWait(request, out frameImage);
 
@@ -687,7 +687,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     // Do these before any other work, in the event that one of the ISource or IRenderable members is called which can mess up chain construction
                     tempXformVideoFrameSource = xformVideoFrameSource;
                     myImxVideoFrameSource = (IImxVideoFrameSource)tempXformVideoFrameSource.Xform;
-                    myImxVideoFrameSource.Filename = ImageFileName(OriginalFileNameContext.FILE_NAME_USAGE);
+                    myImxVideoFrameSource.Filename = ImageFileName(OriginalFileNameContext.Default);
                     myImxVideoFrameSource.FrameNumber = 0;                                 // Opening for the first time, start the file on the first frame!  Needed by SizeOfVideo function!
 
                     // YccToRgb: Default to UHD; for SD go with HD (override via Cfg)
@@ -703,7 +703,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         Orientation metaDataOrientation = ((FileReaderLib.IEKCMetaDataRead)myImxVideoFrameSource).GetMetaDataOrientation();                    // The VideoFrameSourceCtrl provides the GetMetaDataOrientation function which fetches the orientation from metadata being read off the source (be it exif or casio)
                         // ReadMetaData can either fail due to memory or not support the file/camera.  It can also succeed, but return .NoOrientation Orientation
                         // Both of these scenarios leave the orientation unset.
-                        if (metaDataOrientation != Velneto.RetailPlatform.Imaging.Common.Orientation.Nop)
+                        if (metaDataOrientation != Velneto.RetailPlatform.Imaging.Common.Orientation.NoOrientation)
                             orientation = metaDataOrientation;
                     }
 

@@ -535,16 +535,16 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 					{
 						//normal
 						case 0:
-							value = Orientation.Nop;
+							value = Orientation.Landscape;
 							break;
 						case 1:
-							value = Orientation.Rcw;
+							value = Orientation.Portrait;
 							break;
 						case 3:
-							value = Orientation.Rccw;
+							value = Orientation.PortraitReverse;
 							break;
 						case 2:
-							value = Orientation.R180;
+							value = Orientation.LandscapeReverse;
 							break;
 					}
 					break;
@@ -590,7 +590,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 			{
 				// In general this value will be whatever the user has selected
 				// from the wheel
-				if (mReorientVal == Orientation.Nop)
+				if (mReorientVal == Orientation.Landscape)
 					return false;
 				else
 					return true;
@@ -616,7 +616,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
 			GetFlipDirectionAndRotation(xform.Orientation, out mFlipDirection, out mReorientVal);
 
-			if (mReorientVal == Orientation.Nop &&
+			if (mReorientVal == Orientation.Landscape &&
 				mFlipDirection == FlipDirection.None)
 			{
 				return false;
@@ -739,39 +739,39 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 				case FlipDirection.None:
 					switch (rotate)
 					{
-						case Orientation.Nop :
+						case Orientation.Landscape :
 							return ImxOrientation.imxOrientNormal;
-						case Orientation.Rcw :
+						case Orientation.Portrait :
 							return ImxOrientation.imxOrientRot90;
-						case Orientation.Rccw :
+						case Orientation.PortraitReverse :
 							return ImxOrientation.imxOrientRot270;
-						case Orientation.R180 :
+						case Orientation.LandscapeReverse :
 							return ImxOrientation.imxOrientRot180;
 					}
 					break;
 				case FlipDirection.Vertical:
 					switch (rotate)
 					{
-						case Orientation.Nop :
+						case Orientation.Landscape :
 							return ImxOrientation.imxOrientMirrorHorizontal;
-						case Orientation.Rcw :
+						case Orientation.Portrait :
 							return ImxOrientation.imxOrientTranspose;
-						case Orientation.Rccw :
+						case Orientation.PortraitReverse :
 							return ImxOrientation.imxOrientMirrorVertical;
-						case Orientation.R180 :
+						case Orientation.LandscapeReverse :
 							return ImxOrientation.imxOrientTransverse;
 					}
 					break;
 				case FlipDirection.Horizontal:
 					switch (rotate)
 					{
-						case Orientation.Nop:
+						case Orientation.Landscape:
 							return ImxOrientation.imxOrientMirrorVertical;
-						case Orientation.Rcw :
+						case Orientation.Portrait :
 							return ImxOrientation.imxOrientTransverse;
-						case Orientation.Rccw :
+						case Orientation.PortraitReverse :
 							return ImxOrientation.imxOrientMirrorHorizontal;
-						case Orientation.R180 :
+						case Orientation.LandscapeReverse :
 							return ImxOrientation.imxOrientTranspose;
 					}
 					break;
@@ -783,36 +783,36 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 		private void GetFlipDirectionAndRotation(IMXREORIENTOPERATIONCTRLLib.ImxOrientation orientation, out FlipDirection flip, out Orientation rotate)
 		{
 			flip = FlipDirection.None;
-			rotate = Orientation.Nop;
+			rotate = Orientation.Landscape;
 			switch (orientation)
 			{
 				case ImxOrientation.imxOrientRot90 :
 					flip = FlipDirection.None;
-					rotate = Orientation.Rcw;
+					rotate = Orientation.Portrait;
 					break;
 				case ImxOrientation.imxOrientRot270 :
 					flip = FlipDirection.None;
-					rotate = Orientation.Rccw;
+					rotate = Orientation.PortraitReverse;
 					break;
 				case ImxOrientation.imxOrientRot180 :
 					flip = FlipDirection.None;
-					rotate = Orientation.R180;
+					rotate = Orientation.LandscapeReverse;
 					break;
 				case ImxOrientation.imxOrientMirrorVertical :
 					flip = FlipDirection.Horizontal;
-					rotate = Orientation.Nop;
+					rotate = Orientation.Landscape;
 					break;
 				case ImxOrientation.imxOrientMirrorHorizontal :
 					flip = FlipDirection.Vertical;
-					rotate = Orientation.Nop;
+					rotate = Orientation.Landscape;
 					break;
 				case ImxOrientation.imxOrientTranspose :
 					flip = FlipDirection.Horizontal;
-					rotate = Orientation.R180;
+					rotate = Orientation.LandscapeReverse;
 					break;
 				case ImxOrientation.imxOrientTransverse :
 					flip = FlipDirection.Vertical;
-					rotate = Orientation.R180;
+					rotate = Orientation.LandscapeReverse;
 					break;
 				case ImxOrientation.imxOrientNormal :
 				default:

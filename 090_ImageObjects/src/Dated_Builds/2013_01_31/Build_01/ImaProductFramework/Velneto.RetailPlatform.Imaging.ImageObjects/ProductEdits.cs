@@ -545,7 +545,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
 		public virtual ITransform GetChainForFulfillment(string colorSpace)
 		{
-      return FrameworkGetChain(colorSpace, ImageSize.HighRes, null, true, false, true, null);
+      return FrameworkGetChain(colorSpace, ImageSize.Original, null, true, false, true, null);
 		}
 
     // ------------------------------------------------------------------------
@@ -722,7 +722,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			{
 				DumpDiagnostics("EndEdit-" + mCurrentEdits, null);
 			}
-			mSourceRes = ImageSize.HighRes;
+			mSourceRes = ImageSize.Original;
 
 			base.EndEdit(commit);
 		}
@@ -1249,7 +1249,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				err = SCE.ConversionErrorType.EditChainFailure;
 				try
 				{
-          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, false, false, true, null);
+          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.Original, null, false, false, true, null);
 					if (imageChainTransform == null)
 					{
 						Log.LogErr("While in ProductEdits.AddProductInputToOrder, could not get edit chain");
@@ -1398,7 +1398,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				err = ConversionErrorType.EditChainFailure;
 				try
 				{
-          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, false, false, true, null);
+          imageChainTransform = FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.Original, null, false, false, true, null);
 					if (imageChainTransform == null)
 					{
 						Log.LogErr("While in ProductEdits.AddArtifactInputToOrder, could not get edit chain");
@@ -1617,7 +1617,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		{
 			if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
 			{
-				sourceRes = ImageSize.ScreenRes;
+				sourceRes = ImageSize.Medium;
 			}
 			if (mImageEdits == null)
 			{
@@ -1646,7 +1646,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		{
 			if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
 			{
-				sourceRes = ImageSize.ScreenRes;
+				sourceRes = ImageSize.Medium;
 			}
 			if (mImageEdits == null)
 			{
@@ -2486,7 +2486,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 						if ((Source != null) && (Source.Source != null))
 						{
 							DateTime val = DateTime.Now;
-							Source.Source.GetDateTimeInfo(SourceInfoEnum.CREATION_DATETIME, ref val);
+							Source.Source.GetDateTimeInfo(SourceInfoEnum.CREATE_TIME, ref val);
 					    return val;
 						}
 					}
@@ -2758,13 +2758,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 					switch (Orientation)
 					{
-						case Orientation.R180:
+						case Orientation.Inverse:
 							imMap.RotateFlip(RotateFlipType.Rotate180FlipNone);
 							break;
-						case Orientation.Rccw:
+						case Orientation.Left:
 							imMap.RotateFlip(RotateFlipType.Rotate270FlipNone);
 							break;
-						case Orientation.Rcw:
+						case Orientation.Right:
 							imMap.RotateFlip(RotateFlipType.Rotate90FlipNone);
 							break;
 						default:

@@ -258,7 +258,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {
                 DumpDiagnostics("EndEdit-" + mCurrentEdits, null);
             }
-            mSourceRes = ImageSize.HighRes;
+            mSourceRes = ImageSize.Full;
 
             base.EndEdit( commit );
         }
@@ -595,7 +595,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             get
             {
-                return Orientation.Nop;
+                return Orientation.NotSpecified;
             }
         }
 
@@ -828,7 +828,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 try
                 {
 
-                    chain = this.FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.HighRes, null, true, false, true, null);
+                    chain = this.FrameworkGetChain(ColorSpaceNames.Srgb8, ImageSize.Full, null, true, false, true, null);
 
                     if (chain == null)
                     {
@@ -1793,7 +1793,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 
         public virtual Transforms.ITransform GetChainForFulfillment(string colorSpace)
         {
-            return FrameworkGetChain(colorSpace, ImageSize.HighRes, null, true, false, true, null );
+            return FrameworkGetChain(colorSpace, ImageSize.Full, null, true, false, true, null );
         }
 
         #endregion
@@ -1956,7 +1956,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         private void DoIdentifyTransforms(Velneto.RetailPlatform.Imaging.Transforms.ITransformList xformList, ImageSize sourceRes, string editExclusions)
         {
             if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
-                sourceRes = ImageSize.ScreenRes;
+                sourceRes = ImageSize.FullMedium;
 
             foreach (IImageEditHelper helper in Helpers.Values)
             {
@@ -1969,7 +1969,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         private void DoInitTransforms(Velneto.RetailPlatform.Imaging.Transforms.ITransformList xformList, ImageSize sourceRes, string editExclusions)
         {
             if (sourceRes == ImageSize.Thumbnail && DoNotAllowThumbnailRes)
-                sourceRes = ImageSize.ScreenRes;
+                sourceRes = ImageSize.FullMedium;
 
 
             // this really isn't necessary since helpers will have ordinal values set.  I'll leave it for now, though

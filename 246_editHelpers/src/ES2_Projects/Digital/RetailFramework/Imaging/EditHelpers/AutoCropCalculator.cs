@@ -281,7 +281,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     return null;
                 }
 
-                xform = image.GetChain( ColorSpaceNames.Srgb8, ImageSize.ScreenRes, editExclusions );
+                xform = image.GetChain( ColorSpaceNames.Srgb8, ImageSize.Display, editExclusions );
 
                 if ( xform == null ) {
                     Log.LogErr( "IRenderable.GetChain returned NULL in AutoCropCalculator.CalculateCrop" );
