@@ -238,7 +238,7 @@ namespace Velneto.RetailPlatform.RalteVan
             var xform = null as Velneto.RetailPlatform.Imaging.Transforms.ITransform;
             try
             {
-                xform = renderable.GetChain(ColorSpaceNames.Srgb8, ImageSize.Full);
+                xform = renderable.GetChain(ColorSpaceNames.Srgb8, ImageSize.Full, null);
                 var xform_comObj = (IMXNOPOPERATIONCTRLLib.IImxTransform)xform.Xform;
                 double w = xform_comObj.GetWidth(0);
                 double h = xform_comObj.GetHeight(0);

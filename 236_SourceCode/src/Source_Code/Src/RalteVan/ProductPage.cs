@@ -49,7 +49,7 @@ namespace Velneto.RetailPlatform.RalteVan
                 // Add the orientation
                 if (Orientation._0 != Rotation)
                 {
-                    ((BaseImageEditor)peg).BeginEdit(EditNames.ReorientName).WriteNamedOrientationParameter(Imaging.EditHelpers.ReorientHelper.parmOrientation, Rotation);
+                    ((BaseImageEditor)peg).BeginEdit(EditNames.ReorientName, false).WriteNamedOrientationParameter(Imaging.EditHelpers.ReorientHelper.parmOrientation, Rotation);
                     ((BaseImageEditor)peg).EndEdit(true);
                 }
 

@@ -86,7 +86,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 		/// Used to uniquely track what changes have been made to an image.
 		/// </summary>
 		[NonSerialized]
-		protected ImageSize mSourceRes = null;
+		protected ImageSize mSourceRes = 0;
 
 		/// <summary>
 		/// Used to uniquely track what changes have been made to an image.
