@@ -1,4 +1,6 @@
-// Stand-in for the maker's alarm objects COM server (ALARMOBJECTSLib): alarms and alarm collections that keep what they are given and give it back; no alarm server is told anything.
+// Stand-in for the maker's alarm objects COM server (ALARMOBJECTSLib): alarms and alarm collections that keep what they are given and give it back.
+// The alarm server is this process: an alarm added or raised joins the system alarm collection (EpxSystemAlarmCollectionClass), which tells its
+// listeners; a cleared alarm leaves it. No other process or machine is told anything.
 using System.Collections.Generic;
 
 namespace ALARMOBJECTSLib
@@ -73,41 +75,121 @@ namespace ALARMOBJECTSLib
 
         public void Raise()
         {
+            if (Raised) return;
             Raised = true;
+            EpxSystemAlarmCollectionClass.OnRaised(this);
         }
 
         public void Clear()
         {
+            if (!Raised) return;
             Raised = false;
+            EpxSystemAlarmCollectionClass.OnCleared(this);
         }
     }
 
     public class EpxAlarmCollectionClass : IEpxAlarmCollection
     {
         private readonly List<EpxAlarmClass> alarms = new List<EpxAlarmClass>();
-        private string source = "";
+        private string sourceType = "", sourceName = "", componentName = "";
 
         public void Init(string sourceType, string sourceName, string componentName)
         {
-            source = sourceType + "/" + sourceName + "/" + componentName;
+            this.sourceType = sourceType;
+            this.sourceName = sourceName;
+            this.componentName = componentName;
         }
 
-        // a new alarm of this collection, carrying its id, number and source
-        public object Add(string alarmID, tagAlarmClass alarmClass, int number, string text)
+        // a new alarm of this collection, raised: its number is the alarm id given (e.g. "11-51"), its alarmid unique in the system
+        public object Add(string alarmID, tagAlarmClass alarmClass, int severity, string text)
         {
             var alarm = new EpxAlarmClass();
-            alarm.set_value("alarmid", alarmID);
-            alarm.set_value("number", number);
-            alarm.set_value("sourcename", source);
+            alarm.set_value("alarmid", EpxSystemAlarmCollectionClass.NextAlarmId());
+            alarm.set_value("number", alarmID);
+            alarm.set_value("sourcetype", sourceType);
+            alarm.set_value("sourcename", sourceName);
+            alarm.set_value("componentname", componentName);
             alarm.set_value("alarmclass", alarmClass);
+            alarm.set_value("severity", severity);
             if (!string.IsNullOrEmpty(text)) alarm.set_value("text", text);
             alarms.Add(alarm);
+            alarm.Raise();
             return alarm;
         }
 
         public void Delete(object pObject)
         {
-            alarms.Remove(pObject as EpxAlarmClass);
+            var alarm = pObject as EpxAlarmClass;
+            alarms.Remove(alarm);
+            if (alarm != null) alarm.Clear();
+        }
+    }
+
+    public delegate void AlarmEventHandler(object pAlarm);
+    public delegate void AlarmsReRaisedEventHandler();
+
+    // the system alarm collection: every alarm raised in this process and not yet cleared, in the order raised (1-based, as COM
+    // collections are); each instance tells its listeners of alarms raised, cleared, updated and raised again
+    public class EpxSystemAlarmCollectionClass : IEpxSystemAlarmCollection
+    {
+        private static readonly List<IEpxAlarm> active = new List<IEpxAlarm>();
+        private static readonly object sync = new object();
+        private static int lastAlarmId;
+        private static event AlarmEventHandler Raised, Cleared, Updated; // no value of a raised alarm changes here: Updated stays silent
+        private static event AlarmsReRaisedEventHandler ReRaised;
+
+        public event AlarmEventHandler AlarmRaised { add { Raised += value; } remove { Raised -= value; } }
+        public event AlarmEventHandler AlarmCleared { add { Cleared += value; } remove { Cleared -= value; } }
+        public event AlarmEventHandler AlarmUpdated { add { Updated += value; } remove { Updated -= value; } }
+        public event AlarmsReRaisedEventHandler AlarmsReRaised { add { ReRaised += value; } remove { ReRaised -= value; } }
+
+        internal static int NextAlarmId()
+        {
+            return System.Threading.Interlocked.Increment(ref lastAlarmId);
+        }
+
+        internal static void OnRaised(IEpxAlarm alarm)
+        {
+            lock (sync) active.Add(alarm);
+            var handler = Raised;
+            if (handler != null) handler(alarm);
+        }
+
+        internal static void OnCleared(IEpxAlarm alarm)
+        {
+            lock (sync) active.Remove(alarm);
+            var handler = Cleared;
+            if (handler != null) handler(alarm);
+        }
+
+        public int Count
+        {
+            get { lock (sync) return active.Count; }
+            set { }
+        }
+
+        public object get_Alarm(int index)
+        {
+            lock (sync) return index >= 1 && index <= active.Count ? active[index - 1] : null;
+        }
+
+        public object this[int index]
+        {
+            get { return get_Alarm(index); }
+            set { }
+        }
+
+        // takes the alarm with this alarmid out of the collection (a cleared alarm has left it already)
+        public void Delete(object alarmId)
+        {
+            lock (sync) active.RemoveAll(a => object.Equals(a.get_value("alarmid"), alarmId) || (alarmId != null && alarmId.Equals(a)));
+        }
+
+        // the alarms still raised are told to the listeners once more
+        public void ReRaise()
+        {
+            var handler = ReRaised;
+            if (handler != null) handler();
         }
     }
 

@@ -127,7 +127,8 @@ namespace BravoNex
     {
         ECM_LAB,
         ECM_THERMAL,
-        ECM_ORDER
+        ECM_ORDER,
+        Paper = ECM_LAB // the earlier type library's name (OmCribCollection)
     }
 
     public enum CribMediaPreference
@@ -143,6 +144,7 @@ namespace BravoNex
         ERF_BY_CUSTOMER_ID,
         ERF_BY_CUSTOMER_NAME,
         ERF_BY_CUSTOMER_PHONE,
-        ERF_ALL
+        ERF_ALL,
+        cribFilterActiveAndPending = ERF_BY_STATE // the earlier type library's name (OmCribCollection)
     }
 }

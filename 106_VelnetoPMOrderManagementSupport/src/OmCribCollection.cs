@@ -7,10 +7,8 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Imaging.Transforms.Data;
-using Velneto.RetailPlatform.LabOrderIDGen.LabOrderIDFactory;
+using static Velneto.RetailPlatform.LabOrderIDGen.LabOrderIDFactory;
 using Velneto.PM.AppObjects;
-using Velneto.PM.AppObjects.Touchpoint.ControlContainer.Controls;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 //   This object manages a collection of crib information objects as well as manages the overall
@@ -21,7 +19,6 @@ using BravoNex;
 using EPXWORKMSGLib;
 using CyteRa;
 using CribState = BravoNex.CribState;
-using Velneto.RetailPlatform.PrinterAlarmRegexHelper;
 // End namespaces
 #endregion
 

@@ -10,5 +10,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		Promotion = 1,
 		Service = 2,
 		Tax = 3,
+		ReorderSurcharge = 4,
+		DeliverySurcharge = 5,
 	}
 }

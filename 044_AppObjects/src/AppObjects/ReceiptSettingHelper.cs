@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
+using static Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.CriticalPathSolutions;

@@ -80,5 +80,16 @@ namespace BravoNex {
         /// 
         /// </summary>
         ECS_TRYAGAIN = 11,
+
+        // the names of the crib manager's earlier type library (OmCribCollection), as aliases
+        cribStateInvalid = ECS_UNVERIFIED,
+        cribStatePending = ECS_HELD,
+        cribStateReleased = ECS_RELEASING,
+        cribStateDispatched = ECS_QUEUED,
+        cribStateActive = ECS_OUTPUTTING,
+        cribStateOnHold = ECS_LABHOLD,
+        cribStateCardCollision = ECS_ERROR,
+        cribStateOutputConverted = ECS_CLAIMED,
+        cribStateCompleted = ECS_DONE,
     }
 }

@@ -409,7 +409,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			// This will force a download for the forceDowloadResIndex entry.
 			if (originalFiLeName == null)
 			{
-				_IIPRCaptureDevice.GetImage(existingFileResolution, _IIPRImageInfo, SuggestedHighResFolder, ref originalFiLeName);
+				_IIPRCaptureDevice.GetImage(existingFileResolution, _IIPRImageInfo, SuggestedHighResFolder, out originalFiLeName);
 
 				// Only need to compute hi-res dimensions if the device cannot supply them
 				if (!_IIPRCaptureDevice.HasAccurateHiResDimensions)

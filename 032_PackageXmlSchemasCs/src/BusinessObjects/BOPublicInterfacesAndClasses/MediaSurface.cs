@@ -30,6 +30,11 @@ namespace Velneto.RetailPlatform.BusinessObjects
         MetallicPoster,
         AdhesivePaper,
         CanvasPoster,
-        Autodetect
+        Autodetect,
+        // the surfaces the ISI order converter (049) maps CD/DVD and photo products onto
+        Photo,
+        NONE,
+        Other,
+        PERSONAL
     }
 }

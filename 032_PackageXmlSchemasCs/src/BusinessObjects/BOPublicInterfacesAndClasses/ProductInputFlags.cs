@@ -10,6 +10,13 @@ namespace Velneto.RetailPlatform.BusinessObjects
         INCLUDE_IN_SLIDE_SHOW = 0x2,
         IS_VELNETO_GENERATED = 0x4,
         INCLUDE_IN_DVD_PLAYABLE_CONTENT = 0x8,
-        IS_LICENSED_CONTENT = 0x10
+        IS_LICENSED_CONTENT = 0x10,
+        // the CD/DVD inputs of the ISI order converter (049)
+        Driver = 0x20,
+        DriverCaption = 0x40,
+        Audio = 0x80,
+        Movie = 0x100,
+        MovieCaption = 0x200,
+        PRODUCT_INPUT_INDEX_PRINT = INCLUDE_IN_INDEX_PRINT
     }
 }

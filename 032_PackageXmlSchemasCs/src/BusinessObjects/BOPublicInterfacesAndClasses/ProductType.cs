@@ -10,6 +10,10 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Merchandise,
         Package,
         Print,
-        Pulp
+        Pulp,
+        // the ISI product types (049 OrderLine)
+        Image,
+        Media,
+        Service
     }
 }

@@ -8,6 +8,10 @@ namespace Velneto.RetailPlatform.BusinessObjects
     {
         WRAPPED,
         MIRRORED,
-        EXTENDED
+        EXTENDED,
+        // the product-wrap styles of the cart (126 ProductInfo)
+        NotWrapped,
+        WrapNormally,
+        WrapAsIfPageSizeIsReversed
     }
 }

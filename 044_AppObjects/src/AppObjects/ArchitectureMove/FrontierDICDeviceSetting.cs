@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Config = Velneto.RetailPlatform.Config.Cfg;
+using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.AppObjects
 {
@@ -42,15 +43,15 @@ namespace Velneto.PM.AppObjects
             public FrontierDICSettingsDefinition(string keyName)
             {
                 // Get and set Label related value
-                _label = Config.GetString(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameLabel, defaultLabel);
+                _label = Cfg.GetString(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameLabel, defaultLabel);
                 // Get and set Enablesd related value
-                _enabled = Config.GetBool(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameEnabled, defaultEnabled);
+                _enabled = Cfg.GetBool(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameEnabled, defaultEnabled);
                 // Get and set Required related value
-                _required = Config.GetBool(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameRequired, defaultRequired);
+                _required = Cfg.GetBool(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameRequired, defaultRequired);
                 // Get and set Max Length related value
-                _maxLength = Config.GetInt(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameMaxLength, defaultMLength);
+                _maxLength = Cfg.GetInt(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameMaxLength, defaultMLength);
                 // Get and set Sort Order related value
-                _sortOrder = Config.GetInt(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameSortOrder, defaultSortOrder);
+                _sortOrder = Cfg.GetInt(FrontierDICDeviceSetting.FrontierDICSettingsPrivateKey + keyName, nameSortOrder, defaultSortOrder);
 
                 _currentKeyName = keyName; // required keyName for SetterHelper
                 _keyName = keyName;
@@ -113,7 +114,7 @@ namespace Velneto.PM.AppObjects
         {
             set
             {
-                Config.SetString(FrontierDICDeviceSetting.FrontierDICSettingsValuesKey + _currentKeyName, nameValue, value);
+                Cfg.SetString(FrontierDICDeviceSetting.FrontierDICSettingsValuesKey + _currentKeyName, nameValue, value);
             }
         }
 
@@ -129,7 +130,7 @@ namespace Velneto.PM.AppObjects
             get
             {
                 // get the root node's names so we can be version-agnostic here
-                string[] subKeyNames = Config.GetSubKeyNames(FrontierDICDeviceSetting.FrontierDICSettingsValuesKey);
+                string[] subKeyNames = Cfg.GetSubKeyNames(FrontierDICDeviceSetting.FrontierDICSettingsValuesKey);
                 // temporary dynamic collection to store and sort items
                 ArrayList a = new ArrayList();
                 FrontierDICSettingsDefinition definition;

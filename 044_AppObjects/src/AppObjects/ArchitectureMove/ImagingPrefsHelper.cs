@@ -49,14 +49,14 @@ namespace Velneto.PM.AppObjects
         {
             get
             {
-                return Config.GetString(ImagingPreferencesKey,
+                return Cfg.GetString(ImagingPreferencesKey,
                     OnRampEnhanceModeValue, SceneBalance);
             }
             set
             {
                 if (value.Equals(SceneBalance) || value.Equals(KPT) || value.Equals(None))
                 {
-                    Config.SetString(ImagingPreferencesKey, OnRampEnhanceModeValue, value);
+                    Cfg.SetString(ImagingPreferencesKey, OnRampEnhanceModeValue, value);
                 }
                 else
                 {
@@ -72,14 +72,14 @@ namespace Velneto.PM.AppObjects
         {
             get
             {
-                return Config.GetString(ImagingPreferencesKey,
+                return Cfg.GetString(ImagingPreferencesKey,
                     IDOnRampEnhanceModeValue, SceneBalance);
             }
             set
             {
                 if (value.Equals(SceneBalance) || value.Equals(KPT) || value.Equals(BackdropWhitener) || value.Equals(None))
                 {
-                    Config.SetString(ImagingPreferencesKey, IDOnRampEnhanceModeValue, value);
+                    Cfg.SetString(ImagingPreferencesKey, IDOnRampEnhanceModeValue, value);
                 }
                 else
                 {
@@ -96,9 +96,9 @@ namespace Velneto.PM.AppObjects
         {
             get
             {
-                if (Config.ValueExists("AutoRedeyeSelector", "AutoRedeyeEditName"))
+                if (Cfg.ValueExists("AutoRedeyeSelector", "AutoRedeyeEditName"))
                 {
-                    return Config.GetString("AutoRedeyeSelector", "AutoRedeyeEditName");
+                    return Cfg.GetString("AutoRedeyeSelector", "AutoRedeyeEditName");
                 }
                 else
                 {
@@ -114,12 +114,12 @@ namespace Velneto.PM.AppObjects
         {
             get
             {
-                return Config.GetBool(ImagingPreferencesKey,
+                return Cfg.GetBool(ImagingPreferencesKey,
                     AutoRedeyeValue, false);
             }
             set
             {
-                Config.SetBool(ImagingPreferencesKey, AutoRedeyeValue, value);
+                Cfg.SetBool(ImagingPreferencesKey, AutoRedeyeValue, value);
                 StoreAREASettings(value, IDAutoRedeye);
             }
         }
@@ -134,11 +134,11 @@ namespace Velneto.PM.AppObjects
         {
             get
             {
-                return Config.GetBool(ImagingPreferencesKey, IDAutoRedeyeValue, false);
+                return Cfg.GetBool(ImagingPreferencesKey, IDAutoRedeyeValue, false);
             }
             set
             {
-                Config.SetBool(ImagingPreferencesKey, IDAutoRedeyeValue, value);
+                Cfg.SetBool(ImagingPreferencesKey, IDAutoRedeyeValue, value);
                 StoreAREASettings(AutoRedeye, value);
             }
         }
@@ -161,13 +161,13 @@ namespace Velneto.PM.AppObjects
             // Set the flag in the AREA edit to indicate it is to be added to
             // all workflows.
             string areaEditKey = ConfigUtil.MakePath(CS_Edits, AutoRedeyeEditName);
-            Config.SetBool(areaEditKey, IsDefaultEditValue, areaEdit);
+            Cfg.SetBool(areaEditKey, IsDefaultEditValue, areaEdit);
 
             // Find which workflows are used by ID services, then go through and
             // add an override to each one of them so the default AREA edit
             // will be overridden. This is because we are going to set it as
             // default below, but don't want to use it for ID.
-            string idWorkflows = Config.GetString(ConfigUtil.MakePath(CS_MIKE, WorkflowGroupsKey), IDPhotoValue, "");
+            string idWorkflows = Cfg.GetString(ConfigUtil.MakePath(CS_MIKE, WorkflowGroupsKey), IDPhotoValue, "");
             string[] idWorkflowsArray = idWorkflows.Split(new char[] {','});
             for (int workflowsCount = 0; workflowsCount < idWorkflowsArray.Length; workflowsCount++)
             {
@@ -175,7 +175,7 @@ namespace Velneto.PM.AppObjects
                     ProductItemFactoryKey,
                     WorkflowsKey,
                     idWorkflowsArray[workflowsCount]);
-                Config.SetBool(overridePath,
+                Cfg.SetBool(overridePath,
                     OverrideKey, (areaEdit && !onForIDPhoto));
             }
 
@@ -187,7 +187,7 @@ namespace Velneto.PM.AppObjects
                 ProductItemFactoryKey, 
                 WorkflowsKey, 
                 DefaultKey);
-            Config.SetBool(defaultPath,
+            Cfg.SetBool(defaultPath,
                 OverrideKey, (areaEdit && !onForAll));
         }
 	}

@@ -311,6 +311,14 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		}
 
 	    /// <summary>
+	    /// The button made for each of ButtonDatabaseKeys (the XL box makes its own kind).
+	    /// </summary>
+	    protected virtual ImageButton CreateDialogButton()
+	    {
+	        return new ImageButton();
+	    }
+
+	    /// <summary>
 	    /// Setup all of the buttons.
 	    /// </summary>
 	    protected virtual void SetupButtonsAndCoordinates()
@@ -433,7 +441,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 
 	            for (int i = 0; i < numButtons; i++)
 	            {
-	                ImageButton ibtn = new ImageButton();
+	                ImageButton ibtn = CreateDialogButton();
 	                // get the binary media 
 	                ibtn.DatabaseKey = buttonKeys[i];
 	                ibtn.Size = new Size(buttonSize, buttonSize);

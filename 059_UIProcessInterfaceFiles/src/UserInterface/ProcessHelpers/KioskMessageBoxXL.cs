@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 
 namespace Microsoft.ApplicationBlocks.UIProcess
@@ -40,6 +41,33 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			messageLabel.Size = new Size(1154, 240);
 			WidthPadDialogBeyondLabel = 212;
 			HeightPadDialogBeyondLabel = 280;
+		}
+
+		protected override ImageButton CreateDialogButton()
+		{
+			return new ImageButtonWithLabel();
+		}
+
+		/// <summary>
+		/// Lays out the dialog buttons, then enables each one that IsButtonEnabled allows.
+		/// </summary>
+		protected override void SetupButtonsAndCoordinates()
+		{
+			base.SetupButtonsAndCoordinates();
+			foreach (Control control in Controls)
+			{
+				ImageButtonWithLabel button = control as ImageButtonWithLabel;
+				if (button != null && button.Tag is int)
+					button.Enabled = IsButtonEnabled(button);
+			}
+		}
+
+		/// <summary>
+		/// Whether a dialog button (its Tag is its index) may be pressed now; every button by default.
+		/// </summary>
+		protected virtual bool IsButtonEnabled(ImageButtonWithLabel btn)
+		{
+			return true;
 		}
 
 		/// <summary>

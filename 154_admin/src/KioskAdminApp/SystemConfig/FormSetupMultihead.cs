@@ -13,7 +13,7 @@ using Velneto.DPS.AppObjects;
 using Velneto.DPS.CommonForms;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.SaveLoadSettingsMgr;
+using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.Views.Setup;
 using Velneto.PM.Views;
 using Velneto.RetailPlatform.Config;

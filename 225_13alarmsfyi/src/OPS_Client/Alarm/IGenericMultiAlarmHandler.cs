@@ -5,7 +5,9 @@ namespace Velneto.RetailPlatform.Alarm
     public enum GenericMultiAlarmType
     {
         AlarmCleared = 0,
-        AlarmRaised = 1
+        AlarmRaised = 1,
+        Cleared = AlarmCleared,
+        Raised = AlarmRaised
     }
 
     public interface IGenericMultiAlarmHandler

@@ -63,7 +63,9 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		{
 			Silent = 0,
 			Sync = 1,
-			Async = 2
+			Async = 2,
+			// plays the click sound even when the mouse is no longer over the button (FormManifestAlert)
+			AlwaysPlaySound = 3
 		}
 
 		public ImageButton()
@@ -183,6 +185,29 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 				m_HilightedImage = value;
 				Invalidate();
 			}
+		}
+
+		private Color _borderColor = Color.Red;
+		private bool _borderVisible;
+		private int _borderWidth = 1;
+
+		/// <summary>Colour of the frame drawn around the button when BorderVisible is set.</summary>
+		public Color BorderColor
+		{
+			get { return _borderColor; }
+			set { _borderColor = value; Invalidate(); }
+		}
+
+		public bool BorderVisible
+		{
+			get { return _borderVisible; }
+			set { _borderVisible = value; Invalidate(); }
+		}
+
+		public int BorderWidth
+		{
+			get { return _borderWidth; }
+			set { _borderWidth = value; Invalidate(); }
 		}
 
 		public bool Hilighted
@@ -345,7 +370,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 			_ignoreSecondClick = true;
 
-			if ((AudioKey != null) && (ClickSoundMode != SoundMode.Silent) && m_mouseOver)
+			if ((AudioKey != null) && (ClickSoundMode != SoundMode.Silent) && (m_mouseOver || ClickSoundMode == SoundMode.AlwaysPlaySound))
 			{
 				MediaSupport.Instance.PlayAudio(AudioKey, _audioCategory);
 			}
@@ -473,6 +498,14 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 				target.Dispose();
 				backBrush.Dispose();
 				frameBrush.Dispose();
+			}
+			if (_borderVisible && _borderWidth > 0)
+			{
+				using (Pen borderPen = new Pen(_borderColor, _borderWidth))
+				{
+					borderPen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
+					g.DrawRectangle(borderPen, 0, 0, this.Size.Width - 1, this.Size.Height - 1);
+				}
 			}
 			if (DesignMode)
 			{

@@ -60,13 +60,15 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 	/// <summary>
 	/// A slide show controller whose slides have a launch hot spot drawn with an image and a text.
 	/// </summary>
-	public interface ISlideShowController3
+	public interface ISlideShowController3 : ISlideShowController
 	{
-		bool DrawHotSpotRect { get; }
-		RectangleF CurrentSlideHotSpotRect { get; }
-		RectangleF CurrentSlideHotSpotTextRect { get; }
-		Image CurrentHotSpotImage { get; }
-		string CurrentHotSpotText { get; }
-		Color LaunchTextColor { get; }
+		bool DrawHotSpotRect { get; set; }
+		RectangleF CurrentSlideHotSpotRect { get; set; }
+		RectangleF CurrentSlideHotSpotTextRect { get; set; }
+		Image CurrentHotSpotImage { get; set; }
+		string CurrentHotSpotText { get; set; }
+		Color LaunchTextColor { get; set; }
+		int GetSetCurrentSlideNumberOfHotSpots { get; set; }
+		int NumberOfCurrentSlides { get; }
 	}
 }

@@ -53,7 +53,11 @@ CREATE TABLE [Order] (
   [completionStatus] int,
   [sequenceNumber] int,
   [previewRequired] bit,
-  [Net2Retail] bit
+  [Net2Retail] bit,
+  [completionTime] datetime,
+  [sessionEndTime] datetime,
+  [PickedUpTime] datetime,
+  [purgedFromWIP] bit
 );
 CREATE TABLE [OrderAttribute] (
   [orderAttributeId] integer PRIMARY KEY AUTOINCREMENT,

@@ -618,7 +618,7 @@ namespace Velneto.RetailPlatform.Input {
 				}
 				return rvalue;
 			}
-			protected set { _title = value; }
+			set { _title = value; }
 		}
 
 		public virtual string Description { get; protected set; }

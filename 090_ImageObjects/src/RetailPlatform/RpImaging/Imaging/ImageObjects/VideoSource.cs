@@ -317,7 +317,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             }
         }
 
-        public bool FrameExtractionSupported
+        public virtual bool FrameExtractionSupported
         {
             get { return FrameExtractionSupportedImpl(() => { this.Open(); }); }
         }
@@ -548,6 +548,23 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         public override bool SuppliesChain
         {
             get { return this.FrameExtractionSupported; }
+        }
+
+        /// <summary>
+        /// Makes the video file of resolution <paramref name="res"/> available; true when it is (a local video file always is,
+        /// a device's video is downloaded by its source).
+        /// </summary>
+        public virtual bool Fetch(ImageSize res)
+        {
+            return File.Exists(OriginalFileName);
+        }
+
+        /// <summary>
+        /// The size above which a background copy of the video waits for a later attempt; 0: it never waits.
+        /// </summary>
+        protected virtual long MaxDeferSizeBytes
+        {
+            get { return 0L; }
         }
 
         public override void SaveToArchiveItem(IRow archiveItemBO)

@@ -8,7 +8,7 @@ using Velneto.DPS.AppObjects;
 using Velneto.DPS.CommonForms;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.SaveLoadSettingsInterfaces;
+using Velneto.PM.SaveLoadSettings;
 using FormDPrintSetup;
 
 namespace Velneto.DPS.Admin.PrintProductsSetup
