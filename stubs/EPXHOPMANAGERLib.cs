@@ -28,7 +28,8 @@ namespace EPXHOPMANAGERLib
         public void InitHOP() { }
         public void TerminateHOP() { }
     }
-    public class EpxHopManager
+    // the HOP manager object: the kiosk gets it as its error handler interface (PrinterSetupSettings.PrinterHOPManager)
+    public interface EpxHopManager
     {
     }
     public enum HOP_DEVICE_ADDRESS { HOP_DA_LEFT_PRINTER, HOP_DA_STANDALONE_PRINTER, HOP_DA_8110, HOP_DEVICE_ADDR_SERIAL_NUMBER, HOP_DEVICE_ADDR_USB_DEVICE_INSTANCE_OLD, SERIAL_NUMBER }
@@ -56,7 +57,7 @@ namespace EPXHOPMANAGERLib
     {
         void GetEPLPConsumablesInfo(string p0, ref short blackImageDrumLifePercentRemain, ref short cyanImageDrumLifePercentRemain, ref short magentaImageDrumLifePercentRemain, ref short yellowImageDrumLifePercentRemain, ref short beltLifePercentRemain, ref short fuserLifePercentRemain, ref short blackTonerPercentRemain, ref short cyanTonerPercentRemain, ref short magentaTonerPercentRemain, ref short yellowTonerPercentRemain, ref int tempValue);
     }
-    public interface IEpxHopErrorHandler
+    public interface IEpxHopErrorHandler : EpxHopManager
     {
         void ConfigHOP();
         void GetLogicalPrinterMaxSize(string destination, ref float printerHeight, ref float printerWidth);

@@ -110,6 +110,8 @@ namespace Velneto.RetailPlatform.ProductSupport
         bool GetProductDestinationsAvailable(string productId, int serviceLevel, bool networkOrder, out string[] destinations);
         bool GetProductDestinationsAvailableByMediaSurface(string productId, int serviceLevel,
             MediaSurface mediaSurface, bool networkOrder, out string[] destinations);
+        bool GetProductDestinationsAvailableByMediaSurfaceAlt(string productId, int serviceLevel,
+            MediaSurface mediaSurface, bool networkOrder, ref string[] destinations, bool includeBehindTheCounter);
         /// <summary>
         /// Method to get the product list, appropriate to a given slot - may load from host if needed 
         /// </summary>

@@ -1,5 +1,4 @@
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.Views.Dialogs.ViewStartOver;
 
 
 using System.Windows.Forms;

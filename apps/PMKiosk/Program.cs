@@ -19,6 +19,13 @@ namespace Velneto.PM.Kiosk
         [STAThread]
         public static void Main()
         {
+            Start();
+            Application.Run();
+        }
+
+        /// <summary>The kiosk's start up to its first view: returns the id of the start-up task.</summary>
+        public static Guid Start()
+        {
             LoggingHelper log = new LoggingHelper("PMKiosk");
             log.LogInfo("System base {0}", SystemBaseFinder.SystemBasePath);
 
@@ -29,8 +36,7 @@ namespace Velneto.PM.Kiosk
             string startupTask = Cfg.GetString(@"Session\Startup", "StartupTask", "Startup");
             Guid taskId = UIPManager.StartNavigationTask(startupTask, new SessionTask(null));
             UIPManager.NotifyLaunchListeners(startupTask, taskId);
-
-            Application.Run();
+            return taskId;
         }
     }
 }

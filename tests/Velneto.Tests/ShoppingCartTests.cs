@@ -6,6 +6,7 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Pricing;
 using Velneto.RetailPlatform.ReceiptPrinting;
+using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Xunit;
 
@@ -274,6 +275,68 @@ namespace Velneto.Tests
                 Assert.Equal(0.78m, amount);
                 calculator.GetLineItem(eLineType.LINE_ITEM_AMT_DUE, 0, out id, out name, out upc, out quantity, out solePrice, out bandPrice, out amount);
                 Assert.Equal(2.77m, amount);
+            }));
+        }
+
+        static decimal AmountDue(PricingCalculator calculator)
+        {
+            string id, name, upc;
+            int quantity;
+            decimal solePrice, bandPrice, amount;
+            calculator.GetLineItem(eLineType.LINE_ITEM_AMT_DUE, 0, out id, out name, out upc, out quantity, out solePrice, out bandPrice, out amount);
+            return amount;
+        }
+
+        static decimal PriceOf(IShoppingCart cart)
+        {
+            var accessor = new ShoppingCartOrderAccessor();
+            accessor.InitFromOrder(cart);
+            var calculator = new PricingCalculator();
+            calculator.InitFromOrder(accessor);
+            return AmountDue(calculator);
+        }
+
+        // A print of a picture file, as the kiosk makes one: the file's image source, its edits, the product's input.
+        static ProductInfo Print(string product, int copies)
+        {
+            var path = Path.Combine(Path.GetTempPath(), "print-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new System.Drawing.Bitmap(60, 40))
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            var print = new ProductInfo(product, "Local");
+            print.NumberOfCopies = copies;
+            Assert.True(print.AddInput(new ProductEdits(new ImageEdits(new FileImageSource(path)))));
+            return print;
+        }
+
+        // The job: a cart of two prints (two 4x6 and a 5x7) is priced from the shipped prices, converted to a
+        // ROX order that is saved and read back, and the cart loaded from it holds the same prints at the same price.
+        [Fact]
+        public void CartOfTwoPrintsIsPricedAndLoadsBackFromItsROXOrder()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var cart = new ShoppingCart();
+                Assert.True(cart.AddProduct(Print("4x6", 2)));
+                Assert.True(cart.AddProduct(Print("5x7", 1)));
+                Assert.Equal(2.77m, PriceOf(cart));
+
+                var written = new ROX.SessionData();
+                ConversionErrorType err;
+                Assert.NotNull(cart.ConvertToROXObject(null, null, written, new NullCheckConversionCancellation(), out err));
+                Assert.Equal(ConversionErrorType.Success, err);
+                ROX.Session session = ROX.SessionLoader.LoadXmlString(ROX.SessionSaver.Serialize(written.Session));
+                var loaded = new ROX.SessionData();
+                session.UpdateSessionData(loaded);
+
+                var back = new ShoppingCart();
+                back.LoadFromROXObject(Assert.Single(session.OrderDefinitions), null, loaded, null);
+                Assert.Equal(2, back.NumberOfProducts);
+                Assert.Equal("4x6", back[0].ProductTag);
+                Assert.Equal(2, back[0].NumberOfCopies);
+                Assert.Equal(1, back[0].CurrentNumberOfInputs);
+                Assert.Equal("5x7", back[1].ProductTag);
+                Assert.Equal(1, back[1].NumberOfCopies);
+                Assert.Equal(2.77m, PriceOf(back));
             }));
         }
     }

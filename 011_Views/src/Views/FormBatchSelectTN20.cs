@@ -60,7 +60,7 @@ namespace Velneto.PM.Views.Preview
         {
             TN20ImageCell twentyCell = (TN20ImageCell) cell;
             twentyCell.EditsButtonVisible = this._editsButtonVisible;
-            twentyCell.EditsButtonDatabaseKey = FormBatchSelectTN20.CellEditsAndEnlargementsButtonKey;
+            twentyCell.EditsButtonDatabaseKey = this.CellEditsAndEnlargementsButtonKey;
             twentyCell.RegularBackgroundDatabaseKey = "TN20ImageCell.RegularBackground" + (index + 1);
             twentyCell.SelectionIconNotSelectedDatabaseKey = "TN6ImageCell.UnselectedIcon";
             twentyCell.SelectionIconSelectedDatabaseKey = "TN6ImageCell.SelectedIcon";

@@ -16,7 +16,7 @@ namespace Velneto.PM.ApplicationControllers
 	public class IDPhotoAppController : ApplicationControllerBaseLab
 	{
 		#region Fields
-		private bool _productListStatus;
+		protected bool _productListStatus;
 		#endregion
 
 		#region Constructors

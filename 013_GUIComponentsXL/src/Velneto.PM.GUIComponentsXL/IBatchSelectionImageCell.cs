@@ -49,6 +49,8 @@ namespace Velneto.PM.GUIComponents
     public interface IBatchSelectionImageCell3 : IBatchSelectionImageCell2
     {
         string Name { get; set; }
+        string EditsButtonDatabaseKey { get; set; }
+        string EditsButtonLabelDatabaseKey { get; set; }
         event EventHandler QuantityChanged;
         event EventHandler EditsButtonClicked;
         event EventHandler RotateButtonClicked;

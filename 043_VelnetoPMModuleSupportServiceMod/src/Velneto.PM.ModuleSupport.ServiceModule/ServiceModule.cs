@@ -4,7 +4,7 @@ using Microsoft.Win32;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ModuleMgmt;
-using Velneto.RetailPlatform.ModuleMgmt.SharedModuleStatics;
+using static Velneto.RetailPlatform.ModuleMgmt.SharedModuleStatics;
 
 namespace Velneto.PM.ModuleSupport.ServiceModule
 {

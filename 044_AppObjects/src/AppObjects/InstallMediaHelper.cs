@@ -4,7 +4,6 @@ using System.IO;
 
 namespace Velneto.PM.AppObjects
 {
-    public enum InstallMediaType { SOFTWARE, BORDER, MODULE };
 
     public class InstallMediaTypeHelper
     {

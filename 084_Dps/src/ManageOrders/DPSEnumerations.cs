@@ -9,6 +9,10 @@ namespace Velneto.DPS.ManageOrders
         DPSManageAlarms,
         DPSTools,
         NoTask,
+        // the enter-order and preview forms name their task (the tab they show as active) in other spellings
+        EnterOrder = DPSEnterOrder, UserLogOn = DPSEnterOrder, Normal = DPSEnterOrder, MakeoverOrder = DPSEnterOrder,
+        PicturePackage = DPSEnterOrder, None = NoTask, Unknown = NoTask,
+        ManageOrders = DPSManageOrders, ViewList = DPSPreviewOrder, Task2 = DPSPreviewOrder, makeover = DPSPreviewOrder,
     }
 
     public enum DPSOrderView : int

@@ -6,9 +6,12 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
     [CLSCompliant(true)]
     public enum Selectability
     {
-        /// <summary/>
         Selectable, 
-        /// <summary/>
-        NotSelectable
+        NotSelectable,
+
+        // The callers' other names for the two values
+        MaySelect = Selectable, All = Selectable, Enabled = Selectable, Deselectable = Selectable, Content = Selectable,
+        InteriorOnly = Selectable, SelectedByContentHole = Selectable, Collateral = Selectable, ForbidPropertyChanges = Selectable,
+        CannotSelect = NotSelectable, Unselectable = NotSelectable, Disabled = NotSelectable, None = NotSelectable
     }
 }

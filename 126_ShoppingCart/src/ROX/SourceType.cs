@@ -9,13 +9,15 @@ namespace ROX
         DummyImage,
         File,
         Image,
-        ImageFile,
-        OrderedImage,
         ReferenceImage,
-        USERIMAGE,
         Video,
         Web,
-        WebImageSource,
-        WebURL
+
+        // the names the image sources write and the image edits read for the same kinds: an ordered picture file, a web picture
+        ImageFile = Image,
+        OrderedImage = Image,
+        USERIMAGE = Image,
+        WebImageSource = Web,
+        WebURL = Web
     }
 }

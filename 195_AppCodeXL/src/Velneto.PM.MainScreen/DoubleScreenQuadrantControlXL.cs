@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
-using Velneto.PM.MainScreen;
 using Velneto.RetailPlatform.Gui.WPF;
 
 namespace Velneto.PM.Views.MainScreen

@@ -16,7 +16,7 @@ using Velneto.PM.AppObjects;
 
 using Velneto.PM.GUIComponents;
 
-using Velneto.PM.SaveLoadSettingsMgr;
+using Velneto.PM.SaveLoadSettings;
 
 using EPX = EPXCONFIGLib;
 using Velneto.RetailPlatform.RBMSupport;

@@ -2,6 +2,7 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 {
 	public enum AddrType
 	{
-		DEFAULT, BILLING, SHIPPING
+		DEFAULT, BILLING, SHIPPING,
+		Store	// the store's own address (the EIA rendition editor, 238)
 	};
 }

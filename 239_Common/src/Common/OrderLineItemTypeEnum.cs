@@ -9,6 +9,7 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 	/// </summary>
 	public enum OrderLineItemType
 	{
-		PRODUCT, CHARGE
+		PRODUCT, CHARGE,
+		Product = PRODUCT	// the EIA rendition editor (238)
 	};
 }

@@ -22,7 +22,7 @@ namespace Velneto.PM.ApplicationControllers
     [System.CLSCompliant(false)]
     public class PrintScanningAppController : ApplicationControllerBase
     {
-        private Hashtable _productCategories;
+        protected Hashtable _productCategories;
 
         public PrintScanningAppController()
             : base()

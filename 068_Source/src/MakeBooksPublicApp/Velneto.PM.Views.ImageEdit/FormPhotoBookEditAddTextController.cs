@@ -278,8 +278,8 @@ namespace Velneto.PM.Views.ImageEdit
             ((TextHelper)mHelper).MarginSizeLeft = _additionalLeftMargin;
 
             ((TextHelper)mHelper).PredictCoordinates(cap, width, height, 
-                ref xLoc, ref yLoc, ref minX,
-                ref minY, ref maxX, ref maxY);
+                out xLoc, out yLoc, out minX,
+                out minY, out maxX, out maxY);
 
             xLocation = xLoc;
             yLocation = yLoc;

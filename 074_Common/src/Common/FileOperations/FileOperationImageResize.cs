@@ -122,7 +122,7 @@ namespace Velneto.RetailPlatform.WebApp
                                 try
                                 {
                                     hBitmap = destImg.GetHbitmap();
-                                    img = Imaging.CreateBitmapSourceFromHBitmap(
+                                    img = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
                                                     hBitmap, IntPtr.Zero,
                                                             Int32Rect.Empty,
                                                             BitmapSizeOptions.FromEmptyOptions());

@@ -700,6 +700,17 @@ namespace Velneto.RetailPlatform.DestinationSupport
 
 		}
 
+		/// <summary>The slot as the multi-head helper keeps it (MultiheadHelper.DPSSlot is a uint).</summary>
+		public bool GetEnabledDestinationsForMediaType(eMediaType eType, uint slotNumber, out string[] destinations)
+		{
+			return GetEnabledDestinationsForMediaType(eType, (int)slotNumber, out destinations);
+		}
+
+		public bool GetEnabledDestinationsForMediaType(string eType, uint slotNumber, out string[] destinations)
+		{
+			return GetEnabledDestinationsForMediaType(eType, (int)slotNumber, out destinations);
+		}
+
 		public bool GetEnabledDestinationsForMediaType(string eType, int slotNumber, out string[] destinations)
 		{
 			bool mediaTypeEnabled = false;

@@ -199,7 +199,7 @@ namespace Velneto.PM.SaveLoadSettings
                     if (setting.Value.Contains("True"))
                     {
                         XmlDocument noUse = null;
-                        EnablerManager.Uninstall(enabler, out noUse);
+                        EnablerManager.Uninstall(enabler, ref noUse);
                     }
                 }
             }

@@ -21,7 +21,11 @@ namespace Velneto.RetailPlatform.Pricing
 	{	PRICEABLE_ITEM_PRODUCT = 1,
 		PRICEABLE_ITEM_FEE,
 		PRICEABLE_ITEM_CHARGE,
-		PRICEABLE_ITEM_TAX
+		PRICEABLE_ITEM_TAX,
+
+		// the names the callers give the same types
+		Product = PRICEABLE_ITEM_PRODUCT,
+		Charge = PRICEABLE_ITEM_CHARGE
 	}
 
 	public enum eRoundRuleType
@@ -33,7 +37,14 @@ namespace Velneto.RetailPlatform.Pricing
 
 	public enum eCurrencyMode
 	{	UNITS_CURRENCY_MODE = 1,
-		MOOLAH_CURRENCY_MODE
+		MOOLAH_CURRENCY_MODE,
+
+		// the names the callers give the same modes (a user's selection: prices in money, the pricing data's default)
+		Units = UNITS_CURRENCY_MODE,
+		UNITS = UNITS_CURRENCY_MODE,
+		Currency = MOOLAH_CURRENCY_MODE,
+		Monetary = MOOLAH_CURRENCY_MODE,
+		eCurrencyModeUserSelection = MOOLAH_CURRENCY_MODE
 	}
 
 	[System.Runtime.InteropServices.ComVisible(false)]

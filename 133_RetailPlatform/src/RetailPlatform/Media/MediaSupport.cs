@@ -162,7 +162,7 @@ namespace Velneto.RetailPlatform.Media
 			return GetTextStringDef(key, null, null);
 		}
 
-		public string GetTextStringSubst(string strID, string[] subst)
+		public string GetTextStringSubst(string strID, params string[] subst)
 		{
 			return GetTextStringSubst(strID, subst, CurrentLanguage);
 		}

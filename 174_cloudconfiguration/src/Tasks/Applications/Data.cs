@@ -6,6 +6,7 @@ using System.Net;
 using System.Runtime.Serialization;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Http;
+using WebClient = Velneto.RetailPlatform.Http.WebClient;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.CloudConfiguration.Tasks.Applications

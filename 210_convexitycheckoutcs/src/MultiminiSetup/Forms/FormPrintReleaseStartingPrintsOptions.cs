@@ -7,7 +7,7 @@ using Velneto.PM.CommonForms;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.GUI.WinForms;
 using Velneto.PM.Views.Printer;
-using Velneto.PM.SaveLoadSettingsManager;
+using Velneto.PM.SaveLoadSettings;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Printer.PrintEngineInterfacesAndClasses;

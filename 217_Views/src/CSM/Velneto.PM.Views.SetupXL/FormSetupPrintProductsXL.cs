@@ -5,7 +5,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
-using Velneto.PM.SaveLoadSettingsMgr;
+using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.CommonForms;

@@ -208,7 +208,7 @@ namespace Velneto.PM.Views.Setup
 			// 
 			this.btnClickTestButton.ButtonSize = new System.Drawing.Size(79, 79);
 			this.btnClickTestButton.Checked = false;
-			this.btnClickTestButton.ClickSoundMode =  Velneto.RetailPlatform.Gui.WinForm.ImageButton.SoundMode.Silent;
+			this.btnClickTestButton.ClickSoundMode =  Velneto.RetailPlatform.Gui.WinForm.ImageButton.SoundMode.NoClickSound;
 			this.btnClickTestButton.DatabaseKey = "FormSetupVolume.TestVolume";
 			this.btnClickTestButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Label;
 			this.btnClickTestButton.Hilighted = false;

@@ -8,7 +8,6 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponentsXL;
 
 using PmController = Velneto.PM.Views.Setup.FormTopSetupMain.IController;
-using ModuleSupport = Velneto.RetailPlatform.SoftwareManifest.ModuleSupport;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -9,7 +9,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.CMSSupport;
 using Velneto.PM.CommonForms;
 using Velneto.PM.ModuleSupport.TopScreenModule;
-using Velneto.PM.SaveLoadSettingsMgr;
+using Velneto.PM.SaveLoadSettings;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.ActivityReport;

@@ -634,8 +634,8 @@ namespace Velneto.PM.Views.Setup
             {
                 MyController.EnteringForm();
 
-                printLimitValue.Text = MyController.getPrintLimit().ToString();
-                printLimitString[0] = MyController.getMaxPrintLimit().ToString();
+                printLimitValue.Text = MyController.GetPrintLimit().ToString();
+                printLimitString[0] = MyController.GetMaxPrintLimit().ToString();
                 printLimitLabel.Text = _mm.GetTextStringSubst(_maxRangeText, printLimitString);
 
                 // Also initialize dynamic printing threshold per service level
@@ -658,7 +658,7 @@ namespace Velneto.PM.Views.Setup
         {
             if (MyController != null)
             {
-                int max = MyController.getMaxPrintLimit();
+                int max = MyController.GetMaxPrintLimit();
 
                 if (printLimitValue.Text == null || printLimitValue.Text.ToString().Equals(""))
                 {
@@ -672,7 +672,7 @@ namespace Velneto.PM.Views.Setup
                     return;
                 }
                 
-                MyController.setPrintLimit(val);
+                MyController.SetPrintLimit(val);
                
                 if(UserModeSettings.IsEnabled("UM_ALLOW_PRINT_THRESHOLD_BY_SERVICE_LEVEL"))
                 {
@@ -748,7 +748,7 @@ namespace Velneto.PM.Views.Setup
         private void ErrorRangeDialog()
         {
             // Default form message
-            ErrorRangeDialog("FormOmsetupMain.KeepDoneOrdersOutOfRange", MyController.getMaxPrintLimit());
+            ErrorRangeDialog("FormOmsetupMain.KeepDoneOrdersOutOfRange", MyController.GetMaxPrintLimit());
         }
 
         private void ErrorRangeDialog(String textTag, int max)

@@ -65,7 +65,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 			Sync = 1,
 			Async = 2,
 			// plays the click sound even when the mouse is no longer over the button (FormManifestAlert)
-			AlwaysPlaySound = 3
+			AlwaysPlaySound = 3,
+			NoClickSound = Silent
 		}
 
 		public ImageButton()

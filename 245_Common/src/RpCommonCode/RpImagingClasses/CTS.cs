@@ -183,6 +183,8 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS {
     public enum CanvasUnitOfMeasure {
         I,
         M,
+        /// <summary>Pixels (of the canvas's PixelsPerUnit), as the ISI order converter writes its CTS files.</summary>
+        pixels,
     }
 
     public enum ColorShiftClip {

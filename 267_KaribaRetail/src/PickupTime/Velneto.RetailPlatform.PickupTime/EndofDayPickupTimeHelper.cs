@@ -1,4 +1,3 @@
-using Velneto.RetailPlatform.BusinessObjects.OrderProcessing;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.RetailPlatform.PickupTime

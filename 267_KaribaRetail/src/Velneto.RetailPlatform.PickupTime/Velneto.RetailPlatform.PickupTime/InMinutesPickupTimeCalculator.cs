@@ -1,7 +1,6 @@
 using System;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.OrderAccessor;
-using Velneto.RetailPlatform.BusinessObjects.OrderProcessing;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
 

@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Velneto.RetailPlatform.Logging;
+using INTERNET_CACHE_ENTRY_INFOA = Velneto.RetailPlatform.Gui.Web.INTERNET_CACHE_ENTRY_INFOA;
 
 namespace Velneto.RetailPlatform.RpCommonCode
 {

@@ -100,7 +100,18 @@ namespace Velneto.PM.AppObjects
 	/// </summary>
 	public class SetupArchiveDVD : IDVDHelper
 	{
-		private const string Key = @"ArchiveDVDSettings";
+		private readonly string Key = @"ArchiveDVDSettings";
+
+		public SetupArchiveDVD()
+		{
+		}
+
+		/// <summary>The setup of this archive product: its settings are under &lt;product&gt;Settings.</summary>
+		public SetupArchiveDVD(string product)
+		{
+			if (!string.IsNullOrEmpty(product))
+				Key = product + "Settings";
+		}
 
 		public string MakeIndexPrint
 		{
@@ -148,7 +159,18 @@ namespace Velneto.PM.AppObjects
 	/// <summary>The setup of the archive USB drive: its copies and over how many drives an archive may span (ArchiveUSBSettings).</summary>
 	public class SetupArchiveUSB : IUSBHelper
 	{
-		private const string Key = @"ArchiveUSBSettings\USBs";
+		private readonly string Key = @"ArchiveUSBSettings\USBs";
+
+		public SetupArchiveUSB()
+		{
+		}
+
+		/// <summary>The setup of this archive product: its settings are under &lt;product&gt;Settings\USBs.</summary>
+		public SetupArchiveUSB(string product)
+		{
+			if (!string.IsNullOrEmpty(product))
+				Key = product + @"Settings\USBs";
+		}
 
 		public int MaxUSBCopies
 		{

@@ -20,7 +20,9 @@ namespace Velneto.RetailPlatform.ModuleMgmt
 
         #region Exception Reasons
 
-        public enum ModuleExceptionReason { UNDEFINED = 0, INSTALL_NOT_ALLOWED_RIGHT_NOW, INSTALL_RULES_VIOLATED, INSTALL_RULES_VIOLATED_FOR_SYSTEM_TYPE, INSTALL_RULES_VIOLATED_MODULE_ALREADY_EXPIRED, INSTALL_RULES_VOILATED_VERSIONING_CONFLICT, INVALID_MODULE_DATA, INVALID_MODULE_MGR_DATA, VERSION_CONFLICT, MODULE_ERR_DURING_UPDATE, FAILED_TO_OBTAIN_VALID_LICENSE, LICENSE_IS_EXPIRED, LICENSE_INSTALL_QUOTA_EXCEEDED };  // ( see CACHE module for INSTALL_RULES_VOILATED_VERSIONING_CONFLICT )
+        public enum ModuleExceptionReason { UNDEFINED = 0, INSTALL_NOT_ALLOWED_RIGHT_NOW, INSTALL_RULES_VIOLATED, INSTALL_RULES_VIOLATED_FOR_SYSTEM_TYPE, INSTALL_RULES_VIOLATED_MODULE_ALREADY_EXPIRED, INSTALL_RULES_VOILATED_VERSIONING_CONFLICT, INVALID_MODULE_DATA, INVALID_MODULE_MGR_DATA, VERSION_CONFLICT, MODULE_ERR_DURING_UPDATE, FAILED_TO_OBTAIN_VALID_LICENSE, LICENSE_IS_EXPIRED, LICENSE_INSTALL_QUOTA_EXCEEDED,
+            // the reasons the module types (043, 052, 060, 085, 116, 120, 124) throw with
+            Internal, InvalidOperation, ERROR, INFORMATIONAL, NormalOrModeration };  // ( see CACHE module for INSTALL_RULES_VOILATED_VERSIONING_CONFLICT )
 
         #endregion Exception Reasons
 
@@ -95,8 +97,9 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         #endregion CFG Keys and Names
 
         public enum FirstActivationAction { UNDEFINED, ADD, REPLACE };
-        public enum ModuleActionType { UNDEFINED, NOW, NEVER, BY_DATE };
-        [Flags] public enum State { INACTIVE = 0x1, ACTIVE = 0x2, EXPIRED = 0x4, DELETED = 0x8, UNDEFINED = 0x10 };
+        public enum ModuleActionType { UNDEFINED, NOW, NEVER, BY_DATE, Expire = NOW, DeactivateNow = NOW };
+        [Flags] public enum State { INACTIVE = 0x1, ACTIVE = 0x2, EXPIRED = 0x4, DELETED = 0x8, UNDEFINED = 0x10,
+            Activated = ACTIVE, Expired = EXPIRED, LOADED = INACTIVE | ACTIVE };   // LOADED: loaded, active or not
         public static readonly State ALL_STATES = State.INACTIVE | State.ACTIVE | State.EXPIRED | State.DELETED | State.UNDEFINED;
 
         public enum ModuleErrorStates { None=0, ReloadAttemptFailed };
@@ -164,14 +167,14 @@ namespace Velneto.RetailPlatform.ModuleMgmt
                     return modDataKeys;
                 }
 
-                string checkFile = qualifiedRootPath + "\\" + MODULE_DATA_FILE_NAME;
+                string checkFile = Path.Combine(qualifiedRootPath, MODULE_DATA_FILE_NAME);
                 if (File.Exists(checkFile))
                 {
                     modDataKeys.Add(checkFile.Replace(qualifiedRootPath, "").Replace(".xml", ""));
                 }
                 foreach (string dirPath in Directory.GetDirectories(qualifiedRootPath))
                 {
-                    checkFile = dirPath + "\\" + MODULE_DATA_FILE_NAME;
+                    checkFile = Path.Combine(dirPath, MODULE_DATA_FILE_NAME);
                     if (File.Exists(checkFile))
                     {
                         modDataKeys.Add(checkFile.Replace(qualifiedRootPath, "").Replace(".xml", ""));

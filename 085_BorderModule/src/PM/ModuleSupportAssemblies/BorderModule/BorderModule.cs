@@ -365,7 +365,7 @@ namespace Velneto.PM.ModuleSupport.BorderModule
         /// Remote call on Module from Service Center via Administration :: AdvancedOptions :: Expire Available
         /// </summary>
         /// <returns>List of modules that truly should be expired</returns>
-        protected override List<ModuleItem> ModuleItemsToBeExpired()
+        protected internal override List<ModuleItem> ModuleItemsToBeExpired()
         {
                 bool firstInstallation = mModuleData.FirstActivatedOnDate.HasValue;
                 if (firstInstallation)

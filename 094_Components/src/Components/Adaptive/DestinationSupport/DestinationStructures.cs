@@ -15,7 +15,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
         ProductCodeMapping,
         IsLabManagerDestination,
         SlotWhereFulfilled, 
-        isPhotoGiftDest
+        isPhotoGiftDest,
+        DestAvailable       // whether the destination can take orders now (the DVD dispenser sets it)
     };
 
 	public enum eMediaType
@@ -31,6 +32,10 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		gifting,
 		Rimage,
 		Hub,
+		// media types whose names the settings classes keep as their media type (044 LabSettings, MinPrintsLimits_Verification, CardNumber)
+		Photo,
+		Label,
+		CIS_EXPORT,
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

@@ -11,7 +11,9 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         Safe,
 
         Reference,
-        External 
+        External,
+
+        Expected = Reference // the software a kiosk is expected to have (TopScreenModule)
     }
 
     /// <summary>

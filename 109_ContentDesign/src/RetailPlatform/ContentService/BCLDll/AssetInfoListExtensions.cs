@@ -160,7 +160,7 @@ namespace Velneto.RetailPlatform.ContentService
                 return null;
             }
 
-            string val = AppConfig.Get("LanguageToken");
+            string val = ContentService.AppConfig.Get("LanguageToken");
             if (!string.IsNullOrEmpty(val))
             {
                 return val;

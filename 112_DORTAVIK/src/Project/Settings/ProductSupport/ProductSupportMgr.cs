@@ -13,7 +13,7 @@ namespace Velneto.RetailPlatform.ProductSupport
     using System.Text;
     using System.Text.RegularExpressions;
 
-    public class ProductSupportMgr : IProductSupportMgr, IBtcProducts, ISortedProducts2, ISortedProducts
+    public partial class ProductSupportMgr : IProductSupportMgr, IBtcProducts, ISortedProducts2, ISortedProducts
     {   
         private static ProductSupportMgr _mgr = null;
         private double _ProdSizeTolerance = 0.006;

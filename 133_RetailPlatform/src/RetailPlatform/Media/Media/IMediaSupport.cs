@@ -1008,7 +1008,7 @@ namespace Velneto.RetailPlatform.Media
 		string GetTextStringDef(string strID, string defaultTextString);
 		string GetTextStringDef(string strID, string lang, string defaultTextString);
 
-		string GetTextStringSubst(string strID, string[] subst);
+		string GetTextStringSubst(string strID, params string[] subst);
 		string GetTextStringSubst(string strID, string[] subst, string lang);
 
 

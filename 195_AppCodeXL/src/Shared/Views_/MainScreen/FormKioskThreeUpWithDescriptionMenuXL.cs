@@ -8,7 +8,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.Common;
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonForms.Events;
 using Velneto.PM.Common.Session;
 
 using Velneto.RetailPlatform.Gui.WinForm;

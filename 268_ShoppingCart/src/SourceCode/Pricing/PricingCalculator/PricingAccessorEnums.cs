@@ -5,7 +5,12 @@ namespace Velneto.RetailPlatform.Pricing
 	{
 		None,		///< No filter: every product of the order
 		Include,	///< Only the products in the filter
-		Exclude		///< Every product except those in the filter
+		Exclude,	///< Every product except those in the filter
+
+		// the names the callers give the same filters
+		eFilterTypeInclude = Include,
+		Unfilteredbyselectbyvalues = Include,
+		eFilterTypeExclude = Exclude
 	};
 
 	/// <summary> The stage a product of an order must have reached to be read by an order accessor.</summary>
@@ -16,7 +21,9 @@ namespace Velneto.RetailPlatform.Pricing
 		Ordered,		///< Ordered (billed when ordered)
 		Production,		///< In production
 		Fulfilled,		///< Fulfilled (billed when fulfilled)
-		AnyFinal		///< Any final stage
+		AnyFinal,		///< Any final stage
+
+		eProductStageComplete = Fulfilled	///< the name the callers give a completed (fulfilled) product
 	};
 
 	/// <summary> Where the prices of an order come from.</summary>

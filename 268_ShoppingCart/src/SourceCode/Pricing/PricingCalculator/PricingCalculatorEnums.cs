@@ -11,7 +11,21 @@ namespace Velneto.RetailPlatform.Pricing
 		LINE_ITEM_NET_AMT		= 5,	///< The net amount
 		LINE_ITEM_TOTAL_TAX_AMT	= 6,	///< The total tax amount
 		LINE_ITEM_AMT_DUE		= 7,	///< The amount due
-		LINE_ITEM_ORDER_LEVEL_PROMOTION = 8 ///< A order level promotion (a.k.a order level discount)
+		LINE_ITEM_ORDER_LEVEL_PROMOTION = 8, ///< A order level promotion (a.k.a order level discount)
+
+		// the names the callers give the same line items
+		PRODUCT = LINE_ITEM_PRODUCT,
+		eLineTypeAccessory = LINE_ITEM_PRODUCT,
+		Fee = LINE_ITEM_FEE,
+		ORDER_FEE = LINE_ITEM_FEE,
+		Charge = LINE_ITEM_CHARGE,
+		OTHER = LINE_ITEM_CHARGE,
+		GIFT_CARD = LINE_ITEM_ORDER_LEVEL_PROMOTION,
+		Tax = LINE_ITEM_TAX,
+		TAX = LINE_ITEM_TAX,
+		ORDER_SUBTOTAL = LINE_ITEM_NET_AMT,
+		ORDER_TOTAL = LINE_ITEM_AMT_DUE,
+		eLineTypeTotal = LINE_ITEM_AMT_DUE
 	};
 
 	/// <summary> 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using Velneto.PM.SaveLoadSettingsMgr;
+using Velneto.PM.SaveLoadSettings;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.SettingsSpecification;

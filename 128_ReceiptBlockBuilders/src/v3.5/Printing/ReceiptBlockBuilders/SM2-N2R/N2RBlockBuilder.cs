@@ -16,6 +16,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.Net2RetailSettingsHelper;
+using PricingLineItem = Velneto.PM.AppObjects.PricingLineItem;
 
 namespace Velneto.PM.ReceiptBlockBuilders
 {
@@ -659,7 +660,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 					{
 						prefixType = eLineType.ORDER_SUBTOTAL;
 					}
-					_PC.GetLineItem(prefixType, 0, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount);
+					_PC.GetLineItem(prefixType, 0, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount);
 					this.OrderTotal = finalAmount;
 					OtherProductTotal = this.OrderTotal - _SplitProductTotal;
 
@@ -714,7 +715,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 						//Calculate total cost for all products in prefix group
                         for (int i = 0; i < pcount; i++)
                         {
-	                        PC.GetLineItem(eLineType.PRODUCT, i, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount);
+	                        PC.GetLineItem(eLineType.PRODUCT, i, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount);
 	                        if ( 0m != discountAmount || 0m != unitPrice)
 	                        {		                     
 	                            productTotal += finalAmount;
@@ -760,7 +761,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 
 				for (i = 0; i < numProducts; ++i)
 				{
-					_PC.GetLineItem(eLineType.PRODUCT, i, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount);
+					_PC.GetLineItem(eLineType.PRODUCT, i, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount);
 					if (discountAmount != 0m || unitPrice != 0m)
 					{
 						numPrints += quantity;
@@ -931,7 +932,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 
 			for ( int i = 0; i < fees; ++i )
 			{
-				_PC.GetLineItem(eLineType.ORDER_FEE, i, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount );
+				_PC.GetLineItem(eLineType.ORDER_FEE, i, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount );
 				if ( finalAmount >= 0 )
 				{
 					string taxText = null;
@@ -968,7 +969,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 				long numTaxes = _PC.GetNumLineItems( eLineType.TAX );
 				if ( numTaxes > 0)
 				{
-					_PC.GetLineItem(eLineType.TAX, 0, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount );
+					_PC.GetLineItem(eLineType.TAX, 0, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount );
 					//Do not show taxes on receipt if taxable amount is 0. 
 					if( finalAmount > 0m )
 					{
@@ -1041,7 +1042,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 			{
 				int startLineCount = lines.Count;
 
-				_PC.GetLineItem(lineType, i, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount );
+				_PC.GetLineItem(lineType, i, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount );
 				if (!description.Equals("UNKNOWN"))
 				{
 					// print name alone on the first line if needed, then quantity and name on subsequent lines
@@ -1132,7 +1133,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 			{
 				try
 				{
-					_PC.GetLineItem(lineType, lineItemIndex, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount );
+					_PC.GetLineItem(lineType, lineItemIndex, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount );
 					PricingLineItem pli = new PricingLineItem( (PricingLineItem.LineType)((int)eLineType.PRODUCT), description, description, name, quantity, finalAmount, barcode, discountAmount, unitPrice );
 					LineNodeBase[] barcodeNodes = CreateLineItemBarcode(pli);
 					if (barcodeNodes != null)
@@ -1160,7 +1161,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 				string name = "", description = "", barcode = "";
 				int quantity = 0;
 				decimal unitPrice = 0m, discountAmount = 0m, finalAmount = 0m;
-				_PC.GetLineItem(eLineType.ORDER_SUBTOTAL, 0, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount );
+				_PC.GetLineItem(eLineType.ORDER_SUBTOTAL, 0, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount );
 				subtotal = finalAmount;
 			}
 			return subtotal;
@@ -1179,7 +1180,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
 				string name = "", description = "", barcode = "";
 				int quantity = 0;
 				decimal unitPrice = 0m, discountAmount = 0m, finalAmount = 0m;
-				_PC.GetLineItem(eLineType.ORDER_TOTAL, 0, ref name, ref description, ref barcode, ref quantity, ref unitPrice, ref discountAmount, ref finalAmount );
+				_PC.GetLineItem(eLineType.ORDER_TOTAL, 0, out name, out description, out barcode, out quantity, out unitPrice, out discountAmount, out finalAmount );
 				orderTotal = finalAmount;
 			}
 			return orderTotal;

@@ -8,7 +8,7 @@ namespace Velneto.PM.Views.MainScreen
     using System.Windows.Forms;
     using Velneto.PM.AppObjects;
     using Velneto.PM.GUIComponents;
-    using Velneto.PM.SaveLoadSettingsMgr;
+    using Velneto.PM.SaveLoadSettings;
     using Velneto.PM.Views.Keyboards;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Gui.WPF;

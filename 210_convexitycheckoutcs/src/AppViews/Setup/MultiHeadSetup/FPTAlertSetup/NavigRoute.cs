@@ -59,6 +59,8 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
         ID_ALL = 0,
         ID_YES = 1,
         ID_NO = 2,
-        ID_OK = 3
+        ID_OK = 3,
+        // the spellings of the XL setup screens (211_KioskClientSourceXL)
+        YesNo = ID_ALL, MMB_YESNO = ID_ALL, Yes = ID_YES, MsgDlgYes = ID_YES, No = ID_NO, NO = ID_NO, OK = ID_OK, MMB_OK = ID_OK
     };
 }

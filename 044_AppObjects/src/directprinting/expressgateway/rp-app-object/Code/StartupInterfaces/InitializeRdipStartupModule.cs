@@ -60,7 +60,7 @@ namespace Velneto.PM.AppObjects
                 constantSource.DataType = ImxDataType.IMX_DTYPE_UINT16;
 
                 transform = TransformPool.CheckOut("RDIP-normal");
-                covert = transform.Xform;
+                covert = (IImxTransform)transform.Xform;
 
                 resolutionSelect = new ImxResSelectOperation();
                 resolutionSelect.XResolution = 100;

@@ -144,7 +144,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
             bReboot = false;
             _logger.LogInfo("TopScreenModule: InternalDeactivate");
             TopScreen.Officer.ResetToCurrentLocation();
-            base.InternalDelete(mi, ref bReboot);
+            base.InternalDelete(mi, out bReboot);
         }
 
         protected override void InternalExpire(ModuleItem mi, out bool bReboot)
@@ -159,7 +159,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
         public bool DeactivateActiveModulesOfMyType()
         {
             List<IModule> TopScreenModulesActivated = null;
-            ModuleMgr.GetIModuleCollByState(SharedModuleStatics.State.Activated, TopScreenModule.MY_TYPE, ref TopScreenModulesActivated);
+            ModuleMgr.GetIModuleCollByState(SharedModuleStatics.State.Activated, TopScreenModule.MY_TYPE, out TopScreenModulesActivated);
             if (TopScreenModulesActivated != null && TopScreenModulesActivated.Count > 0)
             {
                 bool bRetVal = true;
@@ -176,7 +176,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
                             mi.ScheduleItem.DeactivationAction = SharedModuleStatics.ModuleActionType.DeactivateNow;
                         }
                     }
-                    ModuleMgr.Update(TopScreenModule.MY_TYPE, ref bRequireReboot);
+                    ModuleMgr.Update(TopScreenModule.MY_TYPE, out bRequireReboot);
                 }
                 catch (Exception tblerr)
                 {
