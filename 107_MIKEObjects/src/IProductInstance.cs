@@ -7,7 +7,8 @@ using Velneto.PM.Common.Session;
 
 namespace Velneto.PM.MIKEObjects {
 	public enum ResolutionWarningAuditStatus {
-		NeedsAudit, Failed, Passed
+		NeedsAudit, Failed, Passed,
+		NotYetAudited = NeedsAudit
 	}
 
 	public interface IProductInstance {

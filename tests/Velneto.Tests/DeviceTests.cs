@@ -6,7 +6,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using ALARMOBJECTSLib;
+using Velneto.RetailPlatform.Alarm;
 using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.GenericAlarmHandler;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.FileCaptureDevice;
@@ -240,6 +243,107 @@ namespace Velneto.Tests
                 Assert.DoesNotContain("GHOSTDEVICE", DeviceManager.Instance.DeviceNames);
                 Assert.DoesNotContain(events, e => e.DeviceName == "GHOSTDEVICE");
                 Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == FolderDevice);
+            }));
+        }
+    
+        // Alarms (225): an alarm raised in the kiosk (AlarmGenerator, as its devices raise them) joins the system alarm
+        // collection; the alarm monitor hands it to the handler the AlarmSettings name for its number.
+        public class RecordingAlarmHandler : IGenericAlarmHandler
+        {
+            public static readonly List<string> Handled = new List<string>();
+            IEpxAlarm alarm;
+            public void SetAlarmObject(IEpxAlarm alarmObj) { alarm = alarmObj; }
+            public void HandleAlarm() { lock (Handled) Handled.Add(GetType().Name + " " + AlarmNumber); }
+            public string AlarmNumber { get { return (string)alarm.get_value("number"); } }
+            public string AlarmMessage { get { return null; } }
+            public string[] AlarmChoices { get { return new string[0]; } }
+            public int AlarmChoiceIndex { get; set; }
+        }
+
+        public class SpecificAlarmHandler : RecordingAlarmHandler
+        {
+        }
+
+        static void WaitForHandled(int count)
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                lock (RecordingAlarmHandler.Handled)
+                    if (RecordingAlarmHandler.Handled.Count >= count) return;
+                Thread.Sleep(50);
+            }
+        }
+
+        // A receipt printer's alarm reaches the handler set for its number group; once cleared it leaves the system
+        // alarm collection and the monitor tells of it.
+        [Fact]
+        public void ARaisedAlarmGoesToItsHandlerAndLeavesWhenCleared()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Assert.True(Cfg.SetString(@"AlarmSettings\Alarms\11-*", "AlarmHandlerName", typeof(RecordingAlarmHandler).AssemblyQualifiedName));
+                var monitor = AlarmMonitor.Instance;
+                monitor.LaunchAlarmHandler();
+                var cleared = new List<object>();
+                monitor.AlarmCleared += (sender, e) => cleared.Add(sender);
+
+                var generator = AlarmGenerator.Create("ReceiptPrinter", "ReceiptPrinter", "ReceiptPrinter");
+                generator.raiseAlarm("11-56", tagAlarmClass.kOperatorAlarmClass);
+                WaitForHandled(1);
+
+                Assert.Equal(new[] { "RecordingAlarmHandler 11-56" }, RecordingAlarmHandler.Handled);
+                var sysAlarms = new EpxSystemAlarmCollectionClass();
+                Assert.Equal(1, sysAlarms.Count);
+                var alarm = (IEpxAlarm)sysAlarms.get_Alarm(1);
+                alarm.Clear();
+
+                Assert.Equal(0, sysAlarms.Count);
+                Assert.Same(alarm, cleared.Single());
+            }));
+        }
+
+        // The setting of an alarm's own number wins over its number group's, which wins over the default; a
+        // non-blocking alarm does not wait for the one before it to clear.
+        [Fact]
+        public void AnAlarmsOwnSettingWinsOverItsGroupsSetting()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Assert.True(Cfg.SetString(@"AlarmSettings\Alarms\11-*", "AlarmHandlerName", typeof(RecordingAlarmHandler).AssemblyQualifiedName));
+                Assert.True(Cfg.SetString(@"AlarmSettings\Alarms\11-56", "AlarmHandlerName", typeof(SpecificAlarmHandler).AssemblyQualifiedName));
+                Assert.True(Cfg.SetString(@"AlarmSettings", "DefaultNonBlocking", "true"));
+                AlarmMonitor.Instance.LaunchAlarmHandler();
+
+                var generator = AlarmGenerator.Create("ReceiptPrinter", "ReceiptPrinter", "ReceiptPrinter");
+                generator.raiseAlarm("11-56", tagAlarmClass.kOperatorAlarmClass);
+                WaitForHandled(1);
+                generator.raiseAlarm("11-52", tagAlarmClass.kOperatorAlarmClass);
+                WaitForHandled(2);
+
+                Assert.Contains("SpecificAlarmHandler 11-56", RecordingAlarmHandler.Handled);
+                Assert.Contains("RecordingAlarmHandler 11-52", RecordingAlarmHandler.Handled);
+                Assert.DoesNotContain("RecordingAlarmHandler 11-56", RecordingAlarmHandler.Handled);
+            }));
+        }
+
+        // A fatal printer alarm takes its printer out of the product catalog's destinations until the alarm clears.
+        [Fact]
+        public void AFatalPrinterAlarmMakesItsPrinterABadDestinationUntilCleared()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Assert.True(Cfg.SetString("AlarmPrinterFatalValues", "fatal-alarm-list", "PRN01-*"));
+                Assert.True(Cfg.SetString(@"AlarmSettings\Alarms\PRN01-*", "AlarmHandlerName", typeof(RecordingAlarmHandler).AssemblyQualifiedName));
+                Assert.True(Cfg.SetString(@"AlarmSettings", "DefaultNonBlocking", "true"));
+                AlarmMonitor.Instance.LaunchAlarmHandler();
+
+                AlarmGenerator.Create("Printer", "Printer1", "Printer").raiseAlarm("PRN01-3", tagAlarmClass.kServiceAlarmClass);
+                AlarmGenerator.Create("Printer", "Printer2", "Printer").raiseAlarm("PRN02-3", tagAlarmClass.kServiceAlarmClass);
+                WaitForHandled(1);
+
+                Assert.Equal(new[] { "Printer1" }, new AlarmPrinterFatalHelper().Load());
+                ((IEpxAlarm)new EpxSystemAlarmCollectionClass().get_Alarm(1)).Clear();
+                Assert.Empty(new AlarmPrinterFatalHelper().Load());
             }));
         }
     }

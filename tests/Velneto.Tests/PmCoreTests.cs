@@ -1,11 +1,20 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Microsoft.ApplicationBlocks.UIProcess;
 using System.Xml;
 using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;
+using Velneto.PM.OrderManagementSupport;
+using Velneto.PM.ServicePrints;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.RpCommonCode;
 using Xunit;
+using static Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
 
 namespace Velneto.Tests
 {
@@ -145,6 +154,218 @@ namespace Velneto.Tests
                 enforcer.StartStartup();
                 Assert.Equal("Enforcer", phase);
                 Assert.False(done.Value);
+            }));
+        }
+
+        // The time-sync start-up module asks the time server of its settings (here an SNTP responder on this
+        // machine, an hour ahead) and keeps the offset; enabled with no server set, it reports a failed start-up.
+        [Fact]
+        public void TimeSyncStartupModuleAsksTheConfiguredTimeServer()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                using (var server = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                {
+                    var responder = new Thread(() =>
+                    {
+                        IPEndPoint client = null;
+                        byte[] request = server.Receive(ref client);
+                        byte[] reply = new byte[48];
+                        reply[0] = 0x1C; // version 3, mode 4 (server)
+                        TimeSpan sinceEpoch = DateTime.UtcNow.AddHours(1) - new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                        ulong seconds = (ulong)sinceEpoch.TotalSeconds;
+                        for (int i = 0; i < 4; i++)
+                            reply[40 + i] = (byte)(seconds >> (24 - 8 * i));
+                        server.Send(reply, reply.Length, client);
+                    });
+                    responder.IsBackground = true;
+                    responder.Start();
+
+                    Cfg.SetBool(TimeSync.SettingsKey, "Enabled", true);
+                    Cfg.SetString(TimeSync.SettingsKey, "Server", "127.0.0.1");
+                    Cfg.SetInt(TimeSync.SettingsKey, "Port", ((IPEndPoint)server.Client.LocalEndPoint).Port);
+                    var module = new TimeSyncStartupModule();
+                    bool? done = null;
+                    module.StartupDone += ok => done = ok;
+                    module.StartStartup();
+                    Assert.True(done.Value);
+                    for (int i = 0; i < 100 && TimeSync.Instance.LastOffset == TimeSpan.Zero; i++)
+                        Thread.Sleep(50);
+                    Assert.InRange(TimeSync.Instance.LastOffset.TotalMinutes, 59, 61);
+
+                    Cfg.SetString(TimeSync.SettingsKey, "Server", "");
+                    module.StartStartup();
+                    Assert.False(done.Value);
+                }
+            }));
+        }
+
+        // A service print is found by its product, by product, destination and delivery, and from the task's
+        // State; a disabled one is no service print, and a change saved through the collection is read back.
+        [Fact]
+        public void ServicePrintsAreFoundByProductDestinationDeliveryAndTask()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Cfg.SetString(@"ServicePrintValues\Two", "ProductID", "4x6");
+                Cfg.SetString(@"ServicePrintValues\Two", "ServicePrintDestination", "BtcThermal");
+                Cfg.SetString(@"ServicePrintValues\Two", "Delivery", "OneHour");
+                Cfg.SetString(@"ServicePrintValues\Two", "IsEnabled", "true");
+                Cfg.SetString(@"ServicePrintValues\Three", "ProductID", "5x7");
+                Cfg.SetString(@"ServicePrintValues\Three", "IsEnabled", "false");
+
+                Assert.True(ServiceLevelHelper.ProductIsServicePrint("4x6"));
+                Assert.False(ServiceLevelHelper.ProductIsServicePrint("5x7"));
+                Assert.Equal(ServicePrintID.Two, ServiceLevelHelper.GetServicePrint("4x6", "BehindTheCounterThermal", Delivery.OneHour).ServicePrintId);
+                Assert.Null(ServiceLevelHelper.GetServicePrint("4x6", "Kiosk", Delivery.OneHour));
+                Assert.Null(ServiceLevelHelper.GetServicePrint("4x6", "BtcThermal", Delivery.SameDay));
+
+                var state = new State();
+                Assert.Null(ServiceLevelHelper.ServicePrintFromState(state));
+                Assert.Equal((Delivery)(-1), ServiceLevelHelper.TaskServiceLevel(state));
+                state["service-print"] = "Two";
+                state["service-type"] = "4";
+                Assert.Equal(Delivery.OneHour, ServiceLevelHelper.ServicePrintDelivery(state));
+                Assert.Equal(Delivery.SameDay, ServiceLevelHelper.TaskServiceLevel(state));
+
+                var servicePrints = new ServicePrintCollection();
+                servicePrints.Initialize();
+                var sp = (ServicePrint)servicePrints[ServicePrintID.Two];
+                sp.ProductId = "8x10";
+                sp.SaveSettings();
+                Assert.Equal("8x10", ((ServicePrint)new ServicePrintCollection()[ServicePrintID.Two]).ProductId);
+                Assert.Equal(ServicePrintDestination.BehindTheCounterThermal, ((ServicePrint)new ServicePrintCollection()[ServicePrintID.Two]).MyServicePrintDestination);
+            }));
+        }
+
+        // A change of barcode format puts each priceable item's code for that format (PriceableItemToUPCXref: UPCA
+        // for UPC-A, UPC for the others) into its UPC; an item without a code keeps its own.
+        [Fact]
+        public void BarcodeFormatChangeLoadsTheItemsUpcCodesOfThatFormat()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var xrefs = (IRowCollection)new BOFactory().GetBO("PriceableItemToUPCXrefCollection");
+                var xref = xrefs.AddRow();
+                xref["PriceableItemId"] = "4x6Print";
+                xref["UPC"] = "4006381333931";
+                xref["UPCA"] = "036000291452";
+                ((IBusinessObj)xref).Update();
+
+                new DBUpcUpdater().LoadUPCCodeFromDatabase(BarcodeFormat.UPCA);
+                Assert.Equal("036000291452", UpcOf("4x6Print"));
+                new DBUpcUpdater().LoadUPCCodeFromDatabase(BarcodeFormat.EAN13);
+                Assert.Equal("4006381333931", UpcOf("4x6Print"));
+                Assert.Equal("000000000057", UpcOf("5x7Print"));
+            }));
+        }
+
+        static string UpcOf(string priceableItemId)
+        {
+            var items = (IRowCollection)new BOFactory().GetBO("PriceableItemCollection");
+            return (string)items.GetRows(true, "(PriceableItemId = '" + priceableItemId + "')")[0]["UPC"];
+        }
+
+        // Disk-routing setup: a route set counts once saved, and the product setup reads it back by destination;
+        // a destination without a route is made at this kiosk.
+        [Fact]
+        public void DiskRoutesAreReadBackOnceSaved()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var setup = new DiskRoutingHelper();
+                Assert.Contains("LocalDVD", setup.DiskDestinations);
+                setup["LocalDVD"] = DiskRoutingHelper.FulfillmentLocation.Apex;
+                setup.ServiceLevelType = "Next Day Service";
+                Assert.True(setup.ChangesMade);
+                Assert.Equal(DiskRoutingHelper.FulfillmentLocation.ThisKiosk, new DiskRoutingHelper()["LocalDVD"]);
+                setup.Save();
+                Assert.False(setup.ChangesMade);
+
+                var productSetup = new DiskRoutingHelper();
+                Assert.Equal(DiskRoutingHelper.FulfillmentLocation.Apex, productSetup["LocalDVD"]);
+                Assert.Equal("Next Day Service", productSetup.ServiceLevelType);
+                Assert.Equal(DiskRoutingHelper.FulfillmentLocation.ThisKiosk, productSetup["LocalUSB"]);
+            }));
+        }
+
+        // The order screens ask whether an order of the database came from Net2Retail (they ask for a cancel reason)
+        // and whether it is completed (its receipt layout).
+        [Fact]
+        public void OrdersOfNet2RetailAndCompletedOrdersAreTold()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var factory = new BOFactory();
+                object n2rId, kioskId;
+                var n2r = (IRow)factory.CreateBO("Order", out n2rId);
+                n2r["orderNumber"] = "N2R-1";
+                n2r["Net2Retail"] = true;
+                ((IBusinessObj)n2r).Update(true);
+                var kiosk = (IRow)factory.CreateBO("Order", out kioskId);
+                kiosk["orderNumber"] = "K-1";
+                kiosk["completionTime"] = DateTime.Now;
+                ((IBusinessObj)kiosk).Update(true);
+
+                Assert.True(OmUtil.isN2ROrder(Convert.ToInt32(n2rId)));
+                Assert.False(OmUtil.isCompletedOrder(Convert.ToInt32(n2rId)));
+                Assert.False(OmUtil.isN2ROrder(Convert.ToInt32(kioskId)));
+                Assert.True(OmUtil.isCompletedOrder(Convert.ToInt32(kioskId)));
+                Assert.False(OmUtil.isN2ROrder(999999));
+            }));
+        }
+
+        // Order management watches the kiosk's alarms: a printer's alarm stays in its list, by number, until it is
+        // cleared, and tells the printer status light that a printer is in error.
+        [Fact]
+        public void PrinterAlarmsAreWatchedUntilCleared()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var monitor = OmAlarmMonitor.Instance;
+                var printerAlarms = new ALARMOBJECTSLib.EpxAlarmCollectionClass();
+                printerAlarms.Init("Printer", "PP1", "Printer");
+                var otherAlarms = new ALARMOBJECTSLib.EpxAlarmCollectionClass();
+                otherAlarms.Init("AlertHelper", "AlertHelper", "AlertHelper");
+
+                otherAlarms.Add("30-1", ALARMOBJECTSLib.tagAlarmClass.kOperatorAlarmClass, 1, "");
+                Assert.False(monitor.AnyPrinterErrors);
+                var jam = (ALARMOBJECTSLib.IEpxAlarm)printerAlarms.Add("12-5", ALARMOBJECTSLib.tagAlarmClass.kOperatorAlarmClass, 1, "jam");
+                Assert.True(monitor.AnyPrinterErrors);
+                string key = null;
+                foreach (string k in monitor.AlarmList.Keys)
+                    if (k.StartsWith("12-5"))
+                        key = k;
+                Assert.Equal("PP1", monitor.AlarmSourcename((ALARMOBJECTSLib.IEpxAlarm)monitor.AlarmList[key]));
+                jam.Clear();
+                Assert.False(monitor.AnyPrinterErrors);
+                Assert.Single(monitor.AlarmList.Keys);
+            }));
+        }
+
+        // EnablerUninstaller (its own program) lists the uninstall candidates of the shipped EnablerManager settings
+        // (-l) and refuses to uninstall an enabler that is not one of them.
+        [Fact]
+        public void EnablerUninstallerListsTheShippedCandidatesAndRefusesAnUnknownEnabler()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var main = System.Reflection.Assembly.Load("EnablerUninstaller").GetType("Velneto.PM.EnablerManagement.EnablerUninstaller", true)
+                    .GetMethod("Main", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+                var saved = Console.Out;
+                var list = new StringWriter();
+                var refused = new StringWriter();
+                try
+                {
+                    Console.SetOut(list);
+                    main.Invoke(null, new object[] { new[] { "-l" } });
+                    Console.SetOut(refused);
+                    main.Invoke(null, new object[] { new[] { "-u", "Nonexistent" } });
+                }
+                finally { Console.SetOut(saved); }
+                Assert.Equal(new[] { "ACRPayment", "Lab", "ThermalPrinter", "USLOL" },
+                    list.ToString().Split(new[] { '\n', '\r', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+                Assert.Contains("This enabler is not a candidate that can be uninstalled", refused.ToString());
             }));
         }
     }

@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Xml.Linq;
 using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.ModuleMgmt;
 using Xunit;
 
 namespace Velneto.Tests
@@ -350,6 +351,117 @@ namespace Velneto.Tests
         public void QueueManagerExecutesTheRequestsOfAQueueInOrderAndSetsTheirResult()
         {
             InFreshDomain(() => Run(QueuedRequests));
+        }
+    }
+
+    // The module manager (issue 16): it finds the modules loaded on the kiosk in the shipped Modules folder and makes
+    // each from the class that the ModuleDictionary names for its type.
+    [Collection("SystemBase")]
+    public class ModuleManagerTests
+    {
+        static string CopyOfShippedSystemBase()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            var source = Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase");
+            var target = Path.Combine(Path.GetTempPath(), "modules-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(target, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            return target;
+        }
+
+        static void InFreshDomain(CrossAppDomainDelegate body)
+        {
+            var systemBase = CopyOfShippedSystemBase();
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", systemBase);
+            var domain = AppDomain.CreateDomain("modules-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("systembase", systemBase);
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        static List<ModuleData> ModulesOfType(string moduleType)
+        {
+            List<ModuleData> modules;
+            ModuleMgr.GetModuleDataCollByState(SharedModuleStatics.ALL_STATES, moduleType, out modules);
+            return modules;
+        }
+
+        [Fact]
+        public void TheShippedServiceModuleIsFoundWithItsData()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                List<ModuleData> modules = ModulesOfType("ServiceModuleType");
+                Assert.Single(modules);
+                Assert.Equal("ServiceModuleMID 1.0", modules[0].UniqueID);
+                Assert.Equal("Service", modules[0].UIName);
+                Assert.Equal(SharedModuleStatics.State.INACTIVE, modules[0].State);
+                Assert.Single(modules[0].ModuleItems);
+            }));
+        }
+
+        static void WriteModule(string folderName, string moduleId, string moduleType, string itemState)
+        {
+            string folder = Path.Combine((string)AppDomain.CurrentDomain.GetData("systembase"), "config", "modules", folderName);
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ModuleData.xml"),
+                "<Configuration><Value Name=\"ModuleID\">" + moduleId + "</Value><Value Name=\"ModuleType\">" + moduleType + "</Value>" +
+                "<Value Name=\"VersionNumber\">2.0</Value><Key Name=\"ModuleItems\"><Key Name=\"Item\">" +
+                "<Value Name=\"State\">" + itemState + "</Value></Key></Key></Configuration>");
+        }
+
+        // A module is made from the class that the dictionary names for its type, with its module data; asking for
+        // the module of a type that the dictionary does not know fails with the manager's-data reason. A module whose
+        // items are all deleted counts as deleted, and the state filter leaves it out of the active ones.
+        [Fact]
+        public void AModuleIsMadeFromItsTypesClassAndAnUnknownTypeFails()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                WriteModule("BaseMID 2.0", "BaseMID", "BaseModuleType", "ACTIVE");
+                WriteModule("OtherMID 2.0", "OtherMID", "NoSuchType", "DELETED");
+                Cfg.SetString(@"ModuleDictionary\BaseModuleType", "ModuleActivationType", "Velneto.RetailPlatform.ModuleMgmt.ModuleBase, Velneto");
+
+                List<ModuleData> modules = ModulesOfType("BaseModuleType");
+                Assert.Single(modules);
+                Assert.Equal(SharedModuleStatics.State.ACTIVE, modules[0].State);
+                IModule module = modules[0].IModule;
+                Assert.IsType<ModuleBase>(module);
+                Assert.Same(modules[0], module.ModuleData);
+
+                List<IModule> active;
+                ModuleMgr.GetIModuleCollByState(SharedModuleStatics.State.ACTIVE, null, out active);
+                Assert.Same(module, Assert.Single(active));
+
+                modules = ModulesOfType("NoSuchType");
+                Assert.Equal(SharedModuleStatics.State.DELETED, Assert.Single(modules).State);
+                ModuleException error = Assert.Throws<ModuleException>(() => { var unknown = modules[0].IModule; });
+                Assert.Equal(SharedModuleStatics.ModuleExceptionReason.INVALID_MODULE_MGR_DATA, error.Reason);
+            }));
         }
     }
 }

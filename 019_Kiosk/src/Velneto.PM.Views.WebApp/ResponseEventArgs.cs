@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.WebApp;
-using HttpStatus = Velneto.RetailPlatform.WebApp.HttpStatus;
 using Velneto.RetailPlatform.Gui.Web;
 
 namespace Velneto.PM.Views.WebApp

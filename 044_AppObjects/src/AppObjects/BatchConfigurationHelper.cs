@@ -230,13 +230,13 @@ namespace Velneto.PM.AppObjects
 
             if (btc)
             {
-                properties.Add(Velneto.RetailPlatform.DestinationSupport.eDestinationProperty.Btc, "true");
-                Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetEnabledDestinationsForMediaType("thermal", (int)Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, ref thermalDest);
+                properties.Add(Velneto.RetailPlatform.DestinationSupport.eDestinationProperty.BehindTheCounter, "true");
+                Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetEnabledDestinationsForMediaType("thermal", (int)Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, out thermalDest);
 
             }
             else
             {
-                Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetEnabledThermalDestinationsByServiceLevel(ref thermalDest, 1);
+                Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetEnabledThermalDestinationsByServiceLevel(out thermalDest, 1);
             }
 
             thermalProdID = new string[] { prodID };

@@ -48,10 +48,11 @@ namespace Velneto.PM.AppObjects
             try
             {
                 order = new BOFactory().GetBO("Order", orderId, true);
-                IRowCollection attributes = ((IRow)order).GetChild("OrderAttributeCollection", true) as IRowCollection;
+                IRow row = (IRow)order;
+                IRowCollection attributes = (row.GetChild("OrderAttributeCollection", false) ?? row.AddChild("OrderAttributeCollection")) as IRowCollection;
                 SetAttribute(attributes, ReasonCodeAttribute, reasonCode);
                 SetAttribute(attributes, ReasonDescriptionAttribute, reasonDescription);
-                ((IBusinessObj)attributes).Update();
+                order.Update(true);
             }
             catch (Exception e)
             {

@@ -1,8 +1,6 @@
 using System;
-using ProductTally;
 using Velneto.RetailPlatform.Config;
 
-using Velneto.RetailPlatform.Permanent;
 using Velneto.PM.EnablerManagement;
 
 
@@ -66,7 +64,7 @@ namespace Velneto.PM.AppObjects
             return PrintClaimBarcode(orderId, null);
         }
 
-        public static bool PrintClaimBarcode(ProductTally.ProductTally tally)
+        public static bool PrintClaimBarcode(ProductTally tally)
         {
             return PrintClaimBarcode(-1, tally);
         }
@@ -77,7 +75,7 @@ namespace Velneto.PM.AppObjects
         /// </summary>
         /// <param name="orderId">OrderId to be used to determine claim ticket printing.</param>
         /// <returns></returns>
-        public static bool PrintClaimBarcode(int orderId, ProductTally.ProductTally tally)
+        public static bool PrintClaimBarcode(int orderId, ProductTally tally)
         {
             bool retVal = false;
             int kctCount = 0;
@@ -86,10 +84,10 @@ namespace Velneto.PM.AppObjects
             {
                 if (tally == null)
                 {
-                    tally = new ProductTally.ProductTally();
+                    tally = new ProductTally();
                     tally.TallyOrder(orderId);
                 }
-                kctCount = tally.GetCount(ProductTally.ProductTally.ProductType.KioskClaimTicket, ProductTally.ProductTally.CountType.Unfulfilled);
+                kctCount = tally.GetCount(ProductTally.ProductType.KioskClaimTicket, ProductTally.CountType.Unfulfilled);
             }
             catch (Exception)
             {
@@ -115,7 +113,7 @@ namespace Velneto.PM.AppObjects
             return ClaimInstructions(orderId, null);
         }
 
-        public static string ClaimInstructions(ProductTally.ProductTally tally)
+        public static string ClaimInstructions(ProductTally tally)
         {
             return ClaimInstructions(-1, tally);
         }
@@ -127,7 +125,7 @@ namespace Velneto.PM.AppObjects
         /// <param name="orderId"></param>
         /// <param name="tally"></param>
         /// <returns></returns>
-        public static string ClaimInstructions(int orderId, ProductTally.ProductTally tally)
+        public static string ClaimInstructions(int orderId, ProductTally tally)
         {
             int kctCount = 0;
 
@@ -135,10 +133,10 @@ namespace Velneto.PM.AppObjects
             {
                 if (tally == null)
                 {
-                    tally = new ProductTally.ProductTally();
+                    tally = new ProductTally();
                     tally.TallyOrder(orderId);
                 }
-                kctCount = tally.GetCount(ProductTally.ProductTally.ProductType.KioskClaimTicket, ProductTally.ProductTally.CountType.Unfulfilled);
+                kctCount = tally.GetCount(ProductTally.ProductType.KioskClaimTicket, ProductTally.CountType.Unfulfilled);
             }
             catch (Exception)
             {

@@ -9,10 +9,12 @@ namespace Velneto.DPS.ManageOrders
         DPSManageAlarms,
         DPSTools,
         NoTask,
-        // the enter-order and preview forms name their task (the tab they show as active) in other spellings
+        // the forms name their task (the tab they show as active) in other spellings
         EnterOrder = DPSEnterOrder, UserLogOn = DPSEnterOrder, Normal = DPSEnterOrder, MakeoverOrder = DPSEnterOrder,
         PicturePackage = DPSEnterOrder, None = NoTask, Unknown = NoTask,
         ManageOrders = DPSManageOrders, ViewList = DPSPreviewOrder, Task2 = DPSPreviewOrder, makeover = DPSPreviewOrder,
+        Orders = DPSManageOrders, ENTERORDER = DPSEnterOrder, PREVIEW = DPSPreviewOrder, Alarms = DPSManageAlarms,
+        MANAGEALARMS = DPSManageAlarms, SETUP = DPSAdmin,
     }
 
     public enum DPSOrderView : int

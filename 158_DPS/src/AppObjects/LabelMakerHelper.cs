@@ -12,5 +12,11 @@ namespace Velneto.DPS.AppObjects
         {
             Cfg.SetString(@"Localization\Language", "Current Language", language);
         }
+
+        /// <summary>Whether the tracking labels carry the order's barcode (LMSetup\Settings\Current EnableTrackingLabelBarcode).</summary>
+        public static bool TrackingBarcodeEnabled
+        {
+            set { Cfg.SetBool(@"LMSetup\Settings\Current", "EnableTrackingLabelBarcode", value); }
+        }
     }
 }

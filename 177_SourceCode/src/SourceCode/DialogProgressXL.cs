@@ -9,6 +9,7 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Logging;
+using Velneto.PM.GUIComponents;
 
 using System.Text;
 

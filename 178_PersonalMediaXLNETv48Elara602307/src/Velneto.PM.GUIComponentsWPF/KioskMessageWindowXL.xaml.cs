@@ -88,8 +88,90 @@ namespace Velneto.PM.GUIComponents
             }
         }
 
+        private string[] _labelKeys = new string[0];
+        private string[] _buttonKeys = new string[0];
+        private string _messageKey;
+        private System.Drawing.Color _textColor = System.Drawing.Color.Black;
+
+        private static string[] SplitKeys(string keys)
+        {
+            if (string.IsNullOrEmpty(keys))
+                return new string[0];
+            string[] split = keys.Split(',');
+            for (int i = 0; i < split.Length; i++)
+                split[i] = split[i].Trim();
+            return split;
+        }
+
+        /// <summary>The colour of the message text.</summary>
+        public System.Drawing.Color TextColor
+        {
+            get { return _textColor; }
+            set
+            {
+                _textColor = value;
+                popupText.Foreground = new SolidColorBrush(Color.FromArgb(value.A, value.R, value.G, value.B));
+            }
+        }
+
+        /// <summary>The text key of the message (its text from the text database).</summary>
+        public string MessageDatabaseKey
+        {
+            get { return _messageKey; }
+            set
+            {
+                _messageKey = value;
+                popupText.Text = string.IsNullOrEmpty(value) ? string.Empty : Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(value);
+            }
+        }
+
+        /// <summary>The message itself.</summary>
+        public string MessageText
+        {
+            get { return popupText.Text; }
+            set { popupText.Text = value ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// The text keys of the buttons, comma separated, in their order: with two the first is the cancel button
+        /// (index 0) and the second the OK button (index 1); with one there is an OK button only.
+        /// </summary>
+        public string LabelDatabaseKeys
+        {
+            get { return string.Join(",", _labelKeys); }
+            set
+            {
+                _labelKeys = SplitKeys(value);
+                okBut.TextKey = _labelKeys.Length > 0 ? _labelKeys[_labelKeys.Length - 1] : null;
+                cancelBut.TextKey = _labelKeys.Length > 1 ? _labelKeys[0] : null;
+                cancelBut.Visibility = _labelKeys.Length > 1 ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>The graphic keys of the buttons, comma separated, in the order of LabelDatabaseKeys.</summary>
+        public string ButtonDatabaseKeys
+        {
+            get { return string.Join(",", _buttonKeys); }
+            set
+            {
+                _buttonKeys = SplitKeys(value);
+                okBut.ImageKey = _buttonKeys.Length > 0 ? _buttonKeys[_buttonKeys.Length - 1] : null;
+                cancelBut.ImageKey = _buttonKeys.Length > 1 ? _buttonKeys[0] : null;
+            }
+        }
+
+        /// <summary>The graphic key of the message's background.</summary>
+        public string BackgroundDatabaseKey { get; set; }
+
+        /// <summary>The index (in LabelDatabaseKeys) of the button that closed the message; -1 before.</summary>
+        public int ButtonPressed { get; private set; } = -1;
+
+        /// <summary>The index ButtonPressed takes when the message closes by itself (AutoDismissSeconds).</summary>
+        public int AutoDismissButtonIndex { get; set; }
+
         private void Close_Window(object sender, RoutedEventArgs e)
         {
+            ButtonPressed = sender == cancelBut ? 0 : Math.Max(0, _labelKeys.Length - 1);
             CleanUpWindow();
         }
 
@@ -98,6 +180,7 @@ namespace Velneto.PM.GUIComponents
             if (_closeTimer != null)
             {
                 AutoDismissed = true;
+                ButtonPressed = AutoDismissButtonIndex;
                 if (TimeOutWindow != null)
                 {
                     TimeOutWindow();

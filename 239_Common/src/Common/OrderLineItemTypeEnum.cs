@@ -9,7 +9,7 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 	/// </summary>
 	public enum OrderLineItemType
 	{
-		PRODUCT, CHARGE,
-		Product = PRODUCT	// the EIA rendition editor (238)
+		Product = PRODUCT,	// the EIA rendition editor (238)
+		PRODUCT = 0, CHARGE
 	};
 }

@@ -37,7 +37,7 @@ namespace Velneto.PM.Views.WebApp
                 return ViewChange.None;
             }
 
-            Task.Factory.StartNew(() => { DoTask(); }, TaskCreationOptions.LongRunning);
+            System.Threading.Tasks.Task.Factory.StartNew(() => { DoTask(); }, TaskCreationOptions.LongRunning);
 
             return ViewChange.Me;
         }

@@ -35,10 +35,6 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Photo,
         NONE,
         Other,
-        PERSONAL,
-        // the EIA rendition editor (238) names these; it stores the surface as its number
-        None = NONE,
-        Gloss = GLOSSY,
-        Matte = MATTE
+        PERSONAL
     }
 }

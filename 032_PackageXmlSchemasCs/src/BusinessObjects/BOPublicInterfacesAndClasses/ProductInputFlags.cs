@@ -6,6 +6,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [Guid("DBCF1F8E-CB1D-4332-913E-70B902AFE6B1"), Flags]
     public enum ProductInputFlags
     {
+        PRODUCT_INPUT_INDEX_PRINT = INCLUDE_IN_INDEX_PRINT,     // the ISI order converter's name (049)
         INCLUDE_IN_INDEX_PRINT = 0x1,
         INCLUDE_IN_SLIDE_SHOW = 0x2,
         IS_VELNETO_GENERATED = 0x4,
@@ -16,7 +17,6 @@ namespace Velneto.RetailPlatform.BusinessObjects
         DriverCaption = 0x40,
         Audio = 0x80,
         Movie = 0x100,
-        MovieCaption = 0x200,
-        PRODUCT_INPUT_INDEX_PRINT = INCLUDE_IN_INDEX_PRINT
+        MovieCaption = 0x200
     }
 }

@@ -24,6 +24,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         // image.
         UnacceptableFaceQuality,
         AnalysisResultsUnknown,
+        QualityCheckerFoundFatalAnalysisResults = UnacceptableFaceQuality,
     }
 
     /// <summary>
@@ -34,5 +35,8 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         Good = 0,       // Must be lowest number. 
         Neutral = 1, 
         Bad = 2,        // Must be highest number.
+        AlwaysPass = Good,
+        Warning = Neutral,
+        Failed = Bad,
     }
 }

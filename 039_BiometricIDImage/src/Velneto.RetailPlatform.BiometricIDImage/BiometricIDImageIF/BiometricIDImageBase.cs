@@ -896,7 +896,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
                 int quantity = 0;
                 decimal unitAmt=0, unitPrice=0, amount=0;
                 eLineItemSubType subType = default(eLineItemSubType);
-                calc.GetLineItem(eLineType.PRODUCT, i, ref sItemID, ref sDesc1, ref externalSKU, ref quantity, ref unitAmt, ref unitPrice, ref amount, ref subType);
+                calc.GetLineItem(eLineType.PRODUCT, i, out sItemID, out sDesc1, out externalSKU, out quantity, out unitAmt, out unitPrice, out amount, out subType);
                 if (subType == eLineItemSubType.eLINE_ITEM_SUBTYPE_MAIN_PRODUCT)
                 {
                     curProduct = new ProductLineItem();
@@ -932,7 +932,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
             string sCategory = null;
 
             orderLines = new List<OrderLineType>();
-            calc.GetLineItem(eLineType.PRODUCT, item.LineItemIndex, ref sItemID, ref sDesc1, ref externalSKU, ref quantity, ref unitAmt, ref unitPrice, ref amount, ref pricable, ref pivotIndex, ref sCaption, ref subType, ref usage, ref sCategory);
+            calc.GetLineItem(eLineType.PRODUCT, item.LineItemIndex, out sItemID, out sDesc1, out externalSKU, out quantity, out unitAmt, out unitPrice, out amount, out pricable, out pivotIndex, out sCaption, out subType, out usage, out sCategory);
             OrderLineType idProduct = null;
             if (sItemID == this.ProductBundleIdentifier)
             {
@@ -956,7 +956,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
                 idProduct.ReferenceOrderLineID = new string[item.RelatedLineItemIndices.Count];
                 for (int rli = 0; rli < item.RelatedLineItemIndices.Count; rli++)
                 {
-                    calc.GetLineItem(eLineType.PRODUCT, item.RelatedLineItemIndices[rli], ref sItemID, ref sDesc1, ref externalSKU, ref quantity, ref unitAmt, ref unitPrice, ref amount, ref pricable, ref pivotIndex, ref sCaption, ref subType, ref usage, ref sCategory);
+                    calc.GetLineItem(eLineType.PRODUCT, item.RelatedLineItemIndices[rli], out sItemID, out sDesc1, out externalSKU, out quantity, out unitAmt, out unitPrice, out amount, out pricable, out pivotIndex, out sCaption, out subType, out usage, out sCategory);
                     ProductTypeType productType = (subType == eLineItemSubType.eLINE_ITEM_SUBTYPE_RELATED_FEE ? ProductTypeType.Charge : ProductTypeType.Fee);
                     OrderLineType li = CreateOrderLine(item.RelatedLineItemIndices[rli].ToString(), productType, sItemID, externalSKU, quantity, unitAmt, amount, calc.PricesIncludeTax, null);
                     idProduct.ReferenceOrderLineID[rli] = li.OrderLineID;
@@ -1328,7 +1328,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
                 order = new Order();
                 order.ID = claimId;
                 order.date = DateTime.Now;
-                order.type = OrderType.Product;
+                order.type = Velneto.RetailPlatform.ISIXML.OrderType.Product;
                 order.version = "2.4.1";
                 #endregion
                 #region Order.Header

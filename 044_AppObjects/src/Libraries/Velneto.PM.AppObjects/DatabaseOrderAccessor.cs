@@ -1,20 +1,111 @@
 namespace Velneto.RetailPlatform.Pricing
 {
+    using System;
+    using System.Collections.Generic;
     using Velneto.RetailPlatform.BusinessObjects;
 
     /// <summary>
-    /// Gives the pricing calculator an order kept in the database: the business-object Order
-    /// (read through a BOFactory) and the stage its products must have reached to be priced.
+    /// Gives the pricing calculator an order kept in the database: the business-object Order's products (read through
+    /// a BOFactory), with the copies the stage asks for (those fulfilled once the order is fulfilled, else those
+    /// ordered), filtered by a list of product identifiers (ordered or fulfilled) or by collection filters, and its charges.
     /// </summary>
-    public class DatabaseOrderAccessor
+    public class DatabaseOrderAccessor : OrderLinesPricingAccessor
     {
         private IBusinessObj mOrder = null;
         private eProductStage mProductStage = eProductStage.Ordered;
 
+        public DatabaseOrderAccessor()
+        {
+        }
+
+        public DatabaseOrderAccessor(int orderId)
+        {
+            InitFromOrder(orderId);
+        }
+
+        public void InitFromOrder(int orderId)
+        {
+            InitFromOrder(orderId, eProductStage.Ordered);
+        }
+
         public void InitFromOrder(int orderId, eProductStage productStage)
+        {
+            InitFromOrder(orderId, productStage, eFilterType.None, null);
+        }
+
+        public void InitFromOrder(int orderId, eProductStage productStage, eFilterType filterType, List<string> productIds)
+        {
+            Init(orderId, productStage, null, null, row =>
+            {
+                bool inFilter = productIds != null && (productIds.Contains(Text(row, "productIdentifier")) || productIds.Contains(Text(row, "fulfilledProductIdentifier")));
+                return filterType == eFilterType.Include ? inFilter : filterType != eFilterType.Exclude || !inFilter;
+            });
+        }
+
+        /// <summary>The order's products and charges that the filters (IRowCollection.FilterCollection) leave.</summary>
+        public void InitFromOrder(int orderId, eProductStage productStage, Action<IRowCollection> productFilter, Action<IRowCollection> chargeFilter)
+        {
+            Init(orderId, productStage, productFilter, chargeFilter, row => true);
+        }
+
+        private void Init(int orderId, eProductStage productStage, Action<IRowCollection> productFilter, Action<IRowCollection> chargeFilter, Predicate<IRow> productGetsPriced)
         {
             mOrder = new BOFactory().GetBO("Order", orderId, true);
             mProductStage = productStage;
+            ClearLines();
+            IRow order = (IRow)mOrder;
+            OrderCurrency = Text(order, "orderCurrency");
+            AllProductsAreFulfilled = true;
+
+            IRowCollection products = (IRowCollection)order.GetChild("ProductCollection", false);
+            if (products != null)
+            {
+                if (productFilter != null)
+                    productFilter(products);
+                foreach (IRow row in products.GetRows(true) ?? new IRow[0])
+                {
+                    if (Number(row, "numberFulfilled") < Number(row, "numberOfCopies"))
+                        AllProductsAreFulfilled = false;
+                    int copies = Number(row, mProductStage == eProductStage.Fulfilled ? "numberFulfilled" : "numberOfCopies");
+                    if (copies > 0 && productGetsPriced(row))
+                        AddProduct(Text(row, "productIdentifier"), Text(row, "destination"), Number(row, "serviceLevel"), Number(row, "productId"), copies);
+                }
+            }
+
+            IRowCollection charges = (IRowCollection)order.GetChild("ChargeCollection", false);
+            if (charges != null)
+            {
+                if (chargeFilter != null)
+                    chargeFilter(charges);
+                foreach (IRow row in charges.GetRows(true) ?? new IRow[0])
+                {
+                    AddCharge(Text(row, "chargeIdentifier"), "", Number(row, "chargeId"), Number(row, "quantity"));
+                }
+            }
+        }
+
+        /// <summary>The order's currency (its symbol) as the order holds it.</summary>
+        public string OrderCurrency { get; private set; }
+
+        /// <summary>Every copy of every product of the order is fulfilled.</summary>
+        public bool AllProductsAreFulfilled { get; private set; }
+
+        /// <summary>An order is priced once its total is set.</summary>
+        public static bool GetOrderIsPriced(IRow order)
+        {
+            return order != null && order.ContainsField("total") && order["total"] != null && !(order["total"] is DBNull);
+        }
+
+        private static string Text(IRow row, string field)
+        {
+            object value = row.ContainsField(field) ? row[field] : null;
+            return value == null || value is DBNull ? null : value.ToString();
+        }
+
+        private static int Number(IRow row, string field)
+        {
+            int number;
+            return int.TryParse(Text(row, field), out number) ? number : 0;
         }
     }
 }

@@ -385,6 +385,11 @@ namespace Velneto.PM.MIKEObjects
 			}
 		}
         
+        /// <summary>
+        /// The instance modified flag: true once the instance was changed, false once its change was saved.
+        /// </summary>
+        public virtual bool ObjectChanged { get; set; }
+
         public virtual ResolutionWarningAuditStatus ResolutionWarningAuditStatus 
         {
             get 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.DPS.Admin;
 
-using RpCommonCode;
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.CommonForms;
 using Velneto.PM.AppObjects;

@@ -380,7 +380,7 @@ namespace Velneto.DPS.AppObjects
             {
                 if (_strDestEnabled == null)//lazy loading, because sometimes (ex. start up) device mgr might not be ready yet which causes the app to crash
                 {
-                    DestinationMgr.Mgr.DestinationEnabled(ref _strDestEnabled);
+                    DestinationMgr.Mgr.DestinationEnabled(out _strDestEnabled);
                 }
 
                 foreach (string strDestination in destinations)

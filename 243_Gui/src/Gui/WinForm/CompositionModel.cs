@@ -7,7 +7,7 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
 
 using Drawing2D = System.Drawing.Drawing2D;
-using ImageMacros=Velneto.RetailPlatform.Imaging.Common.ImageMacros;
+
 
 namespace Velneto.RetailPlatform.Gui.WinForm
 {

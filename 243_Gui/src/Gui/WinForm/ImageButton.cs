@@ -61,12 +61,12 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 		public enum SoundMode
 		{
+			NoClickSound = Silent,	// FormSetupVolumeXL's name
 			Silent = 0,
 			Sync = 1,
 			Async = 2,
 			// plays the click sound even when the mouse is no longer over the button (FormManifestAlert)
-			AlwaysPlaySound = 3,
-			NoClickSound = Silent
+			AlwaysPlaySound = 3
 		}
 
 		public ImageButton()

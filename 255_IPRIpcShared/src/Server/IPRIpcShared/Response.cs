@@ -12,6 +12,9 @@ namespace Velneto.RetailPlatform.IprIpc
         UnspecifiedError = 1,        // The error is unspecified
 
         ConnectorDoesNotExist = 2,   // The connector doesn't exist
+
+        Error_None = NoError,
+        Error_NotInRequest = ConnectorDoesNotExist
     }
 
     /// <summary>

@@ -101,6 +101,8 @@ namespace Velneto.PM.AppObjects
 
         public static bool IsWin7 { get { parse(); bool win7 = _ImageReleaseVersion.IndexOf("Win7") >= 0; Logger.LogDebug("IsWin7 returning {0}", win7); return win7; } }
 
+        public static bool IsWin10 { get { parse(); bool win10 = _ImageReleaseVersion.IndexOf("Win10") >= 0; Logger.LogDebug("IsWin10 returning {0}", win10); return win10; } }
+
         public static bool IsM58 { get { parse(); bool m58 = _ImageReleaseVersion.IndexOf("S.7XPeSP2") >= 0; Logger.LogDebug("IsM58 returning {0}", m58); return m58; } }
 
         public static bool IsGSCompact { get { parse(); bool compact = _Console.IndexOf("GSCompact") >= 0; Logger.LogDebug("IsGSCompact returning {0}", compact); return compact; } }

@@ -13,7 +13,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.PM.KioskPing;
 using EPXCONFIGLib;
 using Velneto.RetailPlatform.ConfigConnectPrinterDevice;
@@ -545,7 +544,7 @@ namespace Velneto.PM.AppObjects
 		{
 			get
 			{
-				Velneto.RetailPlatform.BusinessObjects.BOFactory.GenericBusinessObject pc = mSession.GetBusinessObject("product-collection-collection");
+				object pc = mSession.GetBusinessObject("product-collection-collection");
 
 				if (pc != null && ((ProductCollectionCollection)pc).ProdCollectionsLog != null)
 					return ((ProductCollectionCollection)pc).ProdCollectionsLog;
@@ -738,7 +737,7 @@ namespace Velneto.PM.AppObjects
 		{
 			get
 			{
-				Velneto.RetailPlatform.BusinessObjects.BOFactory.GenericBusinessObject pc = mSession != null ? mSession.GetBusinessObject("product-collection-collection") : null;
+				object pc = mSession != null ? mSession.GetBusinessObject("product-collection-collection") : null;
 
 				if (pc != null && ((ProductCollectionCollection)pc).ProdCollectionsLog != null)
 					return ((ProductCollectionCollection)pc).ProdCollectionsLog;
@@ -794,7 +793,7 @@ namespace Velneto.PM.AppObjects
 				else
 					mProdInfo.NumberOfCopies = newQty;
 
-				Velneto.RetailPlatform.BusinessObjects.BOFactory.GenericBusinessObject raw = Session.GetBusinessObject("shopping-cart");
+				object raw = Session.GetBusinessObject("shopping-cart");
 				Velneto.RetailPlatform.ShoppingCart.ShoppingCart ov = (Velneto.RetailPlatform.ShoppingCart.ShoppingCart)raw;
 
 				ov.AddProduct(mProdInfo);
@@ -803,7 +802,7 @@ namespace Velneto.PM.AppObjects
 			{
 				mProdInfo.NumberOfCopies = 0;
 
-				Velneto.RetailPlatform.BusinessObjects.BOFactory.GenericBusinessObject raw = Session.GetBusinessObject("shopping-cart");
+				object raw = Session.GetBusinessObject("shopping-cart");
 				Velneto.RetailPlatform.ShoppingCart.ShoppingCart ov = (Velneto.RetailPlatform.ShoppingCart.ShoppingCart)raw;
 
 				ov.RemoveProduct(mProdInfo);
@@ -905,7 +904,7 @@ namespace Velneto.PM.AppObjects
 		{
 			try
 			{
-				Velneto.RetailPlatform.BusinessObjects.BOFactory.GenericBusinessObject cart = ssn.GetBusinessObject("shopping-cart");
+				object cart = ssn.GetBusinessObject("shopping-cart");
 				PricingHelper ph = (PricingHelper)ssn.GetBusinessObject("pricing-helper");
 				ph.ShoppingCart = (Velneto.RetailPlatform.ShoppingCart.ShoppingCart)cart;
 			}

@@ -97,9 +97,14 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         #endregion CFG Keys and Names
 
         public enum FirstActivationAction { UNDEFINED, ADD, REPLACE };
-        public enum ModuleActionType { UNDEFINED, NOW, NEVER, BY_DATE, Expire = NOW, DeactivateNow = NOW };
-        [Flags] public enum State { INACTIVE = 0x1, ACTIVE = 0x2, EXPIRED = 0x4, DELETED = 0x8, UNDEFINED = 0x10,
-            Activated = ACTIVE, Expired = EXPIRED, LOADED = INACTIVE | ACTIVE };   // LOADED: loaded, active or not
+        // the spellings of the module types (043, 052, 060, 085, 116, 120, 124, 131) stand first
+        public enum ModuleActionType { Expire = NOW, DeactivateNow = NOW, Cancel__1 = NOW, Activate_no_expire_2 = NEVER, Activate_with_expire_3 = BY_DATE,
+            UNDEFINED = 0, NOW, NEVER, BY_DATE };
+        [Flags] public enum State { Activated = ACTIVE, active = ACTIVE, Expired = EXPIRED,
+            INACTIVE = 0x1, ACTIVE = 0x2, EXPIRED = 0x4, DELETED = 0x8, UNDEFINED = 0x10,
+            // as filters: LOADED and CANCELED (the top screens an activation cancels or activates) are loaded, active or not;
+            // unpackComplete is on the system, not deleted
+            LOADED = INACTIVE | ACTIVE, CANCELED = INACTIVE | ACTIVE, unpackComplete = INACTIVE | ACTIVE | EXPIRED };
         public static readonly State ALL_STATES = State.INACTIVE | State.ACTIVE | State.EXPIRED | State.DELETED | State.UNDEFINED;
 
         public enum ModuleErrorStates { None=0, ReloadAttemptFailed };

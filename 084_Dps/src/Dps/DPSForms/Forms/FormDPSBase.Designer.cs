@@ -25,7 +25,7 @@ namespace Velneto.DPS.ManageOrders
   
         protected DPSTask m_task = DPSTask.NoTask;
         private LoggingHelper m_log;
-        private TransparentLabel VersionLabel;
+        protected TransparentLabel VersionLabel;
         public FormDPSBase(ViewSettings viewSettings)
             : base(viewSettings)
         {

@@ -36,6 +36,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		Photo,
 		Label,
 		CIS_EXPORT,
+		none,       // no media type yet (208 FormSetupPrintProductsController)
+		ePoster,    // wide-format posters (208 FormWideFormatPrintProductsController)
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

@@ -34,6 +34,8 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         DYNAMIC_DISCOVERY,
         INTERNET,
         NETWORK,
+        scheduleinstaller,      // installed by the module schedule installer (131 ModuleHelper)
+        IntoNearline,           // unpacked into the nearline store (124 MusicModule)
     }
 
     /// <summary>

@@ -7,13 +7,15 @@ namespace Velneto.RetailPlatform.SoftwareManifest
     /// </summary>
     public enum ManifestType
     {
-        Current,
+        // spellings of the module support code (116, 124, 131)
+        Expected = Reference, // the software a kiosk is expected to have (TopScreenModule)
+        installable = Current,  // the entry of an installed module that the module support code updates (131 ModuleHelper, 124 MusicModule)
+        MustReload = Current,
+        Current = 0,
         Safe,
 
         Reference,
-        External,
-
-        Expected = Reference // the software a kiosk is expected to have (TopScreenModule)
+        External
     }
 
     /// <summary>

@@ -12,13 +12,11 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ConfigMonitor;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.Fx35Endpoints;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.LabMgr;
 using Velneto.RetailPlatform.OrderAccessor;
-using Velneto.RetailPlatform.OrderImportAgent;
-using Velneto.RetailPlatform.PrintScannerClient;
+using Velneto.RetailPlatform.Pricing;
 
 namespace Velneto.DPS.AppObjects
 {

@@ -6,7 +6,7 @@ namespace Velneto.RetailPlatform.Alarm
 {
 	/// <summary>
 	/// Forwards the kiosk's alarms for support: each alarm raised or cleared in the system alarm collection is written to the
-	/// "AlarmForwarder" log with its number, source and class. (Stand-in: no remote support server is told.)
+	/// "AlarmForwarder" log with its number, source and class.
 	/// </summary>
 	public class AlarmForwarder
 	{

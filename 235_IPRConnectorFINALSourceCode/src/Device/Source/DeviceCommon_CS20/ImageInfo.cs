@@ -124,5 +124,9 @@ namespace Velneto.RetailPlatform.Device.IPR
         }
 
         public string CachedDownloadFileNameID { get; set; }
+
+        public string CachedHiResDownloadFilename { get; set; }
+
+        public string FileExtension { get; set; }
     }
 }

@@ -12,7 +12,8 @@ namespace Velneto.RetailPlatform.Device.IPR
             ALBUMS            = 0x0004,
             UNALBUMED_PHOTOS  = 0x0008,
             UNALBUMED_VIDEOS  = 0x0010,
-            ALL               = 0x0001 | 0x0002 | 0x0004 | 0x0008 | 0x0010
+            ALL               = 0x0001 | 0x0002 | 0x0004 | 0x0008 | 0x0010,
+            Album             = ALBUMS
         }
 
         public enum WhoseStuffTypeEnum : int

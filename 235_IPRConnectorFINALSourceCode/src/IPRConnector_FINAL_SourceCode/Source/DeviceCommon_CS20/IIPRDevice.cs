@@ -14,6 +14,8 @@ namespace Velneto.RetailPlatform.Device.IPR
         UserDeniedAuthentication = 6,
         UnknownError = 7,
         ConnectionFailed = 8,
+        InProcess = 9,
+        UserMisMatch = 10,
     }
 
     public interface IIPRDevice

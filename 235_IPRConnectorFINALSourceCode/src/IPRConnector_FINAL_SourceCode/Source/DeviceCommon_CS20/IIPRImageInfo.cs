@@ -13,6 +13,8 @@ namespace Velneto.RetailPlatform.Device.IPR
         ResolutionInfo[] ArrRes {get;set;}
 
         Int64 FileSizeBytes { get; set; }
+
+        string FileExtension { get; }
     }
 
     public interface IIPRImageInfo2
@@ -23,5 +25,7 @@ namespace Velneto.RetailPlatform.Device.IPR
     public interface IIPRImageInfo3 : IIPRImageInfo, IIPRSourceInfo, IIPRImageInfo2
     {
         String CachedDownloadFileNameID {get;set;}
+
+        String CachedHiResDownloadFilename {get;set;}
     }
 }

@@ -29,7 +29,12 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
         MCR200_CF_PhysicalDriveType,
         MCR200_microSD_PhysicalDriveType,
         MCR200_MS_PhysicalDriveType,
-        MCR200_SD_PhysicalDriveType
+        MCR200_SD_PhysicalDriveType,
+
+        // the reader types as the kiosk's Flash screens ask for them: the xD (PC card) reader, the Memory Stick Duo readers
+        FCD_READERTYPE_PCCARD = xD_PhysicalDriveType,
+        FCD_READERTYPE_BOMB = MemoryStickDuo_PhysicalDriveType,
+        FCD_READERTYPE_MICROBOMB = MemoryStick_MSPRO_MSDUO_MSDUOPRO_PhysicalDriveType
     }
 
     public enum ThumbDriveAvailabilityCode
@@ -37,6 +42,8 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
         VALID_USB_MSD_AVAILABLE,
         USB_NON_MSD_AVAILABLE,
         USB_RO_NTFS_MSD_AVAILABLE,
-        USB_DEVICE_NOT_AVAILABLE
+        USB_DEVICE_NOT_AVAILABLE,
+        Available = VALID_USB_MSD_AVAILABLE,
+        OK = VALID_USB_MSD_AVAILABLE
     }
 }

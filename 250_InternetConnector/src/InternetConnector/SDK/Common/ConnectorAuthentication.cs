@@ -6,6 +6,7 @@ namespace Velneto.RetailPlatform.InternetConnector
 	public enum ConnectorAuthentication
 	{
 		ClientLogin,
-		WebLogin
+		WebLogin,
+		ClientOnly
 	}
 }

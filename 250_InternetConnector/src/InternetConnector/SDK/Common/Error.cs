@@ -14,6 +14,7 @@ namespace Velneto.RetailPlatform.InternetConnector
 		NoStringInHttpWebResponseBody,
 		FailedToExtractDataFromResponse,
 		InvalidUserNameOrPassword,
-        UserDeniedLogin
+        UserDeniedLogin,
+		AuthenticationFailure
 	}
 }

@@ -38,6 +38,7 @@ namespace Velneto.RetailPlatform.IPR
         private int _numberOfDigitsInDefaultFilename;
         private bool _allowFilenameSubstitution;
         private bool? _hasAccurateHiResDimensions;
+        private int m_maxNoOfItemsInSearch = 0; // a page's size: the connector answers it through AddPhotosToAlbum
         #endregion
         #region "Private properties"
         private string RBMName
@@ -1570,6 +1571,32 @@ namespace Velneto.RetailPlatform.IPR
             }
 
             _isSendCheckForSourcesProgressNeeded = false;
+        }
+
+        /// <summary>
+        /// Makes the image source of a photo of an album (its thumb, screen and high resolutions from the photo's resources)
+        /// and adds it to the sources found. False when the photo has no resource left to download.
+        /// </summary>
+        private bool CreateSource(IPhoto photo)
+        {
+            IPhotoResource thumb = photo.ResourceCount > 0 ? GetPhotoResource(photo, ImageSize.Thumb) : null;
+            if (null == thumb)
+            {
+                _eventLogger.LogWarn("CreateSource - photo '{0}' has no resource to download; no source is made.", photo.ID);
+                return false;
+            }
+
+            IPhotoResource screen = GetPhotoResource(photo, ImageSize.Screen);
+            IPhotoResource high = GetPhotoResource(photo, ImageSize.High);
+            ResolutionInfo[] resInfos = new ResolutionInfo[3];
+            resInfos[ResolutionInfo.THUMB_RES_INDEX] = new ResolutionInfo("Thumb", thumb.Width, thumb.Height);
+            resInfos[ResolutionInfo.SCREEN_RES_INDEX] = new ResolutionInfo("Screen", screen.Width, screen.Height);
+            resInfos[ResolutionInfo.HIGH_RES_INDEX] = new ResolutionInfo("High", high.Width, high.Height);
+
+            ImageInfo imageInfo = new ImageInfo(photo.ID, IPRItemType.Photo, photo, high.MimeType, resInfos);
+            imageInfo.FileSizeBytes = high.SizeBytes;
+            _groupContext.AddIPRSource(new IPRImageSource(this, imageInfo), IPRItemType.Photo);
+            return true;
         }
 
         protected IInternetResponseData GetPhotosForAlbum(IPhotoAlbum album)

@@ -20,6 +20,7 @@ namespace Velneto.RetailPlatform.IPRConnector
 		/// </summary>
 		[Obsolete("This method does not support the use of proxy servers.")]bool DownloadToFile(int numberOfDownloadAttempts, int timeoutMilliseconds, string fileName);
 		bool DownloadToFile(int numberOfDownloadAttempts, int timeoutMilliseconds, string fileName, IWebProxy proxy);
+		bool DownloadToFile(int numberOfDownloadAttempts, int timeoutMilliseconds, string fileName, IWebProxy proxy, out string updatedFileName);
 		
 		bool IsFilteredOut { get; set; }
 	}

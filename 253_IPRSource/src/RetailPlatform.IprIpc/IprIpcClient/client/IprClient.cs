@@ -44,9 +44,9 @@ namespace Velneto.RetailPlatform.IprIpc
         private const string _CFG_KEY_VIRTUAL_ALBUM = "virtual_album_method";
         private const int MAX_ATTEMPTS = 2;
 
-        private IIprService _client;
+        private IprServiceRef.IIprService _client;
 
-        private IIprService ServiceClient {
+        private IprServiceRef.IIprService ServiceClient {
             get {
                 if (_client == null) {
                     try {
@@ -817,6 +817,39 @@ namespace Velneto.RetailPlatform.IprIpc
         BinaryFormatter _responseFormatter = new BinaryFormatter();
 
         #region Virtual albums
+
+        public IInternetResponseData AddPhotosToAlbum (int entryIndex, IPhotoAlbum album, out int photosRequested, out int photosReturned, out int totalPhotosFilteredOut)
+        {
+            totalPhotosFilteredOut = 0;
+            return AddPhotosToAlbum (entryIndex, album, out photosRequested, out photosReturned);
+        }
+
+        // the IprService has no order operation: no order comes through it
+        public IInternetResponseData GetOrder (out string orderXML)
+        {
+            orderXML = null;
+            Log.LogWarn ("GetOrder - the IprService offers no order for '{0}'.", DeviceName);
+            return new ResponseData { ResponseError = Error.MethodDoesNotExist };
+        }
+
+        public System.Xml.XmlDocument CreateOrderFromXML (string orderXML)
+        {
+            var doc = new System.Xml.XmlDocument ();
+            try {
+                doc.LoadXml (orderXML);
+            } catch (Exception e) {
+                Log.LogWarn ("CreateOrderFromXML - XML doc failed to load: {0}", e.ToString ());
+            }
+            return doc;
+        }
+
+        // the results go to the connector's state; the IprService has no results method to send them on
+        public void Results (string currency, string revenue, string unfulfilledItemsList)
+        {
+            SetStateData ("currency", currency);
+            SetStateData ("revenue", revenue);
+            SetStateData ("unfulfillables", unfulfilledItemsList);
+        }
 
         Dictionary<string,string> _cfgVirtualAlbumMethodKeys;
         Dictionary<string,string> CfgVirtualAlbumMethodKeys {

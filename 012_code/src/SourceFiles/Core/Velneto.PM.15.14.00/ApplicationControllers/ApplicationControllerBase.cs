@@ -206,10 +206,10 @@ namespace Velneto.PM.ApplicationControllers
             string[] productCategories = vCategoryList.Split(new Char[] { ',' });
 
             Hashtable pProperties = new Hashtable(1);
-            pProperties.Add(eDestinationProperty.DestinationProperty_MediaType, vMediaType);
+            pProperties.Add(eDestinationProperty.MediaType, vMediaType);
             if (vDestination.Equals("BehindTheCounterThermal"))
             {
-                pProperties.Add(eDestinationProperty.DestinationProperty_BTC, "true");
+                pProperties.Add(eDestinationProperty.BehindTheCounter, "true");
             }
 
             bool vRC = false;
@@ -1050,10 +1050,10 @@ namespace Velneto.PM.ApplicationControllers
             string[] productCategories = vCategoryList.Split(new Char[] { ',' });
 
             Hashtable pProperties = new Hashtable(1);
-            pProperties.Add(eDestinationProperty.DestinationProperty_MediaType, mediaType);
+            pProperties.Add(eDestinationProperty.MediaType, mediaType);
             if (vDestination.Equals("BehindTheCounterThermal"))
             {
-                pProperties.Add(eDestinationProperty.DestinationProperty_BTC, "true");
+                pProperties.Add(eDestinationProperty.BehindTheCounter, "true");
             }
 
             bool result = false;

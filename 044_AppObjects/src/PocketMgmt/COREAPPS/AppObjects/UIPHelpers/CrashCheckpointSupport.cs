@@ -620,11 +620,28 @@ namespace Velneto.PM.AppObjects
         /// </summary>
         private void RestoreStateValues()
         {
+            State currentState = null;
             try
             {
                 // Use the current UIP state to get the values...
 
-                State currentState = KioskFormViewManager.FrontmostContainer.GetActiveView().Controller.State;
+                currentState = KioskFormViewManager.FrontmostContainer.GetActiveView().Controller.State;
+            }
+            catch (Exception e)
+            {
+                m_EventLogger.LogErr("RestoreStateValues: exception during processing, exception = {0}", e);
+            }
+            RestoreStateValues(currentState);
+        }
+
+        /// <summary>
+        /// Restores the saved UIP State data into this task's State (the recovery of a product edit task does it
+        /// for its own State). A key the State already has keeps its value.
+        /// </summary>
+        public void RestoreStateValues(State currentState)
+        {
+            try
+            {
                 if (currentState != null)
                 {
                     IDictionaryEnumerator enumerator = _uipChkPtData.SerializedStateData.GetEnumerator();

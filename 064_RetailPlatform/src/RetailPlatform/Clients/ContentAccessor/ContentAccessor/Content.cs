@@ -144,6 +144,14 @@ namespace Velneto.RetailPlatform.ContentAccessor
             }
         }
 
+        /// <summary>
+        /// Content supplies no transform chain (SuppliesChain is false): its thumbnail is its glyph, from GetImage.
+        /// </summary>
+        public virtual ITransform GetChain(string colorSpace, ImageSize res, string editExclusions)
+        {
+            return null;
+        }
+
         protected virtual void DoGetGlyph(string cookie, object clientData, Action<string, object, ContentAccessorError, Image> callback)
         {
             Image img = null;

@@ -32,7 +32,10 @@ namespace Velneto.RetailPlatform.ContentAccessor
         UNRECOGNIZED_GROUPING_TYPE,
         UNRECOGNIZED_LANGUAGE,
         UNRECOGNIZED_RESOLUTION,
-        UNRECOGNIZED_SERVICE_ERROR
+        UNRECOGNIZED_SERVICE_ERROR,
+        // Content's spellings (the glyph callback)
+        None = SUCCESS,
+        UnknownError = INTERNAL_ERROR
     }
 
     /// <summary>

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
-using Velneto.RetailPlatform.Imaging.ImageObjects.ThumbnailCache;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using static Velneto.RetailPlatform.Imaging.ImageObjects.ThumbnailCache;
 
 
 namespace Velneto.RetailPlatform.ContentAccessor
