@@ -107,6 +107,50 @@ namespace Velneto.Tests
             Assert.False(CTS.CTSExtensions.IsStandaloneTextHole(layers[1]));
         }
 
+        // A product's definition reads the holes of its CTS file: where each image hole and text hole lies on the canvas,
+        // which hole is the largest and which one a touch on the canvas falls in (or nearest to).
+        [Fact]
+        public void ProductDefinitionFindsTheHolesOfItsCtsFile()
+        {
+            var writer = new SimpleCTSWriter(6.0, 4.0);
+            writer.Add(new SimpleCTSWriter.Image(0.5, 0.5, 2.0, 2.0));
+            writer.Add(new SimpleCTSWriter.Image(3.0, 0.5, 2.5, 3.0));
+            writer.Add(new SimpleCTSWriter.Text("Greetings", 0.5, 3.0, 2.0, 0.5, "Arial", 12));
+            var path = Path.Combine(Path.GetTempPath(), "cts-" + Guid.NewGuid().ToString("N") + ".xml");
+            writer.Write(path);
+            try
+            {
+                var definition = new Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions.ProductDefinition("card", path);
+
+                Assert.True(definition.HasImageHoleInformation);
+                Assert.Equal(2, definition.InputCount);
+                Assert.Equal(6.0, definition.CanvasWidth);
+                Assert.Equal(3.0, definition.GetImageHoleXLocation(1));
+                Assert.Equal(3.0, definition.GetImageHoleCompositionHeight(1));
+                Assert.Equal(1, definition.IndexOfLargestImageHole);
+                Assert.Equal(1, definition.GetImageHoleClosestToLocation(4.0, 3.0));
+                Assert.Equal(0, definition.GetImageHoleClosestToLocation(0.1, 3.9));
+                Assert.Equal(CTS.CTSExtensions.TEXTLABEL_USERSUPPLIED + "Text3", definition.GetTextHoleName(0));
+                Assert.Equal(3.0, definition.GetTextHoleYLocation(0));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        // Without a readable CTS file a product has no hole information and takes the image count of its own row.
+        [Fact]
+        public void ProductDefinitionWithoutCtsFileHasNoHoleInformation()
+        {
+            var definition = new Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions.ProductDefinition("print", Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N") + ".xml"));
+
+            Assert.False(definition.HasImageHoleInformation);
+            Assert.Equal(0, definition.InputCount);
+            Assert.Equal(-1, definition.IndexOfLargestImageHole);
+            Assert.Equal(-1, definition.GetImageHoleClosestToLocation(1.0, 1.0));
+        }
+
         class RecordingAnselOperation : IImxAnselOperation
         {
             public readonly Dictionary<string, int> Values = new Dictionary<string, int>();
@@ -287,6 +331,72 @@ namespace Velneto.Tests
                     Assert.Equal(Color.Yellow.ToArgb(), rendered.GetPixel(5, 35).ToArgb());
                 }
             }));
+        }
+    }
+
+    // The External Interface Agent order a rendition editor writes to the persistent data store reads back, by its handle,
+    // in the exporter (IOrderExporter.ExportOrder(persistentOrderHandle)).
+    public class PersistentOrderTests
+    {
+        [Fact]
+        public void OrderWrittenToTheStoreReadsBackByItsHandle()
+        {
+            var order = new Velneto.RetailPlatform.ExternalInterfaceAgent.Order();
+            order.OrderTaxes = new Velneto.RetailPlatform.ExternalInterfaceAgent.IOrderTax[] { new Velneto.RetailPlatform.ExternalInterfaceAgent.OrderTax { Amount = 1.25m, Description = "VAT" } };
+            order.WriteToStore();
+
+            var read = (Velneto.RetailPlatform.ExternalInterfaceAgent.Order)Velneto.RetailPlatform.PersistentDataStructures.PersistentDataStoreFactory.Instance.ReadFromStore(order.Handle);
+
+            Assert.NotNull(order.Handle);
+            Assert.Equal(order.Handle, read.Handle);
+            Assert.Equal(1.25m, read.OrderTaxes[0].Amount);
+            Assert.Equal("VAT", read.OrderTaxes[0].Description);
+            Assert.Throws<FileNotFoundException>(() => Velneto.RetailPlatform.PersistentDataStructures.PersistentDataStoreFactory.Instance.ReadFromStore("no-such-handle"));
+        }
+    }
+
+    // The composition editor of the picture-editing screens (issue 19): a picture layer placed over a background shows in
+    // the composition, and the selected layer shifts with the arrow buttons and reports its new place (LayerChanged).
+    public class CompositionEditorTests
+    {
+        static Bitmap Filled(int width, int height, Color color)
+        {
+            var bitmap = new Bitmap(width, height);
+            using (var g = Graphics.FromImage(bitmap))
+                g.Clear(color);
+            return bitmap;
+        }
+
+        [Fact]
+        public void SelectedPictureLayerShiftsRightAndReportsItsNewLocation()
+        {
+            using (var editor = new Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor { Size = new Size(400, 300) })
+            {
+                var moves = new List<double[]>();
+                editor.LayerChanged += (index, tag, whatChanged, x, y) =>
+                {
+                    if (whatChanged == Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.LayerChangeMode.Location)
+                        moves.Add(new double[] { index, x, y });
+                };
+                editor.AddLayer(Filled(60, 40, Color.Blue), "background", 0, 0, 1, 0, 0,
+                    Selectability.NotSelectable, Rotatability.NotRotatable, Movability.NotMovable, Sizeability.NotSizeable);
+                int photo = editor.AddLayer(Filled(20, 20, Color.Red), "photo", 0.25, 0.25, 0.25, 0, 1,
+                    Selectability.Selectable, Rotatability.Rotatable, Movability.Movable, Sizeability.Sizeable);
+                editor.SelectedLayerIndex = photo;
+
+                editor.ShiftSelectedLayer(Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.ShiftDirection.ShiftRight);
+
+                var move = Assert.Single(moves);
+                Assert.Equal(photo, (int)move[0]);
+                Assert.Equal(0.25 + editor.ShiftFactor, move[1], 4);
+                Assert.Equal(0.25, move[2], 4);
+                using (var composition = (Bitmap)editor.Freeze())
+                {
+                    int y = (int)(0.25 * composition.Height) + 10;
+                    Assert.Equal(Color.Blue.ToArgb(), composition.GetPixel((int)(0.25 * composition.Width) + 3, y).ToArgb());
+                    Assert.Equal(Color.Red.ToArgb(), composition.GetPixel((int)(0.26 * composition.Width) + 10, y).ToArgb());
+                }
+            }
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using Velneto.PM.ReceiptBlockBuilders;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Pricing;
@@ -337,6 +339,33 @@ namespace Velneto.Tests
                 Assert.Equal("5x7", back[1].ProductTag);
                 Assert.Equal(1, back[1].NumberOfCopies);
                 Assert.Equal(2.77m, PriceOf(back));
+            }));
+        }
+
+        // A conversion into an order that is cancelled when it begins adds nothing and completes as cancelled.
+        [Fact]
+        public void CancelledConversionToAnOrderCompletesAsCancelled()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var cart = new ShoppingCart();
+                cart.AddProduct(Print("4x6", 1));
+                object key;
+                var order = new BOFactory().CreateBO("Order", out key);
+                var events = new List<ConvertToOrderEventArgs>();
+                cart.OnConvertToOrderEvent += (sender, args) =>
+                {
+                    events.Add(args);
+                    if (args.EventType == ConvertToOrderEventArgs.ConvertToOrderEventType.Begin)
+                        cart.CancelConversion();
+                };
+
+                cart.ConvertToOrder(order);
+
+                Assert.Equal(2, events.Count);
+                Assert.Equal(ConvertToOrderEventArgs.ConvertToOrderEventType.Completed, events[1].EventType);
+                Assert.Equal(ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.CompletedByCancel, events[1].CompletionStatus);
+                Assert.Equal(-1, cart.OrderID);
             }));
         }
     }

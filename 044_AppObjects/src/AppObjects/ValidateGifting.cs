@@ -3,7 +3,7 @@ using System;
 // Logging
 using Velneto.RetailPlatform.Logging;
 
-using Velneto.RetailPlatform.LabMgr.LabMgrClient;
+using Velneto.RetailPlatform.LabMgr;
 
 namespace Velneto.PM.AppObjects
 {

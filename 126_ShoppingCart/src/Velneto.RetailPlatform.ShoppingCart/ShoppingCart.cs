@@ -17,7 +17,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
     /// named in the settings).
     /// </summary>
     [Serializable]
-    public class ShoppingCart : IShoppingCart7, IConvertToROXObject, ILoadFromROXObject<ROX.Order>
+    public class ShoppingCart : IShoppingCart7, IConvertToROXObject, ILoadFromROXObject<ROX.Order>, IConvertToOrder, ICheckConversionCancellation
     {
         /// <summary>The loaders of the ordered items of a ROX order, tried in turn; the settings may name others.</summary>
         private const string DefaultROXLoaders = "Velneto.RetailPlatform.ShoppingCart.ProductInfoROXLoader;Velneto.RetailPlatform.PhotoBook.PhotoBookROXLoader";
@@ -35,6 +35,12 @@ namespace Velneto.RetailPlatform.ShoppingCart
 
         [NonSerialized]
         private LoggingHelper mLog;
+        [NonSerialized]
+        private bool mConversionCancelled;
+
+        /// <summary>The steps of a conversion into an order (<see cref="ConvertToOrder"/>).</summary>
+        [field: NonSerialized]
+        public event ConvertToOrderEventHandler OnConvertToOrderEvent;
 
         #region Properties
 
@@ -366,18 +372,97 @@ namespace Velneto.RetailPlatform.ShoppingCart
         /// </summary>
         public int ConvertToOrderSynchronously(IBusinessObj order)
         {
-            ICheckConversionCancellation check = new NullCheckConversionCancellation();
+            mConversionCancelled = false;
+            return AddToOrder(order, new NullCheckConversionCancellation(), null);
+        }
+
+        /// <summary>
+        /// Converts the cart into the business-object order <paramref name="order"/>, reporting each step through
+        /// <see cref="OnConvertToOrderEvent"/>: Begin, Progress after each item, Error when a part could not be added,
+        /// then Completed (Success, CompletedByCancel once <see cref="CancelConversion"/> was called, or Failed).
+        /// </summary>
+        public void ConvertToOrder(IBusinessObj order)
+        {
+            mConversionCancelled = false;
+            int orderId = order == null ? -1 : Convert.ToInt32(order.Id);
+            Raise(new ConvertToOrderEventArgs(ConvertToOrderEventArgs.ConvertToOrderEventType.Begin, orderId) { TotalProductsToAdd = mItems.Count });
+            ConvertToOrderEventArgs.ConvertToOrderCompletionStatus status;
+            try
+            {
+                status = AddToOrder(order, this, orderId) >= 0 ? ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Success
+                    : mConversionCancelled ? ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.CompletedByCancel
+                    : ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Failed;
+            }
+            catch (Exception e)
+            {
+                Log.LogErr("ShoppingCart.ConvertToOrder failed: {0}", e.ToString());
+                Raise(new ConvertToOrderEventArgs(ConvertToOrderEventArgs.ConvertToOrderEventType.Error, orderId) { ErrorCode = (int)ConversionErrorType.Unexpected });
+                status = ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Failed;
+            }
+            Raise(new ConvertToOrderEventArgs(ConvertToOrderEventArgs.ConvertToOrderEventType.Completed, status == ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Success ? OrderID : orderId)
+            {
+                CompletionStatus = status,
+                TotalProductsToAdd = mItems.Count
+            });
+        }
+
+        /// <summary>Stops a conversion in progress before its next part.</summary>
+        public void CancelConversion()
+        {
+            mConversionCancelled = true;
+        }
+
+        public bool ConversionCancelled
+        {
+            get { return mConversionCancelled; }
+        }
+
+        public void AboutToCheckForCancel(string boType, string identifyingInfo)
+        {
+        }
+
+        /// <summary>Takes the cart's items out of the order they were written into (with their inputs).</summary>
+        public void RemoveProductsFromOrder()
+        {
+            foreach (IShoppingCartItem item in mItems)
+            {
+                IConvertObject convert = item as IConvertObject;
+                if (convert != null)
+                {
+                    convert.RemoveObjectFromOrder();
+                }
+            }
+        }
+
+        public void RemoveProductsAndInputsFromOrder()
+        {
+            RemoveProductsFromOrder();
+        }
+
+        public void RemoveChargesFromOrder()
+        {
+            mCharges.RemoveObjectFromOrder();
+        }
+
+        /// <summary>
+        /// Adds the cart's items, charges, discounts and order attributes below the order, then saves it; returns the
+        /// order's id, or -1 when a part could not be added or the conversion was cancelled. With an order id, each
+        /// item added and each failure are reported (Progress, Error).
+        /// </summary>
+        private int AddToOrder(IBusinessObj order, ICheckConversionCancellation check, int? reportedOrderId)
+        {
             List<IConvertObject> parts = new List<IConvertObject>();
             foreach (IShoppingCartItem item in mItems)
             {
                 IConvertObject convert = item as IConvertObject;
                 if (convert == null)
                 {
-                    Log.LogErr("ShoppingCart.ConvertToOrderSynchronously failed: the item \"{0}\" does not convert to a business object", item.Name);
+                    Log.LogErr("ShoppingCart.ConvertToOrder failed: the item \"{0}\" does not convert to a business object", item.Name);
                     return -1;
                 }
                 parts.Add(convert);
             }
+            int items = parts.Count;
             if (mCharges.Count > 0)
             {
                 parts.Add(mCharges);
@@ -388,18 +473,43 @@ namespace Velneto.RetailPlatform.ShoppingCart
             }
             parts.Add(mOrderAttributes);
 
-            foreach (IConvertObject part in parts)
+            for (int i = 0; i < parts.Count; i++)
             {
-                ConversionErrorType err;
-                if (part.AddObjectToOrder(order, order, check, out err) == null)
+                if (check.ConversionCancelled)
                 {
-                    Log.LogErr("ShoppingCart.ConvertToOrderSynchronously failed: adding {0} to the order returned {1}", part.GetType().Name, err);
                     return -1;
+                }
+                ConversionErrorType err;
+                if (parts[i].AddObjectToOrder(order, order, check, out err) == null)
+                {
+                    Log.LogErr("ShoppingCart.ConvertToOrder failed: adding {0} to the order returned {1}", parts[i].GetType().Name, err);
+                    if (reportedOrderId.HasValue && !check.ConversionCancelled)
+                    {
+                        Raise(new ConvertToOrderEventArgs(ConvertToOrderEventArgs.ConvertToOrderEventType.Error, reportedOrderId.Value) { ErrorCode = (int)err });
+                    }
+                    return -1;
+                }
+                if (reportedOrderId.HasValue && i < items)
+                {
+                    Raise(new ConvertToOrderEventArgs(ConvertToOrderEventArgs.ConvertToOrderEventType.Progress, reportedOrderId.Value)
+                    {
+                        ProductsAdded = i + 1,
+                        TotalProductsToAdd = items
+                    });
                 }
             }
             order.Update(true);
             OrderID = Convert.ToInt32(order.Id);
             return OrderID;
+        }
+
+        private void Raise(ConvertToOrderEventArgs args)
+        {
+            ConvertToOrderEventHandler handler = OnConvertToOrderEvent;
+            if (handler != null)
+            {
+                handler(this, args);
+            }
         }
 
         #endregion

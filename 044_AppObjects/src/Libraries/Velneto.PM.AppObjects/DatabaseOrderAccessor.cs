@@ -3,15 +3,19 @@ namespace Velneto.RetailPlatform.Pricing
     using System;
     using System.Collections.Generic;
     using Velneto.RetailPlatform.BusinessObjects;
+    using Velneto.RetailPlatform.OrderAccessor;
 
     /// <summary>
     /// Gives the pricing calculator an order kept in the database: the business-object Order's products (read through
     /// a BOFactory), with the copies the stage asks for (those fulfilled once the order is fulfilled, else those
-    /// ordered), filtered by a list of product identifiers (ordered or fulfilled) or by collection filters, and its charges.
+    /// ordered), filtered by a list of product identifiers (ordered or fulfilled) or by collection filters, and its charges;
+    /// to the lab's task time calculators, the order's attributes and products (IOrderAccessor).
     /// </summary>
-    public class DatabaseOrderAccessor : OrderLinesPricingAccessor
+    public class DatabaseOrderAccessor : OrderLinesPricingAccessor, IOrderAccessor
     {
         private IBusinessObj mOrder = null;
+        private int mOrderId;
+        private List<IProductAccessor> mProductAccessors = new List<IProductAccessor>();
         private eProductStage mProductStage = eProductStage.Ordered;
 
         public DatabaseOrderAccessor()
@@ -51,8 +55,10 @@ namespace Velneto.RetailPlatform.Pricing
         private void Init(int orderId, eProductStage productStage, Action<IRowCollection> productFilter, Action<IRowCollection> chargeFilter, Predicate<IRow> productGetsPriced)
         {
             mOrder = new BOFactory().GetBO("Order", orderId, true);
+            mOrderId = orderId;
             mProductStage = productStage;
             ClearLines();
+            mProductAccessors.Clear();
             IRow order = (IRow)mOrder;
             OrderCurrency = Text(order, "orderCurrency");
             AllProductsAreFulfilled = true;
@@ -64,6 +70,7 @@ namespace Velneto.RetailPlatform.Pricing
                     productFilter(products);
                 foreach (IRow row in products.GetRows(true) ?? new IRow[0])
                 {
+                    mProductAccessors.Add(new ProductAccessor { ProductIdentifier = Text(row, "productIdentifier"), Destination = Text(row, "destination") });
                     if (Number(row, "numberFulfilled") < Number(row, "numberOfCopies"))
                         AllProductsAreFulfilled = false;
                     int copies = Number(row, mProductStage == eProductStage.Fulfilled ? "numberFulfilled" : "numberOfCopies");
@@ -82,6 +89,34 @@ namespace Velneto.RetailPlatform.Pricing
                     AddCharge(Text(row, "chargeIdentifier"), "", Number(row, "chargeId"), Number(row, "quantity"));
                 }
             }
+        }
+
+        /// <summary>The order's id ("orderid"), else the value of the order's attribute (OrderAttribute) of that name; null: none.</summary>
+        public object GetAttribute(string name)
+        {
+            if (string.Equals(name, "orderid", StringComparison.OrdinalIgnoreCase))
+                return mOrderId;
+            IRowCollection attributes = mOrder == null ? null : (IRowCollection)((IRow)mOrder).GetChild("OrderAttributeCollection", false);
+            if (attributes == null)
+                return null;
+            foreach (IRow row in attributes.GetRows(true) ?? new IRow[0])
+            {
+                if (string.Equals(Text(row, "attributeName"), name, StringComparison.OrdinalIgnoreCase))
+                    return row["attributeValue"];
+            }
+            return null;
+        }
+
+        /// <summary>The order's products (identifier and destination).</summary>
+        public List<IProductAccessor> ProductAccessors
+        {
+            get { return new List<IProductAccessor>(mProductAccessors); }
+        }
+
+        private class ProductAccessor : IProductAccessor
+        {
+            public string ProductIdentifier { get; set; }
+            public string Destination { get; set; }
         }
 
         /// <summary>The order's currency (its symbol) as the order holds it.</summary>

@@ -44,7 +44,8 @@ namespace Velneto.RetailPlatform.Pricing
 		UNITS = UNITS_CURRENCY_MODE,
 		Currency = MOOLAH_CURRENCY_MODE,
 		Monetary = MOOLAH_CURRENCY_MODE,
-		eCurrencyModeUserSelection = MOOLAH_CURRENCY_MODE
+		eCurrencyModeUserSelection = MOOLAH_CURRENCY_MODE,
+		MODE_CURRENCY_BILLING = MOOLAH_CURRENCY_MODE
 	}
 
 	[System.Runtime.InteropServices.ComVisible(false)]

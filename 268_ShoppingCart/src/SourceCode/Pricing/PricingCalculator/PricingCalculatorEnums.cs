@@ -18,12 +18,17 @@ namespace Velneto.RetailPlatform.Pricing
 		eLineTypeAccessory = LINE_ITEM_PRODUCT,
 		Fee = LINE_ITEM_FEE,
 		ORDER_FEE = LINE_ITEM_FEE,
+		FEE = LINE_ITEM_FEE,
+		CHARGE = LINE_ITEM_CHARGE,
 		Charge = LINE_ITEM_CHARGE,
 		OTHER = LINE_ITEM_CHARGE,
 		GIFT_CARD = LINE_ITEM_ORDER_LEVEL_PROMOTION,
 		Tax = LINE_ITEM_TAX,
 		TAX = LINE_ITEM_TAX,
 		ORDER_SUBTOTAL = LINE_ITEM_NET_AMT,
+		SUBTOTAL = LINE_ITEM_NET_AMT,
+		TOTAL = LINE_ITEM_AMT_DUE,
+		DISCOUNT = LINE_ITEM_ORDER_LEVEL_PROMOTION,
 		ORDER_TOTAL = LINE_ITEM_AMT_DUE,
 		eLineTypeTotal = LINE_ITEM_AMT_DUE
 	};
@@ -39,7 +44,12 @@ namespace Velneto.RetailPlatform.Pricing
 		LINE_ITEM_SUBTYPE_PRODUCT_PROPER = 1,	///< The product line item chosen by the user (or default product line item)
 		LINE_ITEM_SUBTYPE_PRODUCT_PROMOTION = 2, ///< A product promotion (e.g. -$5.00 for a promotion)
 		LINE_ITEM_SUBTYPE_PRODUCT_CHARGE = 3,   ///< A product charge (e.g. +$5.00 for same service)
-		LINE_ITEM_SUBTYPE_PRODUCT_CREATIVE = 4  ///< A product creative (free product)
+		LINE_ITEM_SUBTYPE_PRODUCT_CREATIVE = 4, ///< A product creative (free product)
+
+		// the names the callers give the same subtypes
+		eLINE_ITEM_SUBTYPE_MAIN_PRODUCT = LINE_ITEM_SUBTYPE_PRODUCT_PROPER,
+		eLINE_ITEM_SUBTYPE_RELATED_FEE = LINE_ITEM_SUBTYPE_PRODUCT_CHARGE,
+		eLINE_ITEM_SUBTYPE_MEDIA_FEE = LINE_ITEM_SUBTYPE_PRODUCT_CHARGE
 	};
 
 	public enum eSortType

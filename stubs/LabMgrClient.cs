@@ -1,0 +1,44 @@
+// Stand-in for the lab manager client (Velneto.RetailPlatform.LabMgr.LabMgrClient, the kiosk's and DPS's link to the maker's
+// lab-manager service): there is no lab manager here, so Init and Ping fail and nothing is sent; the order-entry calls,
+// made only over a client that started, refuse.
+using System;
+using LABMANAGERSERVICELib;
+
+namespace Velneto.RetailPlatform.LabMgr
+{
+    public class LabMgrClient : ILmClient, ILmDiagnostics, ILmOrderEntry
+    {
+        /// <summary>Connects to the lab manager service: false, there is none.</summary>
+        public bool Init()
+        {
+            return false;
+        }
+
+        public bool Ping()
+        {
+            return false;
+        }
+
+        public bool PromiseTimeEnabled { get; set; }
+
+        public bool CancelOrder(string orderNumber)
+        {
+            return false;
+        }
+
+        public void ConfirmOrder(string outstr, RpLmSegmentation p1)
+        {
+            throw new InvalidOperationException("no lab manager service");
+        }
+
+        public RpLmResult OrderRequestWithCart(long pickupID, object sc, ref string p2, ref int orderPriority, ref object pickupTimeData)
+        {
+            throw new InvalidOperationException("no lab manager service");
+        }
+
+        public void SetNumberOfSegments(string outstr, int p1)
+        {
+            throw new InvalidOperationException("no lab manager service");
+        }
+    }
+}
