@@ -10,12 +10,9 @@ using System.ComponentModel;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.PM.Views.ImageEdit.GCXL;
-using Velneto.RetailPlatform.Gui.WinForm.RoundedShape;
 
 namespace Velneto.PM.Views.ImageEdit
 {

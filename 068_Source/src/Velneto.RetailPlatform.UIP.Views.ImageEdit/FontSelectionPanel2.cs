@@ -5,13 +5,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.RetailPlatform.Logging;
 using System.Text.RegularExpressions;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Common.Utils;
 using Velneto.RetailPlatform.Input;
 
 namespace Velneto.PM.Views.ImageEdit

@@ -1277,7 +1277,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
                     string name = null, desc = null, code = null;
                     int qty = 0;
                     decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
-                    PC.GetLineItem(eLineType.Tax, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref lineTotal, ref taxAmount);
+                    PC.GetLineItem(eLineType.Tax, i, out name, out desc, out code, out qty, out unitPrice, out lineTotal, out taxAmount);
                     totalTaxRate += unitPrice;
                 }
                 catch ( Exception ex )
@@ -1345,7 +1345,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
                     string name = null, desc = null, code = null;
                     int qty = 0;
                     decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
-                    PC.GetLineItem(eLineType.Tax, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref lineTotal, ref taxAmount);
+                    PC.GetLineItem(eLineType.Tax, i, out name, out desc, out code, out qty, out unitPrice, out lineTotal, out taxAmount);
                     orderTaxAmount += taxAmount;
                 }
                 catch (Exception ex)
@@ -1378,7 +1378,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
                     string name = null, desc = null, code = null;
                     int qty = 0;
                     decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
-                    PC.GetLineItem(eLineType.Tax, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref lineTotal, ref taxAmount);
+                    PC.GetLineItem(eLineType.Tax, i, out name, out desc, out code, out qty, out unitPrice, out lineTotal, out taxAmount);
                     order.OrderTaxes[i] = CreateOrderTax(unitPrice, taxAmount, string.IsNullOrEmpty(desc) ? name : desc);
                     totalTaxRate += unitPrice;
                 }
@@ -1448,7 +1448,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
                 decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
                 try
                 {
-                    PC.GetLineItem ( eLineType.Fee, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal );
+                    PC.GetLineItem ( eLineType.Fee, i, out name, out desc, out code, out qty, out unitPrice, out taxAmount, out lineTotal );
                 }
                 catch ( Exception ex )
                 {
@@ -1505,7 +1505,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
                 string originalDestination = null;
                 try
                 {
-                    PC.GetLineItem(eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal, ref sortOrder, ref originalDestination);
+                    PC.GetLineItem(eLineType.Charge, i, out name, out desc, out code, out qty, out unitPrice, out taxAmount, out lineTotal, out sortOrder, out originalDestination);
                 }
                 catch (Exception ex)
                 {
@@ -1542,7 +1542,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
                 string originalDestination = null;
                 try
                 {
-                    PC.GetLineItem(eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal, ref sortOrder, ref originalDestination);
+                    PC.GetLineItem(eLineType.Charge, i, out name, out desc, out code, out qty, out unitPrice, out taxAmount, out lineTotal, out sortOrder, out originalDestination);
                 }
                 catch (Exception ex)
                 {
@@ -1607,7 +1607,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
                 decimal unitPrice = 0.0M, lineTotal = 0.0M, taxAmount = 0.0M;
                 try
                 {
-                    PC.GetLineItem( eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal );
+                    PC.GetLineItem( eLineType.Charge, i, out name, out desc, out code, out qty, out unitPrice, out taxAmount, out lineTotal );
                 }
                 catch ( Exception ex )
                 {
@@ -1689,7 +1689,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
 
                 try
                 {
-                    PC.GetLineItem(eLineType.Charge, i, ref name, ref desc, ref code, ref qty, ref unitPrice, ref taxAmount, ref lineTotal);
+                    PC.GetLineItem(eLineType.Charge, i, out name, out desc, out code, out qty, out unitPrice, out taxAmount, out lineTotal);
                 }
                 catch (Exception ex)
                 {

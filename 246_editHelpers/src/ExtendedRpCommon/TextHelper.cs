@@ -154,6 +154,12 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             }
         }
 
+        /// <summary>An image of the current piece of text, <paramref name="bitmapWidth"/> pixels wide.</summary>
+        public Bitmap GenerateImageOfText(int bitmapWidth)
+        {
+            return GenerateImageOfText(CurrPOTIndex, bitmapWidth);
+        }
+
         /// <summary>
         /// The color of a parameter value "r,g,b" (0-255 each, optionally bracketed).
         /// </summary>

@@ -15,7 +15,6 @@ using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
 
-using Velneto.PM.PhotoGiftingSupport;
 
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.BusinessObjects;
@@ -30,7 +29,6 @@ using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ProductSupport;

@@ -34,7 +34,7 @@ namespace Velneto.PM.Views.ImageEdit
         public int imageHole; // includes side and between image borders
     }
 
-    public enum OrientationEnum { Portrait, Landscape };
+    public enum OrientationEnum { Portrait, Landscape, portrait = Portrait, OrientationLandscape = Landscape, LANDSCAPE = Landscape };
     public enum OrientationEnum2
     {
         Portrait, Landscape

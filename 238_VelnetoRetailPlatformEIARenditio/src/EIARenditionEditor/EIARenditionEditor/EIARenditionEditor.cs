@@ -588,7 +588,7 @@ namespace Velneto.RetailPlatform.RenditionEditors
 					}
 					else
 					{
-						MediaSurface desiredSurface = MediaSurface.None;	
+						MediaSurface desiredSurface = MediaSurface.NONE;	
 						if (productRow != null)
 						{
 							try
@@ -607,23 +607,23 @@ namespace Velneto.RetailPlatform.RenditionEditors
 						}
 
 						// first do a search for a match with the preferred media surface
-						if (desiredSurface != MediaSurface.None)
+						if (desiredSurface != MediaSurface.NONE)
 						{
 							productName = GetIncomingMapValueForHUB(incomingProductMap, productRow, outgoingMapRows, destination, desiredSurface);
 						}
 
 						// we didn't find a match with the preferred surface...
 						// see if we can find one with the Glossy surface
-						if (productName == null && desiredSurface != MediaSurface.Gloss)
+						if (productName == null && desiredSurface != MediaSurface.GLOSSY)
 						{
-							productName = GetIncomingMapValueForHUB(incomingProductMap, productRow, outgoingMapRows, destination, MediaSurface.Gloss);
+							productName = GetIncomingMapValueForHUB(incomingProductMap, productRow, outgoingMapRows, destination, MediaSurface.GLOSSY);
 						}
 
 						// we didn't find a match with the preferred surface...
 						// see if we can find one with the Matte surface
-						if (productName == null && desiredSurface != MediaSurface.Matte)
+						if (productName == null && desiredSurface != MediaSurface.MATTE)
 						{
-							productName = GetIncomingMapValueForHUB(incomingProductMap, productRow, outgoingMapRows, destination, MediaSurface.Matte);
+							productName = GetIncomingMapValueForHUB(incomingProductMap, productRow, outgoingMapRows, destination, MediaSurface.MATTE);
 						}
 
 						// We should never make it to this point

@@ -13,7 +13,6 @@ using Velneto.RetailPlatform.Media;
 
 using Velneto.PM.GUIComponents;
 
-using Velneto.RP.Imaging.ImageObjects;
 using static Velneto.RetailPlatform.Config.UserModeSettings;
 
 #endregion

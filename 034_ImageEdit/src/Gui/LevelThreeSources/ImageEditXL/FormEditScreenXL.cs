@@ -8,12 +8,10 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.SelectionViews;
 
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonFormsXL;
 
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.ContentServiceClient;
-using Velneto.PM.GUIComponentsWPF;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.ImageEdit

@@ -3,7 +3,6 @@ using System.Drawing.Drawing2D;
 using VelnetoWin = System.Windows.Forms;
 using System.Collections.Generic;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.Common;
 using VelnetoControls = Velneto.PM.GUIComponents;
 using Velneto.PM.CommonForms;
 

@@ -2882,7 +2882,7 @@ namespace Velneto.PM.Views.Setup
 			if (categories == null || categories.Length == 0)
 				return null;
 
-			if (media == eMediaType.dt || isBtc == true)
+			if (media == eMediaType.thermal || isBtc == true)
 				return ProductSupportMgr.Mgr.GetAllProductList (categories, media, isBtc);
 			else
 				return ProductSupportMgr.Mgr.GetAllProductList (categories, media, false);

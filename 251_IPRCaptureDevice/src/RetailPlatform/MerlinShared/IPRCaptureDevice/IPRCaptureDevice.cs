@@ -1593,7 +1593,7 @@ namespace Velneto.RetailPlatform.IPR
             resInfos[ResolutionInfo.SCREEN_RES_INDEX] = new ResolutionInfo("Screen", screen.Width, screen.Height);
             resInfos[ResolutionInfo.HIGH_RES_INDEX] = new ResolutionInfo("High", high.Width, high.Height);
 
-            ImageInfo imageInfo = new ImageInfo(photo.ID, IPRItemType.Photo, photo, high.MimeType, resInfos);
+            Velneto.RetailPlatform.Device.IPR.ImageInfo imageInfo = new Velneto.RetailPlatform.Device.IPR.ImageInfo(photo.ID, IPRItemType.Photo, photo, high.MimeType, resInfos);
             imageInfo.FileSizeBytes = high.SizeBytes;
             _groupContext.AddIPRSource(new IPRImageSource(this, imageInfo), IPRItemType.Photo);
             return true;

@@ -10,7 +10,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Media;
@@ -21,9 +20,7 @@ using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Preview;
 
 // Virtual Keyboard
-using Velneto.PM.Views.KeyboardsXL;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.PM.CommonFormsXL;
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
 

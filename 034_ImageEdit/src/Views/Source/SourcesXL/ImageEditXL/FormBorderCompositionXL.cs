@@ -13,7 +13,6 @@ namespace Velneto.PM.Views.ImageEdit
     using System.Windows.Forms;
     using Microsoft.ApplicationBlocks.UIProcess;
     using Velneto.PM.GUIComponents;
-    using Velneto.PM.Object;
     using Velneto.PM.CommonForms;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Imaging.Common;

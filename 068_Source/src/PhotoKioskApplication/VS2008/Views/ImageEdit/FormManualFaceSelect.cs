@@ -2,7 +2,6 @@ namespace Velneto.PM.Views.ImageEdit
 {
     using Velneto.PM.AppObjects;
     using Velneto.PM.CommonForms;
-    using Velneto.RetailPlatform.Device.ServiceInterfaces;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Imaging.Transforms;

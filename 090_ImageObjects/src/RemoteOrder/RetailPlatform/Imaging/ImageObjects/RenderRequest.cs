@@ -45,7 +45,14 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             Active,
             RenderSuccessful,
             RenderFailed,
-            Cancelled
+            Cancelled,
+
+            // The callers' other names for the states above
+            InitState = Unsubmitted, RenderinProgressState = Active, ErrorState = RenderFailed,
+            Done = RenderSuccessful, done = RenderSuccessful, DONE = RenderSuccessful, Complete = RenderSuccessful, kComplete = RenderSuccessful,
+            Completed = RenderSuccessful, completed = RenderSuccessful, COMPLETED = RenderSuccessful, Success = RenderSuccessful,
+            Finished = RenderSuccessful, FINISHED = RenderSuccessful, RenderedState = RenderSuccessful, RenderOk = RenderSuccessful,
+            RENDER_DONE = RenderSuccessful, OK = RenderSuccessful, DONEWITHRESULTS = RenderSuccessful
         }
 
         public string SubmitterId

@@ -89,7 +89,7 @@ namespace Velneto.PM.Views.Setup
                     {
                         product1ArrayList.Add(t1List[i]);
                         dest1ArrayList.Add("FormSetupDeals.Thermal");
-                        realDest1ArrayList.Add(GetDestinationForProduct(t1List[i], eMediaType.Thermal));
+                        realDest1ArrayList.Add(GetDestinationForProduct(t1List[i], eMediaType.thermal));
                     }
                 }
             }
@@ -102,7 +102,7 @@ namespace Velneto.PM.Views.Setup
                     {
                         product1ArrayList.Add(lList[i]);
                         dest1ArrayList.Add("FormSetupDeals.Lab");
-                        realDest1ArrayList.Add(GetDestinationForProduct(lList[i], eMediaType.Lab));
+                        realDest1ArrayList.Add(GetDestinationForProduct(lList[i], eMediaType.lab));
                     }
                 }
             }
@@ -144,7 +144,7 @@ namespace Velneto.PM.Views.Setup
                     {
                         prodArrayList.Add(choices[i]);
                         destArrayList.Add("FormSetupDeals.Thermal");
-                        realDestArrayList.Add(GetDestinationForProduct(choices[i], eMediaType.Thermal));
+                        realDestArrayList.Add(GetDestinationForProduct(choices[i], eMediaType.thermal));
                     }
                 }
             }
@@ -157,7 +157,7 @@ namespace Velneto.PM.Views.Setup
                     {
                         prodArrayList.Add(choices[i]);
                         destArrayList.Add("FormSetupDeals.Lab");
-                        realDestArrayList.Add(GetDestinationForProduct(choices[i], eMediaType.Lab));
+                        realDestArrayList.Add(GetDestinationForProduct(choices[i], eMediaType.lab));
                     }
                 }
             }

@@ -6,14 +6,12 @@ using System.Drawing;
 using System.Collections;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.Common.Commands;
 using Velneto.PM.GUIComponents;
 
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.AutoPageLayout;
 
 using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.ImageEdit;

@@ -854,6 +854,27 @@ namespace Velneto.PM.Views.ImageEdit
         }
 
 
+        // A backspace at the start of a line: the line joins the end of the line above it and the lines below move up one.
+        private void shiftTextUp(String fieldText, String[] fieldLines, out string[] fieldLinesOut)
+        {
+            fieldLinesOut = fieldLines;
+            try
+            {
+                tempArray1[CurrentLine - 1] = (tempArray1[CurrentLine - 1] ?? "") + (tempArray1[CurrentLine] ?? "");
+                for (int i = CurrentLine; i < tempArray1.Length - 1; i++)
+                {
+                    tempArray1[i] = tempArray1[i + 1];
+                }
+                tempArray1[tempArray1.Length - 1] = null;
+
+                fieldLinesOut = tempArray1;
+            }
+            catch (Exception e)
+            {
+                Logger.LogErr("length" + length + " selectionstart:" + textBoxSelectionStart + "fieldText:" + fieldText + " " + e);
+            }
+        }
+
         private void shiftTextDown(String fieldText, String[] fieldLines, out string[] fieldLinesOut)
         {
             fieldLinesOut = fieldLines;

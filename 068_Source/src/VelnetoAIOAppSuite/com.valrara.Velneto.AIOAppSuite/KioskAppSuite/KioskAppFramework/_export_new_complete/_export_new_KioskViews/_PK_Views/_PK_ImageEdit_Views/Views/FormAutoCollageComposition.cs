@@ -21,7 +21,6 @@ using Velneto.RetailPlatform.Input;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.Views.Preview;
 
 namespace Velneto.PM.Views.ImageEdit
