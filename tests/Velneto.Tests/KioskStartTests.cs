@@ -1,6 +1,9 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Xunit;
@@ -98,6 +101,54 @@ namespace Velneto.Tests
                 Assert.Same(first.Session, next.Session);
                 Assert.Equal("4x6", ((Hashtable)next.Session.GetBusinessObject("session-state"))["item-code"]);
             }));
+        }
+
+        // The kiosk's own start (Program.Start) from the shipped configuration: the start-up services run the
+        // StartupModules (the licence enforcer fails here: the failure is listed and Continue goes on), the attract
+        // loop (where the graph has it) shows until a touch, and the main menu follows.
+        [Fact]
+        public void KioskStartReachesTheMainMenu()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Guid taskId = Velneto.PM.Kiosk.Program.Start();
+                Assert.True(KioskFormViewManager.IsTaskContainerInFront(taskId));
+                Assert.Equal("startupServices", ActiveViewName());
+
+                Pump(() => ActiveViewName() != "startupServices"
+                           || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+                if (ActiveViewName() == "startupServices")
+                    ((KioskFormBase)ActiveView()).HandleStartOver();
+                if (ActiveViewName() == "attractLoop")
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(ActiveView(), new object[] { EventArgs.Empty });
+
+                Pump(() => ActiveViewName() == "mainMenu");
+                Assert.Equal(taskId, ActiveView().Controller.State.TaskId);
+            }));
+        }
+
+        static IView ActiveView()
+        {
+            return KioskFormViewManager.FrontmostContainer.GetActiveView();
+        }
+
+        static string ActiveViewName()
+        {
+            IView view = ActiveView();
+            return view == null ? null : view.ViewName;
+        }
+
+        // runs the message loop until the condition holds (at most 60 s)
+        static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "still at view " + ActiveViewName());
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
         }
     }
 }

@@ -540,7 +540,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
                 Point imageContainerPoint = this.ImageContainer.PointFromScreen(screenPoint);
                 System.Drawing.Point pt = this.ImageContainerPointToRenderingPoint(imageContainerPoint);
 
-                result = this._model.GetLayerContentHoleAtPoint(index, pt, ref pointIsWithinLayerVal, excludeHoleIndex, this.LayerHitTestMode);
+                result = this._model.GetLayerContentHoleAtPoint(index, pt, out pointIsWithinLayerVal, excludeHoleIndex, this.LayerHitTestMode);
             });
 
             pointIsWithinLayer = pointIsWithinLayerVal;
@@ -553,7 +553,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
             {
                 bool isWithinLayer = false;
                 System.Drawing.Point pt = ImageContainerPointToRenderingPoint(controlPoint);
-                int? result = _model.GetLayerContentHoleAtPoint(index, pt, ref isWithinLayer, excludeHoleIndex, LayerHitTestMode);
+                int? result = _model.GetLayerContentHoleAtPoint(index, pt, out isWithinLayer, excludeHoleIndex, LayerHitTestMode);
                 pointIsWithinLayer = isWithinLayer;
                 return result;
             }
@@ -2790,7 +2790,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
                             // Here, we only select the nearest content hole if we are not over the holeIndex
                             if (!deferredHoleSelectedState)
                             {
-                                int holeIndex = _model.SelectedLayer.ContentHoleHitTest(pt, this.LayerHitTestMode, ref holeCorner);
+                                int holeIndex = _model.SelectedLayer.ContentHoleHitTest(pt, this.LayerHitTestMode, ref holeCorner, null);
                                 if (holeIndex == _model.SelectedLayer.SelectedHoleIndex)
                                 {	// So that _moving won't be false in the code below
                                     deferredHoleSelectedState = true;

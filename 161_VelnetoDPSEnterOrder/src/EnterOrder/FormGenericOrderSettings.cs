@@ -14,7 +14,7 @@ using Velneto.RetailPlatform.Epx;
 using Velneto.RetailPlatform.Gui.WinForm.Backgrounds;
 using Velneto.RetailPlatform.Gui.WinForm.PictureHandling;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LabMgr.LabMgrClient;
+using Velneto.RetailPlatform.LabMgr;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;

@@ -424,7 +424,7 @@ namespace Velneto.PM.GUIComponents
         public virtual int GetLineItemQuantity(int itemIndex)
         {
             PricingLineItem pli = this._pricingHelper[itemIndex];
-            if (pli.type == PricingLineItem.LineType.charge &&
+            if (pli.type == PricingLineItem.LineType.Charge &&
                 pli.quantity > 0 &&
                 !this._includeChargeAsItemSold)
                 return 0;

@@ -36,6 +36,11 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         NETWORK,
         scheduleinstaller,      // installed by the module schedule installer (131 ModuleHelper)
         IntoNearline,           // unpacked into the nearline store (124 MusicModule)
+        // how the software of the safe manifest is reinstalled, as the manifest alert lists it (047 FormManifestSWAlertController)
+        RobustCD,
+        Bulletin,
+        ServerUpdate,
+        Patch,
     }
 
     /// <summary>

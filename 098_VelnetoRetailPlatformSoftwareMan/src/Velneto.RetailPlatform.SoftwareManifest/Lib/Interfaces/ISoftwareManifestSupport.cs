@@ -11,6 +11,7 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         Expected = Reference, // the software a kiosk is expected to have (TopScreenModule)
         installable = Current,  // the entry of an installed module that the module support code updates (131 ModuleHelper, 124 MusicModule)
         MustReload = Current,
+        Available = Current,    // the software on the kiosk now, compared with the safe manifest (047 FormManifestSWAlertController)
         Current = 0,
         Safe,
 

@@ -7,7 +7,7 @@ namespace Velneto.DPS.EnterOrder
     using Velneto.DPS.AppObjects;
     using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.Gui.WinForm;
-    using Velneto.RetailPlatform.LabMgr.LabMgrClient;
+    using Velneto.RetailPlatform.LabMgr;
     using Velneto.RetailPlatform.Media;
     using Microsoft.ApplicationBlocks.UIProcess;
     using LABMANAGERSERVICELib;

@@ -8,7 +8,6 @@ using System.Reflection;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Interfaces.ValueObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.GalleryWrapper;
 

@@ -13,7 +13,9 @@ namespace Velneto.RetailPlatform.Device.IPR
             UNALBUMED_PHOTOS  = 0x0008,
             UNALBUMED_VIDEOS  = 0x0010,
             ALL               = 0x0001 | 0x0002 | 0x0004 | 0x0008 | 0x0010,
-            Album             = ALBUMS
+            Album             = ALBUMS,
+            GetAllPhotos      = PHOTOS,
+            GetAlbumMembers   = ALBUMS
         }
 
         public enum WhoseStuffTypeEnum : int

@@ -16,6 +16,11 @@ namespace Velneto.RetailPlatform.Device.IPR
         ConnectionFailed = 8,
         InProcess = 9,
         UserMisMatch = 10,
+        TrustFailure = 11,
+        AccountRestricted = 12,
+        AccountAlreadyInUse = 13,
+        NotSet = NotAuthenticated,
+        GenericFailure = Failure,
     }
 
     public interface IIPRDevice

@@ -5,7 +5,7 @@ using Velneto.DPS.ManageOrders;
 using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.Gui;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.LabMgr.LabMgrClient;
+using Velneto.RetailPlatform.LabMgr;
 
 using LABMANAGERSERVICELib;
 
