@@ -253,7 +253,12 @@ CREATE TABLE [Product] (
   [titleName] nvarchar(255) COLLATE NOCASE,
   [movieThemeName] nvarchar(255) COLLATE NOCASE,
   [enablePanAndZoom] bit,
-  [productInputFlags] int
+  [productInputFlags] int,
+  [type] int,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [upc] nvarchar(255) COLLATE NOCASE,
+  [orderLineId] nvarchar(255) COLLATE NOCASE,
+  [externalProductName] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [ProductAddress] (
   [productAddressId] integer PRIMARY KEY AUTOINCREMENT,

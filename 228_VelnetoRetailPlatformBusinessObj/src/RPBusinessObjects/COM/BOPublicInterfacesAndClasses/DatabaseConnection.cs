@@ -27,7 +27,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		static LoggingHelper GCLogger = new LoggingHelper("DatabaseConnectionGC");
 
 		internal static uint s_numMultiHeadIdBits = 0;
-		internal static uint s_numSlots = 0;
+		internal static uint s_numSlots = 1;
 		internal static uint s_slotNum = 0;
 		internal static bool s_slotNumSet = false;
 

@@ -15,7 +15,8 @@ namespace Velneto.RetailPlatform.Device.IPR
             ALL               = 0x0001 | 0x0002 | 0x0004 | 0x0008 | 0x0010,
             Album             = ALBUMS,
             GetAllPhotos      = PHOTOS,
-            GetAlbumMembers   = ALBUMS
+            GetAlbumMembers   = ALBUMS,
+            Media             = PHOTOS
         }
 
         public enum WhoseStuffTypeEnum : int

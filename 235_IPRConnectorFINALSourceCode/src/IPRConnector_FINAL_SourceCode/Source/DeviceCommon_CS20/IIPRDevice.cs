@@ -21,6 +21,10 @@ namespace Velneto.RetailPlatform.Device.IPR
         AccountAlreadyInUse = 13,
         NotSet = NotAuthenticated,
         GenericFailure = Failure,
+        Ok = Success,
+        NoValidUserName = InvalidUserName,
+        NoValidPassword = InvalidPassword,
+        AuthError = Failure,
     }
 
     public interface IIPRDevice
