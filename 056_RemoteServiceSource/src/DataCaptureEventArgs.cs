@@ -14,7 +14,8 @@ namespace Velneto.RetailPlatform.Device
             CaptureStart,
             CaptureProgress,
             CaptureError,
-            CaptureComplete
+            CaptureComplete,
+            WriteFileComplete
         }
     }
 }

@@ -53,7 +53,9 @@ namespace Velneto.RetailPlatform.Device
         CaptureCompletedSuccessfully = 2,
         CaptureFailedWithError = 3,
         CaptureInProgress = 1,
-        NoHiResCaptureInitiated = 0
+        NoHiResCaptureInitiated = 0,
+        Valid = CaptureInProgress,
+        Failed = CaptureFailedWithError
     }
 
     public interface IAddHealthCheckInfoForRBM

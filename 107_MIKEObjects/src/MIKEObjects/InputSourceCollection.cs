@@ -161,7 +161,7 @@ namespace Velneto.PM.MIKEObjects
 					bool Used = false;
 					for( int j = 0; j < ProdItems.Length; j++ )
 					{
-						if( ProdItems[j].NumberOfProductRefs() > 0 )
+						if( ProdItems[j].NumberOfProductRefs(null) > 0 )
 						{
 							Used = true;
 							break;

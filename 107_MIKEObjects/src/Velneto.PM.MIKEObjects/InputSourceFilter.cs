@@ -14,6 +14,9 @@ namespace Velneto.PM.MIKEObjects
         Image           = 0x04,
         Generic         = 0x08,
         Zaldano        = 0x10,
-        All             = 0x1F
+        All             = 0x1F,
+        DocumentSource  = 0x20,
+        NoSource = None, ImageSource = Image, AudioSource = Audio, VideoSource = Video,
+        GenericSource = Generic, GenericFileSource = Generic, UnknownSource = Zaldano, GenericRecipe = Zaldano
 	}
 }

@@ -6,6 +6,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [Guid("DBCF1F8E-CB1D-4332-913E-70B902AFE6B1"), Flags]
     public enum ProductInputFlags
     {
+        None = 0,
         PRODUCT_INPUT_INDEX_PRINT = INCLUDE_IN_INDEX_PRINT,     // the ISI order converter's name (049)
         INCLUDE_IN_INDEX_PRINT = 0x1,
         INCLUDE_IN_SLIDE_SHOW = 0x2,

@@ -1,18 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using Velneto.RetailPlatform.DefaultImageHoleProperties;
-using Velneto.RetailPlatform.Destination.MediaOutput;
-using Velneto.RetailPlatform.EquivalencyRangeProperties;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImageObjects.Pano;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MultiPanel;
-using Velneto.RetailPlatform.ProductDefinition;
-using Velneto.RetailPlatform.ProductPolicyRuleDefinitionProperties;
-using Velneto.RetailPlatform.ProductResolutionProperties;
-using Velneto.RetailPlatform.RequiredResolutionProperties;
 
 
 namespace Velneto.PM.MIKEObjects

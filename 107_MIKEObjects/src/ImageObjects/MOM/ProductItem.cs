@@ -1,14 +1,10 @@
 using System;
 using System.Collections;
 
-using Velneto.RetailPlatform.Device.MediaSource;
-using Velneto.RetailPlatform.Destination.MediaOutput;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.PathAccess;
-using Velneto.RetailPlatform.ProductDefinition;
 using Velneto.RetailPlatform.ShoppingCart;
 
 namespace Velneto.PM.MIKEObjects

@@ -1681,7 +1681,7 @@ namespace Velneto.PM.MIKEObjects
             ProductInfo.NumberOfCopies = Quantity;
 		}
 
-        protected void AddProductToCart(IProductInfo prodInfo)
+        protected virtual void AddProductToCart(IProductInfo prodInfo)
 		{
             // check if the product is allowed in the shopping cart or not
             if (!AllowProductInShoppingCart)

@@ -23,7 +23,7 @@ namespace Velneto.PM.ShoppingCart
     }
 
 	[Serializable]
-	public class BralarenProductInfo : ProductInfo, IBralarenProductData, IComparable
+	public class BralarenProductInfo : ProductInfo, IKpkProductData, IComparable
 	{
 		private const string CREATOR_ID_ATTR_NAME = "creatorid";
 

@@ -21,6 +21,7 @@ using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.ShoppingCart;
+using Queue = System.Collections.Queue;
 
 namespace Velneto.PM.MIKEObjects
 {
@@ -28,7 +29,7 @@ namespace Velneto.PM.MIKEObjects
 
 	[Serializable]
 	public class MIKE : IInputSourceMgmt3, IInputSourceMgmt2, IInputSourceMgmt, IOrderMgmt, 
-		ICheckpointSupport, Velneto.PM.Common.Session.ICheckpointSupport, IDisposable, INeedInit, INotifyOnSessionEnd, IConvertIDToObject, IMergeOrderData, 
+		ICheckpointSupport, IDisposable, INeedInit, INotifyOnSessionEnd, IConvertIDToObject, IMergeOrderData, 
 		IProductBundleMgmt, IProductSetupMgmt, IComparer, IProductMgmt2, IProductMgmt, ISessionCrashChkptSupport
 	{
 		// Constants

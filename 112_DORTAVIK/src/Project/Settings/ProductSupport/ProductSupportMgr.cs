@@ -13,7 +13,7 @@ namespace Velneto.RetailPlatform.ProductSupport
     using System.Text;
     using System.Text.RegularExpressions;
 
-    public partial class ProductSupportMgr : IProductSupportMgr, IBtcProducts, ISortedProducts2, ISortedProducts
+    public class ProductSupportMgr : IProductSupportMgr, IBtcProducts, ISortedProducts2, ISortedProducts
     {   
         private static ProductSupportMgr _mgr = null;
         private double _ProdSizeTolerance = 0.006;
@@ -4056,5 +4056,86 @@ namespace Velneto.RetailPlatform.ProductSupport
             return resultItem;
         }
         #endregion
+    
+        // The product queries the screens and helpers call: a category's products, the preferred one of several destinations,
+        // and the destinations by media surface for a media type or with the behind-the-counter ones.
+        /// <summary>The products of category <paramref name="categoryName"/> (CategoryToProductXRef), in their sort order.</summary>
+        public string[] GetProductsInCategory(string categoryName)
+        {
+            IRowCollection xrefs = (IRowCollection)new BOFactory().GetBONoRows("CategoryToProductXRefCollection");
+            IRow[] rows = xrefs.GetRows(true, "CategoryName='" + EscapeFilterValue(categoryName) + "'", "SortValue");
+            List<string> products = new List<string>();
+            foreach (IRow row in rows ?? new IRow[0])
+            {
+                string product = row["ProductIdentifier"] as string;
+                if (!string.IsNullOrEmpty(product) && !products.Contains(product))
+                    products.Add(product);
+            }
+            return products.ToArray();
+        }
+
+        /// <summary>
+        /// Of several destinations of <paramref name="productId"/>, keeps the one the product prefers: the first by the sort
+        /// order of its ProductDestination rows (the first given when none of them is listed there).
+        /// </summary>
+        public void FilterProductDestinations(string productId, ref string[] destinations)
+        {
+            if (destinations == null || destinations.Length < 2)
+                return;
+            IRowCollection productDestinations = (IRowCollection)new BOFactory().GetBONoRows("ProductDestinationCollection");
+            IRow[] rows = productDestinations.GetRows(true, "ProductId='" + EscapeFilterValue(productId) + "'", "SortValue");
+            foreach (IRow row in rows ?? new IRow[0])
+            {
+                string destination = row["Destination"] as string;
+                if (destination != null && Array.Exists(destinations, d => string.Equals(d, destination, StringComparison.OrdinalIgnoreCase)))
+                {
+                    destinations = new string[] { destination };
+                    return;
+                }
+            }
+            destinations = new string[] { destinations[0] };
+        }
+
+        /// <summary>
+        /// The available destinations of <paramref name="productId"/> for the media types <paramref name="mediaTypeStr"/>
+        /// (behind the counter or not) that print on <paramref name="mediaSurface"/> at <paramref name="serviceLevel"/>.
+        /// </summary>
+        public bool GetProductDestinationsAvailableByMediaSurface2(string productId, int serviceLevel, string mediaTypeStr, bool behindTheCounter,
+            MediaSurface mediaSurface, out string[] destinations)
+        {
+            bool result = GetProductDestinationsAvailable(productId, mediaTypeStr, behindTheCounter, out destinations);
+            if (result && destinations != null && destinations.Length > 0 && !mediaSurface.IsNotSpecified())
+            {
+                string[] destinationsFilteredByMediaSurface;
+                result = GetProductDestinationsAvailableByMediaSurface(mediaSurface, serviceLevel, destinations, out destinationsFilteredByMediaSurface);
+                if (result)
+                    destinations = destinationsFilteredByMediaSurface;
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// GetProductDestinationsAvailableByMediaSurface, with the product's behind-the-counter destinations for the same
+        /// surface added when <paramref name="includeBehindTheCounter"/>.
+        /// </summary>
+        public bool GetProductDestinationsAvailableByMediaSurfaceAlt(string productId, int serviceLevel, MediaSurface mediaSurface, bool networkOrder,
+            ref string[] destinations, bool includeBehindTheCounter)
+        {
+            string[] found;
+            bool result = GetProductDestinationsAvailableByMediaSurface(productId, serviceLevel, mediaSurface, networkOrder, out found);
+            List<string> all = new List<string>(found ?? new string[0]);
+            if (includeBehindTheCounter)
+            {
+                string[] btc;
+                if (GetProductDestinationsAvailableByMediaSurface2(productId, serviceLevel, "lab", true, mediaSurface, out btc) && btc != null)
+                {
+                    foreach (string destination in btc)
+                        if (!all.Contains(destination))
+                            all.Add(destination);
+                }
+            }
+            destinations = all.ToArray();
+            return result || all.Count > 0;
+        }
     }
 }

@@ -16,6 +16,7 @@ namespace Velneto.RetailPlatform.Input.Grouping
       GroupingProgress,
       GroupingError,
       GroupingComplete,
+      GroupingDone = GroupingComplete,
       GroupingCancelled
     };
   }

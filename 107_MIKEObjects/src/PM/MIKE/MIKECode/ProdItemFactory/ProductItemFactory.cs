@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.Config;
 
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.ProductDefinitions;
-using ThumbnailIdentifier = RpCommonCode.ThumbnailIdentifier;
 
 namespace Velneto.PM.MIKEObjects
 {

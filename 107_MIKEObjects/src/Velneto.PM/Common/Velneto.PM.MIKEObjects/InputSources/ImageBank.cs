@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Velneto.PM.Ordering.ShoppingCart;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Logging;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Velneto.RetailPlatform.BusinessObjects.InputSources;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Input.Grouping;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Velneto.PM.Ordering.ShoppingCart;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Logging;
 

@@ -753,6 +753,38 @@ namespace Velneto.PM.MIKEObjects
 			return InsertPageAt(_pageProductInfoObjects.Count, specificProductTag, forceIntoBundle);
 		}
 
+		/// <summary>
+		/// Inserts a new page at <paramref name="index"/>: the product <paramref name="specificProductTag"/>, else the
+		/// bundle's page product while the bundle has room (or <paramref name="forceIntoBundle"/>), else its additional page.
+		/// The page joins the cart when the product is in it. Returns the index of the page.
+		/// </summary>
+		public virtual int InsertPageAt(int index, string specificProductTag, bool forceIntoBundle)
+		{
+			if (index < 0 || index > _pageProductInfoObjects.Count)
+				throw new Exception("MultiPageProductInstance::InsertPageAt Exception: Index Out of Range");
+
+			string productTag = specificProductTag;
+			if (string.IsNullOrEmpty(productTag))
+				productTag = (forceIntoBundle || _pageProductInfoObjects.Count < _numberOfPagesInBundle) ? _bundlePageProductIndentifier : _additionalPageProductIdentifier;
+
+			IProductInfo page = CreateProductInfo(productTag, ProductDestination, Quantity, null);
+			page.SetAttribute("MultiPageGroupNumber", _multiPageGroupNumber);
+			((IProductInfo2)page).BundleGroupId = ((IProductInfo2)_bundlePI).BundleGroupId;
+			_pageProductInfoObjects.Insert(index, new MultiPageProdInfo(page));
+
+			if (Quantity > 0)
+				AddProductInfoToCart(page);
+			return index;
+		}
+
+		/// <summary>
+		/// Inserts the bundle's cover page product as the first page.
+		/// </summary>
+		public virtual int InsertCoverPage()
+		{
+			return InsertPageAt(0, _coverPageProductIdentifier, true);
+		}
+
 		public virtual void RemovePageAt(int index)
 		{
 			if (index < 0 || index >= _pageProductInfoObjects.Count)
@@ -939,7 +971,7 @@ namespace Velneto.PM.MIKEObjects
 			return error;
 		}
 
-		protected bool IsDuplex
+		public virtual bool IsDuplex
 		{
 			get
 			{
@@ -976,7 +1008,7 @@ namespace Velneto.PM.MIKEObjects
 			}
 		}
 
-		public object GetGlobalAttribute(string attributeName)
+		public virtual object GetGlobalAttribute(string attributeName)
 		{
 			if (attributeName == null)
 				throw new System.ArgumentNullException("attributeName");
