@@ -3,6 +3,8 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using Velneto.RetailPlatform.BusinessObjects;
+using Velneto.RetailPlatform.ShoppingCart;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Xunit;
 
 namespace Velneto.Tests
@@ -116,6 +118,41 @@ namespace Velneto.Tests
                 ((IOrderCollection)factory.GetBO("OrderCollection")).CleanupOrders(new[] { orderId });
                 Assert.Null(factory.GetBO("Order", orderId, false));
                 Assert.Null(factory.GetBO("Frame", frameId, false));
+            }));
+        }
+
+        // The kiosk's cart of two prints (two 4x6 and a 5x7) is converted into a database order: the products go in
+        // through the product inserter (ProductInfoCollection, slot 0 of a single-slot database), the order is saved,
+        // and read back by its id it holds both prints with their copies.
+        [Fact]
+        public void CartOfTwoPrintsIsConvertedIntoAnOrderInTheDatabase()
+        {
+            InFreshDomain(true, () => Run(() =>
+            {
+                var cart = new ShoppingCart();
+                var prints = new[] { new ProductInfo("4x6", "Local"), new ProductInfo("5x7", "Local") };
+                prints[0].NumberOfCopies = 2;
+                prints[1].NumberOfCopies = 1;
+                foreach (var print in prints)
+                    Assert.True(cart.AddProduct(print));
+                object key;
+                var completion = ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Failed;
+                cart.OnConvertToOrderEvent += (sender, args) =>
+                {
+                    if (args.EventType == ConvertToOrderEventArgs.ConvertToOrderEventType.Completed)
+                        completion = args.CompletionStatus;
+                };
+
+                cart.ConvertToOrder(new BOFactory().CreateBO("Order", out key));
+
+                Assert.Equal(ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Success, completion);
+                var saved = (IRow)new BOFactory().GetBO("Order", cart.OrderID);
+                var products = ((IRowCollection)saved.GetChild("ProductCollection")).FindRows("", "productId");
+                Assert.Equal(2, products.Length);
+                Assert.Equal("4x6", products[0]["productIdentifier"]);
+                Assert.Equal(2, products[0]["numberOfCopies"]);
+                Assert.Equal("5x7", products[1]["productIdentifier"]);
+                Assert.Equal(1, products[1]["numberOfCopies"]);
             }));
         }
 
