@@ -29,6 +29,12 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 
 		public virtual void HandlePrevious()
 		{
+			Previous();
+		}
+
+		/// <summary>Navigates back, as the Previous button does.</summary>
+		public void Previous()
+		{
 			Navigate("previous");
 		}
 

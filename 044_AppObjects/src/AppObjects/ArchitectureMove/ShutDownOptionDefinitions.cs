@@ -33,6 +33,7 @@ namespace Velneto.PM.AppObjects
         /// Shut down the PC and turn off the power supply.
         /// </summary>
         PowerDown = 8,  // PowerDown implies a Shutdown
+        ShutDownAndPowerOff = PowerDown,
         /// <summary>
         /// Force a shutdown and turn off the power supply.
         /// </summary>

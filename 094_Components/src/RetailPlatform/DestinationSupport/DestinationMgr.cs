@@ -627,6 +627,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
 			listOfProps.Add(
 				Enum.Format(typeof(eDestinationProperty), eDestinationProperty.MediaType, "G"),
 				eType);
+			if (eType == eMediaType.MEDIA_TYPE_ANY)
+				listOfProps = null;	// every enabled destination, whatever its media type
 			
 			bool bSuccess = DestinationEnabled(listOfProps, null, out matchingDestinations);
 			if(bSuccess)

@@ -38,6 +38,7 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		CIS_EXPORT,
 		none,       // no media type yet (208 FormSetupPrintProductsController)
 		ePoster,    // wide-format posters (208 FormWideFormatPrintProductsController)
+		MEDIA_TYPE_ANY,	// no media type filter: every enabled destination (012 ApplicationControllerBase)
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and
