@@ -18,7 +18,13 @@ namespace Velneto.RetailPlatform.Instrumentation
         s = HIGH,
         l = WARNING,
         h = MARKER,
-        x = VERBOSE
+        x = VERBOSE,
+        // the spellings the DPS label printer uses
+        Alarm = HIGH,
+        Alert = CONCERN,
+        Warning = WARNING,
+        Detail = LOW,
+        Chatty = VERBOSE
     }
 
     [ComVisible(true)]

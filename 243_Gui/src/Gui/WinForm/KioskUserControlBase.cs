@@ -8,9 +8,11 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 	/// Base of the kiosk's user controls (image cells, list items...): a user control whose
 	/// children are placed by the coordinates of the current language (see CoordHelper).
 	/// </summary>
-	public class KioskUserControlBase : UserControl, ICoordinateLocalizerParent
+	public class KioskUserControlBase : UserControl, ICoordinateLocalizerParent, IAutomatedTestingSupport
 	{
 		private string _coordsLang = "";
+		private string _identifierForControl;
+		private bool _staticContentControl;
 
 		public KioskUserControlBase()
 			: base()
@@ -42,6 +44,22 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		public string CoordinateLocalizationName
 		{
 			get { return GetType().Name; }
+		}
+
+		#endregion
+
+		#region IAutomatedTestingSupport
+
+		public string IdentifierForControl
+		{
+			get { return _identifierForControl; }
+			set { _identifierForControl = value; }
+		}
+
+		public bool StaticContentControl
+		{
+			get { return _staticContentControl; }
+			set { _staticContentControl = value; }
 		}
 
 		#endregion
