@@ -12,6 +12,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
         INNER,
         LEFT_OUTER,
         RIGHT_OUTER,
-        FULL_OUTER
+        FULL_OUTER,
+        InnerJoin = INNER,          // the product support manager's (112) spellings
+        OuterJoin = LEFT_OUTER
     }
 }

@@ -35,6 +35,12 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Photo,
         NONE,
         Other,
-        PERSONAL
+        PERSONAL,
+        // the surfaces as the later screens and the hub catalog name them (068, 119, 158, 162)
+        Glossy,
+        Matte,
+        Satin,
+        Any,
+        NotSpecified        // no surface asked for: any destination will do (112 ProductSupportMgr)
     }
 }

@@ -16,7 +16,9 @@ namespace Velneto.RetailPlatform.DestinationSupport
         IsLabManagerDestination,
         SlotWhereFulfilled, 
         isPhotoGiftDest,
-        DestAvailable       // whether the destination can take orders now (the DVD dispenser sets it)
+        DestAvailable,      // whether the destination can take orders now (the DVD dispenser sets it)
+        PAPER_SIZE,         // the paper size a destination prints on ("A4"; 208 FormSetupGreetingCardsController's duplex criteria)
+        PRINTER_TYPE        // the printer type of a destination ("thermal"; same)
     };
 
 	public enum eMediaType
@@ -39,6 +41,12 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		none,       // no media type yet (208 FormSetupPrintProductsController)
 		ePoster,    // wide-format posters (208 FormWideFormatPrintProductsController)
 		MEDIA_TYPE_ANY,	// no media type filter: every enabled destination (012 ApplicationControllerBase)
+		// media types of the later product lines that the product support manager (112) sorts products by
+		Lab,
+		DigitalPrintOrder,
+		InkJetCDDVD,
+		ThermalAndLaser,
+		LaserCDDVD,
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

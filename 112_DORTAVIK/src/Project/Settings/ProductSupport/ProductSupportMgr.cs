@@ -1882,7 +1882,7 @@ namespace Velneto.RetailPlatform.ProductSupport
         /// <returns></returns>
         public bool SetProductsStatus(ProductSelectionList list, bool thermal)
         {
-            return SetProductsStatus(list, thermal ? eMediaType.Print : eMediaType.PhotoPaper, false);
+            return SetProductsStatus(list, thermal ? eMediaType.thermal : eMediaType.lab, false);
         }
 
         public bool SetProductsStatus(ProductSelectionList list, eMediaType mediaType)
@@ -1905,7 +1905,7 @@ namespace Velneto.RetailPlatform.ProductSupport
             if (btc)
             {
                 enableFieldName = "isBTCEnabled";
-                haveDestinations = DestinationMgr.GetEnabledDestinationsForMediaType(mediaType, (int)MultiheadHelper.MultiheadHelper.DPSSlot, ref enabledDestinations);
+                haveDestinations = DestinationMgr.GetEnabledDestinationsForMediaType(mediaType, (int)MultiheadHelper.MultiheadHelper.DPSSlot, out enabledDestinations);
             }
             else
             {
@@ -2767,7 +2767,7 @@ namespace Velneto.RetailPlatform.ProductSupport
                     if (filterBtc)
                     {
                         _log.LogInfo("GetAllProducts -> '{0}' BTC.", fieldValues[i].ToString());
-                        if (DestinationMgr.DestinationMaxCapabilites(fieldValues[i].ToString(), ref tempWidth, ref tempHeight, true))
+                        if (DestinationMgr.DestinationMaxCapabilites(fieldValues[i].ToString(), out tempWidth, out tempHeight, true))
                         {
                             maxWidth = Math.Max(maxWidth, tempWidth);
                             maxHeight = Math.Max(maxHeight, tempHeight);
@@ -2777,7 +2777,7 @@ namespace Velneto.RetailPlatform.ProductSupport
                     if (filterBehindTheCounter)
                     {
                         _log.LogInfo("GetAllProducts -> '{0}' front of counter.", fieldValues[i].ToString());
-                        if (DestinationMgr.DestinationMaxCapabilites(fieldValues[i].ToString(), ref tempWidth, ref tempHeight, false))
+                        if (DestinationMgr.DestinationMaxCapabilites(fieldValues[i].ToString(), out tempWidth, out tempHeight, false))
                         {
                             maxWidth = Math.Max(maxWidth, tempWidth);
                             maxHeight = Math.Max(maxHeight, tempHeight);
@@ -3638,7 +3638,7 @@ namespace Velneto.RetailPlatform.ProductSupport
                 if (slot == -1)
                     DestinationMgr.GetEnabledDestinationsForMediaType(mediatype, out enabledDestinations);
                 else
-                    DestinationMgr.GetEnabledDestinationsForMediaType(mediatype, slot, ref enabledDestinations);
+                    DestinationMgr.GetEnabledDestinationsForMediaType(mediatype, slot, out enabledDestinations);
             }
             else
             {
@@ -3869,7 +3869,7 @@ namespace Velneto.RetailPlatform.ProductSupport
 
             switch (mediatype)
             {
-                case eMediaType.PhotoPaper:
+                case eMediaType.lab:
                 case eMediaType.DigitalPrintOrder:
                     return GetProductList(categoryNames, mediatype, -1, -1);
                 default:
@@ -3942,7 +3942,7 @@ namespace Velneto.RetailPlatform.ProductSupport
                     else
                     {
                         DestinationMgr.GetEnabledDestinationsForMediaType(sortingBy.MediaType, 
-                            (int) MultiheadHelper.MultiheadHelper.DPSSlot, ref enabledDestinations);
+                            (int) MultiheadHelper.MultiheadHelper.DPSSlot, out enabledDestinations);
                     }
 
                     if (enabledDestinations == null)
@@ -3993,7 +3993,7 @@ namespace Velneto.RetailPlatform.ProductSupport
 
                             switch (sortingBy.MediaType)
                             {
-                                case eMediaType.Print:
+                                case eMediaType.thermal:
                                     {
                                         if (item.IsBtcEnabled)
                                         {
@@ -4012,7 +4012,7 @@ namespace Velneto.RetailPlatform.ProductSupport
                                         }
                                     }
                                     break;
-                                case eMediaType.PhotoPaper:
+                                case eMediaType.lab:
                                 case eMediaType.Lab:
                                 case eMediaType.InkJetCDDVD:
                                 case eMediaType.CD:
