@@ -29,4 +29,29 @@ namespace IMXANSELOPERATIONCTRLLib
         void setAnselContextValueShort(string mName, short p1);
         void setAnselContextValueString(string mName, string p1);
     }
+    /// <summary>The engine's ANSEL (automatic picture fix) operation: it keeps the context values and capabilities it is given.</summary>
+    public class ImxAnselOperationClass : IImxAnselOperation, IImxAnselOperation2, global::IMXRESSELECTOPERATIONCTRLLib.IImxTransform, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
+    {
+        public readonly System.Collections.Generic.Dictionary<string, object> ContextValues = new System.Collections.Generic.Dictionary<string, object>();
+        public readonly System.Collections.Generic.Dictionary<string, short> Capabilities = new System.Collections.Generic.Dictionary<string, short>();
+        public bool AnalysisImageFromMaxRes { get; set; }
+        public bool EnableCaching { get; set; }
+        public string ImageSource { get; set; }
+        public string Label { get; set; }
+        public string ControlName() { return Label; }
+        public void removeAnselContextValue(string mName) { ContextValues.Remove(mName); }
+        public void setAnselContextValueBool(string p0, short p1) { ContextValues[p0] = p1; }
+        public void setAnselContextValueShort(string p0, int p1) { ContextValues[p0] = p1; }
+        public void setAnselContextValueShort(string p0, short p1) { ContextValues[p0] = p1; }
+        public void setAnselContextValueString(string p0, string p1) { ContextValues[p0] = p1; }
+        public void setAnselDebugOutputDirectory(string p0) { }
+        public void setAnselInstallDirectory(string p0) { }
+        public void setCapabilityState(string p0, short p1) { Capabilities[p0] = p1; }
+        public double GetHeight(int p0) { return 0; }
+        public double GetWidth(int p0) { return 0; }
+        public int GetHorzResolution(int p0, int nCount) { return 0; }
+        public int GetVertResolution(int p0, int nCount) { return 0; }
+        public int GetNumResolutions(int p0) { return 0; }
+        public void StatusOK() { }
+    }
 }

@@ -27,10 +27,15 @@ namespace IMXCOMIMAGESOURCECTRLLib
         double GetWidth(int p0);
         bool StatusOK();
     }
-    public class ImxComImageSourceClass : global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource2
+    /// <summary>The engine's image source over a reader object: it keeps the reader it is given and hands it back.</summary>
+    public class ImxComImageSourceClass : global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource2, global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
     {
-        public void AddInputObject(object reader) { }
-        public string ControlName() { return default; }
+        private object mReader;
+        public void AddInputObject(object reader) { mReader = reader; }
+        public object GetInputObject() { return mReader; }
+        public void update() { }
+        public string Label { get; set; }
+        public string ControlName() { return Label; }
         public int SelectedHeightInPixels { get; set; }
         public int SelectedWidthInPixels { get; set; }
         public bool UseStripMode { get; set; }

@@ -1,12 +1,19 @@
 // Stand-in for the maker's imaging engine COM library IMXIMAGECHAINHOLDERLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
 namespace IMXIMAGECHAINHOLDERLib
 {
-    /// <summary>The engine's co-creator: it makes the file reader stand-in for "FileReader.FileReader" and no engine node.</summary>
+    /// <summary>
+    /// The engine's co-creator: it makes the file reader stand-in for "FileReader.FileReader", and for an engine node's
+    /// progid the stand-in class of that name in stubs/ (the Transforms settings name them, e.g.
+    /// "IMXNOPOPERATIONCTRLLib.ImxNopOperationClass"); any other progid makes nothing.
+    /// </summary>
     public class CEpxCoCreatorClass : global::EpxCoCreator.IEpxCoCreator
     {
         public object CreateObj(string progid)
         {
-            return progid == "FileReader.FileReader" ? new global::FileReaderLib.FileReaderStandIn() : null;
+            if (progid == "FileReader.FileReader")
+                return new global::FileReaderLib.FileReaderStandIn();
+            System.Type standIn = string.IsNullOrEmpty(progid) ? null : System.Type.GetType(progid);
+            return standIn == null ? null : System.Activator.CreateInstance(standIn);
         }
     }
     public interface IImxImgChain2

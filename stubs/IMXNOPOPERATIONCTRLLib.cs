@@ -39,7 +39,7 @@ namespace IMXNOPOPERATIONCTRLLib
         double GetWidth(int p0);
         string Label { get; set; }
     }
-    public class ImxNopOperation : global::IMXNOPOPERATIONCTRLLib.IImxNopOperation
+    public class ImxNopOperation : global::IMXNOPOPERATIONCTRLLib.IImxNopOperation, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
     {
         public string ControlName() { return default; }
         public double GetHeight(int p0) { return default; }

@@ -38,7 +38,7 @@ namespace IMXRESSELECTOPERATIONCTRLLib
         public int XResolution { get; set; }
         public int YResolution { get; set; }
     }
-    public class ImxResSelectOperationClass : global::IMXRESSELECTOPERATIONCTRLLib.IImxResSelectOperation
+    public class ImxResSelectOperationClass : global::IMXRESSELECTOPERATIONCTRLLib.IImxResSelectOperation, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
     {
         public string ControlName() { return default; }
         public double GetHeight(int p0) { return default; }

@@ -2,7 +2,6 @@ using System;
 using Microsoft.ApplicationBlocks.UIProcess;
 using static Velneto.PM.Views.Selection.FormSelectContact;
 using Velneto.RetailPlatform.Device.IPR;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.WebApp;
 using Velneto.RetailPlatform.Logging;
 

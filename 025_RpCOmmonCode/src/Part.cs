@@ -36,6 +36,19 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         /// Cards only
         /// </summary>
         Front,      
+        // the part types of the specialty products' own PartType (SpecialtyProducts_1.0.0.0/Common/PartType.cs), joined here
+        Cover,
+        InsideCover,
+        Title,
+        FulfillmentOnlySecondToLast,
+        FulfillmentOnlyLast,
+        InsideBackCover,
+        BackCover,
+        CardFace,
+        DuplexFiller,
+        InsideDefault,          // an inside page without a page number
+        FrontCover = Cover,     // the calendar's spelling
+        TitlePage = Title,      // the photo book's spelling
     };
 
     /// <summary>

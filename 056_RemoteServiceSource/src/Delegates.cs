@@ -55,7 +55,8 @@ namespace Velneto.RetailPlatform.Device
         CaptureInProgress = 1,
         NoHiResCaptureInitiated = 0,
         Valid = CaptureInProgress,
-        Failed = CaptureFailedWithError
+        Failed = CaptureFailedWithError,
+        Retrieving = CaptureInProgress, Completed = CaptureCompletedSuccessfully, Retrieved = CaptureCompletedSuccessfully
     }
 
     public interface IAddHealthCheckInfoForRBM

@@ -80,12 +80,12 @@ namespace Velneto.PM.Views.Keyboards
 			setShowAltGr(false);
 			setIMECode("00000404");
 			InitializeComponent();
-			IMETextEntryBaseXL.LoadKeyboardLayout(new StringBuilder(localeIME), 1u);
+			IMETextEntryBaseXL.LoadKeyboardLayout(new StringBuilder(localeIME), 1);
 			int handle = this.Handle.ToInt32();
 			int context = IMETextEntryBaseXL.ImmGetContext(handle);
 			IMETextEntryBaseXL.ImmSetOpenStatus(context, true);
 			IMETextEntryBaseXL.ImmReleaseContext(handle, context);
-			IMETextEntryBaseXL.SystemParametersInfo(111u, 0u, null, 0u);
+			IMETextEntryBaseXL.SystemParametersInfo(111, 0, null, 0);
 		}
 
 		protected override void OnActivated(EventArgs e)

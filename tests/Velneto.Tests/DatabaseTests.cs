@@ -156,6 +156,46 @@ namespace Velneto.Tests
             }));
         }
 
+        // A print of a picture (a file of the kiosk's media, its edits, the product's input) goes into the order: the
+        // picture is copied into the order's asset folder, its image row names the copy, and the frame's rendition holds the
+        // picture's render chain (made from the shipped transform pool).
+        [Fact]
+        public void CartPrintOfAPictureGoesIntoTheOrderWithItsCopyAndRenderChain()
+        {
+            InFreshDomain(true, () => Run(() =>
+            {
+                var path = Path.Combine(Path.GetTempPath(), "picture-" + Guid.NewGuid().ToString("N") + ".png");
+                using (var bitmap = new System.Drawing.Bitmap(60, 40))
+                    bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                var source = new Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource(path);
+                source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
+                var print = new ProductInfo("4x6", "Local");
+                Assert.True(print.AddInput(new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits(new Velneto.RetailPlatform.Imaging.ImageObjects.ImageEdits(source))));
+                var cart = new ShoppingCart();
+                Assert.True(cart.AddProduct(print));
+                var completion = ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Failed;
+                cart.OnConvertToOrderEvent += (sender, args) =>
+                {
+                    if (args.EventType == ConvertToOrderEventArgs.ConvertToOrderEventType.Completed)
+                        completion = args.CompletionStatus;
+                };
+                object key;
+
+                cart.ConvertToOrder(new BOFactory().CreateBO("Order", out key));
+
+                Assert.Equal(ConvertToOrderEventArgs.ConvertToOrderCompletionStatus.Success, completion);
+                var saved = (IRow)new BOFactory().GetBO("Order", cart.OrderID);
+                var digitalSource = Assert.Single(((IRowCollection)saved.GetChild("SourceCollection")).FindRows("", ""));
+                var frame = Assert.Single(((IRowCollection)digitalSource.GetChild("FrameCollection")).FindRows("", ""));
+                var image = Assert.Single(((IRowCollection)frame.GetChild("ImageCollection")).FindRows("", ""));
+                var copy = (string)image["imageFile"];
+                Assert.Equal(Velneto.RetailPlatform.Input.Source.GetAssetStorageFolder(cart.OrderID), Path.GetDirectoryName(copy));
+                Assert.True(File.Exists(copy), copy);
+                var rendition = Assert.Single(((IRowCollection)frame.GetChild("ImageRenditionCollection")).FindRows("", ""));
+                Assert.NotNull(rendition["imageChain"]);
+            }));
+        }
+
         // Without the database file the stand-in server refuses the login, and the factory fails with that error.
         [Fact]
         public void FactoryFailsWithTheServersErrorWithoutTheDatabaseFile()

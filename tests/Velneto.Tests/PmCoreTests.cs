@@ -368,5 +368,45 @@ namespace Velneto.Tests
                 Assert.Contains("This enabler is not a candidate that can be uninstalled", refused.ToString());
             }));
         }
+
+        // The receipt printer prints a receipt as its layout says: the layout's block makes its lines from the caller's
+        // data, the receipt builder lays them out on a page, the device's Text print processor makes the page's text
+        // and the device gets it. A layout that names no blocks makes no receipt and reports the error.
+        [Fact]
+        public void ReceiptPrinterPrintsTheLayoutsBlocksOnTheDevice()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                const string layout = @"ReceiptPrinterDevicePrivate\TestReceipt";
+                Cfg.SetString(layout, "Blocks", "Info");
+                Cfg.SetString(layout + @"\Blocks\Info", "Class", "Velneto.PM.ReceiptBlockBuilders.AdditionalInfoBlockBuilder");
+                Cfg.SetString(layout + @"\Blocks\Info", "Lines", "AdditionalInfo1, Blank");
+                Cfg.SetString(layout + @"\LineDefinitions\AdditionalInfo1", "LineType", "Body");
+                var device = new RecordingReceiptPrinterDevice();
+                Assert.True(device.InitObject("RECEIPTPRINTER", @"DeviceManager\RECEIPTPRINTER"));
+                var printer = new Velneto.RetailPlatform.ReceiptPrinting.ReceiptPrinter { ReceiptPrinterDevice = device, ReceiptLayoutDataStore = layout };
+                var errors = 0;
+                printer.OnReceiptError += (sender, e) => errors++;
+
+                Assert.True(printer.CreateReceipt(new System.Collections.Hashtable { { "AdditionalInfo1", "Bring your ID" } }));
+                Assert.True(printer.PrintReceipt());
+                Assert.Equal(new object[] { "Bring your ID\n\n" }, device.Printed);
+
+                printer.ReceiptLayoutDataStore = @"ReceiptPrinterDevicePrivate\NoSuchLayout";
+                Assert.False(printer.CreateReceipt(new System.Collections.Hashtable()));
+                Assert.Equal(1, errors);
+            }));
+        }
+
+        // The kiosk's receipt printer device as its shipped settings describe it, keeping the pages it is sent.
+        [Serializable]
+        class RecordingReceiptPrinterDevice : Velneto.RetailPlatform.ReceiptPrinting.ReceiptPrinterDeviceBase
+        {
+            public readonly System.Collections.Generic.List<object> Printed = new System.Collections.Generic.List<object>();
+            protected override bool DoInitObject() { return LoadPrinterDefinitionFile(); }
+            protected override bool DoInitDevice() { return true; }
+            public override Velneto.RetailPlatform.ReceiptPrinting.ReceiptPrinterDeviceStatus PrinterStatus() { return Velneto.RetailPlatform.ReceiptPrinting.ReceiptPrinterDeviceStatus.OnlineAndIdle; }
+            public override bool PrintPages(object[] pages) { Printed.AddRange(pages); return true; }
+        }
     }
 }

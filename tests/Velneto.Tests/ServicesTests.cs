@@ -352,6 +352,39 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(QueuedRequests));
         }
+
+        // The monitoring service as the fulfillment modules call it: the device's status goes to the service with the
+        // configured submitter; the same status again is not sent; an undefined status is refused.
+        static void MonitoringServiceReportsTheDeviceStatus()
+        {
+            using (var service = new SoapStandIn())
+            {
+                WriteNet2RetailSettings(service.Url);
+                Cfg.SetString("Net2RetailDynamic\\Identity", "SubmitterID", "SUB");
+                Cfg.SetString("Net2RetailDynamic\\Identity", "CountryCode", "US");
+                service.Replies["notifyDeviceStatusRequest"] = "<notifyDeviceStatusResponse xmlns=\"" + M + "\" />";
+                var type = Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.MonitoringService", true);
+                var monitoring = Activator.CreateInstance(type);
+                var notify = type.GetMethod("NotifyDeviceStatus", new[] { Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.DeviceStatus", true),
+                    Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.StatusDetail[]", true) });
+
+                Assert.Equal("SUCCESS", notify.Invoke(monitoring, new[] { Enum("DeviceStatus", "STARTED"), null }).ToString());
+                var sent = service.Last("notifyDeviceStatusRequest");
+                Assert.Equal("SUB", Value(sent, "submitterId"));
+                Assert.Equal("ACTIVE", Value(sent, "status"));
+
+                Assert.Equal("SUCCESS", notify.Invoke(monitoring, new[] { Enum("DeviceStatus", "STARTED"), null }).ToString());
+                Assert.Single(service.Received);
+                Assert.Equal("INVALID_DEVICE_STATUS", notify.Invoke(monitoring, new[] { Enum("DeviceStatus", "UNDEFINED"), null }).ToString());
+                Assert.Single(service.Received);
+            }
+        }
+
+        [Fact]
+        public void MonitoringServiceSendsTheDeviceStatusOnceAndRefusesAnUndefinedOne()
+        {
+            InFreshDomain(() => Run(MonitoringServiceReportsTheDeviceStatus));
+        }
     }
 
     // The module manager (issue 16): it finds the modules loaded on the kiosk in the shipped Modules folder and makes

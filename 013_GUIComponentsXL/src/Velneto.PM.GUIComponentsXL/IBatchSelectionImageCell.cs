@@ -49,6 +49,7 @@ namespace Velneto.PM.GUIComponents
     public interface IBatchSelectionImageCell3 : IBatchSelectionImageCell2
     {
         string Name { get; set; }
+        object Tag { get; set; }
         string EditsButtonDatabaseKey { get; set; }
         string EditsButtonLabelDatabaseKey { get; set; }
         event EventHandler QuantityChanged;

@@ -10,7 +10,6 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.Common.Session;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;

@@ -7,7 +7,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.Device;
 
 using Velneto.RetailPlatform.Gui.WinForm;

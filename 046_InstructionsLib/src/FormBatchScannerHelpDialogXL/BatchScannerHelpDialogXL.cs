@@ -14,7 +14,6 @@ namespace Velneto.PM.Views.Instructions
     using Velneto.PM.CommonFormsXL.Defs;
     using Velneto.PM.EnablerManagement;
     using Velneto.PM.GUIComponents.AnimatedButtons;
-    using Velneto.RetailPlatform.Device.IPRSupport;
     using Velneto.RetailPlatform.Gui.Web;
     using Velneto.RetailPlatform.Imaging.Common.Infrastructure;
     using Velneto.RetailPlatform.Imaging.Common.Scanning;

@@ -63,6 +63,12 @@ namespace Velneto.PM.KioskMenuManagement
             }
         }
 
+        /// <summary>Whether the entry names a submenu (a MenuManager\Menus list of that name) rather than an item.</summary>
+        public bool IsMenu
+        {
+            get { return Cfg.GetString(KioskMenu.MenusKey, _name, null) != null; }
+        }
+
         /// <summary>The item's application controller (setting Controller: a type name), or null.</summary>
         public object Controller
         {

@@ -91,5 +91,7 @@ namespace BravoNex {
         cribStateCardCollision = ECS_ERROR,
         cribStateOutputConverted = ECS_CLAIMED,
         cribStateCompleted = ECS_DONE,
+        // the order station's network queue: held for the network, failed on it
+        CribStateNetworkRequired = ECS_HELD, CribStateNetworkFailed = ECS_ERROR,
     }
 }

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.DPS.AppObjects;
 using Velneto.PM.Common.Session;
-using Velneto.PM.Views.Dialogs;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;

@@ -46,6 +46,8 @@ namespace Velneto.DPS.ManageOrders
     {
         AllOrders,
         GiftingOrders,
+        // the screens' spellings
+        DisplayAll = AllOrders, Regular = AllOrders, DisplayGifting = GiftingOrders, GiftOnly = GiftingOrders,
     }
 
     public enum DPSScrollToStates : int

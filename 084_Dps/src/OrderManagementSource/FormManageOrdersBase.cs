@@ -4,19 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.DPS.AppObjects;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.Common.Config;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.LabMgr;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.DPS.AppObjects.BusinessObjects;
-using Velneto.DPS.ManageOrders.Extensions;
-using Velneto.DPS.AppObjects.Dialogs;
-using Velneto.DPS.AppObjects.Helpers;
 using Velneto.PM.AppObjects;
-using Velneto.PM.Views.Dialogs.ViewStartOver;
-using Velneto.RetailPlatform.LabMgr.Shared;
 
 namespace Velneto.DPS.ManageOrders
 {
@@ -1440,7 +1433,7 @@ namespace Velneto.DPS.ManageOrders
                 }
                 if (oc.AskForOrderCancelledReasonEnabled && isN2ROrder != false)
                 {
-                    DialogSelectCancelReason dialogSelectCancelReason = new DialogSelectCancelReason();
+                    Velneto.PM.Views.OrderManagement.DialogSelectCancelReasonKBD dialogSelectCancelReason = new Velneto.PM.Views.OrderManagement.DialogSelectCancelReasonKBD();
                     dialogSelectCancelReason.TextColor = Color.FromArgb(72, 72, 72);
                     dialogSelectCancelReason.LabelDatabaseKeys = "FormManageOrders.lblNoDelete,Common.Continue";
                     dialogSelectCancelReason.ButtonDatabaseKeys = "Dialog.Button.No,Dialog.Button.Yes";

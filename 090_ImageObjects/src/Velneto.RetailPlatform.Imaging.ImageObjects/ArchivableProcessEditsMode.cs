@@ -10,6 +10,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         Display,
 
         //--------------------------------------------------------------------------------------------
-        Upload
+        Upload,
+
+        // the callers' names for a rendition shown before checkout (ImageHelper.Render, the biometric ID preview)
+        PreCartCheckout = Display,
+        Preview = Display
     }
 }

@@ -17,6 +17,7 @@ namespace Velneto.PM.MIKEObjects
         All             = 0x1F,
         DocumentSource  = 0x20,
         NoSource = None, ImageSource = Image, AudioSource = Audio, VideoSource = Video,
-        GenericSource = Generic, GenericFileSource = Generic, UnknownSource = Zaldano, GenericRecipe = Zaldano
+        GenericSource = Generic, GenericFileSource = Generic, UnknownSource = Zaldano, GenericRecipe = Zaldano,
+        ImageOnly = Image, VideoOnly = Video
 	}
 }

@@ -131,6 +131,12 @@ namespace ROX
             get { return ListOf<AttributeList>(); }
         }
 
+        /// <summary>The content backgrounds written so far.</summary>
+        public LabeledObjectList<ContentBackground> ContentBackgrounds
+        {
+            get { return ListOf<ContentBackground>(); }
+        }
+
         /// <summary>The calendars written so far.</summary>
         public LabeledObjectList<Calendar> Calendars
         {

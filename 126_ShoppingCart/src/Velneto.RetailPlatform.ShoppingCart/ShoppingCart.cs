@@ -377,6 +377,29 @@ namespace Velneto.RetailPlatform.ShoppingCart
         }
 
         /// <summary>
+        /// Loads the cart from the database order <paramref name="orderId"/>: its products (identifier, destination
+        /// and copies) replace the cart's items, and the cart takes the order's id. False when there is no such order.
+        /// </summary>
+        public bool LoadFromOrderSynchronously(int orderId)
+        {
+            IRow order = new BOFactory().GetBO("Order", orderId, false) as IRow;
+            if (order == null)
+            {
+                return false;
+            }
+            List<IShoppingCartItem> items = new List<IShoppingCartItem>();
+            foreach (IRow product in ((IRowCollection)order.GetChild("ProductCollection")).FindRows("", "productId"))
+            {
+                ProductInfo item = new ProductInfo(product["productIdentifier"] as string, product["destination"] as string);
+                item.NumberOfCopies = Convert.ToInt32(product["numberOfCopies"]);
+                items.Add(item);
+            }
+            ReplaceItems(items);
+            OrderID = orderId;
+            return true;
+        }
+
+        /// <summary>
         /// Converts the cart into the business-object order <paramref name="order"/>, reporting each step through
         /// <see cref="OnConvertToOrderEvent"/>: Begin, Progress after each item, Error when a part could not be added,
         /// then Completed (Success, CompletedByCancel once <see cref="CancelConversion"/> was called, or Failed).

@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 
-namespace Velneto.PM.GUIComponents
+namespace Velneto.RetailPlatform.Gui.WPF
 {
     /// <summary>
     /// Interaction logic for KioskMessageWindowXL.xaml
@@ -164,7 +164,20 @@ namespace Velneto.PM.GUIComponents
         public string BackgroundDatabaseKey { get; set; }
 
         /// <summary>The index (in LabelDatabaseKeys) of the button that closed the message; -1 before.</summary>
-        public int ButtonPressed { get; private set; } = -1;
+        public int ButtonPressed { get; set; } = -1;
+
+        private bool _showSmokeGrid = true;
+
+        /// <summary>Whether the screen behind the message is shaded (the smoke grid); on by default.</summary>
+        public bool ShowSmokeGrid
+        {
+            get { return _showSmokeGrid; }
+            set
+            {
+                _showSmokeGrid = value;
+                Background = value ? new SolidColorBrush(Color.FromArgb(0x80, 0, 0, 0)) : Brushes.Transparent;
+            }
+        }
 
         /// <summary>The index ButtonPressed takes when the message closes by itself (AutoDismissSeconds).</summary>
         public int AutoDismissButtonIndex { get; set; }
@@ -268,7 +281,10 @@ namespace Velneto.PM.GUIComponents
         }
 
     }
+}
 
+namespace Velneto.PM.GUIComponents
+{
     public delegate void TimeOutWindowHandler();
    
 }

@@ -21,6 +21,12 @@ namespace Velneto.PM.Views.Keyboards
             }
         }
 
+        /// <summary>For the pads shown as views.</summary>
+        public NumericKeyboardXL(Microsoft.ApplicationBlocks.UIProcess.ViewSettings settings)
+            : this()
+        {
+        }
+
         /// <summary>
         /// Whether the key can be pressed with this text entered.
         /// </summary>

@@ -5,8 +5,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.WinForm.Extender;
-using Velneto.RetailPlatform.Gui.WinForm.Extender.Customize;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponentsXL;

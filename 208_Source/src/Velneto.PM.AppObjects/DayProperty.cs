@@ -23,6 +23,12 @@ namespace Velneto.PM.Views.Setup
 		/// <summary>
 		/// Property indicating the minute at which the shut down operation is to occur.
 		/// </summary>
-		SHUTDOWN_MINUTE
+		SHUTDOWN_MINUTE,
+
+		// the spellings of the XL setup screen (FormSetupAutoShutdownStartupXL)
+		StartupHour = STARTUP_HOUR,
+		StartupMinutes = STARTUP_MINUTE,
+		ShutdownHour = SHUTDOWN_HOUR,
+		ShutdownMinutes = SHUTDOWN_MINUTE
 	}
 }

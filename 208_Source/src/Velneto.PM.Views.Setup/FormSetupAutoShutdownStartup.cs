@@ -5,7 +5,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.EnablerManagement;
 #endregion

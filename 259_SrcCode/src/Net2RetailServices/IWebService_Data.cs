@@ -57,6 +57,26 @@ namespace Velneto.RetailPlatform.Net2RetailServices
     }
 
     /// <summary>
+    /// A product of the device's catalog as IMonitoringService.NotifyCapabilities uploads it: the catalog's product
+    /// code, the device's product identifier and whether the product is active.
+    /// </summary>
+    public class ProductDetail
+    {
+		public ProductDetail(string catalogProductCode, string productIdentifier, ProductStatus productDetailStatus)
+		{
+			CatalogProductCode = catalogProductCode;
+			ProductIdentifier = productIdentifier;
+			ProductDetailStatus = productDetailStatus;
+		}
+
+		public string CatalogProductCode { get; set; }
+
+		public string ProductIdentifier { get; set; }
+
+		public ProductStatus ProductDetailStatus { get; set; }
+    }
+
+    /// <summary>
     /// Our proxy for the key value strings in StatusDetail.
     /// </summary>
     public class StatusDetail

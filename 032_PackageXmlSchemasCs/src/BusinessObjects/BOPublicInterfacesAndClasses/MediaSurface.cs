@@ -41,6 +41,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Matte,
         Satin,
         Any,
-        NotSpecified        // no surface asked for: any destination will do (112 ProductSupportMgr)
+        NotSpecified,       // no surface asked for: any destination will do (112 ProductSupportMgr)
+        Unknown             // no surface seen yet (259 ProductCatalogBuilder)
     }
 }

@@ -10,7 +10,6 @@ using Velneto.PM.Common;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using IInputDevice = Velneto.RetailPlatform.Input.IInputDevice;
 using Velneto.RetailPlatform.FileCaptureDevice;
 using Velneto.RetailPlatform.ProductSupport;

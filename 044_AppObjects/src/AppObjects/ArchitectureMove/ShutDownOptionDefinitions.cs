@@ -12,7 +12,7 @@ namespace Velneto.PM.AppObjects
         /// <summary>
         /// Shut off the PC
         /// </summary>
-        Shutdown = 1,
+        Shutdown = 1, ShutDown = Shutdown,
         /// <summary>
         /// Reboot the PC with a graceful shutdown
         /// </summary>
@@ -33,7 +33,7 @@ namespace Velneto.PM.AppObjects
         /// Shut down the PC and turn off the power supply.
         /// </summary>
         PowerDown = 8,  // PowerDown implies a Shutdown
-        ShutDownAndPowerOff = PowerDown,
+        ShutDownAndPowerOff = PowerDown, Power_Off = PowerDown,
         /// <summary>
         /// Force a shutdown and turn off the power supply.
         /// </summary>

@@ -7,10 +7,7 @@ using System.Resources;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
-using ManageOrders;
 using EPXORDERSTATUSLib;
-using DPS.OrderProcessControl;
-using Common.Svc.KioskEnvBusinessObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
 
 namespace Velneto.DPS.ManageOrders
@@ -486,7 +483,7 @@ namespace Velneto.DPS.ManageOrders
 					// Reset icon states: statuses will reset when Populate fields occurs
 					for (int iIndex = 0; iIndex < 7; iIndex++)
 					{
-						m_arrListItems[iItem].SetIconState(iIndex, Velneto.DPS.AppObjects.DPSFulfillmentIconStates.ICON_RESET, Velneto.DPS.AppObjects.DPSExceptionStatus.OrderOK);
+						m_arrListItems[iItem].SetIconState(iIndex, Velneto.DPS.AppObjects.DPSFulfillmentIconStates.ICON_RESET, DPSExceptionStatus.OrderOK);
 						m_arrListItems[iItem].SetIconLabel(iIndex, "");
 					}
 				}

@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.PrinterAlarmRegexHelper;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.BusinessObjects;

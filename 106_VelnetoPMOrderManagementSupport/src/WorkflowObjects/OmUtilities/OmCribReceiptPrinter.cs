@@ -143,13 +143,13 @@ namespace Velneto.PM.OrderManagementSupport
                     originalReceiptPricingCalculator.GetLineItem(
                         eLineType.eLineTypeTotal,
                         0,
-                        ref dummy1,
-                        ref dummy2,
-                        ref dummy3,
-                        ref dummy4,
-                        ref dummy5,
-                        ref dummy6,
-                        ref productTotal);
+                        out dummy1,
+                        out dummy2,
+                        out dummy3,
+                        out dummy4,
+                        out dummy5,
+                        out dummy6,
+                        out productTotal);
 
                     if ((productTotal - splitPrefixTotal) > 0)
                     {
@@ -248,7 +248,7 @@ namespace Velneto.PM.OrderManagementSupport
                                     "product.Modifier.InternetSource",
                                     "InputAttribute-Internet");
                             }
-                            cart = cosOrderConverter.CreateShoppingCart();
+                            cart = (IShoppingCart)cosOrderConverter.CreateShoppingCart();
                         }
                     }
                 }
@@ -261,7 +261,7 @@ namespace Velneto.PM.OrderManagementSupport
                 // the order from the database
                 if (cart == null)
                 {
-                    ShoppingCart cartTmp = new ShoppingCart();
+                    Velneto.RetailPlatform.ShoppingCart.ShoppingCart cartTmp = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
                     try
                     {
                         if (cartTmp.LoadFromOrderSynchronously(_orderID))
@@ -407,13 +407,13 @@ namespace Velneto.PM.OrderManagementSupport
                     splitCalc.GetLineItem(
                         eLineType.eLineTypeAccessory,
                         j,
-                        ref pdtAccSkuOrPartNum,
-                        ref pdtAccDesc,
-                        ref accountingInfo,
-                        ref qty,
-                        ref unitPrice,
-                        ref discount,
-                        ref extPrice);
+                        out pdtAccSkuOrPartNum,
+                        out pdtAccDesc,
+                        out accountingInfo,
+                        out qty,
+                        out unitPrice,
+                        out discount,
+                        out extPrice);
 
                     if ((new decimal(0)) != unitPrice || (new decimal(0)) != discount)
                     {

@@ -185,6 +185,12 @@ namespace Velneto.DPS.AppObjects
             }
         }
 
+        /// <summary>The alarm that releases the column (the screens' singular spelling of ReleaseAlarms).</summary>
+        public string ReleaseAlarm
+        {
+            get { return ReleaseAlarms; }
+        }
+
         public string ReleaseAlarms
         {
             get

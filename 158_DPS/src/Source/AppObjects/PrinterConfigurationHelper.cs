@@ -4,7 +4,6 @@ using Microsoft.Win32;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.ShoppingCart.ProductHelpers;
 using Velneto.RetailPlatform.ConfigMonitor;
 using Velneto.RetailPlatform.ConfigConnectPrinterDevice;
 using Velneto.RetailPlatform.DestinationSupport;
@@ -66,7 +65,8 @@ namespace Velneto.DPS.AppObjects
         {
             Roll24 = 24,
             Roll42 = 42,
-            Roll44 = 44
+            Roll44 = 44,
+            _24Inch = Roll24, _42Inch = Roll42,
         }
 
         public static bool CanvasMode

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 

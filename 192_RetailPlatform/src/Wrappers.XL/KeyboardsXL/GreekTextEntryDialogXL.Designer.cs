@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Velneto.RetailPlatform.GUI.WPF.Keyboards;
 using Velneto.PM.GUIComponentsXL;
 
 namespace Velneto.PM.Views.Keyboards

@@ -659,7 +659,7 @@ namespace Velneto.PM.Views.Selection
 		public override ViewChange InitializeKioskFormView()
 		{
 			// adorn this in case the controller runs the thumnail factory thing.
-			if ( MyController.ShouldShowView() == ViewChange.cancel)
+			if ( MyController.ShouldShowForm() == ViewChange.cancel)
 				return ViewChange.cancel;
             
 			MyController.ViewSettingsChangeDeviceButton = _viewSettingsShowDeviceInputButton;

@@ -13,7 +13,6 @@ using Velneto.RetailPlatform.Device;
 
 
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.DataHelper;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Config;
 

@@ -5,7 +5,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
 {
     /// <summary>
     /// The transforms of one render chain, in chain order: Add checks a transform out of the transform pool by its
-    /// label, Insert takes one the caller made; MakeChain links each transform to the one before it and hands out
+    /// label, Insert takes one the caller made, the indexer finds one by its label (checking it out when absent); MakeChain links each transform to the one before it and hands out
     /// the last. The list holds a reference on each transform and lets go of them when it is disposed; the chain
     /// keeps what it needs through the transforms' own references on their sources.
     /// </summary>
@@ -36,13 +36,22 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
             get { return mTransforms.Count; }
         }
 
-        /// <summary>The first transform labeled <paramref name="label"/>, or null.</summary>
+        /// <summary>
+        /// The first transform labeled <paramref name="label"/>; when the list has none, one is checked out of the pool
+        /// and appended (null when the pool has none). The caller gets a reference of its own and releases it.
+        /// </summary>
         public ITransform this[string label]
         {
             get
             {
                 int index = IndexOf(label);
-                return index < 0 ? null : mTransforms[index];
+                ITransform xform = index < 0 ? TransformPool.CheckOut(label) : mTransforms[index];
+                if (xform == null)
+                    return null;
+                if (index < 0)
+                    mTransforms.Add(xform);
+                xform.AddRef();
+                return xform;
             }
         }
 

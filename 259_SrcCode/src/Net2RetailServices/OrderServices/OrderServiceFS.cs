@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 
 using Velneto.RetailPlatform.Instrumentation;
 
-using Velneto.RetailPlatform.Net2RetailServices.WebService;
 
 namespace Velneto.RetailPlatform.Net2RetailServices
 {

@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.NGLUEffects;
 using Velneto.RetailPlatform.Styles;
 using Rectangle = System.Drawing.Rectangle;
 

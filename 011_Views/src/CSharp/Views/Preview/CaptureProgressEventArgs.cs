@@ -9,7 +9,9 @@ namespace Velneto.PM.Views.Preview
 			CaptureStarted,
 			CaptureProgress,
 			CaptureError,
-			CaptureComplete
+			CaptureComplete,
+			// the spellings of the capture progress screens
+			Progress = CaptureProgress, ProgressUpdate = CaptureProgress, ProgressComplete = CaptureComplete
 		};
 
 		#region Class properties

@@ -5,28 +5,19 @@ using System.Diagnostics;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.DbLiteBusinessObjects;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.PresetSupport;
-using Velneto.RetailPlatform.WhatsNew;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.ErrorSupport;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.DeviceManager.Exceptions;
-using Velneto.RetailPlatform.Device.Enumerations;
 
-using Velneto.PM.Common.Log;
 using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.ShoppingCart.Models.Common;
 using Velneto.PM.TaskEndManagement;
-using Velneto.PM.MenuSupport;
 using Velneto.PM.Common.Session;
 
 
@@ -101,7 +92,7 @@ namespace Velneto.PM.ApplicationControllers
                             string[] prodcats = new string[1];
                             prodcats[0] = parts[1];
                             Hashtable extraFilters = new Hashtable(1);
-                            extraFilters.Add(eDestinationProperty.mediaType, parts[2]);
+                            extraFilters.Add(eDestinationProperty.MediaType, parts[2]);
                             ProductSelectionList productList = ProductSupportMgr.Mgr.GetProductsEx(
                                 prodcats, null, null, null, 0, allDests, extraFilters, null, false, ifactory);
 
@@ -128,7 +119,7 @@ namespace Velneto.PM.ApplicationControllers
         {
             Hashtable extraFilters = new Hashtable();
             string val = ":";
-            extraFilters.Add(eDestinationProperty.mediaType, media_type);
+            extraFilters.Add(eDestinationProperty.MediaType, media_type);
 
             ProductSelectionList productList = ProductSupportMgr.Mgr.GetProductsEx(
                 allDests, extraFilters, ifactory);
@@ -148,8 +139,8 @@ namespace Velneto.PM.ApplicationControllers
         {
             Hashtable extraFilters = new Hashtable();
             string val = ":";
-            extraFilters.Add(eDestinationProperty.mediaType, "thermal");
-            extraFilters.Add(eDestinationProperty.sellable, "true");
+            extraFilters.Add(eDestinationProperty.MediaType, "thermal");
+            extraFilters.Add(eDestinationProperty.BehindTheCounter, "true");
 
             ProductSelectionList productList = ProductSupportMgr.Mgr.GetProductsEx(
                 allDests, extraFilters, ifactory);

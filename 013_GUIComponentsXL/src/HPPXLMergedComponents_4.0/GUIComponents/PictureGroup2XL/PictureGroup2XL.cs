@@ -330,8 +330,19 @@ namespace Velneto.PM.GUIComponents
             }
         }
 
+        /// <summary>A derived group whose open toggle acts as a button handles the click here (true: handled).</summary>
+        protected virtual bool HandleOpenGroupLabelAsButton()
+        {
+            return false;
+        }
+
         private void openGroupLabel_Click(object sender, EventArgs e)
         {
+            if (HandleOpenGroupLabelAsButton())
+            {
+                return;
+            }
+
             if (_groupOpen == true)
             {
                 _groupOpen = false;

@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ProductSupport;
 
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.Views.Instructions

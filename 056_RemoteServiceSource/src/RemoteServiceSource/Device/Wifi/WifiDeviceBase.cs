@@ -27,5 +27,8 @@ namespace Velneto.RetailPlatform.Device
         void WaitForAnyPendingResetDevice();
 
         bool IsAccessPointUp { get; }
+
+        /// <summary>Resets the Wi-Fi hardware (the Wi-Fi screens call it when they leave).</summary>
+        void ResetDevice();
     }
 }

@@ -444,7 +444,7 @@ namespace Velneto.PM.Views.Selection
         /// Sets up the current session for having images.  Does the final initialization
         /// of these images in the session, before navigation begins.
         /// </summary>
-        private void SetupSession()
+        protected virtual void SetupSession()
         {
             ISession oSession = SessionManager.Instance.GetTaskSession(State.TaskId);
             MIKE mike = oSession.GetBusinessObject("mike") as MIKE;

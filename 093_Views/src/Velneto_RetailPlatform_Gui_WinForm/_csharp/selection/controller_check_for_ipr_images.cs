@@ -11,7 +11,7 @@ namespace Velneto.PM.Views.Selection
 	/// </summary>
 	public class ControllerCheckForIprImages : ControllerCheckForImages ,ICancelProgressController
 	{
-		private bool _canceled;
+		protected bool _canceled;
 		public ControllerCheckForIprImages(Navigator navigator)
 			: base(navigator)
 		{

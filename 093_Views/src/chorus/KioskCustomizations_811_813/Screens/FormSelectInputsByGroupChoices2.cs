@@ -12,7 +12,6 @@ using System.Threading;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 
-using Velneto.RetailPlatform.Device.IPRSupport;
 using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.Config;
 using static Velneto.RetailPlatform.Config.UserModeSettings;

@@ -42,7 +42,12 @@ namespace Velneto.DPS.AppObjects
         Release,
         Hold,
         Transition,
-        Edit
+        Edit,
+        Approval,
+        // the screens name the release types in other spellings
+        ReleaseUsingGate = Release, MediaOut = Release, ReleaseNetworkPrinting = Release,
+        ReleaseUsingTransition = Approval, Normal = Approval, CanvasPrintRelease = Transition,
+        ReleaseForEdit = Edit, GotoEdit = Edit,
     }
 
     public enum DPSFilmType
@@ -97,6 +102,10 @@ namespace Velneto.DPS.AppObjects
         StepStopped,
         StepWaitRelease,
         StepOrderPaused,
+        // the screens' spellings of the step states
+        TaskUnassigned = StepNone, TaskActive = StepActive, TaskWaiting = StepQueued, TaskPaused = StepPaused,
+        TaskComplete = StepComplete, TaskRetest = StepStopped, WaitingRelease = StepWaitRelease,
+        PausedOrder = StepOrderPaused, PausedDevice = StepPaused, ICON_RESET = StepNone,
     }
 
     #endregion

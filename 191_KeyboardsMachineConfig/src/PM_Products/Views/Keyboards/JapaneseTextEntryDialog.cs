@@ -167,7 +167,7 @@ namespace Velneto.PM.Views.Keyboards
          int imc = IMETextEntryBase.ImmGetContext(hWnd);
          ImmSetConversionStatus(imc, IME_CMODE_HIRAGANA, IME_SMODE_AUTOMATIC);
          IMETextEntryBase.ImmReleaseContext(hWnd, imc);
-         IMETextEntryBase.SystemParametersInfo(0x006F, 0, (string)null, 0);
+         IMETextEntryBase.SystemParametersInfo(0x006F, 0, (int[])null, 0);
 
 		}
 

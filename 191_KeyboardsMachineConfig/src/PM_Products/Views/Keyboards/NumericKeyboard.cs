@@ -49,7 +49,7 @@ namespace Velneto.PM.Views.Keyboards
 		private string _titleDatabaseKey;
 		private string _titleText;
 		private bool _started;
-		private TransparentLabel _titleLabel;
+		protected TransparentLabel _title;
 		private TransparentLabel _textLabel;
 
 		public NumericKeyboard()
@@ -58,17 +58,23 @@ namespace Velneto.PM.Views.Keyboards
 			InitializeComponent();
 		}
 
+		/// <summary>For the pads shown as views.</summary>
+		public NumericKeyboard(ViewSettings settings)
+			: this()
+		{
+		}
+
 		private void InitializeComponent()
 		{
 			SuspendLayout();
 			int padWidth = 3 * KeySize + 2 * KeyGap;
 			int left = 40;
-			_titleLabel = new TransparentLabel();
-			_titleLabel.Name = "titleLabel";
-			_titleLabel.Bounds = new Rectangle(left, 20, padWidth, 60);
-			_titleLabel.TextAlign = ContentAlignment.MiddleCenter;
-			_titleLabel.ForeColor = Color.White;
-			_titleLabel.FontCategory = TextCategory.FONTCAT_DIALOG_MESSAGE;
+			_title = new TransparentLabel();
+			_title.Name = "titleLabel";
+			_title.Bounds = new Rectangle(left, 20, padWidth, 60);
+			_title.TextAlign = ContentAlignment.MiddleCenter;
+			_title.ForeColor = Color.White;
+			_title.FontCategory = TextCategory.FONTCAT_DIALOG_MESSAGE;
 			_textLabel = new TransparentLabel();
 			_textLabel.Name = "textLabel";
 			_textLabel.Bounds = new Rectangle(left, 90, padWidth, 60);
@@ -76,7 +82,7 @@ namespace Velneto.PM.Views.Keyboards
 			_textLabel.TextUseParentText = true;
 			_textLabel.ForeColor = Color.White;
 			_textLabel.FontCategory = TextCategory.FONTCAT_MESSAGE_LARGE;
-			Controls.Add(_titleLabel);
+			Controls.Add(_title);
 			Controls.Add(_textLabel);
 
 			// 1 2 3 / 4 5 6 / 7 8 9 / Back 0 OK, and Cancel under them
@@ -164,7 +170,7 @@ namespace Velneto.PM.Views.Keyboards
 		public string TitleDatabaseKey
 		{
 			get { return _titleDatabaseKey; }
-			set { _titleDatabaseKey = value; _titleLabel.TextDatabaseKey = value; }
+			set { _titleDatabaseKey = value; _title.TextDatabaseKey = value; }
 		}
 
 		/// <summary>
@@ -176,7 +182,7 @@ namespace Velneto.PM.Views.Keyboards
 			set
 			{
 				_titleText = value;
-				_titleLabel.Text = value;
+				_title.Text = value;
 			}
 		}
 
@@ -237,7 +243,7 @@ namespace Velneto.PM.Views.Keyboards
 			_started = true;
 			if ((_titleDatabaseKey == null || _titleDatabaseKey.Length == 0) && (_titleText == null || _titleText.Length == 0))
 			{
-				_titleLabel.TextDatabaseKey = InitTitle();
+				_title.TextDatabaseKey = InitTitle();
 			}
 			SetPlainText(InitText());
 		}

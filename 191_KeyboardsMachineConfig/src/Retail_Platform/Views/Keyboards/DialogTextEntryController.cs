@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Velneto.RetailPlatform.Interfaces;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.Views.Keyboards

@@ -7,10 +7,8 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.WinForm.Keyboards;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.AppObjects;
-using Velneto.PM.Configuration;
 using Velneto.PM.Common.Session;
 
 namespace Velneto.PM.Views.Keyboards

@@ -16,7 +16,6 @@ using Velneto.RetailPlatform.Input.Grouping;
 using Velneto.PM.GUIComponents;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.Device.IPRSupport;
 using static Velneto.RetailPlatform.Config.UserModeSettings;
 
 

@@ -71,7 +71,7 @@ namespace Velneto.PM.Views.Selection
 						viewFileList.LabelDatabaseKeys = "Common.OK";
 						viewFileList.ButtonDatabaseKeys = "Dialog.Button.OK";
 						viewFileList.messageLabel.Items.Clear();
-						string[] rawItems = MyController.DirListing().ToString().Split(new char[] { ';' });
+						string[] rawItems = ((IFormProgressCheckForImages)MyController).DirListing().ToString().Split(new char[] { ';' });
 						foreach (string item in rawItems)
 						{
 							viewFileList.messageLabel.Items.Add(item);

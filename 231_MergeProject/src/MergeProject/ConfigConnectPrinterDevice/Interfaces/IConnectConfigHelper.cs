@@ -69,6 +69,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
 		string GetHopDMBFileConfig(string printer, string dmbName);
 		string GetHopPrinterName(string printer);
 		bool GetDMBCopyToConfigHop(string printer, string dmbName);
+		bool DevmodeSpecifiedFor(string printer, string dmbName);
 
 		string GetLastConfiguredDevice(string family);
 		/// <summary>

@@ -50,7 +50,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
                 return null;
             }
 
-            FileReaderLib.IFileReaderActiveX reader = (new FileReaderClass());
+            FileReaderLib.IFileReaderActiveX reader = (FileReaderLib.IFileReaderActiveX)TransformHostThread.New("FileReader.FileReader");
             try
             {
                 control.AddInputObject(reader);

@@ -172,7 +172,7 @@ namespace Velneto.RetailPlatform.Input {
 		public static string GetAssetStorageFolder(long nOrderID) {
 			StringBuilder sb = new StringBuilder();
 			sb.Append(PathAccessor.Qualify(@"{customer-assets-root}"));
-			sb.Append(@"\Order_");
+			sb.Append(Path.DirectorySeparatorChar + "Order_");
 			sb.Append(nOrderID.ToString());
 			return sb.ToString();
 		}
@@ -992,7 +992,7 @@ namespace Velneto.RetailPlatform.Input {
 				fileExtension = Path.GetExtension(filename);
 			}
 			sb.Append(dirName);
-			sb.Append("\\");
+			sb.Append(Path.DirectorySeparatorChar);
 			sb.Append(Identifier);
 			sb.Append(fileExtension);
 

@@ -17,7 +17,13 @@ namespace Velneto.RetailPlatform.Input.Grouping
       GroupingError,
       GroupingComplete,
       GroupingDone = GroupingComplete,
-      GroupingCancelled
+      GroupingCancelled,
+      // the spellings the grouping screens and controllers compare with
+      Start = GroupingStart, StartEvent = GroupingStart,
+      Progress = GroupingProgress, ProgressEvent = GroupingProgress,
+      Error = GroupingError, ErrorEvent = GroupingError,
+      Done = GroupingComplete, CompletedEvent = GroupingComplete, FinishedGrouping = GroupingComplete,
+      Cancel = GroupingCancelled, CancelEvent = GroupingCancelled
     };
   }
 }

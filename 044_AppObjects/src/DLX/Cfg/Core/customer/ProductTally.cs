@@ -729,7 +729,8 @@ namespace Velneto.PM.AppObjects
             ScannerErrorLocked,
             ScannerErrorService,
             ScannerErrorDevice,
-            ScannerErrorInUse
+            ScannerErrorInUse,
+            ScannerLockLost // the scanner's lock was lost while it scanned (the print scan screen then asks to start over)
         }
 
         private const string _SCAN_TO_FILE_DIRECTORY = "{customer-assets-root}";

@@ -9,20 +9,15 @@ using System.Diagnostics;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.Framework;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.TimerObjects;
 
-using Velneto.PM.Views.Dialogs.ViewStartOver;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.DPS.Alarms;
 using Velneto.DPS.AppObjects;
-using Velneto.DPS.OrderHoldWorker;
-using Velneto.DPS.Workflow;
 
 /// Disable the large sealed class CA1812 warning
 #pragma warning disable 1812

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Text;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.GUIComponents;
 
 namespace Velneto.PM.Views.Keyboards
 {

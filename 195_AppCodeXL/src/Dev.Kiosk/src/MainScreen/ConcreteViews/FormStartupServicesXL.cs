@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.MITETEC.Helpers;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CfgModHelper;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.Views.Keyboards;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.DataHelper;
 
 namespace Velneto.PM.Views.Setup
 {

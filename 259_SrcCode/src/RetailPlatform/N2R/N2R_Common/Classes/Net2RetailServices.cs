@@ -125,7 +125,46 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 
     public enum UnregisterReasonCode
     { 
-        UNKNOWN
+        UNKNOWN,
+        UNREG_UNK       // the reason DeviceRegistry.Unregister sends when none is known
+    }
+
+    // the device's state as IMonitoringService.NotifyDeviceStatus reports it
+    public enum DeviceStatus
+    {
+        UNDEFINED,
+        STARTING,
+        STARTED,
+        SHUTTING_DOWN
+    }
+
+    // the Net2Retail modules of a device (fulfillment service, fulfillment location)
+    public enum ModuleType
+    {
+        N2R_FS,
+        N2R_FL
+    }
+
+    public enum ModuleStatus
+    {
+        ENABLED,
+        DISABLED
+    }
+
+    // the result of a command that IRepository.NotifyCommandResult reports
+    public enum CommandStatus
+    {
+        SUCCESS,
+        WARNING,
+        ERROR
+    }
+
+    // what IOrderServiceFS.CommitOrder commits an order to (its name is sent as the commit type)
+    public enum CommitType
+    {
+        DOWNLOAD,
+        PRINT,
+        SKIP
     }
 
     public enum ProductStatus

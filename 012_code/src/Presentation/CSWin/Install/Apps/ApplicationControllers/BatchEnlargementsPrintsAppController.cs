@@ -113,7 +113,7 @@ namespace Velneto.PM.ApplicationControllers
 				destinationProperties.Add(eDestinationProperty.MediaType, mediaType);
 
 			if (destination_type.Equals("BehindTheCounterThermal"))
-				destinationProperties.Add(eDestinationProperty.SupportsBehindTheCounterThermal, "true");
+				destinationProperties.Add(eDestinationProperty.BehindTheCounter, "true");
 
 			bool returnValue = true;
 
@@ -125,7 +125,7 @@ namespace Velneto.PM.ApplicationControllers
                 if (destination.Equals("btc-thermal"))
 				{
 					if (mediaType == null)
-						DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.PHOTO, (int)Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, out destinations);
+						DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Photo, (int)Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, out destinations);
 					else
 					{
                             

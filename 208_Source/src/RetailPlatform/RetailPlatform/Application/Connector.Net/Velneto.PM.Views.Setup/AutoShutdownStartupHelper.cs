@@ -80,5 +80,22 @@ namespace Velneto.PM.Views.Setup
             UpdateAutoShutdownJob();
             UpdateOutputOnlyJob();
         }
+
+        /// <summary>Set by the setup screen when the auto shutdown switch differs from the saved setting.</summary>
+        static public bool AutoShutdownEnabledChanged;
+
+        /// <summary>After the settings were saved: the scheduler jobs and the wake-up alarm follow them.</summary>
+        static public void RescheduleShutdownStartup()
+        {
+            updateJobInScheduler();
+            AutoShutdownStartupSettings.SaveToBIOSIfCapable();
+            AutoShutdownEnabledChanged = false;
+        }
+
+        /// <summary>Before a manual shutdown: the wake-up alarm is set to the next startup time.</summary>
+        static public void RescheduleStartupForShutdownNow()
+        {
+            AutoShutdownStartupSettings.SaveToBIOSIfCapable();
+        }
     }
 }

@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.Media;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.DataHelper;
 
 using Velneto.RetailPlatform.Config;
 

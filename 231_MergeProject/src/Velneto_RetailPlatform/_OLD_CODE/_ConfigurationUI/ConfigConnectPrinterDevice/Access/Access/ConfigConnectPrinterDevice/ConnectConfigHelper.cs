@@ -1037,6 +1037,13 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             return result;            
         }
 
+        /// <summary>Whether the printer's private configuration names the devmode binary file.</summary>
+        public bool DevmodeSpecifiedFor(string printer, string dmbName)
+        {
+            string[] dmbFiles = Cfg.GetSubKeyNames(PRIVATE_CONFIG_LOC + "\\" + printer + "\\" + DMB);
+            return dmbFiles != null && Array.IndexOf(dmbFiles, dmbName) >= 0;
+        }
+
         /// <summary>
         /// returns a list of non-standard binary files that can be downloaded to the HOP
 

@@ -1,0 +1,16 @@
+namespace Velneto.PM.GUIComponents
+{
+    /// <summary>
+    /// The image cell of the edit screens' picture and background scrollers (more pictures, change background): the
+    /// plain image cell, whose background picture is named by its graphics key.
+    /// </summary>
+    public class TNScrollImageCellSimple : ImageCellSimpleXL
+    {
+        /// <summary>The graphics key of the cell's background picture.</summary>
+        public string setImageBoxBackground
+        {
+            get { return RegularBackgroundDatabaseKey; }
+            set { RegularBackgroundDatabaseKey = value; }
+        }
+    }
+}

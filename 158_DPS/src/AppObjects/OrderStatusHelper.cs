@@ -1,0 +1,38 @@
+using System;
+using Velneto.RetailPlatform.BusinessObjects;
+using Velneto.RetailPlatform.Logging;
+
+namespace Velneto.DPS.AppObjects
+{
+	/// <summary>The order station's view of the orders' production status in the DLX database.</summary>
+	public class OrderStatusHelper
+	{
+		private static OrderStatusHelper _instance;
+		private LoggingHelper _log = new LoggingHelper("OrderStatusHelper");
+
+		public static OrderStatusHelper Instance
+		{
+			get
+			{
+				if (_instance == null)
+					_instance = new OrderStatusHelper();
+				return _instance;
+			}
+		}
+
+		/// <summary>At start-up: the orders left paused (not purged from the work in progress) go back into process.</summary>
+		public void CheckResumePausedOrders()
+		{
+			IBOFactory factory = new BOFactory();
+			IOrderCollection orders = (IOrderCollection)factory.GetBO("OrderCollection");
+			string constraints = "status='" + Convert.ToInt32(OrderStatus.PAUSED) + "' AND (purgedfromwip IS NULL OR purgedfromwip = '0')";
+			foreach (IRow order in orders.GetDistributedRows(true, constraints))
+			{
+				order["status"] = (int)OrderStatus.INPROCESS;
+				order.Update();
+				_log.LogInfo("Paused order {0} resumed.", order["orderNumber"]);
+				order.Dispose();
+			}
+		}
+	}
+}
