@@ -343,7 +343,7 @@ namespace Velneto.PM.Views.Preview
                         {
                             destinationID = destinations[0];
                         }
-                        _item = mike.CreateItem(null, input, productID, destinationID, (string)State["application-name"], null);
+                        _item = mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, input, productID, destinationID, (string)State["application-name"], null);
                         IRenderable preview = input.Source;
                         _itemCreatedHere = true;
                     }

@@ -1206,7 +1206,7 @@ namespace Velneto.PM.Views.ImageEdit
 						if (this.MyController.Editor is ProductInfo)
 						{
 							int thisLayer = 0;
-							Roi roi = new Roi(editor.GetLayerContentRoi(layerIndex, out thisLayer));
+							Roi roi = new Roi(editor.GetLayerContentRoi(layerIndex, ref thisLayer));
 							((ProductInfo)this.MyController.Editor)[thisLayer].RegionOfInterest = roi;
 						}
 						break;
@@ -1328,7 +1328,7 @@ namespace Velneto.PM.Views.ImageEdit
 					double scale = 0;
 					double angle = 0;
 					object tag = null;
-					editor.GetLayerInfo(editor.SelectedLayerIndex, out tag, out x, out y, out scale, out angle);
+					editor.GetLayerInfo(editor.SelectedLayerIndex, ref tag, ref x, ref y, ref scale, ref angle);
 					((LayeredTextBox)this.SelectedLayer(editor)).ScaleFactor = scale;
 				}
 			}
@@ -1468,7 +1468,7 @@ namespace Velneto.PM.Views.ImageEdit
 					editor = imaCompositionEditor1; 
 				}
 				SetMovedToTrue(editor);
-				editor.GetLayerInfo(editor.SelectedLayerIndex, out editorTag, out x, out y, out scale, out angle);
+				editor.GetLayerInfo(editor.SelectedLayerIndex, ref editorTag, ref x, ref y, ref scale, ref angle);
 				angle = (angle + 90.0) % 360.0;
 
 				editor.SetLayerAngle(editor.SelectedLayerIndex, angle);

@@ -572,7 +572,7 @@ namespace Velneto.PM.Views.Instructions
                     destination = productDestinations[0];
                 }
 
-                productitem = _mike.CreateItem(null, inputSource, productId, destination, applicationName, null);
+                productitem = _mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, inputSource, productId, destination, applicationName, null);
             }
             catch (Exception ex)
             {

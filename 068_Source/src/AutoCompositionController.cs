@@ -27,7 +27,6 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImageObjects.Utilities;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ShoppingCart;

@@ -1,7 +1,6 @@
 using System;
 using ALARMOBJECTSLib;
 using USBMONITORLib;
-using IPR.Device;
 
 using System.Windows.Forms;
 using EPXRECIPELib;
@@ -23,8 +22,6 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;
 using EPXORDERSTATUSLib;
 
-using BOPublicInterfacesAndClasses;
-using BOPublicInterfacesAndClasses.Base;
 
 
 namespace Velneto.PM.Views.Checkout

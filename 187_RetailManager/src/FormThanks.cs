@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.Device;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 
-using IPR.Device;
 
 
 

@@ -17,7 +17,6 @@ using Velneto.PM.ShoppingCart;
 using Velneto.RetailPlatform.Logging;
 
 using System;
-using Velneto.RetailPlatform.PickupTimeCalculators;
 
 namespace Velneto.PM.Views.Checkout
 {

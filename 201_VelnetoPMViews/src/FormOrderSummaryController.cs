@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
+using Velneto.PM.AppObjects.PromotionManagement;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.ModuleSupport;
 using Velneto.PM.ServicePrints;
@@ -1190,10 +1191,10 @@ namespace Velneto.PM.Views.OrderSummary
             // First, be sure there are no 'old' values hanging onto the State that we might have overwritten.
             RestoreOverwrittenStateValues();
 
-            string[] stateValues = ConfigUtil.MakePath(CS_MenuManager,
+            string[] stateValues = Cfg.GetString(ConfigUtil.MakePath(CS_MenuManager,
                                                MenuItemsKey,
-                                               upsellAppName).
-                                               GetString(StateParametersValue, "").Split(new char[] { ',' });
+                                               upsellAppName),
+                                               StateParametersValue, "").Split(new char[] { ',' });
 
             foreach (string key in stateValues)
             {
@@ -1203,10 +1204,10 @@ namespace Velneto.PM.Views.OrderSummary
                     State["pre-upsell-" + key] = State[key];
                 }
 
-                State[key] = ConfigUtil.MakePath(CS_MenuManager,
+                State[key] = Cfg.GetString(ConfigUtil.MakePath(CS_MenuManager,
                                                  MenuItemsKey,
                                                  upsellAppName,
-                                                 StateKey).GetString(key);
+                                                 StateKey), key);
             }
         }
 

@@ -136,7 +136,7 @@ namespace Velneto.PM.Views.Output
 
 				for (int i = 0; i < inputSources.Length; i++)
 				{
-					IProductItem item = mike.CreateItem(null, (IInputSource)inputSources.GetValue(i), prod, dest, (string) State["application-name"], null);
+					IProductItem item = mike.CreateItem((IProductItem)null, (IInputSource)inputSources.GetValue(i), prod, dest, (string) State["application-name"], null);
 					myList.Add(item);
 					//Cameras will still fire progress,To make sure we don't over do, setting a max of 99
 					int complete = 100 * (i+1) / inputSources.Length;

@@ -196,6 +196,38 @@ namespace Velneto.Tests
             }));
         }
 
+        // A cart loads back from the database order it was converted into (the CRIB receipt's fallback when the COS
+        // file can't be converted): both prints with their copies and destinations, and the order's id; an order id
+        // that is not in the database loads nothing.
+        [Fact]
+        public void CartLoadsBackFromItsDatabaseOrder()
+        {
+            InFreshDomain(true, () => Run(() =>
+            {
+                var cart = new ShoppingCart();
+                var prints = new[] { new ProductInfo("4x6", "Local"), new ProductInfo("5x7", "Local") };
+                prints[0].NumberOfCopies = 3;
+                prints[1].NumberOfCopies = 1;
+                foreach (var print in prints)
+                    Assert.True(cart.AddProduct(print));
+                object key;
+                int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
+                Assert.True(orderId > 0);
+
+                var loaded = new ShoppingCart();
+                Assert.True(loaded.LoadFromOrderSynchronously(orderId));
+                Assert.Equal(orderId, loaded.OrderID);
+                Assert.Equal(2, loaded.NumberOfProducts);
+                var first = (ProductInfo)loaded.GetItemAt(0);
+                Assert.Equal("4x6", first.ProductTag);
+                Assert.Equal("Local", first.ProductDestinationTag);
+                Assert.Equal(3, first.NumberOfCopies);
+                Assert.Equal("5x7", ((ProductInfo)loaded.GetItemAt(1)).ProductTag);
+
+                Assert.False(new ShoppingCart().LoadFromOrderSynchronously(orderId + 1000));
+            }));
+        }
+
         // Without the database file the stand-in server refuses the login, and the factory fails with that error.
         [Fact]
         public void FactoryFailsWithTheServersErrorWithoutTheDatabaseFile()

@@ -4,7 +4,9 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
+using ALARMOBJECTSLib;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.DPS.Alarms;
 using Velneto.DPS.Admin.SystemConfig;
 using Velneto.DPS.ManageOrders;
 using Velneto.PM.Common.Session;
@@ -132,6 +134,92 @@ namespace Velneto.Tests
             orders.GetCompleteCollection();
 
             Assert.Equal(new[] { "C-1", "C-2" }, orders.Cast<DPSOrderInfo>().Select(o => o.OrderNumber).OrderBy(n => n).ToArray());
+        }
+
+        static string[] ListedOrders(FormManageOrdersBase view)
+        {
+            return view.Controls.OfType<DPSOrderListItemCtrl>().Where(row => row.Visible)
+                .Select(row => row.OrderNumber).OrderBy(n => n).ToArray();
+        }
+
+        // Manage orders (graph DPSManageOrders, as the task manager starts it beside the other tasks and brings it to
+        // the front once the station's tasks are started): the completed queue button lists the completed orders of the DLX database;
+        // the pickup queue lists the one waiting for pickup; selecting it and pressing Pickup marks it picked up in the
+        // database, takes it off that list, and the completed queue lists it.
+        static void ManageOrdersTask()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            SaveOrder("C-1", OrderStatus.COMPLETE);
+            SaveOrder("C-2", OrderStatus.COMPLETE);
+            var waitingId = SaveOrder("P-1", OrderStatus.COMPLETE);
+            var waiting = (IRow)new BOFactory().GetBO("Order", waitingId, true);
+            waiting["PickUpStatus"] = (int)PickUpStatus.NEEDS_PICKUP;
+            waiting.Update();
+
+            var taskId = UIPManager.StartNavigationTask("DPSManageOrders", new SessionTask(null));
+            UIPManager.StartNavigationTask("DPSManageAlarms", new SessionTask(null));
+            var taskInfo = (DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info");
+            taskInfo.TasksInitialized = true;
+            KioskFormViewManager.BringTaskContainerToFront(taskId);
+
+            var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
+            Click(active.Controls.Find("btnCompleteQ", true).Single());
+            var completed = Assert.IsType<FormManageCompletedOrders>(ActiveView);
+            Assert.Equal(new[] { "C-1", "C-2" }, ListedOrders(completed));
+
+            Click(completed.Controls.Find("btnPickupQ", true).Single());
+            var pickup = Assert.IsType<FormManagePickupOrders>(ActiveView);
+            Assert.Equal(new[] { "P-1" }, ListedOrders(pickup));
+            Click(pickup.dpsOrderListItemCtrl1);
+            Click(pickup.Controls.Find("btnPickup", true).Single());
+
+            Assert.Empty(ListedOrders(pickup));
+            var pickedUp = (IRow)new BOFactory().GetBO("Order", waitingId, false);
+            Assert.Equal((int)PickUpStatus.PICKED_UP, Convert.ToInt32(pickedUp["PickUpStatus"]));
+            Click(pickup.Controls.Find("btnCompleteQ", true).Single());
+            Assert.Equal(new[] { "C-1", "C-2", "P-1" }, ListedOrders(Assert.IsType<FormManageCompletedOrders>(ActiveView)));
+        }
+
+        [Fact]
+        public void ManageOrdersListsTheCompletedOrdersAndMarksAWaitingOrderPickedUp()
+        {
+            InFreshDomain(() => Run(ManageOrdersTask));
+        }
+
+        // Alarms (graph DPSManageAlarms): an alarm raised in the system alarm collection (a printer's, through its
+        // alarm collection) is listed on the alarms screen; cleared, it leaves the list.
+        static void ManageAlarmsTask()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask("DPSManageAlarms", new SessionTask(null));
+            var screen = Assert.IsType<FormManageAlarms>(ActiveView);
+
+            var printerAlarms = new EpxAlarmCollectionClass();
+            printerAlarms.Init("printer", "Printer1", "Printer");
+            var alarm = printerAlarms.Add("11-51", tagAlarmClass.kOperatorAlarmClass, 0, null);
+            Assert.Equal(new[] { "11-51 Printer1" }, ListedAlarms(screen));
+
+            ((IEpxAlarm)alarm).Clear();
+            Assert.Empty(ListedAlarms(screen));
+        }
+
+        static string[] ListedAlarms(Control screen)
+        {
+            var found = new System.Collections.Generic.List<string>();
+            foreach (Control child in screen.Controls)
+            {
+                var item = child as DPSAlarmItem;
+                if (item != null && !item.IsDisposed)
+                    found.Add(item.Code + " " + item.Device);
+                found.AddRange(ListedAlarms(child));
+            }
+            return found.ToArray();
+        }
+
+        [Fact]
+        public void AlarmsScreenListsARaisedAlarmUntilItIsCleared()
+        {
+            InFreshDomain(() => Run(ManageAlarmsTask));
         }
 
         [Fact]

@@ -332,6 +332,25 @@ namespace Velneto.Tests
                 }
             }));
         }
+
+        // A picture placed freely on a card keeps its shape: a picture twice as wide as high, in a floating hole of half
+        // the width and half the height of a square card, takes the hole's width and half of it in height, centered.
+        [Fact]
+        public void FloatingPictureFillsItsHoleAcrossAndKeepsItsShapeCentered()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                var picture = new FileImageSource(NewPicture(80, 40, ImageFormat.Png, ".png"));
+
+                var layer = new Velneto.RetailPlatform.LayeredCompositeUtilities.FloatingImageLayer(picture, 1.0, 0.5, 0.5);
+
+                Assert.Equal(0.25, layer.RoiOnProduct.XLoc, 6);
+                Assert.Equal(0.375, layer.RoiOnProduct.YLoc, 6);
+                Assert.Equal(0.5, layer.RoiOnProduct.Width, 6);
+                Assert.Equal(0.25, layer.RoiOnProduct.Height, 6);
+                Assert.Equal(0.25, layer.ImageHoleAttrs.RegionOfInterest.Height, 6);
+            }));
+        }
     }
 
     // The External Interface Agent order a rendition editor writes to the persistent data store reads back, by its handle,

@@ -86,6 +86,23 @@ namespace Velneto.Tests
             }));
         }
 
+        // The document print worker, run by the wrapper, finishes the task of an order that holds none of its
+        // factory's products, and fails the task of an order that is not in the database.
+        [Fact]
+        public void DocumentPrintWorkerFinishesAnOrderWithoutItsProductsAndFailsAMissingOrder()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                var orderId = NewOrder("1234");
+                var wrapper = new WorkerWrapper("RpDocumentPrintWorker.RpDocumentPrintWorker, Velneto");
+                wrapper.InitComponent("");
+                int reason;
+                Assert.True(wrapper.DoTask((int)orderId, "DocumentPrint", 1, TimeSpan.FromSeconds(10), out reason));
+                Assert.False(wrapper.DoTask(999999, "DocumentPrint", 1, TimeSpan.FromSeconds(10), out reason));
+                Assert.Equal(WorkerMessageNo.EFGeneralError, reason);
+            }));
+        }
+
         // A worker that the wrapper did not initialize refuses the task with the wrapper's reason for that.
         [Fact]
         public void OrderMassagerWorkerRefusesATaskBeforeItIsInitialized()
@@ -154,6 +171,76 @@ namespace Velneto.Tests
                     try { Directory.Delete(systemBase, true); } catch (IOException) { }
                 }
             }
+        }
+
+        // The upload service host, started as its own program, stores a JPEG that a client of the service's contract
+        // uploads (on the endpoint of the host's App.config) in the upload folder of its settings (SOAPrivate) and
+        // answers the id of the image it made of it; a content type it has no maker for is refused with its fault.
+        [Fact]
+        public void UploadServiceHostStoresAnUploadedJpegAndRefusesOtherContentTypes()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var uploads = Path.Combine(systemBase, "uploads") + "/";
+            Directory.CreateDirectory(uploads);
+            var settings = Path.Combine(systemBase, "config", "sets", "SOAPrivate.xml");
+            File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings),
+                "<Value Name=\"Path\">[^<]*</Value>", "<Value Name=\"Path\">" + uploads + "</Value>"));
+            var jpeg = new MemoryStream();
+            using (var bitmap = new System.Drawing.Bitmap(40, 30))
+                bitmap.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
+            using (var host = StartProgram("RpUploadServiceImplHost.exe", systemBase))
+            {
+                try
+                {
+                    var binding = new System.ServiceModel.BasicHttpBinding { TransferMode = System.ServiceModel.TransferMode.Streamed, MaxReceivedMessageSize = 67108864 };
+                    var factory = new System.ServiceModel.ChannelFactory<RpUploadServiceImpl.IUploadServiceImpl>(binding, "http://localhost:8770/RpUploadServiceImpl");
+                    var service = factory.CreateChannel();
+                    RpUploadServiceImpl.UploadResponse response = null;
+                    for (int i = 0; i < 100 && response == null && !host.HasExited; i++)
+                    {
+                        jpeg.Position = 0;
+                        try { response = service.Upload(new RpUploadServiceImpl.UploadRequest { ContentType = "image/jpeg", SizeInBytes = jpeg.Length, TheData = jpeg }); }
+                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { Thread.Sleep(200); }
+                    }
+                    Assert.NotNull(response);
+                    Assert.Equal("Images", response.ResourceType);
+                    Assert.False(string.IsNullOrEmpty(response.Id));
+                    var stored = Assert.Single(Directory.GetFiles(uploads));
+                    Assert.Equal(jpeg.ToArray(), File.ReadAllBytes(stored));
+
+                    var fault = Assert.Throws<System.ServiceModel.FaultException<RpUploadServiceImpl.UploadServiceImplFault>>(() =>
+                        service.Upload(new RpUploadServiceImpl.UploadRequest { ContentType = "text/plain", SizeInBytes = 4, TheData = new MemoryStream(new byte[4]) }));
+                    Assert.Equal(RpUploadServiceImpl.ErrorCode.INVALID_CONTENT_TYPE, fault.Detail.ErrCode);
+                }
+                finally
+                {
+                    StopProgram(host, systemBase);
+                }
+            }
+        }
+
+        // A host program of the test's folder, started on a system base.
+        static Process StartProgram(string exe, string systemBase)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["SYSTEMBASE"] = systemBase;
+            var program = Process.Start(start);
+            program.BeginOutputReadLine();
+            program.BeginErrorReadLine();
+            return program;
+        }
+
+        static void StopProgram(Process program, string systemBase)
+        {
+            if (!program.HasExited)
+                program.Kill();
+            program.WaitForExit(5000);
+            try { Directory.Delete(systemBase, true); } catch (IOException) { }
         }
 
         // The flow controller launches a service through the launcher's IEpxLaunch.Launch(name, command line).

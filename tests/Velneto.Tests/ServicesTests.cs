@@ -57,7 +57,8 @@ namespace Velneto.Tests
             catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
         }
 
-        // The Net2Retail settings: each service of the repository, and the order services of net NET1, at the stand-in.
+        // The Net2Retail settings: each service of the repository, and the order services of net NET1, at the stand-in;
+        // the device's submitter id and country.
         static void WriteNet2RetailSettings(string url)
         {
             var config = Path.Combine((string)AppDomain.CurrentDomain.GetData("base"), "config");
@@ -75,6 +76,7 @@ namespace Velneto.Tests
             services.Append("    <Key Name=\"OrderServiceFS\"><Key Name=\"NET1\"><Value Name=\"Url\">" + url + "OrderServiceFS</Value></Key></Key>\n");
             File.WriteAllText(Path.Combine(config, "Net2RetailDynamic.xml"),
                 "<Configuration>\n  <Key Name=\"Services\">\n" + services + "  </Key>\n" +
+                "  <Key Name=\"Identity\"><Value Name=\"SubmitterID\">SUB</Value><Value Name=\"CountryCode\">US</Value></Key>\n" +
                 "  <Value Name=\"Retries\">0</Value>\n</Configuration>\n");
             File.WriteAllText(Path.Combine(config, "Net2RetailStatic.xml"), "<Configuration />\n");
         }
@@ -360,8 +362,6 @@ namespace Velneto.Tests
             using (var service = new SoapStandIn())
             {
                 WriteNet2RetailSettings(service.Url);
-                Cfg.SetString("Net2RetailDynamic\\Identity", "SubmitterID", "SUB");
-                Cfg.SetString("Net2RetailDynamic\\Identity", "CountryCode", "US");
                 service.Replies["notifyDeviceStatusRequest"] = "<notifyDeviceStatusResponse xmlns=\"" + M + "\" />";
                 var type = Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.MonitoringService", true);
                 var monitoring = Activator.CreateInstance(type);

@@ -100,7 +100,7 @@ namespace Velneto.PM.Views.Preview
                     string destination = GetDestination(_mediaType, _defaultProduct);
                     foreach (IInputSource source in _sources)
                     {
-                        MIKE.CreateItem(null, source, _defaultProduct, destination, _applicationName, null); 
+                        MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, source, _defaultProduct, destination, _applicationName, null); 
                     }
                     _items = MIKE.GetItems(_inputSourceCollectionName, null, _applicationName);
 
@@ -134,7 +134,7 @@ namespace Velneto.PM.Views.Preview
                         string destination = GetDestination(_mediaType, _defaultProduct);
                         for (int i = listOfCollectionSources.Count; i < _numberOfSources; i++)
                         {
-                            MIKE.CreateItem(null,sources[i],_defaultProduct, destination , _applicationName, null);
+                            MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null,sources[i],_defaultProduct, destination , _applicationName, null);
                         }
                         _items = MIKE.GetItems(_inputSourceCollectionName, null, _applicationName);	
                     }
@@ -742,7 +742,7 @@ namespace Velneto.PM.Views.Preview
                     {
                         newItems = new List<IProductItem>();
                     }
-                    IProductItem prodItem = MIKE.CreateItem(null, sources[i], _defaultProduct, destination, _applicationName, null);  // Since we'll place the items in the right order below, we won't need to search for the place to put the new item now.
+                    IProductItem prodItem = MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, sources[i], _defaultProduct, destination, _applicationName, null);  // Since we'll place the items in the right order below, we won't need to search for the place to put the new item now.
                     newItems.Add(prodItem);
                 }
             }

@@ -1,6 +1,14 @@
 namespace Velneto.PM.GUIComponents
 {
     /// <summary>
+    /// The image cell of the classic cover and title page screens' picture scroller: the plain image cell, whose
+    /// pictures the customer drags onto the page.
+    /// </summary>
+    public class TNScrollImageCell : ImageCellSimpleXL
+    {
+    }
+
+    /// <summary>
     /// The image cell of the edit screens' picture and background scrollers (more pictures, change background): the
     /// plain image cell, whose background picture is named by its graphics key.
     /// </summary>

@@ -508,7 +508,7 @@ namespace Velneto.PM.Views.ImageEdit
 						{
 							Roi tempRoi;
 							pageImageIndex = 0;
-							tempRoi = new Roi(pagePreviewComposition.GetLayerContentRoi(layerIndex, out pageImageIndex));
+							tempRoi = new Roi(pagePreviewComposition.GetLayerContentRoi(layerIndex, ref pageImageIndex));
 
                             ((IImageDataSupplier)((ProductInfo)Editor)[pageImageIndex]).RegionOfInterest = tempRoi;
                             if (_editPicturePanel != null)
@@ -1177,7 +1177,7 @@ namespace Velneto.PM.Views.ImageEdit
                         //Get picture index 
                         int imgInd = 0;
                         //Get the actual RegionOfInterrest in image space for selected image layer
-                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, out imgInd);
+                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, ref imgInd);
 
                         //Update the RegionOfInterrest for selected image layer in image space
                         imgRoi.Y += pagePreviewComposition.ZoomFactor - 1;
@@ -1202,7 +1202,7 @@ namespace Velneto.PM.Views.ImageEdit
                         //Get picture index 
                         int imgInd = 0;
                         //Get the actual RegionOfInterrest in image space for selected image layer
-                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, out imgInd);
+                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, ref imgInd);
 
                         //Update the RegionOfInterrest for selected image layer in image space
                         imgRoi.Y -= pagePreviewComposition.ZoomFactor - 1;
@@ -1227,7 +1227,7 @@ namespace Velneto.PM.Views.ImageEdit
                         //Get picture index 
                         int imgInd = 0;
                         //Get the actual RegionOfInterrest in image space for selected image layer
-                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, out imgInd);
+                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, ref imgInd);
 
                         //Update the RegionOfInterrest for selected image layer in image space
                         imgRoi.X += pagePreviewComposition.ZoomFactor - 1;
@@ -1252,7 +1252,7 @@ namespace Velneto.PM.Views.ImageEdit
                         //Get picture index 
                         int imgInd = 0;
                         //Get the actual RegionOfInterrest in image space for selected image layer
-                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, out imgInd);
+                        imgRoi = pagePreviewComposition.GetLayerContentRoi(pagePreviewComposition.SelectedLayerIndex, ref imgInd);
 
                         //Update the RegionOfInterrest for selected image layer in image space
                         imgRoi.X -= pagePreviewComposition.ZoomFactor - 1;

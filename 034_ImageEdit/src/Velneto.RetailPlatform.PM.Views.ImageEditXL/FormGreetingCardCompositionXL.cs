@@ -20,7 +20,6 @@ namespace Velneto.PM.Views.ImageEdit
 	using GreetingCard = MGCHelper;
 	using Velneto.PM.AppObjects;
 	using Velneto.PM.GUIComponents;
-	using Velneto.PM.Views.ImageEdit.FormMyGreetingCompositionSupport;
 	using Microsoft.ApplicationBlocks.UIProcess;
 	using Velneto.RetailPlatform.GreetingCard;
 	using WinFormUtilities = Velneto.RetailPlatform.Gui.WinForm.UtilitiesXL;

@@ -23,6 +23,12 @@ namespace Velneto.PM.AppObjects
             return Validate(product, mediaType, defaultProduct, false);
         }
 
+        /// <summary>The product if it has a destination of that media type (with enabledOnly: an enabled one), else the default.</summary>
+        protected string validate(string product, string mediaType, string defaultProduct, bool enabledOnly)
+        {
+            return Validate(product, mediaType, defaultProduct, enabledOnly);
+        }
+
         /// <summary>The product if it is enabled on a destination of that media type, else the default.</summary>
         protected string validateLocalEnabled(string product, string mediaType, string defaultProduct)
         {

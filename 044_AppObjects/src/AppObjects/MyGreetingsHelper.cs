@@ -33,6 +33,15 @@ namespace Velneto.PM.AppObjects
         }
 
         /// <summary>
+        /// True when the cards of this vendor are priced with the vendor's modifier (MyGreetingsPrivate\VendorModifiers:
+        /// a value per vendor id, true to use it).
+        /// </summary>
+        public bool UseVendorModifier(string vendorId)
+        {
+            return !string.IsNullOrEmpty(vendorId) && Cfg.GetBool(SettingsKey + "VendorModifiers", vendorId, false);
+        }
+
+        /// <summary>
         /// The comma-separated categories with each mapped category replaced; empty when none of them is mapped.
         /// </summary>
         public string MapCategories(string categories)

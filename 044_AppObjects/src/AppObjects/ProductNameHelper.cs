@@ -33,6 +33,20 @@ namespace Velneto.PM.AppObjects
 			return _mm.GetMetricOrEnglishKey(uiName);
 		}
 
+		/// <summary>
+		/// The text key of a product's name on the setup screens: "Setup.ProductName." + the product where the texts
+		/// hold such an override, else the product's (metric or English) name key.
+		/// </summary>
+		public static string SetupProductNameOverrideKey(string productID)
+		{
+			string overrideKey = "Setup.ProductName." + productID;
+			if (MediaSupport.Instance.GetTextStringDef(overrideKey, null) != null)
+			{
+				return overrideKey;
+			}
+			return new ProductNameHelper().ProductMetricNameKey(productID);
+		}
+
 		private string GetUINameKey(string productID)
 		{
 			try

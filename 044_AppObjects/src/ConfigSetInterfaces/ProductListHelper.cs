@@ -111,6 +111,29 @@ namespace Velneto.PM.AppObjects
         }
 
         /// <summary>
+        /// Drops from the list the products printed on a destination that an enabler enables while that enabler
+        /// is not enabled on this kiosk.
+        /// </summary>
+        public static void RemoveEnablerDependentProductsFromPSL(ref Velneto.RetailPlatform.ProductSupport.ProductSelectionList productList)
+        {
+            if (productList == null)
+                return;
+            ArrayList enabled = new ArrayList(Velneto.PM.EnablerManagement.EnablerManager.GetEnabledList());
+            ArrayList disabledDestinations = new ArrayList();
+            foreach (string enabler in Velneto.PM.EnablerManagement.EnablerManager.GetListOfEnablers())
+            {
+                string destination = Velneto.PM.EnablerManagement.EnablerManager.GetDestinationByEnabler(enabler);
+                if (!enabled.Contains(enabler) && !string.IsNullOrEmpty(destination))
+                    disabledDestinations.Add(destination);
+            }
+            for (int i = productList.Count - 1; i >= 0; i--)
+            {
+                if (disabledDestinations.Contains(productList.Item(i).Destination))
+                    productList.Remove(i);
+            }
+        }
+
+        /// <summary>
         /// Saves the list to registry
         /// </summary>
         /// <param name="products"></param>

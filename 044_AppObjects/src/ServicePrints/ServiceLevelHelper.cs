@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.ServicePrints
@@ -50,6 +51,41 @@ namespace Velneto.PM.ServicePrints
         public static bool ProductIsServicePrint(string productId, string destination, Delivery level)
         {
             return GetServicePrint(productId, destination, level) != null;
+        }
+
+        /// <summary>True when the task's service print (its State's "service-print") prints this product with this delivery.</summary>
+        public static bool ProductIsServicePrint(string productId, string mediaType, Delivery level, State state)
+        {
+            ServicePrint sp = ServicePrintFromState(state);
+            return sp != null && sp.MyDelivery == level && string.Equals(sp.ProductId, productId, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>The pricing modifier of the task's service print; empty when the task has none.</summary>
+        public static string PricingModifierForServicePrint(State state)
+        {
+            ServicePrint sp = ServicePrintFromState(state);
+            return sp == null || sp.PricingModifier == null ? string.Empty : sp.PricingModifier;
+        }
+
+        /// <summary>
+        /// The pricing modifier of a service level (ServiceLevel-...) for a product printed at this destination on this
+        /// media type, from the product setup's settings (ProductSetupConfigBase\ServiceLevelModifiers: a value per
+        /// service level, under a key per destination or media type, or for all); empty when none is set.
+        /// </summary>
+        public static string PricingModifierForProduct(State state, string destination, string mediaType, Delivery serviceLevel)
+        {
+            string key = (string.IsNullOrEmpty(ProductSetupConfigBase) ? "ProductSetup" : ProductSetupConfigBase) + @"\ServiceLevelModifiers";
+            string level = ((int)serviceLevel).ToString();
+            foreach (string scope in new[] { destination, mediaType })
+            {
+                if (!string.IsNullOrEmpty(scope))
+                {
+                    string modifier = Cfg.GetString(key + @"\" + scope, level, null);
+                    if (!string.IsNullOrEmpty(modifier))
+                        return modifier;
+                }
+            }
+            return Cfg.GetString(key, level, string.Empty) ?? string.Empty;
         }
 
         /// <summary>The enabled service print of this product (sku), or null.</summary>

@@ -4,12 +4,10 @@ using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms; 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.ImageObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 
-using Velneto.RetailPlatform.Multihead;
 using Velneto.RetailPlatform.Config;
 
 #if PM_REFACTORING
@@ -20,10 +18,8 @@ using Velneto.RetailPlatform.Config;
 #else
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common;
-using Velneto.PM.ContentAccessor;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.Imaging.Common.OperationDataClasses;
 #endif
 
 

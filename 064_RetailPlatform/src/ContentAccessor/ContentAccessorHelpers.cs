@@ -8,7 +8,6 @@ using ContentSvc = Velneto.RetailPlatform.ContentService.ServiceRef;
 using WDS = Velneto.RetailPlatform.ContentAccessor.WritableDesignsService;
 using Velneto.RetailPlatform.Imaging.Common;
 
-using Velneto.RetailPlatform.ContentAccessor.TypedCollections;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ContentAccessor;
 

@@ -14,6 +14,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
+using ProductInstance = Velneto.PM.MIKEObjects.ProductInstance;
 using Velneto.PM.EnablerManagement;
 
 using Velneto.RetailPlatform.Imaging.Common;

@@ -136,7 +136,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 		public virtual void NeedPreviewImage( int maxDimension )
 		{
-			IImageData currentImage = GetCurrentImage();
+			IEditImage currentImage = GetCurrentImage();
 
 			IRenderable renderer = currentImage as IRenderable;
 

@@ -7,6 +7,7 @@ using System.IO;
 using System.Threading;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
+using ProductInstance = Velneto.PM.MIKEObjects.ProductInstance;
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Imaging.Common;

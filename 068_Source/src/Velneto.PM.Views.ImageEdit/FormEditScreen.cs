@@ -8,11 +8,8 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.Imaging.Condition;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.PrintingKiosk.Media;
-using Velneto.RetailPlatform.Imaging.EditGroup;
 using MediaSupport = Velneto.RetailPlatform.Media.MediaSupport;
 
 namespace Velneto.PM.Views.ImageEdit

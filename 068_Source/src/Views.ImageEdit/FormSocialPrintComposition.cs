@@ -30,9 +30,7 @@ namespace Velneto.PM.Views.ImageEdit {
 
     using ColorTransformerEnum = Velneto.PM.AppObjects.PublicEnums.ColorTransformerEnum;
 
-    using Velneto.RetailPlatform.BusinessObjects.Works;
     using Velneto.RetailPlatform.BusinessObjects.Works.Interfaces;
-    using Velneto.RetailPlatform.BusinessObjects.Editables;
     using Velneto.RetailPlatform.BusinessObjects.Editables.Interfaces;
     using Velneto.RetailPlatform.BusinessObjects.Editables.ImageTexts;
     using Velneto.RetailPlatform.BusinessObjects.Works.Composites;

@@ -38,15 +38,16 @@ namespace Velneto.DPS.ManageOrders
 
 		public DPSOrderListItemCtrl()
 		{
-			lblOrderNumber = AddLabel(4, 120);
-			lblCustomerName = AddLabel(128, 200);
-			lblPhone = AddLabel(332, 160);
-			lblDate = AddLabel(496, 150);
-			lblStatus = AddLabel(650, 110);
-			lblPriority = AddLabel(764, 90);
+			// under the column headers of the queue screens (the row stands at x 22 of the screen)
+			lblOrderNumber = AddLabel(42, 62);
+			lblDate = AddLabel(108, 93);
+			lblPriority = AddLabel(204, 73);
+			lblCustomerName = AddLabel(280, 218);
+			lblPhone = AddLabel(501, 218);
+			lblStatus = AddLabel(722, 130);
 			for (int i = 0; i < NUMCOLUMNS; i++)
 			{
-				m_arrIcons[i] = AddLabel(128 + i * 80, 78);
+				m_arrIcons[i] = AddLabel(385 + i * 74, 68);
 				m_arrIcons[i].Visible = false;
 			}
 			btnDetails = new ImageButton();
@@ -103,7 +104,8 @@ namespace Velneto.DPS.ManageOrders
 			{
 				m_eOrderView = value;
 				bool active = value == DPSOrderView.ActiveQ;
-				lblCustomerName.Visible = lblPhone.Visible = lblDate.Visible = lblStatus.Visible = !active;
+				lblCustomerName.Width = active ? 100 : 218;
+				lblPhone.Visible = lblStatus.Visible = !active;
 				foreach (TransparentLabel icon in m_arrIcons)
 					icon.Visible = active;
 			}

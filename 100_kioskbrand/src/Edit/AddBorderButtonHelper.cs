@@ -1,6 +1,5 @@
 using System;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.WPF.Common;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Media;
 using System.Collections;

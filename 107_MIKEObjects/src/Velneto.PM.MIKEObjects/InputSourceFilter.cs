@@ -18,6 +18,7 @@ namespace Velneto.PM.MIKEObjects
         DocumentSource  = 0x20,
         NoSource = None, ImageSource = Image, AudioSource = Audio, VideoSource = Video,
         GenericSource = Generic, GenericFileSource = Generic, UnknownSource = Zaldano, GenericRecipe = Zaldano,
-        ImageOnly = Image, VideoOnly = Video
+        ImageOnly = Image, VideoOnly = Video, IPRorFileVideo = Video,
+        InputSourceFilterNone = None, InputSourceFilterStillSources = Image, InputSourceFilterVideoSources = Video
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.RetailPlatform.ReceiptPrinting
@@ -68,30 +67,6 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
                 nodes[i] = CreateTextNode(lines[i]);
             }
             return nodes;
-        }
-
-        /// <summary>
-        /// <paramref name="args"/> put into <paramref name="format"/> (String.Format style; none: "{0}"), split into its lines.
-        /// A width may end in L, R or C: the value is then padded to that width on the left, the right or both sides.
-        /// </summary>
-        protected string[] FormatLineText(string format, params object[] args)
-        {
-            object[] values = args ?? new object[0];
-            format = Regex.Replace(string.IsNullOrEmpty(format) ? "{0}" : format, @"\{(\d+),(\d+)([LRC])\}", m =>
-            {
-                int index = int.Parse(m.Groups[1].Value);
-                int width = int.Parse(m.Groups[2].Value);
-                string value = index < values.Length ? Convert.ToString(values[index]) : string.Empty;
-                switch (m.Groups[3].Value)
-                {
-                    case "L": value = value.PadRight(width); break;
-                    case "R": value = value.PadLeft(width); break;
-                    default: value = value.PadLeft((width + value.Length) / 2).PadRight(width); break;
-                }
-                return value.Replace("{", "{{").Replace("}", "}}");
-            });
-            string text = string.Format(format, values);
-            return text.Replace("\r\n", "\n").Split('\n');
         }
 
         /// <summary>An image line: the image file (ImageFile) and alternate text (AlternateText) of the line's definition.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Collections;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.Config;
@@ -105,6 +106,30 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
 
         /// <summary>Reads what a derived builder's lines define beyond the common attributes.</summary>
         protected abstract void GetCustomLineAttributes(string lineConfigLocation);
+
+        /// <summary>
+        /// <paramref name="args"/> put into <paramref name="format"/> (String.Format style; none: "{0}"), split into its lines.
+        /// A width may end in L, R or C: the value is then padded to that width on the left, the right or both sides.
+        /// </summary>
+        protected string[] FormatLineText(string format, params object[] args)
+        {
+            object[] values = args ?? new object[0];
+            format = Regex.Replace(string.IsNullOrEmpty(format) ? "{0}" : format, @"\{(\d+),(\d+)([LRC])\}", m =>
+            {
+                int index = int.Parse(m.Groups[1].Value);
+                int width = int.Parse(m.Groups[2].Value);
+                string value = index < values.Length ? Convert.ToString(values[index]) : string.Empty;
+                switch (m.Groups[3].Value)
+                {
+                    case "L": value = value.PadRight(width); break;
+                    case "R": value = value.PadLeft(width); break;
+                    default: value = value.PadLeft((width + value.Length) / 2).PadRight(width); break;
+                }
+                return value.Replace("{", "{{").Replace("}", "}}");
+            });
+            string text = string.Format(format, values);
+            return text.Replace("\r\n", "\n").Split('\n');
+        }
 
         /// <summary>The parts of <paramref name="value"/> between the separators, trimmed; null for a null value.</summary>
         public static string[] SafeSplitTrim(string value, char separator)

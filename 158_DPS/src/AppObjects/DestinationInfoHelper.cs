@@ -3,7 +3,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.PrintScannerClient;
 
 namespace Velneto.DPS.AppObjects
 {
@@ -108,7 +107,7 @@ namespace Velneto.DPS.AppObjects
                     string printerName = ((IHopPrinter)printerlist[i]).LogicalPrinterName;
                     if (printerlist[i].DeviceHealthy && DestinationMgr.Mgr.IsEnabledThermalDestination(printerName))
                     {
-                        DestinationMgr.Mgr.DestinationMaxCapabilites(printerName, ref wMaxSize, ref hMaxSize);
+                        DestinationMgr.Mgr.DestinationMaxCapabilites(printerName, out wMaxSize, out hMaxSize);
                         _logger.LogInfo("Max size for destination {0} is W={1} H={2}", printerName, wMaxSize, hMaxSize);
 
                         switch((int)hMaxSize)

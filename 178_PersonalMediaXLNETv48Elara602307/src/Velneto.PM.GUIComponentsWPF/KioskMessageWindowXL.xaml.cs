@@ -166,6 +166,21 @@ namespace Velneto.RetailPlatform.Gui.WPF
         /// <summary>The index (in LabelDatabaseKeys) of the button that closed the message; -1 before.</summary>
         public int ButtonPressed { get; set; } = -1;
 
+        /// <summary>
+        /// Whether the first button (in LabelDatabaseKeys order) is the primary one, the one Enter presses;
+        /// set it after LabelDatabaseKeys.
+        /// </summary>
+        public bool HasPrimaryButton
+        {
+            get { return okBut.IsDefault || cancelBut.IsDefault; }
+            set
+            {
+                bool cancelFirst = _labelKeys.Length > 1;
+                okBut.IsDefault = value && !cancelFirst;
+                cancelBut.IsDefault = value && cancelFirst;
+            }
+        }
+
         private bool _showSmokeGrid = true;
 
         /// <summary>Whether the screen behind the message is shaded (the smoke grid); on by default.</summary>

@@ -6,7 +6,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.PM.GUIComponents;
-using Storage = Velneto.RetailPlatform.LocalContentManager.Storage;
 using Velneto.RetailPlatform.Gui.WinForm;
 
 using Media = Velneto.RetailPlatform.Media;

@@ -618,7 +618,7 @@ namespace Velneto.PM.Views.OrderSummary
 
             // 3. Create the input item
             IInputSource[] bogusSupply = _mike.GetSources("RawAutoPopImageSource");
-            IProductItem inputItem = _mike.CreateItem(null, bogusSupply[0],
+            IProductItem inputItem = _mike.CreateItem((IProductItem)null, bogusSupply[0],
                                                         productToMake,
                                                         itemID, theAppName, null);
             // Add the product item to the product

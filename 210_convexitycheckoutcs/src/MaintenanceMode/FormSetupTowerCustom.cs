@@ -8,7 +8,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Network;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.GenericPrinter.Info;
 
 
 namespace Velneto.PM.Views.Setup.MultiHeadSetup

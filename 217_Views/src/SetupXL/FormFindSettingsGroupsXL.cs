@@ -5,7 +5,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.CommonFormsXL;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Logging;
 

@@ -8,7 +8,6 @@ using RetailerSettingsDefinition = Velneto.PM.AppObjects.RetailerSettings.Retail
 using Velneto.PM.GUIComponents;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.Views.Keyboards;
-using Velneto.PM.Views.SelectionViewsXL;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;

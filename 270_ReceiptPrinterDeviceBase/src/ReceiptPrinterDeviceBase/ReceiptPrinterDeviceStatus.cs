@@ -27,10 +27,39 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
         ErrorPresenter = Presenter_Error,
         ErrorCutter = Cutter_Error,
         ErrorJam = PaperJam,
-        Unknown = UnknownErrorCondition
+        Unknown = UnknownErrorCondition,
+
+        // the states the checkout's receipt error screens map to alarms and messages (187)
+        Error_Timeout,
+        Error_OutOfPaper,
+        Invalid,
+        Disconnected,
+        InterfaceWarning,
+        Error_Communication = CommunicationError,
+        Error_HeadOpen = Head_Open,
+        Error_LowPaper = Paper_Low,
+        Error_Presenter = Presenter_Error,
+        Error_Cutter = Cutter_Error,
+        Error_Printing = PaperJam,
+        Error_Unknown = UnknownErrorCondition,
+        Presenter = Presenter_Error,
+        ReceiptPresenterError = Presenter_Error,
+
+        // the spellings the receipt setup screen (206) words the printer's errors by
+        TooHot = Abnormal_Head_Temp,
+        Comunication = CommunicationError,
+        OpenPrintHead = Head_Open,
+        OutOfMedia = Paper_End,
+        LowPaper = Paper_Low,
+        Cutter = Cutter_Error
     }
 
     public enum ProgressEventType { Unknown, PageStart, PageEnd, ReceiptStart, ReceiptEnd_Success, ReceiptEnd_Error, ReceiptEnd_Cancel,
-        DocumentComplete = ReceiptEnd_Success, Error = ReceiptEnd_Error, Canceled = ReceiptEnd_Cancel };
+        DocumentComplete = ReceiptEnd_Success, Error = ReceiptEnd_Error, Canceled = ReceiptEnd_Cancel,
+        // the spellings the checkout's receipt screens (187) wait for a printed page by
+        PAPER_OK = PageEnd, FEEDING_OK = PageEnd, PAGE_PRINTED = PageEnd,
+        FormReceiptPrinted = ReceiptEnd_Success, PrintingAborted = ReceiptEnd_Cancel, SecondaryASRError = ReceiptEnd_Error,
+        // the receipt setup screen's (206) ends of a test receipt
+        ReceiptPrintingDone = ReceiptEnd_Success, GeneratingReceiptDone = ReceiptEnd_Success, AbortingPrintingDone = ReceiptEnd_Cancel };
     public enum PageCutStyle { Unknown, NoCut, PartialCut, FullCut};
 }

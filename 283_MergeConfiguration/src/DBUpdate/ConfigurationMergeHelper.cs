@@ -7,7 +7,7 @@ using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
+using static Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.EnablerManagement;

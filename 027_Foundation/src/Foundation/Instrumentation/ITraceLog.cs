@@ -24,7 +24,13 @@ namespace Velneto.RetailPlatform.Instrumentation
         Alert = CONCERN,
         Warning = WARNING,
         Detail = LOW,
-        Chatty = VERBOSE
+        Chatty = VERBOSE,
+        alert = CONCERN, error = CONCERN, info = NORMAL, Message = NORMAL, None = NORMAL, ALWAYS = HIGH,
+        Debug = TRIVIAL, Debug2 = TRIVIAL, DEBUG_DISPLAY = TRIVIAL,
+        Debug3 = VERBOSE, DEBUG_TRACE = VERBOSE, DEBUG_TRACE_HIGH_LEVEL = VERBOSE, verbose = VERBOSE, Verbose = VERBOSE,
+        all = VERBOSE,
+        // the web app logger's (274) and the LifePics agent logger's (257) spellings
+        TRACE = VERBOSE, DEBUG = TRIVIAL, ERR = CONCERN, CRITERR = HIGH, Error = CONCERN, Info = NORMAL
     }
 
     [ComVisible(true)]

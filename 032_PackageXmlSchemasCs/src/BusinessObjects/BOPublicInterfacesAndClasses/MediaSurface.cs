@@ -42,6 +42,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Satin,
         Any,
         NotSpecified,       // no surface asked for: any destination will do (112 ProductSupportMgr)
-        Unknown             // no surface seen yet (259 ProductCatalogBuilder)
+        Unknown,            // no surface seen yet (259 ProductCatalogBuilder)
+        Duplex              // the duplex test-print products' surface (183 SimplePrintObject)
     }
 }

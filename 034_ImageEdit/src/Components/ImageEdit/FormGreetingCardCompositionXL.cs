@@ -17,17 +17,13 @@ using Velneto.PM.MIKEObjects;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Views.PreviewXL;
-using Velneto.PM.Views.SelectionViewsXL;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.RetailPlatform.GreetingCard;
-using Velneto.PM.Views.Keyboards.KeyboardsXL;
 using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.PM.Views.SelectionViewsXL.SelectionViewsXL;
-using Velneto.RetailPlatform.SpecialtyProduct.Common.IenaObjects;
-using Velneto.RetailPlatform.Logging.Helpers;
 
 namespace Velneto.PM.Views.ImageEdit
 {

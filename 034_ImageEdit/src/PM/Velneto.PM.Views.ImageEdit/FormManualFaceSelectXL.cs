@@ -349,7 +349,7 @@ namespace Velneto.PM.Views.ImageEdit
 				messageBox.MessageDatabaseKey = "CANNOT_DISPLAY_IMAGE";
 				messageBox.BackgroundDatabaseKey = "Dialog.Background.Alert";
 
-				result = messageBox.ShowDialog();
+				result = (int)messageBox.ShowDialog();
 				messageBox.Dispose();
 
 				messageBox=null;
@@ -374,7 +374,7 @@ namespace Velneto.PM.Views.ImageEdit
                 messageBox.MessageDatabaseKey = "SELECT_SECOND_EYE_WARNING";
                 messageBox.BackgroundDatabaseKey = "Dialog.Background.Alert";
 
-                result = messageBox.ShowDialog();
+                result = (int)messageBox.ShowDialog();
                 messageBox.Dispose();
 
                 messageBox = null;
@@ -471,7 +471,7 @@ namespace Velneto.PM.Views.ImageEdit
 				messageBox.MessageDatabaseKey = "CANNOT_DISPLAY_IMAGE";
 				messageBox.BackgroundDatabaseKey = "Dialog.Background.Alert";
 
-				result = messageBox.ShowDialog();
+				result = (int)messageBox.ShowDialog();
 
 				MyController.HandleRenderError();
 			}
@@ -550,7 +550,7 @@ namespace Velneto.PM.Views.ImageEdit
                 messageBox.MessageDatabaseKey = "SELECT_SECOND_EYE_WARNING";
                 messageBox.BackgroundDatabaseKey = "Dialog.Background.Alert";
 
-                result = messageBox.ShowDialog();
+                result = (int)messageBox.ShowDialog();
                 messageBox.Dispose();
 
                 messageBox = null;

@@ -14,11 +14,9 @@ using static Velneto.PM.Views.KeyboardsXL.FormQWERTYKeyboardXL;
 
 
 
-using Velneto.PM.Views.SelectionViewsXL;
 
 
 
-using Velneto.PM.GUIComponentsXL.VelnetoButtonComponents;
 
 
 
@@ -57,7 +55,6 @@ using Velneto.PM.GUIComponents;
 
 
 
-using Velneto.RetailPlatform.Imaging.Common.PSP;
 
 
 
@@ -69,7 +66,6 @@ using Velneto.RetailPlatform.Imaging.Common;
 
 
 
-using Velneto.RetailPlatform.Imaging.Common.BZ;
 
 
 

@@ -27,7 +27,6 @@ using Velneto.RetailPlatform.GreetingCard;
 using Velneto.PM.Views;
 using Velneto.PM.Views.KeyboardsXL;
 using Velneto.PM.Views.PreviewXL;
-using Velneto.PM.Views.SelectionViewsXL;
 
 using MGCHelper = Velneto.RetailPlatform.GreetingCard.MethodsAndProperties;
 

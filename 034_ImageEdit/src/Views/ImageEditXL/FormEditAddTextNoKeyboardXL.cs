@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 
-using Velneto.PM.GUIComponents.Core;
-using Velneto.PM.GUIComponentsXL.Media;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;

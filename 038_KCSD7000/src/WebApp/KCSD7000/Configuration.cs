@@ -79,9 +79,9 @@ namespace Velneto.RetailPlatform.WebApp
             }
             
             List<Category> mainframeSoftwareFilter = new List<Category>();
-            mainframeSoftwareFilter.Add(Category.SOFTWARE);
+            mainframeSoftwareFilter.Add(Category.APPLICATION);
 
-            List<IManifestEntry> mainframeSoftwareEntries = manifestManager.GetEntriesByCategory(ManifestType.INSTALLED, mainframeSoftwareFilter);
+            List<IManifestEntry> mainframeSoftwareEntries = manifestManager.GetEntriesByCategory(ManifestType.Current, mainframeSoftwareFilter);
             if (mainframeSoftwareEntries == null || mainframeSoftwareEntries.Count < 1)
             {
                 Log.LogInfo("GetSoftwareManifestVersion - mo manifest entries were returned from the SoftwareManifestManager. No version string from SoftwareManifestManager.");

@@ -4,15 +4,11 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Pricing;
 using Velneto.RetailPlatform.Instrumentation;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.ReceiptPrinter;
 using Velneto.RetailPlatform.Config;
 
 using System.Collections;
 using Velneto.RetailPlatform.MultiheadHelper;
-using Velneto.RetailPlatform.Device.PrinterManager;
-using Velneto.RetailPlatform.Barcode;
 
-using Velneto.RetailPlatform.Retailer;
 namespace Velneto.DPS.LabelPrinter
 {
     #region "Billable Data Bundle"

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.PM.EnablerManager.PMEnablerCommon;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Pricing;
 using System.ComponentModel;
@@ -805,7 +804,7 @@ namespace Velneto.DPS.LabelPrinter
             decimal amount = 0;
 
             int Balancecount = pc.GetNumLineItems(eLineType.Balance);
-            pc.GetLineItem(eLineType.Balance, 0, ref sku, ref name, ref tempType, ref qty, ref price, ref ext, ref amountDue);
+            pc.GetLineItem(eLineType.Balance, 0, out sku, out name, out tempType, out qty, out price, out ext, out amountDue);
 
             WriteTrace(">> IsPriceIncluded amount [" + amount + "]", MsgPrio.verbose);
             if (amountDue >= 0)

@@ -949,7 +949,7 @@ namespace Velneto.PM.Views.Instructions
                     strDest = strDestinations[0];
                 }
 
-                productItem = mike.CreateItem(null, inputSource, productID,
+                productItem = mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, inputSource, productID,
                     strDest, appName, null);
 
                 // Make sure we use the editing size from the input source if it is specified...

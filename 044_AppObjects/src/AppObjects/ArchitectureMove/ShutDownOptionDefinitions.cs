@@ -9,6 +9,8 @@ namespace Velneto.PM.AppObjects
         /// General log off
         /// </summary>
         Logoff = 0,
+        // the setup screens' spellings of ending the kiosk application so that it starts again (multi-head, routing, grouping)
+        Restart = Logoff, RESTART_ONLY = Logoff, RestartApplication = Logoff, Exit = Logoff,
         /// <summary>
         /// Shut off the PC
         /// </summary>
@@ -16,7 +18,7 @@ namespace Velneto.PM.AppObjects
         /// <summary>
         /// Reboot the PC with a graceful shutdown
         /// </summary>
-        Reboot = 2,
+        Reboot = 2, REBOOT = Reboot, PMReboot = Reboot, SHUTDOWNOPTIONREBOOTE2KIOSK = Reboot, kExiTAndReboot = Reboot,
         /// <summary>
         /// ForceLogOff - ie emergency stop of the app.
         /// </summary>

@@ -41,6 +41,22 @@ namespace Velneto.PM.AppObjects
 
         private readonly object _alarmLock = new object();
 
+        /// <summary>
+        /// Once: takes the system alarm collection and listens to it for alarms raised, cleared and updated.
+        /// </summary>
+        private void SetupForAlarms()
+        {
+            if (_alarmSetupDone)
+                return;
+
+            ALARMOBJECTSLib.EpxSystemAlarmCollectionClass sysAlarms = new ALARMOBJECTSLib.EpxSystemAlarmCollectionClass();
+            sysAlarms.AlarmRaised += new ALARMOBJECTSLib.AlarmEventHandler(OnAlarmRaised);
+            sysAlarms.AlarmCleared += new ALARMOBJECTSLib.AlarmEventHandler(OnAlarmCleared);
+            sysAlarms.AlarmUpdated += new ALARMOBJECTSLib.AlarmEventHandler(OnAlarmUpdated);
+            _sysAlarmCollection = sysAlarms;
+            _alarmSetupDone = true;
+        }
+
         #region IAlarmMonitor Members
 
         /// <summary>

@@ -133,6 +133,41 @@ namespace Velneto.PM.Views.OnlineHelp
 			return label;
 		}
 
+		#region Layout set by the screens that show the help
+
+		/// <summary>The text key of the OK button's label.</summary>
+		public string ButtonLabelKey { get { return transparentLabel1.TextDatabaseKey; } set { transparentLabel1.TextDatabaseKey = value; } }
+		public Point ButtonLocation { get { return okButton.Location; } set { okButton.Location = value; } }
+		public Point ButtonLabelLocation { get { return transparentLabel1.Location; } set { transparentLabel1.Location = value; } }
+		public Size ButtonLabelSize { get { return transparentLabel1.Size; } set { transparentLabel1.Size = value; } }
+
+		/// <summary>The graphic key of the cancel button.</summary>
+		public string CancelButtonKey { get { return cancelButton.DatabaseKey; } set { cancelButton.DatabaseKey = value; } }
+		public string CancelButtonLabelKey { get { return cancelLabel.TextDatabaseKey; } set { cancelLabel.TextDatabaseKey = value; } }
+		public Point CancelButtonLocation { get { return cancelButton.Location; } set { cancelButton.Location = value; } }
+		public Point CancelButtonLabelLocation { get { return cancelLabel.Location; } set { cancelLabel.Location = value; } }
+		public Size CancelButtonLabelSize { get { return cancelLabel.Size; } set { cancelLabel.Size = value; } }
+		public bool CancelButtonVisible
+		{
+			get { return cancelButton.Visible; }
+			set { cancelButton.Visible = value; cancelLabel.Visible = value; }
+		}
+
+		/// <summary>The graphic key of the dialog's background.</summary>
+		public string BackgroundKey { get { return BackgroundDatabaseKey; } set { BackgroundDatabaseKey = value; } }
+
+		/// <summary>The height of the help page's picture.</summary>
+		public int ImageHeight { get { return picPlatform.Height; } set { picPlatform.Height = value; } }
+
+		/// <summary>Puts the help text right under the picture, as wide as it.</summary>
+		public void AlignTextWithImage()
+		{
+			helpTextLabel.Bounds = new Rectangle(picPlatform.Left, picPlatform.Bottom + 10,
+				picPlatform.Width, Math.Max(0, borderPanel1.Top - picPlatform.Bottom - 20));
+		}
+
+		#endregion
+
 		/// <summary>
 		/// The key of page n (from 1) of the help.
 		/// </summary>

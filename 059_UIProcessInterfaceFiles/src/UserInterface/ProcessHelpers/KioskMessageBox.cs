@@ -15,6 +15,13 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 	/// </summary>
 	public class KioskMessageBox : DialogBaseForm, IKioskInitializeView
 	{
+		/// <summary>The buttons of a two-button box by position, as ButtonPressed gives them.</summary>
+		public enum ButtonPresses
+		{
+			ButtonLeft = 0,
+			ButtonRight = 1
+		}
+
 		// ********* NOTE - don't rename this, it's referenced in other assemblies ********
 		[System.CLSCompliant(false)]
 		protected System.Drawing.Color _textColor = System.Drawing.Color.Black;

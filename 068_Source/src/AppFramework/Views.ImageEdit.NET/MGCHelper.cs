@@ -43,7 +43,13 @@ namespace Velneto.PM.Views.ImageEdit
             Unknown,
             FoldedCard,
             FlatCard,
-            FlatDuplexCard
+            FlatDuplexCard,
+            // a further usage the screens name
+            Gatefold,
+            // the screens' other names for the usages above
+            OneFold = FoldedCard, gcFoldedNotes = FoldedCard, ProductGridFoldedHorizontal = FoldedCard,
+            Flat = FlatCard, SingleSidedNoInsideNoBack = FlatCard, gcPostCard = FlatCard,
+            Duplex = FlatDuplexCard, DoubleSidedNoInsideNoBack = FlatDuplexCard
         }
 
         /// <summary>
@@ -55,7 +61,12 @@ namespace Velneto.PM.Views.ImageEdit
             Photo,
             Stationary,
             Writable,
-            PhotoFlat
+            PhotoFlat,
+            // further card classes the screens name
+            AnnualGreeting, BambooOrnament, Banner, BorderedPrint, Card, Cube, CustomPanel, Digest, Flat, Folded,
+            FoldedCard, FoldedNotecard, GreetingCard, GreetingsOnly, Invitation, Mugs, MultiPhotoCard, OpenFoldPhotoCard,
+            Ornament, OrnamentCube, OutOfTheBox, PersonalTemplate, PhotoIdea, PhotoNote, Postcard, SinglePhotoCard,
+            SingleTextCard, SnowflakeOrnament, StandardDeluxe, StandardSoftPhoto, StandardSoftPhotoBirthday
         }
 
         /// <summary>

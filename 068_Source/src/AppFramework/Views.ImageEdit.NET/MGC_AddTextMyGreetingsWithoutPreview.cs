@@ -19,7 +19,7 @@ namespace Velneto.PM.Views.ImageEdit
 	/// <summary>
 	/// Summary description for FormEditAddTextMyGreetingsWithoutPreviewController.
 	/// </summary>
-	public class FormEditAddTextMyGreetingsWithoutPreviewController : FormEditAddTextController, FormEditAddTextMyGreetingsWithoutPreview.IController, FormEditAddTextWithPreview.IController
+	public class FormEditAddTextMyGreetingsWithoutPreviewController : FormEditAddTextController, FormEditAddTextMyGreetingsWithoutPreview.IController
 	{
         #region member variables
 

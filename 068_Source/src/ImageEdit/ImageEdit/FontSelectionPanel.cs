@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 using Velneto.RetailPlatform;
+using Config = Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using System.Windows.Forms;
 using System.Drawing;

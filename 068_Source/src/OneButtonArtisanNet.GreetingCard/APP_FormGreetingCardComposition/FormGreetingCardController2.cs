@@ -16,7 +16,7 @@ using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
-using Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor;
+using static Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor;
 using MGCHelper = Velneto.RetailPlatform.GreetingCard.Helpers;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ProductSupport;

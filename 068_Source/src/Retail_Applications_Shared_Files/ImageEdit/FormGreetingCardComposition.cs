@@ -9,7 +9,6 @@ using System.ComponentModel;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.BOPublicInterfacesAndClasses;
-using Velneto.RetailPlatform.BOFactory;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -26,9 +26,6 @@ namespace Velneto.PM.Views.ImageEdit
         IEditPicturePanel, IDragWindowTarget, IProvideScrollingControls, IProvideIRenderables4, IChangeBackgroundPanel,
         ITextEditPanel, IProvideFontNameList
     {
-        private delegate void PagePreviewReadyHandler(CreativePageInfo pageInfo, int holeIndex, bool highLight,
-                                                      System.Drawing.Image img);
-
         private void MyController_PagePreviewReady(CreativePageInfo pageInfo, int holeIndex, bool highLight,
                                                    System.Drawing.Image img)
         {

@@ -11,7 +11,6 @@ namespace Velneto.PM.Views.ImageEdit
 
     using Velneto.PM.AppObjects;
     using Velneto.PM.CommonForms;
-    using Velneto.PM.DataOps;
     using Velneto.PM.Gui;
     using Velneto.PM.GUIComponents;
     using Velneto.PM.Input;
@@ -23,13 +22,10 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.PM.Views.Keyboards;
 
     using Velneto.RetailPlatform;
-    using Velneto.RetailPlatform.AppConfiguration;
     using Velneto.RetailPlatform.AutoPageLayout;
     using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.ContentAccessor;
-    using Velneto.RetailPlatform.ContentAccessor.EpsonArt4Proj;
-    using Velneto.RetailPlatform.ContentAccessor.EpsonArtStudio;
     using Velneto.RetailPlatform.ContentServiceClient;
     using Velneto.RetailPlatform.DestinationSupport;
     using Velneto.RetailPlatform.Device;
@@ -46,7 +42,6 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.RetailPlatform.SpecialtyProduct.Common;
     using Velneto.RetailPlatform.ShoppingCart;
     using Velneto.RetailPlatform.Utilities;
-    using Velneto.RetailPlatform.VideoFrameExtractionComponents;
 
     using EpxCropCalculatorLib;
     using ImxNopOperationCtrlLib;

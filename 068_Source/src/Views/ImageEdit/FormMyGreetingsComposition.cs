@@ -23,7 +23,6 @@ using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.ContentServiceClient;
-using Velneto.RetailPlatform.Device.Toc;
 using Velneto.RetailPlatform.Device;
 using EpxCtsBorderInfo;
 using EPXCROPCALCULATORLib;

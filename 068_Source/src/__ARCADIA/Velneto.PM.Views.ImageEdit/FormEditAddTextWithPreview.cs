@@ -7,14 +7,11 @@ using System.Windows.Forms;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.WinForm.CommonControls;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Keyboards;
-using Velneto.PM.Views.Dialogs;
 using Velneto.RetailPlatform.Media;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.KioskConfig;
 
 namespace Velneto.PM.Views.ImageEdit
 {

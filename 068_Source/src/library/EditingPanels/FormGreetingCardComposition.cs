@@ -88,7 +88,6 @@ namespace Velneto.PM.Views.ImageEdit
         private Size _savedBackgroundSize;
         private bool _guiUpdateInProgress;
 
-        private ImaCompositionEditor CompositionEditor { get; set; }
         private IEditImage Editor { get; set; }
         private Dictionary<FloatingImageLayer, Layer> FloatingImageHoleLayers { get; set; }
         private CTSFile ProductCTSFile { get; set; }

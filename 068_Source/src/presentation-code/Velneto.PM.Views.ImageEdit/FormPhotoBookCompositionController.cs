@@ -30,7 +30,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.DestinationSupport;
-using Velneto.RetailPlatform.PhotoGiftingSupport;
 
 namespace Velneto.PM.Views.ImageEdit
 {

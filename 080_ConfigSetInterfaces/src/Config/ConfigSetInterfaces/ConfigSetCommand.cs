@@ -6,7 +6,8 @@ namespace Velneto.RetailPlatform.Config
 	{
 		Success,
 		Failure,
-		UnknownCommand
+		UnknownCommand,
+		NotImplemented = UnknownCommand	// the border module's spelling: the set does not implement the command
 	}
 
 	public class ConfigSetCommand

@@ -26,15 +26,25 @@ namespace Velneto.DPS.Alarms
 		}
 
 		private IEpxAlarm _alarm;
+		// under the column headers of the alarms screen (the list stands at x 19): severity, code, description, order,
+		// device, location
+		private TransparentLabel _lblSeverity = new TransparentLabel();
+		private TransparentLabel _lblCode = new TransparentLabel();
 		private TransparentLabel _lblText = new TransparentLabel();
+		private TransparentLabel _lblOrder = new TransparentLabel();
 		private TransparentLabel _lblDevice = new TransparentLabel();
+		private TransparentLabel _lblLocation = new TransparentLabel();
 
 		public DPSAlarmItem()
 		{
-			Size = new Size(400, 50);
-			_lblText.Bounds = new Rectangle(4, 2, 392, 26);
-			_lblDevice.Bounds = new Rectangle(4, 28, 392, 20);
-			foreach (TransparentLabel label in new TransparentLabel[] { _lblText, _lblDevice })
+			Size = new Size(985, 40);
+			_lblSeverity.Bounds = new Rectangle(1, 2, 110, 36);
+			_lblCode.Bounds = new Rectangle(115, 2, 129, 36);
+			_lblText.Bounds = new Rectangle(267, 2, 362, 36);
+			_lblOrder.Bounds = new Rectangle(605, 2, 150, 36);
+			_lblDevice.Bounds = new Rectangle(761, 2, 116, 36);
+			_lblLocation.Bounds = new Rectangle(883, 2, 100, 36);
+			foreach (TransparentLabel label in new TransparentLabel[] { _lblSeverity, _lblCode, _lblText, _lblOrder, _lblDevice, _lblLocation })
 			{
 				label.Click += delegate(object sender, EventArgs e) { OnClick(e); };
 				Controls.Add(label);
@@ -48,8 +58,12 @@ namespace Velneto.DPS.Alarms
 			set
 			{
 				_alarm = value;
+				_lblSeverity.Text = MediaSupport.Instance.GetTextString("FormManageAlarms.Severity." + Severity);
+				_lblCode.Text = Code;
 				_lblText.Text = MediaSupport.Instance.GetTextString("ALARMTEXT.SHORT." + Description);
+				_lblOrder.Text = OrderID < 0 ? "" : OrderID.ToString();
 				_lblDevice.Text = DeviceText;
+				_lblLocation.Text = Bag("sourcetype");
 			}
 		}
 

@@ -9,7 +9,7 @@ using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
-using FormSelectContact;
+using static Velneto.PM.Views.Selection.FormSelectContact;
 
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DeviceManager;

@@ -9,7 +9,6 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.CommonForms;
-using FormVideoExtraction;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;

@@ -45,7 +45,9 @@ namespace Velneto.RetailPlatform.Pricing
 		Currency = MOOLAH_CURRENCY_MODE,
 		Monetary = MOOLAH_CURRENCY_MODE,
 		eCurrencyModeUserSelection = MOOLAH_CURRENCY_MODE,
-		MODE_CURRENCY_BILLING = MOOLAH_CURRENCY_MODE
+		MODE_CURRENCY_BILLING = MOOLAH_CURRENCY_MODE,
+		DollarsCents = MOOLAH_CURRENCY_MODE,
+		Unit = UNITS_CURRENCY_MODE
 	}
 
 	[System.Runtime.InteropServices.ComVisible(false)]

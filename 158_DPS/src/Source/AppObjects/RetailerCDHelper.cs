@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.AppObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.DestinationSupport;

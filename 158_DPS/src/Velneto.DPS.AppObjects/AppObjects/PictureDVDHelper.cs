@@ -14,7 +14,7 @@ namespace Velneto.DPS.AppObjects
            {
                bool retVal = false;
                StringCollection enabledDestinations = new StringCollection();
-               DestinationMgr.Mgr.DestinationEnabled(ref enabledDestinations);
+               DestinationMgr.Mgr.DestinationEnabled(out enabledDestinations);
 
                foreach (string destName in enabledDestinations)
                {
@@ -48,7 +48,7 @@ namespace Velneto.DPS.AppObjects
            {
                bool retVal = false;
                StringCollection enabledDestinations = new StringCollection();
-               DestinationMgr.Mgr.DestinationEnabled(ref enabledDestinations);
+               DestinationMgr.Mgr.DestinationEnabled(out enabledDestinations);
 
                foreach (string destName in enabledDestinations)
                {

@@ -49,7 +49,7 @@ namespace Velneto.PM.SimplePrint
 
         // event handling
         private OrderCreatedHandler OnOrderCreatedEvent;
-        private ShoppingCart myCart;
+        private Velneto.RetailPlatform.ShoppingCart.ShoppingCart myCart;
         private string originalOnRampEnhanceMode;
         private LoggingHelper _logger;
         private IBOFactory _BOFactory;
@@ -356,7 +356,7 @@ namespace Velneto.PM.SimplePrint
         {
             try
             {
-                myCart = new ShoppingCart();
+                myCart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
                 originalOnRampEnhanceMode = ImageSource.OnRampEnhanceMode;
                 ImageSource.OnRampEnhanceMode = "none";
 
@@ -444,7 +444,7 @@ namespace Velneto.PM.SimplePrint
         ///     This method is used to create the "page 1" (top side) and "page 2" (bottom side) of the calibration products 
         ///      for the test print order.
         /// </summary>
-        private void CreateDuplexProducts(string targetPath, string strInputType, ShoppingCart myCart)
+        private void CreateDuplexProducts(string targetPath, string strInputType, Velneto.RetailPlatform.ShoppingCart.ShoppingCart myCart)
         {
             try
             {

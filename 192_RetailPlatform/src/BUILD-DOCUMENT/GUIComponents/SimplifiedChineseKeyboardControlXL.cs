@@ -44,7 +44,7 @@ namespace Velneto.PM.Views.Keyboards
       this.codesets.Add((object) this.arrayShiftExtUpperCodes);
       this.codesets.Add((object) this.arrayAltLowerCodes);
       this.codesets.Add((object) this.arrayAltUpperCodes);
-      this.IMECode = this.localeSimplifiedChinese;
+      this.IMECode = localeSimplifiedChinese;
       this.InitializeComponent();
       this.AltGrVisible = false;
       this.setCaps = false;

@@ -5,7 +5,6 @@ using System.Security.Principal;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.PM.CommonFormsXL;
 using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.Views.OnlineHelp;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.PM.CommonFormsXL;
 using Velneto.PM.Views.OnlineHelp;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

@@ -599,7 +599,7 @@ namespace Velneto.PM.Views.OrderSummary
                 IProductItem disposableProdItem = null;
                 try
                 {
-                    disposableProdItem = _mike.CreateItem(null, nextItem.InputSource, _PhotoBookProductInstance.ProductID, _dest, _appName, null);
+                    disposableProdItem = _mike.CreateItem((IProductItem)null, nextItem.InputSource, _PhotoBookProductInstance.ProductID, _dest, _appName, null);
                     fileName = CreateConsumerBackground(disposableProdItem, _currentPage);
                     _mike.DeleteItem(disposableProdItem);
                 }

@@ -7,15 +7,12 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using AxShockwaveFlashObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.GUIFramework;
 using Velneto.RetailPlatform.Logging;
 
 using Velneto.RetailPlatform.Media;	//for MultiMedia
 using Velneto.RetailPlatform.Config;	//for PathAccessor
-using Velneto.PM.Data;
 using AppObjects = Velneto.PM.AppObjects;
 using Velneto.PM.Views;
-using Velneto.PM.Common.ClassSettings;
 using Velneto.PM.Views.Printer;
 using Velneto.PM.Views.Calibration;
 

@@ -11,8 +11,6 @@ using Velneto.PM.Views.Keyboards;
 using Velneto.PM.SaveLoadSettings;
 using Velneto.RetailPlatform.Network;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Destination;
-using Velneto.RetailPlatform.Product;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.MultiheadHelper;

@@ -11,7 +11,6 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.Views.SelectionViews;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.Views.CommonForms;
 using Velneto.RetailPlatform.MultiheadHelper;
 
 namespace Velneto.PM.Views.Setup.MultiHeadSetup

@@ -12,7 +12,6 @@ using Velneto.PM.ModuleSupport.TopScreenModule;
 using Velneto.PM.SaveLoadSettings;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.ActivityReport;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -17,8 +17,20 @@ namespace Velneto.RetailPlatform.RalteVan
 		UnspecifiedProductUsage = 8,
 		UnrecognizedProductUsage = 9,
 		CreateProductFromOrderFailed = 10,
-		LoadFailed = 11
-		
+		LoadFailed = 11,
+
+		// the spellings the photo book's order loading (266 PhotoBook.LoadFromZaldanoOrder, 107 PhotoBookProductInstance) uses
+		Success = LoadOK,
+		NoError = LoadOK,
+		ExceptionOccured = LoadFailed,
+		BadProductID = UnspecifiedProductId,
+		BadDestination = UnspecifiedDestination,
+		CantGetProductUsage = UnspecifiedProductUsage,
+		WrongProductUsage = UnrecognizedProductUsage,
+		NeedToDecryptOrder = NullOrEmptyOrderFileName,
+		DecryptFailed = DecryptionFailed,
+		BadCreateProduct = CreateProductFromOrderFailed,
+		DirtyVertical = LoadFailed
 	}
 
 	public interface IRalteVan

@@ -80,6 +80,17 @@ INSERT INTO [Messages] VALUES ('PickupOptions.PriorityOneHour', 'One hour');
 INSERT INTO [Messages] VALUES ('PickupOptions.PriorityNextDay', 'Next day');
 INSERT INTO [Messages] VALUES ('PickupOptions.PriorityMultiDay', 'Several days');
 INSERT INTO [Messages] VALUES ('PickupOptions.PrioritySameDay', 'Same day');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Title', 'System alarms');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Heading.Severity', 'Severity');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Heading.Code', 'Code');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Heading.Description', 'Description');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Heading.Order', 'Order');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Heading.Device', 'Device');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Heading.Location', 'Location');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Heading.Information', 'Information');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.QuietAlarm', 'Quiet');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Severity.FATAL', 'Fatal');
+INSERT INTO [Messages] VALUES ('FormManageAlarms.Severity.WARNING', 'Warning');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Transaction', 'DejaVu Sans', 16, 700, 0, 0, 0);

@@ -429,7 +429,7 @@ namespace Velneto.PM.Views.Preview
                         {
                             destination = destinations[0];
                         }
-                        _item = mike.CreateItem(null, inputSource, workflowProduct, destination, (string)this.State["application-name"], null);
+                        _item = mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, inputSource, workflowProduct, destination, (string)this.State["application-name"], null);
                         _localPI = true;
                         // PDC1091 Zeta/WebApp with little Canvas: orientation is sometimes incorrect. MIKE/CANVAS
                         // keep their own copy of the incoming IImageSource, so remember the original rotation of

@@ -7,7 +7,7 @@ namespace Velneto.PM.Views.ImageEdit
     using System.Drawing.Imaging;
     using System.Windows.Forms;
     using Velneto.PM.GUIComponents;
-    using Velneto.PM.Views.ImageEdit.FormFinishPhotoBook;
+    using static Velneto.PM.Views.ImageEdit.FormFinishPhotoBook;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Logging;

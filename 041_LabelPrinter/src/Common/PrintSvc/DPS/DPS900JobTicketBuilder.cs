@@ -4,7 +4,6 @@ using System.Collections;
 using System.Diagnostics;
 
 using Velneto.RetailPlatform.ReceiptPrinting;
-using Velneto.RetailPlatform.ZebraPrinters;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.AppObjects;

@@ -2159,7 +2159,7 @@ namespace Velneto.DPS.LabelPrinter
                     {
                         DWriteTrace("Process Taxes ----------------- ", MsgPrio.Detail);
                         DWriteTrace("Process Subtotal - ", MsgPrio.Detail);
-                        m_PC.GetLineItem(eLineType.SubTotal, 0, ref itemId, ref itemName, ref upc, ref qty, ref solePrice, ref bandPrice, ref amount);
+                        m_PC.GetLineItem(eLineType.SubTotal, 0, out itemId, out itemName, out upc, out qty, out solePrice, out bandPrice, out amount);
                         if (amount >= 0)
                         {
                             totalName = m_LmHelper.GetTranslatedText("NET_AMOUNT", chopLen, false);
@@ -2182,7 +2182,7 @@ namespace Velneto.DPS.LabelPrinter
                         if (numTaxLines > 1)
                         {
                             m_Log.LogInfo("Process total taxes - found more than 1 tax item");
-                            m_PC.GetLineItem(eLineType.TotalTax, 0, ref itemId, ref itemName, ref upc, ref qty, ref solePrice, ref bandPrice, ref amount);
+                            m_PC.GetLineItem(eLineType.TotalTax, 0, out itemId, out itemName, out upc, out qty, out solePrice, out bandPrice, out amount);
                             if (amount >= 0)
                             {
                                 totalName = m_LmHelper.GetTranslatedText("TOTAL_TAX_AMOUNT", chopLen, false);
@@ -2284,7 +2284,7 @@ namespace Velneto.DPS.LabelPrinter
                     long numLines = m_PC.GetNumLineItems(eType);
                     for (int i = 0; i < numLines; i++)
                     {
-                        m_PC.GetLineItem(eType, i, ref itemId, ref itemName, ref upc, ref qty, ref solePrice, ref bandPrice, ref amount, ref serviceLevel, ref destination);
+                        m_PC.GetLineItem(eType, i, out itemId, out itemName, out upc, out qty, out solePrice, out bandPrice, out amount, out serviceLevel, out destination);
                         if (itemName == null || itemName.Length <= 0)
                         {
                             if (itemId != null && itemId.Length > 0)
@@ -2378,7 +2378,7 @@ namespace Velneto.DPS.LabelPrinter
             for (int i = 0; i < numTaxLines; i++)
             {
                 WriteTrace("Request tax lines " + i, MsgPrio.Detail);
-                m_PC.GetLineItem(eLineType.Tax, i, ref itemId, ref itemName, ref upc, ref qty, ref taxRate, ref bandPrice, ref amount, ref serviceLevel, ref destination);
+                m_PC.GetLineItem(eLineType.Tax, i, out itemId, out itemName, out upc, out qty, out taxRate, out bandPrice, out amount, out serviceLevel, out destination);
                 string labelName = m_LmHelper.Truncate(itemId, -chopLen, false);
                 upc = m_LmHelper.BarcodeDisplayRules(upc, m_IsN2R, m_OrderTotalBarcodeEnabled, serviceLevel, service, m_IsReceiptBarcodeEnabled, itemName);
                 List<string> names = new List<string>() { labelName };
@@ -2490,7 +2490,7 @@ namespace Velneto.DPS.LabelPrinter
 
             try
             {
-                m_PC.GetLineItem(amountType, 0, ref itemId, ref itemName, ref upc, ref qty, ref solePrice, ref bandPrice, ref amount);
+                m_PC.GetLineItem(amountType, 0, out itemId, out itemName, out upc, out qty, out solePrice, out bandPrice, out amount);
                 WriteTrace("nAmount for " + amountType + " is " + amount, MsgPrio.Detail);
 
                 if (ReceiptSettingHelper.PrintSplitReceipt)
@@ -2507,7 +2507,7 @@ namespace Velneto.DPS.LabelPrinter
                         long numLines = m_PC.GetNumLineItems(eLineType.Product);
                         for (int i = 0; i < numLines; i++)
                         {
-                            m_PC.GetLineItem(eLineType.Product, i, ref itemId, ref itemName, ref upc, ref qty, ref solePrice, ref bandPrice, ref amount);
+                            m_PC.GetLineItem(eLineType.Product, i, out itemId, out itemName, out upc, out qty, out solePrice, out bandPrice, out amount);
                             if (solePrice != 0 || bandPrice != 0)
                             {
                                 splitAmount += amount;

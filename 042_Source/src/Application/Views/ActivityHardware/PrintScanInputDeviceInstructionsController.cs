@@ -424,7 +424,7 @@ namespace Velneto.PM.Views.Instructions
 				{
 					workflowName = destinations[0];
 				}
-				productItem = mike.CreateItem(null, inputSource, productId, workflowName, aName, null);
+				productItem = mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, inputSource, productId, workflowName, aName, null);
 			}
 			catch (Exception e)
 			{

@@ -37,7 +37,7 @@ namespace Velneto.PM.Views.Instructions
 		/// </summary>
 		public String AppDownloadURL { 
 			get { 
-				return Config.Cfg.GetString(
+				return Cfg.GetString(
 							ConfigUtil.MakePath(MyConfigSet, AppDownloadKey),
 							PhoneModel);
 				}

@@ -3,7 +3,7 @@ using System.Threading;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Common.Session;
+using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.WifiCaptureDevice;
 
 namespace Velneto.PM.Views.Instructions

@@ -110,6 +110,12 @@ namespace Velneto.PM.Views.Instructions
             WifiDevice.WaitUntilAccessPointReady();
         }
 
+        /// <summary>Whether the Wi-Fi bridging feature module is active (the phone then keeps its own network).</summary>
+        public virtual bool BridgingActive
+        {
+            get { return Velneto.PM.ModuleSupport.ModuleHelper.Instance.ModuleIDIsActive(Velneto.PM.ModuleSupport.FeatureModule.FeatureModuleHelper.MY_TYPE, "WiFiBridgingModule-MID"); }
+        }
+
         public virtual void Logout()
         {
             WifiWatchdog.StopWatching();
@@ -175,6 +181,12 @@ namespace Velneto.PM.Views.Instructions
         public bool IsBranded
         {
             get { return Cfg.ValueExists("PhoneApp", "Branding"); }
+        }
+
+        /// <summary>The brand of the phone app (PhoneApp Branding), the prefix of the branded graphics keys.</summary>
+        public string GetBrandedKey()
+        {
+            return Cfg.GetString("PhoneApp", "Branding", "");
         }
 
         #endregion UI-related member

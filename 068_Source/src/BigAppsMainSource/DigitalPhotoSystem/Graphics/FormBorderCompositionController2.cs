@@ -7,11 +7,12 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Imaging.Common;
+using Orientation = Velneto.RetailPlatform.Imaging.Common.Orientation;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.ShoppingCart.ProductInfo;
+using static Velneto.RetailPlatform.ShoppingCart.ProductInfo;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 
@@ -19,7 +20,6 @@ using ContentService = Velneto.RetailPlatform.ContentServiceClient;
 using ContentAccessor = Velneto.RetailPlatform.ContentAccessor;
 
 using Velneto.PM.GUIComponents;
-using Velneto.PM.Enabler;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.Keyboards;

@@ -11,6 +11,7 @@ using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Imaging.Common;
+using Orientation = Velneto.RetailPlatform.Imaging.Common.Orientation;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;

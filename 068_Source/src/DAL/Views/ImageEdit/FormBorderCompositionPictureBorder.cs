@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 
-using Velneto.PM.Views.ImageEdit.Properties;
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
 using Message = Velneto.RetailPlatform.Media;

@@ -25,12 +25,8 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.Common.UICompSupport;
-using Velneto.PM.GUIComponents.GUIHelper;
 using Velneto.PM.Common;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Imaging.MediaObjects;
-using Velneto.RetailPlatform.Imaging.Processing;
 using Velneto.RetailPlatform.DestinationSupport;
 
 namespace Velneto.PM.Views.ImageEdit

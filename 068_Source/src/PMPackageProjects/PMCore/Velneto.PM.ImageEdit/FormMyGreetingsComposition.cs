@@ -10,10 +10,8 @@ using System.Reflection;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Preview;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.AppObjects;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.Transforms;
@@ -28,7 +26,6 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.SelectionView.VolumeBased;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.CommonForms;
-using Velneto.PM.SessionSubkeys;
 
 namespace Velneto.PM.Views.ImageEdit
 {
@@ -333,7 +330,7 @@ namespace Velneto.PM.Views.ImageEdit
 					else {
 						//Pan the image in Layer.
 						int zoomLevel = 0;
-						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, out zoomLevel);
+						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, ref zoomLevel);
 					}
 					contentRoi.X += (this.currentEditor.ZoomFactor - 1);
 					if((contentRoi.X + contentRoi.Width) > 1)
@@ -361,7 +358,7 @@ namespace Velneto.PM.Views.ImageEdit
 					else {
 						//Pan the image in Layer.
 						int zoomLevel = 0;
-						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, out zoomLevel);
+						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, ref zoomLevel);
 					}
 					contentRoi.X -= (this.currentEditor.ZoomFactor - 1);
 					if(contentRoi.X < 0)
@@ -387,7 +384,7 @@ namespace Velneto.PM.Views.ImageEdit
 					else {
 						//Pan the image in Layer.
 						int zoomLevel = 0;
-						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, out zoomLevel);
+						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, ref zoomLevel);
 					}
 					contentRoi.Y += (this.currentEditor.ZoomFactor - 1);
 					if((contentRoi.Y + contentRoi.Height) > 1)
@@ -413,7 +410,7 @@ namespace Velneto.PM.Views.ImageEdit
 					else {
 						//Pan the image in Layer.
 						int zoomLevel = 0;
-						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, out zoomLevel);
+						contentRoi = this.currentEditor.GetLayerContentRoi (this.currentEditor.SelectedLayerIndex, ref zoomLevel);
 					}
 					contentRoi.Y -= (this.currentEditor.ZoomFactor - 1);
 					if(contentRoi.Y < 0)

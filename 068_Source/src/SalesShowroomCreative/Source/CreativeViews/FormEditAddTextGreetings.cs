@@ -21,14 +21,12 @@ using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MIKE.Objects;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Transforms;
 using Velneto.RetailPlatform.Transforms.Proxies;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
-using Velneto.RetailPlatform.ContentAccessorItf;
 using Velneto.PM.Views.Keyboards;
 
 using SelectionViews;

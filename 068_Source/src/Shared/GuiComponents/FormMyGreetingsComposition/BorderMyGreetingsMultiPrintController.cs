@@ -9,7 +9,6 @@ using TransformsInterfaces = Velneto.RetailPlatform.Imaging.Transforms.Interface
 using Velneto.RetailPlatform.Imaging.Common;
 using MRCHelpers = Velneto.RetailPlatform.Imaging.EditHelpers.MimeRenditionControllerHelpers;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.Imaging.Transforms.ImageResizer;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.ShoppingCart;
 namespace Velneto.PM.Views.ImageEdit

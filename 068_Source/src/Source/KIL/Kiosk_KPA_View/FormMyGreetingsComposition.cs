@@ -19,7 +19,6 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Media;
 
 using PM.PhotoGiftingSupport.BuildManager;
-using Velneto.RetailPlatform.Device.DeviceSupport;
 using System.Threading;
 using Velneto.PM.Views.SelectionViews;
 using Timer = System.Windows.Forms.Timer;
@@ -171,7 +170,7 @@ namespace Velneto.PM.Views.ImageEdit
                             if (Editor is ProductInfo)
                             {
                                 int slotIndex = 0;
-                                Roi roi = new Roi(currentEditor.GetLayerContentRoi(layerIndex, out slotIndex));
+                                Roi roi = new Roi(currentEditor.GetLayerContentRoi(layerIndex, ref slotIndex));
                                 
                                 // Set the ROI of the image in the slot of this layer
                                 if (((ProductInfo)Editor)[slotIndex] != null)
@@ -541,7 +540,7 @@ namespace Velneto.PM.Views.ImageEdit
             Object tag = null;
             double x = 0, y = 0, s = 0, a = 0;
 
-            currentEditor.GetLayerInfo(i, out tag, out x, out y, out s, out a);
+            currentEditor.GetLayerInfo(i, ref tag, ref x, ref y, ref s, ref a);
 
             if (s <= minScale)
                 return false;

@@ -8,10 +8,6 @@ using MGC = Velneto.PM.Imaging.Layered_Composite;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.FlowContainers;
-using Velneto.PM.Logging;
-using Velneto.PM.LogStatisticsHandler;
-using Velneto.PM.MediaSelectors;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Views.Preview;
@@ -19,16 +15,13 @@ using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.CommonForms;
 using Velneto.PM.Common.Session;
 using Velneto.PM.EnablerManagement;
-using Velneto.PM.ServicesLogging;
 
 using BO = Velneto.RetailPlatform.BusinessObjects;
 using MediaIds = Velneto.PM.Views.ImageEdit;
 using GuiRP = Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.Views.ChapterSelectors;
 
 using Velneto.PM.GUIComponents;
 using Velneto.PM.PhotoGiftingSupport;
-using Velneto.RetailPlatform.Gui.WinForm.ChapterSelectors;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.NGLU;

@@ -4,7 +4,6 @@ using Velneto.PM.ModuleSupport.BorderModule;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.AppObjects;
-using Velneto.PM.Support;
 using System.Net.NetworkInformation;
 
 namespace Velneto.PM.Views.InstallBorders

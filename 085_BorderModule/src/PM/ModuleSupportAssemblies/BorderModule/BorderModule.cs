@@ -10,8 +10,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ModuleMgmt;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.CodeUtil;
-using Velneto.RetailPlatform.BusinessObjects.DataServices;
 
 namespace Velneto.PM.ModuleSupport.BorderModule
 {

@@ -47,6 +47,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		InkJetCDDVD,
 		ThermalAndLaser,
 		LaserCDDVD,
+		RC,             // resin-coated prints of the hub's thermal setup (218 FormSetupHubThermalPrintProductsController)
+		NotMedia,       // no media type chosen yet (218 FormSetupThermalPrintProductsController)
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and
@@ -61,7 +63,9 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		SatinFinish,
 		Backprinting,
         ShowProgress,               //No = 0 (false)
-        DontCountPrints
+        DontCountPrints,
+        WhiteBorder,                // the thermal options' print finish checks (218 FormSetupThermalOptionsController)
+        CaptionText
 	};
 
     /// <summary>

@@ -2,7 +2,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Alarm;
 using Velneto.RetailPlatform.AlarmHelper;
-using Velneto.RetailPlatform.Buffers;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.Device;
@@ -15,7 +14,6 @@ using Velneto.PM.ReceiptBlockBuilders;
 using Velneto.RetailPlatform.ReceiptPrinting;
 using Velneto.PM.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.Transactions.BizMessages;
 using Media = Velneto.RetailPlatform.Media;
 
 

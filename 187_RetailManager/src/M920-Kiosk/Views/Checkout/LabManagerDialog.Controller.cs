@@ -17,7 +17,7 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.ShoppingCart;
-using Velneto.PM.CommonForms.FormDialogTall;
+using static Velneto.PM.CommonForms.FormDialogTall;
 
 
 namespace Velneto.PM.Views.Checkout

@@ -1,5 +1,5 @@
 using Velneto.PM.GUIComponents;
-using Microsoft.ApplicationBlocks.UIProcess.KioskMessageBox;
+using static Microsoft.ApplicationBlocks.UIProcess.KioskMessageBox;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Gui.WPF;

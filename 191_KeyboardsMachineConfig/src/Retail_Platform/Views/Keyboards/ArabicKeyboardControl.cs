@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Velneto.RetailPlatform.Interfaces;
 using Velneto.PM.AppObjects;
 
 namespace Velneto.PM.Views.Keyboards

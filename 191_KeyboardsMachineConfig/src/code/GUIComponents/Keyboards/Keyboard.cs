@@ -26,7 +26,22 @@ namespace Velneto.PM.Views.Keyboards
 		ArrowLeft = 8,
 		ArrowRight = 9,
 		ArrowUp	= 10,
-		ArrowDown = 11
+		ArrowDown = 11,
+		Shift = 12,
+		IMEAcceptVisibleChanged = 13,
+		IMEAccepted = 14,
+		IMEMoreChoices = 15,
+		IMEConfigurationChanged = 16,
+		RepeatObtainIMESuggestedText = 17,
+		SimulatedMouseOperation = 18,
+
+		// the spellings the XL keyboard controls raise their keys by
+		Alpha = Key,
+		KeyPress = Key,
+		Enter = Return,
+		BackSpace = Backspace,
+		Append = IMEChangedText,
+		Key_imeAccept = IMEAccepted
 	};
 
 

@@ -132,7 +132,7 @@ namespace Velneto.PM.Views.Output
                 }
                 for (int ii = 0; ii < inputSources.Length ; ii++ )
                 {
-                    IProductItem item = mike.CreateItem(null, inputSources[ii], productID, destination, (string)this.State["application-name"], null);
+                    IProductItem item = mike.CreateItem((IProductItem)null, inputSources[ii], productID, destination, (string)this.State["application-name"], null);
                     discProduct.AddProductItem(item);
                     if (inputSources[ii].Source is IImageSource &&  numItemsInSlide < slideShowMaxPictures && slideshowSupport != null)
                     {

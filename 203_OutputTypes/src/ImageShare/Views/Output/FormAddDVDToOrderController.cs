@@ -262,7 +262,7 @@ namespace Velneto.PM.Views.Output
                 }
                 for (int ii = 0; ii < inputSources.Length; ii++)
                 {
-                    IProductItem item = mike.CreateItem(null, inputSources[ii], productID, destination, (string)this.State["upsell-application-name"], null);
+                    IProductItem item = mike.CreateItem((IProductItem)null, inputSources[ii], productID, destination, (string)this.State["upsell-application-name"], null);
                     iinputList.Add(item);
                 }
 

@@ -110,7 +110,7 @@ namespace Velneto.PM.Views.Output
 				for (int ii = 0; ii < sources.Length; ii++)
 				{
 					//Create a new product item with the below callcode for all the input sources
-					IProductItem item = _mike.CreateItem(null, sources[ii], _archiveUSBName, destination, _applicationName, null);
+					IProductItem item = _mike.CreateItem((IProductItem)null, sources[ii], _archiveUSBName, destination, _applicationName, null);
 					archiveProductItems[ii] = item;
 				}
 			}

@@ -4,7 +4,7 @@ using System.Collections;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.CommonForms.FormDialog;
+using static Velneto.PM.CommonForms.FormDialog;
 
 using Velneto.PM.Common.Session;
 

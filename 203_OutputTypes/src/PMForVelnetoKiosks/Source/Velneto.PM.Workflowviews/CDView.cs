@@ -22,7 +22,6 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.RBMSupport;
-using Velneto.RetailPlatform.RpMovieCreatorInterfaces;
 
 using Velneto.RetailPlatform.PermanentServices;
 

@@ -376,7 +376,7 @@ namespace Velneto.PM.Views.Output.CD
                 {
                     // Create new item
                     IProductItem item = mike.CreateItem(
-                        null,
+                        (IProductItem)null,
                         sources[sourceIndex],
                         productID,
                             productDestination,

@@ -5,7 +5,7 @@ using Velneto.RetailPlatform.Config;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.CommonForms.FormDialog;
+using static Velneto.PM.CommonForms.FormDialog;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;

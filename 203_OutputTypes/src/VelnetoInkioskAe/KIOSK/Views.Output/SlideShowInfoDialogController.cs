@@ -5,7 +5,7 @@ using System.Collections;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.CommonForms.FormDialog;
+using static Velneto.PM.CommonForms.FormDialog;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.AppObjects;

@@ -2,7 +2,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonForms.FormDialog;
+using static Velneto.PM.CommonForms.FormDialog;
 using Velneto.RetailPlatform.Media;
 namespace Velneto.PM.Views.Output
 {

@@ -709,9 +709,9 @@ namespace Velneto.PM.Views.Selection
             }
         }
         #endregion
-    }
 
     // Extension of RenderRequest to add index of the item being rendered
+    // (nested here: FormBatchCustomSelect2Controller declares its own MyRenderRequest in this namespace)
     internal class MyRenderRequest : RenderRequest
     {
         int _index;
@@ -731,5 +731,6 @@ namespace Velneto.PM.Views.Selection
                 _index = value;
             }
         }
+    }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using FormSetupDateTime;
+using static Velneto.PM.Views.Setup.FormSetupDateTime;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.JobScheduler;

@@ -1,6 +1,5 @@
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.CMSSupport;
-using Velneto.PM.SettingsManifestManager;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.RetailPlatform.ConfigMonitor;
 using Velneto.RetailPlatform.Logging;

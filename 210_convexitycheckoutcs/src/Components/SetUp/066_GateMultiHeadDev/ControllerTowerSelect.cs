@@ -14,7 +14,6 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
     using Velneto.PM.AppObjects;
 
     using Velneto.PM.SaveLoadSettings;
-    using Velneto.PM.SettingsManifestManager;
 
 
 	public class ControllerTowerSelect : SetupKioskFormController, FormSetupTowerSelect.IController

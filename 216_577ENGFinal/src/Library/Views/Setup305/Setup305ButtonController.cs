@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
-using Velneto.PM.OrderManagement;
 using Velneto.PM.Views;
 using Velneto.PM.Views.SelectionViews;
 

@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.GuiSupport;
 using System;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using System.Drawing;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.CommonFormsXL;
 using Velneto.PM.GUIComponents;
 
 namespace Velneto.PM.Views.Setup

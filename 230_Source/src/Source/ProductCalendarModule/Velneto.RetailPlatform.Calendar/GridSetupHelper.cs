@@ -80,7 +80,7 @@ namespace Velneto.RetailPlatform.Calendar
         private String Localize(String s)
         {
             if ( s == null ) return null;
-            if ( mLanguageCode == Language.ENGLISH ) return s;
+            if ( mLanguageCode == Language.en_US ) return s;
 
             if ( mTranslationCollection == null )
             {

@@ -13,16 +13,19 @@ namespace Velneto.RetailPlatform.Device.IPR
             UNALBUMED_PHOTOS  = 0x0008,
             UNALBUMED_VIDEOS  = 0x0010,
             ALL               = 0x0001 | 0x0002 | 0x0004 | 0x0008 | 0x0010,
+            PrintStation      = 0x0020, // what a phone app sends to the kiosk's print station (the Wi-Fi screens)
             Album             = ALBUMS,
             GetAllPhotos      = PHOTOS,
             GetAlbumMembers   = ALBUMS,
-            Media             = PHOTOS
+            Media             = PHOTOS,
+            Photos            = PHOTOS
         }
 
         public enum WhoseStuffTypeEnum : int
         {
            USER = 0,
-           GROUP = 1
+           GROUP = 1,
+           Friend = 2 // a contact of the user's (the contact's own pictures)
         }
 
         public enum SortOrderEnum : int
@@ -34,7 +37,8 @@ namespace Velneto.RetailPlatform.Device.IPR
            DATE_TAKEN_DESC,
            INTERESTINGNESS_ASC,
            INTERESTINGNESS_DESC,
-           RELEVANCE
+           RELEVANCE,
+           Name // by the name of the album or contact
         }
 
         private String _whoseStuff;

@@ -6,7 +6,7 @@ namespace Velneto.RetailPlatform.Device.IPR
     public enum AuthenticationStatus
     {
         NotAuthenticated = 0,
-        Success = 1, Succeeded = Success,
+        Success = 1, Succeeded = Success, Authenticated = Success,
         Failure = 2,
         InvalidUserName = 3,
         InvalidPassword = 4,

@@ -30,7 +30,22 @@ namespace Velneto.RetailPlatform.Pricing
 		TOTAL = LINE_ITEM_AMT_DUE,
 		DISCOUNT = LINE_ITEM_ORDER_LEVEL_PROMOTION,
 		ORDER_TOTAL = LINE_ITEM_AMT_DUE,
-		eLineTypeTotal = LINE_ITEM_AMT_DUE
+		eLineTypeTotal = LINE_ITEM_AMT_DUE,
+		// the DPS label printer's spellings
+		Product = LINE_ITEM_PRODUCT,
+		Promotion = LINE_ITEM_ORDER_LEVEL_PROMOTION,
+		SubTotal = LINE_ITEM_NET_AMT,
+		TotalTax = LINE_ITEM_TOTAL_TAX_AMT,
+		Total = LINE_ITEM_AMT_DUE,
+		Balance = LINE_ITEM_AMT_DUE,
+		// the DPS preview's spellings
+		ProductLine = LINE_ITEM_PRODUCT,
+		ChargeLine = LINE_ITEM_CHARGE,
+		ItemLine = LINE_ITEM_TAX,
+		NetAmountLine = LINE_ITEM_NET_AMT,
+		OrderPromotionLine = LINE_ITEM_ORDER_LEVEL_PROMOTION,
+		TaxLine = LINE_ITEM_TOTAL_TAX_AMT,
+		AfterLine = LINE_ITEM_AMT_DUE
 	};
 
 	/// <summary> 

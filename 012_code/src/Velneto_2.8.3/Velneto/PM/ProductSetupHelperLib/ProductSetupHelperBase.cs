@@ -39,6 +39,7 @@ namespace Velneto.PM.ProductSetupHelpers
 
 
         private Hashtable[] _routingTable;
+        private readonly PictureExSetupSettings pictureExSetupSettings = new PictureExSetupSettings();
         /// <summary>
         /// Constructor for the product setup helper.
         /// </summary>
@@ -813,35 +814,35 @@ namespace Velneto.PM.ProductSetupHelpers
                 int diskLocalDestination = DestinationMgr.Mgr.GetFulfilledLocation(diskInstance.ProductDestination, 1);
                 if (diskLocalDestination == MultiheadHelper.SlotNumber)
                 {
-                    assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
                     if (!assigned)
-                        assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.HostSlot, adjustInstance, drh, diskInstance);
+                        assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.HostSlot, adjustInstance, drh, diskInstance);
                 }
                 else
                 {
-                    assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.HostSlot, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.HostSlot, adjustInstance, drh, diskInstance);
                     if (!assigned)
-                        assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
+                        assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
                 }
 
                 if (!assigned)
-                    assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
                 if (!assigned)
-                    assigned = this.AssignedValidDestination(eMediaType.Laser, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.lab, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
                 if (!assigned)
-                    assigned = this.AssignedValidDestination(eMediaType.Laser, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.lab, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
             }
             else
             {//High service
-                assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
+                assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
                 if (!assigned)
-                    assigned = this.AssignedValidDestination(eMediaType.Laser, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.lab, (int)MultiheadHelper.DPSSlot, adjustInstance, drh, diskInstance);
                 if (!assigned)
-                    assigned = this.AssignedValidDestination(eMediaType.Laser, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.lab, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
                 if (!assigned)
-                    assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.SlotNumber, adjustInstance, drh, diskInstance);
                 if (!assigned)
-                    assigned = this.AssignedValidDestination(eMediaType.Thermal, (int)MultiheadHelper.HostSlot, adjustInstance, drh, diskInstance);
+                    assigned = this.AssignedValidDestination(eMediaType.thermal, (int)MultiheadHelper.HostSlot, adjustInstance, drh, diskInstance);
             }
 
             if (!assigned)
@@ -866,6 +867,7 @@ namespace Velneto.PM.ProductSetupHelpers
             this.Log.LogDebug("AssignedValidDestination({0}, {1}, {2} at {3})", mediaType, slot,  instance.ProductID, instance.ProductDestination);
             bool found = false;
             string dest = instance.ProductDestination;
+            string mt = null;
 
             if (dest != null)
             {
@@ -873,8 +875,8 @@ namespace Velneto.PM.ProductSetupHelpers
                 string[] enabledDestinations;
                 DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaType, out enabledDestinations);
 
-                string mt = "thermal";
-                if (mediaType == eMediaType.Laser)
+                mt = "thermal";
+                if (mediaType == eMediaType.lab)
                 {
                     mt = "lab";
                 }

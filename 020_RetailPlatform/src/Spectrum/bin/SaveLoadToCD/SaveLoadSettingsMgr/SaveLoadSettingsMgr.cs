@@ -144,7 +144,7 @@ namespace Velneto.PM.SaveLoadSettings
             {
                if (Directory.GetFiles(d).Length == 0) continue;
                string name = null;
-               string[] path = d.Split(new char[] { '\\' });
+               string[] path = d.Split(new char[] { '\\', '/' });
                name = path[path.Length - 1];
 
                if (isSettingGroup(name))
@@ -212,7 +212,7 @@ namespace Velneto.PM.SaveLoadSettings
             {
                if (Directory.GetFiles(d).Length == 0) continue;
                string name = null;
-               string[] path = d.Split(new char[] { '\\' });
+               string[] path = d.Split(new char[] { '\\', '/' });
                name = path[path.Length - 1];
 
                if (isSettingGroup(name))
@@ -1302,7 +1302,7 @@ namespace Velneto.PM.SaveLoadSettings
                   continue;
                }
 
-               string[] paths = d.Split(new char[] { '\\' });
+               string[] paths = d.Split(new char[] { '\\', '/' });
                string settingNameOnFile = paths[paths.Length - 1];
                
                if (settingsGroupList.Contains(settingNameOnFile))

@@ -4,7 +4,6 @@ using System.Text;
 using System.Collections;
 using Velneto.RetailPlatform.Instrumentation;
 using Velneto.RetailPlatform.Config;
-using Velneto.OM.Business;
 using Velneto.PM.EnablerManagement;
 
 namespace Velneto.DPS.LabelPrinter

@@ -46,6 +46,10 @@ namespace Velneto.PM.AppObjects
             Thermal, Gifting,
             LocalLaser, LocalPoster, BackgroundCD, KioskClaimTicket,
             APEXClaimTicket, StatusDisplay, Offsite, Hub,
+            LFDuplex,   // large-format duplex prints (no destination is counted into it yet)
+            // the spellings the order summary (201) and the customer info screen (191) count by
+            RetailCD = CD, RetailDVD = DVD, PhotoGift = Gifting, LFPoster = Poster, InStorePickcup = Hub,
+            BTCAllRetail = BTC, BTCRetailOffsite = Offsite, LFAll = Lab, CustomerInfo = CustomerInfoRequired,
         };
         #endregion
 
@@ -56,7 +60,7 @@ namespace Velneto.PM.AppObjects
         /// </summary>
         ///ISS00045494 - CVE0152 - Touchup Bugs
         ////////////////////////////////////////////////////////////////////////
-		public enum CountType { Total, Unfulfilled };
+		public enum CountType { Total, Unfulfilled, Quantity = Total, TotalQuantityOrdered = Total };
         #endregion
 
 		static object LockMe = new object();

@@ -44,7 +44,9 @@ namespace Velneto.PM.AppObjects
 			Fee				= 2,
 			Charge			= 3,
 			Tax				= 4,
-			InclusiveTax	= 5
+			InclusiveTax	= 5,
+			// the spellings of the screens that read the cart's lines
+			None = Undefined, PRINT = Product, ProductLine = Product, MerchandiseSKU = Product
 		}
 
 		public enum SubLineType

@@ -639,6 +639,26 @@ namespace Velneto.PM.Views.Instructions
             ConfigureContainerGuiElements();
         }
 
+        private Velneto.PM.CommonForms.PleaseWaitDialogXL _pleaseWaitDialog;
+
+        // the please-wait dialog over the smoke screen while many received files are added to the scroller
+        private void ShowPleaseWaitDialog()
+        {
+            ClosePleaseWaitDialog();
+            _pleaseWaitDialog = new Velneto.PM.CommonForms.PleaseWaitDialogXL();
+            _pleaseWaitDialog.Show(this);
+        }
+
+        private void ClosePleaseWaitDialog()
+        {
+            if (_pleaseWaitDialog != null)
+            {
+                _pleaseWaitDialog.Close();
+                _pleaseWaitDialog.Dispose();
+                _pleaseWaitDialog = null;
+            }
+        }
+
         private void RefreshCountLabel()
         {
             int count = MyController.FilesXferedList.Count;

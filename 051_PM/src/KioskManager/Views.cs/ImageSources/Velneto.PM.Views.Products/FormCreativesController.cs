@@ -862,7 +862,7 @@ namespace Velneto.PM.Views.Products
                     // create a PHP project, so here it shouldn't be possible to bring the image argument to NULL
                 }
 
-                _productItem = mk.CreateItem(null, inpSource, mCurrentProductID, dest,
+                _productItem = mk.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, inpSource, mCurrentProductID, dest,
                     _appName, null);
 
                 mImage = _productItem.ItemDataSupplier as IEditImage;

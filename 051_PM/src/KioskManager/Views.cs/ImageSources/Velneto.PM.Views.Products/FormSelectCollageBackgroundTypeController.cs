@@ -4,14 +4,12 @@ using System;
 
 
 using Velneto.RetailPlatform.ProductSupport;
-using Velneto.RetailPlatform.Properties;
 
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
 
 using FormCollageHoleSelection = Velneto.PM.Views.SelectionViews;
 
-using Velneto.RetailPlatform.AppUtil;
 
 using mike = Velneto.PM.MIKEObjects;
 

@@ -6,9 +6,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.Media.BLL;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.Session;
 
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;

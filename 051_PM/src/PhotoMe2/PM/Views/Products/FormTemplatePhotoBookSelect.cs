@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.Remoting.Messaging;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.Media.BLL;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.PM.Common.Session;

@@ -1,6 +1,7 @@
 using System;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
+using TextJustification = Velneto.RetailPlatform.Imaging.Common.CTS.TextJustification;
 
 namespace Velneto.RetailPlatform.ContentAccessor
 {

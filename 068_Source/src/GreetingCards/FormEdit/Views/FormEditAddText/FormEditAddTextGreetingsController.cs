@@ -17,8 +17,6 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Common;
 using Velneto.PM.Common.Session;
-using Velneto.PM.Common.BusinessObjects;
-using Velneto.PM.Views.ImageEdit.Helpers;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Device;

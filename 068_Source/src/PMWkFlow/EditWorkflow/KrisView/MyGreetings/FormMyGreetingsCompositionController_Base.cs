@@ -11,7 +11,6 @@ namespace Velneto.PM.Views.ImageEdit
 
     using Velneto.PM.CommonForms;
     using Velneto.PM.AppObjects;
-    using Velneto.PM.Common.Conversation;
     using Velneto.PM.Common.Session;
     using Velneto.PM.MIKEObjects;
     using Velneto.PM.Views.Preview;
@@ -33,7 +32,7 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.RetailPlatform.ProductSupport;
 	using Velneto.RetailPlatform.ShoppingCart;
     using Velneto.RetailPlatform.PhotoBook;
-	using MGCHelper;
+	using static MGCHelper;
 
     public class FormMyGreetingsCompositionController : Microsoft.ApplicationBlocks.UIProcess.KioskFormController, FormMyGreetingsComposition.IController, FormMyGreetingsComposition.IController2
     {

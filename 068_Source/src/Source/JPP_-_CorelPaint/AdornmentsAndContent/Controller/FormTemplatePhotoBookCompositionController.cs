@@ -7,6 +7,7 @@ using System.Threading;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
+using ProductInstance = Velneto.PM.MIKEObjects.ProductInstance;
 using Velneto.PM.Common.Session;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.SelectionViews;

@@ -4,12 +4,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.ImageEdit;
-using Velneto.PM.Views.TemplateSelection;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Imaging.Transforms.ParameterObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.Logging;
@@ -349,7 +347,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         public ImageSize ImageSize(Control control, int controlnum, int imagenum)
         {
-            return ImageSize.Large;
+            return global::Velneto.RetailPlatform.Imaging.Common.ImageSize.Large;
         }
 
         public void ImageReady(Image img, Control control, int controlnum, int imagenum)

@@ -19,9 +19,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Product;
-using Velneto.RetailPlatform.ShoppingCart.PlatformItem;
-using Velneto.RetailPlatform.ShoppingCart.SharedModelObjects;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 
 namespace Velneto.PM.Views.ImageEdit

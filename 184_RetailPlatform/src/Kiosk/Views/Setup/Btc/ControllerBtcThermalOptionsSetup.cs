@@ -156,7 +156,7 @@ namespace Velneto.PM.Views.Btc
             try
             {
                 string[] destinations;
-                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Any, MultiheadHelper.DPSSlot, out destinations);
+                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, MultiheadHelper.DPSSlot, out destinations);
                 foreach (string destination in destinations)
                 {
                     for (int i = 2; i <= 6; i++)

@@ -1,4 +1,3 @@
-using Velneto.RetailPlatform.InputDevices;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
@@ -8,8 +7,6 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using System.Timers;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Device.Transaction;
-using Velneto.RetailPlatform.Device.Sensor;
 
 namespace Velneto.PM.Views.Checkout
 {

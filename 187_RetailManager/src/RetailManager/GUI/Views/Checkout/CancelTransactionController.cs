@@ -15,7 +15,7 @@ namespace Velneto.PM.Views.Checkout
 
         }
 
-        public override ViewChange InitializeKioskFormView()
+        public virtual ViewChange InitializeKioskFormView()
         {
             ViewChange retVal = ViewChange.Show;
 

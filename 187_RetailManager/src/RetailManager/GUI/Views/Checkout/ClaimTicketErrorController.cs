@@ -17,7 +17,7 @@ namespace Velneto.PM.Views.Checkout
             _helper = new FormDialogController(navigator);
         }
 
-        public override ViewChange InitializeKioskFormView()
+        public virtual ViewChange InitializeKioskFormView()
         {
             return ViewChange.Show;
         }

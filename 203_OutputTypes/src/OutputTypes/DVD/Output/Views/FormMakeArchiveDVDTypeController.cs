@@ -104,7 +104,7 @@ namespace Velneto.PM.Views.Output {
                 IInputSource[] inputSources = _mike.GetSources(_inputSourceCollectionName);
                 items = new IProductItem[inputSources.Length];
                 for (int i = 0; i < inputSources.Length; ++i) {
-                    IProductItem item = _mike.CreateItem(null, inputSources[i], _archiveDVDName, destination, _applicationName, null);
+                    IProductItem item = _mike.CreateItem((IProductItem)null, inputSources[i], _archiveDVDName, destination, _applicationName, null);
                     items[i] = item;
                 }
             }

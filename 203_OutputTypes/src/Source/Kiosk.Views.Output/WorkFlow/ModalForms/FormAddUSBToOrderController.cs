@@ -163,7 +163,7 @@ namespace Velneto.PM.Views.Output
                 ArrayList fullProductItemList = new ArrayList();
                 foreach (IInputSource inpSrc in inputSources)
                 {
-                    IProductItem fullProductItem = mike.CreateItem(null, inpSrc, productID, productDest,
+                    IProductItem fullProductItem = mike.CreateItem((IProductItem)null, inpSrc, productID, productDest,
                         State["upsell-application-name"] as string, null);
                     fullProductItemList.Add(fullProductItem);
                 }
@@ -239,7 +239,7 @@ namespace Velneto.PM.Views.Output
                 }
                 for (int i = 0; i < inputSources.Length; i++)
                 {
-                    IProductItem item = mike.CreateItem(null, inputSources[i], productID,
+                    IProductItem item = mike.CreateItem((IProductItem)null, inputSources[i], productID,
                         productDest, State["upsell-application-name"] as string, null);
 
                     items.Add(item);

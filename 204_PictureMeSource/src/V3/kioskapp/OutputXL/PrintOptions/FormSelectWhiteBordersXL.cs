@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.Views.Common;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;

@@ -19,7 +19,10 @@ namespace Velneto.PM.Views.Thermal
             ServiceType,
             OrderSummary,
             PrintEjector,
-            WhiteBorder
+            WhiteBorder,
+            // the XL screen's names for the groups above
+            Finishing = PrintFinish, CaptionBinding = ClearCaption, ServiceLevelType = ServiceType,
+            SeparatorPrint = OrderSummary, NoPrintEjector = PrintEjector
         }
 		public interface IController
 		{

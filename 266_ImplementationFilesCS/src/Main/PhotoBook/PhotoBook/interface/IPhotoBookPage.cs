@@ -77,7 +77,11 @@ namespace Velneto.RetailPlatform.PhotoBook
         FulfillmentOnlyLast,
         InsideBackCover,
         BackCover,
-        DuplexFiller = 9
+        DuplexFiller = 9,
+        // the spellings of the kiosk's photo book product (107 PhotoBookProductInstance)
+        FrontCover = Cover,
+        InsideFront = InsideCover,
+        InsideBack = InsideBackCover
     }
 
     /// <summary>

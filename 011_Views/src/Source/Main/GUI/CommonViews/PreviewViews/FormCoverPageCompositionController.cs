@@ -608,7 +608,7 @@ namespace Velneto.PM.Views.Preview
 			// add product to MIKE
 			_mike.AddProduct (_product);
 			
-			_productItem = _mike.CreateItem (null, image, mCurrentProductID, _dest, _appName, null);
+			_productItem = _mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, image, mCurrentProductID, _dest, _appName, null);
             _product[0] = _productItem;
 			// render product, then get item, and hold onto it
 			this.mImage = _product.RenderProduct() as IEditImage;

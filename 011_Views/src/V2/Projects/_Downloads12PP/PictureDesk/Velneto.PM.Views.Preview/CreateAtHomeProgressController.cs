@@ -445,7 +445,7 @@ namespace Velneto.PM.Views.Preview
                 }
 
                 // create a product item
-                IProductItem newProdItem = _mike.CreateItem(null, sources[0], productID, treb, theProject.CreatorID, null);
+                IProductItem newProdItem = _mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, sources[0], productID, treb, theProject.CreatorID, null);
                 currProdInstance.AddProductItem(newProdItem);
 
                 // default for all order conversion. the settings needs to be receiving from
@@ -563,7 +563,7 @@ namespace Velneto.PM.Views.Preview
                 // create a product item.
                 // Note that the (productID) is crucial for rendering a
                 // product (i.e., "calendars", etc.)
-                IProductItem newProdItem = _mike.CreateItem(null, sources[kk], productID, treb, theProject.CreatorID, null);
+                IProductItem newProdItem = _mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, sources[kk], productID, treb, theProject.CreatorID, null);
 
                 if (currProdInstance is MultiPageProductInstance)
                 {
@@ -692,7 +692,7 @@ namespace Velneto.PM.Views.Preview
                 // create a product item
                 // Note that the (productID) is crucial for rendering a
                 // product (i.e., "greetings-duplex-celebrate-life", etc.)
-                IProductItem newProdItem = _mike.CreateItem(null, sources[kk], productID, treb, theProject.CreatorID, null);
+                IProductItem newProdItem = _mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, sources[kk], productID, treb, theProject.CreatorID, null);
 
                 IEditImage editImage = newProdItem.ItemDataSupplier as IEditImage;
                 IEditFormHelper helper = editImage.BeginEdit(EditNames.CropName, false);

@@ -66,7 +66,7 @@ namespace Velneto.PM.Views.Preview
 
             // activate product
             string dest = GetDestination(_mediaType, productIDFilter); 
-            IProductItem item = MIKE.CreateItem(null, productItem.InputSource, 
+            IProductItem item = MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, productItem.InputSource, 
                 productIDFilter, _mediaType, _applicationName, null);
             MIKE.IProductInstance product = MIKE.CreateProduct(productIDFilter, dest, 
                 _mediaType, _applicationName);
@@ -468,7 +468,7 @@ namespace Velneto.PM.Views.Preview
                         string dest = GetDestination(_mediaType, _defaultProduct);
                         for (int n = actualInputSources.Count; n < _numberOfSources; n++)
                         {
-                            MIKE.IProductItem item = MIKE.CreateItem(null, newSources[n],
+                            MIKE.IProductItem item = MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, newSources[n],
                                 _defaultProduct, _mediaType, _applicationName, null);
                             MIKE.IProductInstance product = MIKE.CreateProduct(_defaultProduct, dest, _mediaType, _applicationName);
                             product.AddProductItem(item);
@@ -548,7 +548,7 @@ namespace Velneto.PM.Views.Preview
                     {
                         tempProds = new List<MIKE.IProductInstance>();
                     }
-                    MIKE.IProductItem item = MIKE.CreateItem(null, inputSourceArray[n],
+                    MIKE.IProductItem item = MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, inputSourceArray[n],
                         _defaultProduct, _mediaType, _applicationName, null);
                     MIKE.IProductInstance product = MIKE.CreateProduct(_defaultProduct, dest, _mediaType, _applicationName);
                     product.AllowProductInShoppingCart = allowProductInShoppingCart;

@@ -44,6 +44,8 @@ namespace Velneto.PM.Views.Instructions
             void Logout();
             void WaitUntilAccessPointReady();
             void LeavingForm();
+            bool IsBranded { get; }
+            string GetBrandedKey();
         }
 
         protected ViewSettings _viewSettings;

@@ -11,7 +11,7 @@ using System.Collections;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
-using Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceRef;
+using Velneto.RetailPlatform.ContentService.ServiceRef;
 
 namespace Velneto.PM.Views.Products
 {

@@ -161,7 +161,7 @@ namespace Velneto.PM.Views.Products
             {
                 case "BehindTheCounterThermal":
                     string[] DPSNames = null;
-                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.mtPhotoPaper,
+                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.lab,
                         MultiheadHelper.DPSSlot, ref DPSNames);
                     _currentProductList = ProductSupportMgr.Mgr.GetProducts(_categories, _ProdUsage, null, null, 0, DPSNames, filters, _products, true);
                     break;

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Threading;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.MIKEObjects;
+using ProductInstance = Velneto.PM.MIKEObjects.ProductInstance;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ShoppingCart;

@@ -172,7 +172,7 @@ namespace Velneto.PM.Views.ImageEdit{
        if (Editor is ProductInfo)
        {
         int actualIndex = 0;
-        Roi r = new Roi(this.previewComposition.GetLayerContentRoi(layerIndex, out actualIndex));
+        Roi r = new Roi(this.previewComposition.GetLayerContentRoi(layerIndex, ref actualIndex));
         if ((r.XLoc == 0) && (r.YLoc == 0) && (r.Height == 0) && (r.Width == 0))
         {
          this._logger.LogErr("Error in pagePreviewComposition_LayerChanged: GetLayerContentRoi() returned all RegionOfInterest of 0,0,0,0");
@@ -682,7 +682,7 @@ namespace Velneto.PM.Views.ImageEdit{
    double locX = 0;
    double locY = 0;
    double scale = 0;
-   previewComposition.GetLayerInfo(selectedLayerIndex, out tag, out locX, out locY, out scale, out angle);
+   previewComposition.GetLayerInfo(selectedLayerIndex, ref tag, ref locX, ref locY, ref scale, ref angle);
    if (scale <= minScale)
    {
     return false;

@@ -1,3 +1,4 @@
+using System;
 using Velneto.RetailPlatform.Media;
 
 namespace Velneto.DPS.AppObjects
@@ -8,9 +9,11 @@ namespace Velneto.DPS.AppObjects
 	/// </summary>
 	public class PickupOptionsHelper
 	{
-		/// <summary>The display text of an order's priority (a DPSPriority value), as the order lists show it.</summary>
+		/// <summary>The display text of an order's priority (a DPSPriority value), as the order lists show it; none for an order without one.</summary>
 		public string GetPriorityString(int priority)
 		{
+			if (!Enum.IsDefined(typeof(DPSPriority), priority))
+				return "";
 			return MediaSupport.Instance.GetTextString("PickupOptions." + (DPSPriority)priority);
 		}
 	}

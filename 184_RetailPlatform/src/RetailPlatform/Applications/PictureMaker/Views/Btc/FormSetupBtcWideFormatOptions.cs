@@ -6,7 +6,6 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.Thermal;
-using AppConstants = Velneto.PM.AppObjects.kConstants;
 
 namespace Velneto.PM.Views.Btc
 {

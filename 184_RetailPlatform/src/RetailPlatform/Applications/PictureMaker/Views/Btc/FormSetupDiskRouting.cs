@@ -1,6 +1,5 @@
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
-using AppConstants = Velneto.PM.AppObjects.kConstants;
 using Velneto.PM.GUIComponents;
 
 namespace Velneto.PM.Views.Btc

@@ -19,7 +19,7 @@ namespace Velneto.PM.Views.Btc
         {
             bool launchUIP = false;
             string[] destinations;
-            if (DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Lab, MultiheadHelper.DPSSlot, out destinations))
+            if (DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.lab, MultiheadHelper.DPSSlot, out destinations))
             {
                 if (destinations != null && destinations.Length > 0)
                 {

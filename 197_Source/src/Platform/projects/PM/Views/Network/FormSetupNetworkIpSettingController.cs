@@ -5,11 +5,8 @@ using Velneto.PM.Views.Keyboards;
 
 using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.Device.Backlight;
-using Velneto.RetailPlatform.Device.Upgrade;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Multihead;
 using Velneto.RetailPlatform.WifiCaptureDevice;
 
 using Microsoft.ApplicationBlocks.UIProcess;

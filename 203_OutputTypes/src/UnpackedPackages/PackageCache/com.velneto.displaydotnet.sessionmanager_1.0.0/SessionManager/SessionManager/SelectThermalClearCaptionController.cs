@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonForms.Images;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.FormRules;
 using Velneto.PM.ServicePrints;
 using Velneto.PM.AppObjects;
 
@@ -18,7 +16,6 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.RBMSupport;
-using Velneto.RetailPlatform.SinaleWinFormTopLevel;
 
 namespace Velneto.PM.Views.Output
 {

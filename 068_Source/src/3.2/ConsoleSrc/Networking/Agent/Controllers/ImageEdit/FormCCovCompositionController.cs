@@ -16,7 +16,6 @@ using Velneto.PM.Common.Session;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.PM.Views.SelectionViews;
 
-using Velneto.RetailPlatform.Imaging.Common.Logger;
 using Velneto.PM.Views.Preview;
 
 namespace Velneto.PM.Views.ImageEdit

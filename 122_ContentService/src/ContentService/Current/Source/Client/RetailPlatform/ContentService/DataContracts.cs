@@ -58,7 +58,8 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         [EnumMember] DTM = 3,
         [EnumMember] METADATA = 4,
         [EnumMember] MUSIC = 5,
-        [EnumMember] INTERMEDIATE_FILE = 6
+        [EnumMember] INTERMEDIATE_FILE = 6,
+        [EnumMember] BACKGROUND_IMAGE = 7     // the background image of a creative (064 Creative)
     }
 
     [DataContract(Name = "AssetInfo", Namespace = "http://schemas.datacontract.org/2004/07/Velneto.RetailPlatform.ContentService")]

@@ -153,7 +153,7 @@ namespace Velneto.PM.ModuleSupport.MusicModule
                 cat.Update();
                 audioCollection.Update();
 
-                swManifest.RemoveEntriesByCategory(Category.Music, null);
+                swManifest.RemoveEntriesByCategory(Category.MUSIC, null);
 
                 ret = true;
             }

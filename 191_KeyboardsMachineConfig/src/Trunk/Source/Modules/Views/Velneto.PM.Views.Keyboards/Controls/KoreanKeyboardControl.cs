@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Velneto.RetailPlatform.Logging;
 
-using Velneto.PM.KeyboardsPresentation;
 using Velneto.RetailPlatform.Gui;
-using Velneto.RetailPlatform.Database;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponents;
 

@@ -5,18 +5,12 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.RBMSupport;
-using Velneto.RetailPlatform.SinaleWinFormTopLevel;
-using Velneto.RetailPlatform.LocalizedControlLibrary;
-using Velneto.RetailPlatform.RestService;
 using Velneto.RetailPlatform.ProductSupport;
 
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonForms.Images;
-using Velneto.PM.Immediate;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.Views.AdditionalMedia.CD;
 using Velneto.PM.ServicePrints;
 
 namespace Velneto.PM.Views.Output.DVD

@@ -2,10 +2,8 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.SelectionViews;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.ModuleSupport;
-using Velneto.PM.GUIComponents.Util;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatformGUI.WinForm;
 
 namespace Velneto.PM.Views.Setup.MultiHeadSetup
 {

@@ -2,9 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Velneto.RetailPlatform.GUIComponentsShared;
-using Velneto.RetailPlatform.MediaReporting;
-using Velneto.RetailPlatform.MediaReportingShared;
 
 // core type references
 using Velneto.RetailPlatform.Logging;
@@ -12,21 +9,18 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Imaging;
-using Velneto.RetailPlatform.AppObjects;
 
 // layer composite related
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 
 using Velneto.PM.GUIComponentsXL;
-using Velneto.PM.Displays;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Gui.WinForm;
 
 // music
-using Velneto.RetailPlatform.GreetingCard.Music;
 using Velneto.PM.Views.Keyboards;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.PM.AppObjects;

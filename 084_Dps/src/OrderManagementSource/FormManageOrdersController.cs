@@ -1,0 +1,397 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.DPS.AppObjects;
+using Velneto.RetailPlatform.Logging;
+
+namespace Velneto.DPS.ManageOrders
+{
+	/// <summary>
+	/// Controller of the manage-orders screens (task DPSManageOrders): the order queues of the DLX database through
+	/// DPSOrderCollection (active, completed, network, ready for pickup), their sorting and filtering, and the actions
+	/// on the orders the screens select (delete, claim and release network orders, pickup). Each queue is a view of
+	/// the task's graph: NavigateView navigates "active", "completed", "network" or "pickup"; the queue and the
+	/// collection stay in the task's state so that each queue's view finds them.
+	/// </summary>
+	public class FormManageOrdersController : FormDPSBaseController, FormManageOrdersBase.IController
+	{
+		private const string cStateOrderView = "DPSManageOrders.OrderView";
+		private const string cStateOrders = "DPSManageOrders.Orders";
+		private const string cStateOrderDetailsID = "iOrderDetailsOrderID";
+
+		private LoggingHelper m_log = new LoggingHelper("DPSFormManageOrdersController");
+		private ArrayList m_alarms = new ArrayList();
+		private Dictionary<string, bool> m_printerReleaseList = new Dictionary<string, bool>();
+		private static AlarmSoundHelper _sound;
+
+		public FormManageOrdersController(Navigator navigator) : base(navigator)
+		{
+		}
+
+		#region Queues
+
+		public DPSOrderView OrderView
+		{
+			get { return State.Contains(cStateOrderView) ? (DPSOrderView)State[cStateOrderView] : DPSOrderView.ActiveQ; }
+			set { State[cStateOrderView] = value; }
+		}
+
+		public DPSOrderCollection GetOrders()
+		{
+			DPSOrderCollection orders = State[cStateOrders] as DPSOrderCollection;
+			if (orders == null)
+			{
+				orders = new DPSOrderCollection();
+				State[cStateOrders] = orders;
+			}
+			return orders;
+		}
+
+		public void EnteringForm()
+		{
+		}
+
+		/// <summary>Reads the shown queue from the database.</summary>
+		public void UpdateCollections()
+		{
+			DPSOrderCollection orders = GetOrders();
+			switch (OrderView)
+			{
+				case DPSOrderView.CompleteQ:
+					orders.GetCompleteCollection();
+					break;
+				case DPSOrderView.NetworkQ:
+					orders.GetNetworkCollection();
+					break;
+				case DPSOrderView.PickupQ:
+					orders.GetPickupCollection();
+					break;
+				default:
+					orders.GetActiveCollection();
+					break;
+			}
+		}
+
+		public void RefreshCollection()
+		{
+			UpdateCollections();
+		}
+
+		public void NavigateView(DPSOrderView eView)
+		{
+			OrderView = eView;
+			switch (eView)
+			{
+				case DPSOrderView.CompleteQ:
+					Navigate("completed");
+					break;
+				case DPSOrderView.NetworkQ:
+					Navigate("network");
+					break;
+				case DPSOrderView.PickupQ:
+					Navigate("pickup");
+					break;
+				default:
+					Navigate("active");
+					break;
+			}
+		}
+
+		public int GetOrderCount()
+		{
+			return GetOrders().Count;
+		}
+
+		public DPSOrderInfo GetOrderInfo(int nOrder)
+		{
+			return GetOrders()[nOrder];
+		}
+
+		public DPSOrderInfo GetActiveOrderInfoByID(int nOrderID)
+		{
+			return GetOrders().GetOrderByID(nOrderID);
+		}
+
+		public void SortCollection(DPSSortFields eField, bool bAscending)
+		{
+			GetOrders().SortCollection(eField, bAscending);
+		}
+
+		public DPSSortFields SortField
+		{
+			get { return GetOrders().SortField; }
+		}
+
+		public DPSTimeFields TimeField
+		{
+			get { return GetOrders().TimeField; }
+			set { GetOrders().TimeField = value; }
+		}
+
+		/// <summary>Reads the queue again; the gifting filter keeps the orders with a photo-gift product.</summary>
+		public void FilterCollection(DPSDisplayFilter eFilter)
+		{
+			UpdateCollections();
+			if (eFilter != DPSDisplayFilter.GiftingOrders)
+				return;
+			DPSOrderCollection orders = GetOrders();
+			for (int nOrder = orders.Count - 1; nOrder >= 0; --nOrder)
+			{
+				bool bGifting = false;
+				if (orders[nOrder].Products != null)
+				{
+					foreach (DPSProductInfo product in orders[nOrder].Products)
+						bGifting |= product.IsGifting;
+				}
+				if (!bGifting)
+					orders.RemoveAt(nOrder);
+			}
+		}
+
+		public void UpdateEstimatedCompletionTimes()
+		{
+			GetOrders().UpdateEstimatedCompletionTimes();
+		}
+
+		public DateTime GetNextAvailablePickupTime()
+		{
+			return DateTime.Now;
+		}
+
+		#endregion
+
+		#region Order actions
+
+		public void DeleteBtnClicked(int nOrder)
+		{
+			GetOrders().DeleteOrder(nOrder);
+		}
+
+		public void ClaimBtnClicked(int nOrder)
+		{
+			GetOrders().ClaimNetworkOrder(nOrder);
+		}
+
+		public void ReleaseBtnClicked(int nOrder)
+		{
+			GetOrders().ReleaseNetworkOrder(nOrder);
+		}
+
+		public void PickupBtnClicked(int nOrder)
+		{
+			GetOrders().OrderPickedUp(nOrder);
+		}
+
+		/// <summary>Shows the order's details (navigate value "details"; the order's ID in the state).</summary>
+		public void DetailsBtnClicked(int nOrder)
+		{
+			State[cStateOrderDetailsID] = GetOrderInfo(nOrder).OrderID;
+			Navigate("details");
+		}
+
+		public bool EnableDetailsButton(int nOrder)
+		{
+			return GetOrderInfo(nOrder).CanDisplayDetails;
+		}
+
+		public void TopQueueBtnClicked(int nOrder)
+		{
+			m_log.LogInfo("No lab manager: order {0} keeps its place in the queue.", GetOrderInfo(nOrder).OrderNumber);
+		}
+
+		public bool ShowMakeoverBtn(int nOrder)
+		{
+			return false;
+		}
+
+		public bool EnableMakeoverBtn(int nOrder)
+		{
+			return false;
+		}
+
+		public void MakeOverBtnClicked(int nOrder)
+		{
+			StartOrderFromCompleted(nOrder);
+		}
+
+		/// <summary>A new order from a completed one is entered in the enter-order task.</summary>
+		public void StartOrderFromCompleted(int nOrder)
+		{
+			State[cStateOrderDetailsID] = GetOrderInfo(nOrder).OrderID;
+			SwitchTasks(DPSTask.DPSEnterOrder);
+		}
+
+		public void CancelOrderFromCompleted()
+		{
+			State.Remove(cStateOrderDetailsID);
+		}
+
+		public bool ShowPrintLabelBtn()
+		{
+			return false;
+		}
+
+		public string PrintLabelBtnLabel()
+		{
+			return "FormManageOrders.btnPrintLabel";
+		}
+
+		public bool EnablePrintLabelBtn(int nOrder)
+		{
+			return GetOrderInfo(nOrder).CanPrintLabel;
+		}
+
+		public void PrintLabelBtnClicked(int nOrder)
+		{
+			m_log.LogInfo("No label printer: no label for order {0}.", GetOrderInfo(nOrder).OrderNumber);
+		}
+
+		public bool ShowPrintInvoiceBtn()
+		{
+			return false;
+		}
+
+		public bool EnablePrintInvoiceBtn(int nOrder)
+		{
+			return false;
+		}
+
+		public void PrintInvoiceBtnClicked(int nOrder)
+		{
+			m_log.LogInfo("No invoice printer: no invoice for order {0}.", GetOrderInfo(nOrder).OrderNumber);
+		}
+
+		public bool ShowGiftingBtn()
+		{
+			return false;
+		}
+
+		public bool EnableNetworkBtn
+		{
+			get { return false; }
+		}
+
+		#endregion
+
+		#region Lab manager (fulfillment steps, printers, alarms)
+
+		public GenericStatusInfo GetGenericStatus(int orderId, EPXORDERSTATUSLib.EpxGenericEventComponent eventComponent)
+		{
+			return null;
+		}
+
+		public int StartedDVDOrderID
+		{
+			get { return -1; }
+		}
+
+		public int CapturingOrderID
+		{
+			get { return -1; }
+		}
+
+		public void ApproveOrder(int nOrder)
+		{
+			m_log.LogInfo("No lab manager: order {0} is not approved.", GetOrderInfo(nOrder).OrderNumber);
+		}
+
+		public void TransitionOrder(int nOrder, ColumnInfo columnInfo)
+		{
+			m_log.LogInfo("No lab manager: order {0} is not moved on.", GetOrderInfo(nOrder).OrderNumber);
+		}
+
+		public void EditOrder(int nOrder)
+		{
+			DetailsBtnClicked(nOrder);
+		}
+
+		public bool IsOutputDevicePaused(string strDevice)
+		{
+			return false;
+		}
+
+		public bool PrinterNeedsRelease(string strPrinter)
+		{
+			bool bRelease;
+			return m_printerReleaseList.TryGetValue(strPrinter, out bRelease) && bRelease;
+		}
+
+		public Dictionary<string, bool> PrinterReleaseList
+		{
+			get { return m_printerReleaseList; }
+		}
+
+		public string GetOutputLocation(DPSOrderInfo order, ColumnInfo columnInfo)
+		{
+			return "";
+		}
+
+		public bool FindTransition(DPSOrderInfo order, ColumnInfo column,
+			out LABMANAGERSERVICELib.RpLmFulfillmentStep lmStep,
+			out LABMANAGERSERVICELib.RpLmFulfillmentState lmState)
+		{
+			lmStep = LABMANAGERSERVICELib.RpLmFulfillmentStep.kRpLmFulfillmentStepNone;
+			lmState = default(LABMANAGERSERVICELib.RpLmFulfillmentState);
+			return false;
+		}
+
+		public bool PromptForMediaSize(ColumnInfo columnInfo)
+		{
+			return false;
+		}
+
+		public void SetPosterMediaSize(PrinterConfigurationHelper.PosterRollWidth ePaperSize, ColumnInfo columnInfo)
+		{
+			m_log.LogInfo("Poster media size {0} for column {1}.", ePaperSize, columnInfo);
+		}
+
+		public ArrayList Alarms
+		{
+			get { return m_alarms; }
+		}
+
+		public void ClearAlarm(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			m_alarms.Remove(alarm);
+		}
+
+		/// <summary>The sound of incoming network orders (AlarmSound\Settings\NetworkOrderAlarms).</summary>
+		private static AlarmSoundHelper Sound
+		{
+			get
+			{
+				if (_sound == null)
+					_sound = new AlarmSoundHelper(@"AlarmSound\Settings\NetworkOrderAlarms");
+				return _sound;
+			}
+		}
+
+		public bool QuietAlarmVisible
+		{
+			get { return Sound.IsEnabled; }
+		}
+
+		public bool QuietAlarmEnabled
+		{
+			get { return Sound.IsSoundActive; }
+		}
+
+		public void QuietAlarm()
+		{
+			Sound.Quiet();
+		}
+
+		public void StopSound(string strAlarm)
+		{
+			Sound.StopSound(strAlarm);
+		}
+
+		public void StartSound(string strAlarm)
+		{
+			Sound.StartSound(strAlarm);
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace Velneto.PM.Views.Keyboards
+{
+	/// <summary>
+	/// The screen part of the classic (non-XL) text entry dialogs: that of the XL dialogs (UITextEntryBaseXL),
+	/// under the name the classic IME dialogs derive from.
+	/// </summary>
+	public partial class UITextEntryBase : UITextEntryBaseXL
+	{
+		// the character set and case indexes the classic IME dialogs read their code sets by
+		public const int ruSTD = CHARSET_STD;
+		public const int ruEXT = CHARSET_EXT;
+		public const int ruLOWER = CASE_LOWER;
+		public const int ruUPPER = CASE_UPPER;
+
+		public UITextEntryBase()
+		{
+			keyButton50.Click -= keyButton_click;
+			keyButton50.Click += keyButton50_click;
+		}
+
+		/// <summary>The last character key (the Japanese dialog types it in English mode).</summary>
+		protected virtual void keyButton50_click(object sender, EventArgs e)
+		{
+			keyButton_click(sender, e);
+		}
+	}
+}
