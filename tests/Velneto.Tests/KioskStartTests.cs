@@ -105,7 +105,7 @@ namespace Velneto.Tests
 
         // The kiosk's own start (Program.Start) from the shipped configuration: the start-up services run the
         // StartupModules (the licence enforcer fails here: the failure is listed and Continue goes on), the attract
-        // loop (where the graph has it) shows until a touch, and the main menu follows.
+        // loop shows until a touch, and the main menu follows.
         [Fact]
         public void KioskStartReachesTheMainMenu()
         {
@@ -119,9 +119,11 @@ namespace Velneto.Tests
                            || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
                 if (ActiveViewName() == "startupServices")
                     ((KioskFormBase)ActiveView()).HandleStartOver();
-                if (ActiveViewName() == "attractLoop")
-                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(ActiveView(), new object[] { EventArgs.Empty });
+
+                Pump(() => ActiveViewName() != "startupServices");
+                Assert.Equal("attractLoop", ActiveViewName());
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(ActiveView(), new object[] { EventArgs.Empty });
 
                 Pump(() => ActiveViewName() == "mainMenu");
                 Assert.Equal(taskId, ActiveView().Controller.State.TaskId);

@@ -47,7 +47,8 @@ namespace Velneto.RetailPlatform.Pricing
 		eCurrencyModeUserSelection = MOOLAH_CURRENCY_MODE,
 		MODE_CURRENCY_BILLING = MOOLAH_CURRENCY_MODE,
 		DollarsCents = MOOLAH_CURRENCY_MODE,
-		Unit = UNITS_CURRENCY_MODE
+		Unit = UNITS_CURRENCY_MODE,
+		UnitsAsCents = UNITS_CURRENCY_MODE // 199 FormOmCompletedQueueN2RDetails (prices in units, untaxed)
 	}
 
 	[System.Runtime.InteropServices.ComVisible(false)]

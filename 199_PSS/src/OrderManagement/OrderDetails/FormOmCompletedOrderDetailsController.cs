@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.Gui;
 using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Pricing.PricingCalculator;
+using static Velneto.RetailPlatform.Pricing.PricingCalculator;
 
 namespace Velneto.PM.Views.OrderManagement
 {

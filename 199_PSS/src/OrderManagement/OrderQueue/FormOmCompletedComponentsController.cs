@@ -9,7 +9,7 @@ using Velneto.PM.OrderManagementSupport;
 using System.Drawing;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Pricing.PricingCalculator;
+using static Velneto.RetailPlatform.Pricing.PricingCalculator;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.Checkout;
 using System.Windows.Forms;

@@ -9,7 +9,7 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Pricing.PricingCalculator;
+using static Velneto.RetailPlatform.Pricing.PricingCalculator;
 using Velneto.PM.CommonForms;
 using System.Windows.Forms;
 

@@ -11,7 +11,7 @@ using Velneto.PM.GUIComponents;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.LabOrderIDGen.LabOrderIDFactory;
+using static Velneto.RetailPlatform.LabOrderIDGen.LabOrderIDFactory;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Pricing;
 using Velneto.RetailPlatform.Config;

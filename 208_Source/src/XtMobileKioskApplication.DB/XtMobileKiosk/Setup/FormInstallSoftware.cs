@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonForms.FormOptions;
-using FormOptionUtility = Velneto.PM.CommonForms.FormOptions.FormOptionUtility;
-using FormActions = Velneto.PM.GUIComponents.FormActions.FormActions;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonForms.FormOptions;
-using FormOptionUtility = Velneto.PM.CommonForms.FormOptions.FormOptionUtility;
 
 namespace Velneto.PM.Views.Setup
 {

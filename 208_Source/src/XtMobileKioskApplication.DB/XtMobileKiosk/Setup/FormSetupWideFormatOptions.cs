@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonForms.FormOptions;
-using FormOptionUtility = Velneto.PM.CommonForms.FormOptions.FormOptionUtility;
 using static Velneto.RetailPlatform.Media.Languages;
 
 namespace Velneto.PM.Views.Setup

@@ -21,7 +21,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 		{
             ControllerName = "ControllerDeviceBehaviorGate";
 
-            f = "Gating";
+            destinationsSection = "Gating";
 
             EnablerPrefix = "PrintGate";
 
@@ -50,7 +50,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 
         protected override string ConfigSection
         {
-            get { return f; }
+            get { return destinationsSection; }
         }
 
         public override void Save(Velneto.PM.CommonForms.FormOptions.IOption[] options)

@@ -6,7 +6,7 @@ namespace Velneto.RetailPlatform.Device.IPR
     public enum AuthenticationStatus
     {
         NotAuthenticated = 0,
-        Success = 1, Succeeded = Success, Authenticated = Success,
+        Success = 1, Succeeded = Success, Authenticated = Success, Complete = Success,
         Failure = 2,
         InvalidUserName = 3,
         InvalidPassword = 4,
@@ -19,6 +19,7 @@ namespace Velneto.RetailPlatform.Device.IPR
         TrustFailure = 11,
         AccountRestricted = 12,
         AccountAlreadyInUse = 13,
+        AuthenticatedAndCredentialsChanged = 14, // signed in, but as another account than the session's: the web login goes back
         NotSet = NotAuthenticated,
         GenericFailure = Failure,
         Ok = Success,

@@ -29,5 +29,5 @@ namespace Velneto.PM.Views.InstallBorders
     {
         event BorderFilesEventHandler OnBorderFilesEvent;
     }
-    public enum eShowChoices { None, ExitOnly, ContinueOnly, Both, RetryExit, All };
+    public enum eShowChoices { None, ExitOnly, ContinueOnly, Both, RetryExit, All, NONE = None };
 }

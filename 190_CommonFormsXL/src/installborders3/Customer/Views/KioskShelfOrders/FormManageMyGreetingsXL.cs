@@ -1,7 +1,7 @@
 namespace Velneto.PM.Views.InstallBorders
 {
     using Velneto.PM.GUIComponents;
-    using Velneto.PM.Views.InstallBorders.FormManageMyGreetings;
+    using static Velneto.PM.Views.InstallBorders.FormManageMyGreetings;
     using Velneto.RetailPlatform.ContentAccessor;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Imaging.Common;

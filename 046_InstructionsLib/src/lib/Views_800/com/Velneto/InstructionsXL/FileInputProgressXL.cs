@@ -60,6 +60,7 @@ namespace Velneto.PM.Views.Instructions
 		/// </summary>
 		public int DoneBytes
 		{
+			get { return _donebytes; }
 			set
 			{
 				_donebytes = value;

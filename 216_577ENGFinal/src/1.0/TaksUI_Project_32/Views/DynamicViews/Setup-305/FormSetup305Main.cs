@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Velneto.RetailPlatform;
-using Velneto.RetailPlatform.AppObjects;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Gui.WinForm;
