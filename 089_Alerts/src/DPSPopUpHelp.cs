@@ -1,9 +1,6 @@
-using ManageOrdersAppObjects = Velneto.DPS.ManageOrders.AppObjects;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Velneto.RetailPlatform.Gui.WinForm.Widgets;
-using Velneto.RetailPlatform.Gui.WinForm.Util;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.PM.Views.OnlineHelp;

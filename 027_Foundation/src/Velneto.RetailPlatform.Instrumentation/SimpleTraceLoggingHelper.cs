@@ -379,6 +379,22 @@ namespace Velneto.RetailPlatform.Instrumentation
 		}
 
 		/// <summary>
+		/// Logs (debug) that a call was entered.
+		/// </summary>
+		public void LogEntering(String callStr)
+		{
+			LogDebug("Entering {0}", callStr);
+		}
+
+		/// <summary>
+		/// Logs (debug) that the call was left, with an optional addition.
+		/// </summary>
+		public void LogLeaving(String optionalAddlStr = null)
+		{
+			LogDebug(String.IsNullOrEmpty(optionalAddlStr) ? "Leaving" : "Leaving {0}", optionalAddlStr);
+		}
+
+		/// <summary>
 		/// Write a debug message
 		/// </summary>
 		/// <param name="format">.Net String.Format string followed by list of additional arg values</param>

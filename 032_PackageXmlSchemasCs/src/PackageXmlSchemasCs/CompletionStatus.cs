@@ -10,6 +10,10 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		COMPLETED,
 		CANCELED,
 		ABORTED,
-		IN_PROGRESS
+		IN_PROGRESS,
+		// the order management's spellings of a product's final states (106 OmProductInfo)
+		Canceled = CANCELED,
+		Fulfilled = COMPLETED,
+		Unfulfilled = ABORTED
 	}
 }

@@ -7,6 +7,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
 	public enum DVDAspectRatio
 	{
 		FULL_SCREEN,
-		WIDE_SCREEN
+		WIDE_SCREEN,
+		// the DVD screens' spellings (203)
+		ASPECT_ratio_4_3 = FULL_SCREEN,
+		DVD_ASPECT_RATIO_4_3 = FULL_SCREEN
 	}
 }

@@ -11,6 +11,11 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		KPTEnhanced,	// Enhanced
 		// This is relevent to ThumbNail, and Preview Chains - 
 		// The SD Controller Object, by default, turns KPT-IQ on
-		KPTPro		// AutoPRO
+		KPTPro,		// AutoPRO
+		// the DPS order screens' spellings (161 FormMakeoverOrderController, 166 FormOrderDetailsController2)
+		Off = KPTOff,
+		On = KPTOn,
+		Enhanced = KPTEnhanced,
+		Pro = KPTPro
 	}
 }

@@ -7,6 +7,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
 	public enum DVDFormat
 	{
 		NTSC,
-		PAL
+		PAL,
+		// the DVD screens' spellings (203)
+		DVD_FORMAT_NTSC = NTSC,
+		DVD_FORMAT_PAL = PAL
 	}
 }

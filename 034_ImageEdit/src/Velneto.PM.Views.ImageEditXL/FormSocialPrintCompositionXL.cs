@@ -26,7 +26,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 
 namespace Velneto.PM.Views.ImageEdit
 {
-	public partial class FormSocialPrintCompositionXL : BralarenFormBaseXL
+	public partial class FormSocialPrintCompositionXL : KpkFormBaseXL
 	, IKioskViewTransition
 	, IKioskActionSettings
 	, IEditPicturePanel

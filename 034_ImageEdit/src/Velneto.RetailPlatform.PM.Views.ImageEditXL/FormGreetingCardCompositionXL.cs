@@ -27,7 +27,7 @@ namespace Velneto.PM.Views.ImageEdit
 	/// <summary>
 	/// Summary description for FormGreetingCardComposition.
 	/// </summary>
-	public partial class FormGreetingCardCompositionXL : BralarenFormBaseXL, IKioskViewTransition, IKioskViewTransition2, IKioskViewTransition3, IKioskActionSettings, IKioskNavigationPanelSettings, IDragWindowTarget,
+	public partial class FormGreetingCardCompositionXL : KpkFormBaseXL, IKioskViewTransition, IKioskViewTransition2, IKioskViewTransition3, IKioskActionSettings, IKioskNavigationPanelSettings, IDragWindowTarget,
 		IMorePicturesPanel, ITextEditPanel, IEditPicturePanel, IProvideFontNameList
 	{
 		#region Kiosk View Methods

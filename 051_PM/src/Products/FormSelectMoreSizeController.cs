@@ -39,7 +39,7 @@ namespace Velneto.PM.Views.Products
         {
             ProductSelectionItem productSelectionItem = _currentProductList.Item(prodIndex);
             State["default-product"] = productSelectionItem.ProductID;
-            _logger.LogDebug((string)State["default-product"]);
+            i.LogDebug((string)State["default-product"]);
 
             Navigate("productSelected");
         }

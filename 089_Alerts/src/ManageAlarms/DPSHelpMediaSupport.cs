@@ -1,10 +1,8 @@
 using System;
 
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Gui.WinForm.Widgets;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.Views.OnlineHelp;
-using Velneto.DPS.ManageOrders.Util;
 
 
 namespace Velneto.DPS.Alarms

@@ -7,13 +7,10 @@ using System.Windows.Forms;
 
 using Velneto.PM.AppObjects;
 using System.Threading;
-using Velneto.PM.Common.Session.ServiceWrapper.CommonContractObjects;
 
 using Velneto.PM.Common.Session;
 
-using Velneto.PM.ServicePrints.Interfaces;
 
-using Velneto.PM.EnablerManager.Contract.V72;
 
 using Velneto.PM.GUIComponents;
 using Microsoft.ApplicationBlocks.UIProcess;

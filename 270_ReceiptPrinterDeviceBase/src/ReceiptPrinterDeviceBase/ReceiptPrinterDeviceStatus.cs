@@ -51,7 +51,11 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
         OpenPrintHead = Head_Open,
         OutOfMedia = Paper_End,
         LowPaper = Paper_Low,
-        Cutter = Cutter_Error
+        Cutter = Cutter_Error,
+
+        // the checkout's receipt error messages (187 ReceiptErrorMessageMapper): paper too thick to feed, no receipt printed
+        PaperTooThick = 19,
+        NoReceiptAdded = 20
     }
 
     public enum ProgressEventType { Unknown, PageStart, PageEnd, ReceiptStart, ReceiptEnd_Success, ReceiptEnd_Error, ReceiptEnd_Cancel,

@@ -12,5 +12,7 @@ namespace Velneto.RetailPlatform.Instrumentation
         void LogDebug(string format, params object[] args);
         void LogXmlInfo(string format, params object[] args);
         void LogConcern(string format, params object[] args);
+        void LogEntering(string callStr);
+        void LogLeaving(string optionalAddlStr = null);
     }
 }

@@ -43,6 +43,14 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Any,
         NotSpecified,       // no surface asked for: any destination will do (112 ProductSupportMgr)
         Unknown,            // no surface seen yet (259 ProductCatalogBuilder)
-        Duplex              // the duplex test-print products' surface (183 SimplePrintObject)
+        Duplex,             // the duplex test-print products' surface (183 SimplePrintObject)
+        // the finishes the DPS order details name (166 FormOrderDetailsController2)
+        Repositionable,
+        Lustre,
+        Metallic,
+        CanvasGlossy,
+        CanvasRoyal,
+        CanvasBattleShip,
+        Duratrans
     }
 }

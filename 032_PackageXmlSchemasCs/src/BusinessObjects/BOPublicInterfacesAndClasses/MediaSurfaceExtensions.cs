@@ -53,6 +53,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
             {
                 case MediaSurface.Satin:
                 case MediaSurface.LUSTRE:
+                case MediaSurface.Lustre:
                 case MediaSurface.SMOOTH_LUSTRE:
                 case MediaSurface.ULTRA_SMOOTH_LUSTRE:
                 case MediaSurface.FINE_GRAINED_LUSTRE:

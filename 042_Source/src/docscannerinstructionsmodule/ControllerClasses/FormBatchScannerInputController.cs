@@ -1,4 +1,4 @@
-using FormBatchScannerInput;
+using static Velneto.PM.Views.Instructions.FormBatchScannerInput;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -20,6 +20,12 @@ namespace Velneto.RetailPlatform.DestinationSupport
 	/// </summary>
 	public class DestinationMgr:IDestinationMgr, IServiceLevel2, IServiceLevel
 	{
+		/// <summary>The service levels of the ServiceLevel table (its ServiceLevel column): 1 is the basic one.</summary>
+		public enum EServiceLevel
+		{
+			Basic = 1
+		}
+
 		#region statement variables
 
 		private const string CSDestinationMgr = "DestinationMgr";

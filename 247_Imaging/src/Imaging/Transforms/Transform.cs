@@ -16,7 +16,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
         protected object mXform;
 
         private ITransform mSource;
-        private int mRefCount;
+        protected int mReferenceCount;
         private readonly int mPrecedence;
         private readonly string[] mInColorSpaces;
         private readonly string mOutColorSpace;
@@ -79,7 +79,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
         /// <summary>Adds a reference; returns the new count.</summary>
         public virtual int AddRef()
         {
-            return Interlocked.Increment(ref mRefCount);
+            return Interlocked.Increment(ref mReferenceCount);
         }
 
         /// <summary>
@@ -88,7 +88,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
         /// </summary>
         public virtual int Release()
         {
-            int count = Interlocked.Decrement(ref mRefCount);
+            int count = Interlocked.Decrement(ref mReferenceCount);
             if (count == 0)
             {
                 if (Pooled)
@@ -105,7 +105,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
         /// <summary>The reference count; -1 while the transform lies unused in its pool.</summary>
         public int ReferenceCount
         {
-            get { return mRefCount; }
+            get { return mReferenceCount; }
         }
 
         /// <summary>Higher precedence is used in preference to lower.</summary>
@@ -172,8 +172,8 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
         {
             OnReturnToPool();
             SetSource(null);
-            Interlocked.Exchange(ref mRefCount, -1);
-            return mRefCount;
+            Interlocked.Exchange(ref mReferenceCount, -1);
+            return mReferenceCount;
         }
 
         /// <summary>Called when the transform goes back to its pool, before it lets go of its source.</summary>

@@ -18,7 +18,10 @@ namespace Velneto.RetailPlatform.DestinationSupport
         isPhotoGiftDest,
         DestAvailable,      // whether the destination can take orders now (the DVD dispenser sets it)
         PAPER_SIZE,         // the paper size a destination prints on ("A4"; 208 FormSetupGreetingCardsController's duplex criteria)
-        PRINTER_TYPE        // the printer type of a destination ("thermal"; same)
+        PRINTER_TYPE,       // the printer type of a destination ("thermal"; same)
+        CountingEnabled,    // the device counts its prints (210 ControllerDeviceBehaviorCount)
+        AllowsMultiheadSharingMode, // the device may be shared by the heads (210 ControllerSharing)
+        PRINTCOUNTEXCLUDE   // the destination's prints are not counted (211 FormPrintReleaseSetupXL)
     };
 
 	public enum eMediaType

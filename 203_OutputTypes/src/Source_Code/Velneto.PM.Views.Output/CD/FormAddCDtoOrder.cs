@@ -45,7 +45,10 @@ namespace Velneto.PM.Views.Output.CD
         {
             Cancel,
             AllImages,
-            SelectedImages
+            SelectedImages,
+            // the make-CD options screen's buttons (204 FormSelectMakeCDOptionsXL): archive all pictures, or a custom choice
+            Archive = AllImages,
+            Custom = SelectedImages
         };
         #endregion
 

@@ -5,6 +5,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
+using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;

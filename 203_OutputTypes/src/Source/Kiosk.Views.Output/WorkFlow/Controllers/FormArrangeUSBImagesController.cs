@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.MIKEObjects;
+using Velneto.RetailPlatform.Input;
 using Velneto.PM.Common.Session;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Logging;
@@ -14,9 +15,6 @@ using Velneto.PM.Common;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.Views.Output.CD;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CustomMovieTransitions;
-using Velneto.PM.Views.Output.CD.Properties;
-using Velneto.PM.Common.Peripherals;
 
 namespace Velneto.PM.Views.Output
 {
