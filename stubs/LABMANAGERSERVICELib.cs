@@ -12,8 +12,8 @@ namespace LABMANAGERSERVICELib
     public interface ILmOrderEntry
     {
         bool CancelOrder(string orderNumber);
-        void ConfirmOrder(string outstr, global::LABMANAGERSERVICELib.RpLmSegmentation p1);
-        global::LABMANAGERSERVICELib.RpLmResult OrderRequestWithCart(long pickupID, object sc, ref string p2, ref int orderPriority, ref object pickupTimeData);
+        bool ConfirmOrder(string outstr, global::LABMANAGERSERVICELib.RpLmSegmentation p1);
+        global::LABMANAGERSERVICELib.RpLmResult OrderRequestWithCart(long pickupID, object sc, ref string p2, ref int orderPriority, ref global::Velneto.RetailPlatform.LabMgr.PickupTimeData[] pickupTimeData);
         void SetNumberOfSegments(string outstr, int p1);
     }
     public enum RpLmFulfillmentState { kRpLmFulfillmentStateNone }

@@ -26,12 +26,13 @@ namespace Velneto.RetailPlatform.LabMgr
             return false;
         }
 
-        public void ConfirmOrder(string outstr, RpLmSegmentation p1)
+        /// <summary>Confirms an order the lab manager took: false, there is no lab manager.</summary>
+        public bool ConfirmOrder(string outstr, RpLmSegmentation p1)
         {
-            throw new InvalidOperationException("no lab manager service");
+            return false;
         }
 
-        public RpLmResult OrderRequestWithCart(long pickupID, object sc, ref string p2, ref int orderPriority, ref object pickupTimeData)
+        public RpLmResult OrderRequestWithCart(long pickupID, object sc, ref string p2, ref int orderPriority, ref PickupTimeData[] pickupTimeData)
         {
             throw new InvalidOperationException("no lab manager service");
         }
@@ -40,5 +41,11 @@ namespace Velneto.RetailPlatform.LabMgr
         {
             throw new InvalidOperationException("no lab manager service");
         }
+    }
+
+    /// <summary>A pickup time the lab manager promises for an order (OrderRequestWithCart's answer).</summary>
+    public class PickupTimeData
+    {
+        public DateTime PickupTime { get; set; }
     }
 }

@@ -26,7 +26,13 @@ namespace Velneto.RetailPlatform.ProductSupport
         ProdCat_SpecialtyProducts = 7,
         ProdCat_PromotionalProducts = 8,
         ProdCat_CanvasProducts = 9,
-        ProdCat_EnlargementStandardPrintProducts = 10
+        ProdCat_EnlargementStandardPrintProducts = 10,
+        // the categories of the thermal print products setup (218 FormSetupThermalPrintProductsController; looked up by name)
+        ProdCat_APSFilmProducts = 11,
+        ProdCat_MiniPrintProducts = 12,
+        ProdCat_MultiUpPrintProducts = 13,
+        ProdCat_PhotoIDPrintProducts = 14,
+        ProdCat_ThermalPhotoMagnets = 15
     }
 
 

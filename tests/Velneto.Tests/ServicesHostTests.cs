@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using RpWorkerWrapper;
@@ -241,6 +242,125 @@ namespace Velneto.Tests
                 program.Kill();
             program.WaitForExit(5000);
             try { Directory.Delete(systemBase, true); } catch (IOException) { }
+        }
+
+        // The database tools (issue 7): each runs as its own program on a copy of the kiosk's system base, in a
+        // folder of its own (they write their backups under the current folder's "c:\temp\work\...").
+        static int RunProgram(string exe, string systemBase, string workingDirectory, out string output, params string[] args)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " +
+                string.Join(" ", Array.ConvertAll(args, a => "\"" + a + "\"")))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = workingDirectory,
+            };
+            start.EnvironmentVariables["SYSTEMBASE"] = systemBase;
+            using (var program = Process.Start(start))
+            {
+                output = program.StandardOutput.ReadToEnd();
+                Assert.True(program.WaitForExit(120000), exe + " did not end");
+                return program.ExitCode;
+            }
+        }
+
+        static string NewFolder()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        // MergeConfiguration saves the settings groups it is given (-s:) into the folder it is given (-p:), one
+        // folder a group; without arguments it prints its usage.
+        [Fact]
+        public void MergeConfigurationSavesTheGivenSettingsGroupAndPrintsItsUsageWithoutArguments()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var saved = Path.Combine(systemBase, "saved");
+            string output;
+            try
+            {
+                Assert.Equal(0, RunProgram("MergeConfiguration.exe", systemBase, systemBase, out output, "-s:StartupServices", "-p:" + saved));
+                Assert.Contains("Service.TimeSync", File.ReadAllText(Path.Combine(saved, "StartupServices", "StartList.xml")));
+                RunProgram("MergeConfiguration.exe", systemBase, systemBase, out output);
+                Assert.StartsWith("Usage: MergeConfiguration", output);
+            }
+            finally { Directory.Delete(systemBase, true); }
+        }
+
+        // DVDmusicSave backs up the categories of the DVDMUSIC category group, and the group itself, for an upgrade.
+        [Fact]
+        public void DVDmusicSaveBacksUpTheCategoriesOfTheDvdMusicGroup()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            try
+            {
+                using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
+                {
+                    db.Open();
+                    using (var cmd = db.CreateCommand())
+                    {
+                        cmd.CommandText = "INSERT INTO [CategoryGroupXref] ([GroupName], [CategoryName]) VALUES ('DVDMUSIC', 'JazzForDvds');" +
+                            "INSERT INTO [Category] ([CategoryName], [UIName]) VALUES ('JazzForDvds', 'Jazz');" +
+                            "INSERT INTO [Category] ([CategoryName], [UIName]) VALUES ('NotMusic', 'Other');";
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                string output;
+                RunProgram("DVDmusicSave.exe", systemBase, systemBase, out output);
+                var saved = Path.Combine(systemBase, @"c:\temp\work\DVDmusicSave\");
+                var categories = File.ReadAllText(Path.Combine(saved, "Category.xml"));
+                Assert.Contains("JazzForDvds", categories);
+                Assert.DoesNotContain("NotMusic", categories);
+                Assert.Contains("DVDMUSIC", File.ReadAllText(Path.Combine(saved, "CategoryGroupXRef.xml")));
+            }
+            finally { Directory.Delete(systemBase, true); }
+        }
+
+        // HubCatMan exports the hub catalog's manifest and tables; a kiosk that is no satellite of a hub has no
+        // catalog of its own to export (NOT_SATELLITE), but the manifest is written and /seqnum reads its version
+        // sequence number back; without arguments it prints its options and ends with 1.
+        [Fact]
+        public void HubCatManExportsTheManifestWhoseSequenceNumberSeqnumReadsBack()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var hub = Path.Combine(systemBase, "hub");
+            string output;
+            try
+            {
+                Assert.Equal(2, RunProgram("HubCatMan.exe", systemBase, systemBase, out output, "/export", hub));
+                Assert.Contains("NOT_SATELLITE", output);
+                Assert.True(File.Exists(Path.Combine(hub, "HubCatalogManifest.xml")));
+                Assert.Equal(0, RunProgram("HubCatMan.exe", systemBase, systemBase, out output, "/seqnum", hub));
+                Assert.Matches(@"^\d{14}\r?\n", output);
+                Assert.Equal(1, RunProgram("HubCatMan.exe", systemBase, systemBase, out output));
+                Assert.Contains("USAGE: HubCatMan", output);
+            }
+            finally { Directory.Delete(systemBase, true); }
+        }
+
+        // LoadSettings loads the settings groups of a saved settings folder (-inputdir) into the kiosk's settings;
+        // a folder that is not there ends with 1.
+        [Fact]
+        public void LoadSettingsLoadsASavedSettingsGroupAndRefusesAMissingFolder()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var saved = Path.Combine(systemBase, "saved");
+            Directory.CreateDirectory(Path.Combine(saved, "StartupServices"));
+            File.WriteAllText(Path.Combine(saved, "StartupServices", "StartList.xml"),
+                "<CfgExport><Version Name=\"StartList\">1.0</Version><AddKey Name=\"StartupModules\\StartList\">" +
+                "<AddValue Name=\"Service.TimeSync\">7</AddValue></AddKey></CfgExport>");
+            string output;
+            try
+            {
+                Assert.Equal(0, RunProgram("LoadSettings.exe", systemBase, systemBase, out output, "-inputdir", saved));
+                var startList = System.Xml.Linq.XDocument.Load(Path.Combine(systemBase, "config", "sets", "StartupModules.xml"));
+                Assert.Equal("7", startList.Root.Element("Key").Elements("Value").Single(v => (string)v.Attribute("Name") == "Service.TimeSync").Value);
+                Assert.Equal(1, RunProgram("LoadSettings.exe", systemBase, systemBase, out output, "-inputdir", Path.Combine(systemBase, "none")));
+                Assert.Contains("Source Directory Not found", output);
+            }
+            finally { Directory.Delete(systemBase, true); }
         }
 
         // The flow controller launches a service through the launcher's IEpxLaunch.Launch(name, command line).

@@ -18,7 +18,7 @@ namespace Velneto.Tests
     [Collection("SystemBase")]
     public class SetupTests
     {
-        static string CopyOfShippedSystemBase()
+        internal static string CopyOfShippedSystemBase()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
@@ -35,7 +35,7 @@ namespace Velneto.Tests
             return target;
         }
 
-        static void InFreshDomain(CrossAppDomainDelegate body)
+        internal static void InFreshDomain(CrossAppDomainDelegate body)
         {
             var systemBase = CopyOfShippedSystemBase();
             var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
@@ -55,13 +55,13 @@ namespace Velneto.Tests
             }
         }
 
-        static void Run(Action body)
+        internal static void Run(Action body)
         {
             try { body(); }
             catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
         }
 
-        static IView ActiveView
+        internal static IView ActiveView
         {
             get { return KioskFormViewManager.FrontmostContainer.GetActiveView(); }
         }
@@ -102,6 +102,81 @@ namespace Velneto.Tests
         public void SetupMenuOpensTheVolumeScreenWhoseSaveWritesTheSettingsFile()
         {
             InFreshDomain(() => Run(VolumeSetup));
+        }
+
+        // The setup menu's auto shutdown button opens the auto shutdown/startup screen; switching it on with a Monday
+        // shutdown at 21:30 and saving writes the AutoShutdownStartup set's file and hands the nightly shutdown to the
+        // job scheduler as a thawed job (its id kept in the settings).
+        static void AutoShutdownSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupAutoShutdownStartupButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<FormSetupAutoShutdownStartupXL>(ActiveView);
+            var controller = (FormSetupAutoShutdownStartupController)screen.Controller;
+            Assert.False(controller.IsAutoShutdownEnabled);
+            controller.IsAutoShutdownEnabled = true;
+            controller.SetTimeValue(DayOfWeek.Monday, DayProperty.ShutdownHour, 21);
+            controller.SetTimeValue(DayOfWeek.Monday, DayProperty.ShutdownMinutes, 30);
+            controller.ChangesMade = true;
+            screen.HandleAction();
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var sets = Path.Combine(PathAccessor.Qualify("{config}"), "sets");
+            var settings = new XmlDocument();
+            settings.Load(Path.Combine(sets, "AutoShutdownStartup.xml"));
+            Assert.Equal("True", settings.SelectSingleNode("//Key[@Name='Values']/Value[@Name='AutoShutdownEnabled']").InnerText, ignoreCase: true);
+            Assert.Equal("21", settings.SelectSingleNode("//Key[@Name='Days']/Key[@Name='Monday']/Value[@Name='ShutdownHour']").InnerText);
+            Assert.Equal("30", settings.SelectSingleNode("//Key[@Name='Days']/Key[@Name='Monday']/Value[@Name='ShutdownMinute']").InnerText);
+            var jobId = settings.SelectSingleNode("//Key[@Name='Job']/Value[@Name='JobID']").InnerText;
+            var jobs = new XmlDocument();
+            jobs.Load(Path.Combine(sets, "JobScheduler.xml"));
+            var job = jobs.SelectSingleNode("//Key[@Name='Jobs']/Key[@Name='" + jobId + "']");
+            Assert.NotNull(job);
+            Assert.Equal("False", job.SelectSingleNode("Value[@Name='Frozen']").InnerText, ignoreCase: true);
+        }
+
+        [Fact]
+        public void AutoShutdownScreenSavesTheSettingsAndSchedulesTheShutdownJob()
+        {
+            InFreshDomain(() => Run(AutoShutdownSetup));
+        }
+
+        // The setup menu's View Activity Log button opens the activity log screen, which writes the activity report
+        // of the order database (diags-root) and lists it: an order placed at the kiosk is in it with its product.
+        static void ActivityLog()
+        {
+            var factory = new BOFactory();
+            object orderId;
+            var order = (IRow)factory.CreateBO("Order", out orderId);
+            order["orderNumber"] = "ACT-1";
+            order["total"] = 3.5m;
+            var product = ((IRowCollection)(order.GetChild("ProductCollection", false) ?? order.AddChild("ProductCollection"))).AddRow();
+            product["productIdentifier"] = "4x6";
+            product["quantity"] = 2;
+            order.Update(true);
+            order.Dispose();
+
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupViewActivityLogButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            Assert.IsType<FormSetupViewActivityLogXL>(ActiveView);
+
+            // the file the screen writes and lists (its name as the screen makes it)
+            var report = File.ReadAllLines(PathAccessor.GetPath("diags-root") + @"\" + Velneto.PM.ActivityReport.ActivityReport.DefaultReportFileName);
+            Assert.Contains(report, line => line.StartsWith("ACT-1\t"));
+            Assert.Contains("4x6\t2", report);
+        }
+
+        [Fact]
+        public void ActivityLogScreenReportsTheOrdersOfTheDatabase()
+        {
+            InFreshDomain(() => Run(ActivityLog));
         }
 
         // Order management (issue 20): the reason an operator picks for cancelling a Net2Retail order is kept on the

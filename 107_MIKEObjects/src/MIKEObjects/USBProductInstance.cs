@@ -20,7 +20,9 @@ namespace Velneto.PM.MIKEObjects
         ItemCanBeAddedToUSB,
         ItemTooLargeForUSBCapacity,
         ItemCausesMaximumUSBsToBeExceeded,
-        ItemCausesOneUSBToBeExceeded
+        ItemCausesOneUSBToBeExceeded,
+        BadInputFile,                           // the input's file can't be read (203 USB screens)
+        CanItemBeAdded = ItemCanBeAddedToUSB    // the USB output screens' spelling
     };
     #endregion
 

@@ -7,6 +7,9 @@ namespace Velneto.PM.MIKEObjects
     {
         ItemCanBeAddedToDVD = 0, 
         ItemTooLargeForDVDCapacity = 1,
-        ItemCausesMaximumDVDsToBeExceeded = 2
+        ItemCausesMaximumDVDsToBeExceeded = 2,
+        // the DVD output screens' spellings (203)
+        OK = ItemCanBeAddedToDVD,
+        TooBig = ItemTooLargeForDVDCapacity
     };
 }

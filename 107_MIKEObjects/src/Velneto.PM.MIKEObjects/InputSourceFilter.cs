@@ -19,6 +19,9 @@ namespace Velneto.PM.MIKEObjects
         NoSource = None, ImageSource = Image, AudioSource = Audio, VideoSource = Video,
         GenericSource = Generic, GenericFileSource = Generic, UnknownSource = Zaldano, GenericRecipe = Zaldano,
         ImageOnly = Image, VideoOnly = Video, IPRorFileVideo = Video,
-        InputSourceFilterNone = None, InputSourceFilterStillSources = Image, InputSourceFilterVideoSources = Video
+        InputSourceFilterNone = None, InputSourceFilterStillSources = Image, InputSourceFilterVideoSources = Video,
+        // the CD/DVD/USB output screens' spellings (203); the device sources (cameras, USB, scanners) give pictures
+        AllInputs = All, AllFiles = All, Images = Image, Movies = Video, Supplemental = Generic, AUV = Audio | Video,
+        Cameras = Image, USB = Image, Scanners = Image
 	}
 }

@@ -20,7 +20,7 @@ namespace Velneto.PM.AppObjects
 	/// The app must supply a handler which will then be called back when the 
 	/// burn has completed, either with success or with failure.
 	/// </remarks>
-	public class DataCDHelper : _IEKCOutputServiceEvents, IDataHelper
+	public class DataCDHelper : _IEKCOutputServiceEvents, Velneto.RetailPlatform.DataHelper.IDataHelper3
 	{
 		public DataCDHelper()
 		{
@@ -47,6 +47,17 @@ namespace Velneto.PM.AppObjects
 				mLog.LogErr( "Error creating EpxCDOutput or getting one of its interfaces\n\n{0}", 
 					e.ToString() );
 			}
+		}
+
+
+		/// <summary>Lets go of the CD writer (its output object and control interfaces).</summary>
+		public void Dispose()
+		{
+			if ( mCDSpud != null && System.Runtime.InteropServices.Marshal.IsComObject( mCDSpud ) )
+				System.Runtime.InteropServices.Marshal.ReleaseComObject( mCDSpud );
+			mCDSpud = null;
+			mCDControl = null;
+			mCDControlSync = null;
 		}
 
 

@@ -64,7 +64,14 @@ namespace Velneto.PM.MIKEObjects
             SubsamplingStarted,
             SubsamplingProgress,
             SubsamplingError,
-            SubsamplingComplete
+            SubsamplingComplete,
+            // the DVD/USB preview screens' spellings (203): the progress of one input, and the end of all
+            CreateSubsampledMovieInputsProgress = SubsamplingProgress,
+            ImageComplete = SubsamplingProgress,
+            MovieComplete = SubsamplingProgress,
+            RenderCompleted = SubsamplingProgress,
+            CreateSubsampledMovieInputsCompleted = SubsamplingComplete,
+            AllDone = SubsamplingComplete
         }
 
         public enum CreateSubsampledMovieInputsCompletionStatus

@@ -10,6 +10,9 @@ namespace Velneto.PM.MIKEObjects
 		ItemCanBeAdded = 0,
 		ItemTooLargeForCDCapacity = 1,
 		AddingItemExceedsMaxItemsAllowed = 2,
-		ItemCausesMaximumCDsToBeExceeded = 3
+		ItemCausesMaximumCDsToBeExceeded = 3,
+		// the CD output screens' spellings (203)
+		Success = ItemCanBeAdded,
+		CapacityExceeded = ItemTooLargeForCDCapacity
 	};
 }
