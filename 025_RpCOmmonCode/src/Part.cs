@@ -14,7 +14,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Styles;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.RpCommonCode;
-using RE = Velneto.RetailPlatform.Imaging.ImageObjects.RegionEnum;
 
 namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 {

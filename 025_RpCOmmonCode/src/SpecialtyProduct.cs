@@ -513,7 +513,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 				int i = 0;
 				foreach (KeyValuePair<string, string> pair in mUserSuppliedTextValues)
 				{
-					ROX.UserSuppliedText textRox = new Velneto.RetailPlatform.SpecialtyProduct.Common.ROX.UserSuppliedText();
+					ROX.UserSuppliedText textRox = new ROX.UserSuppliedText();
 					textRox.TextLabel = pair.Key;
 					textRox.TextValue = pair.Value;
 					retval[i] = textRox;

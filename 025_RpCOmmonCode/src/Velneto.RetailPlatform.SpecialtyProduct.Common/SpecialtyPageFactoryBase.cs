@@ -308,10 +308,10 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             pageReplacement.ChangingMarginShouldTriggerPageHolesToBeRecreated = pageBeingReplaced.ChangingMarginShouldTriggerPageHolesToBeRecreated;
             pageReplacement.Margin = this.Margin;
 
-            double horizontalBleedMargin, verticalBleedMargin, horizontalSafetyMargin, verticalSafetyMargin;
+            double horizontalBleedMargin = 0, verticalBleedMargin = 0, horizontalSafetyMargin = 0, verticalSafetyMargin = 0;
 
-            pageBeingReplaced.GetLayoutMargins(out horizontalBleedMargin, out verticalBleedMargin,
-                out horizontalSafetyMargin, out verticalSafetyMargin);
+            pageBeingReplaced.GetLayoutMargins(ref horizontalBleedMargin, ref verticalBleedMargin,
+                ref horizontalSafetyMargin, ref verticalSafetyMargin);
 
             pageReplacement.PrinterMargin = this.PrinterMargin;
             pageReplacement.MySpecialtyProduct = pageBeingReplaced.MySpecialtyProduct;

@@ -17,7 +17,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		STATIONERY_GREETING_CARD,
 		WRITABLE_GREETING_CARD,
 		MUSIC,
-		BOOK_COVER
+		BOOK_COVER,
+		Background,		// a page background of a specialty product theme
+		BookCover = BOOK_COVER	// the photo book's spelling
 	}
 	#endregion
 }

@@ -10,6 +10,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <summary/>
         ImageInput = 1,
         /// <summary/>
-        TextBlockInput = 2
+        TextBlockInput = 2,
+        Image = ImageInput,         // the greeting card face's spellings
+        Text = TextBlockInput
     }
 }

@@ -11,6 +11,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		/// <summary>
 		/// text is outside a container edge
 		/// </summary>
-		Outside
+		Outside,
+		OutsideImage = Outside	// the free-form page's spelling
 	}
 }

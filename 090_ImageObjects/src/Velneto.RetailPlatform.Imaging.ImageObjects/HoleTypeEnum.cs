@@ -9,6 +9,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		ImageHole,
 		TextBoxHole,
         CalendarGridHole,
-        CalendarGridCellHole	
+        CalendarGridCellHole,
+        InputImage = ImageHole,             // the free-form page's spellings
+        UserSuppliedText = TextBoxHole
 	}
 }

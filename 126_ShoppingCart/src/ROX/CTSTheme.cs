@@ -8,5 +8,7 @@ namespace ROX
     [Serializable]
     public class CTSTheme : LabeledObject<CTSTheme>
     {
+        /// <summary>The theme's layouts.</summary>
+        public CTSLayout[] Layouts { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace Velneto.RetailPlatform.ShoppingCart.Conversion
         /// Returns the ROX product input image for this input.
         /// </summary>
         ROX.ProductInputImage ConvertToROXProductInputImage(ROX.Order order, object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err);
+        void DumpROXLabels();
     }
 }

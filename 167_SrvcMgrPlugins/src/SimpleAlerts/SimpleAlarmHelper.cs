@@ -11,7 +11,8 @@ namespace Velneto.DPS.SimpleAlerts
 	{
 		High, 
 		Medium, 
-		Low
+		Low,
+		Fatal = High // the XL alarms screen's spelling
 	};
 
 
@@ -21,7 +22,8 @@ namespace Velneto.DPS.SimpleAlerts
 	public enum CDAlarmType
 	{
 		RetailerCD, 
-		PictureCD
+		PictureCD,
+		Yes = RetailerCD // the XL alarms screen's spelling: a retailer CD alarm
 	};
 
 	/// <summary>

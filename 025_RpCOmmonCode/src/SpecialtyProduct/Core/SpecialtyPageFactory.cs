@@ -5,6 +5,7 @@ using System.Xml.Serialization;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.ShoppingCart;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

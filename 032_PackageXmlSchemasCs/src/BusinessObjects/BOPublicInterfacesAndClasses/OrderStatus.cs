@@ -22,6 +22,13 @@ namespace Velneto.RetailPlatform.BusinessObjects
         TERMINATED,
         PAY_CANCELLED,
         PAY_PENDING,
-        ACKNOWLEDGED
+        ACKNOWLEDGED,
+        // the order-management names of the same states (106 OmOrderCollection, 187 checkout controllers)
+        Printing = INPROCESS,
+        Active = INPROCESS,
+        Paused = PAUSED,
+        Completed = COMPLETE,
+        Completed_Clean = COMPLETE,
+        Canceling = CANCELLED
     }
 }

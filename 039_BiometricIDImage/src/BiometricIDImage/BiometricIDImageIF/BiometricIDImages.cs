@@ -25,6 +25,13 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         UnacceptableFaceQuality,
         AnalysisResultsUnknown,
         QualityCheckerFoundFatalAnalysisResults = UnacceptableFaceQuality,
+        // the spellings of the biometric ID service (136)
+        BIO_SUCCESS = NoError,
+        BIO_ERROR_country_code = InvalidCountryCode,
+        BIO_ERROR_invalid_document_type = InvalidDocumentType,
+        BIO_ERROR_age_bracket_out_of_range = InvalidAgeBracket,
+        BIO_ERROR_quality_check = UnacceptableFaceQuality,
+        BIO_ERROR_image_resolution_too_small = AnalysisResultsUnknown + 1, // new: the source image has too few pixels for the document's photo layout
     }
 
     /// <summary>

@@ -82,6 +82,22 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         BiometricIDErrorType AnalysisStatus { get; }
 
         /// <summary>
+        /// The crop region (fractions 0..1 of the source image) that analysis placed on the image; null before analysis.
+        /// </summary>
+        Velneto.RetailPlatform.Imaging.Common.Roi AnalysisCropRoi { get; }
+
+        /// <summary>
+        /// Gets or sets a crop region that replaces the analysis crop; it must have essentially the same aspect ratio as
+        /// <see cref="AnalysisCropRoi"/>. Null when the analysis crop is used.
+        /// </summary>
+        Velneto.RetailPlatform.Imaging.Common.Roi CropOverrideRoi { get; set; }
+
+        /// <summary>
+        /// The tilt correction angle (degrees) of the image's tilt correction edit; null when the image is not tilt-corrected.
+        /// </summary>
+        double? TiltCorrectionAngle { get; }
+
+        /// <summary>
         /// <para>
         /// Analyze the image that is specifed via ImageFilename. You may 
         /// access the quality tests we performed a number of ways--the Graders object proeprty,

@@ -195,6 +195,70 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         /// </summary>
         public BiometricIDErrorType AnalysisStatus { get; protected set; }
 
+        /// <summary>
+        /// The crop region that analysis placed on the image (the crop edit of its ProductEdits), kept when
+        /// an override replaces it; null before analysis.
+        /// </summary>
+        public Roi AnalysisCropRoi
+        {
+            get { return mAnalysisCropRoi ?? ReadCropRoi(); }
+        }
+
+        /// <summary>
+        /// The crop region that replaces the analysis crop on the image's crop edit. It must have the analysis crop's
+        /// aspect ratio in image pixels (within 1%); setting null restores the analysis crop.
+        /// </summary>
+        public Roi CropOverrideRoi
+        {
+            get { return mCropOverrideRoi; }
+            set
+            {
+                Roi analysisRoi = AnalysisCropRoi;
+                if (value != null)
+                {
+                    if (analysisRoi == null || mProdEdits == null)
+                        throw new InvalidOperationException("BiometricIDImageBase.CropOverrideRoi: the image has no analysis crop to override");
+                    double analysisAR = analysisRoi.Width / analysisRoi.Height;
+                    double overrideAR = value.Width / value.Height;
+                    if (Math.Abs(analysisAR - overrideAR) * 100 / analysisAR > 1.0)
+                        throw new ArgumentException(String.Format("BiometricIDImageBase.CropOverrideRoi: aspect ratio {0} differs from the analysis crop's {1}", overrideAR, analysisAR));
+                }
+                mAnalysisCropRoi = analysisRoi;
+                mCropOverrideRoi = value;
+                Roi applied = value ?? analysisRoi;
+                if (applied != null && mProdEdits != null)
+                {
+                    IEditFormHelper editHelper = mProdEdits.BeginEdit(EditNames.CropName, false);
+                    editHelper.WriteNamedRoiParameter(ParameterNames.CropRegion, new Roi(applied));
+                    mProdEdits.EndEdit(true);
+                }
+                Dirty = true;
+            }
+        }
+
+        /// <summary>
+        /// The angle of the image's tilt correction edit, or null when the edit is not in the image's chain.
+        /// </summary>
+        public double? TiltCorrectionAngle
+        {
+            get
+            {
+                if (mProdEdits == null || !mProdEdits.EditIsInChain(EditNames.TiltCorrectName))
+                    return null;
+                IEditFormHelper helper = mProdEdits.GetEdit(EditNames.TiltCorrectName) as IEditFormHelper;
+                return helper == null ? (double?)null : helper.ReadNamedDoubleParameter(ParameterNames.TiltCorrectAngle);
+            }
+        }
+
+        // the crop region of the image's crop edit (null if it has none)
+        private Roi ReadCropRoi()
+        {
+            if (mProdEdits == null || !mProdEdits.EditIsInChain(EditNames.CropName))
+                return null;
+            IEditFormHelper helper = mProdEdits.GetEdit(EditNames.CropName) as IEditFormHelper;
+            return helper == null ? null : helper.ReadNamedRoiParameter(ParameterNames.CropRegion);
+        }
+
 
         /// <summary>
         /// Returns the face quality graders of this document's spec, or null if
@@ -1563,6 +1627,8 @@ namespace Velneto.RetailPlatform.BiometricIDImage
 
         // Analysis results
         private BiometricIDDocumentSpec mSpec;
+        private Roi mAnalysisCropRoi;
+        private Roi mCropOverrideRoi;
         private AnalysisParams mParams;
 
         // RenderService bits

@@ -91,5 +91,43 @@ namespace Velneto.PM.Views.Printer
 		}
 
 		#endregion
-	}
+
+        // The test print itself: the simple print service places the order, the flow controller reports its end
+        // (completed or cancelled), which the screen hears as OnOrderFinish with the result.
+        public virtual bool MakePrint()
+        {
+            try
+            {
+                CalbelorFlowControllerClass flowEvents = new CalbelorFlowControllerClass();
+                flow = flowEvents;
+                flowEvents.OrderCompleted += flowOrderCompleted;
+                flowEvents.OrderCancelled += flowOrderCancelled;
+                spt = new SimplePrintObject();
+                spt.OnOrderCreated += delegate(int orderID) { currOrderID = orderID; };
+                spt.simplePrintTest();
+                return true;
+            }
+            catch (Exception e)
+            {
+                _logger.LogErr("MakePrint: the blank test print order could not be placed: {0}", e.Message);
+                doOrderFinish(currOrderID, FormSetupBlankTestPrint.resultFailed);
+                return false;
+            }
+        }
+
+        private void doOrderFinish(int orderID, int printResult)
+        {
+            if (orderID != currOrderID)
+                return;
+            CalbelorFlowControllerClass flowEvents = flow as CalbelorFlowControllerClass;
+            if (flowEvents != null)
+            {
+                flowEvents.OrderCompleted -= flowOrderCompleted;
+                flowEvents.OrderCancelled -= flowOrderCancelled;
+            }
+            FormSetupBlankTestPrint.OrderFinishHandler handler = OnOrderFinish;
+            if (handler != null)
+                handler(printResult);
+        }
+    }
 }

@@ -1146,7 +1146,7 @@ namespace Velneto.PM.OrderManagementSupport
 		private IShoppingCart GetShoppingCart(int orderID)
 		{
 			IShoppingCart mysc = null;
-			ShoppingCart mysc2 = new ShoppingCart();
+			Velneto.RetailPlatform.ShoppingCart.ShoppingCart mysc2 = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
 
 			try
 			{

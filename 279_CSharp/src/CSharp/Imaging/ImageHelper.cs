@@ -164,7 +164,15 @@ namespace OblaLio
             INVALID_ROI_CONTAINERH,
             INVALID_ROI_RIGHT_EDGE,  
             INVALID_ROI_BOTTOM_EDGE, 
-            INVALID_ROI_CONTAINER_AR
+            INVALID_ROI_CONTAINER_AR,
+            // the spellings of the biometric ID service (136)
+            Success = OK,
+            InvalidXOrigin = INVALID_ROI_X,
+            InvalidYOrigin = INVALID_ROI_Y,
+            InvalidROIWidth = INVALID_ROI_W,
+            InvalidROIHeight = INVALID_ROI_H,
+            InvalidXYROITotal = INVALID_ROI_RIGHT_EDGE,
+            InvalidXYROITotal2 = INVALID_ROI_BOTTOM_EDGE
         };
 
         public static ErrorCode CheckRegion(double x, double y, double w, double h, double containerW, double containerH)
@@ -270,6 +278,13 @@ namespace OblaLio
         // maxWidth & maxHeight of 0 means don't constrain that dimension
         // crop means render to the crop region
         public static Image Render(IRenderable renderable, uint maxWidth, uint maxHeight, bool crop, ArchivableProcessEditsMode processEditsMode, out ArchivableProcessEditsImageInfo imageInfo)
+        {
+            imageInfo = null;
+            return Render(renderable, maxWidth, maxHeight, crop, processEditsMode, null, ref imageInfo);
+        }
+
+        // editExclusions: further edits to leave out of the render (comma-separated edit names), or null
+        public static Image Render(IRenderable renderable, uint maxWidth, uint maxHeight, bool crop, ArchivableProcessEditsMode processEditsMode, string editExclusions, ref ArchivableProcessEditsImageInfo imageInfo)
         {
             bool renderToProduct = true;
             double inputW = 0;
@@ -398,6 +413,11 @@ namespace OblaLio
                 {
                     rr.ROI = renderInfo.CropRoi;
                 }
+            }
+
+            if (!String.IsNullOrEmpty(editExclusions))
+            {
+                rr.EditExclusions = String.IsNullOrEmpty(rr.EditExclusions) ? editExclusions : rr.EditExclusions + "," + editExclusions;
             }
 
             Image image = null;

@@ -6,8 +6,6 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Imaging.Common;
 using System.Drawing;
-using Velneto.RetailPlatform.Style;
-using Velneto.RetailPlatform.ObjectServices.Support;
 
 namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 {

@@ -1,5 +1,4 @@
 using System;
-using Velneto.RetailPlatform.ObjectServices.Support;
 
 namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 {

@@ -8,6 +8,13 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         
         BW,
 
-        SepiaTone
+        SepiaTone,
+
+        // the callers' spellings
+        Original = None,
+        Normal = None,
+        BlackAndWhite = BW,
+        Bandw = BW,
+        Sepia = SepiaTone
     }
 }

@@ -5,15 +5,10 @@ using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ObjectServices;
-using Velneto.RetailPlatform.SpecialtyProduct.Interfaces;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
-using Velneto.RetailPlatform.StoryDocMgr;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.ContentServiceClient.Contracts;
-using Velneto.RetailPlatform.ImageSourceMgr;
-using Velneto.RetailPlatform.Imaging.Constants;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using PerfEvent = Velneto.RetailPlatform.PerformanceLogging.PerformanceEvent;
@@ -1365,7 +1360,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 						IConvertToROXProductInputImage inputImage = input as IConvertToROXProductInputImage;
 						if (inputImage == null) continue;
 						object roxInput = inputImage.ConvertToROXProductInputImage(order, relatedObj, sessionData,
-							check, ref err);
+							check, out err);
 						if (err != ConversionErrorType.NoError) return null;
 						if (roxInput == null)
 						{

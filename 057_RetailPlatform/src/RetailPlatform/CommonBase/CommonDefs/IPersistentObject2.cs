@@ -9,5 +9,7 @@ namespace Velneto.RetailPlatform.CommonDefs
 	{
 		bool DepedenciesCanChange { get; }
 		List<string> Dependencies { get; }
+		/// <summary>The object is discarded (it will not be saved again); store may be null.</summary>
+		void OnDiscarded(IObjectStore store);
 	}
 }

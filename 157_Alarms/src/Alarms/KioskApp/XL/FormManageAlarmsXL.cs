@@ -4,6 +4,7 @@ namespace Velneto.DPS.Alarms
     using Velneto.DPS.AppObjects;
     using Velneto.DPS.GUIComponents;
     using Velneto.DPS.ManageOrders;
+    using Velneto.DPS.SimpleAlerts;
     using Velneto.RetailPlatform.Alarm;
     using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.Gui.WinForm;

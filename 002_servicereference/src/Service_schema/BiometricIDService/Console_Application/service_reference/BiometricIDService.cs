@@ -169,6 +169,15 @@ namespace BiometricIDServiceSchema
         this.SourceImageResourceIdField = value;
       }
     }
+    
+    [DataMember(EmitDefaultValue=false, Order=5)]
+    public CropROI CropROI { get; set; }
+    
+    [DataMember(EmitDefaultValue=false, Order=6)]
+    public CropROI CropOverrideROI { get; set; }
+    
+    [DataMember(EmitDefaultValue=false, Order=7)]
+    public double TiltCorrectionAngle { get; set; }
   }
   
   [DataContract(Name="DocumentTypesItems", Namespace="BiometricIDServiceSchema")]

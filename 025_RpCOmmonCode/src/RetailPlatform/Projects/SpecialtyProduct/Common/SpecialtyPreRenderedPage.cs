@@ -4,32 +4,11 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
-using ColorTypeCTS = Velneto.RetailPlatform.Imaging.Common.CTS.ColorType;
-using CompImageCTS = Velneto.RetailPlatform.Imaging.Common.CTS.CompImage;
-using CompositionCTS = Velneto.RetailPlatform.Imaging.Common.CTS.Composition;
-using CTSPageCTS = Velneto.RetailPlatform.Imaging.Common.CTS.CTSPage;
-using CTSTextCTS = Velneto.RetailPlatform.Imaging.Common.CTS.CTSText;
-using CTSUtil = Velneto.RetailPlatform.Imaging.Common.CTS.CTSUtil;
-using ElementCTS = Velneto.RetailPlatform.Imaging.Common.CTS.Element;
-using FontCTS = Velneto.RetailPlatform.Imaging.Common.CTS.Font;
-using ImagesetVisitorCTS = Velneto.RetailPlatform.Imaging.Common.CTS.ImagesetVisitor;
-using ImageTextureCTS = Velneto.RetailPlatform.Imaging.Common.CTS.ImageTexture;
-using RectCTS = Velneto.RetailPlatform.Imaging.Common.CTS.Rect;
-using RectFillCTS = Velneto.RetailPlatform.Imaging.Common.CTS.RectFill;
-using RoundedRectFillCTS = Velneto.RetailPlatform.Imaging.Common.CTS.RoundedRectFill;
-using TexelTextureCTS = Velneto.RetailPlatform.Imaging.Common.CTS.TexelTexture;
-using TextureCTS = Velneto.RetailPlatform.Imaging.Common.CTS.Texture;
-using TextureBoxSizingPolicyCTS = Velneto.RetailPlatform.Imaging.Common.CTS.TextureBoxSizingPolicy;
-using TextureHorzSizingPolicySTS = Velneto.RetailPlatform.Imaging.Common.CTS.TextureHorzSizingPolicy;
-using TextureSideCTS = Velneto.RetailPlatform.Imaging.Common.CTS.TextureSide;
-using TextureVertSizingPolicySTS = Velneto.RetailPlatform.Imaging.Common.CTS.TextureVertSizingPolicy;
-using TranslationCTS = Velneto.RetailPlatform.Imaging.Common.CTS.Translation;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.RpCommonCode;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Imaging.Common.ROX;
 
 namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 
-using Velneto.RetailPlatform.BusinessComponents;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Config;
@@ -11,13 +10,10 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImageObjects.AdvancedImageProperties;
-using Velneto.RetailPlatform.Imaging.ImageObjects.DisplayProperties;
-using Velneto.RetailPlatform.Imaging.Layouts;
-using Velneto.RetailPlatform.Imaging.ObjectSave.ROXObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
+using Image = System.Drawing.Image;
 
 namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Content.ContentService;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Imaging.Common;
@@ -40,7 +39,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         /// Constructor
         /// </summary>
         public SpecialtyPage()
-            : this(null, PartLayoutType.None, null)
+            : this((string)null, PartLayoutType.None, null)
         {
         }
 
@@ -1581,7 +1580,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                             err = ConversionErrorType.InternalError;
                             return null;
                         }
-                        retProjInput = converter.ConvertToROXProductCompoundInput(order, relatedObj, sessionData, check, ref err);
+                        retProjInput = converter.ConvertToROXProductCompoundInput(order, relatedObj, sessionData, check, out err);
                         if (err != ConversionErrorType.NoError)
                         {
                             return null;
@@ -1605,7 +1604,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                 if (ProductInfo != null)
                 {
                     SetUpProductInfoPostProductEditsPageNumber(true);
-                    ROX.EditSet pped = this.ProductInfo.ConvertPostProductEditsToROX(order, relatedObj, sessionData, check, ref err);
+                    ROX.EditSet pped = this.ProductInfo.ConvertPostProductEditsToROX(order, relatedObj, sessionData, check, out err);
                     if (err != ConversionErrorType.NoError)
                     {
                         return null;

@@ -20,9 +20,11 @@ namespace Velneto.PM.Views.Thermal
             OrderSummary,
             PrintEjector,
             WhiteBorder,
-            // the XL screen's names for the groups above
-            Finishing = PrintFinish, CaptionBinding = ClearCaption, ServiceLevelType = ServiceType,
-            SeparatorPrint = OrderSummary, NoPrintEjector = PrintEjector
+            // groups of the BTC setup screens that are never shown
+            Obsolete, AdditionalTab,
+            // the XL and BTC screens' names for the groups above
+            Finishing = PrintFinish, CaptionBinding = ClearCaption, Clear_Caption = ClearCaption, ServiceLevelType = ServiceType,
+            DistOfService = ServiceType, SeparatorPrint = OrderSummary, NoPrintEjector = PrintEjector
         }
 		public interface IController
 		{

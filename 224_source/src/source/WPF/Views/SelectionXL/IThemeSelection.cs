@@ -1,3 +1,5 @@
+using Velneto.PM.WPF.Models;
+
 namespace Velneto.PM.WPF.Views.SelectionXL
 {
     /// <summary>

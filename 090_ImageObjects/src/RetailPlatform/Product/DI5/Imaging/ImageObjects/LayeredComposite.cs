@@ -29,7 +29,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         IConvertToROXObject, ILoadFromROXObject<ROX.Artifact>, IConvertToROXProductInput, IArchivable,
         Velneto.RetailPlatform.Input.IRenderable, ISaveToArchiveItem, ISummarize, ISaveToArchiveItemBoost,
         IProductInputImage, IEditImage, IConvertToROXProductInputImage, IConvertToROXProductCompoundInput,
-        IPrepareForConversion
+        IPrepareForConversion, IProductCompoundInput
     {
 
         LayeredCompositeEditor mCompositeEditor;
@@ -2113,6 +2113,41 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 return mMyUniqueID;
             }
         }
+
+        #region IProductCompoundInput Members
+        // a composite is an image input of a product (it converts to a ProductCompoundInput holding its artifact)
+        private ITextBoxCollection mTextBoxes;
+
+        public IProductInputImage ProductInputImage { get { return this; } }
+
+        public ITextBoxCollection TextBoxes
+        {
+            get
+            {
+                if (mTextBoxes == null)
+                {
+                    mTextBoxes = new TextBoxCollection();
+                }
+                return mTextBoxes;
+            }
+        }
+
+        public IEnumerable<ITextBoxLayoutInfo> TextBoxLayoutInfos
+        {
+            get { return TextBoxes.TextBoxLayoutInfos; }
+        }
+
+        public IImageAnalysis ImageAnalysis { get; set; }
+
+        public LayoutInputType InputType
+        {
+            get { return LayoutInputType.ImageInput; }
+        }
+
+        public int? Emphasis { get; set; }
+
+        public double? Priority { get; set; }
+        #endregion
 
         /// <summary>
         /// Works like ConvertToROXProductInput, but wraps the converted artifact

@@ -135,7 +135,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <returns></returns>
         public static Roi ScaleToPartSize(Canvas canvas, Layer layer, Roi roi,
                                           double partWidth, double partHeight,
-                                          AdjustRoiOption adjustRoiOption)
+                                          AdjustRoiOption adjustRoiOption = AdjustRoiOption.ScaleToFit)
         {
             Roi adjustedHole = new Roi();
 

@@ -200,5 +200,20 @@ namespace Velneto.PM.Views.InstallBorders
         }
 
         #endregion IProgressController Methods	
+
+        // The progress dialog's side of BorderProgress: progress in percent, and the failure named by mErrorType.
+        public void FireProgress(int percentDone)
+        {
+            ProgressHandler handler = OnProgress;
+            if (handler != null)
+                handler(this, new ProgressEventArgs(percentDone));
+        }
+
+        protected void FireFailure()
+        {
+            ProgressFailureHandler handler = OnProgressFailure;
+            if (handler != null)
+                handler(this, new ProgressFailureArgs(mErrorType));
+        }
     }
 }
