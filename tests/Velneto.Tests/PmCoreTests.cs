@@ -315,6 +315,49 @@ namespace Velneto.Tests
             }));
         }
 
+        // The order monitor finds an order being printed in the database among its active orders, with its products;
+        // once the order is completed in the database it moves to the completed orders and tells OrderStatusUpdated
+        // (the checkout's thanks screen waits for it).
+        [Fact]
+        public void OrderMonitorFollowsAnOrderOfTheDatabaseUntilItIsCompleted()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var factory = new BOFactory();
+                object orderId;
+                var order = (IRow)factory.CreateBO("Order", out orderId);
+                order["orderNumber"] = "OM-1";
+                order["status"] = (int)OrderStatus.INPROCESS;
+                var product = ((IProductCollection)order.GetChild("ProductCollection")).AddRow();
+                product["orderedProductIdentifier"] = "4x6";
+                product["originalDestination"] = "Thermal";
+                ((IBusinessObj)order).Update(true);
+                int id = Convert.ToInt32(orderId);
+
+                var monitor = OmOrderMonitor.Instance;
+                var active = monitor.ActiveOrders.GetOrderObj(id);
+                Assert.NotNull(active);
+                Assert.Equal("OM-1", active.OrderNumber);
+                Assert.Equal(OrderStatus.Printing, active.OrderState);
+                Assert.True(active.AnyThermalProducts());
+                Assert.False(active.AnyLabProducts());
+                Assert.Equal(1, monitor.NumInProgressOrders);
+
+                var updated = new ManualResetEvent(false);
+                OrderStatus told = OrderStatus.INVALID;
+                monitor.OrderStatusUpdated += (orderid, status) => { if (orderid == id) { told = status; updated.Set(); } };
+                var saved = (IRow)new BOFactory().GetBO("Order", orderId);
+                saved["status"] = (int)OrderStatus.COMPLETE;
+                ((IBusinessObj)saved).Update(true);
+
+                Assert.True(updated.WaitOne(15000));
+                Assert.Equal(OrderStatus.Completed, told);
+                Assert.False(monitor.ActiveOrders.Contains(id));
+                Assert.True(monitor.CompletedOrders.Contains(id));
+                Assert.True(monitor.AllOrders.Contains(id));
+            }));
+        }
+
         // Order management watches the kiosk's alarms: a printer's alarm stays in its list, by number, until it is
         // cleared, and tells the printer status light that a printer is in error.
         [Fact]

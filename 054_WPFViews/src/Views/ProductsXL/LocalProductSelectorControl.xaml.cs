@@ -1,5 +1,4 @@
 using Velneto.PM.GUIComponents;
-using Velneto.PM.WPF.Common.Helpers;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.Logging;
 using System;

@@ -1,12 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using Velneto.PM.WPF.ModelsXL;
-using Velneto.RetailPlatform.ShoppingCart.BusinessLogic.Pricing;
 using Velneto.RetailPlatform.Styles;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.Helpers;
-using Velneto.RetailPlatform.Gui.WinForm.Helpers;
-using Velneto.PM.WPF.Common.Helpers;
 using Velneto.RetailPlatform.Gui.WPF;
 
 

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.CommonXL;
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
