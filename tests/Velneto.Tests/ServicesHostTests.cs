@@ -220,6 +220,44 @@ namespace Velneto.Tests
             }
         }
 
+        // The biometric ID service host, started as its own program, lists to a client of the service's contract the ID
+        // documents of its settings (config/sets/BiometricIDImage.xml) by country; a country with no documents is refused
+        // with the service's fault.
+        [Fact]
+        public void BiometricIDServiceHostListsTheDocumentTypesOfItsSettingsAndRefusesAnUnknownCountry()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            using (var host = StartProgram("RpBiometricIDServiceImplHost.exe", systemBase))
+            {
+                try
+                {
+                    var factory = new System.ServiceModel.ChannelFactory<RpBiometricIDServiceImpl.IBiometricIDServiceImpl>(
+                        new System.ServiceModel.BasicHttpBinding(), "http://localhost:8771/RpBiometricIDServiceImpl");
+                    var service = factory.CreateChannel();
+                    System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Velneto.RetailPlatform.BiometricIDImage.BiometricIDDocumentType>> documents = null;
+                    for (int i = 0; i < 100 && documents == null && !host.HasExited; i++)
+                    {
+                        try { documents = service.AvailableDocumentTypes(null, "de"); }
+                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { Thread.Sleep(200); }
+                    }
+                    Assert.NotNull(documents);
+                    var country = Assert.Single(documents);
+                    Assert.Equal("DEU", country.Key);
+                    Assert.Equal(new[] { "NationalIDCard", "Passport" }, country.Value.Select(d => d.DocumentType).OrderBy(d => d));
+                    Assert.All(country.Value, d => Assert.Equal("DEU", d.CountryCode));
+                    Assert.All(country.Value, d => Assert.Equal(new[] { "Adult", "Child" }, d.AgeBrackets));
+
+                    var fault = Assert.Throws<System.ServiceModel.FaultException<RpBiometricIDServiceImpl.BiometricIDImplFault>>(() =>
+                        service.AvailableDocumentTypes("XYZ", "de"));
+                    Assert.Equal(RpBiometricIDServiceImpl.BiometricIDImplError.INVALID_COUNTRY_CODE, fault.Detail.ErrCode);
+                }
+                finally
+                {
+                    StopProgram(host, systemBase);
+                }
+            }
+        }
+
         // A host program of the test's folder, started on a system base.
         static Process StartProgram(string exe, string systemBase)
         {

@@ -42,7 +42,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         /// <summary>
         /// Gets the age bracets for this document.
         /// </summary>
-        public string[] AgeBrackets { get { return mAgeBrackets.ToArray(); } }
+        public string[] AgeBrackets { get { return mAgeBrackets.ToArray(); } set { mAgeBrackets = new List<string>(value ?? new string[0]); } } // the setter lets a service client read the list
         #endregion
 
         #region Publicfunctions
