@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
+using Velneto.RetailPlatform.Alarm;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
@@ -12,7 +14,8 @@ namespace Velneto.PM.Kiosk
     /// <summary>
     /// The PM kiosk: finds the system base (env SYSTEMBASE, see SystemBaseFinder), reads its paths
     /// and configuration, starts the session manager and the start-up navigation task
-    /// ({config}\uip.xml, graph Session\Startup StartupTask), and runs the views until the kiosk exits.
+    /// ({config}\uip.xml, graph Session\Startup StartupTask) and the alarm monitor (each alarm raised starts its
+    /// handler's task, AlarmSettings), and runs the views until the kiosk exits.
     /// </summary>
     public static class Program
     {
@@ -36,6 +39,7 @@ namespace Velneto.PM.Kiosk
             string startupTask = Cfg.GetString(@"Session\Startup", "StartupTask", "Startup");
             Guid taskId = UIPManager.StartNavigationTask(startupTask, new SessionTask(null));
             UIPManager.NotifyLaunchListeners(startupTask, taskId);
+            IAlarmMonitor alarms = AlarmMonitorHelper.Instance.AlarmMonitor;
             return taskId;
         }
     }

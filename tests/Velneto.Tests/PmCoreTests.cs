@@ -358,6 +358,34 @@ namespace Velneto.Tests
             }));
         }
 
+        // The completed orders screen reads the completed orders of the kept days from the database, but none whose
+        // resources the clean-up has removed.
+        [Fact]
+        public void CompletedOrdersLoadExceptThoseWhoseResourcesAreRemoved()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var factory = new BOFactory();
+                var ids = new object[2];
+                for (int i = 0; i < ids.Length; i++)
+                {
+                    var order = (IRow)factory.CreateBO("Order", out ids[i]);
+                    order["orderNumber"] = "DONE-" + i;
+                    order["status"] = (int)OrderStatus.COMPLETE;
+                    order["completionTime"] = DateTime.Now;
+                    ((IBusinessObj)order).Update(true);
+                }
+                object keptId = ids[0], cleanedId = ids[1];
+                var orders = (IOrderCollection)factory.GetBONoRows("OrderCollection");
+                orders.CleanupOrderResources(new[] { cleanedId });
+
+                var monitor = OmOrderMonitor.Instance;
+                monitor.LoadCachedCompletedOrders();
+                Assert.True(monitor.CompletedOrders.Contains(Convert.ToInt32(keptId)));
+                Assert.False(monitor.CompletedOrders.Contains(Convert.ToInt32(cleanedId)));
+            }));
+        }
+
         // Order management watches the kiosk's alarms: a printer's alarm stays in its list, by number, until it is
         // cleared, and tells the printer status light that a printer is in error.
         [Fact]

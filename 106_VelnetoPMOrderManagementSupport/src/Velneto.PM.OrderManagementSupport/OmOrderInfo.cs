@@ -17,7 +17,7 @@ namespace Velneto.PM.OrderManagementSupport
 	/// database (BO "Order"), with its state and tasks from the print server's order status (OrderStatusCtrl) when
 	/// one runs. OmOrderCollection creates it (CreateOrder) and asks it to approve, resume, reject or clone the order.
 	/// </summary>
-	public class OmOrderInfo : IOmOrderInfo5
+	public class OmOrderInfo : IOmOrderInfo5, Velneto.RetailPlatform.Imaging.ImageObjects.ThumbnailCache.ISupplyRenderables
 	{
 		private static IBOFactory myBOFact = null;
 		private ArrayList m_products = new ArrayList();
@@ -113,11 +113,29 @@ namespace Velneto.PM.OrderManagementSupport
 			}
 		}
 
-		/// <summary>The text key of the order's state.</summary>
+		/// <summary>The text key of the order's state, as the queue screens show and test it.</summary>
 		public string OrderStateTag
 		{
-			get { return "OmOrderState." + OrderState.ToString(); }
+			get
+			{
+				if (IsOrderInError)
+					return "FormOmOrderQueueBase.StatusError";
+				switch (OrderState)
+				{
+					case OrderStatus.INPROCESS: return "FormOmOrderQueueBase.StatusActive";
+					case OrderStatus.PAUSED: return "FormOmOrderQueueBase.StatusPaused";
+					case OrderStatus.COMPLETE: return "FormOmOrderQueueBase.StatusComplete";
+					case OrderStatus.CANCELLED: return "FormOmOrderQueueBase.StatusCanceled";
+					default: return "FormOmOrderQueueBase.StatusPending";
+				}
+			}
 		}
+
+		/// <summary>The PIN the customer gave to keep the completed order private (the order attribute completedOrderPIN).</summary>
+		public string CompletedOrderPin { get; set; }
+
+		/// <summary>True while the completed order is kept private: privacy is on and the order has a PIN.</summary>
+		public bool IsOrderPrivate { get; set; }
 
 		public bool AnyNonRemakableProducts
 		{
@@ -261,7 +279,15 @@ namespace Velneto.PM.OrderManagementSupport
 						products.Add(product);
 					}
 					m_products = products;
+					m_productFilterList = OmFilterInfo.SplitIntoComponents(this);
 					m_previewImage = null;
+
+					CompletedOrderPin = string.Empty;
+					IRowCollection attributes = order.GetChild("OrderAttributeCollection", false) as IRowCollection;
+					IRow[] pins = attributes == null ? new IRow[0] : attributes.FindRows("(AttributeName='completedOrderPIN')");
+					if (pins.Length > 0)
+						CompletedOrderPin = pins[0]["AttributeValue"] as string ?? string.Empty;
+					IsOrderPrivate = CompletedOrderPin.Length > 0 && Velneto.RetailPlatform.Config.Cfg.GetBool("CompletedOrderPrivacySettings\\", "IsEnabled", false);
 				}
 				else
 				{
@@ -363,6 +389,86 @@ namespace Velneto.PM.OrderManagementSupport
 				return 0;
 			OmOrderMonitor.Instance.RaiseMonitorFulfillment(newOrderId);
 			return 1;
+		}
+
+		/// <summary>
+		/// Makes the chosen components of the order again (the completed components queue's Release): the products of
+		/// the other components are taken out of the new order's cart.
+		/// </summary>
+		/// <param name="componentIdxs">Indexes of the components (ProductFilterListAL) to make again.</param>
+		/// <returns>The number of orders made: 1, or 0 when the components could not be made again.</returns>
+		public int CloneOrderComponents(ArrayList componentIdxs)
+		{
+			ArrayList keep = new ArrayList();
+			foreach (int idx in componentIdxs)
+			{
+				if (idx < 0 || idx >= m_productFilterList.Count)
+					continue;
+				foreach (OmProductInfo product in ((OmFilterInfo)m_productFilterList[idx]).Products)
+					keep.Add(product.ProductID);
+			}
+			if (keep.Count == 0)
+				return 0;
+			int newOrderId;
+			try
+			{
+				// the cart holds the order's products in the order of their ids
+				Velneto.RetailPlatform.ShoppingCart.ShoppingCart cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+				if (!cart.LoadFromOrderSynchronously(OrderID))
+				{
+					GetLoggingHelper.LogErr("CloneOrderComponents: the cart of order {0} could not be loaded.", OrderID);
+					return 0;
+				}
+				ArrayList productIds = new ArrayList();
+				foreach (OmProductInfo product in m_products)
+					productIds.Add(product.ProductID);
+				productIds.Sort();
+				for (int i = Math.Min(productIds.Count, cart.NumberOfProducts) - 1; i >= 0; i--)
+				{
+					if (!keep.Contains(productIds[i]))
+						cart.RemoveItemAt(i);
+				}
+				object key;
+				IBusinessObj newOrder = MyBOFactory.CreateBO("Order", out key);
+				newOrderId = cart.ConvertToOrderSynchronously(newOrder);
+				GetLoggingHelper.LogInfo("CloneOrderComponents: {0} product(s) of order {1} made again as order {2}", keep.Count, OrderID, newOrderId);
+			}
+			catch (Exception ex)
+			{
+				GetLoggingHelper.LogErr("CloneOrderComponents: order {0}: {1}", OrderID, ex.ToString());
+				return 0;
+			}
+			if (newOrderId <= 0)
+				return 0;
+			OmOrderMonitor.Instance.RaiseMonitorFulfillment(newOrderId);
+			return 1;
+		}
+
+		/// <summary>True when a product of the chosen components can't be made again.</summary>
+		public bool AnyNonRemakableProductsInComponents(ArrayList componentIdxs)
+		{
+			foreach (int idx in componentIdxs)
+			{
+				if (idx < 0 || idx >= m_productFilterList.Count)
+					continue;
+				foreach (OmProductInfo product in ((OmFilterInfo)m_productFilterList[idx]).Products)
+				{
+					if (!product.IsRemakable)
+						return true;
+				}
+			}
+			return false;
+		}
+
+		#endregion
+
+		#region ThumbnailCache.ISupplyRenderables (the order details screen's thumbnails: the order's products)
+
+		public int Count { get { return m_products.Count; } }
+
+		public Velneto.RetailPlatform.Input.IRenderable GetRenderableImage(int index)
+		{
+			return index < m_products.Count ? (Velneto.RetailPlatform.Input.IRenderable)m_products[index] : null;
 		}
 
 		#endregion

@@ -6,7 +6,7 @@ namespace Velneto.RetailPlatform.NGLU
   /// <summary>
   /// Interface for a Velneto NGLUImage
   /// </summary>
-  public interface INGLUImage
+  public partial interface INGLUImage
   {
     /// <summary>
     /// Getter and setter for the ProductInputImage

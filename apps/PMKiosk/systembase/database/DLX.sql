@@ -57,7 +57,8 @@ CREATE TABLE [Order] (
   [completionTime] datetime,
   [sessionEndTime] datetime,
   [PickedUpTime] datetime,
-  [purgedFromWIP] bit
+  [purgedFromWIP] bit,
+  [resourcesRemoved] bit
 );
 CREATE TABLE [OrderAttribute] (
   [orderAttributeId] integer PRIMARY KEY AUTOINCREMENT,

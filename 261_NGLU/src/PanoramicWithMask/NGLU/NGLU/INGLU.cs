@@ -11,20 +11,12 @@ namespace Velneto.RetailPlatform.NGLU
     using Velneto.RetailPlatform.Styles;
     using Velneto.RetailPlatform.Input;	
 
-    public interface INGLUImage
+    public partial interface INGLUImage
     {
-        Double FitnessScore { get; set;  }
-
-        IProductInputImage ProductInputImage { get; set; }
-        IProductCompoundInputLayoutInfo ProductInput { get; set;  }
-
         IImageSource ImageSourceObj { get;}
         ImageEdits ImageEditsObj { get;}
         ProductEdits ProductEditsObj { get;}
-        string ProductItemID { get; set;  }
-        bool WasMadeBigger { get; set; }  // for ability to make image bigger
-        
-        object GetImageAttribute(string attributeName);
+
 		void SetAttribute(string attributeName, object attributeValue);
 		bool HasAttribute(string attributeName);
         object GetAttribute(string attributeName);
@@ -217,42 +209,7 @@ namespace Velneto.RetailPlatform.NGLU
 
 
 
-    public interface INGLUPageLayout
-    {
-        List<INGLUImage> NGLUImages { get;}
-        INGLURegion[] NGLURegions { get; }
-        double WidthInInches { get; }
-        double HeightInInches { get; }
-        Roi RequiredLayoutMargin { get; }
-        string PageLayoutTitle { get; }
-        string PageLayoutDescription { get; }
-        int PageLayoutIndex { get; }
-        int NGLUXMLLayoutIndex { get; }   // Layout number of the layout selector generated layout (Different from LayoutIndex which refers to the template used)
-        String VisualFeedbackAssetTag { get; }
-
-        ILayoutStyle LayoutStyle { get; }
-		
-		Boolean UseShortEdges { get; set; }
-
-		// When PerformAnalysis is called each element in the NGLURegion array at the matching index is assigned the NGLUImage returned
-        bool PerformAnalysis();		
-        bool GroupImagesByLocation(List<int> images);						
-		void GroupByProduct();	
-		Boolean SetImageOrder(Dictionary<int, int> imageOrderMap);
-		
-		string[] RegionIDs { get;  }
-		
-		bool CanMakeImageBigger(INGLUImage image, Boolean IsLeft);
-		bool CanMakeImageSmaller(INGLUImage image, Boolean IsLeft);
-
-		string TemplateName { get;  }
-		
-        INGLUPageLayout MakeImageBigger(INGLUImage image);
-        INGLUPageLayout MakeImageBigger(INGLUImage image, string LayoutTitleID, string RegionID);		
-        INGLUPageLayout MakeImageSmaller(INGLUImage image);
-
-        INGLUPageLayout Clone(bool bUseCompositeMargin = false);
-    }
+    // INGLUPageLayout: the fuller declaration is in Imaging.NGLUBase/include/NGLUInterfaces.cs
 
     public enum BitmapType
     {

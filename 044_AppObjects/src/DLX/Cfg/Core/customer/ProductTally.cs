@@ -47,9 +47,12 @@ namespace Velneto.PM.AppObjects
             LocalLaser, LocalPoster, BackgroundCD, KioskClaimTicket,
             APEXClaimTicket, StatusDisplay, Offsite, Hub,
             LFDuplex,   // large-format duplex prints (no destination is counted into it yet)
+            USBFlashDevice, // USB flash drive products (order management's components; no destination is counted into it yet)
             // the spellings the order summary (201) and the customer info screen (191) count by
             RetailCD = CD, RetailDVD = DVD, PhotoGift = Gifting, LFPoster = Poster, InStorePickcup = Hub,
             BTCAllRetail = BTC, BTCRetailOffsite = Offsite, LFAll = Lab, CustomerInfo = CustomerInfoRequired,
+            // order management's component spellings (199 FormOmCompletedComponentsController)
+            Print = LocalThermal, Label = Lab,
         };
         #endregion
 
@@ -326,6 +329,8 @@ namespace Velneto.PM.AppObjects
 		public static ProductType MapToProductType( string dest )
 		{
 			ProductType pt = ProductType.LocalThermal;
+			if( _destMap == null )
+				_destMap = new Hashtable();
 			if( dest != null && dest.Length > 0 )
 			{
 				if( _destMap.ContainsKey( dest ) )
