@@ -19,5 +19,26 @@ namespace Velneto.PM.CMSSupport
         {
             return 0;
         }
+
+        /// <summary>No lock is waiting to be applied: the CMS is locked already.</summary>
+        public static bool LockPending()
+        {
+            return false;
+        }
+
+        /// <summary>No agent keeps the CMS component's state here: nothing to clear.</summary>
+        public static void ClearCMSComponent(int reason)
+        {
+        }
+
+        /// <summary>Locks the CMS for the reason given: it is locked already.</summary>
+        public void Lock(int reason)
+        {
+        }
+
+        /// <summary>No agent to send the CMS state to.</summary>
+        public void ResendCurrentCMSState()
+        {
+        }
     }
 }

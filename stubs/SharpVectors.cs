@@ -19,6 +19,24 @@ namespace SharpVectors.Dom
 
     public interface IDocument
     {
+        INodeList GetElementsByTagName(string tagname);
+    }
+
+    // the nodes of a document's XmlNodeList that are DOM nodes
+    public class NodeList : INodeList
+    {
+        private readonly System.Collections.Generic.List<INode> nodes = new System.Collections.Generic.List<INode>();
+
+        public NodeList(System.Xml.XmlNodeList list)
+        {
+            foreach (System.Xml.XmlNode node in list)
+            {
+                if (node is INode) nodes.Add((INode)node);
+            }
+        }
+
+        public int Count { get { return nodes.Count; } }
+        public INode this[int index] { get { return nodes[index]; } }
     }
 }
 
@@ -63,7 +81,14 @@ namespace SharpVectors.Dom.Svg
         public long InnerHeight { get; set; }
         public ISvgRenderer Renderer { get; set; }
         public SvgWindow ParentWindow { get; private set; }
-        public XmlDocument Document { get; set; }
+        public SvgDocument Document { get; set; }
+
+        // reads the SVG file of the url into the window's document
+        public void LoadDocument(string url)
+        {
+            Document = new SvgDocument(this);
+            Document.Load(url);
+        }
 
         public virtual DirectoryInfo WorkingDir
         {
@@ -84,8 +109,18 @@ namespace SharpVectors.Dom.Svg
     }
 
     // an SVG document is an XML document; Load parses the file as XML
-    public class SvgDocument : XmlDocument
+    public class SvgDocument : XmlDocument, SharpVectors.Dom.IDocument
     {
+        public SvgElement RootElement
+        {
+            get { return DocumentElement as SvgElement; }
+        }
+
+        SharpVectors.Dom.INodeList SharpVectors.Dom.IDocument.GetElementsByTagName(string tagname)
+        {
+            return new SharpVectors.Dom.NodeList(GetElementsByTagName(tagname));
+        }
+
         private string url = "";
 
         public SvgDocument(SvgWindow window)
@@ -174,11 +209,17 @@ namespace SharpVectors.Dom.Svg
         public SvgLength BaseVal { get; private set; }
     }
 
-    public class SvgElement : XmlElement
+    public class SvgElement : XmlElement, SharpVectors.Dom.INode, SharpVectors.Xml.IXmlNode
     {
         public SvgElement(string prefix, string localname, string ns, XmlDocument doc)
             : base(prefix, localname, ns, doc)
         {
+        }
+
+        public string Id
+        {
+            get { return GetAttribute("id"); }
+            set { SetAttribute("id", value); }
         }
 
         protected SvgAnimatedLength Length(string attribute)

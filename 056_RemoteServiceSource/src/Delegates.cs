@@ -34,7 +34,10 @@ namespace Velneto.RetailPlatform.Device
         CannotConnect,
         Disabled,
         Configure,
-        Enabled
+        Enabled,
+        ErrorMemoryError,
+        Passed = OK,
+        Failed = NotFound
     }
 
     public enum ErrorType

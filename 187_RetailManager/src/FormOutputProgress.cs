@@ -35,6 +35,8 @@ namespace Velneto.PM.Views.Checkout
 		public const int RespondOK = 0;
 		public const int RespondCancel = 1;
 		public const int RespondSwitch = 2;
+		/// <summary>The customer's answers to an output alarm, as Respond takes them.</summary>
+		public enum Response { OK = RespondOK, Cancel = RespondCancel, Switch = RespondSwitch }
 		public static readonly string AlarmTypeUnrecognized = "Unrecognized";
 		public static readonly string AlarmTypeLoadCD = "LoadCD";
 		public static readonly string AlarmTypeLoadCDAuto = "LoadCDAuto";

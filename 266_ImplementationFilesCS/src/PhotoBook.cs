@@ -62,22 +62,22 @@ namespace Velneto.RetailPlatform.PhotoBook
         {
             get
             {
-                return base.PartType;
+                return base.PartType.ToPhotoBookPageType();
             }
             set
             {
-                base.PartType = value;
+                base.PartType = value.ToPartType();
             }
         }
         public PhotoBookPageLayoutType LayoutType
         {
             get
             {
-                return base.PartLayoutType;
+                return base.PartLayoutType.ToPhotoBookPageLayoutType();
             }
             set
             {
-                base.PartLayoutType = value;
+                base.PartLayoutType = value.ToPartLayoutType();
             }
         }
     }

@@ -278,6 +278,8 @@ namespace Velneto.RetailPlatform.TileLayout
         Add8 = -8,
         Add9 = -9,
         Add10 = -10,
+
+        Default = Nominal,
     }
     
     public enum PlacementMethod
@@ -297,6 +299,7 @@ namespace Velneto.RetailPlatform.TileLayout
     public enum LayoutDirection
     {
         Rows,
-        Columns
+        Columns,
+        LeftToRight = Columns
     }
 }

@@ -6,12 +6,10 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.ReceiptPrinter;
-using Velneto.RetailPlatform.ReceiptPrintExporterDevice;
 
 namespace RpOrderMassagerWorker
 {
-    public class ProductLengthMultipleOfFourFixer : RpOrderMassagerWorker.IMassageOrders
+    public class ProductLengthMultipleOfFourFixer : IMassageOrders
     {
 
         #region Private Const

@@ -104,6 +104,23 @@ namespace Velneto.Tests
             }));
         }
 
+        // The order massager worker does a task of its settings (RpOrderMassagerWorker.xml) with the massager they name:
+        // MultiPageProductLengthFixer has nothing to fix in an order while no multi-page product is set up for it; a task
+        // that the settings lack fails.
+        [Fact]
+        public void OrderMassagerWorkerDoesTheTaskOfItsSettingsAndFailsAnUnknownTask()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                var orderId = NewOrder("1234");
+                var wrapper = new WorkerWrapper("RpOrderMassagerWorker.RpOrderMassagerWorker, Velneto");
+                wrapper.InitComponent("");
+                int reason;
+                Assert.True(wrapper.DoTask((int)orderId, "MultiPageProductLengthFixer", 1, TimeSpan.FromSeconds(10), out reason));
+                Assert.False(wrapper.DoTask((int)orderId, "NoSuchMassage", 1, TimeSpan.FromSeconds(10), out reason));
+            }));
+        }
+
         // A worker that the wrapper did not initialize refuses the task with the wrapper's reason for that.
         [Fact]
         public void OrderMassagerWorkerRefusesATaskBeforeItIsInitialized()

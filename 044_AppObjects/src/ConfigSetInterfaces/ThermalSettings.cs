@@ -3,13 +3,10 @@ using Microsoft.Win32;
 using System.Xml;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using ConfigUtil;
 using Velneto.RetailPlatform.DestinationSupport;
-using Velneto.RetailPlatform.Permanent;
 using Velneto.RetailPlatform.Media;
 
 using Velneto.RetailPlatform.LabMgr;
-using LabMgr;
 using Velneto.RetailPlatform.DeviceManager;
 
 using Velneto.RetailPlatform.Device;
@@ -55,6 +52,12 @@ namespace Velneto.PM.AppObjects
             public const string squarePrintProductsSizeFavorite1String = "SquarePrintProductsSizeFavorite1";
             public const string squarePrintProductsSizeFavorite2String = "SquarePrintProductsSizeFavorite2";
             public const string printProductsPhotoIDSizeDefaultString = "PrintProductsPhotoIDSizeDefault";
+            public const string panoramicPrintProductsSizeDefaultString = "PanoramicPrintProductsSizeDefault";
+            public const string panoramicPrintProductsSizeFavorite1String = "PanoramicPrintProductsSizeFavorite1";
+            public const string panoramicPrintProductsSizeFavorite2String = "PanoramicPrintProductsSizeFavorite2";
+            public const string printProductsPhotoMagnetSizeDefaultString = "PrintProductsPhotoMagnetSizeDefault";
+            public const string printProductsPhotoMagnetSizeFavorite1String = "PrintProductsPhotoMagnetSizeFavorite1";
+            public const string printProductsPhotoMagnetSizeFavorite2String = "PrintProductsPhotoMagnetSizeFavorite2";
             public const string favoriteSize1String = "FavoriteSize1";
             public const string favoriteSize2String = "FavoriteSize2";
             public const string enlargemtnsEnableString = "EnableEnlargements";
@@ -233,6 +236,77 @@ namespace Velneto.PM.AppObjects
             set { Cfg.SetString(ThermalSettingPath, valueNames.squarePrintProductsSizeFavorite2String, value); }
         }
 
+        /// <summary>
+        /// get/set the Size for the Panoramic Kiosk products set on the setup ("" or "None": none)
+        /// </summary>
+        public string PanoramicPrintProductsSizeDefault
+        {
+            get { return Cfg.GetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeDefaultString, defPanoramicPrintProductsSizeDefault); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeDefaultString, value); }
+        }
+
+        /// <summary>
+        /// get/set Favorite 1 size for the Panoramic Kiosk products from the commerce
+        /// </summary>
+        public string PanoramicPrintProductsSizeFavorite1
+        {
+            get { return validate(Cfg.GetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite1String, defPanoramicPrintProductsSizeFavorite1), MediaType, defPanoramicPrintProductsSizeFavorite1); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite1String, value); }
+        }
+
+        /// <summary>
+        /// get/set Favorite 2 size for the Panoramic Kiosk products from the commerce
+        /// </summary>
+        public string PanoramicPrintProductsSizeFavorite2
+        {
+            get { return validate(Cfg.GetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite2String, defPanoramicPrintProductsSizeFavorite2), MediaType, defPanoramicPrintProductsSizeFavorite2); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite2String, value); }
+        }
+
+        /// <summary>
+        /// get/set Favorite 1 size for the Panoramic Kiosk products from the setup
+        /// </summary>
+        public string PanoramicPrintProductsSizeFavorite1Setup
+        {
+            get { return validateLocalEnabled(Cfg.GetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite1String, defPanoramicPrintProductsSizeFavorite1), MediaType, defPanoramicPrintProductsSizeFavorite1); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite1String, value); }
+        }
+
+        /// <summary>
+        /// get/set Favorite 2 size for the Panoramic Kiosk products from the setup
+        /// </summary>
+        public string PanoramicPrintProductsSizeFavorite2Setup
+        {
+            get { return validateLocalEnabled(Cfg.GetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite2String, defPanoramicPrintProductsSizeFavorite2), MediaType, defPanoramicPrintProductsSizeFavorite2); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.panoramicPrintProductsSizeFavorite2String, value); }
+        }
+
+        /// <summary>
+        /// get/set the Size for the Photo Magnet products set on the setup
+        /// </summary>
+        public string PrintProductsPhotoMagnetSizeDefault
+        {
+            get { return Cfg.GetString(ThermalSettingPath, valueNames.printProductsPhotoMagnetSizeDefaultString, defPrintProductsPhotoMagnetSizeDefault); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.printProductsPhotoMagnetSizeDefaultString, value); }
+        }
+
+        /// <summary>
+        /// get/set Favorite 1 size for the Photo Magnet products
+        /// </summary>
+        public string PrintProductsPhotoMagnetSizeFavorite1
+        {
+            get { return validate(Cfg.GetString(ThermalSettingPath, valueNames.printProductsPhotoMagnetSizeFavorite1String, defPrintProductsPhotoMagnetSizeFavorite1), MediaType, defPrintProductsPhotoMagnetSizeFavorite1); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.printProductsPhotoMagnetSizeFavorite1String, value); }
+        }
+
+        /// <summary>
+        /// get/set Favorite 2 size for the Photo Magnet products
+        /// </summary>
+        public string PrintProductsPhotoMagnetSizeFavorite2
+        {
+            get { return validate(Cfg.GetString(ThermalSettingPath, valueNames.printProductsPhotoMagnetSizeFavorite2String, defPrintProductsPhotoMagnetSizeFavorite2), MediaType, defPrintProductsPhotoMagnetSizeFavorite2); }
+            set { Cfg.SetString(ThermalSettingPath, valueNames.printProductsPhotoMagnetSizeFavorite2String, value); }
+        }
 
         /// <summary>
         /// get/set the default size selection for a Photo ID Product option
@@ -310,6 +384,37 @@ namespace Velneto.PM.AppObjects
 
                 return squarePrintProductsSizeDefaultList;
             }
+        }
+
+        /// <summary>
+        /// get only, PanoramicPrintProductsSizeDefaultList list.
+        /// Used to provide and authored list of media sizes to use when displaying Panoramic Kiosk products
+        /// </summary>
+        public string[] PanoramicPrintProductsSizeDefaultList
+        {
+            get { return SortedList(thermalPrivatePath + panoramicPrintProductsSizeDefaultListString); }
+        }
+
+        /// <summary>
+        /// get only, PrintProductsPhotoMagnetSizeDefaultList list.
+        /// Used to provide and authored list of media sizes to use when displaying Photo Magnet products
+        /// </summary>
+        public string[] PrintProductsPhotoMagnetSizeDefaultList
+        {
+            get { return SortedList(thermalPrivatePath + printProductsPhotoMagnetSizeDefaultListString); }
+        }
+
+        // the subkeys of the list's key, each at its SortOrder
+        private static string[] SortedList(string listKey)
+        {
+            string[] names = Cfg.KeyExists(listKey) ? Cfg.GetSubKeyNames(listKey) : new string[0];
+            string[] list = new string[names.Length];
+            for (int i = 0; i < names.Length; i++)
+            {
+                int pos = Cfg.GetInt(listKey + names[i], "SortOrder", 1) - 1;
+                list[pos] = names[i];
+            }
+            return list;
         }
 
         String[] printProductsPhotoIDHeadSizeList;
@@ -621,11 +726,19 @@ namespace Velneto.PM.AppObjects
         private const string defSquarePrintProductsSizeFavorite1 = "None";
         private const string defSquarePrintProductsSizeFavorite2 = "None";
         private const string defPrintProductsPhotoIDSizeDefault = "";
+        private const string defPanoramicPrintProductsSizeDefault = "";
+        private const string defPanoramicPrintProductsSizeFavorite1 = "None";
+        private const string defPanoramicPrintProductsSizeFavorite2 = "None";
+        private const string defPrintProductsPhotoMagnetSizeDefault = "";
+        private const string defPrintProductsPhotoMagnetSizeFavorite1 = "None";
+        private const string defPrintProductsPhotoMagnetSizeFavorite2 = "None";
         // private key names; real key names live in ThermalSettingsPrivate.xml... reading which requires path to the XML file
 
         private const string printProductsPhotoIDHeadSizeListString = "PrintProductsPhotoIDHeadSizeList\\";
         private const string printProductsStandardSizeDefaultListString = "PrintProductsStandardSizeDefaultList\\";
         private const string squarePrintProductsSizeDefaultListString = "SquarePrintProductsSizeDefaultList\\";
+        private const string panoramicPrintProductsSizeDefaultListString = "PanoramicPrintProductsSizeDefaultList\\";
+        private const string printProductsPhotoMagnetSizeDefaultListString = "PrintProductsPhotoMagnetSizeDefaultList\\";
 
         //local enabled media names
         public static string MediaType = default(eMediaType).ToString();

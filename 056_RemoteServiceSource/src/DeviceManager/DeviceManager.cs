@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Logging;
@@ -13,7 +15,7 @@ namespace Velneto.RetailPlatform.DeviceManager
     /// DeviceManagerValues\Device Enabled (see DeviceManagerSettings). Devices are made on first use;
     /// InitDevices initialises them and reports each step through DeviceManagerEvent.
     /// </summary>
-    public class DeviceManager
+    public class DeviceManager : IDeviceManagerUSB
     {
         private static DeviceManager _instance;
         private static string _currentCaptureDevice;
@@ -39,6 +41,12 @@ namespace Velneto.RetailPlatform.DeviceManager
         public static DeviceManager Instance2
         {
             get { return Instance; }
+        }
+
+        /// <summary>The device manager, made without initialising its devices (InitDevices does that): the kiosk has one.</summary>
+        public static DeviceManager Instance4(string option)
+        {
+            return Instance;
         }
 
         /// <summary>The device manager of the devices that got this cookie (DeviceManagerCookie): the kiosk has one.</summary>
@@ -192,6 +200,77 @@ namespace Velneto.RetailPlatform.DeviceManager
         {
             _log.LogInfo("DoExtraHealthCheckWorkForNonRBMSystem: no RBM, no device alerts are written.");
         }
+
+        private USBDeviceListEventHandler _missingDeviceListChanged;
+
+        public event USBDeviceListEventHandler MissingDeviceListChanged
+        {
+            add
+            {
+                lock (this)
+                    _missingDeviceListChanged += value;
+                if (value != null)
+                    value(MissingUSBDevices());
+            }
+            remove
+            {
+                lock (this)
+                    _missingDeviceListChanged -= value;
+            }
+        }
+
+        public void UpdateUSBBaseline()
+        {
+            Cfg.SetString(DeviceManagerSettings.USBBaselineKey, DeviceManagerSettings.USBBaselineValue, string.Join(",", AttachedUSBDevices().ToArray()));
+            RaiseMissingDeviceListChanged();
+        }
+
+        public void EraseUSBBaseline()
+        {
+            Cfg.SetString(DeviceManagerSettings.USBBaselineKey, DeviceManagerSettings.USBBaselineValue, "");
+            RaiseMissingDeviceListChanged();
+        }
+
+        private void RaiseMissingDeviceListChanged()
+        {
+            USBDeviceListEventHandler handler = _missingDeviceListChanged;
+            if (handler != null)
+                handler(MissingUSBDevices());
+        }
+
+        /// <summary>The devices of the baseline that are not attached now.</summary>
+        private List<string> MissingUSBDevices()
+        {
+            List<string> attached = AttachedUSBDevices();
+            List<string> missing = new List<string>();
+            string baseline = Cfg.GetString(DeviceManagerSettings.USBBaselineKey, DeviceManagerSettings.USBBaselineValue, "");
+            foreach (string device in baseline.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (!attached.Contains(device))
+                    missing.Add(device);
+            }
+            return missing;
+        }
+
+        /// <summary>The hardware ids (USB\VID_v&amp;PID_p\serial) of the USB devices attached now (the system's USB device list).</summary>
+        private static List<string> AttachedUSBDevices()
+        {
+            List<string> devices = new List<string>();
+            if (!Directory.Exists(UsbDeviceFolder))
+                return devices;
+            foreach (string folder in Directory.GetDirectories(UsbDeviceFolder))
+            {
+                string vendor = Path.Combine(folder, "idVendor"), product = Path.Combine(folder, "idProduct"), serial = Path.Combine(folder, "serial");
+                if (!File.Exists(vendor) || !File.Exists(product))
+                    continue;
+                devices.Add(string.Format(@"USB\VID_{0}&PID_{1}\{2}", File.ReadAllText(vendor).Trim().ToUpper(), File.ReadAllText(product).Trim().ToUpper(),
+                    File.Exists(serial) ? File.ReadAllText(serial).Trim() : Path.GetFileName(folder)));
+            }
+            devices.Sort();
+            return devices;
+        }
+
+        private const string UsbDeviceFolder = "/sys/bus/usb/devices";
 
         private void SendEvent(DeviceManagerEventArgs e)
         {

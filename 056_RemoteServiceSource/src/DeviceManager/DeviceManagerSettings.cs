@@ -10,6 +10,9 @@ namespace Velneto.RetailPlatform.DeviceManager
     {
         public const string DevicesKey = "DeviceManager";
         public const string DeviceEnabledKey = @"DeviceManagerValues\Device Enabled";
+        /// <summary>The USB devices attached when the kiosk was last found complete (hardware ids, comma-separated).</summary>
+        public const string USBBaselineKey = "DeviceManagerValues";
+        public const string USBBaselineValue = "USB Baseline";
 
         /// <summary>The settings key of the device (the configKey its InitObject gets).</summary>
         public string GetConfigPath(string deviceName)

@@ -49,5 +49,10 @@ namespace Velneto.RetailPlatform.Gui.WPF
     /// <summary>
     /// Allowed windows types
     /// </summary>
-    public enum MessageWindowType { INFO, ALERT, NONE };
+    public enum MessageWindowType
+    {
+        INFO, ALERT, NONE,
+        // the spellings of the XL composition and selection controllers: the type picks the icon, OkText/CancelText the buttons
+        Ok = INFO, OK = INFO, OkCancel = INFO, YesNo = INFO, None = NONE
+    };
 }

@@ -12,6 +12,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <summary/>
         TextBlockInput = 2,
         Image = ImageInput,         // the greeting card face's spellings
-        Text = TextBlockInput
+        Text = TextBlockInput,
+        Imaging = ImageInput,       // the NGLU tile layout's spelling
+        Unspecific = Undefined      // the greeting card product's spelling: no particular kind of input
     }
 }

@@ -12,6 +12,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		/// text is outside a container edge
 		/// </summary>
 		Outside,
-		OutsideImage = Outside	// the free-form page's spelling
+		OutsideImage = Outside,	// the free-form page's spelling
+		OutsideEdgeOfPage = Outside	// the NGLU page's spelling
 	}
 }

@@ -33,6 +33,12 @@ namespace Velneto.RetailPlatform.ObjectServices
             }
         }
 
+        /// <summary>Whether the reference holds its object (set, or taken from the store after a load).</summary>
+        public bool GotIt
+        {
+            get { return mObj != null; }
+        }
+
         /// <summary>The id of the object's record in the store; null until the reference was saved.</summary>
         public string ObjId
         {

@@ -19,6 +19,12 @@ namespace Velneto.RetailPlatform.ObjectServices
             get { return mStorageKeys; }
         }
 
+        /// <summary>The objects referred to (a copy of the list).</summary>
+        public List<T> ReferencedObjects
+        {
+            get { return new List<T>(this); }
+        }
+
         /// <summary>The referrer is being saved: each object is saved (unless the store holds it already) and its record id kept.</summary>
         public void OnSaving(IObjectStore store)
         {

@@ -460,6 +460,82 @@ namespace Velneto.PM.OrderManagementSupport
 			return false;
 		}
 
+		/// <summary>
+		/// True when a remake sends part of a multi-page group (the pages of one product, product attribute
+		/// MultiPageGroupNumber) to an offsite destination (lab or hub): some of the group's pages are to be made again
+		/// (ProductMakeoverQuantity), others not, and the offsite fulfiller gets an incomplete group.
+		/// </summary>
+		public bool AnyOffsiteIssueInMultiPageGroup(ArrayList products)
+		{
+			Hashtable groupsRemade = new Hashtable();
+			Hashtable groupsNotRemade = new Hashtable();
+			foreach (OmProductInfo product in products)
+			{
+				ProductTally.ProductType type;
+				try
+				{
+					type = ProductTally.MapToProductType(product.ProductOrigDestination);
+				}
+				catch (Exception ex)
+				{
+					GetLoggingHelper.LogWarn("AnyOffsiteIssueInMultiPageGroup: destination '{0}': {1}", product.ProductOrigDestination, ex.Message);
+					continue;
+				}
+				if (type != ProductTally.ProductType.Lab && type != ProductTally.ProductType.Hub && type != ProductTally.ProductType.Offsite)
+					continue;
+				string group = MultiPageGroupOf(product.ProductID);
+				if (group == null)
+					continue;
+				if (product.ProductMakeoverQuantity > 0)
+					groupsRemade[group] = true;
+				else
+					groupsNotRemade[group] = true;
+			}
+			foreach (string group in groupsRemade.Keys)
+			{
+				if (groupsNotRemade.ContainsKey(group))
+					return true;
+			}
+			return false;
+		}
+
+		private string MultiPageGroupOf(int productId)
+		{
+			IRow product = null;
+			try
+			{
+				product = MyBOFactory.GetBO("Product", productId, false) as IRow;
+				IRowCollection attributes = product == null ? null : product.GetChild("ProductAttributeCollection", false) as IRowCollection;
+				if (attributes == null)
+					return null;
+				IRow[] rows = attributes.FindRows("(AttributeName='MultiPageGroupNumber')");
+				string group = rows.Length > 0 ? Convert.ToString(rows[0]["AttributeValue"]) : null;
+				return string.IsNullOrEmpty(group) || group == "-1" ? null : group;
+			}
+			catch (Exception ex)
+			{
+				GetLoggingHelper.LogErr("MultiPageGroupOf: product {0}: {1}", productId, ex.ToString());
+				return null;
+			}
+			finally
+			{
+				if (product != null)
+					((IBusinessObj)product).Dispose();
+			}
+		}
+
+		/// <summary>Tells the operator that the offsite pages of a multi-page group were not all made again.</summary>
+		public static void ShowOffsiteMultiPageGroupRemakeWarningDialog()
+		{
+			Microsoft.ApplicationBlocks.UIProcess.KioskMessageBoxXL dialog = new Microsoft.ApplicationBlocks.UIProcess.KioskMessageBoxXL();
+			dialog.MessageDatabaseKey = "OrderManagement.OffsiteMultiPageGroupRemakeWarning";
+			dialog.ButtonDatabaseKeys = "Dialog.Button.OK";
+			dialog.LabelDatabaseKeys = "Common.OK";
+			dialog.BackgroundDatabaseKey = "Dialog.Background.Alert";
+			dialog.ShowDialog();
+			dialog.Dispose();
+		}
+
 		#endregion
 
 		#region ThumbnailCache.ISupplyRenderables (the order details screen's thumbnails: the order's products)

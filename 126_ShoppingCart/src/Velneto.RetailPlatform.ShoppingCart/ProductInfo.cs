@@ -789,6 +789,12 @@ namespace Velneto.RetailPlatform.ShoppingCart
             DumpCachedBOReferences(false);
         }
 
+        /// <summary>The product row of the database order this product was loaded from (ShoppingCart.LoadFromOrderSynchronously), as ProductBO.</summary>
+        internal void LoadedFromProductBO(IBusinessObj product)
+        {
+            mLastBO = product;
+        }
+
         public void DumpCachedBOReferences(bool bForwardCallToUpstreamObjects)
         {
             mLastOrder = null;

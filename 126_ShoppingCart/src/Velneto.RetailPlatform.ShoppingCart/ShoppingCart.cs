@@ -392,6 +392,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
             {
                 ProductInfo item = new ProductInfo(product["productIdentifier"] as string, product["destination"] as string);
                 item.NumberOfCopies = Convert.ToInt32(product["numberOfCopies"]);
+                item.LoadedFromProductBO((IBusinessObj)product);
                 items.Add(item);
             }
             ReplaceItems(items);

@@ -5,20 +5,15 @@ using System.Windows.Forms;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ManageOrders;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.BusinessObjects.Classes;
 using Velneto.RetailPlatform.Common;
 
-using RPMonitorWorker;
-using RPMonitorWorker.Interface;
 
 using Velneto.DPS.ManageOrders;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.CommonForms;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.BusinessObjects;
 

@@ -10,8 +10,6 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
 
-using CommonFormsLocalizer = Velneto.PM.CommonForms.Properties.Resources;
-using OrderManagementFormsLocalizer = Velneto.PM.Views.OrderManagement.Properties.Resources;
 
 using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.OrderManagement;
@@ -19,7 +17,6 @@ using Velneto.PM.Views.Checkout;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.MediaSource;
 
 using Bos = Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.Views.SelectionViews;

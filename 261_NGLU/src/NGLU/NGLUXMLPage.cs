@@ -83,5 +83,10 @@ namespace Velneto.RetailPlatform.NGLU
         public string TextAlignVertical { get; set; }
 
         public string TextJustification { get; set; }
+
+        /// <summary>A region of a hybrid layout that holds a strip of tiles: the fewest and most images of the strip.</summary>
+        public int MininumNumberOfFrames { get; set; }
+
+        public int MaximumNumberOfFrames { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace Velneto.RetailPlatform.NGLUMetadata
 {
     public class NGLUMeasureFitMetadata : NGLU.NGLUMeasureFitPlugin
     {
-        public override int PerformMeasurement(INGLUImage ngluImage, List<NGLUTextBox> nglutext, INGLURegion ngluRegion, bool bKeepScore)
+        public override double PerformMeasurement(INGLUImage ngluImage, List<NGLUTextBox> nglutext, INGLURegion ngluRegion, bool bKeepScore)
         {
             int scoredataValue = 0;
 

@@ -208,6 +208,79 @@ namespace Velneto.RetailPlatform.TileLayout
         {
         }
 
+        private List<string> _productIds = new List<string>();
+        private List<double> _captionDockingEdgeGaps = new List<double>();
+
+        /// <summary>The layout has run for the current elements (a new run keeps them)</summary>
+        public bool HasRun { get; set; }
+
+        /// <summary>The elements carry captions</summary>
+        public bool IsCaption { get; set; }
+
+        /// <summary>The elements may be placed in a random order (a single page product)</summary>
+        public bool EnableRandomizeElements { get; set; }
+
+        /// <summary>The shuffle variant of the layout (from the layout's title)</summary>
+        public int ShuffleParam { get; set; }
+
+        /// <summary>The elements are laid out in columns (a full spread)</summary>
+        public bool UseColumns { get; set; }
+
+        /// <summary>How well the placed elements fill the layout boundary: the percentage of its area they cover</summary>
+        public double FitnessScore
+        {
+            get
+            {
+                double boundary = (0 < LayoutWidthBoundary ? LayoutWidthBoundary : CanvasWidth) * (0 < LayoutHeightBoundary ? LayoutHeightBoundary : CanvasHeight);
+                if (boundary <= 0)
+                {
+                    return 0;
+                }
+                double covered = layoutElements.Sum(e => e.Width * e.Height);
+                return 100.0 * Math.Min(covered, boundary) / boundary;
+            }
+        }
+
+        /// <summary>The ids of the elements (in the order of AddElements); the placed elements carry them</summary>
+        public void AddProductIds(string[] productIds)
+        {
+            _productIds.Clear();
+            if (productIds != null)
+            {
+                _productIds.AddRange(productIds);
+            }
+        }
+
+        /// <summary>The gap (inches) between each element and the edge its caption docks to</summary>
+        public void AddCaptionDockingEdgeInInchesElements(double[] gaps)
+        {
+            _captionDockingEdgeGaps.Clear();
+            if (gaps != null)
+            {
+                _captionDockingEdgeGaps.AddRange(gaps);
+            }
+        }
+
+        /// <summary>Centres the placed elements on the canvas (a cropped full bleed layout overhangs it evenly)</summary>
+        public void AdjustOffsets()
+        {
+            if (0 == layoutElements.Count)
+            {
+                return;
+            }
+            double left = layoutElements.Min(e => e.XPos);
+            double top = layoutElements.Min(e => e.YPos);
+            double right = layoutElements.Max(e => e.XPos + e.Width);
+            double bottom = layoutElements.Max(e => e.YPos + e.Height);
+            double dx = (CanvasWidth - (right - left)) / 2.0 - left;
+            double dy = (CanvasHeight - (bottom - top)) / 2.0 - top;
+            foreach (LayoutElement element in layoutElements)
+            {
+                element.XPos += dx;
+                element.YPos += dy;
+            }
+        }
+
         /// <summary>
         /// Clears the results of a previous calculation to recalculate
         /// This allows the algorithm to recalculate with different
@@ -297,6 +370,7 @@ namespace Velneto.RetailPlatform.TileLayout
                     ele.SourceWidth = (double)_elementDimensions[i].Width;
                     ele.SourceHeight = (double)_elementDimensions[i].Height;
                     ele.CaptionTextHeight = (double)_elementCaptionDimensions[i].Height;
+                    ele.Id = i < _productIds.Count ? _productIds[i] : null;
                 }
             }
             _columnAdjustment = (int)LayoutStrategyEnum;

@@ -17,5 +17,13 @@ namespace Velneto.RetailPlatform.RpCommonCode
         {
             return string.IsNullOrEmpty(value);
         }
+
+        /// <summary>
+        /// The string in double quotes, or "null" for a null string (for log messages).
+        /// </summary>
+        public static string QuotedStringOrNull(this string value)
+        {
+            return value == null ? "null" : "\"" + value + "\"";
+        }
     }
 }

@@ -145,7 +145,7 @@ namespace BordersUpgradeSave
                 string[] categoryBOFilters = { settingType.Collection };
                 string[] categoryWhereFilters = { settingType.Filter };
                 IBOFactory factory = new BOFactory();
-                IRowCollectionBase collectionBase = factory.GetBO(settingType.Collection, false);
+                IRowCollectionBase collectionBase = factory.GetBO(settingType.Collection, false) as IRowCollectionBase;
                 if (collectionBase != null)
                 {
                     factory.BackupBOData(Path.Combine(BorderSaveDirectory, settingType.Name + ".xml"), categoryBOFilters, categoryWhereFilters);

@@ -141,7 +141,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         /// <returns>Newly inserted page</returns>
         public ISpecialtyPageInternal CreatePage(string productIdentifier, bool createPageHoles, PartLayoutType? partLayoutType, string ctsFileName = null, CS_Client_M.IBackground background = null)
         {
-            if (!NGLULayoutSelector.InsertPage(new Imaging_M.IProductCompoundInput[] { }))
+            if (!NGLULayoutSelector.InsertPage(new Imaging_M.IProductCompoundInput[] { }, 0))   // the single page is page 0
             {
                 throw new Exception("NGLULayoutSelector.InsertPage failed");
             }
@@ -194,7 +194,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         /// <returns>Newly inserted page</returns>
         public ISpecialtyPageInternal CreatePage(SC_M.IProductInfo20 productInfo, PartLayoutType? partLayoutType, string ctsFileName = null, CS_Client_M.IBackground background = null)
         {
-            if (!NGLULayoutSelector.InsertPage(new Imaging_M.IProductCompoundInput[] { }))
+            if (!NGLULayoutSelector.InsertPage(new Imaging_M.IProductCompoundInput[] { }, 0))   // the single page is page 0
             {
                 throw new Exception("NGLULayoutSelector.InsertPage failed");
             }

@@ -125,6 +125,12 @@ namespace Velneto.RetailPlatform.Pricing
         /// <summary>Every copy of every product of the order is fulfilled.</summary>
         public bool AllProductsAreFulfilled { get; private set; }
 
+        /// <summary>The order read by InitFromOrder is priced (its total is set).</summary>
+        public bool OrderIsPriced
+        {
+            get { return GetOrderIsPriced(mOrder as IRow); }
+        }
+
         /// <summary>An order is priced once its total is set.</summary>
         public static bool GetOrderIsPriced(IRow order)
         {

@@ -23,7 +23,6 @@ using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.ConfigMonitor;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.GUIComponents;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.PM.Common.Session;

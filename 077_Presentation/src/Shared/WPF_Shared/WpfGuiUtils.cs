@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Interop;
@@ -31,6 +32,34 @@ namespace Velneto.RetailPlatform.Gui.WPF
                 DeleteObject(hBitmap);
             }
             return retval;
+        }
+
+        /// <summary>
+        /// An image of any kind (a metafile too) as a BitmapSource, like ConvertBitmapToBitmapSource.
+        /// </summary>
+        public static BitmapSource ConvertImageToBitmapSource(Drawing.Image image)
+        {
+            Drawing.Bitmap bitmap = image as Drawing.Bitmap;
+            if (bitmap != null)
+                return ConvertBitmapToBitmapSource(bitmap);
+            using (Drawing.Bitmap copy = new Drawing.Bitmap(image))
+            {
+                return ConvertBitmapToBitmapSource(copy);
+            }
+        }
+
+        /// <summary>
+        /// Raises PropertyChanged for propName on the application dispatcher (at once when called on it), as bindings need.
+        /// </summary>
+        public static void ThreadSafeRaisePropertyChanged(object sender, PropertyChangedEventHandler handler, string propName)
+        {
+            if (handler == null)
+                return;
+            Dispatcher dispatcher = ApplicationDispatcher;
+            if (dispatcher.CheckAccess())
+                handler(sender, new PropertyChangedEventArgs(propName));
+            else
+                dispatcher.BeginInvoke((Action)(() => handler(sender, new PropertyChangedEventArgs(propName))));
         }
 
         [DllImport("gdi32.dll")]

@@ -7,8 +7,6 @@ namespace Velneto.PM.WPF.Models
     using System.Windows;
     using Microsoft.ApplicationBlocks.UIProcess;
     using Velneto.PM.MIKEObjects;
-    using Velneto.PM.WPF.Common;
-    using Velneto.PM.WPF.Common.Models;
     using Velneto.RetailPlatform.Imaging.Common;
     using Velneto.RetailPlatform.Imaging.EditHelpers;
     using Velneto.RetailPlatform.Imaging.ImageObjects;

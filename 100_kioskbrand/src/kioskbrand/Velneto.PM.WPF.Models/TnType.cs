@@ -23,6 +23,9 @@ namespace Velneto.PM.WPF.Models
         /// <summary>
         /// A folder thumbnail
         /// </summary>
-        FOLDER
+        FOLDER,
+
+        Product = PRODUCT,
+        Video = VIDEO
     }
 }

@@ -46,6 +46,25 @@ namespace Velneto.PM.EnablerManagement
         /// When set, enablers are not added to the software manifest
         /// </summary>
         public static bool DontAddToManfiest { get; set; }
+
+        /// <summary>
+        /// The category (EnablerManager\Categories) of the local thermal printers that print white borders.
+        /// </summary>
+        public const string LOCAL_WHITEBORDER_SUPPORTING_ANY_THERMAL_PRINTER = "LocalWhiteBorderSupportingAnyThermalPrinter";
+
+        /// <summary>
+        /// Names of the categories of EnablerManager\Categories (each lists its enablers, comma-separated).
+        /// </summary>
+        public static class EnablerCategory
+        {
+            public const string AnyThermalPrinter = "AnyThermalPrinter";
+            public const string AnyBatchScanner = "AnyBatchScanner";
+            public const string AnyLocalDuplexPrinter = "AnyLocalDuplexPrinter";
+            public const string SupportsDeviceMultiStatus = "SupportsDeviceMultiStatus";
+            public const string Reset_UninstallEnablers = "Reset_UninstallEnablers";
+            public const string Reset_Map_DeviceLists = "Reset_Map_DeviceLists";
+            public const string Reset_RBM_Components = "Reset_RBM_Components";
+        }
         #endregion
 
         static EnablerManager()

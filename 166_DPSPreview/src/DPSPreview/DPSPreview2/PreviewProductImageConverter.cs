@@ -5,7 +5,7 @@ using System.Text;
 using System.Drawing.Drawing2D;
 
 using Velneto.DPS.AppObjects;
-using Velneto.RetailPlatform.BiometricIDImage.BiometricIDImageIF;
+using Velneto.RetailPlatform.BiometricIDImage;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
@@ -19,12 +19,8 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.DPS.ManageOrders;
 using Velneto.RetailPlatform.MultiheadHelper;
-using Velneto.RetailPlatform.Pricing.ShoppingCartOrderAccessor;
-using Velneto.RetailPlatform.Pricing.PricingCalculator;
-using Velneto.RetailPlatform.Pricing.DatabaseOrderAccessor;
 using Velneto.RetailPlatform.Imaging.Transforms;
 
-using RPMonitorWorker;
 
 namespace Velneto.DPS.Preview2
 {
@@ -268,7 +264,7 @@ namespace Velneto.DPS.Preview2
                         {
                             if (prod._biometricIDImage != null)
                             {
-                                prod._biometricIDImage.NumberOfCopies = prod._currentqty;
+                                ((IShoppingCartItem)prod._biometricIDImage).NumberOfCopies = prod._currentqty;
                             }
                             else // not passport, so just update quantity
                             {
@@ -306,7 +302,7 @@ namespace Velneto.DPS.Preview2
                             {
                                 if (prod._biometricIDImage != null)
                                 {
-                                    prod._biometricIDImage.NumberOfCopies = 0;
+                                    ((IShoppingCartItem)prod._biometricIDImage).NumberOfCopies = 0;
                                 }
                                 else
                                 {
@@ -319,7 +315,7 @@ namespace Velneto.DPS.Preview2
                                 {
                                     // this is a 4x6 photo, in a passport package - so we remove
                                     IShoppingCart3 cart3 = (IShoppingCart3)cart;
-                                    cart3.RemoveItem(prod._biometricIDImage);
+                                    cart3.RemoveItem((IShoppingCartItem)prod._biometricIDImage);
                                 }
                                 else  // all other products
                                 {

@@ -97,7 +97,7 @@ namespace Velneto.DPS.Preview2
 
         protected override void RefreshForm() {
             //Update tab color based on next button
-            KioskForm fm = GetFrontMostForm();
+            FormDPSBase fm = GetFrontMostForm();
             if (( fm != null )) {
                 fm.UpdatePreviewTabErrorIndicator(false, this._orderinpreview);
             }
@@ -163,7 +163,7 @@ namespace Velneto.DPS.Preview2
         }
 
         protected void BlankOutControls() {
-            KioskForm fm = GetFrontMostForm();
+            FormDPSBase fm = GetFrontMostForm();
             if (( fm != null )) {
                 fm.UpdatePreviewTabErrorIndicator(false, this._orderinpreview);
             }

@@ -7,7 +7,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents ;
 using Velneto.PM.Views.Preview ;
 using Velneto.PM.AppObjects ;
-using Velneto.PM.Views.Dialogs.ViewStartOver;
 using Velneto.PM.CommonForms ;
 using Velneto.PM.OrderManagementSupport ;
 using Velneto.RetailPlatform.Gui.WinForm;

@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.Views.Dialogs.ViewStartOver;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;

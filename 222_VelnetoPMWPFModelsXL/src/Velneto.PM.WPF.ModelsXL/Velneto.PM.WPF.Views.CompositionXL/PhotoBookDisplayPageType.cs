@@ -13,5 +13,8 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         DuplexFiller = 9,
         SimplexBack = 10,
         Blank = 11,
+        // the names of the front cover in the custom cover and composition screens
+        FrontCover = Cover,
+        FrontPage = Cover,
     }
 }

@@ -56,14 +56,14 @@ namespace Velneto.RetailPlatform.PhotoBook
 
         public PhotoBookPageType PageType
         {
-            get { return PartType; }
-            set { PartType = value; }
+            get { return PartType.ToPhotoBookPageType(); }
+            set { PartType = value.ToPartType(); }
         }
 
         public PhotoBookPageLayoutType LayoutType
         {
-            get { return PartLayoutType; }
-            set { PartLayoutType = value; }
+            get { return PartLayoutType.ToPhotoBookPageLayoutType(); }
+            set { PartLayoutType = value.ToPartLayoutType(); }
         }
     }
 }

@@ -612,7 +612,9 @@ CREATE TABLE [SharedDevice] (
   [Name] nvarchar(255) COLLATE NOCASE,
   [Type] nvarchar(255) COLLATE NOCASE,
   [Destination] nvarchar(255) COLLATE NOCASE,
-  [IsLocal] bit DEFAULT 1
+  [IsLocal] bit DEFAULT 1,
+  [DeviceOrDestination] nvarchar(255) COLLATE NOCASE,
+  [IsShared] bit DEFAULT 0
 );
 CREATE TABLE [Tax] (
   [taxId] integer PRIMARY KEY AUTOINCREMENT,

@@ -267,6 +267,23 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             return true;
         }
 
+        protected override void SpecializedReplaceInputs(params HoleDescriptor[] holeDescriptors)
+        {
+            // the page is laid out again by the layout engine with the new inputs only
+            IProductCompoundInput[] inputs = holeDescriptors == null ? new IProductCompoundInput[0]
+                : holeDescriptors.Where(x => x.Input != null).Select(x => x.Input).ToArray();
+            foreach (var input in inputs)
+            {
+                SetDefaultTextBoxPropertiesForInput(input);
+            }
+            NGLULayoutSelector.DeletePage(PageIndex);
+            if (!NGLULayoutSelector.InsertPage(inputs, PageIndex, LayoutStyle))
+            {
+                throw new Exception("NGLULayoutSelector.InsertPage returned false");
+            }
+            LayoutTitle = NGLULayoutSelector.GetPageLayout(PageIndex).Title;
+        }
+
         protected override void SpecializedSwapInputs(IProductCompoundInput[] inputs)
         {
             if (!NGLULayoutSelector.SwapImages(inputs, PageIndex))

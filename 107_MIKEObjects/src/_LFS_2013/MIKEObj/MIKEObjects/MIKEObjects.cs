@@ -30,7 +30,7 @@ namespace Velneto.PM.MIKEObjects
 	[Serializable]
 	public class MIKE : IInputSourceMgmt3, IInputSourceMgmt2, IInputSourceMgmt, IOrderMgmt, 
 		ICheckpointSupport, IDisposable, INeedInit, INotifyOnSessionEnd, IConvertIDToObject, IMergeOrderData, 
-		IProductBundleMgmt, IProductSetupMgmt, IComparer, IProductMgmt2, IProductMgmt, ISessionCrashChkptSupport
+		IProductBundleMgmt, IProductSetupMgmt, IComparer, IProductMgmt2, IProductMgmt, ISessionCrashChkptSupport, ISelectedSetSupport
 	{
 		// Constants
 
@@ -92,6 +92,11 @@ namespace Velneto.PM.MIKEObjects
 		// Checkpoint support
 
 		private Hashtable _checkpoints;
+
+		// Selected sets of input sources (ISelectedSetSupport), by identifier
+
+		private Dictionary<SelectedSetIdentifier, SelectedSet> _selectedSets;
+		private int _lastSelectedSetID;
 
 		// Support for background tasks related to product setup
 
@@ -214,6 +219,15 @@ namespace Velneto.PM.MIKEObjects
 				_checkpoints = null;
 			}
 			
+			if (null != _selectedSets)
+			{
+				foreach (SelectedSet selectedSet in _selectedSets.Values)
+				{
+					selectedSet.Dispose();
+				}
+				_selectedSets = null;
+			}
+
 			// Dispose of class support variables
 
 			IDisposable d2 = _instanceFactory as IDisposable;
@@ -348,6 +362,52 @@ namespace Velneto.PM.MIKEObjects
 		}
 
 		#endregion INeedInit and INotifyOnSessionEnded
+
+		#region ISelectedSetSupport implementation
+
+		private Dictionary<SelectedSetIdentifier, SelectedSet> SelectedSets
+		{
+			get
+			{
+				if (_selectedSets == null)
+				{
+					_selectedSets = new Dictionary<SelectedSetIdentifier, SelectedSet>();
+				}
+				return _selectedSets;
+			}
+		}
+
+		public SelectedSetIdentifier CreateSelectedSet()
+		{
+			SelectedSetIdentifier ssID = new SelectedSetIdentifier(++_lastSelectedSetID);
+			SelectedSets.Add(ssID, new SelectedSet(_session, ssID));
+			return ssID;
+		}
+
+		public void DeleteSelectedSet(SelectedSetIdentifier ssID)
+		{
+			SelectedSet selectedSet;
+			if (ssID != null && SelectedSets.TryGetValue(ssID, out selectedSet))
+			{
+				SelectedSets.Remove(ssID);
+				selectedSet.Dispose();
+			}
+		}
+
+		public ISelectedSet GetSelectedSet(SelectedSetIdentifier ssID)
+		{
+			SelectedSet selectedSet;
+			return (ssID != null && SelectedSets.TryGetValue(ssID, out selectedSet)) ? selectedSet : null;
+		}
+
+		public List<SelectedSetIdentifier> EnumerateSelectedSets()
+		{
+			List<SelectedSetIdentifier> ids = new List<SelectedSetIdentifier>(SelectedSets.Keys);
+			ids.Sort();
+			return ids;
+		}
+
+		#endregion ISelectedSetSupport implementation
 
 		#region IInputSourceMgmt (base interface) implementation
 

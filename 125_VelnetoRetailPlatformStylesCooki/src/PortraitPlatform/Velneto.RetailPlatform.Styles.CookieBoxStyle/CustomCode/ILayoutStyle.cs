@@ -21,8 +21,21 @@ namespace Velneto.RetailPlatform.Styles
         /// </summary>
         FullBleedWithAspectRatioResizing = 2,
 
-        FillWithGutter = 3
+        FillWithGutter = 3,
 
+        // the names the NGLU layouts use
+        FullBleedOFF = None,
+        Overlap = FullBleedWithOverLap,
+        /// <summary>A single image covers the whole page</summary>
+        FullBleed = 4,
+        /// <summary>The regions at the page's edges bleed over them</summary>
+        FullBleedOn = 5,
+        /// <summary>Every region bleeds over the page's edges</summary>
+        FullBleedAll = 6,
+        /// <summary>Tiles are cropped to fill the page</summary>
+        Crop = 7,
+        /// <summary>A single image is fitted evenly within the margins</summary>
+        EvenFit = 8,
     };
 
     /// <summary>
@@ -48,6 +61,12 @@ namespace Velneto.RetailPlatform.Styles
         /// There will be Photo Overlap with those that are located on the corners will be on top
         /// </summary>
         OverlapCornersOnTop = 3,
+
+        // the names the NGLU layouts use
+        Random = OverlapRandom,
+        Staggered = OverlapStaggered,
+        Corner = OverlapCornersOnTop,
+        Corners = OverlapCornersOnTop,
     };
 
     /// <summary>
@@ -69,6 +88,28 @@ namespace Velneto.RetailPlatform.Styles
         /// Tile Layout Algorithm
         /// </summary>
         Tile = 2,
+
+        // the names the NGLU layout selector uses
+        NGLU = NGLUFixed,
+        Fixed = NGLUFixed,
+        NGLULayout = NGLUFixed,
+        /// <summary>SVG layout templates</summary>
+        SVG = 3,
+        Svg = SVG,
+        /// <summary>Template layouts when there are some, else tiles</summary>
+        Auto = 4,
+        /// <summary>Template layouts mixed with tiles</summary>
+        Hybrid = 5,
+        /// <summary>Tiles placed in a spiral</summary>
+        TileSpiral = 6,
+        /// <summary>A temporary layout</summary>
+        Temp = 7,
+
+        // the full bleed strategies' algorithms (FullBleedStrategy)
+        /// <summary>The regions are scaled alike</summary>
+        SimpleScale = 8,
+        /// <summary>The regions are resized to the images' aspect ratios</summary>
+        AspectRatioMatch = 9,
     };
 
     /// <summary>
@@ -114,6 +155,10 @@ namespace Velneto.RetailPlatform.Styles
         double LayoutMarginTop { get; set; }
         double LayoutMarginRight { get; set; }
         double LayoutMarginBottom { get; set; }
+        double LayoutMarginLeftFactor { get; set; }
+        double LayoutMarginTopFactor { get; set; }
+        double LayoutMarginRightFactor { get; set; }
+        double LayoutMarginBottomFactor { get; set; }
         FullBleedType FullBleedType { get; set; }
         bool RandomTilt { get; set; }
         double RandomTiltStartRange { get; set; }
@@ -123,6 +168,11 @@ namespace Velneto.RetailPlatform.Styles
         LayoutAlgorithm LayoutAlgorithm { get; set; }
         IBorderStyle BorderStyle { get; set; }
         IShadowStyle ShadowStyle { get; set; }
+        bool SupportsCaption { get; set; }
+        bool MirrorHorizontal { get; set; }
+        bool MirrorVertical { get; set; }
+        bool HasBackgroundGraphics { get; set; }
+        bool HasForegroundGraphics { get; set; }
     }
 
     /// <summary>

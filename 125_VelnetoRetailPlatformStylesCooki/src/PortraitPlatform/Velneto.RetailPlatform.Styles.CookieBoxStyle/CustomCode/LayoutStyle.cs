@@ -242,11 +242,20 @@ namespace Velneto.RetailPlatform.Styles
                 LayoutMarginLeft = this.LayoutMarginLeft,
                 LayoutMarginRight = this.LayoutMarginRight,
                 LayoutMarginTop = this.LayoutMarginTop,
+                LayoutMarginLeftFactor = this.LayoutMarginLeftFactor,
+                LayoutMarginTopFactor = this.LayoutMarginTopFactor,
+                LayoutMarginRightFactor = this.LayoutMarginRightFactor,
+                LayoutMarginBottomFactor = this.LayoutMarginBottomFactor,
                 FullBleedType = this.FullBleedType,
                 RandomTilt = this.RandomTilt,
                 RandomTiltStartRange = this.RandomTiltStartRange,
                 RandomTiltEndRange = this.RandomTiltEndRange,
                 OverlapType = this.OverlapType,
+                SupportsCaption = this.SupportsCaption,
+                MirrorHorizontal = this.MirrorHorizontal,
+                MirrorVertical = this.MirrorVertical,
+                HasBackgroundGraphics = this.HasBackgroundGraphics,
+                HasForegroundGraphics = this.HasForegroundGraphics,
                 StyleId = this.StyleId == null ? null : this.StyleId.Clone() as string,
                 Description = this.Description,
                 BorderStyle = this.BorderStyle == null ? null : this.BorderStyle.Clone(),
@@ -276,6 +285,14 @@ namespace Velneto.RetailPlatform.Styles
 
         public virtual double LayoutMarginBottom { get; set; }
 
+        public virtual double LayoutMarginLeftFactor { get; set; }
+
+        public virtual double LayoutMarginTopFactor { get; set; }
+
+        public virtual double LayoutMarginRightFactor { get; set; }
+
+        public virtual double LayoutMarginBottomFactor { get; set; }
+
         public virtual FullBleedType FullBleedType { get; set; }
 
         public virtual bool RandomTilt { get; set; }
@@ -289,6 +306,16 @@ namespace Velneto.RetailPlatform.Styles
         public virtual bool CaptionsOverlayImage { get; set; }
 
         public virtual LayoutAlgorithm LayoutAlgorithm { get; set; }
+
+        public virtual bool SupportsCaption { get; set; }
+
+        public virtual bool MirrorHorizontal { get; set; }
+
+        public virtual bool MirrorVertical { get; set; }
+
+        public virtual bool HasBackgroundGraphics { get; set; }
+
+        public virtual bool HasForegroundGraphics { get; set; }
 
 
         public IBorderStyle BorderStyle { get; set; }

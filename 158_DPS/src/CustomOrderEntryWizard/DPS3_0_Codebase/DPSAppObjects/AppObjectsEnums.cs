@@ -13,6 +13,8 @@ namespace Velneto.DPS.AppObjects
         CDIndexPrintOptionAlways,
         CDIndexPrintOptionMaybe,
         CDIndexPrintOptionNever,
+        // the order entry screen's spellings
+        AutoCDIndexPrint = CDIndexPrintOptionAlways, UserCDIndexPrint = CDIndexPrintOptionMaybe,
     }
 
 
@@ -26,6 +28,9 @@ namespace Velneto.DPS.AppObjects
         TargetCD,
         TargetCDArchive,
         ArchiveDVD,
+        // the order entry screens' spellings of the CD kinds (a Velneto CD is the picture CD)
+        VelnetoCD = PictureCD, Shoebox = ShoeboxCD, PictureDVDArchive = ArchiveDVD,
+        VelnetoCDWithThumbnails, TargetCDWithThumbnails,
     }
 
     public enum DPSProcessingPackage 
@@ -34,6 +39,7 @@ namespace Velneto.DPS.AppObjects
         ProcessingBasic,
         ProcessingPremium,
         ProcessingPremiumPlus,
+        Basic = ProcessingBasic, Premium = ProcessingPremium, PremiumPlus = ProcessingPremiumPlus,
     }
 
     public enum DPSReleaseTypes
@@ -54,7 +60,8 @@ namespace Velneto.DPS.AppObjects
     {
         FilmTypeNone = 0,
         FilmType35mm,
-        FilmTypeAPS
+        FilmTypeAPS,
+        _35mm = FilmType35mm, Type35mmFilm = FilmType35mm, APS = FilmTypeAPS, APSFilm = FilmTypeAPS, ADVANTIX = FilmTypeAPS,
     }
 
     public enum DPS35mmFilmLength
@@ -62,7 +69,9 @@ namespace Velneto.DPS.AppObjects
         FilmLengthNone = 0,
         FilmLength12,
         FilmLength24,
-        FilmLength36
+        FilmLength36,
+        Undefined = FilmLengthNone, RollOf12 = FilmLength12, RollOf24 = FilmLength24, RollOf36 = FilmLength36,
+        Film35mmRoll12 = FilmLength12, Film35mmRoll24 = FilmLength24, Film35mmRoll36 = FilmLength36,
     }
 
     public enum DPSAPSFilmLength
@@ -70,14 +79,18 @@ namespace Velneto.DPS.AppObjects
         FilmLengthNone = 0,
         FilmLength15,
         FilmLength25,
-        FilmLength40
+        FilmLength40,
+        // the rolls by their number of exposures (Classic 15, Advantix 25, Nikon 40)
+        Undefined = FilmLengthNone, Classic = FilmLength15, Advantix = FilmLength25, Nikon = FilmLength40,
+        APSROLL15 = FilmLength15, APSROLL25 = FilmLength25, APSROLL40 = FilmLength40,
     }
 
     public enum DPSImageSelection
     {
         ImageSelectNone = 0,
         ImageSelectManual,
-        ImageSelectAll
+        ImageSelectAll,
+        ManualSelect = ImageSelectManual, AutoSelect = ImageSelectAll, AllImages = ImageSelectAll,
     }
 
     public enum DPSPriority
@@ -88,6 +101,8 @@ namespace Velneto.DPS.AppObjects
         PriorityNextDay,
         PriorityMultiDay,
         PrioritySameDay,
+        // the passport screens' spellings: the normal service and the faster one
+        NORMAL = PrioritySameDay, NORMALPLUS = PriorityOneHour,
     }
 
     public enum DPSFulfillmentIconStates 

@@ -599,7 +599,7 @@ namespace Velneto.PM.Views.Checkout
                         int[] activeOrderList = (int[])activeOrders;
                         foreach (int nextOrderID in activeOrderList)
                         {
-                            if (nextOrderID == orderAccessor.Order.Id)
+                            if (nextOrderID == (int)orderAccessor.Order.Id)
                             {
                                 foundOrderInActiveOrderList = true;
                                 Logger.LogWarn("CheckForExistingOrder - found order {0} in the list of active orders", orderAccessor.Order.IdString);
@@ -628,7 +628,7 @@ namespace Velneto.PM.Views.Checkout
                         bool restarted = false;
                         do
                         {
-                            bool orderCompletionWorkerIsDone = OrderCompletionWorkerIsDone(flowController, orderAccessor.Order.Id, out taskStatus);
+                            bool orderCompletionWorkerIsDone = OrderCompletionWorkerIsDone(flowController, (int)orderAccessor.Order.Id, out taskStatus);
                             if (orderCompletionWorkerIsDone)
                             {
                                 vc = ViewChange.ShowView; // so that the view will be shown since the work is done in flow
@@ -650,7 +650,7 @@ namespace Velneto.PM.Views.Checkout
                                 {
                                     Logger.LogWarn("CheckForExistingOrder - the order completion worker is inactive for order {0}, asking flow to resume order processing", orderAccessor.Order.IdString);
 
-                                    flowController.ResumeOrder(orderAccessor.Order.Id);
+                                    flowController.ResumeOrder((int)orderAccessor.Order.Id);
                                     restarted = true;
                                     System.Threading.Thread.Sleep(5000);
                                     Logger.LogWarn("CheckForExistingOrder - resumed processing on order {0}", orderAccessor.Order.IdString);

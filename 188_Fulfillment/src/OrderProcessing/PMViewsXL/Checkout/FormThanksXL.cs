@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using Velneto.RetailPlatform.InputInterface;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Config;
 using Microsoft.ApplicationBlocks.UIProcess;

@@ -18,6 +18,9 @@ namespace Velneto.PM.Views.OrderManagement
 
 		#endregion
 
+		/// <summary>The number of the order's pictures the details screens show (their thumbnails).</summary>
+		public const int ButtonsPanel = 3;
+
 		/// <summary>
 		/// IController
 		/// </summary>

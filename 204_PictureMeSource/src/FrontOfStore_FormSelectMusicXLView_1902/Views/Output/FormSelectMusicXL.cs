@@ -8,7 +8,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.RBMSupport;
 using System.Threading;
 

@@ -1,12 +1,10 @@
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.CoreRender;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.RetailPlatform.Gui.WPF;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System;

@@ -7,7 +7,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Velneto.RetailPlatform.Collage;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.MIKEObjects;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.WPF.ViewsXL.Common;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.Logging;
 using System.Windows.Controls;

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
-using FormLoadSingleDesignXL;
 
 namespace Velneto.PM.WPF.Views.SelectionXL
 {

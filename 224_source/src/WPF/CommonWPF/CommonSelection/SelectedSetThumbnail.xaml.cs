@@ -2,7 +2,6 @@ using System.Globalization;
 using System.Windows.Controls;
 using System.Windows;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonXL.Wpf;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.Imaging.Common.MPFile;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.NGLU;

@@ -6,11 +6,8 @@ using System.Drawing;
 using System.Drawing.Imaging;
 
 using Velneto.RetailPlatform.PngWriterWrapperLib;
-using Velneto.RetailPlatform.LayoutStyles;
 using Velneto.RetailPlatform.Styles;
-using Velneto.RetailPlatform.ImageObjects;
 using System.IO;
-using Velneto.RetailPlatform.NGLUEffects;
 
 using System.Windows;
 using System.Drawing.Drawing2D;
@@ -18,7 +15,6 @@ using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.CommonDefs;
 using System.Xml;
 using System.Xml.Serialization;
-using Velneto.RetailPlatform.NGLUEffects.ReconData;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.RetailPlatform.NGLU

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Drawing;
 using System.Threading.Tasks;
-using Velneto.RetailPlatform.NGLUEffects;
 using Velneto.RetailPlatform.Styles;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging ;
 using SharpVectors;
 using SharpVectors.Dom.Svg;
-using NGLUEffects;
+
 
 using System.Xml ;
 

@@ -31,6 +31,15 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         /// </summary>
         [NonSerialized]
         private string mFolder;
+        private readonly Guid mPageIdentifier = Guid.NewGuid();
+
+        /// <summary>
+        /// The page's own identity, kept for its life (the photo book views find the page view of a page by it)
+        /// </summary>
+        public Guid PageIdentifier
+        {
+            get { return mPageIdentifier; }
+        }
         [NonSerialized]
         private static Dictionary<string, ITextBox> mGenericDefaultTextBoxProperitesToLanguageMap;
         private static TextBoxOverrides mDefTBOverridesForBackgroundUserImage;

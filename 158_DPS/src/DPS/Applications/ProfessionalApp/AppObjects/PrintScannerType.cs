@@ -13,6 +13,9 @@ namespace Velneto.DPS.AppObjects
         /// <summary>
         /// a Velneto Service Instrument Rapid Print Scanner
         /// </summary>
-        RapidPrintScanner
+        RapidPrintScanner,
+
+        // the order entry screens' spellings: the flatbed scanner, the batch (rapid print) scanner
+        FlatbedScanner = Flatbed, Batch = RapidPrintScanner, Prescanner = RapidPrintScanner
     }
 }

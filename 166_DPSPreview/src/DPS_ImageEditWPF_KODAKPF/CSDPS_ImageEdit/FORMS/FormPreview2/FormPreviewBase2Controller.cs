@@ -851,8 +851,8 @@ namespace Velneto.DPS.Preview2
                     long productspricingtotal = _pricingcalc.GetNumLineItems(eLineType.ProductLine);
                     for (int productprice = 0; productprice < productspricingtotal; productprice++)
                     {
-                        _pricingcalc.GetLineItem(eLineType.ProductLine, productprice, ref sItemId, ref sName, ref sGroup,
-                                                 ref iNumItems, ref soleAmount, ref bandAmount, ref totalAmount, ref content);
+                        _pricingcalc.GetLineItem(eLineType.ProductLine, productprice, out sItemId, out sName, out sGroup,
+                                                 out iNumItems, out soleAmount, out bandAmount, out totalAmount, out content);
                         orderSum.Add(new FormPreviewBase2.OrderSummaryEntry(sName, iNumItems, totalAmount, sItemId));
 
                         if (content != null && ProductSetupHelper.Instance.IsDuplexGreetingCardProduct(sItemId, boFactory) == false
@@ -867,10 +867,10 @@ namespace Velneto.DPS.Preview2
                             for (int i = 0; i < numBundleParts; i++)
                             {
                                 bundlePricingInfo.GetBundlePartLineItem(i
-                                    , ref bundlePartsItemID
-                                    , ref bundlePartsName
-                                    , ref bundlePartsQty
-                                    , ref bundlePartsCount);
+                                    , out bundlePartsItemID
+                                    , out bundlePartsName
+                                    , out bundlePartsQty
+                                    , out bundlePartsCount);
 
                                 bool bundlePartAlreadyIn = false;
                                 foreach (FormPreviewBase2.OrderSummaryEntry orderEntry in orderSum)
@@ -905,8 +905,8 @@ namespace Velneto.DPS.Preview2
                     productspricingtotal = _pricingcalc.GetNumLineItems(eLineType.ChargeLine);
                     for (int productprice = 0; productprice < productspricingtotal; productprice++)
                     {
-                        _pricingcalc.GetLineItem(eLineType.ChargeLine, productprice, ref sItemId, ref sName, ref sGroup,
-                                                         ref iNumItems, ref soleAmount, ref bandAmount, ref totalAmount);
+                        _pricingcalc.GetLineItem(eLineType.ChargeLine, productprice, out sItemId, out sName, out sGroup,
+                                                         out iNumItems, out soleAmount, out bandAmount, out totalAmount);
                         orderSum.Add(new FormPreviewBase2.OrderSummaryEntry(sName, iNumItems, totalAmount));
 
                         Trace.WriteLine("Charge line ---- sItemId:" + sItemId
@@ -924,8 +924,8 @@ namespace Velneto.DPS.Preview2
                         productspricingtotal = _pricingcalc.GetNumLineItems(eLineType.OrderPromotionLine);
                         for (int productprice = 0; productprice < productspricingtotal; productprice++)
                         {
-                            _pricingcalc.GetLineItem(eLineType.OrderPromotionLine, productprice, ref sItemId, ref sName, ref sGroup,
-                                                             ref iNumItems, ref soleAmount, ref bandAmount, ref totalAmount);
+                            _pricingcalc.GetLineItem(eLineType.OrderPromotionLine, productprice, out sItemId, out sName, out sGroup,
+                                                             out iNumItems, out soleAmount, out bandAmount, out totalAmount);
                             orderSum.Add(new FormPreviewBase2.OrderSummaryEntry(sName, iNumItems, totalAmount));
                             Trace.WriteLine("Order Promotion ---- sItemId:" + sItemId
                                 + "  sName:" + sName
@@ -939,12 +939,12 @@ namespace Velneto.DPS.Preview2
 
                         //  Line Item Tax for pricing calculator
                         decimal netAmount = 0;
-                        _pricingcalc.GetLineItem(eLineType.NetAmountLine, 0, ref sItemId, ref sName, ref sGroup,
-                                                 ref iNumItems, ref soleAmount, ref bandAmount, ref netAmount);
+                        _pricingcalc.GetLineItem(eLineType.NetAmountLine, 0, out sItemId, out sName, out sGroup,
+                                                 out iNumItems, out soleAmount, out bandAmount, out netAmount);
 
                         decimal afterAmount = 0;
-                        _pricingcalc.GetLineItem(eLineType.AfterLine, 0, ref sItemId, ref sName, ref sGroup,
-                                                ref iNumItems, ref soleAmount, ref bandAmount, ref afterAmount);
+                        _pricingcalc.GetLineItem(eLineType.AfterLine, 0, out sItemId, out sName, out sGroup,
+                                                out iNumItems, out soleAmount, out bandAmount, out afterAmount);
 
                         if (afterAmount > 0)
                         {
@@ -963,8 +963,8 @@ namespace Velneto.DPS.Preview2
                         }
                         for (int productprice = 0; productprice < itempricingtotal; productprice++)
                         {
-                            _pricingcalc.GetLineItem(eLineType.ItemLine, productprice, ref sItemId, ref sName, ref sGroup,
-                                                     ref iNumItems, ref soleAmount, ref bandAmount, ref totalAmount);
+                            _pricingcalc.GetLineItem(eLineType.ItemLine, productprice, out sItemId, out sName, out sGroup,
+                                                     out iNumItems, out soleAmount, out bandAmount, out totalAmount);
                             orderSum.Add(new FormPreviewBase2.OrderSummaryEntry(sName, soleAmount, totalAmount));
 
                             Trace.WriteLine("Line item tax ---- sItemId:" + sItemId
@@ -978,8 +978,8 @@ namespace Velneto.DPS.Preview2
                         //  Line Item Total Tax for pricing calculator
                         if (itempricingtotal > 1)
                         {
-                            _pricingcalc.GetLineItem(eLineType.TaxLine, 0, ref sItemId, ref sName, ref sGroup,
-                                                     ref iNumItems, ref soleAmount, ref bandAmount, ref totalAmount);
+                            _pricingcalc.GetLineItem(eLineType.TaxLine, 0, out sItemId, out sName, out sGroup,
+                                                     out iNumItems, out soleAmount, out bandAmount, out totalAmount);
 
                             if (totalAmount > 0)
                             {
@@ -997,8 +997,8 @@ namespace Velneto.DPS.Preview2
                         }
 
                         //  Net Amount for pricing calculator
-                        _pricingcalc.GetLineItem(eLineType.NetAmountLine, 0, ref sItemId, ref sName, ref sGroup,
-                                                 ref iNumItems, ref soleAmount, ref bandAmount, ref totalAmount);
+                        _pricingcalc.GetLineItem(eLineType.NetAmountLine, 0, out sItemId, out sName, out sGroup,
+                                                 out iNumItems, out soleAmount, out bandAmount, out totalAmount);
 
                         if (totalAmount > 0)
                         {

@@ -1,8 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonXL.Wpf;
-using Velneto.PM.WPF.Views.CommonKiosk;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;

@@ -7,7 +7,6 @@
     using Velneto.RetailPlatform.CommonDefs;
     using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.Config;
-    using Velneto.RetailPlatform.NGLUEffects;
 
     namespace Velneto.RetailPlatform.NGLU
     {

@@ -10,8 +10,8 @@ using System.Security;
 using SharpVectors.Dom;
 using SharpVectors.Dom.Css;
 using SharpVectors.Dom.Svg;
+using SharpVectors.Xml;
 using Velneto.RetailPlatform.Styles;
-using Velneto.RetailPlatform.NGLUEffects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 #endregion

@@ -12,9 +12,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.RalteVan;
 using Velneto.RetailPlatform.Imaging;
-using Velneto.RetailPlatform.ConfigUtilCart;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.Imaging.ImageObjects.Utility;
 
 
 namespace Velneto.RetailPlatform.PhotoBook
@@ -32,6 +30,11 @@ namespace Velneto.RetailPlatform.PhotoBook
         }
 
         PhotoBookPageLayoutType LayoutType
+        {
+            get;
+        }
+
+        System.Guid PageIdentifier
         {
             get;
         }
@@ -95,5 +98,60 @@ namespace Velneto.RetailPlatform.PhotoBook
         None
     }
     #endregion
+
+    /// <summary>
+    /// The photo book's page types and layout types under the specialty framework's names (PartType, PartLayoutType),
+    /// which the photo book's pages keep in their SpecialtyProductPart base and the page factory creates pages by
+    /// </summary>
+    public static class PhotoBookPageTypeConversion
+    {
+        public static PartType ToPartType(this PhotoBookPageType pageType)
+        {
+            switch (pageType)
+            {
+                case PhotoBookPageType.Cover: return PartType.Cover;
+                case PhotoBookPageType.InsideCover: return PartType.InsideCover;
+                case PhotoBookPageType.Title: return PartType.Title;
+                case PhotoBookPageType.FulfillmentOnlySecondToLast: return PartType.FulfillmentOnlySecondToLast;
+                case PhotoBookPageType.FulfillmentOnlyLast: return PartType.FulfillmentOnlyLast;
+                case PhotoBookPageType.InsideBackCover: return PartType.InsideBackCover;
+                case PhotoBookPageType.BackCover: return PartType.BackCover;
+                case PhotoBookPageType.DuplexFiller: return PartType.DuplexFiller;
+                default: return PartType.Standard;
+            }
+        }
+
+        public static PartType? ToPartType(this PhotoBookPageType? pageType)
+        {
+            return pageType.HasValue ? pageType.Value.ToPartType() : (PartType?)null;
+        }
+
+        public static PhotoBookPageType ToPhotoBookPageType(this PartType partType)
+        {
+            switch (partType)
+            {
+                case PartType.Cover: return PhotoBookPageType.Cover;
+                case PartType.InsideCover: return PhotoBookPageType.InsideCover;
+                case PartType.Title: return PhotoBookPageType.Title;
+                case PartType.FulfillmentOnlySecondToLast: return PhotoBookPageType.FulfillmentOnlySecondToLast;
+                case PartType.FulfillmentOnlyLast: return PhotoBookPageType.FulfillmentOnlyLast;
+                case PartType.InsideBackCover: return PhotoBookPageType.InsideBackCover;
+                case PartType.BackCover: return PhotoBookPageType.BackCover;
+                case PartType.DuplexFiller: return PhotoBookPageType.DuplexFiller;
+                default: return PhotoBookPageType.Standard;
+            }
+        }
+
+        // the layout types have the same values in the same order
+        public static PartLayoutType ToPartLayoutType(this PhotoBookPageLayoutType layoutType)
+        {
+            return (PartLayoutType)layoutType;
+        }
+
+        public static PhotoBookPageLayoutType ToPhotoBookPageLayoutType(this PartLayoutType layoutType)
+        {
+            return (PhotoBookPageLayoutType)layoutType;
+        }
+    }
 
 }

@@ -28,7 +28,7 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 namespace Velneto.RetailPlatform.PhotoBook
 {
     [Serializable]
-	public class PhotoBook : SpecialtyPagedProduct, IPhotoBook, ILoadFromZaldanoOrder
+	public class PhotoBook : SpecialtyPagedProduct, IPhotoBook, ILoadFromZaldanoOrder, ILoadFromROXObject<ROX.PhotoBook>
 	{
 
 #region Constructors
@@ -311,7 +311,7 @@ namespace Velneto.RetailPlatform.PhotoBook
 					for (int i = index; i >= 0; i--)
 					{
 						PhotoBookPageType pageType = GetPageInternal(i).PageType;
-						if (!IsBackSpecialPageGroup(pageType))
+						if (!IsBackSpecialPageGroup(pageType.ToPartType()))
 						{
 							index = i + 1;
 							break;
@@ -417,13 +417,13 @@ namespace Velneto.RetailPlatform.PhotoBook
 			if (pageIndex == 0)
 			{
 				PhotoBookPageType pageType = GetPageInternal(0).PageType;
-				if (IsFrontSpecialPageGroup(pageType))
+				if (IsFrontSpecialPageGroup(pageType.ToPartType()))
 					throw new InvalidOperationException(String.Format("pageIndex of {0} can not be inserted before cover, insideCover or title page, fyi number of pages is {1}", pageIndex, Parts.Count));
 			}
 			else if (pageIndex == Parts.Count)
 			{
 				PhotoBookPageType pageType = GetPageInternal(Parts.Count - 1).PageType;
-				if (IsBackSpecialPageGroup(pageType))
+				if (IsBackSpecialPageGroup(pageType.ToPartType()))
 					throw new InvalidOperationException(String.Format("pageIndex of {0} can not be inserted after insideBackCover or backCover page, fyi number of pages is {1}", pageIndex, Parts.Count));
 			}
 			else
@@ -431,9 +431,9 @@ namespace Velneto.RetailPlatform.PhotoBook
 				PhotoBookPageType previousPageType = GetPageInternal(pageIndex - 1).PageType;
 				PhotoBookPageType nextPageType = GetPageInternal(pageIndex).PageType;
 
-				if ((previousPageType != PhotoBookPageType.Standard) && IsFrontSpecialPageGroup(nextPageType))
+				if ((previousPageType != PhotoBookPageType.Standard) && IsFrontSpecialPageGroup(nextPageType.ToPartType()))
 					throw new InvalidOperationException(String.Format("pageIndex of {0} can not be inserted between front special pages, fyi number of pages is {1}", pageIndex, Parts.Count));
-				if ((nextPageType != PhotoBookPageType.Standard) && IsBackSpecialPageGroup(previousPageType))
+				if ((nextPageType != PhotoBookPageType.Standard) && IsBackSpecialPageGroup(previousPageType.ToPartType()))
 					throw new InvalidOperationException(String.Format("pageIndex of {0} can not be inserted between back special pages, fyi number of pages is {1}", pageIndex, Parts.Count));
 			}
 		}
@@ -634,7 +634,7 @@ namespace Velneto.RetailPlatform.PhotoBook
 			int numberOfSpecialPagesBeforeStandardPages = (HasCoverPage ? 1 : 0) + (HasInsideCoverPage ? 1 : 0);
 			int numberOfSpecialPagesInThisPhotoBook = (Parts==null?0:Parts.Count); 
 
-			IPhotoBookPageInternal page = (IPhotoBookPageInternal)PhotoBookPageFactory.CreatePage(productIdentifierOverride, pageIndex, ctsFileName, pageType, numberOfSpecialPagesBeforeStandardPages, numberOfSpecialPagesInThisPhotoBook);
+			IPhotoBookPageInternal page = (IPhotoBookPageInternal)PhotoBookPageFactory.CreatePage(productIdentifierOverride, pageIndex, ctsFileName, pageType.ToPartType(), numberOfSpecialPagesBeforeStandardPages, numberOfSpecialPagesInThisPhotoBook);
 
 			// PhotoBook is responsible for managing who it's managing page is
 			page.MyBook = this;
@@ -674,7 +674,7 @@ namespace Velneto.RetailPlatform.PhotoBook
 		private void CreatePreRenderedPage(string productIdentifierOverride, int pageIndex, string imageFileName, PhotoBookPageType? pageType)
 		{
 			int numberOfSpecialPagesBeforeStandardPages = (HasCoverPage ? 1 : 0) + (HasInsideCoverPage ? 1 : 0);
-			IPhotoBookPageInternal page = (IPhotoBookPageInternal)PhotoBookPageFactory.CreatePage(productIdentifierOverride, pageIndex, imageFileName, pageType, numberOfSpecialPagesBeforeStandardPages);
+			IPhotoBookPageInternal page = (IPhotoBookPageInternal)PhotoBookPageFactory.CreatePage(productIdentifierOverride, pageIndex, imageFileName, pageType.ToPartType(), numberOfSpecialPagesBeforeStandardPages);
 
 			// PhotoBook is responsible for managing who it's managing page is
 			page.MyBook = this;
@@ -905,7 +905,7 @@ namespace Velneto.RetailPlatform.PhotoBook
 				for (int i = index; i >= 0; i--)
 				{
 					PhotoBookPageType pageType = GetPageInternal(i).PageType;
-					if (!IsBackSpecialPageGroup(pageType))
+					if (!IsBackSpecialPageGroup(pageType.ToPartType()))
 					{
 						index = i + 1;
 						break;
@@ -1169,7 +1169,7 @@ namespace Velneto.RetailPlatform.PhotoBook
 				productIdentifierOverride,
 				pageIndex,
 				ctsFileName,
-				pageType,
+				pageType.ToPartType(),
 				numberOfSpecialPagesBeforeStandardPages,
 				Parts.Count);
 
@@ -2438,6 +2438,33 @@ namespace Velneto.RetailPlatform.PhotoBook
 			segment.PRESENTATIONTYPE = StoryDocComLib.PRESENTATIONTYPE.SINGLE;
 
 			return AddROXToProject(context);
+		}
+
+		// a photo book is an ordered item of its own, never an input of another product
+		protected override IBusinessObj SpecializedAddProductInputToOrder(IBusinessObj order, IBusinessObj product,
+			ICheckConversionCancellation check, out ConversionErrorType err)
+		{
+			throw new NotSupportedException("PhotoBook.AddProductInputToOrder: a photo book is not an input of another product");
+		}
+
+		// the photo book keeps no business objects itself: its pages' inputs do
+		protected override void SpecializedDumpCachedInputBOReferences(bool bForwardCallToUpstreamObjects)
+		{
+			if (!bForwardCallToUpstreamObjects)
+			{
+				return;
+			}
+			foreach (ISpecialtyProductPart part in Parts)
+			{
+				foreach (IProductInputHole hole in part.Holes)
+				{
+					IConvertProductInput input = hole.Input as IConvertProductInput;
+					if (input != null)
+					{
+						input.DumpCachedInputBOReferences(true);
+					}
+				}
+			}
 		}
 
         #endregion SpecialtyPagedProduct extensions

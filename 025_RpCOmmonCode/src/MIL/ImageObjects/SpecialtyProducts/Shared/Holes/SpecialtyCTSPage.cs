@@ -167,6 +167,67 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             return index;
         }
 
+        /// <summary>
+        /// The page's CTS file: its layout's CTS file scaled to the page, with the background (the user's picture, an input,
+        /// or the theme's picture) in place of the layout's own and the text layers of its holes
+        /// </summary>
+        protected override void SpecializedCreateCTSFile()
+        {
+            CTSFile ctsFile = ReadCTSFile(OriginalCTSFileName);
+            CTSProdPartHelper.CTSFileReferenceOriginalImg(ctsFile, OriginalCTSFileName);
+            CTSProdPartHelper.AdjustCoordsToPartSize(ctsFile, PageWidth, PageHeight);
+            if (!EnableBorders)
+            {
+                CTSProdPartHelper.DisableBorders(ctsFile);
+            }
+            if (!EnableDropShadows)
+            {
+                CTSProdPartHelper.DisableDropShadows(ctsFile);
+            }
+
+            double docWidth = double.Parse(ctsFile.Canvas[0].Width, System.Globalization.CultureInfo.InvariantCulture);
+            double docHeight = double.Parse(ctsFile.Canvas[0].Height, System.Globalization.CultureInfo.InvariantCulture);
+            Layer backgroundLayer = null;
+            if (BackgroundUserImage != null)
+            {
+                backgroundLayer = CTSProdPartHelper.CreateImageBackgroundLayer(null, docWidth, docHeight, BackgroundOpacity);
+            }
+            else if (Background != null && !string.IsNullOrEmpty(Background.BackgroundImagePath))
+            {
+                backgroundLayer = CTSProdPartHelper.CreateImageBackgroundLayer(Background.BackgroundImagePath, docWidth, docHeight, BackgroundOpacity);
+            }
+            if (backgroundLayer != null)
+            {
+                CTSProdPartHelper.InsertNewBackgroundLayer(LayerIndexOfBackgroundLayer(ctsFile), backgroundLayer, ctsFile);
+            }
+
+            CTSProdPartHelper.CreateCTSLayersForAllText(
+                ctsFile,
+                OriginalCTSFileInMemory,
+                Background != null && Background.GetTextBox() != null ? Background.GetTextBox() : null,
+                Holes,
+                UserSuppliedTextHelper,
+                BackgroundUserImage != null ? DefTBOverridesForBackgroundUserImage : null);
+
+            WriteCTSFile(ctsFile, CTSFileName);
+        }
+
+        /// <summary>
+        /// The holes are the layout's: the inputs go into them in order, holes beyond the inputs are emptied
+        /// </summary>
+        protected override void SpecializedReplaceInputs(params HoleDescriptor[] holeDescriptors)
+        {
+            for (int i = 0; i < Holes.Count; ++i)
+            {
+                IProductCompoundInput input = (holeDescriptors != null && i < holeDescriptors.Length) ? holeDescriptors[i].Input : null;
+                if (input != null)
+                {
+                    SetDefaultTextBoxPropertiesForInput(input);
+                }
+                InternalHole(i).Input = input;
+            }
+        }
+
         protected override void SpecializedRemoveInput(IProductCompoundInput input)
         {
             if (input != null)

@@ -593,7 +593,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             }
 
             #region INGLUScriptObject members
-            public int FitnessScore
+            public double FitnessScore
             {
                 get
                 {
@@ -686,6 +686,27 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             {
                 get { throw new System.NotImplementedException(); }
                 set { throw new System.NotImplementedException(); }
+            }
+
+            public string DateTaken
+            {
+                get { throw new System.NotImplementedException(); }
+                set { throw new System.NotImplementedException(); }
+            }
+
+            public void SetMyObject(NGLUObject ngluObj)
+            {
+                throw new System.NotImplementedException();
+            }
+
+            public NGLUObject GetMyObject()
+            {
+                throw new System.NotImplementedException();
+            }
+
+            public NGLUImage Clone()
+            {
+                throw new System.NotImplementedException();
             }
             #endregion
 
@@ -796,6 +817,12 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             public ISource GetSource()
             {
                 throw new System.NotImplementedException();
+            }
+
+            // a placeholder region was laid out by no style
+            public Velneto.RetailPlatform.Styles.ILayoutStyle LayoutStyle
+            {
+                get { return null; }
             }
 
             public bool HasAttribute(string attributeName)

@@ -1,16 +1,16 @@
 namespace Velneto.DPS.Preview2
 {
-    public class TN1PreviewPane : TN20.TNBasePreviewPane
+    public class TN1PreviewPane : TNBasePreviewPane
     {
         public TN1PreviewPane()
         {
             InitializeComponent();
 
-            _tncells = new System.Collections.Generic.List<Velneto.RetailPlatform.MultiheadHelper.LabImageCell>() { labImageCell1 };
+            _tncells = new System.Collections.Generic.List<LabImageCell>() { labImageCell1 };
 
             for (int index = 0; index < _tncells.Count; index++)
             {
-                Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell = _tncells[index];
+                LabImageCell labImageCell = _tncells[index];
 
                 labImageCell.LabelRed.Location = new System.Drawing.Point(7, 477);
                 labImageCell.LabelRed.Size = new System.Drawing.Size(31, 19);
@@ -65,7 +65,7 @@ namespace Velneto.DPS.Preview2
 
         private void InitializeComponent()
         {
-            this.labImageCell1 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
+            this.labImageCell1 = new LabImageCell();
             this.SuspendLayout();
             // 
             // labImageCell1
@@ -93,6 +93,6 @@ namespace Velneto.DPS.Preview2
         #endregion
 
         private System.ComponentModel.IContainer components;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell1;     
+        private LabImageCell labImageCell1;     
     }    
 }

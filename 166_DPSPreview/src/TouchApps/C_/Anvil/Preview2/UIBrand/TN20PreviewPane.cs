@@ -1,12 +1,12 @@
 namespace Velneto.DPS.Preview2
 {
-    public class TN20PreviewPane : TN20.TNBasePreviewPane
+    public class TN20PreviewPane : TNBasePreviewPane
     {
         public TN20PreviewPane()
         {
             InitializeComponent();
 
-            _tncells = new System.Collections.Generic.List<Velneto.RetailPlatform.MultiheadHelper.LabImageCell>() 
+            _tncells = new System.Collections.Generic.List<LabImageCell>() 
             { labImageCell1 , labImageCell2, labImageCell3, labImageCell4, labImageCell5, 
               labImageCell6, labImageCell7, labImageCell8, labImageCell9, labImageCell10,
               labImageCell11 , labImageCell12, labImageCell13, labImageCell14, labImageCell15, 
@@ -14,7 +14,7 @@ namespace Velneto.DPS.Preview2
 
             for (int index = 0; index < _tncells.Count; index++)
             {
-                Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell = _tncells[index];
+                LabImageCell labImageCell = _tncells[index];
 
                 labImageCell.controlProductLabel.Location = new System.Drawing.Point(1, 112);
                 labImageCell.controlProductLabel.Size = new System.Drawing.Size(121, 30);
@@ -47,26 +47,26 @@ namespace Velneto.DPS.Preview2
 
         private void InitializeComponent()
         {
-            this.labImageCell1 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell2 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell3 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell4 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell5 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell10 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell9 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell8 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell7 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell6 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell15 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell14 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell13 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell12 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell11 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell20 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell19 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell18 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell17 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
-            this.labImageCell16 = new Velneto.RetailPlatform.MultiheadHelper.LabImageCell();
+            this.labImageCell1 = new LabImageCell();
+            this.labImageCell2 = new LabImageCell();
+            this.labImageCell3 = new LabImageCell();
+            this.labImageCell4 = new LabImageCell();
+            this.labImageCell5 = new LabImageCell();
+            this.labImageCell10 = new LabImageCell();
+            this.labImageCell9 = new LabImageCell();
+            this.labImageCell8 = new LabImageCell();
+            this.labImageCell7 = new LabImageCell();
+            this.labImageCell6 = new LabImageCell();
+            this.labImageCell15 = new LabImageCell();
+            this.labImageCell14 = new LabImageCell();
+            this.labImageCell13 = new LabImageCell();
+            this.labImageCell12 = new LabImageCell();
+            this.labImageCell11 = new LabImageCell();
+            this.labImageCell20 = new LabImageCell();
+            this.labImageCell19 = new LabImageCell();
+            this.labImageCell18 = new LabImageCell();
+            this.labImageCell17 = new LabImageCell();
+            this.labImageCell16 = new LabImageCell();
             this.SuspendLayout();
             // 
             // labImageCell1
@@ -379,25 +379,25 @@ namespace Velneto.DPS.Preview2
         #endregion
 
         private System.ComponentModel.IContainer components;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell1;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell2;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell3;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell4;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell5;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell10;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell9;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell8;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell7;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell6;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell15;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell14;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell13;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell12;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell11;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell20;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell19;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell18;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell17;
-        private Velneto.RetailPlatform.MultiheadHelper.LabImageCell labImageCell16;
+        private LabImageCell labImageCell1;
+        private LabImageCell labImageCell2;
+        private LabImageCell labImageCell3;
+        private LabImageCell labImageCell4;
+        private LabImageCell labImageCell5;
+        private LabImageCell labImageCell10;
+        private LabImageCell labImageCell9;
+        private LabImageCell labImageCell8;
+        private LabImageCell labImageCell7;
+        private LabImageCell labImageCell6;
+        private LabImageCell labImageCell15;
+        private LabImageCell labImageCell14;
+        private LabImageCell labImageCell13;
+        private LabImageCell labImageCell12;
+        private LabImageCell labImageCell11;
+        private LabImageCell labImageCell20;
+        private LabImageCell labImageCell19;
+        private LabImageCell labImageCell18;
+        private LabImageCell labImageCell17;
+        private LabImageCell labImageCell16;
     }    
 }

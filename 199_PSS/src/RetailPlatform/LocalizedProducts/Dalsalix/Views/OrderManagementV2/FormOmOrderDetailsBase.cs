@@ -2,6 +2,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
+using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.CommonForms;
 using Velneto.PM.Views.Checkout;
 using Velneto.PM.Views.Preview;

@@ -13,15 +13,11 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
-using FingerTrackViewXL;
 using Velneto.RetailPlatform.Styles;
 using Velneto.PM.WPF.Views.SelectionXL;
-using Velneto.PM.WPF.Views.CommonXL;
 using System.Windows.Controls;
-using Velneto.PM.WPF.Models.SelectionXL;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.WPF.Views.CommonXL;
 using Size = System.Windows.Size;
 using Image = System.Drawing.Image;
 namespace Velneto.PM.WPF.Views.CompositionXL

@@ -9,7 +9,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
-using Velneto.PM.WPF.Views.Interface;
 
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.Config;
@@ -1564,7 +1563,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                             IProductItem[] pItems = selectedSet.InputSourcesInSet[usedIndex].GetProductItems();
 
                             // now we have an item, put it on the page
-                            IProductItem item = mike.CreateItem(null, selectedSet.InputSourcesInSet[usedIndex], "Write1toDisk", destination, application, null);
+                            IProductItem item = mike.CreateItem((IProductItem)null, selectedSet.InputSourcesInSet[usedIndex], "Write1toDisk", destination, application, null);
                             if (item != null)
                             {
                                 _pbProdInstance.AddProductItemToPage(frontCoverPageIndex, item);
@@ -1597,7 +1596,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                             IProductItem[] pItems = selectedSet.InputSourcesInSet[usedIndex].GetProductItems();
 
                             // now we have an item, put it on the page
-                            IProductItem item = mike.CreateItem(null, selectedSet.InputSourcesInSet[usedIndex], "Write1toDisk", destination, application, null);
+                            IProductItem item = mike.CreateItem((IProductItem)null, selectedSet.InputSourcesInSet[usedIndex], "Write1toDisk", destination, application, null);
                             if (item != null)
                             {
                                 _pbProdInstance.AddProductItemToPage(backCoverPageIndex, item);

@@ -43,7 +43,7 @@ namespace Velneto.PM.Views.InstallBorders
 		private string installDriver = null;
 
         protected LoggingHelper mLog = null;
-        protected DialogProgress DialogForm = null;
+        protected IDialogProgress DialogForm = null;
         protected bool progressAbort = false;
         protected BorderCDAccessor myCDAccessor = null;
         protected string CDName = "Border CD";
@@ -55,7 +55,7 @@ namespace Velneto.PM.Views.InstallBorders
 		
 		#region Constructors
 
-		public ProgressDialogInstallBordersController(DialogProgress parentForm)
+		public ProgressDialogInstallBordersController(IDialogProgress parentForm)
 		{
 			DialogForm = parentForm;
             mLog = new LoggingHelper("InstallBorderCD");
@@ -518,7 +518,7 @@ namespace Velneto.PM.Views.InstallBorders
 
     public class ProgressDialogGetCDBordersController : ProgressDialogInstallBordersController
     {
-        public ProgressDialogGetCDBordersController(DialogProgress parentForm)
+        public ProgressDialogGetCDBordersController(IDialogProgress parentForm)
             : base(parentForm) { }
 
         public override void HandleActionsInstall()
@@ -577,4 +577,45 @@ namespace Velneto.PM.Views.InstallBorders
 
     }
 
+    /// <summary>
+    /// Installs the borders chosen on the border selection screen (BorderInstanceObject's collection, as the border
+    /// CD listed them) from the border CD, once the disk has room for them.
+    /// </summary>
+    public class ProgressDialogInstallCDBordersController : ProgressDialogInstallBordersController
+    {
+        public ProgressDialogInstallCDBordersController(IDialogProgress parentForm)
+            : base(parentForm) { }
+
+        public override void HandleActionsInstall()
+        {
+            FireProgress(10);
+            DialogForm.SetMessageLabel(_mm.GetTextString("ProgressDialogInstallBorders.ReadBordersFromCD"));
+            ((Control)DialogForm).Update();
+
+            // the check starts a new (empty) collection of the CD: the chosen borders are kept aside
+            BorderCollection chosen = BorderInstanceObject.GetBorderCollections();
+            if (!CheckBorderCD())
+                return;
+
+            BorderCDCollection = chosen;
+            BorderInstanceObject.SetBorderCollections(chosen);
+            DialogForm.SetMessageLabel(_mm.GetTextString("FormInstallPromotions.DiskSpaceEval"));
+            ((Control)DialogForm).Update();
+
+            DiskSpaceUsageCheck dc = new DiskSpaceUsageCheck();
+            dc.InitDiskSpaceUsageCheck(BorderCDCollection);
+            if (dc.CheckCanInstall(0))
+            {
+                DialogForm.SetMessageLabel(_mm.GetTextString("ProgressDialogInstallBorders.InstallSelectedBordersFromCD"));
+                ((Control)DialogForm).Update();
+                InstallBorders(30, 100);
+            }
+            else
+            {
+                mLog.LogEvent(EventSeverity.Error, "Install Borders Failed! Do not have enough disk space to install the selected borders");
+                mErrorType = "NoEnoughSpaceToInstall";
+                FireFailure();
+            }
+        }
+    }
 }

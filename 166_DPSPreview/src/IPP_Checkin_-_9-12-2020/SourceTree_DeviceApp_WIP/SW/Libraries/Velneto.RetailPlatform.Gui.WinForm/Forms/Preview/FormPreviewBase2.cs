@@ -16,8 +16,8 @@ using Velneto.RetailPlatform.Logging;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
-using Velneto.DPS.BusinessObjects;
-using Net2RetailSettingsHelper;
+using Velneto.RetailPlatform.BusinessObjects;
+using Velneto.RetailPlatform.Net2RetailSettingsHelper;
 
 #pragma warning disable 1591
 
@@ -431,7 +431,7 @@ namespace Velneto.DPS.Preview2
             // Let the conrtoller handle settings up view.
             MyController.EnteringForm();
 
-            dlistView.ListItemDBKeys = new ArrayList(new string[] {_LAYOUT_LIST_SMALL, _LAYOUT_LIST_MEDIUM, _LAYOUT_LIST_LARGE});
+            dlistView.ListItemDBKeys = new List<string>(new string[] {_LAYOUT_LIST_SMALL, _LAYOUT_LIST_MEDIUM, _LAYOUT_LIST_LARGE});
             dlistView.SelectedIndex = 0;
             dlistView.Enabled = true;
             dlistView.TextColorKey = "Text.enabled";
