@@ -114,7 +114,9 @@ namespace BravoNex
     {
         ECF_RELEASE,
         ECF_HOLD,
-        ECF_ORDER
+        ECF_ORDER,
+        DPS_CRIBFLOW_AUTORELEASE = ECF_RELEASE, // the DPS enter order's names (158 EnterOrderConfigHelper)
+        DPS_CRIBFLOW_DELAYED = ECF_HOLD
     }
 
     public enum CribFlowPreference
@@ -128,7 +130,10 @@ namespace BravoNex
         ECM_LAB,
         ECM_THERMAL,
         ECM_ORDER,
-        Paper = ECM_LAB // the earlier type library's name (OmCribCollection)
+        Paper = ECM_LAB, // the earlier type library's name (OmCribCollection)
+        DPS_CRIBMEDIA_LAB = ECM_LAB, // the DPS enter order's names (158 EnterOrderConfigHelper)
+        DPS_CRIBMEDIA_PIXEL = ECM_THERMAL,
+        DPS_CRIBMEDIA_ORDER = ECM_ORDER
     }
 
     public enum CribMediaPreference

@@ -4,6 +4,7 @@ namespace Velneto.PM.MIKEObjects {
 		SubsampledImageReady = 1,
 		SubsampledImageFailed = 2,
 		SubsampledImageInProcess = 3,
-		SubsampledImageInvalidated = 4
+		SubsampledImageInvalidated = 4,
+		SubsampledImageNeeded = SubsampledImageNotStarted	// the movie DVD product's spelling: no subsampled picture made yet
 	}
 }

@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Pricing;
-using Velneto.RetailPlatform.RBM;
 using Velneto.RetailPlatform.ShoppingCart;
 
 namespace Velneto.PM.AppObjects

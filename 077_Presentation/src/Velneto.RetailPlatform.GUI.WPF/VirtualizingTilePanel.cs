@@ -53,6 +53,8 @@ namespace Velneto.RetailPlatform.Gui.WPF
 
         protected override Size MeasureOverride(Size availableSize)
         {
+            // the item container generator is there once the children are asked for
+            UIElementCollection children = InternalChildren;
             ItemsControl owner = ItemsControl.GetItemsOwner(this);
             int count = owner == null ? 0 : owner.Items.Count;
             int rows = RowsFor(availableSize);
@@ -82,7 +84,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
                             break;
                         if (newlyRealized)
                         {
-                            if (childIndex >= InternalChildren.Count)
+                            if (childIndex >= children.Count)
                                 AddInternalChild(child);
                             else
                                 InsertInternalChild(childIndex, child);

@@ -19,7 +19,12 @@ namespace Velneto.DPS.ManageOrders
 
     public enum DPSOrderView : int
     {
-        ActiveQ, NetworkQ, CompleteQ, PickupQ
+        ActiveQ, NetworkQ, CompleteQ, PickupQ,
+        // the queue screens' spellings (XL and later manage orders screens)
+        Active = ActiveQ, ActiveOrders = ActiveQ, ActiveQueue = ActiveQ,
+        Network = NetworkQ, NetworkOrders = NetworkQ, NetworkQueue = NetworkQ, eNetworkOrders = NetworkQ,
+        Completed = CompleteQ, CompletedOrders = CompleteQ, CompleteQueue = CompleteQ, DPSORDERCOMPLETED = CompleteQ,
+        ReadyForPickupQueue = PickupQ,
     }
 
     public enum DPSSortFields : int
@@ -32,6 +37,25 @@ namespace Velneto.DPS.ManageOrders
         SortPriority,
         SortStatus,
         SortException,
+        SortSource,         // the order's source (kiosk, web, Net2Retail)
+        SortNetworkID,      // the customer's network id
+        // the queue screens' spellings of the sort fields
+        OrderNumber = SortOrderNumber, OrderNumberField = SortOrderNumber, SortByOrderNumber = SortOrderNumber,
+        DPSSORT_ORDER_NUMBER = SortOrderNumber, eOrderNumber = SortOrderNumber, ExtOrderNumberField = SortOrderNumber,
+        Name = SortName, CustomerName = SortName, Customer = SortName, CustomerLastName = SortName, LastName = SortName,
+        LastNameField = SortName, FirstLastName = SortName, SortByCustomerName = SortName, DPSSORT_LAST_NAME = SortName,
+        eCustomerLstName = SortName,
+        PhoneNumber = SortPhoneNumber, Phone = SortPhoneNumber, HomePhone = SortPhoneNumber, SortByPhone = SortPhoneNumber,
+        DPSSORT_PHONE = SortPhoneNumber, ePhoneNumber = SortPhoneNumber,
+        Time = SortTime, Date = SortTime, DateField = SortTime, OrderDate = SortTime, SortByOrderDate = SortTime,
+        eOrderDate = SortTime, PromisedTime = SortTime, DeliveryDate = SortTime, CompletionTimeActual = SortTime,
+        DPSSORT_FINISH_DATE = SortTime,
+        Priority = SortPriority, PriorityColumn = SortPriority, PriorityField = SortPriority, SortByPriority = SortPriority,
+        eOrderPriority = SortPriority,
+        Status = SortStatus, StatusField = SortStatus, OrderStatus = SortStatus, eOrderStatus = SortStatus,
+        Source = SortSource, SourceField = SortSource, OrderSource = SortSource, SortBySource = SortSource,
+        ProductName = SortSource, eNet2Retail = SortSource,
+        NetworkID = SortNetworkID, SortByCustomerNetworkID = SortNetworkID,
     }
 
     public enum DPSTimeFields : int
@@ -40,6 +64,11 @@ namespace Velneto.DPS.ManageOrders
         TimeSubmitted,       // time for DateTimeTicks in DPSOrderData.cs
         TimeCompletion,      // time for completion   
         TimePickup,          // time for pickup
+        // the queue screens' spellings of the time fields
+        StartTime = TimeSubmitted, TimeIn = TimeSubmitted, eSubmitTime = TimeSubmitted,
+        Completion = TimeCompletion, CompletionTime = TimeCompletion, CompletedTime = TimeCompletion,
+        DPSTIMECOMPLETION = TimeCompletion,
+        Promised = TimePickup, PromisedTime = TimePickup, DeliveryDate = TimePickup,
     }
 
     public enum DPSDisplayFilter : int

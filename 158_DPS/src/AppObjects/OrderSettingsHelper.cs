@@ -11,7 +11,6 @@ using Velneto.RetailPlatform.OrderAccessor;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LabMgr.Shared;
 
 
 namespace Velneto.DPS.AppObjects

@@ -83,7 +83,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 
             string[] groups = { "PrintRelease" };
             SaveLoadSettingsMgr mgr = SaveLoadSettingsMgr.Instance;
-            bool result = mgr.SaveSettings(folder,
+            var result = mgr.SaveSettings(folder,
                                            groups,
                                            SaveLoadSettingsMgr.ModeExport,
                                            false);

@@ -91,9 +91,15 @@ namespace Velneto.PM.WPF.Models
                 PropertyChangedEventHandler handler = PropertyChanged;
                 if (handler != null)
                     handler(this, new PropertyChangedEventArgs("ImageData"));
+                Action renderCompleted = OnRenderCompleted;
+                if (renderCompleted != null && value != null)
+                    renderCompleted();
             }
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>Raised when the rendering is done (its image is set).</summary>
+        public event Action OnRenderCompleted;
     }
 }

@@ -1,16 +1,12 @@
-using Velneto.DPS.CommonForms.FormGenericSelectProduct;
+using static Velneto.DPS.CommonForms.FormGenericSelectProduct;
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform;
-using Velneto.RetailPlatform.Localization;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.PrintScannerClient;
 using Velneto.RetailPlatform.RalteVan;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.DestinationSupport.Printers.Interfaces;
-using Velneto.RetailPlatform.DestinationSupport.Manager;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.DPS.EnterOrder

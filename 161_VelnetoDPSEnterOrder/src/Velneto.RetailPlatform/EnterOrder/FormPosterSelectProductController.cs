@@ -4,7 +4,6 @@ using Velneto.DPS.CommonForms;
 
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BOFactory;
 
 namespace Velneto.DPS.EnterOrder
 {

@@ -3,7 +3,6 @@ using Velneto.DPS.CommonForms;
 
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BOFactory;
 
 namespace Velneto.DPS.EnterOrder
 {

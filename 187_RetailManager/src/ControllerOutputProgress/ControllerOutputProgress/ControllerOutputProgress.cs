@@ -1324,6 +1324,45 @@ namespace Velneto.PM.Views.Checkout
             return false;
         }
 
+        // once the form is hooked up the order monitor and the order's print counts are followed until DoEnd
+        public virtual void HookedUp()
+        {
+            _alreadyEnded = false;
+            OmOrderMonitor.Instance.OrderStatusUpdated += new OmOrderMonitor.OrderStatusUpdatedEvent(OmOrderMonitor_OrderStatusUpdated);
+            _oph.StartTrackingOrder(_orderId);
+
+            // the order may be done before the form listens
+            if (OmOrderMonitor.Instance.CompletedOrders.Contains(_orderId))
+            {
+                Logger.LogInfo("HookedUp: order {0} is already completed", _orderId);
+                RaiseOrderCompleted();
+            }
+        }
+
+        public virtual void DoEnd()
+        {
+            if (_alreadyEnded)
+            {
+                return;
+            }
+            _alreadyEnded = true;
+
+            OmOrderMonitor.Instance.OrderStatusUpdated -= new OmOrderMonitor.OrderStatusUpdatedEvent(OmOrderMonitor_OrderStatusUpdated);
+            if (_oph != null)
+            {
+                _oph.StopTrackingOrder();
+                _oph.PrintsRequestedChanged -= new Velneto.PM.AppObjects.OrderProgressHelper.UpdateNumberEventHandler(_oph_PrintsRequestedChanged);
+                _oph.PrintsCompletedChanged -= new Velneto.PM.AppObjects.OrderProgressHelper.UpdateNumberEventHandler(_oph_PrintsCompletedChanged);
+            }
+            _instance = null;
+
+            // on a timeout or start over the base class navigates
+            if (!_letBaseClassNav)
+            {
+                Navigate("continue");
+            }
+        }
+
         public virtual bool IsOrderFinished
         {
             get

@@ -59,6 +59,9 @@ namespace Velneto.PM.WPF.Views.SelectionXL
         /// <summary>
         /// Wedding.
         /// </summary>
-        Wedding
+        Wedding,
+
+        // the category helper's name of all designs
+        ALL_DESIGNS = AllDesigns
     };
 }

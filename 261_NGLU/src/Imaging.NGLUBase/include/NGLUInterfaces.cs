@@ -361,9 +361,9 @@ namespace Velneto.RetailPlatform.NGLU
 		bool MakeImageSmaller(NGLUImage ngluImage1, bool IsLeftMargin);
 
 		/// <summary>
-		/// Gets the layout style
+		/// Gets or sets the layout style
 		/// </summary>
-		ILayoutStyle LayoutStyle { get; }
+		ILayoutStyle LayoutStyle { get; set; }
 
 		/// <summary>
 		/// Gets if it is legacy layout style

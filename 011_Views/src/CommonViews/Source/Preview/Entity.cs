@@ -23,6 +23,8 @@ namespace Velneto.PM.Views.Preview
         SoftColor,
         Sepia,
         BlackAndWhite,
+        // the theme screens' spellings (051 FormSelectTheme and its controller)
+        None = NotSelected, NoThemeSelected = NotSelected, BlackWhite = BlackAndWhite,
     }
 
     public delegate void CaptureProgressEventHandler(object sender, EventArgs e);

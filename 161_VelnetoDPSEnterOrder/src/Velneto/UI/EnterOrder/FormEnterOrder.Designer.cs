@@ -13,7 +13,6 @@ namespace Velneto.DPS.EnterOrder
     using LABMANAGERSERVICELib;
     using Velneto.DPS.ManageOrders;
     using Velneto.RetailPlatform.Device;
-    using Velneto.RetailPlatform.LabMgr.Shared;
     using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.Input;
 

@@ -155,7 +155,7 @@ namespace Velneto.PM.Views.Checkout
                {
                   try
                   {
-                     KpkProductInfo pi = (KpkProductInfo)cart[i];
+                     BralarenProductInfo pi = (BralarenProductInfo)cart[i];
                      if (pi != null && !_giftHelper.IsAppInNoPickupList(pi.ProductCreator))
                      {
                         _orderIncludesGiftingProducts = true;

@@ -2,6 +2,8 @@ using EPXORDERSTATUSLib;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.CommonForms;
+using Velneto.PM.OrderManagementSupport;
+using Velneto.RetailPlatform.BusinessObjects;
 
 
 
@@ -119,6 +121,31 @@ namespace Velneto.PM.Views.Checkout
 			}
 		}
 		
+		// shown only while a previous order makes thermal prints (the print server's order status tells)
+		public ViewChange InitializeKioskFormView()
+		{
+			_orderStatus = OmOrderMonitor.Instance.OrderStatusControl;
+			if (_orderStatus == null || !AnyOrdersMakingThermalPrints())
+			{
+				Logger.LogInfo("No previous order is printing, not waiting");
+				Navigate("continue");
+				return ViewChange.DontShow;
+			}
+
+			OmOrderMonitor.Instance.OrderStatusUpdated += new OmOrderMonitor.OrderStatusUpdatedEvent(OrderMonitor_OrderStatusUpdated);
+			return ViewChange.Show;
+		}
+
+		private void OrderMonitor_OrderStatusUpdated(int orderid, OrderStatus status)
+		{
+			_orderStatus_OnOrderUpdated(orderid);
+		}
+
+		private void unhook()
+		{
+			OmOrderMonitor.Instance.OrderStatusUpdated -= new OmOrderMonitor.OrderStatusUpdatedEvent(OrderMonitor_OrderStatusUpdated);
+		}
+
 		EPXORDERSTATUSLib.IEpxOrderStatusCollection _orderStatus;
 	}
 

@@ -1,5 +1,6 @@
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.ContentServiceClient;
+using Velneto.PM.WPF.Views.CompositionXL;
 
 namespace Velneto.PM.WPF.Views.SelectionXL {
     /// <summary>

@@ -416,14 +416,14 @@ namespace Velneto.PM.MIKEObjects
                         if (this.IncludeSlideshowOnDVD &&
                             this._slideshowInputs.Contains(item.Identifier) && item.InputSource.Source is IFileImageSource)
                         {
-                            inputFlags |= ProductInputFlags.AddToSlideshow;
+                            inputFlags |= ProductInputFlags.INCLUDE_IN_SLIDE_SHOW;
                         }
 
                         if (this.IndexPrintsForDVDProductEnabled && 
                             (null != indexPrintProduct) &&
                             this._ipInputs.Contains(item.Identifier) && item.InputSource.Source is IFileImageSource)
                         {
-                            inputFlags |= ProductInputFlags.IsIndex;
+                            inputFlags |= ProductInputFlags.INCLUDE_IN_INDEX_PRINT;
                             this.ConnectItemToIndexPrint(indexPrintProduct, item, monotonicIpIndex[discNumber]++);
                         }
                         
@@ -454,7 +454,7 @@ namespace Velneto.PM.MIKEObjects
                 {
                     if (0 == monotonicIpIndex[i])
                     {
-                        this.ProductInstance._eventLogger.LogInfo("SetupDVDProductInputs: index print for disc {0} has no inputs and will be removed from the cart", i);
+                        ProductInstance._eventLogger.LogInfo("SetupDVDProductInputs: index print for disc {0} has no inputs and will be removed from the cart", i);
                         try
                         {
                             this.RemoveProductFromCart((IProductInfo)this._ipProductInfoObjects[i]);
@@ -483,14 +483,14 @@ namespace Velneto.PM.MIKEObjects
                 this._dummyIndexPrintProduct.PriceOverride = ((IProductInfo)this._ipProductInfoObjects[0]).PriceOverride;
             }
 
-            this.ProductInstance._eventLogger.LogDebug("_dummyProduct.PriceOverride = " + this._dummyProduct.PriceOverride.ToString());
-            this.ProductInstance._eventLogger.LogDebug("_dummyIndexPrintProduct.PriceOverride = " + this._dummyIndexPrintProduct.PriceOverride.ToString());
+            ProductInstance._eventLogger.LogDebug("_dummyProduct.PriceOverride = " + this._dummyProduct.PriceOverride.ToString());
+            ProductInstance._eventLogger.LogDebug("_dummyIndexPrintProduct.PriceOverride = " + this._dummyIndexPrintProduct.PriceOverride.ToString());
             base.PrepareForOrderCreation();
 
             for (int idx = 0; idx < this._productInfoObjects.Count; ++idx)
             {
                 long availMB = (long)(_bytesAvailableForRenders[idx]) / 1000000L;
-                this.ProductInstance._eventLogger.LogInfo(@"Disc {0} setting {1} to {2}", idx, BYTES_AVAILABLE_FOR_RENDERS, availMB);
+                ProductInstance._eventLogger.LogInfo(@"Disc {0} setting {1} to {2}", idx, BYTES_AVAILABLE_FOR_RENDERS, availMB);
                 ((IProductInfo)_productInfoObjects[idx]).SetAttribute(BYTES_AVAILABLE_FOR_RENDERS, availMB.ToString());
             }
         }
@@ -509,12 +509,12 @@ namespace Velneto.PM.MIKEObjects
             long newItemSize = this.TotalBytesForFileOnDVD(item);
 
             _bytesUsedForThisDisc[whichDisc] = (long)_bytesUsedForThisDisc[whichDisc] + newItemSize;
-            this.ProductInstance._eventLogger.LogDebug("NotificationOfEdit: size changed from {0} to {1}", oldItemSize, newItemSize);
+            ProductInstance._eventLogger.LogDebug("NotificationOfEdit: size changed from {0} to {1}", oldItemSize, newItemSize);
             this._sizeOfItem[itemID] = newItemSize;
 
             if ((long)_bytesUsedForThisDisc[whichDisc] > this._dvdTotalBytesAvailable)
             {
-                this.ProductInstance._eventLogger.LogDebug("NotificationOfEdit: disc {0} overflowed, repopulating discs", whichDisc);
+                ProductInstance._eventLogger.LogDebug("NotificationOfEdit: disc {0} overflowed, repopulating discs", whichDisc);
                 this.PopulateDiscs();
             }
         }
@@ -650,7 +650,7 @@ namespace Velneto.PM.MIKEObjects
             }
             catch (Exception ex)
             {
-                this.ProductInstance._eventLogger.LogErr("SetNumberOfCopiesOnProduct: exception while adjusting quantity of DVDCover products: {0}", ex.ToString());
+                ProductInstance._eventLogger.LogErr("SetNumberOfCopiesOnProduct: exception while adjusting quantity of DVDCover products: {0}", ex.ToString());
             }
         }
 
@@ -916,7 +916,7 @@ namespace Velneto.PM.MIKEObjects
             }
             else
             {
-                this.ProductInstance._eventLogger.LogErr("BytesForOriginalFile: input source is not an ISource5?!?");
+                ProductInstance._eventLogger.LogErr("BytesForOriginalFile: input source is not an ISource5?!?");
             }
 
             return origFileSize;

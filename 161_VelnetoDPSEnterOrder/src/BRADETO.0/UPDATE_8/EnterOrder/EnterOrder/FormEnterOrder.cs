@@ -8,7 +8,7 @@ using Velneto.DPS.CommonForms;
 using Velneto.DPS.ManageOrders;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Fx35Endpoints.KioskQueueByte;
+using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.ProductSupport;
@@ -16,7 +16,6 @@ using LAB_MANAGER_SERVICELib;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.ShoppingCart;
 using Microsoft.Win32;
-using Velneto.RetailPlatform.GUI.WPF.Setup2;
 
 
 namespace Velneto.DPS.EnterOrder

@@ -6,10 +6,16 @@ using Velneto.RetailPlatform.ContentService.ServiceRef;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.PM.Views.ImageEdit;
+using Velneto.PM.WPF.Views.SelectionXL;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
-    public enum DesignBackgroundCategory { CurrentTheme, AllDesigns, BabiesChildren, Birthday, Everyday, Graduation, HolidaysSeasonal, Pets, Sports, Travel, Wedding }
+    public enum DesignBackgroundCategory
+    {
+        CurrentTheme, AllDesigns, BabiesChildren, Birthday, Everyday, Graduation, HolidaysSeasonal, Pets, Sports, Travel, Wedding,
+        // the background helpers' groups: a group of the content service, the favourite designs; their name of the current theme
+        Group, Favorite, Generic = Group, SelectedTheme = CurrentTheme
+    }
     public enum CollagePictureBackgroundColorType { Original, SoftColor, BW, Sepia, Custom }
 
     public interface IBackgroundHelper

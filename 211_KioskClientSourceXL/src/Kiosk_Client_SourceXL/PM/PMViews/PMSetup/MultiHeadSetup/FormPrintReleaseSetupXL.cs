@@ -979,10 +979,10 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
                     setFalse.Add(propStr, false);
                     // get all enabled destinations 
                     StringCollection enabledDestNames = null;
-                    DestinationMgr.Mgr.DestinationEnabled(ref enabledDestNames);
+                    DestinationMgr.Mgr.DestinationEnabled(out enabledDestNames);
                     // get the destinations that are "seen" from the current customer (cabinet) location (so it can consider the 'underneath' choice)
                     string[] enabledThermalDestNames = null;
-                    DestinationMgr.Mgr.GetEnabledThermalLocalDestinations(ref enabledThermalDestNames);
+                    DestinationMgr.Mgr.GetEnabledThermalLocalDestinations(out enabledThermalDestNames);
                     foreach (string destName in enabledDestNames)
                     {
                         try
@@ -1369,7 +1369,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
             MessageBox.BackgroundDatabaseKey = "Dialog.Background.Alert";
             MessageBox.ShowDialog();
             MessageBox.Dispose();
-            return (MessageBox.ButtonPressed == KioskMessageBox.KioskButtons.LeftButton);
+            return (MessageBox.ButtonPressed == (int)KioskMessageBox.ButtonPresses.ButtonLeft);
         }
 
         private void AdvancedOptionsWarning()

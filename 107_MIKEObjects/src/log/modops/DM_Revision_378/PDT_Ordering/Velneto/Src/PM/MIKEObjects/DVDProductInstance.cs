@@ -516,12 +516,12 @@ namespace Velneto.PM.MIKEObjects
 
                 if (this.IncludeSlideshowOnDVD && _slideshowInputs.Contains(item.Identifier))
                 {
-                    flags |= ProductInputFlags.Slideshow;
+                    flags |= ProductInputFlags.INCLUDE_IN_SLIDE_SHOW;
                 }
 
                 if (IndexPrintsForDVDProductEnabled && _ipInputs.Contains(item.Identifier))
                 {
-                    flags |= ProductInputFlags.EIS;
+                    flags |= ProductInputFlags.INCLUDE_IN_INDEX_PRINT;
 
                     // if index prints are enabled, put the item in as an input on that product as well
                     if (_ipProductInfoObject != null)
