@@ -107,6 +107,28 @@ namespace Velneto.Tests
             Assert.True(File.Exists(Path.Combine(dir, "C:\\temp\\PrepForShutdownComplete.tmp")));
         }
 
+        // MultiHeadUpgrader /rbmupdate fatal REASON writes the RBM status of a failed upgrade (C:\temp\..., on Linux a
+        // file of that name in the current folder) and shows no window.
+        [Fact]
+        public void MultiHeadUpgraderWritesTheRbmStatusOfAFailedUpgrade()
+        {
+            var dir = TempDir();
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MultiHeadUpgrader.exe") + "\" /rbmupdate fatal DiskFull")
+            {
+                UseShellExecute = false,
+                WorkingDirectory = dir,
+            };
+            start.EnvironmentVariables.Remove("CATAPULT_HOME");
+            using (var program = System.Diagnostics.Process.Start(start))
+                Assert.True(program.WaitForExit(60000));
+            System.Xml.Linq.XDocument status;
+            using (var file = File.OpenRead(Assert.Single(Array.FindAll(Directory.GetFiles(dir), f => Path.GetFileName(f).StartsWith("C:\\temp\\MultiHeadUpgradeStatusUpdate_")))))
+                status = System.Xml.Linq.XDocument.Load(file);
+            var state = status.Root.Element("component").Element("state");
+            Assert.Equal("ZALSALIO.MultiHeadUpgrade_Fatal", (string)state.Attribute("code"));
+            Assert.Contains(state.Elements("parameter"), p => (string)p.Attribute("code") == "message_text" && (string)p.Attribute("value") == "DiskFull");
+        }
+
         [Fact]
         public void ZipItPutsTheNamedFilesInANewArchive()
         {

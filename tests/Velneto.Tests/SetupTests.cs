@@ -1,10 +1,14 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
+using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.TaskEndManagement;
+using Velneto.PM.Views.OrderManagement;
 using Velneto.PM.Views.Setup;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
@@ -204,6 +208,180 @@ namespace Velneto.Tests
         public void CancelReasonOfAnOrderIsKeptAsTheOrderAttributesTheOrderTrackerReports()
         {
             InFreshDomain(() => Run(CancelReason));
+        }
+
+        static T FindControl<T>(System.Windows.Forms.Control parent, string name) where T : System.Windows.Forms.Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        // The setup menu's Passwords button opens the passwords screen; a new setup password typed there and saved is
+        // in the Passwords set's file, which the main menu's Setup button asks for, and the screen returns to the menu.
+        static void PasswordsSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var button = ((System.Windows.Forms.Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPasswordsButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<FormSetupPasswordsXL>(ActiveView);
+            var password = FindControl<System.Windows.Forms.TextBox>(screen, "currentSetupPassword");
+            Assert.Equal("1234", password.Text);
+            password.Text = "4321";
+            screen.HandleAction();
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "Passwords.xml"));
+            Assert.Equal("4321", file.SelectSingleNode("//Value[@Name='SetupPassword']").InnerText);
+            Assert.Equal("4321", PasswordSettings.SetupPassword);
+        }
+
+        [Fact]
+        public void PasswordsScreenSavesANewSetupPassword()
+        {
+            InFreshDomain(() => Run(PasswordsSetup));
+        }
+
+        static int PlaceOrder(string orderNumber, OrderStatus status, params string[] destinations)
+        {
+            var factory = new BOFactory();
+            object orderId;
+            var order = (IRow)factory.CreateBO("Order", out orderId);
+            order["orderNumber"] = orderNumber;
+            order["status"] = (int)status;
+            if (status == OrderStatus.COMPLETE)
+                order["completionTime"] = DateTime.Now;
+            var products = (IRowCollection)order.GetChild("ProductCollection");
+            foreach (var destination in destinations)
+            {
+                var product = products.AddRow();
+                product["productIdentifier"] = "4x6";
+                product["orderedProductIdentifier"] = "4x6";
+                product["destination"] = destination;
+                product["originalDestination"] = destination;
+                product["numberOfCopies"] = 1;
+            }
+            ((IBusinessObj)order).Update(true);
+            ((IBusinessObj)order).Dispose();
+            return Convert.ToInt32(orderId);
+        }
+
+        static int IndexOfOrder(FormOmOrderQueueBase.IController queue, int orderId)
+        {
+            for (int i = 0; i < queue.GetOrderCount(); i++)
+                if (queue.GetOrderId(i) == orderId)
+                    return i;
+            return -1;
+        }
+
+        // The setup menu's Order Management button opens the order management main screen; its active queue lists an
+        // order being printed in the database; once the database has it completed, the completed queue lists it, and
+        // its Delete takes it out of the queue and marks it purged in the database.
+        static void OrderQueues()
+        {
+            int id = PlaceOrder("OM-Q1", OrderStatus.INPROCESS, "Thermal");
+
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderManagementButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var main = Assert.IsType<FormOmMainXL>(ActiveView);
+            ((FormOmMain.IController)main.Controller).ActiveQueueButtonPressed();
+            var activeView = Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView);
+            var active = (FormOmOrderQueueBase.IController)activeView.Controller;
+            int idx = IndexOfOrder(active, id);
+            Assert.True(idx >= 0);
+            Assert.Equal("OM-Q1", active.GetOrderNumber(idx));
+            Assert.Equal("FormOmOrderQueueBase.StatusActive", active.GetOrderStatusTag(idx));
+            ((KioskFormController)activeView.Controller).HandlePrevious();
+            Assert.IsType<FormOmMainXL>(ActiveView);
+
+            var completed = new ManualResetEvent(false);
+            OmOrderMonitor.Instance.OrderStatusUpdated += (orderId, status) => { if (orderId == id && status == OrderStatus.COMPLETE) completed.Set(); };
+            var saved = (IRow)new BOFactory().GetBO("Order", id);
+            saved["status"] = (int)OrderStatus.COMPLETE;
+            saved["completionTime"] = DateTime.Now;
+            ((IBusinessObj)saved).Update(true);
+            Assert.True(completed.WaitOne(15000));
+
+            ((FormOmMain.IController)ActiveView.Controller).CompletedQueueButtonPressed();
+            var done = (FormOmOrderQueueBase.IController)Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller;
+            Assert.IsType<FormOmCompletedOrdersController>(done);
+            idx = IndexOfOrder(done, id);
+            Assert.True(idx >= 0);
+            Assert.Equal("FormOmOrderQueueBase.StatusComplete", done.GetOrderStatusTag(idx));
+
+            done.TaskButtonPressed((int)EnumOmTaskButtons.Delete, new ArrayList { idx });
+            Assert.Equal(-1, IndexOfOrder(done, id));
+            var purged = (IRow)new BOFactory().GetBO("Order", id);
+            Assert.Equal(1, Convert.ToInt32(purged["purgedfromwip"]));
+        }
+
+        [Fact]
+        public void OrderManagementListsTheOrdersOfTheDatabaseAndDeletesACompletedOne()
+        {
+            InFreshDomain(() => Run(OrderQueues));
+        }
+
+        // An order of a thermal print and a lab print is two components, one a product type of its destinations; the
+        // completed queue opens the components of such an order, and releasing one component makes a new order of that
+        // component's products only, which the active queue then shows.
+        static void OrderComponents()
+        {
+            var factory = new BOFactory();
+            var properties = (IRowCollection)factory.GetBONoRows("ProductDestinationPropertyCollection");
+            foreach (var destination in new[] { "Thermal", "Lab" })
+            {
+                var property = properties.AddRow();
+                property["Destination"] = destination;
+                property["PropertyName"] = "MediaType";
+                property["PropertyValue"] = destination.ToLower();
+            }
+            ((IBusinessObj)properties).Update(true);
+            int id = PlaceOrder("OM-C1", OrderStatus.COMPLETE, "Thermal", "Lab");
+
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var button = ((System.Windows.Forms.Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderManagementButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            ((FormOmMain.IController)ActiveView.Controller).CompletedQueueButtonPressed();
+            var done = (FormOmOrderQueueBase.IController)ActiveView.Controller;
+            int idx = IndexOfOrder(done, id);
+            Assert.True(idx >= 0);
+
+            var order = OmOrderMonitor.Instance.CompletedOrders.GetOrderObj(id);
+            Assert.Equal(2, order.ProductFilterListAL.Count);
+            var thermal = (OmFilterInfo)order.ProductFilterListAL[0];
+            var lab = (OmFilterInfo)order.ProductFilterListAL[1];
+            Assert.Equal(ProductTally.ProductType.Print, thermal.ProductType);
+            Assert.Equal(ProductTally.ProductType.Label, lab.ProductType);
+
+            done.ShowOrderDetails(idx, new ArrayList { idx });
+            var components = (FormOmOrderQueueBase.IController)Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller;
+            Assert.IsType<FormOmCompletedComponentsController>(components);
+            Assert.Equal(2, components.GetOrderCount());
+            Assert.True(components.AnyThermalProducts(0));
+            Assert.True(components.AnyLabProducts(1));
+            Assert.False(components.AnyLabProducts(0));
+
+            // Release of the lab component: a new order of its product, followed in the active queue
+            int remade = 0;
+            OmOrderMonitor.Instance.MonitorFulfillment += newId => remade = newId;
+            components.TaskButtonPressed((int)EnumOmTaskButtons.Release, new ArrayList { 1 });
+            Assert.True(remade > id);
+            Assert.IsType<FormOmActiveOrdersController>(Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller);
+            var products = ((IRowCollection)((IRow)new BOFactory().GetBO("Order", remade)).GetChild("ProductCollection")).GetRows(true);
+            Assert.Single(products);
+            Assert.Equal("Lab", products[0]["destination"]);
+        }
+
+        [Fact]
+        public void AnOrderOfTwoProductTypesIsTwoComponentsAndOneOfThemCanBeMadeAgain()
+        {
+            InFreshDomain(() => Run(OrderComponents));
         }
     }
 }

@@ -14,6 +14,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		// the order management's spellings of a product's final states (106 OmProductInfo)
 		Canceled = CANCELED,
 		Fulfilled = COMPLETED,
-		Unfulfilled = ABORTED
+		Unfulfilled = ABORTED,
+		Failed = ABORTED	// 199 FormOmOrderDetailsBaseController: a product that failed
 	}
 }

@@ -16,6 +16,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		Off = KPTOff,
 		On = KPTOn,
 		Enhanced = KPTEnhanced,
-		Pro = KPTPro
+		Pro = KPTPro,
+		KPT = KPTOn	// the DPS order settings' default (158 OrderSettingsHelper)
 	}
 }

@@ -8,6 +8,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
 	{
 		RollTypeNone = 0,	// None
 		RollTypeFull,		// 4x4 PCD
-		RollTypeCutstrips	// CutStrip
+		RollTypeCutstrips,	// CutStrip
+		// the DPS film drop rolls (161 FormEnterOrderController)
+		PhotoProcessing,
+		Single
 	}
 }

@@ -9,6 +9,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		ScanResNone = 0,	// None
 		ScanResLow,			// Low
 		ScanResMedium,		// Med
-		ScanResHigh			// High
+		ScanResHigh,		// High
+		LowRes = ScanResLow	// the DPS order settings' spelling (158 OrderSettingsHelper)
 	}
 }

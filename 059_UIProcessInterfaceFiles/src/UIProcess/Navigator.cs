@@ -116,6 +116,19 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			if (nextView == null || nextView.Length == 0)
 				throw new UIPException("Navigation graph \"" + _graph.Name + "\": view \"" + previousView + "\" has no navigate value \"" + navigateValue + "\".");
 
+			// the views navigated from, which "previous" goes back through (State["history"], read by the screens'
+			// Previous buttons)
+			System.Collections.Stack history = _currentState["history"] as System.Collections.Stack;
+			if (history == null)
+				_currentState["history"] = history = new System.Collections.Stack();
+			if (navigateValue == "previous")
+			{
+				if (history.Count > 0)
+					history.Pop();
+			}
+			else
+				history.Push(previousView);
+
 			_currentState.NavigateValue = navigateValue;
 			VelnetoPMState pmState = _currentState as VelnetoPMState;
 			if (pmState != null)

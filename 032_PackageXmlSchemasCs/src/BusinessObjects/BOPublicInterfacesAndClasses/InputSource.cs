@@ -23,6 +23,31 @@ namespace Velneto.RetailPlatform.BusinessObjects
         InputSourceAA,
         InputSourceBB,
         InputSourceCC,
-        InputSourceDigitalProject
+        InputSourceDigitalProject,
+        // the DPS order entry's sources (158 OrderSettingsHelper, 161 FormEnterOrderController, FormEnterOrder,
+        // FormOrderSettingsController, FormGenericOrderSettings): other spellings of the sources above
+        Unknown = InputSourceNone, Undefined = InputSourceNone,
+        Film = InputSourceFilm, FILM = InputSourceFilm, FilmScan = InputSourceFilm,
+        DigitalCapture = InputSourceDigital, Digital = InputSourceDigital,
+        Archive = InputSourceArchive,
+        WebOrder = InputSourceNetwork, Network = InputSourceNetwork,
+        BatchScan = InputSourceBatchScanner, PrintScan = InputSourceBatchScanner, BatchScanner = InputSourceBatchScanner,
+        PrintScanner = InputSourceBatchScanner, FlatbedScan = InputSourceBatchScanner, Flatbed = InputSourceBatchScanner,
+        Project = InputSourceDigitalProject, DigitalProject = InputSourceDigitalProject, DigitalProjectCapture = InputSourceDigitalProject,
+        // and the DPS's own sources
+        FilmDrop,                   // film dropped off for processing
+        DataCD,
+        Filter,
+        WorkflowSource,
+        CompletedOrder,             // an order made from a completed order
+        Kiosk,                      // orders from a kiosk
+        Lab,                        // orders from the lab
+        iKiosk,
+        Electronic,
+        ICA,
+        WebStore,
+        ThirtyFiveMMOnePassScanDropOff,
+        APSOnePassScanDropOff,
+        APSInterpretScanDropOff
     }
 }

@@ -51,6 +51,14 @@ namespace Velneto.RetailPlatform.BusinessObjects
         CanvasGlossy,
         CanvasRoyal,
         CanvasBattleShip,
-        Duratrans
+        Duratrans,
+        // the DPS order entry's surfaces (161 FormEnterOrderController) and its "no surface asked" (158 ProductInfoHelper)
+        ProfessionalCanvas,
+        LaserPressGloss,
+        LaserPressGlossMatte,
+        LaserPressMatteNoPotting,
+        Luster,
+        DEFAULT,            // no surface asked: the product's destinations of any surface
+        None = DEFAULT
     }
 }

@@ -10,6 +10,13 @@ namespace Velneto.RetailPlatform.BusinessObjects
         OrderTypeNew,
         OrderTypeReorder,
         OrderTypeMakeover,
-        OrderTypeAddon
+        OrderTypeAddon,
+        // the DPS film drop order kinds (161 FormEnterOrderController, FormEnterOrder)
+        GASOrderEntry,
+        FilmProcOnly,
+        FilmProcessPrint,
+        DropOffOrder,
+        ScanOnlyOrder_Electra,
+        Archive
     }
 }

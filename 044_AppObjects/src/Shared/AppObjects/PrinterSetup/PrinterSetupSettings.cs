@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using Velneto.RetailPlatform.Device;
 using EPXHOPMANAGERLib;
 using EPXCONFIGLib;
-using Velneto.RetailPlatform.Diagnostics;
 using Velneto.RetailPlatform.PermanentServices;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;

@@ -52,6 +52,12 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		LaserCDDVD,
 		RC,             // resin-coated prints of the hub's thermal setup (218 FormSetupHubThermalPrintProductsController)
 		NotMedia,       // no media type chosen yet (218 FormSetupThermalPrintProductsController)
+		// the media types of the DPS destinations, by product factory (158 ProductInfoHelper.GetProductDestination)
+		PrintMedia,
+		SmartMedia,
+		ExportMedia,
+		CDMedia,
+		DVDMedia,
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

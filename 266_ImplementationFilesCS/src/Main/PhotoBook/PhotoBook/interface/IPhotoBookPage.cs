@@ -84,7 +84,18 @@ namespace Velneto.RetailPlatform.PhotoBook
         // the spellings of the kiosk's photo book product (107 PhotoBookProductInstance)
         FrontCover = Cover,
         InsideFront = InsideCover,
-        InsideBack = InsideBackCover
+        InsideBack = InsideBackCover,
+        // the spellings of the photo book's composition and cover screens (034, 068, 222)
+        PhotoBookCover = Cover,
+        HardCoverFrontCover = Cover,
+        SingleOrFirst = Cover,
+        TitlePage = Title,
+        PhotoBook = Standard,
+        ContentPage = Standard,
+        ContentUnspecified = Standard,
+        BackPage = BackCover,
+        HardCoverBackCover = BackCover,
+        TrueBlankPage = DuplexFiller
     }
 
     /// <summary>
