@@ -36,6 +36,11 @@ namespace Velneto.PM.CMSSupport
         {
         }
 
+        /// <summary>Schedules the CMS to lock again in that many days: it never unlocks here, so nothing to schedule.</summary>
+        public void UpdateScheduledLockJob(int daysUntilRelock)
+        {
+        }
+
         /// <summary>No agent to send the CMS state to.</summary>
         public void ResendCurrentCMSState()
         {

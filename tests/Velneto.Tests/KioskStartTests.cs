@@ -130,6 +130,28 @@ namespace Velneto.Tests
             }));
         }
 
+        // The kiosk's start starts the alarm monitor: an alarm raised by a device brings the alarm handler screen
+        // (AlarmSettings DefaultAlarmHandlerName, the AlarmHandler graph) to the front until the alarm is cleared.
+        [Fact]
+        public void AnAlarmRaisedAfterTheStartShowsTheAlarmHandlerUntilCleared()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Assert.True(Velneto.RetailPlatform.Config.Cfg.SetString("AlarmSettings", "SkipAlarmsWithNoChoices", "false"));
+                Velneto.PM.Kiosk.Program.Start();
+                Pump(() => ActiveViewName() == "startupServices");
+
+                Velneto.RetailPlatform.Alarm.AlarmGenerator.Create("ReceiptPrinter", "ReceiptPrinter", "ReceiptPrinter")
+                    .raiseAlarm("11-56", ALARMOBJECTSLib.tagAlarmClass.kOperatorAlarmClass);
+                Pump(() => ActiveViewName() == "alarmHandler");
+
+                ((ALARMOBJECTSLib.IEpxAlarm)new ALARMOBJECTSLib.EpxSystemAlarmCollectionClass().get_Alarm(1)).Clear();
+                Pump(() => ActiveViewName() != "alarmHandler");
+                DateTime settled = DateTime.Now.AddSeconds(2);
+                Pump(() => DateTime.Now > settled);   // the monitor looks for the next alarm on this thread
+            }));
+        }
+
         static IView ActiveView()
         {
             return KioskFormViewManager.FrontmostContainer.GetActiveView();

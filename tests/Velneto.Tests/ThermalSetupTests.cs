@@ -67,6 +67,35 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(CustomerInfo));
         }
 
+        // The media catalog number screen (no thermal printer model enabled here: only the phone number to order media
+        // shows); Save keeps the number typed in the MediaCatSettings of the ThermalSettingsValues set.
+        static void MediaCatNumber()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(SetupTests.ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupThermalMediaCatNumberButton");
+            Assert.True(button.CanLaunchUIP());
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<FormSetupThermalMediaCatNumberXL>(SetupTests.ActiveView);
+            var phone = screen.Controls.OfType<System.Windows.Forms.TextBox>().Single(c => c.Name == "phonenumber");
+            Assert.Equal("", phone.Text);
+            phone.Text = "555-0100";
+            screen.HandleAction();
+
+            Assert.IsType<FormSetupMain>(SetupTests.ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "ThermalSettingsValues.xml"));
+            Assert.Equal("555-0100", file.SelectSingleNode("//Key[@Name='MediaCatSettings']/Value[@Name='PhoneNumber']").InnerText);
+        }
+
+        [Fact]
+        public void SetupMenuOpensTheMediaCatalogNumberScreenWhoseSaveKeepsThePhoneNumber()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(MediaCatNumber));
+        }
+
         [Fact]
         public void SetupMenuOpensTheThermalOptionsScreenWhoseSaveKeepsTheSeparatorPrint()
         {

@@ -15,6 +15,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		Canceled = CANCELED,
 		Fulfilled = COMPLETED,
 		Unfulfilled = ABORTED,
-		Failed = ABORTED	// 199 FormOmOrderDetailsBaseController: a product that failed
+		Failed = ABORTED,	// 199 FormOmOrderDetailsBaseController: a product that failed
+		Complete = COMPLETED,	// 187 ControllerOutputProgress: a discarded removable-media product is done
+		Dispatched = COMPLETED	// 301 ProductLengthMultipleOfFourFixer: a page added to a bundle already printing, counted as fulfilled
 	}
 }

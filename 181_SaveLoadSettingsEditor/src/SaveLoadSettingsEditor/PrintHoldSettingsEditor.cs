@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using Velneto.PM.Database;
 
 namespace Velneto.PM.SaveLoadSettings
 {

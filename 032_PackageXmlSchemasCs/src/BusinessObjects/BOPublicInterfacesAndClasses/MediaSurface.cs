@@ -59,6 +59,15 @@ namespace Velneto.RetailPlatform.BusinessObjects
         LaserPressMatteNoPotting,
         Luster,
         DEFAULT,            // no surface asked: the product's destinations of any surface
-        None = DEFAULT
+        None = DEFAULT,
+        // the products' 'mediasurface' attribute as 107 MediaSurfaceHelper parses it (distinct values: looked up by name)
+        noSurface,
+        glossy,
+        matte,
+        lustre,
+        smoothLustre,
+        fauxCanvas,
+        mutedMatte,
+        canvas
     }
 }

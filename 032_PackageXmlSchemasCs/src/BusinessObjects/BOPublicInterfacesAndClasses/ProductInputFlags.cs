@@ -18,6 +18,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
         DriverCaption = 0x40,
         Audio = 0x80,
         Movie = 0x100,
-        MovieCaption = 0x200
+        MovieCaption = 0x200,
+        // the movie DVD's inputs (107 MovieDVDProductInstance)
+        Artifact = 0x400,       // the input is the source of the artifact (the made movie)
+        AltSrcPath = 0x800      // the input uses an alternate source path
     }
 }

@@ -7,7 +7,6 @@ using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.PM.EnablerManagement;
-using Velneto.PM.DeviceManagement;
 using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.Logging;
 

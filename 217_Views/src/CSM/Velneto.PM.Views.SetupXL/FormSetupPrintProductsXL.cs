@@ -9,7 +9,6 @@ using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.CommonForms;
-using Velneto.PM.ModuleSupport.SettingsManager;
 using Velneto.PM.ModuleSupport.TopScreenModule;
 
 

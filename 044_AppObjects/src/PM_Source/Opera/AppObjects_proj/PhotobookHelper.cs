@@ -6,7 +6,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.SpecialtyProduct;
-using Velneto.RetailPlatform.Imaging.DataObjects;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.AppObjects

@@ -50,7 +50,7 @@ namespace Velneto.MITETEC.Helpers
         {
             try
             {
-                productEdits.BeginEdit(EditNames.BWSepiaName).WriteNamedBoolParameter(ParameterNames.IsSepia, isSepia);
+                productEdits.BeginEdit(EditNames.BWSepiaName, true).WriteNamedBoolParameter(ParameterNames.IsSepia, isSepia);
                 productEdits.EndEdit(true);
             }
             catch (Exception commonException)

@@ -176,6 +176,27 @@ namespace Velneto.RetailPlatform.PickupTime
 
             return completionTime;
         }
+
+        /// <summary>
+        /// The app (a product's creator) is one whose gifts need no pickup time: it is in the comma-separated
+        /// NoPickupApps list of the gifting settings (empty: every app's gifts need one).
+        /// </summary>
+        public bool IsAppInNoPickupList(string appName)
+        {
+            if (string.IsNullOrEmpty(appName))
+            {
+                return false;
+            }
+            string list = Cfg.GetString(SettingsDirectory + "\\NoPickupApps", CurrentVal, "");
+            foreach (string app in list.Split(','))
+            {
+                if (string.Equals(app.Trim(), appName, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
         #endregion methods
     }
 }

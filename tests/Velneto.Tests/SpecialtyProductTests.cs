@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using Velneto.RetailPlatform.ContentServiceClient;
+using Velneto.RetailPlatform.Imaging.Common;
+using CTS = Velneto.RetailPlatform.Imaging.Common.CTS;
+using Velneto.RetailPlatform.PhotoBook;
+using Velneto.RetailPlatform.ShoppingCart;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // Specialty products (issue 15, the photo book of the kiosk's MIKE): their pages' CTS files, over a copy of the
+    // kiosk's shipped system base in a fresh AppDomain (the pages read their settings through Cfg).
+    [Collection("SystemBase")]
+    public class SpecialtyProductTests
+    {
+        static void InFreshDomain(CrossAppDomainDelegate body)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase"));
+            var domain = AppDomain.CreateDomain("specialty-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+            }
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        class NotCancelled : ICheckConversionCancellation
+        {
+            public void AboutToCheckForCancel(string boType, string identifyingInfo) { }
+            public bool ConversionCancelled { get { return false; } }
+        }
+
+        // A photo book page laid out by a CTS file goes into an order as the CTS file of its layout, scaled to the page of
+        // its product (the shipped catalog's 6x4 inch "4x6"), with the theme's background picture put under the layout's
+        // picture and text layers.
+        [Fact]
+        public void CtsPageGoesIntoTheOrderWithItsLayoutAndTheThemeBackground()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "photobook-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                try
+                {
+                    var writer = new SimpleCTSWriter(8.0, 6.0);
+                    writer.Add(new SimpleCTSWriter.Image(0.5, 0.5, 4.0, 5.0));
+                    writer.Add(new SimpleCTSWriter.Text("Summer", 5.0, 0.5, 2.5, 0.5, "Arial", 12));
+                    string layout = Path.Combine(folder, "layout.xml");
+                    writer.Write(layout);
+                    string backgroundPicture = Path.Combine(folder, "leaves.jpg");
+
+                    var productInfo = new ProductInfo("4x6");
+                    productInfo.SetSpecFileName(layout, false);
+                    var page = new PhotoBookCTSPage(productInfo, layout, 0, folder);
+                    page.Background = new Background("en", "leaves", "Leaves", backgroundPicture);
+                    ConversionErrorType err;
+                    page.PrepareForConversion(null, new NotCancelled(), out err);
+
+                    string pageCts = productInfo.GetAttribute("SpecFileName") as string;
+                    Assert.NotEqual(layout, pageCts);
+                    CTS.CTSFile written = CTS.CTSFile.ReadFile(pageCts);
+                    Assert.Equal("6", written.Canvas[0].Width);
+                    CTS.Layer[] layers = written.Canvas[0].Layer;
+                    Assert.Equal(CTS.CTSFile.ReadFile(layout).Canvas[0].Layer.Length + 1, layers.Length);
+                    var background = (CTS.Image)layers[0].Item;
+                    Assert.Equal(backgroundPicture, ((CTS.ImageFile)background.ImageSource.Item).Pathname);
+                    Assert.True(CTS.CTSExtensions.IsNonReferencingImageHole(written, layers[1]));
+                }
+                finally
+                {
+                    try { Directory.Delete(folder, true); } catch (IOException) { }
+                }
+            }));
+        }
+    }
+}
