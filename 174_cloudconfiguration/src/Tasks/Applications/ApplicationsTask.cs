@@ -10,6 +10,7 @@ using Velneto.RetailPlatform.Config;
 using System.IO;
 using System.Web;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
 
 namespace Velneto.PM.CloudConfiguration.Tasks.Applications
 {

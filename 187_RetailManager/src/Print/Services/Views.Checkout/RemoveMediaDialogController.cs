@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.CommonForms;
 using Velneto.PM.MIKEObjects;

@@ -34,6 +34,14 @@ namespace Velneto.PM.AppObjects
 			return version.Substring(start, end - start).TrimEnd('.');
 		}
 
+		/// <summary>
+		/// the whole number of the product version, every part of it (as ProductVersion_NumberOnly gives it)
+		/// </summary>
+		public static string FullProductVersion_NumberOnly()
+		{
+			return ProductVersion_NumberOnly();
+		}
+
 		//PlatformVer is the old Code-Release Version for the Retail Platform
 		private const string   ProductVersionKey = "PlatformVer";
 
