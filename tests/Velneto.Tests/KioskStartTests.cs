@@ -122,8 +122,11 @@ namespace Velneto.Tests
 
                 Pump(() => ActiveViewName() != "startupServices");
                 Assert.Equal("attractLoop", ActiveViewName());
-                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(ActiveView(), new object[] { EventArgs.Empty });
+                // the attract loop's process starts on a worker thread; a touch before it runs is not heard
+                Pump(() => Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning || ActiveViewName() != "attractLoop");
+                if (ActiveViewName() == "attractLoop")
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(ActiveView(), new object[] { EventArgs.Empty });
 
                 Pump(() => ActiveViewName() == "mainMenu");
                 Assert.Equal(taskId, ActiveView().Controller.State.TaskId);

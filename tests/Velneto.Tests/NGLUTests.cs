@@ -236,5 +236,35 @@ namespace Velneto.Tests
                 }
             }));
         }
+
+        // Without layout templates a page gets tile layouts: the pictures keep their shapes and lie side by side on the page.
+        [Fact]
+        public void APageWithoutTemplatesGetsTileLayouts()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var selector = new NGLULayoutSelector();
+                Assert.True(selector.Init());
+                Assert.True(selector.SetPageSize(8, 4, 0));
+
+                Assert.True(selector.AddPage(new IProductInputImage[] { new Picture("wide", 600, 400), new Picture("tall", 300, 600) }));
+
+                INGLUPageLayout layout = selector.GetPageLayout(0);
+                Assert.IsType<NGLUTileLayout>(layout);
+                layout.CalculateImageSize(false, true);
+                var places = new Dictionary<string, double[]>();
+                for (int i = 0; i < layout.GetNumberOfRegions(); i++)
+                {
+                    var region = layout.GetRegion(i);
+                    places[((NGLUImage)region.GetMyObject()).ProductItemID] = new[]
+                    {
+                        (double)region.GetAttribute("ImageLayoutXloc"), (double)region.GetAttribute("ImageLayoutWidth"), (double)region.GetAttribute("ImageLayoutHeight")
+                    };
+                }
+                Assert.Equal(1.5, places["wide"][1] / places["wide"][2], 2);
+                Assert.Equal(0.5, places["tall"][1] / places["tall"][2], 2);
+                Assert.NotEqual(places["wide"][0], places["tall"][0]);
+            }));
+        }
     }
 }

@@ -794,6 +794,51 @@ namespace Velneto.PM.AppObjects
             Cfg.SetBool(CutOutPath, PhotoBookProductSize, IsCutOutOn);
         }
 
+        /// <summary>
+        /// True when the product's books can have a clear cover (the private ClearCover setting of the product)
+        /// </summary>
+        public bool IsClearCoverAvailable(string productId)
+        {
+            return Cfg.GetBool(Path.Combine(PhotoBookPrivateValuesCS, "ClearCover"), productId, false);
+        }
+
+        /// <summary>
+        /// The clear cover state of the product (IsOn: its books get the clear cover), kept like the cutout state
+        /// </summary>
+        public PhotoBookHelper.CutOutHelper GetClearCoverInfoForSize(string productId)
+        {
+            CutOutHelper info = new CutOutHelper();
+            info.IsOn = Cfg.GetBool(Path.Combine(PhotoBookValuesCS, "ClearCover"), productId, false);
+            return info;
+        }
+
+        /// <summary>
+        /// True when the destination property (Duplex, Premium, Offsite...) is "true" for the first destination that
+        /// makes the product for the task's media type (behind the counter for the BehindTheCounterThermal destination)
+        /// </summary>
+        public bool IsProductPropertyForDest(string productId, string propName, Microsoft.ApplicationBlocks.UIProcess.State state)
+        {
+            string mediaType = state.Contains("media-type") ? state["media-type"].ToString() : null;
+            string destCategory = state.Contains("Destination") ? state["Destination"] as string : null;
+            bool isBTC = "BehindTheCounterThermal".Equals(destCategory);
+
+            string[] destinations = null;
+            Velneto.RetailPlatform.ProductSupport.ProductSupportMgr.Mgr.GetProductDestinationsAvailable(productId, mediaType, isBTC, out destinations);
+            string destName = destinations != null && destinations.Length != 0 ? destinations[0] : null;
+            string value = Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetPropertyForDestination(destName, propName);
+            return value != null && value.ToLower().Equals("true");
+        }
+
+        /// <summary>
+        /// The path of the custom cover's preview glyph (its glyph key resolved in the media), null when it has none
+        /// </summary>
+        public string GetCCovPreviewGlyphPath(CCovInfo ccovInfo)
+        {
+            if (ccovInfo == null || string.IsNullOrEmpty(ccovInfo.BookCoverPreviewPath))
+                return null;
+            return Velneto.RetailPlatform.Media.MediaSupport.Instance.GetBitmapPath(ccovInfo.BookCoverPreviewPath);
+        }
+
 
         /// <summary>
         /// Returns the current print  finish for the product size specified. 
