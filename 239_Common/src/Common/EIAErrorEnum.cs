@@ -7,6 +7,8 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 		UNKNOWN_DEVICE, FAILED_ORDER_CREATION, FAILED_ORDER_MANIFEST_UPLOAD,
 		// the agents' spellings (097 SOLRINEX, 257 LifePics)
 		MissingDeviceHardwareID = DEVICE_HARDWARE_ID_NOT_SET, MissingDeviceCountryCode = COUNTRY_CODE_NOT_SET,
-		c_CommunictationLinkDown = FAILED_TO_CONNECT, c_UnknownLifePicsError = AGENT_SPECIFIC
+		c_CommunictationLinkDown = FAILED_TO_CONNECT, c_UnknownLifePicsError = AGENT_SPECIFIC,
+		// the routing tier setup's spellings (021/212 FormSetupRoutingTierController): the service answered with its own error; the kiosk is registered already
+		ServiceError = AGENT_SPECIFIC, AccountRegistered = DEVICE_ALREADY_REGISTERED, AlreadyRegistered = DEVICE_ALREADY_REGISTERED
 	};
 }

@@ -21,7 +21,9 @@ namespace Velneto.RetailPlatform.DestinationSupport
         PRINTER_TYPE,       // the printer type of a destination ("thermal"; same)
         CountingEnabled,    // the device counts its prints (210 ControllerDeviceBehaviorCount)
         AllowsMultiheadSharingMode, // the device may be shared by the heads (210 ControllerSharing)
-        PRINTCOUNTEXCLUDE   // the destination's prints are not counted (211 FormPrintReleaseSetupXL)
+        PRINTCOUNTEXCLUDE,  // the destination's prints are not counted (211 FormPrintReleaseSetupXL)
+        MaxPrintWidth,      // the destination's largest print (095 MultiHeadCfgImportExport saves/loads it by these names)
+        MaxPrintHeight
     };
 
 	public enum eMediaType
@@ -58,6 +60,12 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		ExportMedia,
 		CDMedia,
 		DVDMedia,
+		// destinations that have no options in the user settings (095 Settings skips them)
+		MEDIA_TYPE_AUDIO_VCD,
+		MEDIA_TYPE_WEBGATE,
+		MEDIA_TYPE_VELNETO_KIOSK_APP,
+		MEDIA_TYPE_MEDIA_CARD_COPY,
+		MEDIA_TYPE_IMAGE_EXCHANGE,
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

@@ -48,11 +48,17 @@ namespace Velneto.PM.AppObjects
             APEXClaimTicket, StatusDisplay, Offsite, Hub,
             LFDuplex,   // large-format duplex prints (no destination is counted into it yet)
             USBFlashDevice, // USB flash drive products (order management's components; no destination is counted into it yet)
+            // ID photo, canvas, photo gift book and moment products the checkout (187) counts (no destination is counted into them yet)
+            SetbackWhite, SetbackWhiteNoLogo, SetbackBlue, SetbackBlueNoLogo, Passport, PassportNoLogo, StripII,
+            SwimBadge, Magnet, CanvasPrint, PhotoGiftBook, VelnetoMoment,
             // the spellings the order summary (201) and the customer info screen (191) count by
             RetailCD = CD, RetailDVD = DVD, PhotoGift = Gifting, LFPoster = Poster, InStorePickcup = Hub,
             BTCAllRetail = BTC, BTCRetailOffsite = Offsite, LFAll = Lab, CustomerInfo = CustomerInfoRequired,
             // order management's component spellings (199 FormOmCompletedComponentsController)
             Print = LocalThermal, Label = Lab,
+            // the checkout's spellings (187 ControllerThanks, ControllerOutputProgress, PrintPasswordDialog)
+            XPSPrintSheet = LocalThermal, PrintPhoto = LocalThermal, Prints = LocalThermal, LabProduct = Lab,
+            RESERVED06 = ShowProgressForm, USBMontage = USBFlashDevice,
         };
         #endregion
 
@@ -63,7 +69,8 @@ namespace Velneto.PM.AppObjects
         /// </summary>
         ///ISS00045494 - CVE0152 - Touchup Bugs
         ////////////////////////////////////////////////////////////////////////
-		public enum CountType { Total, Unfulfilled, Quantity = Total, TotalQuantityOrdered = Total };
+		public enum CountType { Total, Unfulfilled, Quantity = Total, TotalQuantityOrdered = Total,
+			COUNT_SHEETS = Total, COUNT_SINGLES = Total, UnitCount = Total, Item = Total, NEEDED = Unfulfilled };
         #endregion
 
 		static object LockMe = new object();

@@ -51,7 +51,11 @@ namespace Velneto.RetailPlatform.Network
                 {
                     StringBuilder nameBldr = new StringBuilder(260);
                     uint size = 260;
+                    try
+                    {
                     if (GetComputerNameEx(COMPUTER_NAME_FORMAT.ComputerNamePhysicalDnsHostname, nameBldr, ref size)) myname = nameBldr.ToString().ToUpper();
+                    }
+                    catch (Exception) { myname = Environment.MachineName.ToUpper(); }   // no kernel32 (Mono): the host's own name
                 }
                 return myname;
             }
