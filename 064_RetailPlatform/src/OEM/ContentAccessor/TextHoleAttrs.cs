@@ -1,5 +1,4 @@
 using Velneto.RetailPlatform.Imaging.Common;
-using Crt = Velneto.RetailPlatform.Imaging.Common.CoordinateResolutionTranslator;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using System;
@@ -32,41 +31,41 @@ namespace Velneto.RetailPlatform.ContentAccessor
                 mFontColor[2] = double.Parse(textFillColor[2]);
                 switch (text.Justification)
                 {
-                    case Imaging.Common.CTS.TextJustification.Left:
-                        Justification = Imaging.Common.TextJustification.Left;
+                    case Imaging.Common.CTS.TextJustification.LEFT:
+                        Justification = new Imaging.Common.TextJustification(Imaging.Common.TextJustification.Left);
                         break;
 
-                    case Imaging.Common.CTS.TextJustification.Center:
-                        Justification = Imaging.Common.TextJustification.Center;
+                    case Imaging.Common.CTS.TextJustification.CENTER:
+                        Justification = new Imaging.Common.TextJustification(Imaging.Common.TextJustification.Center);
                         break;
 
-                    case Imaging.Common.CTS.TextJustification.FitFull:
-                        Justification = Imaging.Common.TextJustification.FitFull;
+                    case Imaging.Common.CTS.TextJustification.RIGHT:
+                        Justification = new Imaging.Common.TextJustification(Imaging.Common.TextJustification.Right);
                         break;
 
                     default:
-                        Justification = Imaging.Common.TextJustification.FitAllPixels;
+                        Justification = new Imaging.Common.TextJustification();
                         break;
                 }
-                Bold = text.Bold == TextBold.True;
-                Italic = text.Italic == TextItalic.True;
-                Underscore = text.Underscore == TextUnderscore.True;
-                StrikeThrough = text.StrikeThrough == TextStrikeThrough.True;
-                WordWrap = text.WordWrap == TextWordWrap.True;
+                Bold = text.Bold == TextBold.Yes;
+                Italic = text.Italic == TextItalic.Yes;
+                Underscore = text.Underscore == TextUnderscore.Yes;
+                StrikeThrough = text.StrikeThrough == TextStrikeThrough.Yes;
+                WordWrap = text.WordWrap == TextWordWrap.Yes;
 
                 switch (text.HorzAlignment)
                 {
-                    case TextHorzAlignment.Left:
-                        HorzAlignment = TextBoxTextHorizontalAlignment.eSide1;
+                    case TextHorzAlignment.LEFT:
+                        HorzAlignment = TextBoxTextHorizontalAlignment.Left;
                         break;
-                    case TextHorzAlignment.Center:
-                        HorzAlignment = TextBoxTextHorizontalAlignment.eMiddle;
+                    case TextHorzAlignment.MIDDLE:
+                        HorzAlignment = TextBoxTextHorizontalAlignment.Center;
                         break;
-                    case TextHorzAlignment.Right:
-                        HorzAlignment = TextBoxTextHorizontalAlignment.eSide2;
+                    case TextHorzAlignment.RIGHT:
+                        HorzAlignment = TextBoxTextHorizontalAlignment.Right;
                         break;
-                    case TextHorzAlignment.Full:
-                        HorzAlignment = TextBoxTextHorizontalAlignment.eBody;
+                    case TextHorzAlignment.NONE:
+                        HorzAlignment = TextBoxTextHorizontalAlignment.None;
                         break;
                     default:
                         throw new Exception("Unrecognized text horizontal alignment enum " + text.HorzAlignment.ToString());
@@ -74,35 +73,35 @@ namespace Velneto.RetailPlatform.ContentAccessor
 
                 switch (text.VertAlignment)
                 {
-                    case TextVertAlignment.Middle:
-                        VertAlignment = TextBoxTextVerticalAlignment.eMiddle;
+                    case TextVertAlignment.MIDDLE:
+                        VertAlignment = TextBoxTextVerticalAlignment.Center;
                         break;
-                    case TextVertAlignment.Bottom:
-                        VertAlignment = TextBoxTextVerticalAlignment.eSide2;
+                    case TextVertAlignment.BELOW:
+                        VertAlignment = TextBoxTextVerticalAlignment.Bottom;
                         break;
-                    case TextVertAlignment.Top:
-                        VertAlignment = TextBoxTextVerticalAlignment.eSide1;
+                    case TextVertAlignment.ABOVE:
+                        VertAlignment = TextBoxTextVerticalAlignment.Top;
                         break;
-                    case TextVertAlignment.Full:
-                        VertAlignment = TextBoxTextVerticalAlignment.eBody;
+                    case TextVertAlignment.NONE:
+                        VertAlignment = TextBoxTextVerticalAlignment.None;
                         break;
                     default:
                         throw new Exception("Unrecognized text verical alignment enum " + text.VertAlignment.ToString());
                 }
             }
 
-            string str = text.GetStringMetaDatum("SuggestedText", languageCultureExtension, "");
+            string str = CTSExtensions.GetStringMetaDatum(text, "SuggestedText", languageCultureExtension, "");
             ReplaceNewLineTokens(ref str);
             SuggestedText = str;
 
-            SuggestedTextIsSampleTextOnly = text.GetBoolMetaDatum("IsSampleTextField", languageCultureExtension, true);
-            SuggestedTextIsAppendable = text.GetBoolMetaDatum("IsAppendableTextField", languageCultureExtension, false);
-            SuggestedTextReadonly = text.GetBoolMetaDatum("IsTextEntryReadOnly", languageCultureExtension, false);
-            FontReadonly = text.GetBoolMetaDatum("IsTextFontReadOnly", languageCultureExtension, false);
-            FontSizeReadonly = text.GetBoolMetaDatum("IsTextSizeReadOnly", languageCultureExtension, false);
-            FontColorReadonly = text.GetBoolMetaDatum("IsTextColorReadOnly", languageCultureExtension, false);
-            JustificationReadonly = text.GetBoolMetaDatum("IsTextJustReadOnly", languageCultureExtension, false);
-            PositionReadonly = text.GetBoolMetaDatum("IsTextPositionReadOnly", languageCultureExtension, false);
+            SuggestedTextIsSampleTextOnly = CTSExtensions.GetBoolMetaDatum(text, "IsSampleTextField", languageCultureExtension, true);
+            SuggestedTextIsAppendable = CTSExtensions.GetBoolMetaDatum(text, "IsAppendableTextField", languageCultureExtension, false);
+            SuggestedTextReadonly = CTSExtensions.GetBoolMetaDatum(text, "IsTextEntryReadOnly", languageCultureExtension, false);
+            FontReadonly = CTSExtensions.GetBoolMetaDatum(text, "IsTextFontReadOnly", languageCultureExtension, false);
+            FontSizeReadonly = CTSExtensions.GetBoolMetaDatum(text, "IsTextSizeReadOnly", languageCultureExtension, false);
+            FontColorReadonly = CTSExtensions.GetBoolMetaDatum(text, "IsTextColorReadOnly", languageCultureExtension, false);
+            JustificationReadonly = CTSExtensions.GetBoolMetaDatum(text, "IsTextJustReadOnly", languageCultureExtension, false);
+            PositionReadonly = CTSExtensions.GetBoolMetaDatum(text, "IsTextPositionReadOnly", languageCultureExtension, false);
         }
 
         public string SuggestedText { get; private set; }

@@ -254,7 +254,7 @@ namespace Velneto.DPS.Preview2
 		public bool EnableSepia { get { return AnySelected(p => p._editable); } }
 		public bool EnableRotate { get { return AnySelected(p => p._editable); } }
 		public bool EnableBGWhitener { get { return AnySelected(p => p._editable); } }
-		public bool EnableCrop { get { return NumSelectedImages == 1 && AnySelected(p => p._cropable); } }
+		public bool EnableCrop { get { return AnySelected(p => p._cropable) && NumSelectedImages == 1; } }
 		/// <summary>The more sizes picker (FormGenericSelectProductXL, its list items still missing) is not joined to the
 		/// preview task's graph yet, so More Sizes stays off.</summary>
 		public bool EnableMoreSizes { get { return false; } }

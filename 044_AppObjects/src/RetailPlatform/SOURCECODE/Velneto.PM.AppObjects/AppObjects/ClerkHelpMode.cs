@@ -4,6 +4,7 @@ namespace Velneto.PM.AppObjects
   {
     On,
     OffTemporarily,
-    OffPermanently
+    OffPermanently,
+    OffForSession = OffTemporarily
   }
 }

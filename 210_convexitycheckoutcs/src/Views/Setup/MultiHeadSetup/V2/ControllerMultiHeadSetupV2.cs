@@ -482,7 +482,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 
 			if (MultiheadHelper.DPSSlot == slot || MultiheadHelper.HostSlot == slot)
 			{
-				Status = iSlotBroker.GetSlotData(name, ref foundSlot, ref foundGroupCode);
+				Status = iSlotBroker.GetSlotData(name, out foundSlot, out foundGroupCode);
 				GroupCode = foundGroupCode;
 				// Note, if we call SetSlot(HostSlot, ...) and the one of the slots changes, the "one to toss out" slot routing
 				//  will fail, because we're likely still communicating through the DPSSLot (or possibly the HostSlot) under
