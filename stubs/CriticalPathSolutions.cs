@@ -24,6 +24,19 @@ namespace Velneto.RetailPlatform.CriticalPathSolutions
             return mLastErrorDetail;
         }
 
+        /// <summary>What the POS answered last: with no POS connected it is never online.</summary>
+        public enum PosState
+        {
+            POS_IS_ONLINE,
+            POS_IS_OFFLINE,
+            POS_IS_OFFLINE_UPC
+        }
+
+        public PosState GetLastErrorState()
+        {
+            return PosState.POS_IS_OFFLINE;
+        }
+
         public void NewUPCType(int upcType)
         {
             UPCType = upcType;

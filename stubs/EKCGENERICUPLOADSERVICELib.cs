@@ -6,7 +6,7 @@ namespace EKCGENERICUPLOADSERVICELib
     {
     }
     public enum EKCOutputServiceSeverity { OUTPUT_SERVICE_SEVERITY_BAD_REQUEST, eERROR }
-    public enum EKCUploadOutputServicesWorkflowIDs { ektIOServiceUploading }
+    public enum EKCUploadOutputServicesWorkflowIDs { ektIOServiceUploading = 0x100 }
     public enum EkcRequestFilter { ektRequestsByQueuedState, ektRequestsByState }
     public enum EkcRequestUploadScheduleType { E_SCHEDULE_RELEASE_IMMEDIATELY, E_SCHEDULE_RELEASE_DAILY, E_SCHEDULE_HOLD_FOR_RELEASE, ektByReleaseDate, ektOnHold, ektImmediate }
     public class EkcUploadServiceClass : global::EKCGENERICUPLOADSERVICELib.IEkcUploadService
@@ -16,7 +16,7 @@ namespace EKCGENERICUPLOADSERVICELib
         public void GetRequestUploadSchedule(string request, ref global::EKCGENERICUPLOADSERVICELib.EkcRequestUploadScheduleType r, ref object o1) { }
         public object GetRequests(object ektRequestsByQueuedState, object o) { return default; }
         public object GetStatus(string request) { return default; }
-        public void SetRequestUploadSchedule(string jobID, object ektOnHold, global::System.DateTime releaseDate) { }
+        public void SetRequestUploadSchedule(string jobID, object ektOnHold, object releaseDate) { }
     }
     public enum EkcUploadState { ektCancelling, ektQueued, ektUploading, ektFailed }
     public interface IEKCSyncUpload
@@ -37,7 +37,7 @@ namespace EKCGENERICUPLOADSERVICELib
         void GetRequestUploadSchedule(string request, ref global::EKCGENERICUPLOADSERVICELib.EkcRequestUploadScheduleType r, ref object o1);
         object GetRequests(object ektRequestsByQueuedState, object o);
         object GetStatus(string request);
-        void SetRequestUploadSchedule(string jobID, object ektOnHold, global::System.DateTime releaseDate);
+        void SetRequestUploadSchedule(string jobID, object ektOnHold, object releaseDate);
     }
     public interface _IEKCOutputServiceEvents
     {

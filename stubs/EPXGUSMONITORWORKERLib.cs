@@ -4,4 +4,9 @@ namespace EPXGUSMONITORWORKERLib
     public interface IEpxGusMonitorWorker
     {
     }
+
+    // the worker that watches the upload service's requests: no upload service here, so it reports nothing
+    public class EpxGusMonitorWorkerClass : IEpxGusMonitorWorker
+    {
+    }
 }

@@ -117,7 +117,7 @@ namespace Velneto.PM.WPF.Views.ProductsXL
                     {
                         if (AppObjects.PricingHelper.PricingEnabled)
                         {
-                            KPKXL.Helpers.AdditionalAppOptionsHelper.Instance.GetPrice(product.ProductID, product.Destination, product.ServiceLevel, out price, out priceStartsAt);
+                            Velneto.MITETEC.Helpers.AdditionalAppOptionsHelper.Instance.GetPrice(product.ProductID, product.Destination, product.ServiceLevel, out price, out priceStartsAt);
 
                             if ((price != null) && (price.Length > 0) && (priceStartsAt))
                             {

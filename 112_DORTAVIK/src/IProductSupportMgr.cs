@@ -32,7 +32,9 @@ namespace Velneto.RetailPlatform.ProductSupport
         ProdCat_MiniPrintProducts = 12,
         ProdCat_MultiUpPrintProducts = 13,
         ProdCat_PhotoIDPrintProducts = 14,
-        ProdCat_ThermalPhotoMagnets = 15
+        ProdCat_ThermalPhotoMagnets = 15,
+        Category_SquarePrints = 16,    // the square prints of the BTC enlargement setup (184 FormSetupBtcEnlargementPrintProductsController; by name)
+        CategoryPrint = 17             // the print sizes a preview may change to (011 PreviewCommonControllerHelper; by name)
     }
 
 

@@ -216,6 +216,47 @@ namespace Velneto.Tests
             return found.ToArray();
         }
 
+        // Preview (graph DPSPreviewOrder, as the task manager starts it): an order of the DLX database that asks for a
+        // preview is loaded into the preview screen with its two prints; Save writes the copies back and releases
+        // the order (it no longer asks for a preview), and the screen waits for the next one.
+        static void PreviewTask()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+            var prints = new[] { new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local"), new Velneto.RetailPlatform.ShoppingCart.ProductInfo("5x7", "Local") };
+            prints[0].NumberOfCopies = 2;
+            foreach (var print in prints)
+                Assert.True(cart.AddProduct(print));
+            object key;
+            int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, true);
+            order["previewRequired"] = true;
+            order.Update();
+
+            UIPManager.StartNavigationTask("DPSPreviewOrder", new SessionTask(null));
+            var screen = Assert.IsType<Velneto.DPS.Preview2.FormPreviewOrder2>(ActiveView);
+            var preview = (Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2)screen.Controller;
+            for (int wait = 0; wait < 400 && preview.FormTitle != orderId.ToString(); wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal(orderId.ToString(), preview.FormTitle);
+            Application.DoEvents();
+            Assert.Equal(2, preview.TotalNumImages);
+
+            Click(screen.Controls.Find("btnSaveOrder", true).Single());
+            var saved = (IRow)new BOFactory().GetBO("Order", orderId, false);
+            Assert.False(Convert.ToBoolean(saved["previewRequired"]));
+            Assert.Equal(" ", preview.FormTitle);
+        }
+
+        [Fact]
+        public void PreviewShowsAnOrderThatAsksForAPreviewAndSaveReleasesIt()
+        {
+            InFreshDomain(() => Run(PreviewTask));
+        }
+
         [Fact]
         public void AlarmsScreenListsARaisedAlarmUntilItIsCleared()
         {

@@ -46,6 +46,10 @@ namespace Velneto.Tests
             var domain = AppDomain.CreateDomain("kiosk-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
+                // WinForms' X11 driver starts here, on the test's thread: else a session's render thread (MIKE flushes the
+                // transform pool when a session ends; the render thread pumps messages) may start it, and an unload that
+                // aborts that thread inside the driver's start leaves Mono to crash at the next domain's start.
+                domain.DoCallBack(Application.DoEvents);
                 domain.DoCallBack(body);
                 var failure = domain.GetData("failure") as string;
                 Assert.True(failure == null, failure);

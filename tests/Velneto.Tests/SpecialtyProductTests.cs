@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Imaging.Common;
 using CTS = Velneto.RetailPlatform.Imaging.Common.CTS;
@@ -89,6 +93,110 @@ namespace Velneto.Tests
                 {
                     try { Directory.Delete(folder, true); } catch (IOException) { }
                 }
+            }));
+        }
+    }
+
+    // The kiosk's prints job (issue 15): the main menu's Prints item, through its application controller and MIKE in the
+    // customer's session, over a copy of the shipped system base in a fresh AppDomain.
+    [Collection("SystemBase")]
+    public class PrintsJobTests
+    {
+        static void InFreshDomain(CrossAppDomainDelegate body)
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            var source = Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase");
+            var systemBase = Path.Combine(Path.GetTempPath(), "prints-" + Guid.NewGuid().ToString("N"));
+            foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(systemBase, file.Substring(source.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", systemBase);
+            var domain = AppDomain.CreateDomain("prints-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.DoCallBack(body);
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        static void Run(Action body)
+        {
+            try { body(); }
+            catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+        }
+
+        static IView ActiveView()
+        {
+            return KioskFormViewManager.FrontmostContainer.GetActiveView();
+        }
+
+        static string ActiveViewName()
+        {
+            IView view = ActiveView();
+            return view == null ? null : view.ViewName;
+        }
+
+        // runs the message loop until the condition holds (at most 60 s)
+        static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "still at view " + ActiveViewName());
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        // From the kiosk's start, the main menu shows the Prints item of the shipped menu settings; pressing it starts
+        // the Prints task with its application controller in a customer session that holds MIKE, and the task's first
+        // screen looks for the pictures of the folder capture device.
+        [Fact]
+        public void PrintsItemOfTheMainMenuStartsThePrintsTaskAtItsFirstScreen()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Guid startupTask = Velneto.PM.Kiosk.Program.Start();
+                Pump(() => ActiveViewName() != "startupServices"
+                           || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+                if (ActiveViewName() == "startupServices")
+                    ((KioskFormBase)ActiveView()).HandleStartOver();
+                Pump(() =>
+                {
+                    if (ActiveViewName() == "attractLoop")
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(ActiveView(), new object[] { EventArgs.Empty });
+                    return ActiveViewName() == "mainMenu";
+                });
+
+                var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                Assert.Equal(1, menu.TopMenuItemCount);
+                var item = Assert.IsType<Velneto.PM.KioskMenuManagement.KioskMenuItem>(menu.ButtonTag(0));
+                Assert.Equal("Prints", item.Name);
+                Assert.IsType<Velneto.PM.ApplicationControllers.ApplicationControllerBase>(item.Controller);
+                menu.MenuButtonPressed(item);
+
+                Assert.Equal("printsCheckForImages", ActiveViewName());
+                Assert.IsType<Velneto.PM.Views.Selection.FormProgressCheckForImages>(ActiveView());
+                Guid printsTask = ActiveView().Controller.State.TaskId;
+                Assert.NotEqual(startupTask, printsTask);
+                Assert.Equal("Prints", ActiveView().Controller.State["application-name"]);
+                var session = Velneto.PM.Common.Session.SessionManager.Instance.GetTaskSession(printsTask);
+                Assert.IsType<Velneto.PM.MIKEObjects.MIKE>(session.GetBusinessObject("mike"));
             }));
         }
     }

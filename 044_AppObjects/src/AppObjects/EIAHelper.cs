@@ -146,6 +146,16 @@ namespace Velneto.PM.AppObjects
             });
         }
 
+        /// <summary>
+        /// Records the agent's settings groups (ExternalInterfaceAgent SettingGroupsToSave, comma separated; by default
+        /// the agent's own group) in the settings manifest; they are its safe copy once the kiosk is registered.
+        /// </summary>
+        public void SaveSettingsGroups()
+        {
+            string groups = Cfg.GetString(SettingsKey, "SettingGroupsToSave", SettingsKey);
+            new Velneto.PM.SettingsManifestManager.SettingsManifestMgr().SaveSettingsGroups(groups, IsRegistered);
+        }
+
         /// <summary>Checks that the order service answers; false on an error.</summary>
         public bool TestConnection()
         {

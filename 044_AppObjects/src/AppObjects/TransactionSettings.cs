@@ -1,3 +1,5 @@
+using System.Collections;
+using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.AppObjects
@@ -5,6 +7,44 @@ namespace Velneto.PM.AppObjects
     /// <summary>How the kiosk takes payment (pay modes), from the PubPayProcessing settings.</summary>
     public class TransactionSettings
     {
+        private static readonly TransactionSettings instance = new TransactionSettings();
+
+        /// <summary>The kiosk's transaction settings.</summary>
+        public static TransactionSettings Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>The kiosk key card payments of a transaction (their amounts, decimal).</summary>
+        public class PaymentRecord
+        {
+            public ArrayList paymentAmount = new ArrayList();
+        }
+
+        /// <summary>The kiosk key card payments recorded in the task's state (none recorded: an empty record).</summary>
+        public PaymentRecord GetPaymentRecord(State state)
+        {
+            PaymentRecord record = state["PaymentRecord"] as PaymentRecord;
+            if (record == null)
+            {
+                record = new PaymentRecord();
+                state["PaymentRecord"] = record;
+            }
+            return record;
+        }
+
+        /// <summary>The retailer's kiosk key card ID (PubPayProcessing KKCRetailerID).</summary>
+        public string GetKKCRetailerID()
+        {
+            return Cfg.GetString("PubPayProcessing", "KKCRetailerID", "");
+        }
+
+        /// <summary>The retailer's optional kiosk key card ID (PubPayProcessing KKCOptRetailerID).</summary>
+        public string GetKKCOptRetailerID()
+        {
+            return Cfg.GetString("PubPayProcessing", "KKCOptRetailerID", "");
+        }
+
         /// <summary>True when customers may pay with a kiosk key card (PubPayProcessing KKCPayMode).</summary>
         public static bool KKCPayModeActivated
         {

@@ -1,7 +1,6 @@
 using Velneto.RetailPlatform;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.CommonCode;
 
 namespace Velneto.PM.AppObjects
 {

@@ -145,6 +145,51 @@ namespace Velneto.PM.WPF.Models
             }
         }
 
+        private int _serviceLevel;
+        public int ServiceLevel
+        {
+            get
+            {
+                return _serviceLevel;
+            }
+            set
+            {
+                _serviceLevel = value;
+
+                NotifyPropertyChanged("ServiceLevel");
+            }
+        }
+
+        private string _category;
+        public string Category
+        {
+            get
+            {
+                return _category;
+            }
+            set
+            {
+                _category = value;
+
+                NotifyPropertyChanged("Category");
+            }
+        }
+
+        private bool _limitedSizesAvailable;
+        public bool LimitedSizesAvailable
+        {
+            get
+            {
+                return _limitedSizesAvailable;
+            }
+            set
+            {
+                _limitedSizesAvailable = value;
+
+                NotifyPropertyChanged("LimitedSizesAvailable");
+            }
+        }
+
         //a generic place to store product specific info.
         public object ProductInfo { get; set; }
 

@@ -10,7 +10,7 @@ using EPXGUSMONITORWORKERLib;
 using EPXWORKMSGLib;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Logging.GlobalEventLogger;
+using static Velneto.RetailPlatform.Logging.GlobalEventLogger;
 using Velneto.PM.EnablerManagement;
 
 namespace Velneto.PM.OrderManagementSupport
@@ -1146,6 +1146,12 @@ namespace Velneto.PM.OrderManagementSupport
                 m_logger.LogWarn("GET: RequestScheduleChanged: Error setting request schedule type");
             }
         }
+        private void createObjects()
+        {
+            // the worker that tells this monitor of the upload service's requests (GUS), made on the STA event thread
+            m_gusMonitorWorker = new EpxGusMonitorWorkerClass();
+        }
+
         private void releaseObjects()
         {
             

@@ -1,6 +1,7 @@
 using System;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.MIKEObjects
@@ -57,6 +58,26 @@ namespace Velneto.PM.MIKEObjects
                 return CanItemBeAddedResult.ItemCausesMaximumCDsToBeExceeded;
             }
             return CanItemBeAddedResult.ItemCanBeAdded;
+        }
+
+        /// <summary>
+        /// The bytes of the files of all the pictures on the product's CDs (203 DumpNRunSpanDialogController shows it in GB).
+        /// </summary>
+        public virtual long TotalBytesAllCDs
+        {
+            get
+            {
+                long total = 0;
+                foreach (IProductItem item in GetProductItems())
+                {
+                    ISource5 source = item.InputSource == null ? null : item.InputSource.Source as ISource5;
+                    if (source != null)
+                    {
+                        total += source.FileSizeBytes;
+                    }
+                }
+                return total;
+            }
         }
 
         private int CDsFor(int pictures)

@@ -22,7 +22,8 @@ namespace Velneto.PM.MIKEObjects
         ItemCausesMaximumUSBsToBeExceeded,
         ItemCausesOneUSBToBeExceeded,
         BadInputFile,                           // the input's file can't be read (203 USB screens)
-        CanItemBeAdded = ItemCanBeAddedToUSB    // the USB output screens' spelling
+        CanItemBeAdded = ItemCanBeAddedToUSB,   // the USB output screens' spelling
+        OK = ItemCanBeAddedToUSB                // 203 FormMakeArchiveUSBTypeController
     };
     #endregion
 

@@ -10,6 +10,7 @@ namespace Velneto.PM.MIKEObjects
         ItemCausesMaximumDVDsToBeExceeded = 2,
         // the DVD output screens' spellings (203)
         OK = ItemCanBeAddedToDVD,
-        TooBig = ItemTooLargeForDVDCapacity
+        TooBig = ItemTooLargeForDVDCapacity,
+        True = ItemCanBeAddedToDVD              // 203 FormMakeArchiveDVDTypeController
     };
 }

@@ -22,6 +22,7 @@ namespace Velneto.PM.MIKEObjects
         InputSourceFilterNone = None, InputSourceFilterStillSources = Image, InputSourceFilterVideoSources = Video,
         // the CD/DVD/USB output screens' spellings (203); the device sources (cameras, USB, scanners) give pictures
         AllInputs = All, AllFiles = All, Images = Image, Movies = Video, Supplemental = Generic, AUV = Audio | Video,
-        Cameras = Image, USB = Image, Scanners = Image
+        Cameras = Image, USB = Image, Scanners = Image,
+        ImageCollection = Image, VideoCollection = Video, AudioCollection = Audio   // 203 FormMakeArchiveDVDTypeController
 	}
 }

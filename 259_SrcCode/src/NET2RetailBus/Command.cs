@@ -5,11 +5,7 @@ using System.Windows.Forms;
 using Velneto.RetailPlatform.Alarm;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Instrumentation;
-using Velneto.RetailPlatform.Net2Retail.Net2RetailServices;
-using Velneto.RetailPlatform.NetworkCommandServices;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Status;
-using Velneto.RetailPlatform.TempConfiguration;
 
 namespace Velneto.RetailPlatform.Net2RetailServices
 {

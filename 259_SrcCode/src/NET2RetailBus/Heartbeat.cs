@@ -1,7 +1,4 @@
 using Velneto.RetailPlatform.Instrumentation;
-using Velneto.RetailPlatform.Net2Retail.Net2RetailServices;
-using Velneto.RetailPlatform.Status;
-using Velneto.RetailPlatform.TempConfiguration;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,4 @@
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.CurrentConfigSet;
 using Velneto.RetailPlatform.Instrumentation;
 using System;
 using System.Collections.Generic;
@@ -314,7 +313,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 		{
 			lock (N2RCfg.LockObject)
 			{
-				List<string> ids = N2RCfg.GetRegisteredModules();
+				List<string> ids = new List<string>(N2RCfg.GetRegisteredModules());
 
 				foreach (string id in ids)
 				{

@@ -60,4 +60,84 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 
         ResultCode RequestTestOrder(TestOrderItem[] testOrderItems, string netId, out string orderId);
     }
+
+    /// <summary>
+    /// The repository service of Net2Retail as the device uses it (Repository): the service's state, the net
+    /// configuration, the device's configuration, its modules and the results of the commands it ran.
+    /// </summary>
+    public interface IRepository
+    {
+        ResultCode CheckServiceStatus();
+
+        string ContactURL { get; }
+
+        ResultCode GetNetConfig();
+
+        ResultCode RegisterModule(ModuleType module);
+
+        ResultCode UnregisterModule(ModuleType module, UnregisterReasonCode reasonCode, string reasonDetails);
+
+        ResultCode GetConfiguration();
+
+        ResultCode NotifyCommandResult(string commandId, CommandStatus status, string details, CommandTimes times);
+    }
+
+    /// <summary>
+    /// The device's registration with Net2Retail (DeviceRegistry): register, confirm, cancel, unregister.
+    /// </summary>
+    public interface IDeviceRegistry
+    {
+        DeviceRegistry_RegisterResponse Register(string submitterID, string countryCode, string deviceType);
+
+        DeviceRegistry_RegisterResponse Reregister();
+
+        ResultCode ConfirmRegistration(string confirmationToken);
+
+        ResultCode CancelRegistrationRequest();
+
+        ResultCode Unregister(UnregisterReasonCode reasonCode, string reasonDetails);
+
+        void DeviceHasBeenUnregistered();
+    }
+
+    /// <summary>
+    /// The device's heartbeat to the repository (Heartbeat): a worker that beats at the configured interval while
+    /// Net2Retail runs, or a single Pulse.
+    /// </summary>
+    public interface IHeartbeat
+    {
+        bool IsAlive { get; }
+
+        bool Runnable { get; }
+
+        bool Automatic { get; set; }
+
+        void Start();
+
+        void Beat();
+
+        void Stop();
+
+        ResultCode Pulse();
+    }
+
+    /// <summary>
+    /// Whether Net2Retail runs on this device: whoever runs it (the store server) pauses, resumes or stops it, and
+    /// the workers that follow it (Heartbeat.Automatic) start and stop with these events.
+    /// </summary>
+    public class Net2RetailStatus
+    {
+        private static readonly Net2RetailStatus mInstance = new Net2RetailStatus();
+
+        public static Net2RetailStatus Instance
+        {
+            get { return mInstance; }
+        }
+
+        public event StatusEventHandler Resume;
+
+        public event StatusEventHandler Pause;
+
+        public event StatusEventHandler Stop;
+    }
 }

@@ -217,11 +217,11 @@ namespace Velneto.PM.WPF.Views.ProductsXL
 			
 			if (_btcProducts)
 			{
-				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int) MultiheadHelper.DPSSlot, ref enabledDestinations);
+				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int) MultiheadHelper.DPSSlot, out enabledDestinations);
 			}
 			else
 			{
-				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, ref enabledDestinations);
+				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, out enabledDestinations);
 			}
 			
 			if (enabledDestinations == null || enabledDestinations.Length == 0)
@@ -630,11 +630,11 @@ namespace Velneto.PM.WPF.Views.ProductsXL
 
 			if (_btcProducts)
 			{
-				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int)MultiheadHelper.DPSSlot, ref enabledDestinations);
+				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int)MultiheadHelper.DPSSlot, out enabledDestinations);
 			}
 			else
 			{
-				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, ref enabledDestinations);
+				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, out enabledDestinations);
 			}
 			if (enabledDestinations == null || enabledDestinations.Length == 0)
 			{

@@ -1,8 +1,6 @@
 using Velneto.MITETEC.Helpers;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Views.MainScreen;
-using Velneto.PM.WPF.Common.Helpers;
-using Velneto.PM.WPF.Common.ViewInterfaces;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Logging;
@@ -187,11 +185,11 @@ namespace Velneto.PM.WPF.Views.ProductsXL
 
             if (_btcProducts)
             {
-                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int)MultiheadHelper.DPSSlot, ref destinations);
+                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int)MultiheadHelper.DPSSlot, out destinations);
             }
             else
             {
-                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, ref destinations);
+                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, out destinations);
             }
             return destinations;
         }

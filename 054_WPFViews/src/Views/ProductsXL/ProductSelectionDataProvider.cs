@@ -1,8 +1,6 @@
 using Velneto.MITETEC.Helpers;
 using Velneto.PM.AppObjects;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.WPF.Common.Helpers;
-using Velneto.PM.WPF.Common.ViewInterfaces;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Logging;
@@ -153,11 +151,11 @@ namespace Velneto.PM.WPF.Views.ProductsXL
             string[] des = null;
             if (_btcProducts)
             {
-                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int)MultiheadHelper.DPSSlot, ref des);
+                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, (int)MultiheadHelper.DPSSlot, out des);
             }
             else
             {
-                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, ref des);
+                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaTypes, out des);
             }
 
             if (des == null || des.Length == 0)

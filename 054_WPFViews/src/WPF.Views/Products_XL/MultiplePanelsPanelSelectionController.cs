@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using Velneto.MITETEC.Helpers;
+using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Microsoft.ApplicationBlocks.UIProcess;

@@ -29,6 +29,7 @@ namespace Velneto.DPS.Preview2
 
 		public FormPreviewOrder2Controller(Navigator navigator) : base(navigator)
 		{
+			_products = new List<PreviewProductImage>();
 		}
 
 		public event OrderReadyHandler OrderReady;
@@ -183,6 +184,13 @@ namespace Velneto.DPS.Preview2
 			base.CancelClicked();
 		}
 
+		/// <summary>The screen shows no order until the next one is ready: an empty list of products.</summary>
+		protected override void LeavingForm()
+		{
+			base.LeavingForm();
+			_products = new List<PreviewProductImage>();
+		}
+
 		private void EndPreview(bool deleted)
 		{
 			lock (_sync)
@@ -254,7 +262,7 @@ namespace Velneto.DPS.Preview2
 		public bool EnableSepia { get { return AnySelected(p => p._editable); } }
 		public bool EnableRotate { get { return AnySelected(p => p._editable); } }
 		public bool EnableBGWhitener { get { return AnySelected(p => p._editable); } }
-		public bool EnableCrop { get { return AnySelected(p => p._cropable) && NumSelectedImages == 1; } }
+		public bool EnableCrop { get { return NumSelectedImages == 1 && AnySelected(p => p._cropable); } }
 		/// <summary>The more sizes picker (FormGenericSelectProductXL, its list items still missing) is not joined to the
 		/// preview task's graph yet, so More Sizes stays off.</summary>
 		public bool EnableMoreSizes { get { return false; } }

@@ -59,7 +59,7 @@ namespace Velneto.PM.Views.Preview
                 ProductEdits productEditor = productItem.ItemDataSupplier as ProductEdits;
                 Roi roi = productEditor.RegionOfInterest;
 
-                return new RectangleF(roi.XLoc, roi.YLoc, roi.Width, roi.Height);
+                return new RectangleF((float)roi.XLoc, (float)roi.YLoc, (float)roi.Width, (float)roi.Height);
             }
             set
             {

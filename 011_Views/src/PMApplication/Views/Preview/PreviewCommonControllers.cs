@@ -137,7 +137,7 @@ namespace Velneto.PM.Views.Preview
 			Hashtable htable = new Hashtable(1);
 			if (mType != null)
 			{
-				htable.Add(eDestinationProperty.MediaName, mType);
+				htable.Add(eDestinationProperty.MediaType, mType);
 			}//if
 			string dest = (string)_state["Destination"];
 			if (dest == null)
@@ -150,7 +150,7 @@ namespace Velneto.PM.Views.Preview
 				htable.Add(eDestinationProperty.IndependentUse, "true");
 				// obtain the list of enabled destinations for the media type
 				string[] enabledDests = null;
-				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Photo, (int)Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, ref enabledDests);
+				DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Photo, (int)Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, out enabledDests);
 
 				psl = ProductSupportMgr.Mgr.GetProducts(productCategories, null, null
 					, null, 0, enabledDests, htable, productNames, true);

@@ -1,4 +1,3 @@
-using Velneto.RetailPlatform.NGLU.Components;
 
 namespace Velneto.PM.AppObjects
 {

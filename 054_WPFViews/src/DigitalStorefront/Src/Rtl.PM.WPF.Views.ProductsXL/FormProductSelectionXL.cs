@@ -2,7 +2,7 @@ using System.ComponentModel;
 using Velneto.PM.GUIComponentsXL;
 using Microsoft.ApplicationBlocks.UIProcess;
 using FormTypeEnum = Velneto.PM.GUIComponentsXL.FormTypeEnum;
-using Velneto.PM.WPF.Models.DataModels;
+using Velneto.PM.GUIComponents;
 namespace Velneto.PM.WPF.Views.ProductsXL
 {
     public class FormProductSelectionXL : KpkFormBaseXL, IKioskViewTransition

@@ -23,7 +23,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
         AllowsMultiheadSharingMode, // the device may be shared by the heads (210 ControllerSharing)
         PRINTCOUNTEXCLUDE,  // the destination's prints are not counted (211 FormPrintReleaseSetupXL)
         MaxPrintWidth,      // the destination's largest print (095 MultiHeadCfgImportExport saves/loads it by these names)
-        MaxPrintHeight
+        MaxPrintHeight,
+        IndependentUse      // the destination prints on its own, apart from the kiosk's orders (011 PreviewCommonControllerHelper, behind-the-counter thermal)
     };
 
 	public enum eMediaType
@@ -66,6 +67,10 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		MEDIA_TYPE_VELNETO_KIOSK_APP,
 		MEDIA_TYPE_MEDIA_CARD_COPY,
 		MEDIA_TYPE_IMAGE_EXCHANGE,
+		// the media types of K2's BTC setup screens (184 FormBtcWideFormatPrintProductsController, FormSetupBtcEnlargementPrintProductsController, SetupDuplexMainBtcButtonController, FormSetupBtcOffsitePrintProductsController)
+		PhotoPrintEnlargements,
+		Duplexed,
+		PhotobookPage,
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

@@ -429,6 +429,11 @@ namespace Velneto.PM.GUIComponents
                 return;
             }
 
+            LaunchTimeoutDialog();
+        }
+
+        protected virtual void LaunchTimeoutDialog()
+        {
             // Put up an autodismissing dialog box that
             // tells the user something.
 

@@ -40,6 +40,7 @@ namespace Velneto.PM.AppObjects
         private bool _crashChkPtsEnabled;
         private bool _timeBasedCrashChkPtsEnabled;
         private bool _recoveryDataExists;
+        private bool _usingRecoveredDataInSession;
 
         private ISession _currentSession;
 
@@ -135,6 +136,8 @@ namespace Velneto.PM.AppObjects
                 StopBackgroundCrashCheckpointThread();
 
                 ClearCrashRecoveryData(true);
+
+                _usingRecoveredDataInSession = false;
             }
             catch (Exception e)
             {
@@ -226,6 +229,23 @@ namespace Velneto.PM.AppObjects
         {
             get { return _backgroundCrashCheckpointThreadActive;  }
             set { _backgroundCrashCheckpointThreadActive = value; }
+        }
+
+        /// <summary>
+        /// Indicates if the current user session runs on data restored from a crash checkpoint
+        /// </summary>
+        public bool UsingRecoveredDataInSession
+        {
+            get { return _usingRecoveredDataInSession; }
+        }
+
+        /// <summary>
+        /// Returns the name of the task that a product edit is relaunched under when restoring from crash recovery data
+        /// (its navigation graph is not the product's, which CachedUIPChkPtData.NavGraphName keeps)
+        /// </summary>
+        public string ComputeProductEditTask()
+        {
+            return Cfg.GetString(@"AppObjectsSettings\CrashCheckpointData", "Recovery App Task Name", "");
         }
 
         public UIPChkPtData CachedUIPChkPtData
@@ -474,6 +494,8 @@ namespace Velneto.PM.AppObjects
 
                     // Copies embedded profiles to the quanlified path
                     CopyEmbeddedProfilesFromCRD();
+
+                    _usingRecoveredDataInSession = success;
                 }
                 catch (Exception e)
                 {

@@ -11,7 +11,6 @@ using Velneto.PM.AppObjects;
 
 using Velneto.RetailPlatform.Payment;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Payment.PaymentSupport;
 
 using Velneto.PM.OrderManagementSupport;
 

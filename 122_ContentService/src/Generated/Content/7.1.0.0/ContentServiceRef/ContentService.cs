@@ -88,5 +88,12 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         UPDATEDAFTER = 26,
+        
+        // the groupings of the design backgrounds and themes (224 DesignBackgroundCategoryHelper: categories named by these)
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        BACKGROUND = 27,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        THEME = 28,
     }
 }

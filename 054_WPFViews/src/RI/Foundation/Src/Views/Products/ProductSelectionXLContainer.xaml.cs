@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Velneto.PM.WPF.Models.DataModels;
-using Velneto.PM.WPF.Common.Events;
 
 
 namespace Velneto.PM.WPF.Views.ProductsXL

@@ -80,6 +80,12 @@ namespace Velneto.RetailPlatform.ProductSupport
 		{
 			return (ProductSelectionItem)List[Index];                    
 		}
+
+		[System.Runtime.CompilerServices.IndexerName("Items")]
+		public ProductSelectionItem this[int index]
+		{
+			get { return Item(index); }
+		}
     
 		[Serializable]
 		public class ProductSelectionEnumerator : IEnumerator

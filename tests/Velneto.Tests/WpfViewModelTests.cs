@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
+using Velneto.PM.Common.Session;
+using Velneto.PM.MIKEObjects;
+using Velneto.PM.WPF.Views.CompositionXL;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The PM kiosk's WPF XL screens (issue 21) run nowhere here: their controllers, which are their views' data contexts,
+    // are driven without a window, over a copy of the shipped system base in a fresh AppDomain, in a task of a UIP graph
+    // that names them as the kiosk's configuration would, with the task session holding MIKE.
+    [Collection("SystemBase")]
+    public class WpfViewModelTests
+    {
+        const string Graph = "WpfViewModelTest";
+
+        // Runs the body with the navigator and state of a new task of the test's own graph, whose one view has the given
+        // controller, in a task session that holds MIKE (stopped afterwards).
+        static void InTask(string controllerType, Dictionary<string, object> stateValues, Action<Navigator> body)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "wpf-uip-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(file,
+@"<uipConfiguration>
+  <objectTypes>
+    <controller name='Controller' type='" + controllerType + @", Velneto'/>
+    <state name='PMState' type='Microsoft.ApplicationBlocks.UIProcess.VelnetoPMState'/>
+  </objectTypes>
+  <views>
+    <view name='screen' type='Velneto.Tests.UipFirstView' controller='Controller'/>
+  </views>
+  <navigationGraph name='" + Graph + @"' startView='screen' state='PMState'>
+    <node view='screen'/>
+  </navigationGraph>
+</uipConfiguration>");
+            UIPConfiguration.Config = new UIPConfiguration(file);
+            File.Delete(file);
+
+            Guid taskId = Guid.NewGuid();
+            State state = StateFactory.Load(Graph, taskId);
+            foreach (KeyValuePair<string, object> value in stateValues)
+            {
+                state[value.Key] = value.Value;
+            }
+            ISession session = SessionDAL.CreateSession(taskId);
+            MIKE mike = new MIKE();
+            mike.Init(session);
+            session.AddBusinessObjectData("mike", mike);
+            Navigator navigator = new Navigator(Graph);
+            navigator.CurrentState = state;
+            try
+            {
+                body(navigator);
+            }
+            finally
+            {
+                mike.Dispose();
+            }
+        }
+
+        // The photo book review screen shows the page sets that the composition left in the task state, the first one
+        // first, and pages forward and back through them, never past either end.
+        [Fact]
+        public void PhotoBookReviewPagesForwardAndBackThroughTheBook()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                var pageSets = new List<PhotoBookPageSetViewModel>
+                {
+                    new PhotoBookPageSetViewModel(), new PhotoBookPageSetViewModel(), new PhotoBookPageSetViewModel()
+                };
+                InTask(typeof(FormPhotoBookReviewXLController).FullName, new Dictionary<string, object>
+                {
+                    { "CURRENTPRODUCTID", "8x10" }, { "application-name", "PhotoBook" }, { "photobook-page-sets", pageSets }
+                }, navigator =>
+                {
+                    var review = new FormPhotoBookReviewXLController(navigator);
+
+                    review.EnteringForm();
+                    Assert.Equal(3, review.PageSets.Count);
+                    Assert.Same(pageSets[0], review.CurrentPageSet);
+                    Assert.False(review.CanPrev);
+                    Assert.True(review.CanNext);
+
+                    review.NextPageSet();
+                    review.NextPageSet();
+                    Assert.Same(pageSets[2], review.CurrentPageSet);
+                    Assert.False(review.CanNext);
+                    review.NextPageSet();
+                    Assert.Same(pageSets[2], review.CurrentPageSet);
+
+                    review.PrevPageSet();
+                    Assert.Same(pageSets[1], review.CurrentPageSet);
+                    Assert.True(review.CanPrev);
+                });
+            }));
+        }
+
+        // The book is ordered in one copy up to the photo book setting MaximumPhotoBooksInOrder.
+        [Fact]
+        public void PhotoBookReviewQuantityStaysBetweenOneAndTheMaximumBooksOfAnOrder()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                InTask(typeof(FormPhotoBookReviewXLController).FullName, new Dictionary<string, object>
+                {
+                    { "CURRENTPRODUCTID", "8x10" }, { "application-name", "PhotoBook" },
+                    { "photobook-page-sets", new List<PhotoBookPageSetViewModel>() }
+                }, navigator =>
+                {
+                    var review = new FormPhotoBookReviewXLController(navigator);
+
+                    review.EnteringForm();
+                    Assert.Equal(1, review.Quantity);
+                    Assert.False(review.CanDecrementQuantity);
+                    review.DecrementQuantity();
+                    Assert.Equal(1, review.Quantity);
+
+                    int maximum = PhotoBookHelper.Instance.Current_MaxBooksPerOrder;
+                    for (int i = 0; i < maximum; i++)
+                    {
+                        review.IncrementQuantity();
+                    }
+                    Assert.Equal(maximum, review.Quantity);
+                    Assert.False(review.CanIncrementQuantity);
+                    review.DecrementQuantity();
+                    Assert.Equal(maximum - 1, review.Quantity);
+                });
+            }));
+        }
+    }
+}
