@@ -45,5 +45,22 @@ namespace Velneto.PM.CMSSupport
         public void ResendCurrentCMSState()
         {
         }
+
+        /// <summary>The reasons the agent accepts for unlocking the CMS: no agent here, so none.</summary>
+        public static string[] GetReasonList(bool serviceUser)
+        {
+            return new string[0];
+        }
+
+        /// <summary>The reason the CMS was last unlocked for: it never was.</summary>
+        public static string ReasonUnlocked
+        {
+            get { return string.Empty; }
+        }
+
+        /// <summary>Asks the agent to unlock the CMS: refused, the CMS stays locked.</summary>
+        public void UnLock(int daysUntilRelock, string reason, bool serviceUser)
+        {
+        }
     }
 }

@@ -2,27 +2,21 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using RK_FontNames = Velneto.RetailPlatform.GUI.WPF.Common.FontNames;
 
 using OLD_BusinessObjects = Velneto.RetailPlatform.BusinessObjects;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.AppUtility;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.GUI.WPF.Common;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.LabMgrIF;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ProductSupport;
 
 using Velneto.PM.AppObjects;
 
 using Velneto.DPS.AppObjects;
-using Velneto.RetailPlatform.LabMgr.Support;
 using System.Linq;
-using Velneto.RetailPlatform.BusinessObjects.Utility;
 
 namespace Velneto.DPS.EnterOrder
 {

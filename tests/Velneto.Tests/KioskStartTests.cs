@@ -108,8 +108,8 @@ namespace Velneto.Tests
         }
 
         // The kiosk's own start (Program.Start) from the shipped configuration: the start-up services run the
-        // StartupModules (the licence enforcer fails here: the failure is listed and Continue goes on), the attract
-        // loop shows until a touch, and the main menu follows.
+        // StartupModules (the licence enforcer fails here: the failure is listed and Continue goes on), the health
+        // checks run, the attract loop shows until a touch, and the main menu follows.
         [Fact]
         public void KioskStartReachesTheMainMenu()
         {
@@ -125,7 +125,9 @@ namespace Velneto.Tests
                     ((KioskFormBase)ActiveView()).HandleStartOver();
 
                 Pump(() => ActiveViewName() != "startupServices");
-                Assert.Equal("attractLoop", ActiveViewName());
+                Assert.Equal("healthChecks", ActiveViewName());
+                // the health checks go on by themselves when no device fails; the start-up alerts have nothing to say
+                Pump(() => ActiveViewName() == "attractLoop");
                 // the attract loop's process starts on a worker thread; a touch before it runs is not heard
                 Pump(() => Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning || ActiveViewName() != "attractLoop");
                 if (ActiveViewName() == "attractLoop")

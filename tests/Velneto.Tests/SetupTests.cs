@@ -243,6 +243,37 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(PasswordsSetup));
         }
 
+        // The setup menu's Date/Time button opens the date/time screen at the machine's time; its hour wraps past 23 to 0
+        // of the same day, and Previous returns to the setup menu and forgets the change.
+        static void DateTimeSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupDateTimeButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var view = Assert.IsType<FormSetupDateTimeXL>(ActiveView);
+            var controller = (FormSetupDateTime.IController)view.Controller;
+            var shown = controller.DateTime;
+            Assert.True((DateTime.Now - shown).Duration() < TimeSpan.FromMinutes(5));
+            controller.ChangeHour(24 - shown.Hour);
+            Assert.True(controller.ChangesMade);
+            Assert.Equal(0, controller.DateTime.Hour);
+            Assert.Equal(shown.Date, controller.DateTime.Date);
+
+            ((KioskFormController)view.Controller).HandlePrevious();
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.True((DateTime.Now - controller.DateTime).Duration() < TimeSpan.FromMinutes(5));
+            Assert.False(controller.ChangesMade);
+        }
+
+        [Fact]
+        public void DateTimeScreenChangesTheHourWithinTheDayAndPreviousForgetsTheChange()
+        {
+            InFreshDomain(() => Run(DateTimeSetup));
+        }
+
         static int PlaceOrder(string orderNumber, OrderStatus status, params string[] destinations)
         {
             var factory = new BOFactory();

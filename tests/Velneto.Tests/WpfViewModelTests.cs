@@ -19,7 +19,7 @@ namespace Velneto.Tests
         const string Graph = "WpfViewModelTest";
 
         // Runs the body with the navigator and state of a new task of the test's own graph, whose one view has the given
-        // controller, in a task session that holds MIKE (stopped afterwards).
+        // controller, in a task session that holds MIKE (as the kiosk's session settings give every customer session; stopped afterwards).
         static void InTask(string controllerType, Dictionary<string, object> stateValues, Action<Navigator> body)
         {
             string file = Path.Combine(Path.GetTempPath(), "wpf-uip-" + Guid.NewGuid().ToString("N") + ".xml");
@@ -46,9 +46,13 @@ namespace Velneto.Tests
                 state[value.Key] = value.Value;
             }
             ISession session = SessionDAL.CreateSession(taskId);
-            MIKE mike = new MIKE();
-            mike.Init(session);
-            session.AddBusinessObjectData("mike", mike);
+            MIKE mike = session.GetBusinessObject("mike") as MIKE;
+            if (mike == null)
+            {
+                mike = new MIKE();
+                mike.Init(session);
+                session.AddBusinessObjectData("mike", mike);
+            }
             Navigator navigator = new Navigator(Graph);
             navigator.CurrentState = state;
             try
@@ -62,7 +66,8 @@ namespace Velneto.Tests
         }
 
         // The photo book review screen shows the page sets that the composition left in the task state, the first one
-        // first, and pages forward and back through them, never past either end.
+        // first, and pages forward and back through them, never past either end. (The shipped system base has no photo
+        // book product: the task's current product, a print, only sizes the pages.)
         [Fact]
         public void PhotoBookReviewPagesForwardAndBackThroughTheBook()
         {

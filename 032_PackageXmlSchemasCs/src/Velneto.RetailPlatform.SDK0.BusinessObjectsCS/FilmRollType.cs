@@ -11,6 +11,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		RollTypeCutstrips,	// CutStrip
 		// the DPS film drop rolls (161 FormEnterOrderController)
 		PhotoProcessing,
-		Single
+		Single,
+		// the DPS order settings' spellings (161 FormOrderSettingsController)
+		FullRoll = RollTypeFull, CutStrips = RollTypeCutstrips
 	}
 }

@@ -10,6 +10,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		ScanResLow,			// Low
 		ScanResMedium,		// Med
 		ScanResHigh,		// High
-		LowRes = ScanResLow	// the DPS order settings' spelling (158 OrderSettingsHelper)
+		LowRes = ScanResLow,	// the DPS order settings' spelling (158 OrderSettingsHelper)
+		// the DPS enter order's spellings (161 FormOrderSettingsController)
+		Low = ScanResLow, Medium = ScanResMedium, High = ScanResHigh
 	}
 }

@@ -48,6 +48,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
         WebStore,
         ThirtyFiveMMOnePassScanDropOff,
         APSOnePassScanDropOff,
-        APSInterpretScanDropOff
+        APSInterpretScanDropOff,
+        FlatBedScanner,             // the flatbed scanner (161 FormOrderSettingsController: beside the batch scanner)
+        ReadCD = DataCD, Verity = CompletedOrder,
+        PictureCD = InputSourceArchive, FilmScanner = InputSourceFilm, Internet = InputSourceInternet
     }
 }

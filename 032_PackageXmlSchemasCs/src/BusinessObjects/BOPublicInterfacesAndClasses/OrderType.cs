@@ -17,6 +17,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
         FilmProcessPrint,
         DropOffOrder,
         ScanOnlyOrder_Electra,
-        Archive
+        Archive,
+        // the DPS order settings' spellings of a minilab order (161 FormOrderSettingsController)
+        MinilabNewOrder = OrderTypeNew, MinilabReorder = OrderTypeReorder
     }
 }

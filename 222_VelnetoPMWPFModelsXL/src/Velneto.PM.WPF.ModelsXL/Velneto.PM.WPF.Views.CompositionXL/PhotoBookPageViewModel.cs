@@ -469,7 +469,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
-        protected void NotifyPropertyChanged(string propertyName)
+        public void NotifyPropertyChanged(string propertyName)
         {
             WpfGuiUtils.ThreadSafeRaisePropertyChanged(this, PropertyChanged, propertyName);
         }

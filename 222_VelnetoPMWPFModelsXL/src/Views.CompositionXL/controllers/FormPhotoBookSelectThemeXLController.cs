@@ -25,6 +25,7 @@ using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WPF;
+using MessageWindowType = Velneto.RetailPlatform.Gui.WPF.MessageWindowType;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
 {

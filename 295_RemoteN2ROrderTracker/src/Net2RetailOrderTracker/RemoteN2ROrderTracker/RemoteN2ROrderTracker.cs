@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.RpCommonCode;
 using System;
 using System.Messaging;
 using Velneto.RetailPlatform.Net2RetailServices;
+using IOrderTrackerUpdate = Velneto.RetailPlatform.RemoteN2ROrderTracker.OrderTrackerContract.IOrderTrackerUpdate;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;

@@ -779,8 +779,8 @@ namespace Velneto.PM.Views.MainScreen
             diskHeading.Update();
 
             GetNetworkStatus();
-            GetMemoryStatus();
-            GetDiskStatus();
+            try { GetMemoryStatus(); GetDiskStatus(); }
+            catch (Exception ex) { MyController.LogMsg(ex.ToString(), "Error"); }   // no kernel32 (Mono): no memory/disk figures
 
             MyController.BeginHealthChecks();
         }

@@ -46,6 +46,7 @@ namespace Velneto.PM.CommonForms
 
 		// Flags
 		private bool displayedErrorMessage = false;
+		private bool _forceStartOver = false;   // start over with no "are you sure" (the document is not compatible)
 
 		private System.ComponentModel.Container components = null;
 
@@ -428,6 +429,11 @@ namespace Velneto.PM.CommonForms
 		public override bool PreviousVisible
 		{
 			get { return false; }
+		}
+
+		protected override bool VerifyStartOver()
+		{
+			return _forceStartOver || base.VerifyStartOver();
 		}
 
 		public override bool StartOverVisible

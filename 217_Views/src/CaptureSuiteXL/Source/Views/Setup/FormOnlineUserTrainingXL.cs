@@ -1,5 +1,5 @@
 using Velneto.PM.GUIComponents;
-using FormOnlineUserTraining;
+using static Velneto.PM.Views.Setup.FormOnlineUserTraining;
 using Velneto.PM.Views.Setup;
 using Velneto.PM.AppObjects;
 using System.Windows.Forms;
