@@ -1,7 +1,6 @@
 using System;
 
 // Configuration Classes
-using Velneto.RetailPlatform.ConfigConnector;
 
 // .Net Object Manager
 using Velneto.RetailPlatform.DeviceManager;

@@ -76,7 +76,7 @@ namespace Velneto.PM.ApplicationControllers
 
                 if (session != null)
                 {
-                    ShoppingCart cart = session.GetBusinessObject("shopping-cart") as ShoppingCart;
+                    Velneto.RetailPlatform.ShoppingCart.ShoppingCart cart = session.GetBusinessObject("shopping-cart") as Velneto.RetailPlatform.ShoppingCart.ShoppingCart;
 
                     if (cart != null && cart.NumberOfProducts > 0)
                     {

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using RpPathAccess;
 using Velneto.RetailPlatform.Device;
 
 using System.Collections;

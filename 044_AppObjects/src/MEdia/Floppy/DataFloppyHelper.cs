@@ -4,7 +4,6 @@ using System.Threading;
 using System.Security.Permissions;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.PrintScannerClient;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Device;
 using System.Windows.Forms;

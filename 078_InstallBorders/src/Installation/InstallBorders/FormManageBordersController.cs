@@ -8,18 +8,14 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
-using Velneto.RetailPlatform.ContentMgmt;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.MultiheadHelper;
-using Velneto.RetailPlatform.ImagingLib;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Imaging.Color;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.ModuleSupport;
-using Velneto.PM.ModuleSupport.OrderActions;
 
 namespace Velneto.PM.Views.InstallBorders
 {

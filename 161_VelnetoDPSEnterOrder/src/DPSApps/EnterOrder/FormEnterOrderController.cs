@@ -1790,7 +1790,8 @@ namespace Velneto.DPS.EnterOrder
                 // We will display the enlargements on the MDS if one or more of the three Enlargement products are enabled.
                 string [] DestinationArray = { "EnlargementLP", "LustreEnlargementLP", "MatteEnlargementLP" };
                 StringCollection scDestinationEnabled = new StringCollection();
-                DestinationMgr.Mgr.DestinationEnabled(out scDestinationEnabled);
+                if (!DestinationMgr.Mgr.DestinationEnabled(out scDestinationEnabled))
+                    return false;
                 foreach (string destination in DestinationArray)
                 {
                     if (scDestinationEnabled.Contains(destination))

@@ -12,6 +12,7 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         installable = Current,  // the entry of an installed module that the module support code updates (131 ModuleHelper, 124 MusicModule)
         MustReload = Current,
         Available = Current,    // the software on the kiosk now, compared with the safe manifest (047 FormManifestSWAlertController)
+        APPLICATION = Current,  // the manifest of the kiosk's application entry (217 FormSetupPrintProductsXL ChkGenesisSystem)
         Current = 0,
         Safe,
 

@@ -2,7 +2,6 @@ using System.Collections;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ProductManagement.Products;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;

@@ -7,7 +7,10 @@ namespace Velneto.PM.Views.InstallBorders
 		SortApplication = 2,
 		SortLanguage = 3,
 		SortCollection = 4,
-		SortProductSize = 5
+		SortProductSize = 5,
+		// the XL manage borders screen's spellings (190 FormManageBordersXL)
+		SortContentName = SortName, SortContentCategory = SortCategory, SortContentApplication = SortApplication,
+		SortContentLanguage = SortLanguage, SortContentCollection = SortCollection, SortContentProductSize = SortProductSize
 	}
 	public enum MyGreetingsContentSortFields
 	{
@@ -16,7 +19,9 @@ namespace Velneto.PM.Views.InstallBorders
 		SortId = 2,
 		SortClass = 3,
 		SortDesigner = 4,
-		SortVendor = 5
+		SortVendor = 5,
+		// the my greetings screens' spellings (078 FormManageMyGreetingsController)
+		Name = SortName, Language = SortLanguage, ID = SortId, Class = SortClass, Designer = SortDesigner, Vendor = SortVendor
 	}
     public delegate void MyGreetingsContentDeleteHandler();
 

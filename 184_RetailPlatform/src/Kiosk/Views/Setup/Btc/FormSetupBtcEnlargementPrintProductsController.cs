@@ -1,7 +1,6 @@
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ProductManagement.Products;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.Views.Setup;

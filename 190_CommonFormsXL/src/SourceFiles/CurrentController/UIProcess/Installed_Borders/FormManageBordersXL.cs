@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonFormsXL;
 
 namespace Velneto.PM.Views.InstallBorders
 {
@@ -2122,7 +2121,7 @@ namespace Velneto.PM.Views.InstallBorders
 				arrDropList.Insert(0, Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(strAll )  );
 
 				// assign array list to drop down list control
-				dropListCtrl.ListItemDBKeys = arrDropList;
+				dropListCtrl.ListItemDBKeys = new System.Collections.Generic.List<string>((string[])arrDropList.ToArray(typeof(string)));
 				dropListCtrl.SelectedIndex = 0;
 			}
 			catch ( Exception e )

@@ -2109,7 +2109,7 @@ namespace Velneto.PM.Views.InstallBorders
 
                 sortedList.Insert(0, MediaSupport.Instance.GetTextString(strAll));
 
-                dropListCtrl.ListItemDBKeys = sortedList;
+                dropListCtrl.ListItemDBKeys = new System.Collections.Generic.List<string>((string[])sortedList.ToArray(typeof(string)));
                 dropListCtrl.SelectedIndex = 0;
             }
             catch (Exception x)

@@ -661,7 +661,7 @@ namespace Velneto.PM.Views.Setup
             {
                 // Get the application manifest entry
                 List<IManifestEntry> appManifestEntryList = SWMM.GetEntriesByCategory(ManifestType.APPLICATION, 
-                                                                                new List<Category>() { Category.Application});
+                                                                                new List<Category>() { Category.APPLICATION});
                 
                 // Should only be one... retrieve the classification and display it
                 if (appManifestEntryList != null && appManifestEntryList.Count == 1)

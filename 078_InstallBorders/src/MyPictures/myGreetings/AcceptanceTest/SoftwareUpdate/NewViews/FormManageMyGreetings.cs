@@ -2414,7 +2414,7 @@ namespace Velneto.PM.Views.InstallBorders
 
                 // make sure first entry is "All Languages/Themes" etc....
                 arItems.Insert(0, MediaSupport.Instance.GetTextString(strAll));
-                dropListCtrl.ListItemDBKeys = arItems;
+                dropListCtrl.ListItemDBKeys = new System.Collections.Generic.List<string>((string[])arItems.ToArray(typeof(string)));
                 dropListCtrl.SelectedIndex = 0;
             }
             catch (Exception err)

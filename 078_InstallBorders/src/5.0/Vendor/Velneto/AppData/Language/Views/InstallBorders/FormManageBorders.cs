@@ -2367,7 +2367,7 @@ namespace Velneto.PM.Views.InstallBorders
                 stringchoices.Insert(0, MediaSupport.Instance.GetTextString(strAll));
 
                 //Assign the list of string outcomes to the droplist
-                dropListCtrl.ListItemDBKeys = stringchoices;
+                dropListCtrl.ListItemDBKeys = new System.Collections.Generic.List<string>((string[])stringchoices.ToArray(typeof(string)));
 
                 //Set selection back to the 'all'
                 dropListCtrl.SelectedIndex = 0;
