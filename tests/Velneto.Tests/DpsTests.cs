@@ -216,6 +216,31 @@ namespace Velneto.Tests
             return found.ToArray();
         }
 
+        // The station's start (Session\Startup MainTask, the task manager): once its view is shown, the task manager
+        // starts the four tasks (manage orders, preview, alarms, enter order), marks them started and brings manage
+        // orders (Session\TaskMgr TopTask) to the front.
+        static void StationStart()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var taskId = UIPManager.StartNavigationTask(Cfg.GetString(@"Session\Startup", "MainTask"), new SessionTask(null));
+            var info = (DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info");
+            for (int wait = 0; wait < 200 && !info.TasksInitialized; wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.True(info.TasksInitialized);
+            Assert.NotEqual(Guid.Empty, info.PreviewOrderTaskID);
+            Assert.NotEqual(Guid.Empty, info.EnterOrderTaskID);
+            Assert.True(KioskFormViewManager.IsTaskContainerInFront(info.ManageOrdersTaskID));
+        }
+
+        [Fact]
+        public void StationStartInitializesItsFourTasks()
+        {
+            InFreshDomain(() => Run(StationStart));
+        }
+
         // Preview (graph DPSPreviewOrder, as the task manager starts it): an order of the DLX database that asks for a
         // preview is loaded into the preview screen with its two prints; Save writes the copies back and releases
         // the order (it no longer asks for a preview), and the screen waits for the next one.

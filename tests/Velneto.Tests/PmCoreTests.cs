@@ -414,6 +414,38 @@ namespace Velneto.Tests
             }));
         }
 
+        // The fulfillment error dialog shows the last error alarm (warnings are no errors); it is dismissed when that
+        // alarm is cleared elsewhere, but not when the dialog's own OK clears it.
+        [Fact]
+        public void FulfillmentErrorDialogShowsTheLastErrorUntilItIsCleared()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var monitor = OmAlarmMonitor.Instance;
+                var alarms = new ALARMOBJECTSLib.EpxAlarmCollectionClass();
+                alarms.Init("Printer", "PP1", "Printer");
+                var dismissed = new System.Collections.Generic.List<string>();
+                monitor.DismissFED += (sender, e) => dismissed.Add((string)sender);
+
+                alarms.Add("12-9", ALARMOBJECTSLib.tagAlarmClass.AlarmClass_WARNING, 1, "low paper");
+                Assert.False(monitor.AnyErrors);
+                var jam = (ALARMOBJECTSLib.IEpxAlarm)alarms.Add("12-5", ALARMOBJECTSLib.tagAlarmClass.kOperatorAlarmClass, 1, "jam");
+                var door = (ALARMOBJECTSLib.IEpxAlarm)alarms.Add("12-7", ALARMOBJECTSLib.tagAlarmClass.kServiceAlarmClass, 1, "door");
+                Assert.Same(door, monitor.LastErrorAlarm);
+                Assert.Equal("12-7", monitor.AlarmErrorCode(door));
+                Assert.Equal("PP1", monitor.AlarmDeviceName(door));
+
+                string doorKey = monitor.GetLastErrorKey(door);
+                door.Clear();
+                Assert.Equal(new[] { doorKey }, dismissed);
+                Assert.Same(jam, monitor.LastErrorAlarm);
+
+                monitor.OKClicked(jam);
+                Assert.Single(dismissed);
+                Assert.False(monitor.AnyErrors);
+            }));
+        }
+
         // EnablerUninstaller (its own program) lists the uninstall candidates of the shipped EnablerManager settings
         // (-l) and refuses to uninstall an enabler that is not one of them.
         [Fact]

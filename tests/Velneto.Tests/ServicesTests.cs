@@ -11,6 +11,10 @@ using System.Xml.Linq;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ModuleMgmt;
 using Xunit;
+using ContentAccess = Velneto.RetailPlatform.ContentAccessor;
+using ContentSvc = Velneto.RetailPlatform.ContentService.ServiceRef;
+using ImageObjects = Velneto.RetailPlatform.Imaging.ImageObjects;
+using ImagingCommon = Velneto.RetailPlatform.Imaging.Common;
 
 namespace Velneto.Tests
 {
@@ -74,6 +78,7 @@ namespace Velneto.Tests
             foreach (var service in new[] { "RepositoryService", "BootstrapRepositoryService", "MonitoringService", "MasterDataService", "RepositoryOrderTrackerService" })
                 services.Append("    <Key Name=\"" + service + "\"><Key Name=\"REPOSITORY\"><Value Name=\"Url\">" + url + service + "</Value></Key></Key>\n");
             services.Append("    <Key Name=\"OrderServiceFS\"><Key Name=\"NET1\"><Value Name=\"Url\">" + url + "OrderServiceFS</Value></Key></Key>\n");
+            services.Append("    <Key Name=\"Heartbeat\"><Key Name=\"REPOSITORY\"><Value Name=\"Url\">" + url + "Heartbeat</Value></Key></Key>\n");
             File.WriteAllText(Path.Combine(config, "Net2RetailDynamic.xml"),
                 "<Configuration>\n  <Key Name=\"Services\">\n" + services + "  </Key>\n" +
                 "  <Key Name=\"Identity\"><Value Name=\"SubmitterID\">SUB</Value><Value Name=\"CountryCode\">US</Value></Key>\n" +
@@ -88,6 +93,7 @@ namespace Velneto.Tests
             readonly HttpListener mListener = new HttpListener();
             public readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
             public readonly List<XElement> Received = new List<XElement>();
+            public readonly List<string> Gets = new List<string>();
             public string Fault;
 
             public SoapStandIn()
@@ -111,6 +117,20 @@ namespace Velneto.Tests
                     HttpListenerContext context;
                     try { context = mListener.GetContext(); }
                     catch (Exception) { return; }
+                    if (context.Request.HttpMethod == "GET")
+                    {   // a plain GET (the heartbeat): the reply given for its path
+                        string answer;
+                        lock (Received)
+                        {
+                            Gets.Add(context.Request.Url.AbsolutePath);
+                            answer = Replies["GET " + context.Request.Url.AbsolutePath];
+                        }
+                        var data = Encoding.UTF8.GetBytes(answer);
+                        context.Response.ContentType = "text/xml; charset=utf-8";
+                        context.Response.OutputStream.Write(data, 0, data.Length);
+                        context.Response.Close();
+                        continue;
+                    }
                     XElement body;
                     using (var reader = new StreamReader(context.Request.InputStream))
                         body = XElement.Parse(reader.ReadToEnd()).Descendants().First(e => e.Name.LocalName == "Body").Elements().First();
@@ -196,6 +216,9 @@ namespace Velneto.Tests
                 service.Replies["requestTestorderRequest"] = "<requestTestorderResponse xmlns=\"" + O + "\"><orderId>TEST9</orderId></requestTestorderResponse>";
                 service.Replies["getProductCatalogRequest"] = "<getProductCatalogResponse xmlns=\"" + D + "\"><productCatalog xmlns=\"" + PC + "\"><module>N2R-FS</module><domain>RETAILER</domain><lang>en-US</lang><catalog><versionId>3</versionId><externalCatalogNumber>CAT-9</externalCatalogNumber><product><deviceCode>4x6</deviceCode><variant><externalCode>P46</externalCode></variant></product></catalog></productCatalog></getProductCatalogResponse>";
                 service.Replies["submitOrderStatusRequest"] = "<submitOrderStatusResponse xmlns=\"" + T + "\" />";
+                service.Replies["unregisterRequest"] = "<unregisterResponse xmlns=\"" + R + "\" />";
+                service.Replies["unregisterModuleRequest"] = "<unregisterModuleResponse xmlns=\"" + R + "\" />";
+                service.Replies["GET /Heartbeat/SUB/US"] = "<heartbeat><order chg=\"2026-12-01T10:00:00\" count=\"2\" net=\"NET1\" /><command count=\"1\" /></heartbeat>";
 
                 var register = NewRequest("Register", "SUB", "US", "KIOSK", false);
                 Assert.Equal("SUCCESS", Execute(register));
@@ -230,6 +253,25 @@ namespace Velneto.Tests
                 Assert.Equal("N2R-FS", Value(service.Last("registerModuleRequest"), "module"));
 
                 Assert.Equal("SUCCESS", Execute(NewRequest("CheckServiceStatus_Repository")));
+
+                var unregisterModule = System.Enum.Parse(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0.unregisterModuleRequestModule", true), "N2RFL");
+                Assert.Equal("SUCCESS", Execute(NewRequest("UnregisterModule", "SUB", "US", unregisterModule, "UNREG_UNK", "replaced")));
+                Assert.Equal("N2R-FL", Value(service.Last("unregisterModuleRequest"), "module"));
+                Assert.Equal("replaced", Value(service.Last("unregisterModuleRequest"), "reasonDetails"));
+                Assert.Equal("SUCCESS", Execute(NewRequest("Unregister", "SUB", "US", "UNREG_UNK", "moved")));
+                Assert.Equal("UNREG_UNK", Value(service.Last("unregisterRequest"), "reasonCode"));
+
+                // the heartbeat: a GET of the configured heartbeat address with the device's identity, whose reply
+                // tells the orders and commands waiting for the device
+                var beat = NewRequest("Heartbeat", "SUB", "US");
+                Assert.Equal("SUCCESS", Execute(beat));
+                Assert.Contains("/Heartbeat/SUB/US", service.Gets);
+                var outstanding = ((System.Collections.IList)Get(beat, "OutstandingOrders"))[0];
+                Assert.Equal("NET1", Get(outstanding, "NetId"));
+                Assert.Equal(2, Get(outstanding, "Count"));
+                Assert.Equal(1, Get(((System.Collections.IList)Get(beat, "OutstandingCommands"))[0], "Count"));
+                var heartbeat = Activator.CreateInstance(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.Heartbeat", true), false);
+                Assert.Equal("SUCCESS", heartbeat.GetType().GetMethod("Pulse").Invoke(heartbeat, null).ToString());
 
                 var detail = Activator.CreateInstance(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.StatusDetail", true));
                 detail.GetType().GetProperty("Key").SetValue(detail, "Printer", null);
@@ -384,6 +426,102 @@ namespace Velneto.Tests
         public void MonitoringServiceSendsTheDeviceStatusOnceAndRefusesAnUndefinedOne()
         {
             InFreshDomain(() => Run(MonitoringServiceReportsTheDeviceStatus));
+        }
+
+        // The content service's reply to an operation: the result serialized as its data contract.
+        static string ContentReply(string operation, object result)
+        {
+            var body = new StringBuilder();
+            using (var writer = System.Xml.XmlWriter.Create(body, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+                new System.Runtime.Serialization.DataContractSerializer(result.GetType(), operation + "Result", "http://tempuri.org/").WriteObject(writer, result);
+            return "<" + operation + "Response xmlns=\"http://tempuri.org/\">" + body + "</" + operation + "Response>";
+        }
+
+        // The content accessor (greeting-card designs): GetContent asks the configured content service for the
+        // content of its filters and calls back with the collection; a content item's GetCreatives asks for its assets
+        // and reads each creative's CTS layout, with its text holes.
+        static void ContentAccessorGetsContentAndItsCreatives()
+        {
+            using (var service = new SoapStandIn())
+            {
+                var dir = (string)AppDomain.CurrentDomain.GetData("base");
+                var config = Path.Combine(dir, "config");
+                File.WriteAllText(Path.Combine(config, "pathaccessor.xml"),
+                    "<PathAccessor>\n  <Path Name=\"config\">{system-base}\\config</Path>\n</PathAccessor>\n");
+                File.WriteAllText(Path.Combine(config, "master.xml"),
+                    "<MasterConfig>\n" +
+                    "  <ConfigTypeDef Name=\"Xml\" Assembly=\"" + Velneto.Location + "\" Class=\"Velneto.RetailPlatform.Config.XmlDocConfigSet\" />\n" +
+                    "  <ConfigSetDef Name=\"ContentServiceClient\" SetType=\"Xml\" Location=\"{config}\\ContentServiceClient.xml\" Access=\"Full\" />\n" +
+                    "  <ConfigSetDef Name=\"ContentAccessor\" SetType=\"Xml\" Location=\"{config}\\ContentAccessor.xml\" Access=\"Full\" />\n" +
+                    "</MasterConfig>\n");
+                File.WriteAllText(Path.Combine(config, "ContentServiceClient.xml"),
+                    "<Configuration>\n  <Value Name=\"ContentServiceAddress\">" + service.Url + "ContentService</Value>\n</Configuration>\n");
+                File.WriteAllText(Path.Combine(config, "ContentAccessor.xml"),
+                    "<Configuration>\n" +
+                    "  <Key Name=\"Application2ContentServiceLanguages\"><Value Name=\"en-US\">en_US</Value></Key>\n" +
+                    "  <Key Name=\"CreativesFromAssets\"><Key Name=\"Cards\"><Value Name=\"NumberOfAssets\">1</Value>\n" +
+                    "    <Key Name=\"AssetsToInclude\"><Value Name=\"FrontFlatCard\">1</Value></Key></Key></Key>\n" +
+                    "  <Value Name=\"CommunicationFailureRetries\">0</Value>\n" +
+                    "</Configuration>\n");
+                var cts = Path.Combine(dir, "card.cts");
+                File.WriteAllText(cts,
+                    "<CTSFile><Canvas Label=\"card\" Width=\"1000\" Height=\"500\">" +
+                    "<Layer Label=\"greeting\" XOffset=\"100\" YOffset=\"50\" Width=\"500\" Height=\"100\">" +
+                    "<Text Label=\"Greeting\" Font=\"Arial\" FontSize=\"12\" MaxFontSize=\"20\" MinFontSize=\"8\" TextFillColor=\"0.5,0,1\" " +
+                    "Justification=\"CENTER\" HorzAlignment=\"MIDDLE\" VertAlignment=\"BELOW\" Bold=\"Yes\" /></Layer></Canvas></CTSFile>");
+
+                service.Replies["GetContent"] = ContentReply("GetContent", new ContentSvc.GetContentResponse
+                {
+                    AvailableContentCount = 1,
+                    StartingIndex = 0,
+                    Content = new[] { new ContentSvc.ContentInfo { Id = "C1", LocalizedName = "Birthday", Usage = "Cards", Width = 7, Height = 5, NumAssetGroups = 1 } }
+                });
+                service.Replies["GetAssets"] = ContentReply("GetAssets", new ContentSvc.GetAssetsResponse
+                {
+                    Assets = new[] { new ContentSvc.AssetGroup { AssetInfos = new[] {
+                        new ContentSvc.AssetInfo { Type = ContentSvc.AssetType.LAYOUT, Description = "FrontFlatCard", URL = new Uri(cts).AbsoluteUri } } } }
+                });
+
+                var accessor = new ContentAccess.ContentAccessor { SubmitterId = "SUB", Language = "en-US" };
+                accessor.Filters.Add(new ContentAccess.FilterCondition(ContentAccess.ContentGroupingType.CREATIVE_DESIGN, "Cards"));
+                var done = new ManualResetEvent(false);
+                var result = ContentAccess.ContentAccessorError.INTERNAL_ERROR;
+                ContentAccess.IContentCollection collection = null;
+                accessor.GetContent("content", null, null, 0, 10, (cookie, data, error, content) => { result = error; collection = content; done.Set(); });
+                Assert.True(done.WaitOne(60000), "GetContent did not call back");
+                Assert.Equal(ContentAccess.ContentAccessorError.SUCCESS, result);
+                var request = service.Last("GetContent");
+                Assert.Equal("SUB", Value(request, "submitterId"));
+                Assert.Equal("en_US", Value(request, "language"));
+                Assert.Equal(1, collection.Count);
+                Assert.Equal("Birthday", collection[0].Name);
+
+                done.Reset();
+                ContentAccess.ICreative[] creatives = null;
+                collection[0].GetCreatives("creatives", null, Path.Combine(dir, "local"), ContentAccess.CreativeResolution.SCREEN,
+                    (cookie, data, error, made) => { result = error; creatives = made; done.Set(); });
+                Assert.True(done.WaitOne(60000), "GetCreatives did not call back");
+                Assert.Equal(ContentAccess.ContentAccessorError.SUCCESS, result);
+                Assert.Equal("C1", Value(service.Last("GetAssets"), "contentId"));
+                var creative = Assert.Single(creatives);
+                Assert.Equal(ContentAccess.CreativeType.FrontFlatCard, creative.Type);
+                Assert.Equal(1, creative.NumTextHoles);
+                var hole = creative.TextHoleAttrs(0);
+                Assert.Equal(0.1, hole.RegionOfInterest.XLoc, 6);
+                Assert.Equal(0.2, hole.RegionOfInterest.Height, 6);
+                Assert.Equal(ImageObjects.TextBoxTextHorizontalAlignment.Center, hole.HorzAlignment);
+                Assert.Equal(ImageObjects.TextBoxTextVerticalAlignment.Bottom, hole.VertAlignment);
+                Assert.Equal(ImagingCommon.TextJustification.Center, hole.Justification.Value);
+                Assert.True(hole.Bold);
+                Assert.False(hole.Italic);
+                Assert.Equal(new[] { 0.5, 0, 1 }, hole.FontColor);
+            }
+        }
+
+        [Fact]
+        public void ContentAccessorGetsTheContentOfItsFiltersAndACreativeWithItsTextHoles()
+        {
+            InFreshDomain(() => Run(ContentAccessorGetsContentAndItsCreatives));
         }
     }
 

@@ -351,6 +351,30 @@ namespace Velneto.Tests
             Assert.Equal(1, Convert.ToInt32(purged["purgedfromwip"]));
         }
 
+        // Order management's upload queue button opens the upload queue, which lists the requests of the upload
+        // service (none: no upload enabler here), and Previous returns to the order management screen.
+        static void UploadQueue()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderManagementButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var main = Assert.IsType<FormOmMainXL>(ActiveView);
+            ((FormOmMain.IController)main.Controller).UploadQueueButtonPressed();
+            var queue = Assert.IsType<FormOmUploadQueueController>(Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller);
+            Assert.Equal(0, queue.GetOrderCount());
+            queue.HandlePrevious();
+            Assert.IsType<FormOmMainXL>(ActiveView);
+        }
+
+        [Fact]
+        public void OrderManagementOpensTheUploadQueue()
+        {
+            InFreshDomain(() => Run(UploadQueue));
+        }
+
         [Fact]
         public void OrderManagementListsTheOrdersOfTheDatabaseAndDeletesACompletedOne()
         {

@@ -29,6 +29,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Paused = PAUSED,
         Completed = COMPLETE,
         Completed_Clean = COMPLETE,
-        Canceling = CANCELLED
+        Canceling = CANCELLED,
+        ORDER_CANCELLED = CANCELLED // 044 OrderAccessor (a cancelled session's order)
     }
 }

@@ -22,6 +22,16 @@ namespace Velneto.RetailPlatform.Gui.WinForm
         [DllImport("user32.dll", SetLastError=true)]
         private static extern bool DestroyCaret();
 
+        /// <summary>Raised once, when the control is first created (as UserControl.Load; 217 DialogPrintSizeSelectionXL).</summary>
+        public event EventHandler Load;
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (Load != null)
+                Load(this, EventArgs.Empty);
+        }
+
         private ArrayList _characterSizeArray = new ArrayList();
         private int _charSizeArrayIndex = -1;
 

@@ -24,7 +24,9 @@ namespace Velneto.RetailPlatform.DestinationSupport
         PRINTCOUNTEXCLUDE,  // the destination's prints are not counted (211 FormPrintReleaseSetupXL)
         MaxPrintWidth,      // the destination's largest print (095 MultiHeadCfgImportExport saves/loads it by these names)
         MaxPrintHeight,
-        IndependentUse      // the destination prints on its own, apart from the kiosk's orders (011 PreviewCommonControllerHelper, behind-the-counter thermal)
+        IndependentUse,     // the destination prints on its own, apart from the kiosk's orders (011 PreviewCommonControllerHelper, behind-the-counter thermal)
+        UseThermal,         // a behind-the-counter destination that prints on thermal (012 PrintScanningAppController)
+        IsBTCAPEX           // a behind-the-counter destination that is an APEX (012 CustomCoverPhotoBookAppController)
     };
 
 	public enum eMediaType

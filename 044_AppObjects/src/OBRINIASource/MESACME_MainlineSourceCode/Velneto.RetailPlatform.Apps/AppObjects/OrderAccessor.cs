@@ -37,7 +37,7 @@ namespace Velneto.PM.AppObjects
 				try
 				{
 					// Mark the shopping cart "complete"
-					_orderObj["sessionendtime"] = DateTime.Now;
+					((IRow)_orderObj)["sessionendtime"] = DateTime.Now;
 					_orderObj.Update(false);
 				}
 				catch (Exception)
@@ -62,7 +62,7 @@ namespace Velneto.PM.AppObjects
 				BOFactory boFactory = CreateBOFactory();   // virtual
 
 				// Create order object
-				_orderObj = boFactory.CreateBO("order", ref cfg);
+				_orderObj = boFactory.CreateBO("order", out cfg);
 				_orderId = (int)_orderObj.Id;
 				EventLogger.LogDebug(string.Concat("OrderAccessor:Init - Created new order BO [", _orderObj.IdString, "]"));
 			}
@@ -151,8 +151,8 @@ namespace Velneto.PM.AppObjects
 			{
 				orderId = _orderObj.IdString;
 
-				_orderObj["status"] = OrderStatus.ORDER_CANCELLED;
-				_orderObj["completiontime"] = DateTime.Now;
+				((IRow)_orderObj)["status"] = OrderStatus.ORDER_CANCELLED;
+				((IRow)_orderObj)["completiontime"] = DateTime.Now;
 				_orderObj.Update(false);
 			}
 			catch (Exception exc)

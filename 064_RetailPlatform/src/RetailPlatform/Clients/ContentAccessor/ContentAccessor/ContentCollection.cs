@@ -63,18 +63,19 @@ namespace Velneto.RetailPlatform.ContentAccessor
                 ContentInfo[] content = contentResponse.Content ?? new ContentInfo[0];
                 int start = Math.Max(0, contentResponse.StartingIndex);
                 int size = Math.Max(contentResponse.AvailableContentCount, start + content.Length);
-                while (mContent.Count < size)
+                for (int index = 0; index < size; ++index)
                 {
-                    inserted.Add(mContent.Count);
-                    mContent.Add(new Content(this, null));
-                }
-                for (int i = 0; i < content.Length; ++i)
-                {
-                    if (content[i] == null)
-                        continue;
-                    mContent[start + i] = new Content(this, content[i]);
-                    if (!inserted.Contains(start + i))
-                        replaced.Add(start + i);
+                    ContentInfo info = index >= start && index - start < content.Length ? content[index - start] : null;
+                    if (index >= mContent.Count)
+                    {
+                        inserted.Add(index);
+                        mContent.Add(new Content(this, info));     // null: a placeholder until it is fetched
+                    }
+                    else if (info != null)
+                    {
+                        replaced.Add(index);
+                        mContent[index] = new Content(this, info);
+                    }
                 }
                 caches = new List<ThumbnailCache>(mCaches);
             }
