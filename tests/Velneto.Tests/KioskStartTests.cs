@@ -139,6 +139,41 @@ namespace Velneto.Tests
             }));
         }
 
+        // The main menu's Prints item with two pictures in the folder capture device's folder ({system-base}\input,
+        // file-import-local-path): the task's check for images finds them and the thumbnail screen follows.
+        [Fact]
+        public void PrintsItemWithPicturesInTheInputFolderReachesTheThumbnailScreen()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
+                Directory.CreateDirectory(input);
+                foreach (var name in new[] { "beach", "garden" })
+                    using (var picture = new System.Drawing.Bitmap(60, 40))
+                        picture.Save(Path.Combine(input, name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+
+                Velneto.PM.Kiosk.Program.Start();
+                Pump(() => ActiveViewName() != "startupServices"
+                           || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+                if (ActiveViewName() == "startupServices")
+                    ((KioskFormBase)ActiveView()).HandleStartOver();
+                Pump(() =>
+                {
+                    if (ActiveViewName() == "attractLoop" && Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning)
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(ActiveView(), new object[] { EventArgs.Empty });
+                    return ActiveViewName() == "mainMenu";
+                });
+
+                var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                menu.MenuButtonPressed(menu.ButtonTag(0));
+                Pump(() => ActiveViewName() != "printsCheckForImages");
+                Assert.Equal("printsSelectTN6", ActiveViewName());
+                Assert.IsType<Velneto.PM.Views.Preview.FormBatchSelectTN6>(ActiveView());
+                Assert.IsType<Velneto.PM.Views.Preview.FormBatchSelectTN6Controller>(ActiveView().Controller);
+            }));
+        }
+
         // The kiosk's start starts the alarm monitor: an alarm raised by a device brings the alarm handler screen
         // (AlarmSettings DefaultAlarmHandlerName, the AlarmHandler graph) to the front until the alarm is cleared.
         [Fact]

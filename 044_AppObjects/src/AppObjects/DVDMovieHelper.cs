@@ -306,4 +306,48 @@ namespace Velneto.PM.AppObjects
         }
 
     }
+
+    /// <summary>The analysis of an order's DVD movie is done (the order ID).</summary>
+    public delegate void AnalysisCompletedDelegate(string orderID);
+
+    /// <summary>
+    /// The job part of the session's DVD movie helper ("dvd-movie-orders"): the music screen starts the order's
+    /// movie job on its movie creator, the job is ended (EndJob) when the session no longer needs it, and the
+    /// session's state of the job is then dropped.
+    /// </summary>
+    public partial class DVDMovieHelper
+    {
+        public DVDMovieHelper()
+        {
+            _logger = new LoggingHelper("DVDMovieHelper");
+        }
+
+        /// <summary>The order's movie job runs on this movie creator from now on.</summary>
+        public void StartMovieJob(IRpMovieCreator movieCreator, string orderID)
+        {
+            _logger.LogInfo("Starting the DVD movie job for order ID " + orderID);
+            _movieCreator = movieCreator;
+            _orderID = orderID;
+            _endingSession = false;
+            SuppressOutgoingAnalysisEvents = false;
+        }
+
+        /// <summary>Ends the order's movie job on the movie creator (nothing when no job was started).</summary>
+        public void EndMovieJob()
+        {
+            if (_movieCreator != null && _orderID != null)
+            {
+                _logger.LogInfo("Ending the DVD movie job for order ID " + _orderID);
+                _movieCreator.EndJob(_orderID);
+            }
+        }
+
+        private void SessionCleanup()
+        {
+            MovieCreationStarted = false;
+            AnalyzeStarted = false;
+            _movieCreator = null;
+            _orderID = null;
+        }
+    }
 }

@@ -34,5 +34,11 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		{
 			_navigator.Navigate(navigateValue);
 		}
+
+		/// <summary>Goes to the view that the current node maps the state's NavigateValue to.</summary>
+		protected virtual void Navigate()
+		{
+			Navigate(State.NavigateValue);
+		}
 	}
 }

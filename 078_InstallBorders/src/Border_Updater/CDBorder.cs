@@ -1564,7 +1564,7 @@ namespace Velneto.PM.Views.InstallBorders
             if (IncludingModuleMgr)
             {
                 Velneto.RetailPlatform.ModuleMgmt.ModuleMgr.Update(Velneto.PM.ModuleSupport.BorderModule.BorderModule.MY_TYPE,
-                                                                    ref notKnownBecauseCalledFromMethodThatIsToldNotToUpdateTheBoarderModuleItself);
+                                                                    out notKnownBecauseCalledFromMethodThatIsToldNotToUpdateTheBoarderModuleItself);
                 mLog.LogEvent(EventSeverity.Debug, "UpdateThoseWhoCareBordersWereDeleted: after ModuleMgr.Update ");
             }
             else

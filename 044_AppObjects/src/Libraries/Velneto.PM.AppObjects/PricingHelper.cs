@@ -1238,7 +1238,7 @@ namespace Velneto.PM.AppObjects
                 // Build first the product line items
                 for (i = 0; i < numProducts; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.LINE_ITEM_PRODUCT, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount, out lvl, out productDestination, out subLineType);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_PRODUCT, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out mLineItems[index].amount, out lvl, out productDestination, out subLineType);
 
                     mLineItems[index].type = PricingLineItem.LineType.Product;
                     if (LineItemsNeedTranslation)
@@ -1264,7 +1264,7 @@ namespace Velneto.PM.AppObjects
                 // Build the fee line items
                 for (i = 0; i < numFees; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.LINE_ITEM_FEE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_FEE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out mLineItems[index].amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Fee;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1278,7 +1278,7 @@ namespace Velneto.PM.AppObjects
                 // Build the charge line items
                 for (i = 0; i < numCharges; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.LINE_ITEM_CHARGE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_CHARGE, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out mLineItems[index].amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Charge;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1292,7 +1292,7 @@ namespace Velneto.PM.AppObjects
                 // Build the charge line items from the original orders (printadditional data)
                 for (i = 0; i < numChargesFromOriginalOrder; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.LINE_ITEM_ORDER_LEVEL_PROMOTION, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_ORDER_LEVEL_PROMOTION, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out mLineItems[index].amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Charge;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1306,7 +1306,7 @@ namespace Velneto.PM.AppObjects
                 // Build the tax line items
                 for (i = 0; i < numTaxes; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.LINE_ITEM_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out mLineItems[index].amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.Tax;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
@@ -1320,7 +1320,7 @@ namespace Velneto.PM.AppObjects
 
                 for (i = 0; i < numIncTaxes; i++)
                 {
-                    this.mPC.GetLineItem(eLineType.LINE_ITEM_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out amount);
+                    this.mPC.GetLineItem(eLineType.LINE_ITEM_TAX, i, out mLineItems[index].identifier, out nonTranslatedName, out sku, out mLineItems[index].quantity, out solePrice, out bandPrice, out mLineItems[index].amount);
 
                     mLineItems[index].type = PricingLineItem.LineType.InclusiveTax;
                     mLineItems[index].name = MediaSupport.Instance.GetTextString(nonTranslatedName);
