@@ -23,6 +23,7 @@ namespace EPXORDERSTATUSLib
     }
     public interface _IEpxGenericStatusEvents_Event
     {
+        event _IEpxGenericStatusEvents_OnGenericStatusEventEventHandler OnGenericStatusEvent;
     }
     public interface _IEpxOrderStatusCollectionEvents_Event
     {

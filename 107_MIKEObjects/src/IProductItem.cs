@@ -29,7 +29,7 @@ namespace Velneto.PM.MIKEObjects {
 		string					ProductDestination { get; set; }
 		bool					ProductResolutionOK { get; }
 		bool					ItemIsValidForOutput { get; set; }
-		IProductItem			CreateNewItem( string productID, string productDest, string workflowName, string[] clientSpecifiedEditsToRemove );
+		IProductItem			CreateNewItem( string productID, string productDest, string workflowName, string[] clientSpecifiedEditsToRemove = null );
 		IProductItem			CreateNewItemWithImageEdits( string productID, string productDest, string workflowName, string[] clientSpecifiedEditsToRemove );
 		IImageDataSupplier		ItemDataSupplier { get; }
 		IImageDataSupplier		GetItemDataSupplier( int imageHoleIndex);

@@ -282,6 +282,34 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(PreviewTask));
         }
 
+        // Enter order (graph DPSEnterOrder): a film drop order of two 4R prints (the station's product setup,
+        // sets/ProductSetupPrivate.xml) started from the enter-order screen's controller is saved in the DLX database
+        // with its prints.
+        static void EnterOrderTask()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask("DPSEnterOrder", new SessionTask(null));
+            var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrder>(ActiveView);
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            enter.InputSource = InputSource.FilmDrop;
+            enter.SetProductQuantity("4R", 2);
+            Assert.Equal(2, enter.GetProductQuantity("4R"));
+
+            Assert.True(enter.Start());
+
+            var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
+                .Select(row => Convert.ToInt32(row["orderId"])).Single();
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
+            var prints = ((IRowCollection)order.GetChild("ProductCollection")).FindRows("", "productId");
+            Assert.Equal(new[] { "4R 2" }, prints.Select(row => row["productIdentifier"] + " " + row["numberOfCopies"]).ToArray());
+        }
+
+        [Fact]
+        public void EnterOrderSavesAFilmDropOrderWithItsPrints()
+        {
+            InFreshDomain(() => Run(EnterOrderTask));
+        }
+
         [Fact]
         public void AlarmsScreenListsARaisedAlarmUntilItIsCleared()
         {

@@ -140,9 +140,10 @@ namespace Velneto.Tests
         }
 
         // The main menu's Prints item with two pictures in the folder capture device's folder ({system-base}\input,
-        // file-import-local-path): the task's check for images finds them and the thumbnail screen follows.
+        // file-import-local-path): the task's check for images finds them, the thumbnail screen makes a print of the
+        // menu item's default size (4x6, thermal) of each, and its continue leads to the order summary.
         [Fact]
-        public void PrintsItemWithPicturesInTheInputFolderReachesTheThumbnailScreen()
+        public void PrintsItemWithPicturesInTheInputFolderMakesAPrintOfEachAndContinuesToTheOrderSummary()
         {
             InFreshDomain(() => Run(() =>
             {
@@ -170,7 +171,14 @@ namespace Velneto.Tests
                 Pump(() => ActiveViewName() != "printsCheckForImages");
                 Assert.Equal("printsSelectTN6", ActiveViewName());
                 Assert.IsType<Velneto.PM.Views.Preview.FormBatchSelectTN6>(ActiveView());
-                Assert.IsType<Velneto.PM.Views.Preview.FormBatchSelectTN6Controller>(ActiveView().Controller);
+                var thumbnails = Assert.IsType<Velneto.PM.Views.Preview.FormBatchSelectTN6Controller>(ActiveView().Controller);
+                var batch = (Velneto.PM.Views.Preview.BatchInformation)thumbnails.State["batch-information"];
+                Assert.Equal(2, batch.NumberOfProducts);
+                Assert.Equal("4x6", batch[0].ProductID);
+
+                thumbnails.HandleAction();
+                Pump(() => ActiveViewName() != "printsSelectTN6");
+                Assert.Equal("orderSummary", ActiveViewName());
             }));
         }
 

@@ -43,7 +43,7 @@ namespace Velneto.PM.ApplicationControllers
 			Hashtable param = new Hashtable(1);
 			if (mediaType.Length > 0)
 			{
-				param.Add(eDestinationProperty.eType, mediaType);
+				param.Add(eDestinationProperty.MediaType, mediaType);
 			}
 
 			bool ret;

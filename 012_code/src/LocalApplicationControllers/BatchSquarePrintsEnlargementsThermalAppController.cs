@@ -112,11 +112,11 @@ namespace Velneto.PM.ApplicationControllers
 			bool ret;
 
 			Hashtable param = new Hashtable(1);
-			param.Add(eDestinationProperty.eType, mediaType);
+			param.Add(eDestinationProperty.MediaType, mediaType);
 
 			if (outputDevice.Equals("BehindTheCounterThermal"))
 			{
-				param.Add(eDestinationProperty.eIsWarm, "true");
+				param.Add(eDestinationProperty.BehindTheCounter, "true");
 			}
 
 			ret = true;
@@ -130,7 +130,7 @@ namespace Velneto.PM.ApplicationControllers
 						string[] destinations = null;
 						if (mediaType == null)
 						{
-							DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.HalfInchThermal, MultiheadHelper.DPSSlot, out destinations);
+							DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.thermal, MultiheadHelper.DPSSlot, out destinations);
 						}
 						else
 						{

@@ -106,12 +106,12 @@ namespace Velneto.PM.ApplicationControllers
 				Hashtable param = new Hashtable(1);
 				if (mediaType.Length > 0)
 				{
-					param.Add(eDestinationProperty.eType, mediaType);
+					param.Add(eDestinationProperty.MediaType, mediaType);
 				}
 
 				if (destination.Equals("BehindTheCounterThermal"))
 				{
-					param.Add(eDestinationProperty.eIsWarm, "true");
+					param.Add(eDestinationProperty.BehindTheCounter, "true");
 				}
 
 				ProductSelectionList productList;
@@ -120,7 +120,7 @@ namespace Velneto.PM.ApplicationControllers
 					case "BehindTheCounterThermal":
 						{
 							string[] destinations = null;
-							DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.HalfInchThermal, MultiheadHelper.DPSSlot, out destinations);
+							DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.thermal, MultiheadHelper.DPSSlot, out destinations);
 
 							productList = ProductSupportMgr.Mgr.GetProducts(null, null, null, null, 0, destinations, param, allCategories, true);
 							break;
@@ -179,7 +179,7 @@ namespace Velneto.PM.ApplicationControllers
 
 			string[] allCategories = new string[] {"ProdCat_PhotoId"};
 			Hashtable param = new Hashtable(1);
-			param.Add(eDestinationProperty.eType, mediaType);
+			param.Add(eDestinationProperty.MediaType, mediaType);
 			
 			productList = ProductSupportMgr.Mgr.GetProducts(allCategories, null, null, null, 0, null, param, null, true);
 			if (productList == null || productList.Count<= 1)

@@ -6,6 +6,7 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.PM.AppObjects;
+using Velneto.PM.AppObjects.PromotionManagement;
 using Velneto.PM.KioskMenuManagement;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
@@ -99,7 +100,7 @@ namespace Velneto.PM.ApplicationControllers
 						for (int i = 0; i < mtarray.Length; ++i)
 						{
 							Hashtable mht = new Hashtable(1);
-							mht.Add(eDestinationProperty.eType, mtarray[i]);
+							mht.Add(eDestinationProperty.MediaType, mtarray[i]);
 
 							StringCollection reasonsNotEnabled = null;
 							if (DestinationMgr.Mgr.DestinationEnabled(mht, out reasonsNotEnabled))
@@ -111,13 +112,13 @@ namespace Velneto.PM.ApplicationControllers
 					}
 
 					Hashtable ht = new Hashtable(1);
-					ht.Add(eDestinationProperty.eType, mediaType);
+					ht.Add(eDestinationProperty.MediaType, mediaType);
 
 					string outputDevice = _settings[@"State\Destination"];
 					if (outputDevice == null) outputDevice = "";
 					if (outputDevice.Equals("BehindTheCounterThermal"))
 					{
-						ht.Add(eDestinationProperty.eIsWarm, "true");
+						ht.Add(eDestinationProperty.BehindTheCounter, "true");
 					}
 
 					if (!DestinationMgr.Mgr.DestinationAvailable(ht))
@@ -134,7 +135,7 @@ namespace Velneto.PM.ApplicationControllers
 							{
 								// if we get this far, either the media-type is thermal or no patch element so all destinations are possible
 								string[] destinations = null;
-								DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.HalfInchThermal, MultiheadHelper.DPSSlot, out destinations);
+								DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.thermal, MultiheadHelper.DPSSlot, out destinations);
 
 								ProductSelectionList pl = ProductSupportMgr.Mgr.GetProductsEx(null, null, null,
 									null, 0, destinations, ht, mainarray,
@@ -243,7 +244,7 @@ namespace Velneto.PM.ApplicationControllers
 				for (int i = 0; i < mtarray.Length; ++i)
 				{
 					Hashtable mht = new Hashtable(1);
-					mht.Add(eDestinationProperty.eType, mtarray[i]);
+					mht.Add(eDestinationProperty.MediaType, mtarray[i]);
 
 					StringCollection reasonsNotEnabled = null;
 					if (DestinationMgr.Mgr.DestinationEnabled(mht, out reasonsNotEnabled))

@@ -237,7 +237,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 }
                 if (!mActive) SetActive(true);
 
-                Image img = renderable == null ? null : renderable.GetImage(mThumbnailSize);
+                Image img = Render(renderable);
 
                 bool stored = false;
                 lock (mLock)
@@ -251,6 +251,19 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 if (stored) RaiseImageReady(index, img);
                 else if (img != null) img.Dispose();
             }
+        }
+
+        /// <summary>
+        /// The thumbnail of <paramref name="renderable"/>: one that supplies a chain (an image source, a product) is
+        /// rendered by the render thread from the chain at the cache's source resolution; any other draws itself.
+        /// </summary>
+        private Image Render(IRenderable renderable)
+        {
+            if (renderable == null) return null;
+            if (!renderable.SuppliesChain) return renderable.GetImage(mThumbnailSize);
+            Image img;
+            RenderThread.Queue.AddAndWait(new RenderRequest("ThumbnailCache", renderable, null, mThumbnailSize, mSourceRes, null, mRenderPriority), out img);
+            return img;
         }
 
         private void RaiseImageReady(int index, Image img)
@@ -415,7 +428,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 if (mSupplier == null || index < 0 || index >= Count) return false;
                 renderable = mSupplier.GetRenderableImage(index);
             }
-            img = renderable == null ? null : renderable.GetImage(mThumbnailSize);
+            img = Render(renderable);
             if (img == null) return false;
             lock (mLock)
             {

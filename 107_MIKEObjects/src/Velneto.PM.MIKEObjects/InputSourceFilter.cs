@@ -24,5 +24,6 @@ namespace Velneto.PM.MIKEObjects
         AllInputs = All, AllFiles = All, Images = Image, Movies = Video, Supplemental = Generic, AUV = Audio | Video,
         Cameras = Image, USB = Image, Scanners = Image,
         ImageCollection = Image, VideoCollection = Video, AudioCollection = Audio   // 203 FormMakeArchiveDVDTypeController
+        , InputSourcesFiltered = Image   // 068 FormRuckZuckCoverPageCompositionController: the pictures a photo book cover takes
 	}
 }

@@ -96,7 +96,7 @@ namespace Velneto.PM.ApplicationControllers
                 props.Add(eDestinationProperty.MediaType, _mediaType);
                 if (_appDestinations.Equals("BehindTheCounterThermal"))
                 {
-                    props.Add(eDestinationProperty.MediaSize, "true");
+                    props.Add(eDestinationProperty.BehindTheCounter, "true");
                 }
 
                 List<string> destList = GetDestinations(_mediaType);
@@ -145,7 +145,7 @@ namespace Velneto.PM.ApplicationControllers
         {
             //Destination Mgr doesn't support multiple media types in one call.  So lets
             //parse the string and create a list of allowed destinations.
-            eMediaType media = eMediaType.Undefined;
+            eMediaType media = eMediaType.none;
             string[] dests = null;
             List<string> destList = new List<string>();
             string[] mediaArray = mediaType.Split(new char[] { ',' });
@@ -173,7 +173,7 @@ namespace Velneto.PM.ApplicationControllers
             foreach (Filter[] filters in _filterArrays)
             {
                 bool totalCountCorrect = false;
-                GetContentResponse contentResponse = CreativeContentApplicationControllerHelper.Instance.ContentAccess.GetContentDesigns(filters, START_INDEX, SEARCH_NUM, ref totalCountCorrect);
+                GetContentResponse contentResponse = CreativeContentApplicationControllerHelper.Instance.ContentAccess.GetContentDesigns(filters, START_INDEX, SEARCH_NUM, out totalCountCorrect);
 
                 if (contentResponse.Content.Length != 0)
                 {

@@ -44,7 +44,7 @@ namespace Velneto.PM.ApplicationControllers
 
             if (appDestinations.Equals("BehindTheCounterThermal"))
             {
-                props.Add(eDestinationProperty.MediaSize, "true");
+                props.Add(eDestinationProperty.BehindTheCounter, "true");
             }
 
             // So, this method used to work fine when appDestinations was BTC and mediaType was "" - it would query the Destination.Mgr (and
@@ -66,7 +66,7 @@ namespace Velneto.PM.ApplicationControllers
                 string[] newDests = null;
 
                 if (media_type == null)
-                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Undefined, (int)MultiheadHelper.DPSSlot, ref newDests);
+                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, (int)MultiheadHelper.DPSSlot, out newDests);
                 else
                 {
                     System.Collections.Generic.List<string> mt = new System.Collections.Generic.List<string>();
@@ -76,7 +76,7 @@ namespace Velneto.PM.ApplicationControllers
                     foreach (string mediaType in mt)
                     {
                         string[] localDests = null;
-                        DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaType, (int)MultiheadHelper.DPSSlot, ref localDests);
+                        DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaType, (int)MultiheadHelper.DPSSlot, out localDests);
                         if (localDests != null && localDests.Length > 0)
                             dl.AddRange(localDests);
                     }

@@ -1,7 +1,7 @@
 using System;
 using Velneto.PM.Common.Session;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.KioskMenuManager;
+using Velneto.PM.KioskMenuManagement;
 using Velneto.RetailPlatform.Analytics;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;

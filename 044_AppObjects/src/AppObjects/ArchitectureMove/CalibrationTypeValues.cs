@@ -6,6 +6,8 @@ namespace Velneto.PM.AppObjects
         CalTypeFactory,
         CalTypeVisual,
         CalTypeScanner,
-        CalTypeInstrumented
+        CalTypeInstrumented,
+        // the spellings of the calibration screen (185 FormCalibrationCalibratingController): open loop = the visual patch, close loop = scanned
+        OpenLoopOnly = CalTypeVisual, CloseLoopUsed = CalTypeScanner
     }
 }

@@ -5,6 +5,8 @@ namespace Velneto.PM.AppObjects
         UNKNOWN = 0,
         SOFTWARE,
         BORDER,
-        MODULE
+        MODULE,
+        // the spellings of the setup's install software screen (208 FormInstallSoftwareController)
+        Unknown = UNKNOWN, Software = SOFTWARE, Border = BORDER, SystemModule = MODULE
     }
 }

@@ -19,6 +19,7 @@ using LABMANAGERSERVICELib;
 
 namespace Velneto.PM.AppObjects
 {
+    using ShoppingCart = Velneto.RetailPlatform.ShoppingCart.ShoppingCart;
     public class LabManagerHelper
     {
         private const string labManagerServiceRegistryPath = "LabManagerServiceRegistry";

@@ -17,7 +17,7 @@ using InputObjects = Velneto.RetailPlatform.Input;
 using Imaging = Velneto.RetailPlatform.Imaging;
 using Text = System.Text;
 using Media = Velneto.RetailPlatform.Media;
-using Log = Velneto.PM.Logging.ZALSALIOLogger;
+using Log = Velneto.PM.Views.ImageEdit.ZALSALIOLogger; // one assembly here: a Velneto.PM.Logging namespace would hide Velneto.RetailPlatform.Logging from Velneto.PM code
 
 
 namespace Velneto.PM.Views.ImageEdit

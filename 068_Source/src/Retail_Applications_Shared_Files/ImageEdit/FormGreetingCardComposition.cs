@@ -8,7 +8,6 @@ using System.ComponentModel;
 
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BOPublicInterfacesAndClasses;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

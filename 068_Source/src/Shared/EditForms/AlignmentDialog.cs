@@ -302,7 +302,7 @@ namespace Velneto.PM.Views.ImageEdit {
 			}
 			Cursor savedCursor = Cursor.Current;
 			justification = "left";
-			TextJustification oldjustify = _textPanelController.Justification;
+			TextJustification oldjustify = (TextJustification)_textPanelController.Justification;
             TextJustification justify = new TextJustification(TextJustification.LEFT);
 			_textPanelController.Justification = justify;
 			fontButton2.Checked = false;
@@ -323,7 +323,7 @@ namespace Velneto.PM.Views.ImageEdit {
 			}
 			Cursor savedCursor = Cursor.Current;
 			justification = "center";
-            TextJustification oldjustify = _textPanelController.Justification;
+            TextJustification oldjustify = (TextJustification)_textPanelController.Justification;
             TextJustification justify = new TextJustification(TextJustification.CENTER);
 			_textPanelController.Justification = justify;
 			fontButton1.Checked = false;
@@ -345,7 +345,7 @@ namespace Velneto.PM.Views.ImageEdit {
 			}
 			Cursor savedCursor = Cursor.Current;
 			justification = "right";
-            TextJustification oldjustify = _textPanelController.Justification;
+            TextJustification oldjustify = (TextJustification)_textPanelController.Justification;
             TextJustification justify = new TextJustification(TextJustification.RIGHT);
 			_textPanelController.Justification = justify;
 			fontButton1.Checked = false;

@@ -10,7 +10,6 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
-using Velneto.RetailPlatform.GUI.WPF;
 
 
 using Velneto.RetailPlatform.NGLU;
@@ -27,9 +26,7 @@ using Velneto.RetailPlatform.Gui;
 
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using VelnetoMIKE;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using MikeCore;
 #endregion
 
 namespace Velneto.PM.Views.ImageEdit

@@ -7,7 +7,6 @@ using System.Drawing.Imaging;
 using System.Threading;
 using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;

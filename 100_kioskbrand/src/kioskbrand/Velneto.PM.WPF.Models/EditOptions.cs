@@ -91,5 +91,13 @@ namespace Velneto.PM.WPF.Models
         /// Split a copy of the product
         /// </summary>
         DoublePrints,
+
+        // the spellings of the XL selection screen's edit control helper (224)
+        ColorEffect = ColorEffects,
+        ToggleCrop = FullImageCrop,
+        ClockWise = RotatePicture,
+        AdjColor = AdjustColor,
+        BriCon = BrightnessContrast,
+        ColorRest = ColorRestore,
     }
 }

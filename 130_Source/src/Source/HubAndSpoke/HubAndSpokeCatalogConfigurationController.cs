@@ -57,7 +57,7 @@ namespace Velneto.PM.Views.HubAndSpoke
             try
             {
                 returnCode = HubCatalogManager.VersionSequenceNumber
-                                                        (this.importFolder, ref loadedCatalogVersion);
+                                                        (this.importFolder, out loadedCatalogVersion);
 
                 if (HcmErrorCode.SUCCESS == returnCode)
                 {

@@ -54,7 +54,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		}
 
 		/// <summary>A picture of the screen area the viewer grows to (FinalLocation, FinalSize).</summary>
-		public Image CreateNewScreenCapture()
+		public Bitmap CreateNewScreenCapture()
 		{
 			Bitmap capture = new Bitmap(Math.Max(1, FinalSize.Width), Math.Max(1, FinalSize.Height));
 			using (Graphics g = Graphics.FromImage(capture))

@@ -46,7 +46,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
         Rotate90 = Rcw, Rotate90CW = Rcw, Rotated90 = Rcw, Rotated90CW = Rcw, _90 = Rcw, Orientation90CW = Rcw, Orientation_90 = Rcw,
         O_Cw90 = Rcw, CW90 = Rcw, Right = Rcw, Right90 = Rcw, TRight = Rcw, RotateRight = Rcw, ROTATED_CW = Rcw, REORIENT_ROTATED_90 = Rcw,
         EightPointClockwise = Rcw, LEFTtoRIGHT = Rcw, LeftUpperFlop = Rcw, RightTopOriented1 = Rcw, RightTopOriented2 = Rcw, orient180 = Rcw,
-        Portrait = Rcw, LANDSCAPE = Rcw,
+        Portrait = Rcw, LANDSCAPE = Rcw, Deg90 = Rcw,
         Rotate270 = Rccw, Rotate270CW = Rccw, Rotated270 = Rccw, Rot270 = Rccw, Rotated90CCW = Rccw, Orientation90CCW = Rccw,
         Orientation_270 = Rccw, O_Cw270 = Rccw, CCW90 = Rccw, Left = Rccw, Left90 = Rccw, TLeft = Rccw, RotateLeft = Rccw, ROTATED_CCW = Rccw,
         REORIENT_ROTATED_270 = Rccw, EightPointAntiClockwise = Rccw, RIGHTtoLEFT = Rccw, orient90 = Rccw, PortraitReverse = Rccw,

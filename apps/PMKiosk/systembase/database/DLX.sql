@@ -134,7 +134,15 @@ CREATE TABLE [Charge] (
   [unitPrice] money,
   [totalPrice] money,
   [priceOverride] money,
-  [revenue] money
+  [revenue] money,
+  [completionStatus] int DEFAULT 0,
+  [originalDestination] nvarchar(255) COLLATE NOCASE,
+  [fulfilledDestination] nvarchar(255) COLLATE NOCASE,
+  [creatorId] nvarchar(255) COLLATE NOCASE,
+  [name] nvarchar(255) COLLATE NOCASE,
+  [upc] nvarchar(255) COLLATE NOCASE,
+  [percentage] money,
+  [value] money
 );
 CREATE TABLE [Modifier] (
   [modifierId] integer PRIMARY KEY AUTOINCREMENT,
@@ -682,6 +690,9 @@ CREATE TRIGGER [Image_deleteOwned] AFTER DELETE ON [Image] BEGIN
   DELETE FROM [EditOpsOnImage] WHERE [ownerId] = OLD.[imageId] AND [ownerBOName] IN ('Image');
   DELETE FROM [BackPrintLine] WHERE [ownerId] = OLD.[imageId] AND [ownerBOName] IN ('Image');
 END;
+CREATE TRIGGER [Charge_deleteOwned] AFTER DELETE ON [Charge] BEGIN
+  DELETE FROM [Modifier] WHERE [ownerId] = OLD.[chargeId] AND [ownerBOName] IN ('Charge');
+END;
 CREATE TRIGGER [ImageNode_deleteOwned] AFTER DELETE ON [ImageNode] BEGIN
   DELETE FROM [EditOpsOnImage] WHERE [ownerId] = OLD.[imageNodeId] AND [ownerBOName] IN ('ProductInput');
 END;
@@ -715,5 +726,7 @@ INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [M
 INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('8x10Print', '8x10 Print', '8x10 Print', '000000000810', 'Product', 'Prints', 3);
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('8x10Print', 1, 399, 399, 0, 0);
 INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '8x10', 3);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (4, '4R', '4R Print', 'Print', 'Prints', 'Product', 6, 4, 1, 4);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (5, '5R', '5R Print', 'Print', 'Prints', 'Product', 7, 5, 1, 5);
 INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Prints', 'Prints', 1);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'Local', 'Instant', 1);

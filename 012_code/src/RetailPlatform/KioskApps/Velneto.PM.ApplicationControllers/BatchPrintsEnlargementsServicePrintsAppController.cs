@@ -73,11 +73,11 @@ namespace Velneto.PM.ApplicationControllers
 
       if (mediaType.Length > 0)
       {
-        filterAttributes.Add(Velneto.RetailPlatform.DestinationSupport.eDestinationProperty.MediaName, mediaType);
+        filterAttributes.Add(Velneto.RetailPlatform.DestinationSupport.eDestinationProperty.MediaType, mediaType);
       }
       if (destinationType.Equals("btcThermal"))
       {
-        filterAttributes.Add(Velneto.RetailPlatform.DestinationSupport.eDestinationProperty.ThermalMedia, "true");
+        filterAttributes.Add(Velneto.RetailPlatform.DestinationSupport.eDestinationProperty.BehindTheCounter, "true");
       }
 
       bool isAvailable = true;
@@ -92,7 +92,7 @@ namespace Velneto.PM.ApplicationControllers
         string[] destinationList = null;
         if (mediaType == null)
         {
-          DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Unknown, MultiheadHelper.DPSSlot, out destinationList);
+          DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, MultiheadHelper.DPSSlot, out destinationList);
         }
         else
         {

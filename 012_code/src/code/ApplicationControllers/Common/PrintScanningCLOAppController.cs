@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using Velneto.PM.ContentInteractor;
 using Velneto.PM.EnablerManagement;
-using Velneto.PM.ContentInteractor.Model;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.ApplicationControllers

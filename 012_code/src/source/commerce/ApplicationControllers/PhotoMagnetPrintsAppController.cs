@@ -87,7 +87,7 @@ namespace Velneto.PM.ApplicationControllers
                 props.Add(eDestinationProperty.MediaType, media_type);
                 if (appDestinations.Equals("BehindTheCounterThermal"))
                 {
-                    props.Add(eDestinationProperty.MediaSize, "true");
+                    props.Add(eDestinationProperty.BehindTheCounter, "true");
                 }
 
                 bool resultValue = true;
@@ -101,7 +101,7 @@ namespace Velneto.PM.ApplicationControllers
                     string[] newDests = null;
 
                     if (media_type == null)
-                        DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Undefined, (int)MultiheadHelper.DPSSlot, ref newDests);
+                        DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, (int)MultiheadHelper.DPSSlot, out newDests);
                     else
                     {
                         System.Collections.Generic.List<string> mt = new System.Collections.Generic.List<string>();
@@ -111,7 +111,7 @@ namespace Velneto.PM.ApplicationControllers
                         foreach (string mediaType in mt)
                         {
                             string[] localDests = null;
-                            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaType, (int)MultiheadHelper.DPSSlot, ref localDests);
+                            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediaType, (int)MultiheadHelper.DPSSlot, out localDests);
                             if (localDests != null && localDests.Length > 0)
                                 dl.AddRange(localDests);
                         }

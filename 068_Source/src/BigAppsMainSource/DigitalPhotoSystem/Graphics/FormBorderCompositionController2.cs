@@ -763,7 +763,7 @@ namespace Velneto.PM.Views.ImageEdit
                 if (_productInstance == null)
                     return;
 
-                List<IProductItem> pitems = _productInstance.GetProductItems();
+                List<IProductItem> pitems = new List<IProductItem>(_productInstance.GetProductItems());
 
                 foreach (IProductItem pitem in pitems)
                 {

@@ -13,7 +13,6 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Keyboards;
 

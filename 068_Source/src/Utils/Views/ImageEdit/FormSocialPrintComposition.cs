@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.Media;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Views.SelectionViews;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

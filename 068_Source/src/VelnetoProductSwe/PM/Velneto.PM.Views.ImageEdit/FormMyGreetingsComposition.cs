@@ -8,7 +8,6 @@ using Velneto.PM.AppObjects;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Gui.WinForm;
-using IImage = Velneto.RetailPlatform.Imaging.ImageObjects.IImage;
 using ILayeredComposite = Velneto.RetailPlatform.Imaging.ImageObjects.ILayeredComposite;
 using IEditableLayer = Velneto.RetailPlatform.Imaging.ImageObjects.IEditableLayer;
 using IEditImage = Velneto.RetailPlatform.Imaging.ImageObjects.IEditImage;

@@ -26,7 +26,10 @@ namespace Velneto.RetailPlatform.DestinationSupport
         MaxPrintHeight,
         IndependentUse,     // the destination prints on its own, apart from the kiosk's orders (011 PreviewCommonControllerHelper, behind-the-counter thermal)
         UseThermal,         // a behind-the-counter destination that prints on thermal (012 PrintScanningAppController)
-        IsBTCAPEX           // a behind-the-counter destination that is an APEX (012 CustomCoverPhotoBookAppController)
+        IsBTCAPEX,          // a behind-the-counter destination that is an APEX (012 CustomCoverPhotoBookAppController)
+        AsyncDestinationPropertySupport, // the destination takes orders that print later, behind the counter (054 Paper/ProductSelectionDataProvider)
+        hasMultiPanelProducts, // the destination makes multi-panel products (054 PanelProductSelectionDataProvider)
+        MediaTypeKeys       // the media types a product's destination must print on (054 PanelProductSelectionDataProvider)
     };
 
 	public enum eMediaType
@@ -73,6 +76,7 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		PhotoPrintEnlargements,
 		Duplexed,
 		PhotobookPage,
+		RAWPrinter,     // the hub's wide-format printer, printed raw (130 FormHubAndSpokeWideFormatPrintProductsController)
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

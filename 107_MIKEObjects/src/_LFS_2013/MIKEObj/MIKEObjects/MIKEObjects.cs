@@ -945,7 +945,7 @@ namespace Velneto.PM.MIKEObjects
 
 
 
-		public IProductItem CreateItem(IProductItem itemToUse, IInputSource source, string productID, string productDestination, string workflowName, string[] clientSpecifiedEditsToRemove)
+		public IProductItem CreateItem(IProductItem itemToUse, IInputSource source, string productID, string productDestination, string workflowName, string[] clientSpecifiedEditsToRemove = null)
 		{
 			IProductItem productItemToUse = null;
 			if (null == itemToUse)

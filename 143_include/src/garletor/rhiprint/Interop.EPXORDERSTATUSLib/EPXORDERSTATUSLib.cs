@@ -175,6 +175,8 @@ namespace EPXORDERSTATUSLib
 	[ComImport]
 	public class EpxOrderStatusCollectionClass : IEpxOrderStatusCollection, EpxOrderStatusCollection, _IEpxOrderStatusCollectionEvents_Event, _IEpxProductStatusEvents_Event, _IEpxGenericStatusEvents_Event, global::System.Collections.IEnumerable
 	{
+		public virtual extern event _IEpxGenericStatusEvents_OnGenericStatusEventEventHandler OnGenericStatusEvent;
+
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(-4)]
 		[TypeLibFunc((short)1)]

@@ -143,8 +143,8 @@ namespace Velneto.PM.Views.Calibration
             PrintLocation loc = new PrintLocation();
             loc.PrintLeft = 0.0f;
             loc.PrintTop = 0.0f;
-            loc.PrintRight = calParams.scanWidth;
-            loc.PrintBottom = calParams.scanHeight;
+            loc.PrintRight = (float)calParams.scanWidth;
+            loc.PrintBottom = (float)calParams.scanHeight;
 
             TheScanner.OnPrinterCalibrationScanEnd += new EventHandler<ClientScanEndEventArgs>(TheScanner_OnPrinterCalibrationScanEnd);
             ClientScanResult beginScanResult = TheScanner.BeginPrinterCalibrationScan(PrinterSetupSettings.Instance.PrinterScannedTargetPath, loc, (float)calParams.scanDPI);

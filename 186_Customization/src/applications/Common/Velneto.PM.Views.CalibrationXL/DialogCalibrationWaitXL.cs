@@ -163,6 +163,38 @@ namespace Velneto.PM.Views.Calibration
             return true;
 
         }
+        /// <summary>
+        /// Listen to the generic status events of the order status collection: the workflow manager's
+        /// async-complete event ends the wait.
+        /// </summary>
+        private bool startListen()
+        {
+            try
+            {
+                ((EPXORDERSTATUSLib._IEpxGenericStatusEvents_Event)_orderStatus).OnGenericStatusEvent +=
+                    new EPXORDERSTATUSLib._IEpxGenericStatusEvents_OnGenericStatusEventEventHandler(_orderStatus_OnGenericStatusEvent);
+            }
+            catch (Exception ex)
+            {
+                _logger.LogErr("Fail to listen to the order status events." + ex.Message);
+                return false;
+            }
+            return true;
+        }
+
+        private void stopListen()
+        {
+            try
+            {
+                ((EPXORDERSTATUSLib._IEpxGenericStatusEvents_Event)_orderStatus).OnGenericStatusEvent -=
+                    new EPXORDERSTATUSLib._IEpxGenericStatusEvents_OnGenericStatusEventEventHandler(_orderStatus_OnGenericStatusEvent);
+            }
+            catch (Exception ex)
+            {
+                _logger.LogErr("Fail to stop listening to the order status events." + ex.Message);
+            }
+        }
+
         private bool sendMessageMakeIdle()
         {
             try

@@ -158,11 +158,11 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 
             string[] ExcludeIDs = null;
             Hashtable UserDestinationAttributes = new Hashtable(1);
-            UserDestinationAttributes.Add(eDestinationProperty.MediaType, eMediaType.PhotoPaper);
+            UserDestinationAttributes.Add(eDestinationProperty.MediaType, eMediaType.lab);
             ProductSelectionList psl = ProductSupportMgr.Mgr.GetProducts(sCategories.ToArray(), null, query, null, 0, (string[])null, UserDestinationAttributes, ExcludeIDs, true);
             //Populate Destination
             crit = null;
-            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.PhotoPaper, ref crit);
+            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.lab, ref crit);
             ProductSupportMgr.Mgr.PopulateProductDestination(psl, crit);
             
             if (psl != null && psl.Count > 0)

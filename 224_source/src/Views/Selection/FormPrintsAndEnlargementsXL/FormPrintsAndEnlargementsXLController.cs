@@ -8,7 +8,7 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
-using FormPrintsAndEnlargementsXL;
+using static Velneto.PM.WPF.Views.SelectionXL.FormPrintsAndEnlargementsXL;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponents;
@@ -198,7 +198,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL {
         public System.Text.StringBuilder DirListing()
         {
             DeviceHelper deviceHelper = new DeviceHelper();
-            return deviceHelper.DirListing(base.State);
+            return deviceHelper.DirListing(_device);
         }
 
         #region EightUp VisibiltyChange from Collapsed to Visible

@@ -125,6 +125,12 @@ namespace Velneto.PM.ApplicationControllers
             return Availability.NotEnabled;
         }
 
+        /// <summary>Whether the kiosk takes CLO orders now (its CLO destination is enabled).</summary>
+        protected bool AllowCLOMode
+        {
+            get { return CheckForCLOAvailability(_settings) == Availability.Available; }
+        }
+
         public override Availability GetAvailabilityForProduct(ISettingsSource settings, string product, string MMappKey)
         {
             return GetAvailabilityForProduct(settings, product, MMappKey, false);
@@ -690,7 +696,7 @@ namespace Velneto.PM.ApplicationControllers
             return true;
         }
 
-        private void UnhideAppUserModeSetting()
+        protected void UnhideAppUserModeSetting()
         {
             // unhide the corresponding user mode setting in the UM menu if we've enabled this application
             string vName = _settings["ApplicationUserModeSetting"];

@@ -746,7 +746,8 @@ namespace Velneto.PM.AppObjects
             ScannerErrorService,
             ScannerErrorDevice,
             ScannerErrorInUse,
-            ScannerLockLost // the scanner's lock was lost while it scanned (the print scan screen then asks to start over)
+            ScannerLockLost, // the scanner's lock was lost while it scanned (the print scan screen then asks to start over)
+            Failed_Lock = ScannerErrorLocked // the calibration screen's spelling (185 FormCalibrationCalibratingController)
         }
 
         private const string _SCAN_TO_FILE_DIRECTORY = "{customer-assets-root}";

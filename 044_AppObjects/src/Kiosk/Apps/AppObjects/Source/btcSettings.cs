@@ -58,6 +58,7 @@ namespace Velneto.PM.AppObjects
         //Mounted Photo Panels Settings
         private const string btcMountedPhotoPanelsSettingsValuesKey =  @"BtcSettingsValues\MountedPhotoPanels\";
         private const string btcMountedPhotoPanelsServiceLevelString = "ServiceLevel";
+        private const string btcMugSettingsValuesKey = @"BtcSettingsValues\Mug\";
 
         //Labs Manager related settings
         private const string LabManagerEnabledString = "APEX LabMgr Enabled";
@@ -454,6 +455,15 @@ namespace Velneto.PM.AppObjects
         }
 
         /// <summary>
+        /// Mug Service Level Type (the mug setup screen's choice; mugs are made next day unless set)
+        /// </summary>
+        public string MugServiceLevelType
+        {
+            get { return Cfg.GetString(btcMugSettingsValuesKey, btcMountedPhotoPanelsServiceLevelString, "Next Day Service"); }
+            set { Cfg.SetString(btcMugSettingsValuesKey, btcMountedPhotoPanelsServiceLevelString, value); }
+        }
+
+        /// <summary>
         /// Insert Products Standard Batch Enlargement Enabled
         /// </summary>
         public bool PrintProductsStandardBatchEnlargementEnabled
@@ -643,6 +653,14 @@ namespace Velneto.PM.AppObjects
             {
                 Cfg.SetString(btcThermalSettingsValuesKey, valueNames.printProductsPhotoIDSizeDefaultString, value);
             }
+        }
+
+        /// <summary>
+        /// The behind-the-counter photo magnet size preselected on the initial screen (012 PhotoMagnetPrintsAppController)
+        /// </summary>
+        public string ThermalPrintProductsPhotoMagnetSizeDefault
+        {
+            get { return Cfg.GetString(btcThermalSettingsValuesKey, "PrintProductsPhotoMagnetSizeDefault", ""); }
         }
 
         /// <summary>

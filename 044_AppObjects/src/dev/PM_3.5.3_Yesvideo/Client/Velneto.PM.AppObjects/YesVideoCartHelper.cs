@@ -8,7 +8,6 @@ using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Pricing;
-using Velneto.RetailPlatform.Pricing.PricingCalculator;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 
@@ -327,7 +326,7 @@ namespace Velneto.PM.AppObjects
             foreach (string chStr in charges)
             {
                 pli = pcHelper[chStr];
-                if (pli.type != Velneto.RetailPlatform.Pricing.PricingCalculator.PricingLineItemType.VoidPricingLineItem)
+                if (pli.type != PricingLineItem.LineType.Undefined)
                 {
                     price += pli.amount;
                 }

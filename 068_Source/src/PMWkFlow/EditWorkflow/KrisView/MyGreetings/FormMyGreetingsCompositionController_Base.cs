@@ -985,7 +985,7 @@ namespace Velneto.PM.Views.ImageEdit
 				RectangleF roi = new RectangleF(0, 0, 1, 1);
 				if (CardOrientation == MGCHelper.Orientation.Landscape)
 				{
-					float ratio = CurrentCreative.Height / (float) CurrentCreative.Width;
+					float ratio = (float)CurrentCreative.Height / (float) CurrentCreative.Width;
 					float width = (3.0f) / (float)CurrentCreative.Width;
 					float height = (2.0f) / (float)CurrentCreative.Height;
 

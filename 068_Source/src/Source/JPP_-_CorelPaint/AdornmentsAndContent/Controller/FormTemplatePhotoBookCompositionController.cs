@@ -1758,8 +1758,8 @@ namespace Velneto.PM.Views.ImageEdit
 					return;
 				}
 				_product = new ProductInstance[1];
-				IProductInstance pi = this._mike.CreateProduct(_productIdentifier, destination, mediaType, applicationName);
-				_product[0] = pi;
+				IProductInstance singleProduct = this._mike.CreateProduct(_productIdentifier, destination, mediaType, applicationName);
+				_product[0] = singleProduct;
 				// this needs to be done because the FormTemplatePhotoBookController is not derived from SimpleProductSelectionFormController
 				State["current-product-instance"] = CurrentProduct;
 				this._mike.AddProduct(CurrentProduct);

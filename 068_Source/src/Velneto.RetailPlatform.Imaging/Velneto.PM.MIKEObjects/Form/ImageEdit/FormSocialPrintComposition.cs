@@ -8,7 +8,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.Views.Preview;
 using static Velneto.RetailPlatform.Config.UserModeSettings;
 using Velneto.RetailPlatform.Gui.WinForm;

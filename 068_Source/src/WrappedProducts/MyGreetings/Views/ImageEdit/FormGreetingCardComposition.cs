@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.Logging;

@@ -18,6 +18,9 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             public const int Whenever = 25;
         }
 
+        /// <summary>The priorities under the name the photo book cover composition gives them.</summary>
+        public class RenderPriority : PriorityVal { }
+
         /// <summary>
         /// RenderImageType is used to differentiate between the types of input images that are to be 
         /// supported by the Caching and Rendering framework. This is currently only used in the RenderRequest class 

@@ -82,7 +82,10 @@ namespace Velneto.DPS.EnterOrder
             else
             {
                 btnFilm.Enabled = true;
-                btnFileExport.Enabled = true;
+                if (btnFileExport != null)
+                {
+                    btnFileExport.Enabled = true;
+                }
             }
         }
 

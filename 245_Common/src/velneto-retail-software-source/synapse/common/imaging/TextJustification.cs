@@ -9,6 +9,15 @@ namespace Velneto.RetailPlatform.Imaging.Common
         public const int Left     = 1;
         public const int Right    = 2;
         public const int Center   = 3;
+        // the spellings of the alignment panels and dialogs
+        public const int LEFT = Left, RIGHT = Right, CENTER = Center;
+        public const int LEFT_CONTROL = Left, RIGHT_CONTROL = Right, CENTER_CONTROL = Center;
+
+        /// <summary>The justification values as the XL alignment panels name them (TextJustification.Justify.Left...).</summary>
+        public static class Justify
+        {
+            public const int Unknown = TextJustification.Unknown, Left = TextJustification.Left, Right = TextJustification.Right, Center = TextJustification.Center;
+        }
 
         private int mJustificationVal;
 

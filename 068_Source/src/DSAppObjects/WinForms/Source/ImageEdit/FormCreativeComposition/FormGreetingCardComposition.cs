@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.GreetingCard;
-using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
@@ -14,7 +13,6 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.Gui.WinForm;

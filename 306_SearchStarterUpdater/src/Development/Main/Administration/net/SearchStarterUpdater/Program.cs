@@ -6,6 +6,7 @@ using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.LocalContentManager;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
+using ContentServiceClient = Velneto.RetailPlatform.ContentServiceClient.ContentServiceClient;
 
 namespace SearchStarterUpdater
 {

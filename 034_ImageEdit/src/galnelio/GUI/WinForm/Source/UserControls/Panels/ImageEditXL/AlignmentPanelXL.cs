@@ -54,17 +54,17 @@ namespace Velneto.PM.Views.ImageEdit
 
             switch (justify.Value)
             {
-                case Velneto.RetailPlatform.Imaging.Common.Text.Justify.Center:
+                case TextJustification.Justify.Center:
                     fontButton2.Checked = true;
                     fontButton1.Checked = false;
                     fontButton3.Checked = false;
                     break;
-                case Velneto.RetailPlatform.Imaging.Common.Text.Justify.Left:
+                case TextJustification.Justify.Left:
                     fontButton2.Checked = false;
                     fontButton1.Checked = true;
                     fontButton3.Checked = false;
                     break;
-                case Velneto.RetailPlatform.Imaging.Common.Text.Justify.Right:
+                case TextJustification.Justify.Right:
                     fontButton2.Checked = false;
                     fontButton1.Checked = false;
                     fontButton3.Checked = true;
@@ -238,7 +238,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 			// Create a TextJustification object for justification value 'Left'.
             TextJustification textJustify = 
-                new TextJustification(Velneto.RetailPlatform.Imaging.Common.Text.Justify.Left);
+                new TextJustification(TextJustification.Justify.Left);
 			this.justification = "left";
 
 			// Then set that justify value as the current justify.
@@ -268,7 +268,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 			// Create a TextJustification object for justification value 'Center'.
             TextJustification textJustify = 
-				new TextJustification(Velneto.RetailPlatform.Imaging.Common.Text.Justify.Center);
+				new TextJustification(TextJustification.Justify.Center);
 			this.justification = "center";
 
 			// Then set that justify value as the current justify.
@@ -298,7 +298,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 			// Create a TextJustification object for justification value 'Right'.
             TextJustification textJustify =
-                new TextJustification(Velneto.RetailPlatform.Imaging.Common.Text.Justify.Right);
+                new TextJustification(TextJustification.Justify.Right);
             this.justification = "right";
 
 			// Then set that justify value as the current justify.

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using Velneto.PM.WPF.Models;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.WPF.CommonXL;
-using Velneto.PM.WPF.Models.SelectionXL;
 using KRI = Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Logging;
 
@@ -196,7 +195,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
                     theControlCommand = _addBorderCommand;
                     theContentImageResKey = "UM_EDIT_ADD_BORDER_ENABLED";
                     isButtonEnabled = true;
-                    theContainer = new AddBorderButton();
+                    theContainer = new AddBorderButton(theContentImageResKey, state);
                     theContainer.StateData = state;
                     break;
 
