@@ -70,6 +70,21 @@ namespace Velneto.PM.Views.Checkout
 			}
 		}
 
+		/// <summary>
+		/// Asks the controller whether the form shows (ShouldShowForm); a form that doesn't moves on with the
+		/// controller's navigate value.
+		/// </summary>
+		public override ViewChange InitializeKioskFormView()
+		{
+			string navValue;
+			ViewChange viewChange = MyController.ShouldShowForm(out navValue);
+			if (viewChange == ViewChange.Hide)
+			{
+				((ControllerBase)Controller).Navigator.Navigate(navValue);
+			}
+			return viewChange;
+		}
+
 		public delegate void NavDelegate(string navValue);
 
 		public interface IController

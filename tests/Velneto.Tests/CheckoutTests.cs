@@ -1,9 +1,14 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.Views.OrderSummary;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.ShoppingCart;
 using Xunit;
@@ -15,15 +20,17 @@ namespace Velneto.Tests
     [Collection("SystemBase")]
     public class CheckoutTests
     {
-        // A print of a picture file, as the kiosk puts one in the customer's cart.
+        // A print of a picture file of an input media, as the kiosk puts one in the customer's cart.
         static ProductInfo Print(string product, int copies)
         {
             var path = Path.Combine(Path.GetTempPath(), "checkout-" + Guid.NewGuid().ToString("N") + ".png");
             using (var bitmap = new System.Drawing.Bitmap(60, 40))
                 bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            var source = new FileImageSource(path);
+            source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
             var print = new ProductInfo(product, "Local");
             print.NumberOfCopies = copies;
-            Assert.True(print.AddInput(new ProductEdits(new ImageEdits(new FileImageSource(path)))));
+            Assert.True(print.AddInput(new ProductEdits(new ImageEdits(source))));
             return print;
         }
 
@@ -59,6 +66,53 @@ namespace Velneto.Tests
         public void OrderSummaryListsTheCartsPrintsWithTheirPrices()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(OrderSummaryListsTheCartsPrints));
+        }
+
+        // The order summary's checkout (Place Order) of a cart of two prints: the session's order in the kiosk's database
+        // gets both prints with their copies, CURRENTORDERID names it, the receipt printer (its port: a file here) prints
+        // the receipt of both lines, and the checkout reaches the thanks screen.
+        static void CheckoutMakesTheOrderOfTheCartAndShowsTheThanks()
+        {
+            System.Windows.Forms.Application.DoEvents();
+            DeviceManager.Instance.InitDevices();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Guid taskId = Guid.NewGuid();
+            State state = StateFactory.Load("Prints", taskId);
+            ISession session = SessionDAL.CreateSession(taskId);
+            var cart = (IShoppingCart)session.GetBusinessObject("shopping-cart");
+            Assert.True(cart.AddProduct(Print("4x6", 2)));
+            Assert.True(cart.AddProduct(Print("5x7", 1)));
+            var navigator = new Navigator("Prints");
+            navigator.CurrentState = state;
+            state.CurrentView = "orderSummary";
+            var summary = new FormOrderSummaryController(navigator);
+            summary.EnteringForm();
+
+            summary.HandleAction();
+
+            var sessionState = (Hashtable)session.GetBusinessObject("session-state");
+            int orderId = (int)sessionState["CURRENTORDERID"];
+            Assert.Equal((int)((IOrderAccessor)session.GetBusinessObject("order-accessor")).Order.Id, orderId);
+            var products = ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId)).GetChild("ProductCollection")).FindRows("", "productId");
+            Assert.Equal(new[] { "4x6", "5x7" }, products.Select(p => (string)p["productIdentifier"]));
+            Assert.Equal(new[] { 2, 1 }, products.Select(p => (int)p["numberOfCopies"]));
+            var deadline = DateTime.Now.AddSeconds(60);
+            while (state.CurrentView != "checkoutThanks" && DateTime.Now < deadline)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal("checkoutThanks", state.CurrentView);
+            var receipt = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(
+                Directory.GetFiles(PathAccessor.Qualify("{device-output}"), "commport*.bin").Single()));
+            Assert.Contains("4x6 Print", receipt);
+            Assert.Contains("5x7 Print", receipt);
+        }
+
+        [Fact]
+        public void CheckoutMakesTheOrderOfTheCartAndShowsTheThanksScreen()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CheckoutMakesTheOrderOfTheCartAndShowsTheThanks));
         }
     }
 }

@@ -107,6 +107,55 @@ namespace Velneto.Tests
             Assert.False(KioskFormViewManager.IsTaskContainerInFront(taskId));
         }
 
+        // The Admin tab's workflow times button opens the lab manager's workflow time screen; a changed film preparation
+        // time is saved for both the APEX and the DLS work (the lab manager's task times), and Save returns to the menu.
+        static void WorkflowTimeSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var workflowTimeButton = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupWorkflowTimeButton");
+            ((ILaunchUIP)workflowTimeButton.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormWorkflowTimeSetup>(ActiveView);
+            ((Velneto.RetailPlatform.Gui.WinForm.NumberSpinControl)screen.Controls.Find("spnCtrlPrepTime", true).Single()).Value = 12;
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.Equal(12, Velneto.RetailPlatform.LabMgr.TaskTimesHelper.GetProperty("APEX", "FilmPreparationTime"));
+            Assert.Equal(12, Velneto.RetailPlatform.LabMgr.TaskTimesHelper.GetProperty("DLS", "FilmPreparationTime"));
+        }
+
+        [Fact]
+        public void WorkflowTimeScreenSavesTheFilmPreparationTime()
+        {
+            InFreshDomain(() => Run(WorkflowTimeSetup));
+        }
+
+        // The Admin tab's lab manager button (no order in production) opens the lab manager setup; packaging turned on
+        // there is saved in the LMSetup set (Settings\Current EnablePackaging), and Save returns to the menu.
+        static void LabManagerSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var labManagerButton = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupLabManagerButton");
+            ((ILaunchUIP)labManagerButton.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormLabManagerSetup>(ActiveView);
+            var packaging = screen.Controls.Find("btnPackaging", true).Single();
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(packaging, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Click(packaging);
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.True(Cfg.GetBool(@"LMSetup\Settings\Current", "EnablePackaging"));
+        }
+
+        [Fact]
+        public void LabManagerSetupSavesPackaging()
+        {
+            InFreshDomain(() => Run(LabManagerSetup));
+        }
+
         static object SaveOrder(string orderNumber, OrderStatus status)
         {
             object orderId;

@@ -104,6 +104,61 @@ namespace Velneto.Tests
             }));
         }
 
+        // The SOLRERIO order submitter worker, run by the wrapper, submits the order's fulfiller order id to the SOLRERIO
+        // order service of the shipped RPZenriTia settings (a stand-in on this machine answering OK) and marks the order's
+        // N2ROrderWithAssetURLSubmitted attribute; a second task on the marked order sends nothing.
+        [Fact]
+        public void SOLRERIOOrderSubmitterWorkerSubmitsTheFulfillerOrderOnceAndMarksTheOrder()
+        {
+            var requests = new System.Collections.Generic.List<string>();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://localhost:8772/OrderService2/");
+            listener.Start();
+            var serving = new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (Exception) { return; }
+                    lock (requests) requests.Add(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath);
+                    var answer = System.Text.Encoding.UTF8.GetBytes("{\"status\":{\"code\":\"OK\",\"text\":\"submitted\"}}");
+                    context.Response.ContentType = "application/json";
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true };
+            serving.Start();
+            try
+            {
+                InKioskSystemBase(() => Run(() =>
+                {
+                    object orderId;
+                    var order = (IRow)new BOFactory().CreateBO("Order", out orderId);
+                    var attribute = ((IRowCollection)order.GetChild("OrderAttributeCollection")).AddRow();
+                    attribute["attributeName"] = "N2ROrderWithAssetURLSubmitted";
+                    attribute["attributeValue"] = "false";
+                    ((IRow)order.AddChild("Fulfiller"))["fulfillerOrderId"] = "SOL-4711";
+                    order.Update(true);
+                    order.Dispose();
+                    var wrapper = new WorkerWrapper("RpSOLRERIOOrderSubmitterWorker.RpSOLRERIOOrderSubmitterWorker, Velneto");
+                    wrapper.InitComponent("");
+                    int reason;
+                    Assert.True(wrapper.DoTask((int)orderId, "SOLRERIOSubmit", 1, TimeSpan.FromSeconds(10), out reason));
+                    var saved = (IRow)new BOFactory().GetBO("Order", orderId);
+                    var marks = ((IRowCollection)saved.GetChild("OrderAttributeCollection")).GetRows(true, "attributeName = 'N2ROrderWithAssetURLSubmitted'");
+                    Assert.Equal("true", (string)marks[0]["attributeValue"]);
+                    Assert.True(wrapper.DoTask((int)orderId, "SOLRERIOSubmit", 1, TimeSpan.FromSeconds(10), out reason));
+                }));
+                lock (requests) Assert.Equal(new[] { "POST /OrderService2/orders/SOL-4711/submit" }, requests.ToArray());
+            }
+            finally
+            {
+                listener.Stop();
+                listener.Close();
+            }
+        }
+
         // The order massager worker does a task of its settings (RpOrderMassagerWorker.xml) with the massager they name:
         // MultiPageProductLengthFixer has nothing to fix in an order while no multi-page product is set up for it; a task
         // that the settings lack fails.

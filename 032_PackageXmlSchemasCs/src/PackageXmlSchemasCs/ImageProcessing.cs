@@ -12,6 +12,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		// This is relevent to ThumbNail, and Preview Chains - 
 		// The SD Controller Object, by default, turns KPT-IQ on
 		KPTPro,		// AutoPRO
+		NextGen,	// the next-generation processing of film drop-off orders (044 LabManagerHelper)
 		// the DPS order screens' spellings (161 FormMakeoverOrderController, 166 FormOrderDetailsController2)
 		Off = KPTOff,
 		On = KPTOn,

@@ -12,6 +12,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		// the DPS film drop rolls (161 FormEnterOrderController)
 		PhotoProcessing,
 		Single,
+		SingleRoll,		// a drop-off roll, single or double found at the lab (044 LabManagerHelper)
 		// the DPS order settings' spellings (161 FormOrderSettingsController)
 		FullRoll = RollTypeFull, CutStrips = RollTypeCutstrips
 	}

@@ -10,6 +10,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		ScanResLow,			// Low
 		ScanResMedium,		// Med
 		ScanResHigh,		// High
+		Scan_4_Base,		// the 4 Base scan of film drop-off orders (044 LabManagerHelper)
 		LowRes = ScanResLow,	// the DPS order settings' spelling (158 OrderSettingsHelper)
 		// the DPS enter order's spellings (161 FormOrderSettingsController)
 		Low = ScanResLow, Medium = ScanResMedium, High = ScanResHigh

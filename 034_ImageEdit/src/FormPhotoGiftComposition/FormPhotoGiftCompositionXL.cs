@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Input;
-using KeyboardPanel = Velneto.PM.Views.Keyboards.KeyboardPanelXL;
-using NumericKeypad = Velneto.PM.Views.Keyboards.NumericKeypadXL;
 using Velneto.PM.Views.PreviewXL;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
@@ -115,7 +113,7 @@ namespace Velneto.PM.Views.ImageEdit
                 else
                     iconImageBox.Size = new System.Drawing.Size(132, 99);
             }
-            if (base._currentFormOrientation == Velneto.RetailPlatform.Imaging.Common.OrientationEnum.LANDSCAPE)
+            if (base._currentFormOrientation == OrientationEnum.LANDSCAPE)
             {
                 productNameLabel.Size = new Size(180, 100);
                 productNameLabel.Location = new Point(29, 101);                             

@@ -10,7 +10,6 @@ namespace Velneto.PM.Views.ImageEdit {
     using Velneto.PM.AppObjects;
     using Velneto.PM.CommonForms;
     using Velneto.PM.GUIComponents;
-    using Velneto.PM.PhotoGiftingSupport;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Imaging.EditHelpers;
     using Velneto.RetailPlatform.Imaging.Common;
@@ -22,18 +21,8 @@ namespace Velneto.PM.Views.ImageEdit {
     using Velneto.PM.Views.SelectionViews;
     using Velneto.PM.Views.Preview;
 
-    using COLORREF = Velneto.PM.AppObjects.PublicEnums.COLORREF;
-    using FONTTYPE = Velneto.PM.AppObjects.PublicEnums.FONTTYPE;
-    using QualityLevel = Velneto.RetailPlatform.Imaging.Common.Enums.QualityLevel;
-    using ImaResizeAlgorithmEnum = Velneto.RetailPlatform.Imaging.Common.Enums.ImaResizeAlgorithmEnum;
-    using WatermarkMode = Velneto.PM.AppObjects.PublicEnums.WatermarkMode;
 
-    using ColorTransformerEnum = Velneto.PM.AppObjects.PublicEnums.ColorTransformerEnum;
 
-    using Velneto.RetailPlatform.BusinessObjects.Works.Interfaces;
-    using Velneto.RetailPlatform.BusinessObjects.Editables.Interfaces;
-    using Velneto.RetailPlatform.BusinessObjects.Editables.ImageTexts;
-    using Velneto.RetailPlatform.BusinessObjects.Works.Composites;
 
     [CLSCompliant(false)]
     public partial class FormSocialPrintComposition :

@@ -8,6 +8,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <summary/>
         Center = 1,
         /// <summary/>
-        Bottom = 2
+        Bottom = 2,
+        /// <summary>Center, as the social print composition names it</summary>
+        Middle = Center
     }
 }

@@ -12,6 +12,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		/// <summary/>
 		Center = 2,
 		/// <summary/>
-		Right = 3
+		Right = 3,
+		// the social print composition's spellings
+		AlignLeft = Left, AlignCenter = Center, AlignRight = Right
 	}
 }

@@ -12,6 +12,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		/// <summary/>
 		Center = 2,
 		/// <summary/>
-		Bottom = 3
+		Bottom = 3,
+		// the social print composition's spellings
+		AlignTop = Top, AlignCenter = Center, AlignBottom = Bottom
 	}
 }

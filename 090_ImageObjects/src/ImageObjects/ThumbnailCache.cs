@@ -84,6 +84,12 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             mRenderPriority = renderPriority < 0 ? 0 : (uint)renderPriority;
         }
 
+        /// <summary>A cache that starts at the first page and renders at the usual priority (1).</summary>
+        public ThumbnailCache(ISupplyRenderables supplier, uint thumbnailSize, int pageSize, int futurePages, int pastPages)
+            : this(supplier, thumbnailSize, pageSize, futurePages, pastPages, 0, 1)
+        {
+        }
+
         #region Window
 
         private int Count

@@ -1,5 +1,4 @@
 using System.Linq;
-using Velneto.PM.WPF.Common;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System.Collections.ObjectModel;
 

@@ -3,7 +3,7 @@ namespace Velneto.PM.MIKEObjects
     /// <summary>
     /// interface IDVDProductInstance
     /// </summary>
-    public interface IDVDProductInstance
+    public interface IDVDProductInstance : IProductInstance
     {
         /// <summary>
         /// Returns the current number of DVDs to be created for this product

@@ -34,5 +34,27 @@ namespace Velneto.DPS.AppObjects
 				order.Dispose();
 			}
 		}
+
+		/// <summary>Whether an order is still in production here (created, in process or paused, not purged from the work in progress).</summary>
+		public bool AnyActiveOrders()
+		{
+			return CountOrders("(status='" + Convert.ToInt32(OrderStatus.CREATED) + "' OR status='" + Convert.ToInt32(OrderStatus.INPROCESS)
+				+ "' OR status='" + Convert.ToInt32(OrderStatus.PAUSED) + "')") > 0;
+		}
+
+		/// <summary>The completed orders that wait to be picked up.</summary>
+		public int AnyPickupOrders()
+		{
+			return CountOrders("status='" + Convert.ToInt32(OrderStatus.COMPLETE) + "' AND PickUpStatus='" + Convert.ToInt32(PickUpStatus.NEEDS_PICKUP) + "'");
+		}
+
+		private int CountOrders(string constraints)
+		{
+			IOrderCollection orders = (IOrderCollection)new BOFactory().GetBO("OrderCollection");
+			IRow[] rows = orders.GetDistributedRows(true, constraints + " AND (purgedfromwip IS NULL OR purgedfromwip = '0')");
+			foreach (IRow row in rows)
+				row.Dispose();
+			return rows.Length;
+		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Microsoft.ApplicationBlocks.UIProcess;
 using EPXWORKMSGLib;
+using CyteRa;
 using Velneto.PM.CalibrationInterface;
 using Velneto.PM.CalibrationValue;
 using Velneto.RetailPlatform.Logging;
@@ -163,6 +164,56 @@ namespace Velneto.PM.Views.Calibration
         private void flowOrderCancelled(int orderID, CyteRa.CalbelorFlowEventQualifier reason)
         {
             doOrderFinish(orderID, FormCalibrationPrintCalImage.resultCancelled);
+        }
+
+        // The calibration image print: the simple print service places the calibration target, the flow controller
+        // reports the order's end, which the screen hears as OnOrderFinish.
+        private bool _hopError;
+
+        /// <summary>
+        /// Prints the calibration target: the close-loop target where a print scanner reads it back, else the visual
+        /// patches. isHOPError: the printer could not take the order.
+        /// </summary>
+        public virtual bool MakePrint(out bool isHOPError)
+        {
+            isHOPError = false;
+            _hopError = false;
+            try
+            {
+                CalbelorFlowControllerClass flowEvents = new CalbelorFlowControllerClass();
+                flow = flowEvents;
+                flowEvents.OrderCompleted += flowOrderCompleted;
+                flowEvents.OrderCancelled += flowOrderCancelled;
+                spt = new SimplePrintObject();
+                spt.OnOrderCreated += delegate(int orderID) { currOrderID = orderID; };
+                if (PrinterSetupSettings.Instance.HasPrintScanner)
+                    spt.simplePrintCalCloseLoop();
+                else
+                    spt.simplePrintCalVisual();
+                return true;
+            }
+            catch (Exception e)
+            {
+                _logger.LogErr("MakePrint: the calibration print order could not be placed: {0}", e.Message);
+                isHOPError = _hopError = true;
+                doOrderFinish(currOrderID, FormCalibrationPrintCalImage.resultFailed);
+                return false;
+            }
+        }
+
+        private void doOrderFinish(int orderID, int printResult)
+        {
+            if (orderID != currOrderID)
+                return;
+            CalbelorFlowControllerClass flowEvents = flow as CalbelorFlowControllerClass;
+            if (flowEvents != null)
+            {
+                flowEvents.OrderCompleted -= flowOrderCompleted;
+                flowEvents.OrderCancelled -= flowOrderCancelled;
+            }
+            FormCalibrationPrintCalImage.OrderFinishHandler handler = OnOrderFinish;
+            if (handler != null)
+                handler(printResult, _hopError);
         }
     }
 

@@ -6,7 +6,6 @@ using System.Net;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
-using Velneto.PM.Common.Layout;
 using Velneto.PM.Views.WebApp;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;

@@ -22,7 +22,7 @@ namespace Velneto.PM.Views.WebApp
         public void KioskViewActivated()
         {
             #region TrackView
-            IController controller = base.Controller as IController;
+            Velneto.PM.Views.WebApp.IController controller = base.Controller as Velneto.PM.Views.WebApp.IController;
             // If this fails, we don't want to stop the view from loading.
             if (controller != null)
             {

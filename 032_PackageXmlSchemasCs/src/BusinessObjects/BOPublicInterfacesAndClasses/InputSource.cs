@@ -50,6 +50,9 @@ namespace Velneto.RetailPlatform.BusinessObjects
         APSOnePassScanDropOff,
         APSInterpretScanDropOff,
         FlatBedScanner,             // the flatbed scanner (161 FormOrderSettingsController: beside the batch scanner)
+        ZTouch35mmDrop,             // 35mm film dropped off at the kiosk (044 LabManagerHelper)
+        ZTouch120Drop,              // 120 film dropped off at the kiosk (same)
+        IN_STORE,                   // an order the clerk enters at the store's counter (161 FormPassportEnterOrderController)
         ReadCD = DataCD, Verity = CompletedOrder,
         PictureCD = InputSourceArchive, FilmScanner = InputSourceFilm, Internet = InputSourceInternet
     }

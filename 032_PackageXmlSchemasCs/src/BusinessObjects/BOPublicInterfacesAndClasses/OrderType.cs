@@ -18,6 +18,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         DropOffOrder,
         ScanOnlyOrder_Electra,
         Archive,
+        FilmDrop,                   // a film drop-off order the kiosk sends the lab manager (044 LabManagerHelper)
         // the DPS order settings' spellings of a minilab order (161 FormOrderSettingsController)
         MinilabNewOrder = OrderTypeNew, MinilabReorder = OrderTypeReorder
     }

@@ -2,7 +2,6 @@ using Velneto.PM.Views.PreviewXL;
 
 
 
-using Velneto.PM.Views.KeyboardsXL;
 
 
 
@@ -10,7 +9,6 @@ using Velneto.PM.Views.Keyboards;
 
 
 
-using static Velneto.PM.Views.KeyboardsXL.FormQWERTYKeyboardXL;
 
 
 
@@ -43,7 +41,6 @@ using Velneto.RetailPlatform.Gui.WinForm;
 
 
 
-using static Velneto.PM.GUIComponentsXL.VelnetoButtonComponents.VelnetoButtonComponent;
 
 
 

@@ -19,7 +19,8 @@ namespace Velneto.PM.Views.ImageEdit
 
     public enum NodeContainer_NodeType
     {
-        Unknown,FixedImage,FloatingImage,Text
+        Unknown,FixedImage,FloatingImage,Text,
+        NodeContainer_NodeType_Text = Text   // the CCov add-text screen's spelling
     }
 
     struct TemplateInfo

@@ -1,7 +1,4 @@
 using System;
-using Velneto.Wpf.ControlsXL.ControlSet;
-using Velneto.Wpf.ControlsXL.Helper;
-using Velneto.Wpf.ControlsXL.BasicTypes;
 
 namespace Velneto.PM.WPF.Models
 {

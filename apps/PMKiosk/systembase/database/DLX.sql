@@ -121,7 +121,8 @@ CREATE TABLE [Fulfiller] (
   [stateProvince] nvarchar(255) COLLATE NOCASE,
   [postalCode] nvarchar(255) COLLATE NOCASE,
   [country] nvarchar(255) COLLATE NOCASE,
-  [language] nvarchar(255) COLLATE NOCASE
+  [language] nvarchar(255) COLLATE NOCASE,
+  [fulfillerOrderId] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [Charge] (
   [chargeId] integer PRIMARY KEY AUTOINCREMENT,

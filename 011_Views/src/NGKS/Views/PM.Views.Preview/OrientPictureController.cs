@@ -138,7 +138,7 @@ namespace Velneto.PM.Views.Preview
             }
 
 
-            State["ScanSize"] = "";
+            ResetScanSize();
             if (_inSource != null)
                 State["context-image-selected"] = _inSource;
             _inSource = null;
@@ -274,7 +274,7 @@ namespace Velneto.PM.Views.Preview
         private void bail()
         {
             // clear the image size
-            State["ScanSize"] = "";
+            ResetScanSize();
 
             // give back our current image and forget about it
             IInputSource inputSource = GetCurrentInputSource();
@@ -666,6 +666,12 @@ namespace Velneto.PM.Views.Preview
             }
             _item = null;
             State["context-item-id-selected"] = null;
+        }
+
+        /// <summary>Forgets the size of the current scan (a document scan keeps it).</summary>
+        protected virtual void ResetScanSize()
+        {
+            State["ScanSize"] = "";
         }
 
         protected bool IsKioskMarketplaceScan

@@ -12,7 +12,6 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.Common.Session;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.CommonForms;
-using Velneto.RetailPlatform.ConfigurationUtility.Configuration;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.ProductSupport;

@@ -20,7 +20,6 @@ using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Views.Preview;
-using Velneto.PM.CommonFormsXL;
 
 namespace Velneto.PM.Views.ImageEdit
 {

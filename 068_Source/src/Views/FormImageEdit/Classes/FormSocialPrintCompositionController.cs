@@ -982,8 +982,8 @@ namespace Velneto.PM.Views.ImageEdit
             }
             //find the aspect ratio of the image hole, and scale to make each dimension into
             //pixels.
-            float imgHoleWidth = imageRect.Width * _content.Width;
-            float imgHoleHeight = imageRect.Height * _content.Height;
+            float imgHoleWidth = imageRect.Width * (float)_content.Width;
+            float imgHoleHeight = imageRect.Height * (float)_content.Height;
 
             float imgHoleAspectRatio = (float)imgHoleWidth / (float)imgHoleHeight;
 
@@ -1086,8 +1086,8 @@ namespace Velneto.PM.Views.ImageEdit
             }
             //find the aspect ratio of the image hole, and scale to make each dimension into
             //pixels.
-            float imgHoleWidth = imageRect.Width * _content.Width;
-            float imgHoleHeight = imageRect.Height * _content.Height;
+            float imgHoleWidth = imageRect.Width * (float)_content.Width;
+            float imgHoleHeight = imageRect.Height * (float)_content.Height;
 
             float imgHoleAspectRatio = (float)imgHoleWidth / (float)imgHoleHeight;
 

@@ -63,6 +63,7 @@ namespace Velneto.PM.Views.Keyboards
 		bool IMEAcceptVisible { get; }
 		bool IMEMoreChoicesVisible { get; }
 		Point Location { get; set; }
+		bool Visible { get; set; }
 		RightToLeft RightToLeft { get; set; }
 		ImeMode ImeMode { get; set; }
 

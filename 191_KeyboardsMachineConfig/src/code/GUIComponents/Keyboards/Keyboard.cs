@@ -41,7 +41,13 @@ namespace Velneto.PM.Views.Keyboards
 		Enter = Return,
 		BackSpace = Backspace,
 		Append = IMEChangedText,
-		Key_imeAccept = IMEAccepted
+		Key_imeAccept = IMEAccepted,
+
+		// the add-text screens' spellings (034/068 FormEditAddText*: the keys that end the sample text)
+		AlphaNumeric = Key, SPACE = Space, BACKSPACE = Backspace, BACK_SPACE = Backspace,
+		LEFT = ArrowLeft, RIGHT = ArrowRight, Left = ArrowLeft, Right = ArrowRight, Up = ArrowUp, Down = ArrowDown,
+		// keys no keyboard here raises
+		Delete = 19, DELETE = Delete, Decelerator = 20, Complete = 21
 	};
 
 

@@ -58,7 +58,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
             _printerInfo = null;
             _lastDevFoundKey = ValueConfigurationKey + @"\LastReceiptPrinterDeviceFound\";
 
-            return true;
+            return LoadPrinterDefinitionFile();
         }
 
         protected override bool DoInitDevice()

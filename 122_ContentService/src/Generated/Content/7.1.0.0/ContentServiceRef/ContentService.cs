@@ -95,5 +95,32 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         THEME = 28,
+        
+        // the later content service's groupings: the product device a design is for (Mug, Coaster...: 012 Video/*AppController)
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Device = 29,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Theme = 30,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Product = 31,
+        
+        // the later content service's groupings: the content category (Banner, Ornament: 012 CreativeContentApplicationController)
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CategoryId = 32,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        MediaTypeId = 33,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ProductId = 34,
+        
+        // the later content service's groupings: 012 WrappingPaperAppController
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PersonalizationType = 35,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        OerIndex = 36,
     }
 }

@@ -14,9 +14,14 @@ namespace Velneto.RetailPlatform.Imaging.Common
         public const int LEFT_CONTROL = Left, RIGHT_CONTROL = Right, CENTER_CONTROL = Center;
 
         /// <summary>The justification values as the XL alignment panels name them (TextJustification.Justify.Left...).</summary>
-        public static class Justify
+        public class Justify
         {
             public const int Unknown = TextJustification.Unknown, Left = TextJustification.Left, Right = TextJustification.Right, Center = TextJustification.Center;
+        }
+
+        /// <summary>The same values as the XL add-text screens name them (TextJustification.JustificationType.Center...).</summary>
+        public class JustificationType : Justify
+        {
         }
 
         private int mJustificationVal;

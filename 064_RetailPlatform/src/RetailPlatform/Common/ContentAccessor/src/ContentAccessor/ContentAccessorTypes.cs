@@ -73,7 +73,9 @@ namespace Velneto.RetailPlatform.ContentAccessor
     {
         PRINT,
         SCREEN,
-        THUMBNAIL
+        THUMBNAIL,
+        Screen = SCREEN,        // 068 FormSocialPrintCompositionController
+        GC_Highq128 = SCREEN    // 068 FormMyGreetingsCompositionController_Base: the greeting card screen's creatives
     }
 
     /// <summary>

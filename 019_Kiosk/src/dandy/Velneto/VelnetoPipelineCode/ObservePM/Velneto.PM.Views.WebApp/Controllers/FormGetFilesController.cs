@@ -361,7 +361,7 @@ namespace Velneto.PM.Views.WebApp
             }
         }
 
-        public void TrackEvent( string category, string actor, string action, int? result )
+        public void TrackEvent( string category, string actor, string action, int? result = null )
         {
             try
             {
