@@ -1,7 +1,15 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Views.ImageEdit;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.Imaging.Common;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.Input;
 using Xunit;
 
 namespace Velneto.Tests
@@ -39,6 +47,134 @@ namespace Velneto.Tests
 
                 Assert.Equal(1, repositioned);
             }
+        }
+    }
+
+    // The picture edit job (issue 19) of the Prints task in the shipped uip.xml: the custom selection's "zoom-crop" leads to the
+    // zoom & crop screen, whose controller (as the configuration names it) changes the picture's edits (State image-to-edit).
+    // The screens themselves are not shown: their previews go through the render engine, a stand-in here that draws nothing.
+    [Collection("SystemBase")]
+    public class PictureEditJobTests
+    {
+        // Records the navigate values instead of showing the next screen.
+        class RecordingNavigator : Navigator
+        {
+            public string Last;
+            public RecordingNavigator(string graph) : base(graph) { }
+            public override void Navigate(string navigateValue) { Last = navigateValue; }
+        }
+
+        // A picture of four colored quarters (top left red, top right green, bottom left blue, bottom right yellow).
+        static string NewPicture()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "edit-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new Bitmap(40, 20))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.FillRectangle(Brushes.Red, 0, 0, 20, 10);
+                g.FillRectangle(Brushes.Lime, 20, 0, 20, 10);
+                g.FillRectangle(Brushes.Blue, 0, 10, 20, 10);
+                g.FillRectangle(Brushes.Yellow, 20, 10, 20, 10);
+                bitmap.Save(path, ImageFormat.Png);
+            }
+            return path;
+        }
+
+        // The zoom & crop controller of the graph's view, on a navigator of the Prints graph at that view.
+        static FormEditZoomCropController ZoomCrop(RecordingNavigator navigator, ProductEdits picture)
+        {
+            string controller = UIPConfiguration.Config.GetViewSettings("editZoomCrop").Controller;
+            var zoomCrop = (FormEditZoomCropController)GenericFactory.Create(
+                UIPConfiguration.Config.GetNamedControllerSettings(controller), new object[] { navigator });
+            navigator.CurrentState["image-to-edit"] = picture;
+            Assert.False(zoomCrop.LoadEditParameters());
+            return zoomCrop;
+        }
+
+        static void CropKeptOrDropped()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var graph = UIPConfiguration.Config.GetNavigationGraphSettings("Prints");
+            Assert.Equal("editZoomCrop", graph.GetNode("printsCustomSelect").GetNavigateToView("zoom-crop"));
+            var picture = new ProductEdits(new ImageEdits(new FileImageSource(NewPicture())));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            navigator.CurrentState.CurrentView = "editZoomCrop";
+
+            // Done keeps the right half: the picture renders as the green and yellow quarters
+            var crop = ZoomCrop(navigator, picture);
+            Assert.Equal(1.0, crop.RegionOfInterest.Width, 6);
+            crop.RegionOfInterest = new Roi(0.5, 0.0, 0.5, 1.0);
+            crop.HandleAction();
+            Assert.Equal("printsCustomSelect", graph.GetNode("editZoomCrop").GetNavigateToView(navigator.Last));
+            using (var rendered = (Bitmap)picture.GetGDIImage())
+            {
+                Assert.Equal(new Size(20, 20), rendered.Size);
+                Assert.Equal(Color.Lime.ToArgb(), rendered.GetPixel(5, 5).ToArgb());
+                Assert.Equal(Color.Yellow.ToArgb(), rendered.GetPixel(5, 15).ToArgb());
+            }
+
+            // Previous after another region leaves the picture as Done left it
+            var cancel = ZoomCrop(navigator, picture);
+            Assert.Equal(0.5, cancel.RegionOfInterest.XLoc, 6);
+            cancel.RegionOfInterest = new Roi(0.0, 0.0, 0.5, 0.5);
+            cancel.HandlePrevious();
+            Assert.Equal("printsCustomSelect", graph.GetNode("editZoomCrop").GetNavigateToView(navigator.Last));
+            using (var rendered = (Bitmap)picture.GetGDIImage())
+            {
+                Assert.Equal(new Size(20, 20), rendered.Size);
+                Assert.Equal(Color.Lime.ToArgb(), rendered.GetPixel(5, 5).ToArgb());
+            }
+        }
+
+        // The edit screen's colour button leads to the colour screen; its controller shifts the picture's red (the
+        // ICE_COLORSHIFT edit, ColorShiftConfig's steps), Done keeps the shift and goes back to the edit screen, and
+        // Previous after another shift leaves the picture's edit as Done left it.
+        static void ColorShiftKeptOrDropped()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var graph = UIPConfiguration.Config.GetNavigationGraphSettings("Prints");
+            Assert.Equal("editColor", graph.GetNode("editScreen").GetNavigateToView("color"));
+            var picture = new ProductEdits(new ImageEdits(new FileImageSource(NewPicture())));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            navigator.CurrentState.CurrentView = "editColor";
+            navigator.CurrentState["image-to-edit"] = picture;
+            string controller = UIPConfiguration.Config.GetViewSettings("editColor").Controller;
+            Func<FormEditColorController> colorScreen = () => (FormEditColorController)GenericFactory.Create(
+                UIPConfiguration.Config.GetNamedControllerSettings(controller), new object[] { navigator });
+
+            var shift = colorScreen();
+            shift.BeginEditing();
+            Assert.Equal(0, shift.Red);
+            Assert.Equal(5, shift.MaxRed);
+            shift.Red = 3;
+            shift.EndEditing(true);
+            shift.HandleAction();
+            Assert.Equal("editScreen", graph.GetNode("editColor").GetNavigateToView(navigator.Last));
+            Assert.True(picture.EditIsInChain(EditNames.ColorShiftName));
+
+            var cancel = colorScreen();
+            cancel.BeginEditing();
+            Assert.Equal(3, cancel.Red);
+            cancel.Red = -2;
+            cancel.HandlePrevious();
+            Assert.Equal("editScreen", graph.GetNode("editColor").GetNavigateToView(navigator.Last));
+            var saved = picture.BeginEdit(EditNames.ColorShiftName, false);
+            Assert.Equal(3, saved.ReadNamedIntParameter(ParameterNames.Red));
+            picture.EndEdit(false);
+        }
+
+        [Fact]
+        public void ColorDoneKeepsTheShiftInThePictureAndPreviousLeavesItAsItWas()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ColorShiftKeptOrDropped));
+        }
+
+        [Fact]
+        public void ZoomCropDoneKeepsTheRegionInThePictureAndPreviousLeavesItAsItWas()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CropKeptOrDropped));
         }
     }
 }

@@ -139,8 +139,8 @@ namespace Velneto.Tests
             }));
         }
 
-        // The main menu's Prints item with two pictures in the folder capture device's folder ({system-base}\input,
-        // file-import-local-path): the task's check for images finds them, the thumbnail screen makes a print of the
+        // The main menu's Prints item, then the input select screen's memory card/USB item, with two pictures in the
+        // folder capture device's folder ({system-base}\input, file-import-local-path): the task's check for images finds them, the thumbnail screen makes a print of the
         // menu item's default size (4x6, thermal) of each, and its continue leads to the order summary.
         [Fact]
         public void PrintsItemWithPicturesInTheInputFolderMakesAPrintOfEachAndContinuesToTheOrderSummary()
@@ -168,6 +168,9 @@ namespace Velneto.Tests
 
                 var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
                 menu.MenuButtonPressed(menu.ButtonTag(0));
+                Assert.Equal("printsInput", ActiveViewName());
+                var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                inputs.MenuButtonPressed(inputs.ButtonTag(0));
                 Pump(() => ActiveViewName() != "printsCheckForImages");
                 Assert.Equal("printsSelectTN6", ActiveViewName());
                 Assert.IsType<Velneto.PM.Views.Preview.FormBatchSelectTN6>(ActiveView());

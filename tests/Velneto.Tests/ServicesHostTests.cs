@@ -104,17 +104,14 @@ namespace Velneto.Tests
             }));
         }
 
-        // The SOLRERIO order submitter worker, run by the wrapper, submits the order's fulfiller order id to the SOLRERIO
-        // order service of the shipped RPZenriTia settings (a stand-in on this machine answering OK) and marks the order's
-        // N2ROrderWithAssetURLSubmitted attribute; a second task on the marked order sends nothing.
-        [Fact]
-        public void SOLRERIOOrderSubmitterWorkerSubmitsTheFulfillerOrderOnceAndMarksTheOrder()
+        // A stand-in of the SOLRERIO order service on the port of the shipped RPZenriTia settings: it answers each
+        // request with the status code given and keeps the requests.
+        static HttpListener SOLRERIOStandIn(string statusCode, System.Collections.Generic.List<string> requests)
         {
-            var requests = new System.Collections.Generic.List<string>();
             var listener = new HttpListener();
             listener.Prefixes.Add("http://localhost:8772/OrderService2/");
             listener.Start();
-            var serving = new Thread(() =>
+            new Thread(() =>
             {
                 while (true)
                 {
@@ -122,39 +119,86 @@ namespace Velneto.Tests
                     try { context = listener.GetContext(); }
                     catch (Exception) { return; }
                     lock (requests) requests.Add(context.Request.HttpMethod + " " + context.Request.Url.AbsolutePath);
-                    var answer = System.Text.Encoding.UTF8.GetBytes("{\"status\":{\"code\":\"OK\",\"text\":\"submitted\"}}");
+                    var answer = System.Text.Encoding.UTF8.GetBytes("{\"status\":{\"code\":\"" + statusCode + "\",\"text\":\"\"}}");
                     context.Response.ContentType = "application/json";
                     context.Response.OutputStream.Write(answer, 0, answer.Length);
                     context.Response.Close();
                 }
-            }) { IsBackground = true };
-            serving.Start();
+            }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        // An order of the fulfiller order SOL-4711 that the SOLRERIO order submitter worker has still to submit.
+        static object NewOrderToSubmitToSOLRERIO()
+        {
+            object orderId;
+            var order = (IRow)new BOFactory().CreateBO("Order", out orderId);
+            var attribute = ((IRowCollection)order.GetChild("OrderAttributeCollection")).AddRow();
+            attribute["attributeName"] = "N2ROrderWithAssetURLSubmitted";
+            attribute["attributeValue"] = "false";
+            ((IRow)order.AddChild("Fulfiller"))["fulfillerOrderId"] = "SOL-4711";
+            order.Update(true);
+            order.Dispose();
+            return orderId;
+        }
+
+        static string SOLRERIOSubmittedMark(object orderId)
+        {
+            var saved = (IRow)new BOFactory().GetBO("Order", orderId);
+            var marks = ((IRowCollection)saved.GetChild("OrderAttributeCollection")).GetRows(true, "attributeName = 'N2ROrderWithAssetURLSubmitted'");
+            return (string)marks[0]["attributeValue"];
+        }
+
+        // The SOLRERIO order submitter worker, run by the wrapper, submits the order's fulfiller order id to the SOLRERIO
+        // order service of the shipped RPZenriTia settings (a stand-in answering OK) and marks the order's
+        // N2ROrderWithAssetURLSubmitted attribute; a second task on the marked order sends nothing.
+        [Fact]
+        public void SOLRERIOOrderSubmitterWorkerSubmitsTheFulfillerOrderOnceAndMarksTheOrder()
+        {
+            var requests = new System.Collections.Generic.List<string>();
+            var listener = SOLRERIOStandIn("OK", requests);
             try
             {
                 InKioskSystemBase(() => Run(() =>
                 {
-                    object orderId;
-                    var order = (IRow)new BOFactory().CreateBO("Order", out orderId);
-                    var attribute = ((IRowCollection)order.GetChild("OrderAttributeCollection")).AddRow();
-                    attribute["attributeName"] = "N2ROrderWithAssetURLSubmitted";
-                    attribute["attributeValue"] = "false";
-                    ((IRow)order.AddChild("Fulfiller"))["fulfillerOrderId"] = "SOL-4711";
-                    order.Update(true);
-                    order.Dispose();
+                    var orderId = NewOrderToSubmitToSOLRERIO();
                     var wrapper = new WorkerWrapper("RpSOLRERIOOrderSubmitterWorker.RpSOLRERIOOrderSubmitterWorker, Velneto");
                     wrapper.InitComponent("");
                     int reason;
                     Assert.True(wrapper.DoTask((int)orderId, "SOLRERIOSubmit", 1, TimeSpan.FromSeconds(10), out reason));
-                    var saved = (IRow)new BOFactory().GetBO("Order", orderId);
-                    var marks = ((IRowCollection)saved.GetChild("OrderAttributeCollection")).GetRows(true, "attributeName = 'N2ROrderWithAssetURLSubmitted'");
-                    Assert.Equal("true", (string)marks[0]["attributeValue"]);
+                    Assert.Equal("true", SOLRERIOSubmittedMark(orderId));
                     Assert.True(wrapper.DoTask((int)orderId, "SOLRERIOSubmit", 1, TimeSpan.FromSeconds(10), out reason));
                 }));
                 lock (requests) Assert.Equal(new[] { "POST /OrderService2/orders/SOL-4711/submit" }, requests.ToArray());
             }
             finally
             {
-                listener.Stop();
+                listener.Close();
+            }
+        }
+
+        // When the service refuses the submission (a status other than OK), the task fails and the order stays unmarked,
+        // so that the next task submits it again.
+        [Fact]
+        public void SOLRERIOOrderSubmitterWorkerFailsTheTaskAndKeepsTheOrderUnmarkedWhenTheServiceRefuses()
+        {
+            var requests = new System.Collections.Generic.List<string>();
+            var listener = SOLRERIOStandIn("ORDER_NOT_FOUND", requests);
+            try
+            {
+                InKioskSystemBase(() => Run(() =>
+                {
+                    var orderId = NewOrderToSubmitToSOLRERIO();
+                    var wrapper = new WorkerWrapper("RpSOLRERIOOrderSubmitterWorker.RpSOLRERIOOrderSubmitterWorker, Velneto");
+                    wrapper.InitComponent("");
+                    int reason;
+                    Assert.False(wrapper.DoTask((int)orderId, "SOLRERIOSubmit", 1, TimeSpan.FromSeconds(10), out reason));
+                    Assert.Equal("false", SOLRERIOSubmittedMark(orderId));
+                }));
+                lock (requests) Assert.Single(requests);
+            }
+            finally
+            {
                 listener.Close();
             }
         }

@@ -162,9 +162,10 @@ namespace Velneto.Tests
             }
         }
 
-        // From the kiosk's start, the main menu shows the Prints item of the shipped menu settings; pressing it starts
-        // the Prints task with its application controller in a customer session that holds MIKE, and the task's first
-        // screen looks for the pictures of the folder capture device.
+        // From the kiosk's start, the main menu shows the Prints item of the shipped menu settings; it leads to the
+        // input select screen (menu PrintsInput), whose memory card/USB item starts the Prints task with its application
+        // controller in a customer session that holds MIKE, and the task's first screen looks for the pictures of the
+        // folder capture device.
         [Fact]
         public void PrintsItemOfTheMainMenuStartsThePrintsTaskAtItsFirstScreen()
         {
@@ -185,10 +186,15 @@ namespace Velneto.Tests
 
                 var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
                 Assert.Equal(1, menu.TopMenuItemCount);
-                var item = Assert.IsType<Velneto.PM.KioskMenuManagement.KioskMenuItem>(menu.ButtonTag(0));
-                Assert.Equal("Prints", item.Name);
+                Assert.Equal("Prints", Assert.IsType<Velneto.PM.KioskMenuManagement.KioskMenuItem>(menu.ButtonTag(0)).Name);
+                menu.MenuButtonPressed(menu.ButtonTag(0));
+
+                Assert.Equal("printsInput", ActiveViewName());
+                var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                var item = Assert.IsType<Velneto.PM.KioskMenuManagement.KioskMenuItem>(inputs.ButtonTag(0));
+                Assert.Equal("PrintsCardUSB", item.Name);
                 Assert.IsType<Velneto.PM.ApplicationControllers.ApplicationControllerBase>(item.Controller);
-                menu.MenuButtonPressed(item);
+                inputs.MenuButtonPressed(item);
 
                 Assert.Equal("printsCheckForImages", ActiveViewName());
                 Assert.IsType<Velneto.PM.Views.Selection.FormProgressCheckForImages>(ActiveView());

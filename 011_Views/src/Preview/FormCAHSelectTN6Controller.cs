@@ -6,7 +6,6 @@ namespace Velneto.PM.Views.Preview
     using Velneto.RetailPlatform.DestinationSupport;
     using Velneto.RetailPlatform.Device;
     using Velneto.RetailPlatform.RalteVan;
-    using Velneto.RetailPlatform.DocumentScanService.DocumentScannerCommon;
     using Velneto.RetailPlatform.GreetingCard;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Imaging.Transforms;
@@ -14,7 +13,6 @@ namespace Velneto.PM.Views.Preview
     using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.OrderConverterInterfaces;
     using Velneto.RetailPlatform.PhotoBook;
-    using Velneto.RetailPlatform.PrintScannerClient;
     using Velneto.RetailPlatform.ProductSupport;
     using Velneto.RetailPlatform.ShoppingCart;
     using Velneto.RetailPlatform.SpecialtyProduct.Common;
@@ -54,7 +52,7 @@ namespace Velneto.PM.Views.Preview
             StringCollection destinationsAvailable = new StringCollection();
             DestinationMgr mgr = DestinationMgr.Mgr;  
           
-            mgr.DestinationEnabled(ref destinationsAvailable);
+            mgr.DestinationEnabled(out destinationsAvailable);
             for (int i = 0; i < this._CAHFileList.Count; i++)
             {
                 SortedList<int, int> validLocationsandSLs = new SortedList<int, int>();

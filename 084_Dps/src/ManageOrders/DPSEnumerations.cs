@@ -77,6 +77,7 @@ namespace Velneto.DPS.ManageOrders
         GiftingOrders,
         // the screens' spellings
         DisplayAll = AllOrders, Regular = AllOrders, DisplayGifting = GiftingOrders, GiftOnly = GiftingOrders,
+        None = AllOrders, Gifting = GiftingOrders,
     }
 
     public enum DPSScrollToStates : int

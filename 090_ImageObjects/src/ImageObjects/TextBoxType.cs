@@ -28,7 +28,11 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		/// <summary>
 		/// text supplied by user, example, mug copy.
 		/// </summary>
-		UserSupplied = 5
+		UserSupplied = 5,
+		/// <summary>
+		/// the default text box of a product part that has no text hole of its own (242 GreetingCardFace)
+		/// </summary>
+		Default = 6
 	}
 
  }

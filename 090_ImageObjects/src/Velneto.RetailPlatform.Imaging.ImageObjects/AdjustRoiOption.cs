@@ -24,6 +24,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         /// <summary>
 		/// No roi adjustment should happen
 		/// </summary>
-        None
+        None,
+
+        // the greeting card's spellings (242 GreetingCard: its first face's roi is adjusted to fit, the others' are not)
+        AdjustRoiWithCallbacks = ScaleToFit,
+        NoRoiAdjust = None
     }
 }

@@ -243,7 +243,7 @@ namespace Velneto.PM.Views.Setup
 						return;
 					}
 
-					if (this.currentCategoryIndex == 10)
+					if (this.currentCategoryIndex == 12)
 					{
 						toggleEnablePassportGuide.Hide();
                        
@@ -539,7 +539,7 @@ namespace Velneto.PM.Views.Setup
 				{
 					MyController.setPrintProductsStandardSizeFavorite1List();
 				}
-				else if (currentCategoryIndex == 10)
+				else if (currentCategoryIndex == 12)
 				{
 					MyController.setPrintProductsPhotoMagnetSizeFavorite1List();
 				}
@@ -554,7 +554,7 @@ namespace Velneto.PM.Views.Setup
 				{
 					MyController.setPrintProductsStandardSizeFavorite2List();
 				}
-				else if (currentCategoryIndex == 10)
+				else if (currentCategoryIndex == 12)
 				{
 					MyController.setPrintProductsPhotoMagnetSizeFavorite2List();
 				}
@@ -619,7 +619,7 @@ namespace Velneto.PM.Views.Setup
 						modifyDirtyFlag();
 					}
 				}
-				else if (currentCategoryIndex == 10)
+				else if (currentCategoryIndex == 12)
 				{
 					int oldValue = currentPhotoMagnetSizeDefaultIndex;
 					string productName;
@@ -667,7 +667,7 @@ namespace Velneto.PM.Views.Setup
 					buttonPrintSizeFavorite1.TextDatabaseKey = _mm.GetTextString("PrintSizeFavorite1") + " " + _mm.GetTextString(ProductNameHelper.SetupProductNameOverrideKey(MyController.getPrintProductsStandardSizeFavorite1List(currentStandardSizeFavorite1Index)));
 					MyController.setPrintProductsStandardSizeFavorite1(currentStandardSizeFavorite1Index);
 				}
-				else if (currentCategoryIndex == 10)
+				else if (currentCategoryIndex == 12)
 				{
 					if (MyController.getPrintProductsPhotoMagnetSizeFavorite1Count() > 0)
 					{
@@ -705,7 +705,7 @@ namespace Velneto.PM.Views.Setup
 					MyController.setPrintProductsStandardSizeFavorite2(currentStandardSizeFavorite2Index);
 					buttonPrintSizeFavorite2.TextDatabaseKey = _mm.GetTextString("PrintSizeFavorite2") + " " + _mm.GetTextString(ProductNameHelper.SetupProductNameOverrideKey(MyController.getPrintProductsStandardSizeFavorite2List(currentStandardSizeFavorite2Index)));
 				}
-				else if (currentCategoryIndex == 10)
+				else if (currentCategoryIndex == 12)
 				{
 					if (MyController.getPrintProductsPhotoMagnetSizeFavorite2Count() > 0)
 					{

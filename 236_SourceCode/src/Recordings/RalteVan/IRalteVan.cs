@@ -30,7 +30,18 @@ namespace Velneto.RetailPlatform.RalteVan
 		NeedToDecryptOrder = NullOrEmptyOrderFileName,
 		DecryptFailed = DecryptionFailed,
 		BadCreateProduct = CreateProductFromOrderFailed,
-		DirtyVertical = LoadFailed
+		DirtyVertical = LoadFailed,
+		// the spellings of the greeting card's order loading (242 GreetingCard.LoadFromZaldanoOrder)
+		SUCCESS = LoadOK,
+		MISSING_ZALDANO_ORDER = NullDigitalOrderConverter,
+		BAD_PRODUCT_ID = UnspecifiedProductId,
+		MISSING_ZALDANO_DESTINATION = UnspecifiedDestination,
+		BAD_PRODUCT_USAGE = UnspecifiedProductUsage,
+		INVALID_PRODUCT_USE = UnrecognizedProductUsage,
+		NULL_ZALDANO_FILENAME_ARGUMENT = NullOrEmptyOrderFileName,
+		FAILED_ZALDANO_FILE_DECRYPTION = DecryptionFailed,
+		FAILED_TO_CREATE_PRODUCT = CreateProductFromOrderFailed,
+		GENERAL_IMAGE_ERROR = LoadFailed
 	}
 
 	public interface IRalteVan

@@ -6,6 +6,9 @@ namespace Velneto.RetailPlatform.RalteVan
     public enum ProductOrientation
     {
         OrientationPortrait,
-        OrientationLandscape
+        OrientationLandscape,
+        // the spellings of the order's readers (242 GreetingCard, 011 CreateAtHomeProgressController, 301 ZaldanoProductInformationHelper)
+        Portrait = OrientationPortrait,
+        Landscape = OrientationLandscape
     }
 }

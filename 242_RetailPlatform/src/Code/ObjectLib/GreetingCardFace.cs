@@ -6,7 +6,7 @@ using System.Linq;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.ContentServiceClient;
-using Velneto.RetailPlatform.ContentServiceClient.WritableDesignsService;
+using Velneto.RetailPlatform.ContentAccessor.WritableDesignsService;
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
@@ -21,6 +21,9 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.OrderConverterInterfaces;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
 using ContentLanguage = Velneto.RetailPlatform.ContentService.ServiceRef.Language;
+using AssetType = Velneto.RetailPlatform.ContentServiceClient.AssetType;
+using Language = Velneto.RetailPlatform.ContentService.ServiceRef.Language;
+using ContentInfo = Velneto.RetailPlatform.ContentService.ServiceRef.ContentInfo;
 namespace Velneto.RetailPlatform.GreetingCard
 {       
     [Serializable]
@@ -953,11 +956,11 @@ namespace Velneto.RetailPlatform.GreetingCard
                     }
 
                     // Remove dummy languages ("Unset" and "Multilingual")
-                    int dummyLanguageIndex = Array.FindIndex(convertedLanguages, x => x == ContentLanguage._999 || x == ContentLanguage.Unset);
+                    int dummyLanguageIndex = Array.FindIndex(convertedLanguages, x => x == ContentLanguage.ALL || x == ContentLanguage.unknown);
                     if (dummyLanguageIndex > -1)
                     {
                         List<Language> convertedLanguageList = convertedLanguages.ToList();
-                        convertedLanguageList.RemoveAll(x => x == ContentLanguage._999 || x == ContentLanguage.Unset);
+                        convertedLanguageList.RemoveAll(x => x == ContentLanguage.ALL || x == ContentLanguage.unknown);
                         convertedLanguages = convertedLanguageList.ToArray();
                     }
                 }
@@ -984,10 +987,10 @@ namespace Velneto.RetailPlatform.GreetingCard
                 client.ContentSubmitter = submitterId;
 
                 // Obtain the non-localized ICardContent
-                card_UnspecificLanguage = client.GetContentInfo(submitterId, ContentLanguage._999, MyCard.CardContent.Id, MyCard.CardContent.Usage) as ICardContent;
+                card_UnspecificLanguage = client.GetContentInfo(submitterId, ContentLanguage.ALL, MyCard.CardContent.Id, MyCard.CardContent.Usage) as ICardContent;
                 
                 // Obtain the path that we'll save our non-localized ICardContent glyph to
-                card_UnspecificLanguage.GlyphURL = client.GetContentLocalPath(submitterId, ContentLanguage._999,
+                card_UnspecificLanguage.GlyphURL = client.GetContentLocalPath(submitterId, ContentLanguage.ALL,
                     (bDesign ? designId : MyCard.CardContent.Id));
                 
                 // Only obtain the language-specific cards we are going to create glyphs for
@@ -998,11 +1001,11 @@ namespace Velneto.RetailPlatform.GreetingCard
 
                     // Try and find previously generated content, so we don't retrieve the same content twice
                     ContentInfo designer_savedContentInfo = null;
-                    bool nonloc_ciSupportsAll = card_UnspecificLanguage.SupportedLanguages != null && card_UnspecificLanguage.SupportedLanguages.Length > 0 && card_UnspecificLanguage.SupportedLanguages.Contains(ContentLanguage._999.ToString(), true);
+                    bool nonloc_ciSupportsAll = card_UnspecificLanguage.SupportedLanguages != null && card_UnspecificLanguage.SupportedLanguages.Length > 0 && card_UnspecificLanguage.SupportedLanguages.Contains(ContentLanguage.ALL.ToString(), true);
                     if (bDesign)
                     {
-                        designer_savedContentInfo = client.GetContentInfo(submitterId, ContentLanguage.Unset, designId);
-                        nonloc_ciSupportsAll = designer_savedContentInfo.SupportedLanguages != null && designer_savedContentInfo.SupportedLanguages.Length > 0 && designer_savedContentInfo.SupportedLanguages.Contains(ContentLanguage._999.ToString(), true);
+                        designer_savedContentInfo = client.GetContentInfo(submitterId, ContentLanguage.unknown, designId);
+                        nonloc_ciSupportsAll = designer_savedContentInfo.SupportedLanguages != null && designer_savedContentInfo.SupportedLanguages.Length > 0 && designer_savedContentInfo.SupportedLanguages.Contains(ContentLanguage.ALL.ToString(), true);
                     }
                     #endregion
 

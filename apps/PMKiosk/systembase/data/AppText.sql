@@ -39,6 +39,11 @@ INSERT INTO [Messages] VALUES ('Language', 'Language');
 INSERT INTO [Messages] VALUES ('Common.OK', 'OK');
 INSERT INTO [Messages] VALUES ('Keyboard.SetupPasswordPrompt', 'Enter the setup password');
 INSERT INTO [Messages] VALUES ('Keyboard.InvalidSetupPassword', 'Wrong password, try again');
+INSERT INTO [Messages] VALUES ('MainMenu.Prints', 'Prints');
+INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');
+INSERT INTO [Messages] VALUES ('ICE_BTN_PREVIOUS', 'Previous');
+INSERT INTO [Messages] VALUES ('ICE_BTN_STARTOVER', 'Start Over');
+INSERT INTO [Messages] VALUES ('FormBatchSelectTN.ActionLabel', 'Continue');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Major', 'DejaVu Sans', 20, 700, 0, 0, 0);

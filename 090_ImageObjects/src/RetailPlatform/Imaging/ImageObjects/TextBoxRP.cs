@@ -185,6 +185,14 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			set { mSuggestedText = Set(value); }
 		}
 
+		/// <summary>
+		/// Gives the text box the suggested text of its default text box properties again (drops one set on it).
+		/// </summary>
+		public void SetDefaultSuggestedText()
+		{
+			SuggestedText = DefaultTextBoxProperties == null ? null : DefaultTextBoxProperties.SuggestedText;
+		}
+
 		public bool SuggestedTextIsSampleTextOnly { get; set; }
 		public bool SuggestedTextIsAppendable { get; set; }
 		public bool SuggestedTextReadOnly { get; set; }

@@ -18,7 +18,8 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         NET2RETAIL_CATALOG,
         THIRD_PARTY_SW,
         CMS_SETTINGS,
-        OTHER
+        OTHER,
+        Platform                // the platform software, whose DisplayNameOverride names the kiosk type (174 KpkSoftware)
     } 
 
     /// <summary>

@@ -13,6 +13,7 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         MustReload = Current,
         Available = Current,    // the software on the kiosk now, compared with the safe manifest (047 FormManifestSWAlertController)
         APPLICATION = Current,  // the manifest of the kiosk's application entry (217 FormSetupPrintProductsXL ChkGenesisSystem)
+        Installed = Current,    // the installed software (174 KpkSoftware.GetSoftwareManifestVersion)
         Current = 0,
         Safe,
 

@@ -162,7 +162,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
             ProductSelectionList psl = ProductSupportMgr.Mgr.GetProducts(sCategories.ToArray(), null, query, null, 0, (string[])null, UserDestinationAttributes, ExcludeIDs, true);
             //Populate Destination
             crit = null;
-            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.lab, ref crit);
+            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.lab, out crit);
             ProductSupportMgr.Mgr.PopulateProductDestination(psl, crit);
             
             if (psl != null && psl.Count > 0)

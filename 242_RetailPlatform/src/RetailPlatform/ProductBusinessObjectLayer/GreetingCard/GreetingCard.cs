@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.RpBOOrderHelper;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.RalteVan;
@@ -286,6 +285,39 @@ namespace Velneto.RetailPlatform.GreetingCard
 
         protected override string ClassName { get { return "GreetingCard"; } }
 
+        protected override StoryDocComLib.ISdkObject SpecializedAddObjectToCustomerProject(StoryDocComLib.IStorySegment segment,
+                                                                                           ICustomerProjectContext context)
+        {
+            throw new NotImplementedException("GreetingCard.SpecializedAddObjectToCustomerProject not yet implemented");
+        }
+
+        // a greeting card is an ordered item of its own, never an input of another product
+        protected override IBusinessObj SpecializedAddProductInputToOrder(IBusinessObj order, IBusinessObj product,
+                                                                          ICheckConversionCancellation check, out ConversionErrorType err)
+        {
+            throw new NotSupportedException("GreetingCard.AddProductInputToOrder: a greeting card is not an input of another product");
+        }
+
+        // the card keeps no business objects itself: its faces' inputs do
+        protected override void SpecializedDumpCachedInputBOReferences(bool bForwardCallToUpstreamObjects)
+        {
+            if (!bForwardCallToUpstreamObjects)
+            {
+                return;
+            }
+            foreach (ISpecialtyProductPart part in Parts)
+            {
+                foreach (IProductInputHole hole in part.Holes)
+                {
+                    IConvertProductInput input = hole.Input as IConvertProductInput;
+                    if (input != null)
+                    {
+                        input.DumpCachedInputBOReferences(true);
+                    }
+                }
+            }
+        }
+
         protected override void SpecializedAddSpecialtyPartsToOrder(IBusinessObj order, IBusinessObj relatedObject,
                                                                     ICheckConversionCancellation check,
                                                                     out ConversionErrorType err)
@@ -349,7 +381,7 @@ namespace Velneto.RetailPlatform.GreetingCard
                         j = (int) ePrintSidePage.Rear;
                     }
                     var pp = Parts[j] as IConvertObject;
-                    pp.AddObjectToOrder(order, relatedObject, check, ref err);
+                    pp.AddObjectToOrder(order, relatedObject, check, out err);
                     if (err != ConversionErrorType.SUCCESS)
                         break;
                 }
@@ -455,8 +487,8 @@ namespace Velneto.RetailPlatform.GreetingCard
                 }
                 else
                 {
-                    if ((Width < Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Portrait) ||
-                        (Width > Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Landscape))
+                    if ((Width < Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.ProductOrientation.Portrait) ||
+                        (Width > Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.ProductOrientation.Landscape))
                     {
                         var temp = Width;
                         Width = Height;

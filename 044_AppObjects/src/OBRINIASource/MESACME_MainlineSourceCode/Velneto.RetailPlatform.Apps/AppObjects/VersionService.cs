@@ -19,6 +19,14 @@ namespace Velneto.PM.AppObjects
 		}
 
 		/// <summary>
+		/// the version of the operating system the kiosk runs on
+		/// </summary>
+		public static string OSVersion
+		{
+			get { return System.Environment.OSVersion.VersionString; }
+		}
+
+		/// <summary>
 		/// the product version's number alone ("7.2.0.15" out of "Version 7.2.0.15 beta"),
 		/// empty when the version holds no number
 		/// </summary>

@@ -7,13 +7,11 @@ using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Output.CD;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.DeviceManager.Common;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ProductSupport;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.PersistentOrder;
 
 namespace Velneto.PM.Views.Output
 {

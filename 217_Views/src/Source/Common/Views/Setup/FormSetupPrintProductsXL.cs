@@ -234,14 +234,14 @@ namespace Velneto.PM.Views.Setup
 					}
 				}
 
-				if (MyController.isCategoryShown(10) && MyController.getPrintProductsShowPhotoMagnetCheckDialog())
+				if (MyController.isCategoryShown(12) && MyController.getPrintProductsShowPhotoMagnetCheckDialog())
 				{
 					string strPhotoMagnetSizeDefault = MyController.getPrintProductsPhotoMagnetSizeDefaultList(currentPhotoMagnetSizeDefaultIndex);
 					string strPhotoMagnetSizeFavorite1 = MyController.getPrintProductsPhotoMagnetSizeFavorite1List(currentPhotoMagnetSizeFavorite1Index);
 					string strPhotoMagnetSizeFavorite2 = MyController.getPrintProductsPhotoMagnetSizeFavorite2List(currentPhotoMagnetSizeFavorite2Index);
-					if (!checkPrintSize(10, strPhotoMagnetSizeDefault) ||
-						(buttonPrintSizeFavorite1.Visible && !checkPrintSize(10, strPhotoMagnetSizeFavorite1)) ||
-						(buttonPrintSizeFavorite2.Visible && !checkPrintSize(10, strPhotoMagnetSizeFavorite2)))
+					if (!checkPrintSize(12, strPhotoMagnetSizeDefault) ||
+						(buttonPrintSizeFavorite1.Visible && !checkPrintSize(12, strPhotoMagnetSizeFavorite1)) ||
+						(buttonPrintSizeFavorite2.Visible && !checkPrintSize(12, strPhotoMagnetSizeFavorite2)))
 					{
 						KioskMessageBoxXL dialogBox = new KioskMessageBoxXL();
 						dialogBox.TextColor = Color.White;
@@ -726,7 +726,7 @@ namespace Velneto.PM.Views.Setup
 					toggleEnableBiometricIDAdjust.Checked = MyController.getBiometricIDManualAdjustEnabled();
 					currentDefaultBiometricServiceLevelIndex = MyController.getDefaultBiometricServiceLevelIndex();
 				}
-				else if (index == 10 && MyController.isCategoryLoaded(index))
+				else if (index == 12 && MyController.isCategoryLoaded(index))
 				{
 					currentPhotoMagnetSizeDefaultIndex = MyController.getPrintProductsPhotoMagnetSizeDefaultIndex();
 					currentPhotoMagnetSizeFavorite1Index = MyController.getPrintProductsPhotoMagnetSizeFavorite1Index();

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using Velneto.PM.Views;
-using Velneto.PM.Views.Gui;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Config;
@@ -691,7 +690,7 @@ namespace Velneto.PM.Views.Preview
                     vFileDialog.LabelDatabaseKeys = "Common.OK";
                     vFileDialog.ButtonDatabaseKeys = "Dialog.Button.OK";
                     vFileDialog.messageLabel.Items.Clear();
-                    string dirList = MyController.DirListing();
+                    System.Text.StringBuilder dirList = MyController.DirListing();
                     string[] dirEntries = dirList.ToString().Split(';');
                     foreach (string item in dirEntries)
                     {

@@ -63,7 +63,7 @@ namespace Velneto.PM.Views.Setup
 					dialogSizeSelection = null;
 					return;
 				}
-				if (currentCategoryIndex == 10)
+				if (currentCategoryIndex == 12)
 				{
 					int count = MyController.getPrintProductsPhotoMagnetSizeDefaultCount();
 					string[] displayValueList = new string[count];
@@ -122,7 +122,7 @@ namespace Velneto.PM.Views.Setup
 					dialogSizeSelection = null;
 					return;
 				}
-				if (currentCategoryIndex == 10)
+				if (currentCategoryIndex == 12)
 				{
 					int count = MyController.getPrintProductsPhotoMagnetSizeFavorite1Count();
 					string[] displayValueList = new string[count];
@@ -190,7 +190,7 @@ namespace Velneto.PM.Views.Setup
 					dialogSizeSelection = null;
 					return;
 				}
-				if (currentCategoryIndex == 10)
+				if (currentCategoryIndex == 12)
 				{
 					int count = MyController.getPrintProductsPhotoMagnetSizeFavorite2Count();
 					string[] displayValueList = new string[count];
