@@ -333,7 +333,7 @@ namespace Velneto.Tests
 
         // Enter order (graph DPSEnterOrder): a film drop order of two 4R prints (the station's product setup,
         // sets/ProductSetupPrivate.xml) started from the enter-order screen's controller is saved in the DLX database
-        // with its prints.
+        // with its prints and its customer, asking for a preview (so the preview task takes it up).
         static void EnterOrderTask()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -341,6 +341,7 @@ namespace Velneto.Tests
             var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrder>(ActiveView);
             var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
             enter.InputSource = InputSource.FilmDrop;
+            enter.LastName = "Smith";
             enter.SetProductQuantity("4R", 2);
             Assert.Equal(2, enter.GetProductQuantity("4R"));
 
@@ -351,6 +352,8 @@ namespace Velneto.Tests
             var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
             var prints = ((IRowCollection)order.GetChild("ProductCollection")).FindRows("", "productId");
             Assert.Equal(new[] { "4R 2" }, prints.Select(row => row["productIdentifier"] + " " + row["numberOfCopies"]).ToArray());
+            Assert.True(Convert.ToBoolean(order["previewRequired"]));
+            Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
         }
 
         [Fact]

@@ -93,6 +93,7 @@ namespace Velneto.Tests
 
         static void CropKeptOrDropped()
         {
+            Application.DoEvents();   // WinForms' X11 driver starts on this thread, not on the render thread (KioskStartTests.InFreshDomain)
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             var graph = UIPConfiguration.Config.GetNavigationGraphSettings("Prints");
             Assert.Equal("editZoomCrop", graph.GetNode("printsCustomSelect").GetNavigateToView("zoom-crop"));
@@ -132,6 +133,7 @@ namespace Velneto.Tests
         // Previous after another shift leaves the picture's edit as Done left it.
         static void ColorShiftKeptOrDropped()
         {
+            Application.DoEvents();   // WinForms' X11 driver starts on this thread, not on the render thread (KioskStartTests.InFreshDomain)
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             var graph = UIPConfiguration.Config.GetNavigationGraphSettings("Prints");
             Assert.Equal("editColor", graph.GetNode("editScreen").GetNavigateToView("color"));

@@ -522,9 +522,39 @@ namespace Velneto.RetailPlatform.ShoppingCart
                     });
                 }
             }
+            WriteAttributes(order as IRow);
             order.Update(true);
             OrderID = Convert.ToInt32(order.Id);
             return OrderID;
+        }
+
+        /// <summary>
+        /// The cart's attributes that name a column of the order (previewrequired, prioritylevel, originatingclient...)
+        /// are written into it, and the customer's attributes into the order's customer where they name one of its columns.
+        /// </summary>
+        private void WriteAttributes(IRow order)
+        {
+            if (order == null)
+            {
+                return;
+            }
+            SetFields(order, mAttributes);
+            if (mCustomerAttributes.Count > 0)
+            {
+                SetFields((IRow)order.AddChild("Customer"), mCustomerAttributes);
+            }
+        }
+
+        private static void SetFields(IRow row, Hashtable attributes)
+        {
+            foreach (DictionaryEntry attribute in attributes)
+            {
+                string name = (string)attribute.Key;
+                if (row.ContainsField(name))
+                {
+                    row[name] = attribute.Value is Enum ? Convert.ToInt32(attribute.Value) : attribute.Value;
+                }
+            }
         }
 
         private void Raise(ConvertToOrderEventArgs args)

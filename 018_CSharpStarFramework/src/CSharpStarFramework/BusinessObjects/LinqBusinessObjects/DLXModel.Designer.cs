@@ -418,6 +418,16 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class Vendor : EntityObject
     {
+        /// <summary>
+        /// Create a new Vendor object.
+        /// </summary>
+        public static Vendor CreateVendor(Int32 id)
+        {
+            Vendor vendorEntity = new Vendor();
+            vendorEntity.Id = id;
+            return vendorEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -480,6 +490,16 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class Designer : EntityObject
     {
+        /// <summary>
+        /// Create a new Designer object.
+        /// </summary>
+        public static Designer CreateDesigner(Int32 id)
+        {
+            Designer designerEntity = new Designer();
+            designerEntity.Id = id;
+            return designerEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -542,6 +562,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentInfoLanguage : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentInfoLanguage object.
+        /// </summary>
+        public static ContentInfoLanguage CreateContentInfoLanguage(Int32 id, Int32 languageCode)
+        {
+            ContentInfoLanguage contentInfoLanguageEntity = new ContentInfoLanguage();
+            contentInfoLanguageEntity.Id = id;
+            contentInfoLanguageEntity.LanguageCode = languageCode;
+            return contentInfoLanguageEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -617,6 +648,16 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentSetItem : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentSetItem object.
+        /// </summary>
+        public static ContentSetItem CreateContentSetItem(Int32 id)
+        {
+            ContentSetItem contentSetItemEntity = new ContentSetItem();
+            contentSetItemEntity.Id = id;
+            return contentSetItemEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -709,6 +750,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class RetailSite : EntityObject
     {
+        /// <summary>
+        /// Create a new RetailSite object.
+        /// </summary>
+        public static RetailSite CreateRetailSite(Int32 id, String identifier)
+        {
+            RetailSite retailSiteEntity = new RetailSite();
+            retailSiteEntity.Id = id;
+            retailSiteEntity.Identifier = identifier;
+            return retailSiteEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -807,6 +859,16 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentInfoRetailSiteXRef : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentInfoRetailSiteXRef object.
+        /// </summary>
+        public static ContentInfoRetailSiteXRef CreateContentInfoRetailSiteXRef(Int32 id)
+        {
+            ContentInfoRetailSiteXRef contentInfoRetailSiteXRefEntity = new ContentInfoRetailSiteXRef();
+            contentInfoRetailSiteXRefEntity.Id = id;
+            return contentInfoRetailSiteXRefEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -897,6 +959,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class RetailSiteSubmitterIdXRef : EntityObject
     {
+        /// <summary>
+        /// Create a new RetailSiteSubmitterIdXRef object.
+        /// </summary>
+        public static RetailSiteSubmitterIdXRef CreateRetailSiteSubmitterIdXRef(Int32 id, String submitterId)
+        {
+            RetailSiteSubmitterIdXRef retailSiteSubmitterIdXRefEntity = new RetailSiteSubmitterIdXRef();
+            retailSiteSubmitterIdXRefEntity.Id = id;
+            retailSiteSubmitterIdXRefEntity.SubmitterId = submitterId;
+            return retailSiteSubmitterIdXRefEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -972,6 +1045,18 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class DesignToContentXRef : EntityObject
     {
+        /// <summary>
+        /// Create a new DesignToContentXRef object.
+        /// </summary>
+        public static DesignToContentXRef CreateDesignToContentXRef(Int32 id, String designIdentifier, Int32 designType)
+        {
+            DesignToContentXRef designToContentXRefEntity = new DesignToContentXRef();
+            designToContentXRefEntity.Id = id;
+            designToContentXRefEntity.DesignIdentifier = designIdentifier;
+            designToContentXRefEntity.DesignType = designType;
+            return designToContentXRefEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1064,6 +1149,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentToProductXRef : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentToProductXRef object.
+        /// </summary>
+        public static ContentToProductXRef CreateContentToProductXRef(Int32 id, String productIdentifier)
+        {
+            ContentToProductXRef contentToProductXRefEntity = new ContentToProductXRef();
+            contentToProductXRefEntity.Id = id;
+            contentToProductXRefEntity.ProductIdentifier = productIdentifier;
+            return contentToProductXRefEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1139,6 +1235,19 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class Translation : EntityObject
     {
+        /// <summary>
+        /// Create a new Translation object.
+        /// </summary>
+        public static Translation CreateTranslation(Int32 id, String lookupKey, Int32 languageCode, Boolean isVelnetoInstalled)
+        {
+            Translation translationEntity = new Translation();
+            translationEntity.Id = id;
+            translationEntity.LookupKey = lookupKey;
+            translationEntity.LanguageCode = languageCode;
+            translationEntity.IsVelnetoInstalled = isVelnetoInstalled;
+            return translationEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1233,6 +1342,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentCategory : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentCategory object.
+        /// </summary>
+        public static ContentCategory CreateContentCategory(Int32 id, String categoryName)
+        {
+            ContentCategory contentCategoryEntity = new ContentCategory();
+            contentCategoryEntity.Id = id;
+            contentCategoryEntity.CategoryName = categoryName;
+            return contentCategoryEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1314,6 +1434,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentCategorySubmitterIdXRef : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentCategorySubmitterIdXRef object.
+        /// </summary>
+        public static ContentCategorySubmitterIdXRef CreateContentCategorySubmitterIdXRef(Int32 id, String submitterId)
+        {
+            ContentCategorySubmitterIdXRef contentCategorySubmitterIdXRefEntity = new ContentCategorySubmitterIdXRef();
+            contentCategorySubmitterIdXRefEntity.Id = id;
+            contentCategorySubmitterIdXRefEntity.SubmitterId = submitterId;
+            return contentCategorySubmitterIdXRefEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1423,6 +1554,18 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentSearchStarter : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentSearchStarter object.
+        /// </summary>
+        public static ContentSearchStarter CreateContentSearchStarter(Int32 id, String name, Boolean isEnabled)
+        {
+            ContentSearchStarter contentSearchStarterEntity = new ContentSearchStarter();
+            contentSearchStarterEntity.Id = id;
+            contentSearchStarterEntity.Name = name;
+            contentSearchStarterEntity.IsEnabled = isEnabled;
+            return contentSearchStarterEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1623,6 +1766,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentSearchStarterCountry : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentSearchStarterCountry object.
+        /// </summary>
+        public static ContentSearchStarterCountry CreateContentSearchStarterCountry(Int32 id, String countryCode)
+        {
+            ContentSearchStarterCountry contentSearchStarterCountryEntity = new ContentSearchStarterCountry();
+            contentSearchStarterCountryEntity.Id = id;
+            contentSearchStarterCountryEntity.CountryCode = countryCode;
+            return contentSearchStarterCountryEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1698,6 +1852,18 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentCategorySearchStarterXRef : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentCategorySearchStarterXRef object.
+        /// </summary>
+        public static ContentCategorySearchStarterXRef CreateContentCategorySearchStarterXRef(Int32 id, Boolean isEnabled, Int32 sortOrder)
+        {
+            ContentCategorySearchStarterXRef contentCategorySearchStarterXRefEntity = new ContentCategorySearchStarterXRef();
+            contentCategorySearchStarterXRefEntity.Id = id;
+            contentCategorySearchStarterXRefEntity.IsEnabled = isEnabled;
+            contentCategorySearchStarterXRefEntity.SortOrder = sortOrder;
+            return contentCategorySearchStarterXRefEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1839,6 +2005,21 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class ContentCategorySearchStarterSchedule : EntityObject
     {
+        /// <summary>
+        /// Create a new ContentCategorySearchStarterSchedule object.
+        /// </summary>
+        public static ContentCategorySearchStarterSchedule CreateContentCategorySearchStarterSchedule(Int32 id, Int32 contentCategoryId, Int32 contentSearchStarterId, Int32 activationDayOfYear, Int32 deactivationDayOfYear, Int32 slotNumber)
+        {
+            ContentCategorySearchStarterSchedule contentCategorySearchStarterScheduleEntity = new ContentCategorySearchStarterSchedule();
+            contentCategorySearchStarterScheduleEntity.Id = id;
+            contentCategorySearchStarterScheduleEntity.ContentCategoryId = contentCategoryId;
+            contentCategorySearchStarterScheduleEntity.ContentSearchStarterId = contentSearchStarterId;
+            contentCategorySearchStarterScheduleEntity.ActivationDayOfYear = activationDayOfYear;
+            contentCategorySearchStarterScheduleEntity.DeactivationDayOfYear = deactivationDayOfYear;
+            contentCategorySearchStarterScheduleEntity.SlotNumber = slotNumber;
+            return contentCategorySearchStarterScheduleEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id
@@ -1950,6 +2131,17 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class Version : EntityObject
     {
+        /// <summary>
+        /// Create a new Version object.
+        /// </summary>
+        public static Version CreateVersion(String name, String version1)
+        {
+            Version versionEntity = new Version();
+            versionEntity.Name = name;
+            versionEntity.version1 = version1;
+            return versionEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public String Name
@@ -1970,7 +2162,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         }
         private String _Name;
 
-        [EdmScalarProperty(EntityKeyProperty=false, IsNullable=true)]
+        [EdmScalarProperty(EntityKeyProperty=false, IsNullable=false)]
         [DataMember()]
         public String version1
         {
@@ -1981,7 +2173,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
             set
             {
                 ReportPropertyChanging("version1");
-                _version1 = StructuralObject.SetValidValue(value, true);
+                _version1 = StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("version1");
             }
         }
@@ -1993,6 +2185,22 @@ namespace Velneto.RetailPlatform.BusinessObjects
     [DataContract(IsReference=true)]
     public partial class MultiPanelLayout : EntityObject
     {
+        /// <summary>
+        /// Create a new MultiPanelLayout object.
+        /// </summary>
+        public static MultiPanelLayout CreateMultiPanelLayout(Int32 id, String multiPanelProductIdentifier, Double panelPrintWidth, Double panelPrintHeight, Double panelXOffset, Double panelYOffset, Double trimAmount)
+        {
+            MultiPanelLayout multiPanelLayoutEntity = new MultiPanelLayout();
+            multiPanelLayoutEntity.Id = id;
+            multiPanelLayoutEntity.MultiPanelProductIdentifier = multiPanelProductIdentifier;
+            multiPanelLayoutEntity.PanelPrintWidth = panelPrintWidth;
+            multiPanelLayoutEntity.PanelPrintHeight = panelPrintHeight;
+            multiPanelLayoutEntity.PanelXOffset = panelXOffset;
+            multiPanelLayoutEntity.PanelYOffset = panelYOffset;
+            multiPanelLayoutEntity.TrimAmount = trimAmount;
+            return multiPanelLayoutEntity;
+        }
+
         [EdmScalarProperty(EntityKeyProperty=true, IsNullable=false)]
         [DataMember()]
         public Int32 Id

@@ -6,8 +6,20 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 
 namespace Velneto.PM.Views.ImageEdit
 {
-	public class EditFormBaseController : KioskFormController
+	public class EditFormBaseController : KioskFormController, Velneto.PM.GUIComponents.KpkFormBase.IController
 	{
+		// The edit screens (KpkFormBase) follow their controller's media detection while they show; the edit controllers
+		// watch no device, so the event is not raised here.
+		public event Velneto.PM.GUIComponents.KpkFormBase.MediaDetection MediaDetected;
+
+		private ViewSettings _viewSettings;
+
+		/// <summary>The settings of the view this controller runs (KpkFormBase.IController).</summary>
+		public ViewSettings vs
+		{
+			set { _viewSettings = value; }
+		}
+
 		public EditFormBaseController(Navigator navigator)
 			: base(navigator)
 		{
