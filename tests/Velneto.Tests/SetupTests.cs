@@ -433,6 +433,38 @@ namespace Velneto.Tests
             Assert.Equal("Lab", products[0]["destination"]);
         }
 
+        // A completed order's details (the completed queue's Details) show its products as thumbnails; Re-make makes
+        // the order again, which the active queue then follows.
+        static void OrderDetails()
+        {
+            int id = PlaceOrder("OM-D1", OrderStatus.COMPLETE, "Thermal");
+
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var button = ((System.Windows.Forms.Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderManagementButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            ((FormOmMain.IController)ActiveView.Controller).CompletedQueueButtonPressed();
+            var done = (FormOmOrderQueueBase.IController)ActiveView.Controller;
+            int idx = IndexOfOrder(done, id);
+            Assert.True(idx >= 0);
+
+            done.ShowOrderDetails(idx, new ArrayList { idx });
+            var details = Assert.IsType<FormOmCompletedOrderDetailsController>(Assert.IsType<FormOmOrderDetailsBaseXL>(ActiveView).Controller);
+            Assert.Equal(1, details.NumberOfThumbnails);
+
+            int remade = 0;
+            OmOrderMonitor.Instance.MonitorFulfillment += newId => remade = newId;
+            Assert.True(details.RemakeOrder(false));
+            Assert.True(remade > id);
+            Assert.IsType<FormOmActiveOrdersController>(Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller);
+        }
+
+        [Fact]
+        public void CompletedOrderDetailsShowItsProductsAndRemakeMakesItAgain()
+        {
+            InFreshDomain(() => Run(OrderDetails));
+        }
+
         [Fact]
         public void AnOrderOfTwoProductTypesIsTwoComponentsAndOneOfThemCanBeMadeAgain()
         {
