@@ -35,7 +35,7 @@ namespace IMXCOMIMAGESOURCECTRLLib
         public object GetInputObject() { return mReader; }
         public void update() { }
         public string Label { get; set; }
-        public string ControlName() { return Label; }
+        public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
         public int SelectedHeightInPixels { get; set; }
         public int SelectedWidthInPixels { get; set; }
         public bool UseStripMode { get; set; }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's imaging engine COM library IMXMEMORYSINKCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+// Stand-in for the maker's imaging engine COM library IMXMEMORYSINKCTRLLib: the transform, source and sink types the code names; they keep the properties they are given; a sink renders the chain it names (ImageSource) through the engine graph stand-in (stubs/ImxEngineGraph.cs).
 namespace IMXMEMORYSINKCTRLLib
 {
     public interface IImxMemorySink
@@ -30,7 +30,7 @@ namespace IMXMEMORYSINKCTRLLib
         public string Label { get; set; }
         public int Offset { get; set; }
         public object PixelOrganization { get; set; }
-        public void Render() { }
+        public void Render() { ImageHandle = global::ImxEngineStandIn.ImxGraph.Render(ImageSource, ImageWidth, ImageHeight, Channels > 0 ? Channels : 3); }
     }
     public class ImxMemorySinkClass : global::IMXMEMORYSINKCTRLLib.IImxMemorySink
     {
@@ -43,7 +43,7 @@ namespace IMXMEMORYSINKCTRLLib
         public string Label { get; set; }
         public int Offset { get; set; }
         public object PixelOrganization { get; set; }
-        public void Render() { }
+        public void Render() { ImageHandle = global::ImxEngineStandIn.ImxGraph.Render(ImageSource, ImageWidth, ImageHeight, Channels > 0 ? Channels : 3); }
     }
     public enum ImxPixelOrganization { ipoPixelPacked, IMX_PACKED_PIXELS, ImxPixelOrganizationInterleaved, imxPixelInterleaved }
 }

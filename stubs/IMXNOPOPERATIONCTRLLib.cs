@@ -1,4 +1,4 @@
-// Stand-in for the maker's imaging engine COM library IMXNOPOPERATIONCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+// Stand-in for the maker's imaging engine COM library IMXNOPOPERATIONCTRLLib: the transform, source and sink types the code names; they keep the properties they are given; a node answers its control name and the size of its chain's picture through the engine graph stand-in (stubs/ImxEngineGraph.cs).
 namespace IMXNOPOPERATIONCTRLLib
 {
     public enum CA_LE_METADATA_DIGITAL_PROCESS_IMAGE_SOURCE { CA_LE_METADATA_DIGITAL_PROCESS_IMAGE_SOURCE_FILM_SCANNER, CA_LE_METADATA_DIGITAL_PROCESS_IMAGE_SOURCE_REFLECTION_PRINT_SCANNER }
@@ -41,9 +41,9 @@ namespace IMXNOPOPERATIONCTRLLib
     }
     public class ImxNopOperation : global::IMXNOPOPERATIONCTRLLib.IImxNopOperation, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
     {
-        public string ControlName() { return default; }
-        public double GetHeight(int p0) { return default; }
-        public double GetWidth(int p0) { return default; }
+        public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
+        public double GetHeight(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
+        public double GetWidth(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }
         public int ImageHeight { get; set; }
         public string ImageSource { get; set; }
         public int ImageWidth { get; set; }
@@ -54,9 +54,9 @@ namespace IMXNOPOPERATIONCTRLLib
     }
     public class ImxNopOperationClass : global::IMXNOPOPERATIONCTRLLib.ImxNopOperation
     {
-        public string ControlName() { return default; }
-        public double GetHeight(int p0) { return default; }
-        public double GetWidth(int p0) { return default; }
+        public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
+        public double GetHeight(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
+        public double GetWidth(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }
         public int ImageHeight { get; set; }
         public string ImageSource { get; set; }
         public int ImageWidth { get; set; }

@@ -1,4 +1,4 @@
-// Stand-in for the maker's imaging engine COM library IMXRESSELECTOPERATIONCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+// Stand-in for the maker's imaging engine COM library IMXRESSELECTOPERATIONCTRLLib: the transform, source and sink types the code names; they keep the properties they are given; a node answers its control name and the size of its chain's picture through the engine graph stand-in (stubs/ImxEngineGraph.cs).
 namespace IMXRESSELECTOPERATIONCTRLLib
 {
     public interface IImxResSelectOperation : global::IMXRESSELECTOPERATIONCTRLLib.IImxTransform
@@ -40,12 +40,12 @@ namespace IMXRESSELECTOPERATIONCTRLLib
     }
     public class ImxResSelectOperationClass : global::IMXRESSELECTOPERATIONCTRLLib.IImxResSelectOperation, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
     {
-        public string ControlName() { return default; }
-        public double GetHeight(int p0) { return default; }
-        public int GetHorzResolution(int p0, int nCount) { return default; }
+        public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
+        public double GetHeight(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
+        public int GetHorzResolution(int p0, int nCount) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }
         public int GetNumResolutions(int p0) { return default; }
-        public int GetVertResolution(int p0, int nCount) { return default; }
-        public double GetWidth(int p0) { return default; }
+        public int GetVertResolution(int p0, int nCount) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
+        public double GetWidth(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }
         public string ImageSource { get; set; }
         public string Label { get; set; }
         public int RelativeResolution { get; set; }

@@ -68,6 +68,10 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
             ITransform old = mSource;
             mSource = upstreamXform;
             if (old != null) old.Release();
+            // the engine joins its nodes by name: the node's ImageSource is the control name of its upstream node
+            PropertyInfo imageSource = mXform == null ? null : mXform.GetType().GetProperty("ImageSource", typeof(string));
+            if (imageSource != null && imageSource.CanWrite)
+                imageSource.SetValue(mXform, upstreamXform == null ? null : upstreamXform.ControlName, null);
         }
 
         /// <summary>The upstream transform, without adding a reference.</summary>

@@ -713,6 +713,7 @@ INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('GetDataRetryCou
 INSERT INTO [BOConfigParam] ([paramName], [paramValue]) VALUES ('GetDataRetryDelayMsec', '100');
 INSERT INTO [Version] ([object], [version]) VALUES ('version', '1.0');
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (1, '4x6', '4x6 Print', 'Print', 'Prints', 'Product', 6, 4, 1, 1);
+INSERT INTO [ProductProperty] ([ProductIdentifier], [Destination], [PropertyName], [PropertyValue]) VALUES ('4x6', NULL, 'IsServicePrint', 'true');
 INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('4x6', 'Local', 'Instant', 'Glossy', 1, '4x6Print');
 INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('4x6Print', '4x6 Print', '4x6 Print', '000000000046', 'Product', 'Prints', 1);
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('4x6Print', 1, 39, 39, 0, 0);

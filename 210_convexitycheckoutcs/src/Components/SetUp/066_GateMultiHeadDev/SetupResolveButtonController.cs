@@ -6,11 +6,9 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MultiheadHelper;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.Printer;
 using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.SettingsManifestManager;
 using Velneto.PM.Views.SelectionViews;
-using Velneto.PM.Views.ModuleConfig;
 
 namespace Velneto.PM.Views.Setup.MultiHeadSetup
 {
@@ -29,7 +27,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 				// * We need to see if a host cabinet has been selected
 				// * before allowing this option in the menu
 				MultiHeadSettingHelper helper = MultiHeadSettingHelper.Instance;
-				string hostCabName = helper.GetSystemName(helper.ClusterKey, (int)MultiheadHelper.HostSlot);
+				string hostCabName = helper.GetSystemNameFromCache(helper.ClusterKey, (int)MultiheadHelper.HostSlot);
 				bool hostHasBeenSet = hostCabName != null && hostCabName.Length > 0;
 				canLaunch = !MultiheadHelper.IsHost && MultiheadHelper.IsSatellite && hostHasBeenSet;
 			}

@@ -13,7 +13,7 @@ using Velneto.PM.AppObjects;
 
 using System.Xml;
 
-using FormGenericSaveLoadSetupInfo;
+using static Velneto.PM.Views.Setup.FormGenericSaveLoadSetupInfo;
 
 namespace Velneto.PM.Views.Setup
 {

@@ -140,7 +140,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
                     try
                     {
                         byte[] row = new byte[width * channels];
-                        IntPtr source = new IntPtr(sink.ImageHandle);
+                        IntPtr source = ImxEngineStandIn.ImxGraph.Lock(sink.ImageHandle);
                         for (int y = 0; y < height; y++)
                         {
                             Marshal.Copy(IntPtr.Add(source, y * row.Length), row, 0, row.Length);
@@ -150,6 +150,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
                     finally
                     {
                         bitmap.UnlockBits(data);
+                        ImxEngineStandIn.ImxGraph.Free(sink.ImageHandle);
                     }
                 }
                 return bitmap;

@@ -33,7 +33,9 @@ namespace Velneto.PM.SaveLoadSettings
       {
          OK,
          Failed,
-         Ask
+         Ask,
+         // the XL save/load screen's spellings (217 FormGenericSaveLoadSetupInfoXL)
+         NoError = OK, NotLoadable = Failed, Loadable = Ask
       }
 
       public enum VerifiableSettingErrorCode
