@@ -27,8 +27,8 @@ namespace IMXCOMIMAGESOURCECTRLLib
         double GetWidth(int p0);
         bool StatusOK();
     }
-    /// <summary>The engine's image source over a reader object: it keeps the reader it is given and hands it back.</summary>
-    public class ImxComImageSourceClass : global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource2, global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
+    /// <summary>The engine's image source over a reader object: it keeps the reader it is given and hands it back; its size is the size of the reader's picture (stubs/ImxEngineGraph.cs).</summary>
+    public class ImxComImageSourceClass : global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource2, global::IMXCOMIMAGESOURCECTRLLib.IImxComImageSource, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform, global::IMXCOMIMAGESOURCECTRLLib.IImxSource
     {
         private object mReader;
         public void AddInputObject(object reader) { mReader = reader; }
@@ -39,5 +39,13 @@ namespace IMXCOMIMAGESOURCECTRLLib
         public int SelectedHeightInPixels { get; set; }
         public int SelectedWidthInPixels { get; set; }
         public bool UseStripMode { get; set; }
+        public void DumpGraph(string filename) { }
+        public global::IMXDIWUSERIMAGEAGGLib.ImxColorSpace GetColorSpace(int p0) { return default; }
+        public double GetWidth(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }
+        public double GetHeight(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
+        public int GetHorzResolution(int firstLevel, int res) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }
+        public int GetVertResolution(int firstLevel, int res) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
+        public int GetNumResolutions(int firstLevel) { return 1; }
+        public bool StatusOK() { return true; }
     }
 }

@@ -25,7 +25,7 @@ namespace IMXPRODUCTHOLEFILLERCTRLLib
         double GetHeight(int p0);
         double GetWidth(int p0);
     }
-    public class ImxProductHoleFiller : IImxProductHoleFiller, IImxProductHoleFiller2, IImxProductHoleFillerDisp, IImxTransform
+    public class ImxProductHoleFiller : IImxProductHoleFiller, IImxProductHoleFiller2, IImxProductHoleFillerDisp, IImxTransform, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
     {
         public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
         public string ImageSource { get; set; }

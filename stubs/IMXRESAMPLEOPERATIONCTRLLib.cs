@@ -15,7 +15,7 @@ namespace IMXRESAMPLEOPERATIONCTRLLib
         global::IMXRESAMPLEOPERATIONCTRLLib.ImxResamplingType Type { get; set; }
         object UnitOfMeasure { get; set; }
     }
-    public class ImxResampleOperationClass : global::IMXRESAMPLEOPERATIONCTRLLib.IImxResampleOperation, global::IMXCROPOPERATIONCTRLLib.IImxTransform
+    public class ImxResampleOperationClass : global::IMXRESAMPLEOPERATIONCTRLLib.IImxResampleOperation, global::IMXCROPOPERATIONCTRLLib.IImxTransform, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
     {
         public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
         public bool FixedScaling { get; set; }

@@ -69,6 +69,25 @@ namespace Velneto.Tests
             Assert.Equal("F572D396FAE9206628714FB2CE00F72E94F2258F", text.Trim());
         }
 
+        // Outside its launch hours MhuLauncher has PhantomKioskMgr (285) ping the kiosks of its ping-failure file
+        // (C:\Temp\MHU_PingFailInfo.txt, on Linux a file of that name in the current folder) whose last heartbeat
+        // is older than the check interval (6 hours); one that answers gets today's heartbeat.
+        [Fact]
+        public void PhantomKioskHeartbeatCheckRenewsTheHeartbeatOfAKioskThatAnswersItsPing()
+        {
+            var dir = TempDir();
+            var infoFile = Path.Combine(dir, "C:\\Temp\\MHU_PingFailInfo.txt");
+            var sevenHoursAgo = DateTime.Now.AddHours(-7);
+            File.WriteAllText(infoFile, "localhost|" + sevenHoursAgo + "|2|" + sevenHoursAgo + Environment.NewLine);
+            var saved = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try { new MhuLib.PhantomKioskMgr().HeartbeatCheck(); }
+            finally { Environment.CurrentDirectory = saved; }
+            var fields = File.ReadAllText(infoFile).Trim().Split('|');
+            Assert.Equal(new[] { "localhost", sevenHoursAgo.ToString(), "2" }, new[] { fields[0], fields[1], fields[2] });
+            Assert.True(DateTime.Now - DateTime.Parse(fields[3]) < TimeSpan.FromMinutes(5));
+        }
+
         static string Output(Action body)
         {
             var output = new StringWriter();

@@ -43,7 +43,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
 				Int32 RefCnt;
 				do
 				{
-					RefCnt = Marshal.ReleaseComObject(mXform);
+					RefCnt = Marshal.IsComObject(mXform) ? Marshal.ReleaseComObject(mXform) : 0;   // an engine stand-in is no COM object
 				} while (RefCnt > 0);
 
 				mXform = null;
