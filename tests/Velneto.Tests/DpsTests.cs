@@ -333,7 +333,8 @@ namespace Velneto.Tests
 
         // Enter order (graph DPSEnterOrder): a film drop order of two 4R prints (the station's product setup,
         // sets/ProductSetupPrivate.xml) started from the enter-order screen's controller is saved in the DLX database
-        // with its prints and its customer, asking for a preview (so the preview task takes it up).
+        // with its prints and its customer, asking for a preview (so the preview task takes it up); started on the flow
+        // controller with the film drop recipe, it is in process and manage orders' active queue lists it.
         static void EnterOrderTask()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -354,6 +355,14 @@ namespace Velneto.Tests
             Assert.Equal(new[] { "4R 2" }, prints.Select(row => row["productIdentifier"] + " " + row["numberOfCopies"]).ToArray());
             Assert.True(Convert.ToBoolean(order["previewRequired"]));
             Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
+
+            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
+            var manageOrdersId = UIPManager.StartNavigationTask("DPSManageOrders", new SessionTask(null));
+            ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(manageOrdersId).GetBusinessObject("task-info")).TasksInitialized = true;
+            KioskFormViewManager.BringTaskContainerToFront(manageOrdersId);
+            var activeQueue = (FormManageOrdersController)Assert.IsType<FormManageActiveOrders>(ActiveView).Controller;
+            activeQueue.UpdateCollections();
+            Assert.Equal(new[] { orderId }, activeQueue.GetOrders().Cast<DPSOrderInfo>().Select(o => o.OrderID).ToArray());
         }
 
         [Fact]

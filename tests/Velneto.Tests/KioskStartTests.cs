@@ -141,7 +141,8 @@ namespace Velneto.Tests
 
         // The main menu's Prints item, then the input select screen's memory card/USB item, with two pictures in the
         // folder capture device's folder ({system-base}\input, file-import-local-path): the task's check for images finds them, the thumbnail screen makes a print of the
-        // menu item's default size (4x6, thermal) of each, and its continue leads to the order summary.
+        // menu item's default size (4x6, thermal) of each and renders their thumbnails, 'select all' selects both, and its
+        // continue leads to the order summary, which lists the two prints with their price.
         [Fact]
         public void PrintsItemWithPicturesInTheInputFolderMakesAPrintOfEachAndContinuesToTheOrderSummary()
         {
@@ -179,9 +180,24 @@ namespace Velneto.Tests
                 Assert.Equal(2, batch.NumberOfProducts);
                 Assert.Equal("4x6", batch[0].ProductID);
 
+                // each print's thumbnail renders from its chain (a print whose thumbnail does not render is not selectable)
+                var cache = (Velneto.RetailPlatform.Imaging.ImageObjects.ThumbnailCache)typeof(Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)
+                    .GetProperty("ThumbnailCache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(thumbnails, null);
+                System.Drawing.Image first = null, second = null;
+                Pump(() => cache.GetImage(0, out first) && cache.GetImage(1, out second));
+                Assert.True(first.Width > 0 && second.Height > 0);
+                thumbnails.SelectAll();
+                Assert.Equal(1, batch.GetProductQuantity(0));
+                Assert.Equal(1, batch.GetProductQuantity(1));
+
                 thumbnails.HandleAction();
                 Pump(() => ActiveViewName() != "printsSelectTN6");
                 Assert.Equal("orderSummary", ActiveViewName());
+                var summary = Assert.IsType<Velneto.PM.Views.OrderSummary.FormOrderSummaryController>(ActiveView().Controller);
+                Assert.Equal(1, summary.LineItemCount);
+                Assert.Equal("4x6 Print", summary.GetLineItemName(0));
+                Assert.Equal(2, summary.GetLineItemQuantity(0));
+                Assert.Equal("$0.78", summary.TotalAmountFormatted);   // two prints of the shipped price (DLX Price 4x6Print: 39)
             }));
         }
 
