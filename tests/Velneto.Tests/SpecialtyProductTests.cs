@@ -162,10 +162,10 @@ namespace Velneto.Tests
             }
         }
 
-        // From the kiosk's start, the main menu shows the Prints item of the shipped menu settings; it leads to the
-        // input select screen (menu PrintsInput), whose memory card/USB item starts the Prints task with its application
-        // controller in a customer session that holds MIKE, and the task's first screen looks for the pictures of the
-        // folder capture device.
+        // From the kiosk's start, the main menu shows the Prints item of the shipped menu settings; it starts the Prints
+        // task with its application controller in a customer session that holds MIKE, at the input select screen (menu
+        // PrintsInput), whose Previous ends the task back at the main menu's top menu; its memory card/USB item leads to
+        // the screen that looks for the pictures of the folder capture device.
         [Fact]
         public void PrintsItemOfTheMainMenuStartsThePrintsTaskAtItsFirstScreen()
         {
@@ -186,14 +186,23 @@ namespace Velneto.Tests
 
                 var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
                 Assert.Equal(1, menu.TopMenuItemCount);
-                Assert.Equal("Prints", Assert.IsType<Velneto.PM.KioskMenuManagement.KioskMenuItem>(menu.ButtonTag(0)).Name);
-                menu.MenuButtonPressed(menu.ButtonTag(0));
+                var prints = Assert.IsType<Velneto.PM.KioskMenuManagement.KioskMenuItem>(menu.ButtonTag(0));
+                Assert.Equal("Prints", prints.Name);
+                Assert.IsType<Velneto.PM.ApplicationControllers.ApplicationControllerBase>(prints.Controller);
+                menu.MenuButtonPressed(prints);
+                Assert.Equal("printsInput", ActiveViewName());
+                Assert.NotEqual(startupTask, ActiveView().Controller.State.TaskId);
 
+                ((KioskFormBase)ActiveView()).HandlePrevious();
+                Pump(() => ActiveViewName() == "mainMenu");
+                Assert.Equal(startupTask, ActiveView().Controller.State.TaskId);
+                Assert.Equal("Prints", ((Velneto.PM.KioskMenuManagement.KioskMenuItem)menu.ButtonTag(0)).Name);
+
+                menu.MenuButtonPressed(menu.ButtonTag(0));
                 Assert.Equal("printsInput", ActiveViewName());
                 var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
                 var item = Assert.IsType<Velneto.PM.KioskMenuManagement.KioskMenuItem>(inputs.ButtonTag(0));
                 Assert.Equal("PrintsCardUSB", item.Name);
-                Assert.IsType<Velneto.PM.ApplicationControllers.ApplicationControllerBase>(item.Controller);
                 inputs.MenuButtonPressed(item);
 
                 Assert.Equal("printsCheckForImages", ActiveViewName());
