@@ -6,6 +6,10 @@ using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
 using Xunit;
 
+// Mono's libgdiplus measures text through pango, which crashes the test host when two threads measure at once:
+// the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Velneto.Tests
 {
     [CollectionDefinition("SystemBase", DisableParallelization = true)]

@@ -201,6 +201,49 @@ namespace Velneto.Tests
             }));
         }
 
+        // An idle kiosk goes back to the attract loop: the idle timeout at the Prints task's input select screen (the
+        // container hands it to the active view) is the top-level action TopLevelTimeout (TaskEndManagement), which ends
+        // the Prints task and its customer session and takes the start-up task's main menu on to the attract loop
+        // (navigate value "timeout"); a touch there leads to the main menu again.
+        [Fact]
+        public void IdleTimeoutInsideATaskEndsItAndTheKioskGoesBackToTheAttractLoop()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Guid startupTask = Velneto.PM.Kiosk.Program.Start();
+                Pump(() => ActiveViewName() != "startupServices"
+                           || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+                if (ActiveViewName() == "startupServices")
+                    ((KioskFormBase)ActiveView()).HandleStartOver();
+                TouchTheAttractLoopUntilTheMainMenuShows();
+
+                var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                menu.MenuButtonPressed(menu.ButtonTag(0));
+                Assert.Equal("printsInput", ActiveViewName());
+                Guid printsTask = ActiveView().Controller.State.TaskId;
+                Assert.NotNull(SessionManager.Instance.GetTaskSession(printsTask));
+
+                ((IKioskTimeoutHandler)ActiveView()).HandleTimeout();
+                Assert.Equal("attractLoop", ActiveViewName());
+                Assert.Equal(startupTask, ActiveView().Controller.State.TaskId);
+                Assert.Null(SessionManager.Instance.GetTaskSession(printsTask));
+
+                TouchTheAttractLoopUntilTheMainMenuShows();
+                Assert.Equal(startupTask, ActiveView().Controller.State.TaskId);
+            }));
+        }
+
+        static void TouchTheAttractLoopUntilTheMainMenuShows()
+        {
+            Pump(() =>
+            {
+                if (ActiveViewName() == "attractLoop" && Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning)
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(ActiveView(), new object[] { EventArgs.Empty });
+                return ActiveViewName() == "mainMenu";
+            });
+        }
+
         // The kiosk's start starts the alarm monitor: an alarm raised by a device brings the alarm handler screen
         // (AlarmSettings DefaultAlarmHandlerName, the AlarmHandler graph) to the front until the alarm is cleared.
         [Fact]

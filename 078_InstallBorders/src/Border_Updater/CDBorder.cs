@@ -1534,7 +1534,7 @@ namespace Velneto.PM.Views.InstallBorders
                 string theMediaName = (string.IsNullOrEmpty(mediaName)) ? name : mediaName;
                 // look for the entry to see if we need to create a new one.
                 Velneto.RetailPlatform.SoftwareManifest.IManifestEntry theEntry = sm.GetEntry(
-                                            Velneto.RetailPlatform.SoftwareManifest.ManifestType.BorderPack, name);
+                                            Velneto.RetailPlatform.SoftwareManifest.ManifestType.Current, name);
                 if (theEntry == null)
                 {
                     theEntry = new Velneto.RetailPlatform.SoftwareManifest.ManifestEntry(
@@ -1542,7 +1542,7 @@ namespace Velneto.PM.Views.InstallBorders
                     theEntry.ISoftwareID.Version = (decimal)1;
 
                 }
-                theEntry.Category = Velneto.RetailPlatform.SoftwareManifest.Category.BorderPack;
+                theEntry.Category = Velneto.RetailPlatform.SoftwareManifest.Category.BORDER;
                 theEntry.InstallMechanism = Velneto.RetailPlatform.SoftwareManifest.ManifestEntry.GetInstallMechanismType(
                                             theMechanism);
                 theEntry.RetainOnUpgrade = true;
@@ -1590,7 +1590,7 @@ namespace Velneto.PM.Views.InstallBorders
                     }
                 }
 
-                sm.RemoveEntriesByCategory(Velneto.RetailPlatform.SoftwareManifest.Category.BorderPack, BorderCDNames);
+                sm.RemoveEntriesByCategory(Velneto.RetailPlatform.SoftwareManifest.Category.BORDER, BorderCDNames);
                 mLog.LogEvent(EventSeverity.Debug, "UpdateThoseWhoCareBordersWereDeleted: after swManifest.RemoveEntriesByCategory");
             }
         }

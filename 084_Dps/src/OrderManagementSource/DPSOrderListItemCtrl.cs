@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
+using Velneto.RetailPlatform.Media;
 
 namespace Velneto.DPS.ManageOrders
 {
@@ -156,9 +157,18 @@ namespace Velneto.DPS.ManageOrders
 			UpdateIcon(nColumn);
 		}
 
+		/// <summary>The text that stands for the step's icon (FormManageOrders.Step...): none for a column the order has no step in.</summary>
+		private static string StateText(DPSFulfillmentIconStates state)
+		{
+			if (state == DPSFulfillmentIconStates.StepNone)
+				return "";
+			string[] keys = { "", "StepScheduled", "StepQueued", "StepActive", "StepPaused", "StepComplete", "StepNotScheduled", "StepStopped", "StepWaitRelease", "StepOrderPaused" };
+			return MediaSupport.Instance.GetTextString("FormManageOrders." + keys[(int)state]);
+		}
+
 		private void UpdateIcon(int nColumn)
 		{
-			string text = string.IsNullOrEmpty(m_arrIconLabels[nColumn]) ? m_arrIconStates[nColumn].ToString() : m_arrIconLabels[nColumn];
+			string text = string.IsNullOrEmpty(m_arrIconLabels[nColumn]) ? StateText(m_arrIconStates[nColumn]) : m_arrIconLabels[nColumn];
 			if (!string.IsNullOrEmpty(m_arrOutputTexts[nColumn]))
 				text += "\n" + m_arrOutputTexts[nColumn];
 			m_arrIcons[nColumn].Text = text;

@@ -9,11 +9,14 @@ namespace Velneto.RetailPlatform.Pricing
     /// Gives the pricing calculator an order kept in the database: the business-object Order's products (read through
     /// a BOFactory), with the copies the stage asks for (those fulfilled once the order is fulfilled, else those
     /// ordered), filtered by a list of product identifiers (ordered or fulfilled) or by collection filters, and its charges;
-    /// to the lab's task time calculators, the order's attributes and products (IOrderAccessor).
+    /// to the lab's task time calculators, the order's attributes and products (IOrderAccessor). The pricing calculator
+    /// writes back the revenue of each product and charge (IOrderPricingRWAccessor: their revenue fields, in hundredths).
     /// </summary>
-    public class DatabaseOrderAccessor : OrderLinesPricingAccessor, IOrderAccessor
+    public class DatabaseOrderAccessor : OrderLinesPricingAccessor, IOrderAccessor, IOrderPricingRWAccessor
     {
         private IBusinessObj mOrder = null;
+        private IRowCollection mProducts;
+        private IRowCollection mCharges;
         private int mOrderId;
         private List<IProductAccessor> mProductAccessors = new List<IProductAccessor>();
         private eProductStage mProductStage = eProductStage.Ordered;
@@ -63,7 +66,7 @@ namespace Velneto.RetailPlatform.Pricing
             OrderCurrency = Text(order, "orderCurrency");
             AllProductsAreFulfilled = true;
 
-            IRowCollection products = (IRowCollection)order.GetChild("ProductCollection", false);
+            IRowCollection products = mProducts = (IRowCollection)order.GetChild("ProductCollection", false);
             if (products != null)
             {
                 if (productFilter != null)
@@ -79,7 +82,7 @@ namespace Velneto.RetailPlatform.Pricing
                 }
             }
 
-            IRowCollection charges = (IRowCollection)order.GetChild("ChargeCollection", false);
+            IRowCollection charges = mCharges = (IRowCollection)order.GetChild("ChargeCollection", false);
             if (charges != null)
             {
                 if (chargeFilter != null)
@@ -89,6 +92,38 @@ namespace Velneto.RetailPlatform.Pricing
                     AddCharge(Text(row, "chargeIdentifier"), "", Number(row, "chargeId"), Number(row, "quantity"));
                 }
             }
+        }
+
+        /// <summary>The product's (productId) revenue, given in hundredths.</summary>
+        public void SetProductPricingData(int nUniqueId, int nRevenue, string sPriceableItemId)
+        {
+            SetRevenue(mProducts, "productId", nUniqueId, nRevenue);
+        }
+
+        /// <summary>The charge's (chargeId) revenue, given in hundredths.</summary>
+        public void SetChargePricingData(int nUniqueId, int nRevenue, string sPriceableItemId)
+        {
+            SetRevenue(mCharges, "chargeId", nUniqueId, nRevenue);
+        }
+
+        /// <summary>The order has no virtual creatives (NumUniqueVirtualCreatives is 0).</summary>
+        public void AddCreativePricingData(int nUniqueId, int nRevenue, string sPriceableItemId)
+        {
+            throw new IndexOutOfRangeException();
+        }
+
+        private static void SetRevenue(IRowCollection rows, string idField, int id, int revenue)
+        {
+            foreach (IRow row in (rows == null ? null : rows.GetRows(true)) ?? new IRow[0])
+            {
+                if (Number(row, idField) == id)
+                {
+                    row["revenue"] = revenue / 100m;
+                    row.Update(false);
+                    return;
+                }
+            }
+            throw new ArgumentException("The order has no row of that id.", "nUniqueId");
         }
 
         /// <summary>The order's id ("orderid"), else the value of the order's attribute (OrderAttribute) of that name; null: none.</summary>

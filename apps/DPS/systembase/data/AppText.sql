@@ -74,6 +74,18 @@ INSERT INTO [Messages] VALUES ('FormManageOrders.StatusNetworkHold', 'Network ho
 INSERT INTO [Messages] VALUES ('FormManageOrders.StatusNetworkError', 'Network error');
 INSERT INTO [Messages] VALUES ('FormManageOrders.PercentSign', '%');
 INSERT INTO [Messages] VALUES ('FormManageOrders.XOutOfYFormat', '{0} of {1}');
+INSERT INTO [Messages] VALUES ('FormManageOrders.lblColScanning', 'Scan');
+INSERT INTO [Messages] VALUES ('FormManageOrders.lblColPreview', 'Preview');
+INSERT INTO [Messages] VALUES ('FormManageOrders.lblColPrints', 'Prints');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepScheduled', 'Scheduled');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepQueued', 'Waiting');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepActive', 'Active');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepPaused', 'Paused');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepComplete', 'Done');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepNotScheduled', 'None');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepStopped', 'Stopped');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepWaitRelease', 'Release');
+INSERT INTO [Messages] VALUES ('FormManageOrders.StepOrderPaused', 'On hold');
 INSERT INTO [Messages] VALUES ('PickupOptions.PriorityNone', '');
 INSERT INTO [Messages] VALUES ('PickupOptions.PriorityASAP', 'ASAP');
 INSERT INTO [Messages] VALUES ('PickupOptions.PriorityOneHour', 'One hour');

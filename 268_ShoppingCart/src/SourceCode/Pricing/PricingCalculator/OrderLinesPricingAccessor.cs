@@ -151,6 +151,40 @@ namespace Velneto.RetailPlatform.Pricing
 
 		#endregion
 
+		#region IOrderPricingRWAccessor's readers (an accessor that takes back revenue declares it and writes the revenue)
+
+		public int GetVirtualCreativeInfo(int nIndex, out string sProductId, out string sCreativePriceGroup, out object oUniqueIds, out object oUsageData)
+		{
+			throw new IndexOutOfRangeException();
+		}
+
+		public int GetChargeInfo(int nIndex, out string sChargeId, out string sDestination, out string sService, out string sFinishingDestination,
+			out object oUniqueIds, out object oUsageData)
+		{
+			oUniqueIds = mChargeLines[nIndex].UniqueIds.ToArray();
+			oUsageData = mChargeLines[nIndex].Usage.ToArray();
+			return GetChargeInfo(nIndex, out sChargeId, out sDestination, out sService, out sFinishingDestination);
+		}
+
+		public int GetChargeInfo(int nIndex, out string sChargeId, out string sDestination, out string sDescription, out string sOverriddenPrice,
+			out string sUPC, out decimal value, out decimal rate, out OrderPricingChargeType chargeType, out string sName,
+			out object oUniqueIds, out object oUsageData)
+		{
+			oUniqueIds = mChargeLines[nIndex].UniqueIds.ToArray();
+			oUsageData = mChargeLines[nIndex].Usage.ToArray();
+			return GetChargeInfo(nIndex, out sChargeId, out sDestination, out sDescription, out sOverriddenPrice, out sUPC, out value, out rate,
+				out chargeType, out sName);
+		}
+
+		public int GetProductChargeInfo(int nProductIndex, int nChargeIndex, out string sChargeId, out string sDestination, out string sDescription,
+			out string sOverriddenPrice, out string sUPC, out decimal value, out decimal rate, out OrderPricingChargeType chargeType, out string sName,
+			out object oUniqueIds, out object oUsageData, out object arrApuUniqueIdToParent)
+		{
+			throw new IndexOutOfRangeException();
+		}
+
+		#endregion
+
 		#region IEmbeddedOrderPricingAccessor (no prices of its own)
 
 		public decimal EmbeddedNetAmount { get { return 0; } }
