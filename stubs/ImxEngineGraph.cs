@@ -1,8 +1,9 @@
 // Stand-in for the imaging engine's node graph, shared by the engine's node stand-ins in stubs/IMX*.cs: each node gets a
 // unique control name; a node's ImageSource names its upstream node; a sink renders the chain ending at a node by
-// decoding the picture of the chain's file source (the file reader's current image) with System.Drawing and scaling it to
-// the size asked for. The chain's operations (crop, colour, composition) are not applied: the engine's renderer is not
-// rebuilt.
+// decoding the picture of the chain's file source (the file reader's current image) with System.Drawing, passing it through
+// the chain's nodes that change a picture (ImxGraph.IOperation: the crop of a user image, a colour adjustment) and scaling
+// it to the size asked for. The other nodes (composition, enhancement) pass the picture on unchanged: the engine's
+// renderer is not rebuilt.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,6 +14,16 @@ namespace ImxEngineStandIn
 {
     public static class ImxGraph
     {
+        /// <summary>A node that changes the picture passing through it.</summary>
+        public interface IOperation
+        {
+            /// <summary>The size of the node's picture for a picture of <paramref name="input"/> coming in.</summary>
+            Size OutputSize(Size input);
+
+            /// <summary>The node's picture for the picture <paramref name="input"/> coming in (the input itself, changed, or a new one).</summary>
+            Bitmap Apply(Bitmap input);
+        }
+
         private static readonly object sLock = new object();
         private static readonly ConditionalWeakTable<object, string> sNames = new ConditionalWeakTable<object, string>();
         private static readonly Dictionary<string, WeakReference> sNodes = new Dictionary<string, WeakReference>();
@@ -38,11 +49,16 @@ namespace ImxEngineStandIn
         /// <summary>The width (horizontal) or height of the picture at the head of the chain ending at the node; 0: none.</summary>
         public static int SizeOf(object node, bool horizontal)
         {
-            string file = FileOf(node);
+            List<IOperation> operations = new List<IOperation>();
+            string file = FileOf(node, operations);
             if (file == null)
                 return 0;
+            Size size;
             using (Image image = Image.FromFile(file))
-                return horizontal ? image.Width : image.Height;
+                size = image.Size;
+            foreach (IOperation operation in operations)
+                size = operation.OutputSize(size);
+            return horizontal ? size.Width : size.Height;
         }
 
         /// <summary>
@@ -51,11 +67,22 @@ namespace ImxEngineStandIn
         /// </summary>
         public static int Render(string controlName, int width, int height, int channels)
         {
-            string file = FileOf(Find(controlName));
+            List<IOperation> operations = new List<IOperation>();
+            string file = FileOf(Find(controlName), operations);
             if (file == null || width <= 0 || height <= 0)
                 return 0;
             byte[] pixels = new byte[width * height * channels];
-            using (Image image = Image.FromFile(file))
+            Bitmap image;
+            using (Image decoded = Image.FromFile(file))
+                image = new Bitmap(decoded);
+            foreach (IOperation operation in operations)
+            {
+                Bitmap changed = operation.Apply(image);
+                if (changed != image)
+                    image.Dispose();
+                image = changed;
+            }
+            using (image)
             using (Bitmap scaled = new Bitmap(width, height))
             {
                 using (Graphics g = Graphics.FromImage(scaled))
@@ -114,10 +141,14 @@ namespace ImxEngineStandIn
             }
         }
 
-        private static string FileOf(object node)
+        // The file at the head of the chain ending at the node; the chain's operations go into operations, first to last.
+        private static string FileOf(object node, List<IOperation> operations)
         {
             for (int hops = 0; node != null && hops < 64; hops++)
             {
+                IOperation operation = node as IOperation;
+                if (operation != null)
+                    operations.Insert(0, operation);
                 IMXCOMIMAGESOURCECTRLLib.ImxComImageSourceClass source = node as IMXCOMIMAGESOURCECTRLLib.ImxComImageSourceClass;
                 if (source != null)
                 {

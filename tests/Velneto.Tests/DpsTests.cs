@@ -331,14 +331,24 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(PreviewTask));
         }
 
-        // Enter order (graph DPSEnterOrder): a film drop order of two 4R prints (the station's product setup,
-        // sets/ProductSetupPrivate.xml) started from the enter-order screen's controller is saved in the DLX database
-        // with its prints and its customer, asking for a preview (so the preview task takes it up); started on the flow
-        // controller with the film drop recipe, it is in process and manage orders' active queue lists it.
+        // Enter order, as the clerk reaches it: the station's start (the task manager) starts its tasks; the Enter Order tab
+        // shows the enter-order screen (graph DPSEnterOrder), where a film drop order of two 4R prints (the station's product
+        // setup, sets/ProductSetupPrivate.xml) is started: it is saved in the DLX database with its prints and its customer,
+        // asking for a preview (so the preview task takes it up), and started on the flow controller with the film drop recipe,
+        // so it is in process. The Manage Orders tab then shows it in the active queue with the order number it was given
+        // there and the state of each of its recipe's steps in the fulfillment columns (sets/FulfillmentSteps.xml): scanning
+        // runs, the preview hold and the prints wait for it.
         static void EnterOrderTask()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
-            UIPManager.StartNavigationTask("DPSEnterOrder", new SessionTask(null));
+            var taskId = UIPManager.StartNavigationTask(Cfg.GetString(@"Session\Startup", "MainTask"), new SessionTask(null));
+            var info = (DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info");
+            for (int wait = 0; wait < 200 && !info.TasksInitialized; wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
             var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrder>(ActiveView);
             var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
             enter.InputSource = InputSource.FilmDrop;
@@ -355,18 +365,23 @@ namespace Velneto.Tests
             Assert.Equal(new[] { "4R 2" }, prints.Select(row => row["productIdentifier"] + " " + row["numberOfCopies"]).ToArray());
             Assert.True(Convert.ToBoolean(order["previewRequired"]));
             Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
-
             Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
-            var manageOrdersId = UIPManager.StartNavigationTask("DPSManageOrders", new SessionTask(null));
-            ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(manageOrdersId).GetBusinessObject("task-info")).TasksInitialized = true;
-            KioskFormViewManager.BringTaskContainerToFront(manageOrdersId);
-            var activeQueue = (FormManageOrdersController)Assert.IsType<FormManageActiveOrders>(ActiveView).Controller;
-            activeQueue.UpdateCollections();
-            Assert.Equal(new[] { orderId }, activeQueue.GetOrders().Cast<DPSOrderInfo>().Select(o => o.OrderID).ToArray());
+            order.Dispose();
+
+            Click(screen.Controls.Find("btnManageOrders", true).Single());
+            var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
+            var listed = active.Controls.OfType<DPSOrderListItemCtrl>().Single(row => row.Visible);
+            var numbered = (IRow)new BOFactory().GetBO("Order", orderId, false);
+            Assert.False(string.IsNullOrEmpty(listed.OrderNumber));
+            Assert.Equal(listed.OrderNumber, ((string)numbered["orderNumber"]).Trim());
+            // the row's texts left to right: number, date, priority, customer, then one a fulfillment column
+            var texts = listed.Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>().Where(label => label.Visible && label.Text.Length > 0)
+                .OrderBy(label => label.Left).Select(label => label.Text).ToArray();
+            Assert.Equal(new[] { "Active", "Scheduled", "Scheduled" }, texts.Skip(4).ToArray());
         }
 
         [Fact]
-        public void EnterOrderSavesAFilmDropOrderWithItsPrints()
+        public void EnteredFilmDropOrderIsSavedAndListedInTheActiveQueueWithItsSteps()
         {
             InFreshDomain(() => Run(EnterOrderTask));
         }

@@ -472,6 +472,27 @@ namespace Velneto.Tests
             }));
         }
 
+        // The main menu holds an application's item only while its application controller finds it available: the shipped
+        // Prints item names the Prints application, whose enabler is the thermal printer; once that enabler is disabled
+        // the controller answers NotEnabled and the main menu leaves the item out.
+        [Fact]
+        public void MainMenuLeavesOutThePrintsItemOnceItsThermalPrinterEnablerIsDisabled()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var menus = Velneto.PM.KioskMenuManagement.KioskMenuManager.Mgr;
+                Assert.Equal(Velneto.PM.KioskMenuManagement.Availability.Available, menus.GetMenuItemAvailability("Prints"));
+                Assert.Equal("Prints", menus.MakeMenu(menus.RootMenu)[0].Name);
+            }));
+            InFreshDomain(() => Run(() =>
+            {
+                EnablerManager.disableEnabler(new[] { "ThermalPrinter" }, false);
+                var menus = Velneto.PM.KioskMenuManagement.KioskMenuManager.Mgr;
+                Assert.Equal(Velneto.PM.KioskMenuManagement.Availability.NotEnabled, menus.GetMenuItemAvailability("Prints"));
+                Assert.Equal(0, menus.MakeMenu(menus.RootMenu).Count);
+            }));
+        }
+
         // The receipt printer prints a receipt as its layout says: the layout's block makes its lines from the caller's
         // data, the receipt builder lays them out on a page, the device's Text print processor makes the page's text
         // and the device gets it. A layout that names no blocks makes no receipt and reports the error.

@@ -1,4 +1,6 @@
 using System;
+using Velneto.PM.AppObjects;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 
 namespace Velneto.PM.ServicePrints
@@ -42,6 +44,41 @@ namespace Velneto.PM.ServicePrints
         public bool IsPremiumPrint { get; set; }
         /// <summary>The pricing modifier (tier) of the service print's price.</summary>
         public string PricingModifier { get; set; }
+
+        /// <summary>The number of bands of the service print's price (1 for a price that does not change with the quantity; 0 without a price).</summary>
+        public int NumPricingBands
+        {
+            get
+            {
+                PriceableItem priceableItem = GetPriceableItem();
+                return priceableItem == null ? 0 : priceableItem.NumPriceBands;
+            }
+        }
+
+        /// <summary>The price of one print of the service print (0 without a price or with pricing off).</summary>
+        public decimal StartingPriceValue
+        {
+            get
+            {
+                string formattedPrice;
+                decimal priceValue;
+                bool isBandedPrice;
+                PricingHelper.GetPriceWithValue(GetPriceableItem(), 1, out formattedPrice, out priceValue, out isBandedPrice);
+                return priceValue;
+            }
+        }
+
+        /// <summary>The price of the service print: its product's price in its pricing modifier's tier, at the first destination that has one.</summary>
+        private PriceableItem GetPriceableItem()
+        {
+            if (string.IsNullOrEmpty(ProductId))
+                return null;
+            string tier = PricingHelper.GetTier(PricingModifier);
+            IRowCollection rowCollection = (IRowCollection)new BOFactory().GetBONoRows("ProductDestinationCollection");
+            IRow[] rows = rowCollection.GetRows(true, "ProductId = '" + ProductId.Replace("'", "''") + "' and " +
+                (tier == null ? "tier IS NULL" : "tier = '" + tier.Replace("'", "''") + "'") + " and PriceableItemId IS NOT NULL");
+            return rows.Length == 0 ? null : new PriceableItem((string)rows[0]["PriceableItemId"]);
+        }
 
         /// <summary>
         /// Reads the service print's settings.

@@ -10,6 +10,15 @@ namespace Velneto.PM.KioskMenuManagement
         object Controller { get; }
     }
 
+    /// <summary>
+    /// A controller that supplies the settings of the items of its menu (e.g. the text key of the
+    /// service print that an item of a shared submenu stands for); null where it supplies none.
+    /// </summary>
+    public interface ISettingSource2
+    {
+        string GetSettings(string valueName, KioskMenuItem m);
+    }
+
     /// <summary>A menu item controller that takes state data for its next launch only.</summary>
     public interface IOneTimeSettingsSource
     {

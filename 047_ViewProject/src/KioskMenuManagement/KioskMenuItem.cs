@@ -19,6 +19,8 @@ namespace Velneto.PM.KioskMenuManagement
         private KioskMenuItem _parent;
         private object _controller;
         private bool _controllerMade;
+        private string _orphanItemName;
+        private string _availabilityCacheName;
 
         public KioskMenuItem(string name, KioskMenuItem parent)
         {
@@ -38,8 +40,34 @@ namespace Velneto.PM.KioskMenuManagement
         }
 
         /// <summary>
-        /// A setting of the item: what its controller supplies, else the configured
-        /// value ("GUI\TextKey" is value TextKey under the item's key GUI).
+        /// The item (MenuManager\MenuItems\&lt;name&gt;) that this item of a shared submenu stands
+        /// for, or null.
+        /// </summary>
+        public string OrphanItemName
+        {
+            get { return _orphanItemName; }
+            set { _orphanItemName = value; }
+        }
+
+        /// <summary>The name the menu manager caches the item's availability under.</summary>
+        public string AvailabilityCacheName
+        {
+            get { return _availabilityCacheName != null ? _availabilityCacheName : _name; }
+        }
+
+        /// <summary>
+        /// Keys the item's cached availability by the item it stands for as well as its own name,
+        /// so an item of a shared submenu is cached once for each item it stands for.
+        /// </summary>
+        public void UpdateItemNameAvailablitiyCacheName()
+        {
+            _availabilityCacheName = _orphanItemName == null ? null : _orphanItemName + "\\" + _name;
+        }
+
+        /// <summary>
+        /// A setting of the item: what its controller supplies, else what its parent's
+        /// controller supplies (ISettingSource2), else the configured value ("GUI\TextKey"
+        /// is value TextKey under the item's key GUI).
         /// </summary>
         public string this[string valueName]
         {
@@ -49,6 +77,13 @@ namespace Velneto.PM.KioskMenuManagement
                 if (controller != null)
                 {
                     string value = controller[valueName];
+                    if (value != null)
+                        return value;
+                }
+                ISettingSource2 parentSource = _parent == null ? null : _parent.Controller as ISettingSource2;
+                if (parentSource != null)
+                {
+                    string value = parentSource.GetSettings(valueName, this);
                     if (value != null)
                         return value;
                 }

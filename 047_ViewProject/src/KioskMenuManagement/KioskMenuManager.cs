@@ -67,11 +67,11 @@ namespace Velneto.PM.KioskMenuManagement
 
         private Availability GetAvailability(KioskMenuItem item)
         {
-            object cached = _availability[item.Name];
+            object cached = _availability[item.AvailabilityCacheName];
             if (cached != null)
                 return (Availability)cached;
             Availability availability = item.GetAvailability(item);
-            _availability[item.Name] = availability;
+            _availability[item.AvailabilityCacheName] = availability;
             return availability;
         }
     }

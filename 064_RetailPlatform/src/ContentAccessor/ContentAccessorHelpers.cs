@@ -211,6 +211,8 @@ namespace Velneto.RetailPlatform.ContentAccessor
           return ContentSvc.GroupingType.CREATIVE_DESIGN;
         case ContentGroupingType.LAYOUT_DESIGN:
           return ContentSvc.GroupingType.LAYOUT_DESIGN;
+        case ContentGroupingType.THEME:
+          return ContentSvc.GroupingType.THEME;
         default:
           throw new ContentAccessorException(
             ContentAccessorError.UNRECOGNIZED_GROUPING_TYPE,
@@ -276,6 +278,8 @@ namespace Velneto.RetailPlatform.ContentAccessor
           return ContentGroupingType.CREATIVE_DESIGN;
         case ContentService.ServiceRef.GroupingType.LAYOUT_DESIGN:
           return ContentGroupingType.LAYOUT_DESIGN;
+        case ContentService.ServiceRef.GroupingType.THEME:
+          return ContentGroupingType.THEME;
         default:
           throw new ContentAccessorException(
             ContentAccessorError.UNRECOGNIZED_GROUPING_TYPE,

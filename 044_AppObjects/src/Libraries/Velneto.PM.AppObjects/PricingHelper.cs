@@ -971,6 +971,122 @@ namespace Velneto.PM.AppObjects
             return retVal;
         }
 
+        /// <summary>The tier name prefix of the royalty-bearing content (RBC) prices.</summary>
+        private const string RBCTier = "TierRBC";
+
+        /// <summary>
+        /// The pricing tier of a pricing modifier (a service print's, or a service level's "ServiceLevel-..."): the tier
+        /// the pricing data maps the modifier to; null when the modifier is empty or makes no tier.
+        /// </summary>
+        public static string GetTier(string pricingModifier)
+        {
+            if (string.IsNullOrEmpty(pricingModifier))
+                return null;
+            return PricingData.GetSingleton().GetTier(new ArrayList { pricingModifier });
+        }
+
+        /// <summary>
+        /// The pricing tier of a product at a destination with a service level: the tier of the service print's pricing
+        /// modifier (isServicePrint) or of the service level's modifier, as the product setup gives the order's items,
+        /// when the product has a price in that tier there; else null (the product's price without a tier).
+        /// </summary>
+        public static string GetTier(string productID, string destination, int serviceLevel, bool isServicePrint = false)
+        {
+            string modifier;
+            if (isServicePrint)
+            {
+                Velneto.PM.ServicePrints.ServicePrint sp = Velneto.PM.ServicePrints.ServiceLevelHelper.GetServicePrint(productID, destination, (Velneto.PM.ServicePrints.Delivery)serviceLevel);
+                modifier = sp == null ? null : sp.PricingModifier;
+            }
+            else
+            {
+                string mediaType = Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetPropertyForDestination(destination, "MediaType");
+                modifier = Velneto.PM.ServicePrints.ServiceLevelHelper.PricingModifierForProduct(null, destination, mediaType, (Velneto.PM.ServicePrints.Delivery)serviceLevel);
+            }
+            string tier = GetTier(modifier);
+            return tier != null && GetPriceableItem(productID, destination, tier) != null ? tier : null;
+        }
+
+        /// <summary>
+        /// The royalty-bearing content tier of a product at a destination with a service level: "TierRBC" beside the
+        /// tier-less price, "TierRBC/BTC..." beside a behind-the-counter tier "TierBTC...".
+        /// </summary>
+        public static string GetRBCTier(string productID, string destination, int serviceLevel)
+        {
+            string tier = GetTier(productID, destination, serviceLevel);
+            return tier != null && tier.StartsWith("Tier") ? RBCTier + "/" + tier.Substring("Tier".Length) : RBCTier;
+        }
+
+        public static bool GetUnitPriceWithValue(string productID, string destination, string tier, out string sUnitPrice, out decimal unitPriceValue, out bool isBandedPrice)
+        {
+            return GetUnitPriceWithValue(productID, destination, tier, 1, out sUnitPrice, out unitPriceValue, out isBandedPrice);
+        }
+
+        /// <summary>
+        /// The price of minimumQuantity of a product at a destination in a tier (the unit price of the band that holds the
+        /// quantity, times the quantity, plus the band's fee), formatted and as a value; isBandedPrice when the price
+        /// changes with the quantity (more than one band). "" and 0 when pricing is off or the product has no price.
+        /// </summary>
+        public static bool GetUnitPriceWithValue(string productID, string destination, string tier, int minimumQuantity, out string sUnitPrice, out decimal unitPriceValue, out bool isBandedPrice)
+        {
+            PriceableItem priceableItem = string.IsNullOrEmpty(destination) ? null : GetPriceableItem(productID, destination, tier);
+            return GetPriceWithValue(priceableItem, minimumQuantity, out sUnitPrice, out unitPriceValue, out isBandedPrice);
+        }
+
+        /// <summary>The price of quantity of a charge (a fee product, ChargeDestination) at a destination in a tier, as GetUnitPriceWithValue.</summary>
+        public static bool GetChargeUnitPriceWithValue(string chargeID, string destination, string tier, int quantity, out string sUnitPrice, out decimal unitPriceValue, out bool isBandedPrice)
+        {
+            PriceableItem priceableItem = null;
+            if (!string.IsNullOrEmpty(chargeID) && !string.IsNullOrEmpty(destination))
+            {
+                IRowCollection rowCollection = (IRowCollection)new BOFactory().GetBONoRows("ChargeDestinationCollection");
+                IRow[] rows = rowCollection.GetRows(true, "chargeIdentifier = '" + EscapeFilterValue(chargeID) + "' and Destination = '" + EscapeFilterValue(destination) + "' and " +
+                    (tier == null ? "tier IS NULL" : "tier = '" + EscapeFilterValue(tier) + "'"));
+                if (rows.Length > 0)
+                    priceableItem = new PriceableItem(rows[0]["PriceableItemId"] as string);
+            }
+            return GetPriceWithValue(priceableItem, quantity, out sUnitPrice, out unitPriceValue, out isBandedPrice);
+        }
+
+        /// <summary>The price of minimumQuantity as GetUnitPriceWithValue, but only of a price without bands: "" and 0 for a banded one.</summary>
+        public static bool GetUnitPriceSkipBanded(string productID, string destination, string tier, int minimumQuantity, out string sUnitPrice, out decimal unitPriceValue)
+        {
+            bool isBandedPrice;
+            bool found = GetUnitPriceWithValue(productID, destination, tier, minimumQuantity, out sUnitPrice, out unitPriceValue, out isBandedPrice);
+            if (isBandedPrice)
+            {
+                sUnitPrice = "";
+                unitPriceValue = 0.0M;
+                return false;
+            }
+            return found;
+        }
+
+        /// <summary>The price of quantity of a priceable item (its band that holds the quantity), as GetUnitPriceWithValue.</summary>
+        internal static bool GetPriceWithValue(PriceableItem priceableItem, int quantity, out string sPrice, out decimal priceValue, out bool isBandedPrice)
+        {
+            sPrice = "";
+            priceValue = 0.0M;
+            isBandedPrice = false;
+            if (!PricingEnabled || priceableItem == null || priceableItem.NumPriceBands == 0)
+                return false;
+
+            int beg = 0;
+            int end = 0;
+            decimal unitPrice = 0.0M;
+            decimal bandFee = 0.0M;
+            for (int i = 0; i < priceableItem.NumPriceBands; ++i)
+            {
+                priceableItem.GetPriceBandInfo(i, ref beg, ref end, ref unitPrice, ref bandFee);
+                if (beg <= quantity && end >= quantity)
+                    break;
+            }
+            priceValue = (unitPrice * quantity) + bandFee;
+            sPrice = FormatAmount(priceValue);
+            isBandedPrice = priceableItem.NumPriceBands > 1;
+            return true;
+        }
+
 
         /// <summary>
         /// Get the priceableitem of the given productID and destination

@@ -304,7 +304,14 @@ namespace Velneto.PM.Views.InstallBorders
 			
 			try
 			{
-				enoughDiskSpaceFlag = GetDiskFreeSpace(sysDrive,ref freeBytesAvailable,ref totalNumberOfBytes,ref totalNumberOfFreeBytes);
+				try { enoughDiskSpaceFlag = GetDiskFreeSpace(sysDrive,ref freeBytesAvailable,ref totalNumberOfBytes,ref totalNumberOfFreeBytes); }
+				catch (DllNotFoundException)	// no kernel32 (Mono): the system base's drive from DriveInfo
+				{
+					DriveInfo drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(sysDrive)));
+					totalNumberOfBytes = drive.TotalSize;
+					totalNumberOfFreeBytes = drive.TotalFreeSpace;
+					enoughDiskSpaceFlag = true;
+				}
 				if( (!enoughDiskSpaceFlag) )
 				{
 					mLog.LogEvent(EventSeverity.Error, EventCategory.ControlFlow, "Can not Get Disk Free Space.");

@@ -67,6 +67,27 @@ namespace Velneto.PM.Views.InstallBorders
 			return result;
 		}
 
+		/// <summary>
+		/// Delete the installed borders that the delete file (Content.dlt) of the border CD at cdPath lists
+		/// (its Identifier elements): their product records and destinations.
+		/// </summary>
+		public void DeleteContentDeleteList(string cdPath)
+		{
+			string deleteFile = new BorderCDAccessor().getBorderContentDeleteFile(cdPath);
+			if (deleteFile == null)
+			{
+				return;
+			}
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.Load(deleteFile);
+			InstallBorderObject borders = new InstallBorderObject();
+			foreach (XmlNode identifier in doc.SelectNodes("//Identifier"))
+			{
+				borders.BorderDeleteProductInfo(identifier.InnerText);
+			}
+		}
+
 		public bool CheckFiles(string path)
 		{            
 			if (path.Substring(path.Length - 1,1) != "\\") 

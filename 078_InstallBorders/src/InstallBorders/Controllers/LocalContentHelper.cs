@@ -78,6 +78,17 @@ namespace Velneto.PM.Views.InstallBorders
 		}
 
 
+		/// <summary>
+		/// Delete the content that the delete file (Content.dlt) of the border CD at myPath lists.
+		/// </summary>
+		public void DeleteContentDeleteList(string myPath)
+		{
+			_DBPath = myPath;
+			List<string> al = getDeleteList();
+			if (al != null)
+				localManager.DeleteContent(al.ToArray());
+		}
+
 		private List<string> getDeleteList()
 		{
 			List<string> deleteList = new List<string>();

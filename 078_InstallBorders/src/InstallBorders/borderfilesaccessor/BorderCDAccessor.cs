@@ -800,7 +800,9 @@ namespace Velneto.PM.Views.InstallBorders
             for (int i = 0; i < logicalDrives.Length && !isExist; i++)
             {
                 DirectoryInfo dr = new DirectoryInfo(logicalDrives[i]);
-                DriveType drivetype = GetDriveType(dr.ToString());
+                DriveType drivetype;
+                try { drivetype = GetDriveType(dr.ToString()); }
+                catch (DllNotFoundException) { drivetype = (DriveType)(uint)new DriveInfo(logicalDrives[i]).DriveType; } // no kernel32 (Mono): DriveInfo's type, same values
                 if ((DriveType.DRIVE_REMOVABLE == drivetype) || (DriveType.DRIVE_CDROM == drivetype))
                 {
                     if (System.IO.File.Exists(logicalDrives[i] + BorderCDFile))
@@ -932,6 +934,38 @@ namespace Velneto.PM.Views.InstallBorders
                 deleteFile = DBPathFile;
             }
             return deleteFile;
+        }
+
+        /// <summary>
+        /// A border CD the kiosk no longer installs: its name stands in the ';'-separated list of the border CD
+        /// settings (Borders\BorderCDSetting, ObsoleteBorders).
+        /// </summary>
+        public bool IsBorderObsolete(string borderName)
+        {
+            if (String.IsNullOrEmpty(borderName))
+            {
+                return false;
+            }
+            string obsolete = Cfg.GetString(@"Borders\BorderCDSetting", "ObsoleteBorders", "");
+            foreach (string name in obsolete.Split(';'))
+            {
+                if (name.Trim().Equals(borderName.Trim(), StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// After borders of a CD were installed: the border module is updated, so the screens that list borders
+        /// see the new ones (as after a deletion, InstallBorderObject).
+        /// </summary>
+        public void ExecutePostBorderInstallActions(string borderName)
+        {
+            bool reboot;
+            m_Logger.LogInfo("Post border install actions for '" + borderName + "'");
+            Velneto.RetailPlatform.ModuleMgmt.ModuleMgr.Update(Velneto.PM.ModuleSupport.BorderModule.BorderModule.MY_TYPE, out reboot);
         }
 
         /// <summary>

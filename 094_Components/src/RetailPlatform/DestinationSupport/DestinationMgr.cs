@@ -2129,6 +2129,12 @@ namespace Velneto.RetailPlatform.DestinationSupport
 			return (_inkjetDestinations.Contains(dest));
 		}
 
+		/// <summary>A destination that prints transfers (mugs and other gifts; media type "transfer").</summary>
+		public bool IsTransferDestination(string dest)
+		{
+			return string.Equals(GetPropertyForDestination(dest, eDestinationProperty.MediaType.ToString()), "transfer", StringComparison.OrdinalIgnoreCase);
+		}
+
 		public bool IsCDDestination(string dest)
 		{
 			return (_cdDestinations.Contains(dest));

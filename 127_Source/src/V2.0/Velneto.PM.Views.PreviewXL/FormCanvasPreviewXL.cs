@@ -7,7 +7,6 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.AppObjects.Events;
 
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.GUIComponents;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.DPS.ManageOrders;
 using Velneto.DPS.AppObjects;
-using Velneto.DPS.DpsForms;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;

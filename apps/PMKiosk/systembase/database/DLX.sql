@@ -513,12 +513,9 @@ CREATE TABLE [CategoryItemXRef] (
 );
 CREATE TABLE [FulfilledLocation] (
   [fulfilledLocationId] integer PRIMARY KEY AUTOINCREMENT,
-  [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
-  [Destination] nvarchar(255) COLLATE NOCASE,
-  [ServiceLevel] nvarchar(255) COLLATE NOCASE,
-  [FulfilledProductIdentifier] nvarchar(255) COLLATE NOCASE,
-  [FulfilledDestination] nvarchar(255) COLLATE NOCASE,
-  [IsEnabled] bit DEFAULT 1
+  [destination] nvarchar(255) COLLATE NOCASE,
+  [serviceLevel] int,
+  [slotWhereFulfilled] int
 );
 CREATE TABLE [IncomingProductMap] (
   [incomingProductMapId] integer PRIMARY KEY AUTOINCREMENT,

@@ -317,7 +317,7 @@ namespace Velneto.PM.ApplicationControllers
       return destinationType;
     }
 
-    protected ServicePrint GetCurrentServicePrint()
+    public ServicePrint GetCurrentServicePrint()
     {
 
       ServicePrint currentServicePrint = null;

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Velneto.PM.AppObjects
 {
     /// <summary>
@@ -54,6 +56,11 @@ namespace Velneto.PM.AppObjects
         /// Property defining whatever the price is exact or not
         /// </summary>
         bool IsExactPrice { get; set; }
+
+        /// <summary>
+        /// The bands of a price that changes with the quantity (empty or null for an exact price)
+        /// </summary>
+        List<IPriceBandInfo> PriceBands { get; set; }
 
         /// <summary>
         /// A deep clone function to clone complete data of the service

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Resources;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Pricing.PricingDataAccessor;
+using Velneto.RetailPlatform.Pricing;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ContentAccessor;

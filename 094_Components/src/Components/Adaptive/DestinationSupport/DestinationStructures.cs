@@ -29,7 +29,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
         IsBTCAPEX,          // a behind-the-counter destination that is an APEX (012 CustomCoverPhotoBookAppController)
         AsyncDestinationPropertySupport, // the destination takes orders that print later, behind the counter (054 Paper/ProductSelectionDataProvider)
         hasMultiPanelProducts, // the destination makes multi-panel products (054 PanelProductSelectionDataProvider)
-        MediaTypeKeys       // the media types a product's destination must print on (054 PanelProductSelectionDataProvider)
+        MediaTypeKeys,      // the media types a product's destination must print on (054 PanelProductSelectionDataProvider)
+        SUPPORTS_MULTIAPEX  // a behind-the-counter destination that offers several APEX service levels (173 AdditionalAppOptionsHelper's product searches)
     };
 
 	public enum eMediaType

@@ -144,6 +144,12 @@ namespace Velneto.RetailPlatform.Imaging.Common
                         for (int y = 0; y < height; y++)
                         {
                             Marshal.Copy(IntPtr.Add(source, y * row.Length), row, 0, row.Length);
+                            for (int i = 0; i < row.Length; i += channels)   // the sink's R, G, B[, A]; the bitmap's B, G, R[, A]
+                            {
+                                byte red = row[i];
+                                row[i] = row[i + 2];
+                                row[i + 2] = red;
+                            }
                             Marshal.Copy(row, 0, IntPtr.Add(data.Scan0, y * data.Stride), row.Length);
                         }
                     }

@@ -1,4 +1,4 @@
 -- A new row of FulfilledLocation from the fields given (the parent's keys, the BO name, AddRow's fields); gives it back.
-INSERT INTO [FulfilledLocation] ([ProductIdentifier], [Destination], [ServiceLevel], [FulfilledProductIdentifier], [FulfilledDestination], [IsEnabled])
-VALUES (@ProductIdentifier, @Destination, @ServiceLevel, @FulfilledProductIdentifier, @FulfilledDestination, COALESCE(@IsEnabled, 1));
+INSERT INTO [FulfilledLocation] ([destination], [serviceLevel], [slotWhereFulfilled])
+VALUES (@destination, @serviceLevel, @slotWhereFulfilled);
 SELECT * FROM [FulfilledLocation] WHERE [fulfilledLocationId] = last_insert_rowid();

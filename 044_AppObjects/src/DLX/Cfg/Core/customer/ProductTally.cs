@@ -747,7 +747,9 @@ namespace Velneto.PM.AppObjects
             ScannerErrorDevice,
             ScannerErrorInUse,
             ScannerLockLost, // the scanner's lock was lost while it scanned (the print scan screen then asks to start over)
-            Failed_Lock = ScannerErrorLocked // the calibration screen's spelling (185 FormCalibrationCalibratingController)
+            Failed_Lock = ScannerErrorLocked, // the calibration screen's spelling (185 FormCalibrationCalibratingController)
+            // the scanner-not-available screen's spellings (011 ControllerScannerNotAvailable)
+            NONE = ScannerErrorNone, LOCKED = ScannerErrorLocked, NOSERVICE = ScannerErrorService, NODEVICECLIENT = ScannerErrorDevice
         }
 
         private const string _SCAN_TO_FILE_DIRECTORY = "{customer-assets-root}";

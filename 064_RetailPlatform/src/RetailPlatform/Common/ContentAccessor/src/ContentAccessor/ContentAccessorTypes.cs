@@ -63,7 +63,13 @@ namespace Velneto.RetailPlatform.ContentAccessor
         CONTENT_DESIGN,
         PRODUCT,
         CREATIVE_DESIGN,
-        LAYOUT_DESIGN
+        LAYOUT_DESIGN,
+        THEME,
+        // 044 SocialPrintsHelper's spellings (its layout and theme filters)
+        Design = CONTENT_DESIGN,
+        Product = PRODUCT,
+        Theme = THEME,
+        Project = LAYOUT_DESIGN
     }
 
     /// <summary>
