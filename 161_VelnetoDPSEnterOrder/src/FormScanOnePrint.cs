@@ -124,7 +124,7 @@ namespace Velneto.DPS.EnterOrder
         {
             if ( dlistScanSize != null )
             {
-				ArrayList dbKeys = new ArrayList(new string[7] {"FormScanOne.AutoDetect",
+				var dbKeys = new System.Collections.Generic.List<string>(new string[7] {"FormScanOne.AutoDetect",
 					MediaSupport.Instance.GetMetricOrEnglishKey("2.5x3.25"),
 					MediaSupport.Instance.GetMetricOrEnglishKey("3.5x5"),
 					MediaSupport.Instance.GetMetricOrEnglishKey("4x6"),

@@ -17,7 +17,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 	/// BOs that wrap table rows. It is a super class to BusinessObjects that 
 	/// wrap stored procedures and rows of views.
 	/// </summary>
-	public class Row : BusinessObj, IRow, IBusinessObj, IRow2,
+	public class Row : BusinessObj, IRow, IBusinessObj, IRow2, IProductInput,
 		CCLCOMDefs.IEpxOrder, CCLCOMDefs.IEpxBusinessObject, CCLCOMDefs.IEpxBaseFactoryObject,
 		CCLCOMDefs.IEpxFrame, CCLCOMDefs.IEpxImage, CCLCOMDefs.IEpxImageNode,
 		CCLCOMDefs.IEpxImageRendition, CCLCOMDefs.IEpxPreference, CCLCOMDefs.IEpxProductInfo,

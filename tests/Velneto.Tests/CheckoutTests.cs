@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
@@ -70,7 +72,7 @@ namespace Velneto.Tests
 
         // The order summary's checkout (Place Order) of a cart of two prints: the session's order in the kiosk's database
         // gets both prints with their copies, CURRENTORDERID names it, the receipt printer (its port: a file here) prints
-        // the receipt of both lines, and the checkout reaches the thanks screen.
+        // the receipt of both lines and the number of items, and the checkout reaches the thanks screen.
         static void CheckoutMakesTheOrderOfTheCartAndShowsTheThanks()
         {
             System.Windows.Forms.Application.DoEvents();
@@ -107,12 +109,77 @@ namespace Velneto.Tests
                 Directory.GetFiles(PathAccessor.Qualify("{device-output}"), "commport*.bin").Single()));
             Assert.Contains("4x6 Print", receipt);
             Assert.Contains("5x7 Print", receipt);
+            Assert.Contains("Number of items: 3", receipt);
         }
 
         [Fact]
         public void CheckoutMakesTheOrderOfTheCartAndShowsTheThanksScreen()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(CheckoutMakesTheOrderOfTheCartAndShowsTheThanks));
+        }
+
+        static IView ActiveView()
+        {
+            return KioskFormViewManager.FrontmostContainer.GetActiveView();
+        }
+
+        // runs the message loop until the condition holds (at most 60 s)
+        static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "still at view " + ActiveView().ViewName);
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        // Started from the kiosk's start with two pictures in its input folder, the Prints item's order summary's More
+        // Shopping goes back to the main menu keeping the customer's cart: the Prints item started again has both prints.
+        static void MoreShoppingKeepsTheCart()
+        {
+            Application.DoEvents();
+            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
+            Directory.CreateDirectory(input);
+            foreach (var name in new[] { "beach", "garden" })
+                using (var picture = new System.Drawing.Bitmap(60, 40))
+                    picture.Save(Path.Combine(input, name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            Velneto.PM.Kiosk.Program.Start();
+            Pump(() => ActiveView().ViewName != "startupServices" || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+            if (ActiveView().ViewName == "startupServices")
+                ((KioskFormBase)ActiveView()).HandleStartOver();
+            Pump(() =>
+            {
+                if (ActiveView().ViewName == "attractLoop" && AttractLoopMonitor.AttractLoopRunning)
+                    typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(ActiveView(), new object[] { EventArgs.Empty });
+                return ActiveView().ViewName == "mainMenu";
+            });
+            var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            menu.MenuButtonPressed(menu.ButtonTag(0));
+            var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            inputs.MenuButtonPressed(inputs.ButtonTag(0));
+            Pump(() => ActiveView().ViewName != "printsCheckForImages");
+            var thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+            thumbnails.SelectAll();
+            thumbnails.HandleAction();
+            Pump(() => ActiveView().ViewName != "printsSelectTN6");
+            var summary = Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
+
+            summary.MoreShoppingPressed();
+
+            Pump(() => ActiveView().ViewName == "mainMenu");
+            menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            menu.MenuButtonPressed(menu.ButtonTag(0));
+            ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            Assert.Equal(2, ((IShoppingCart)session.GetBusinessObject("shopping-cart")).NumberOfProducts);
+        }
+
+        [Fact]
+        public void MoreShoppingGoesBackToTheMainMenuKeepingTheCart()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(MoreShoppingKeepsTheCart));
         }
     }
 }

@@ -167,6 +167,49 @@ namespace Velneto.Tests
             picture.EndEdit(false);
         }
 
+        // A crop (the right half) and a colour change (five steps more blue) done on their screens show in the edit
+        // screen's preview, which the render thread draws from the picture's chain (crop and colour nodes).
+        static void PreviewShowsCropAndColour()
+        {
+            Application.DoEvents();   // WinForms' X11 driver starts on this thread, not on the render thread (KioskStartTests.InFreshDomain)
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var picture = new ProductEdits(new ImageEdits(new FileImageSource(NewPicture())));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            Func<string, object> screen = view => GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(
+                UIPConfiguration.Config.GetViewSettings(view).Controller), new object[] { navigator });
+
+            var crop = ZoomCrop(navigator, picture);
+            crop.RegionOfInterest = new Roi(0.5, 0.0, 0.5, 1.0);
+            crop.HandleAction();
+            var color = (FormEditColorController)screen("editColor");
+            color.BeginEditing();
+            color.Blue = 5;
+            color.EndEditing(true);
+            color.HandleAction();
+
+            var edit = (FormEditScreenController)screen("editScreen");
+            edit.EnteringForm();
+            using (var preview = (Bitmap)edit.GetPreviewImage(20))
+            {
+                Assert.Equal(new Size(20, 20), preview.Size);
+                foreach (var point in new[] { new Point(5, 5), new Point(5, 15) })   // green and yellow, a quarter more blue
+                {
+                    Color pixel = preview.GetPixel(point.X, point.Y);
+                    Assert.InRange(pixel.G, 245, 255);
+                    Assert.InRange(pixel.B, 58, 70);
+                }
+                Assert.InRange(preview.GetPixel(5, 5).R, 0, 10);
+                Assert.InRange(preview.GetPixel(5, 15).R, 245, 255);
+            }
+        }
+
+        [Fact]
+        public void EditScreenPreviewShowsTheCropAndTheColourChange()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(PreviewShowsCropAndColour));
+        }
+
         [Fact]
         public void ColorDoneKeepsTheShiftInThePictureAndPreviousLeavesItAsItWas()
         {

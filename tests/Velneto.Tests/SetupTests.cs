@@ -8,6 +8,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.TaskEndManagement;
+using Velneto.PM.Views.InstallBorders;
 using Velneto.PM.Views.OrderManagement;
 using Velneto.PM.Views.Setup;
 using Velneto.RetailPlatform.BusinessObjects;
@@ -469,6 +470,68 @@ namespace Velneto.Tests
         public void AnOrderOfTwoProductTypesIsTwoComponentsAndOneOfThemCanBeMadeAgain()
         {
             InFreshDomain(() => Run(OrderComponents));
+        }
+
+        // The setup menu's install borders button opens the install borders screen; once the borders of a border CD
+        // were read (handed on in BorderInstanceObject) its selection screen lists them; choosing one selects it (the
+        // disk space check lets it in), and Previous returns to the install borders screen.
+        static void BorderSelection()
+        {
+            var cd = new BorderCollection("Spring borders");
+            foreach (var name in new[] { "Tulips", "Daisies" })
+            {
+                var border = new GenericBorder { ID = name, Name = name, Category = "Seasons", OwnerApp = "Prints" };
+                border.AddItem(new BorderItem { CreativeID = "4P" + name, CategoryName = "Seasons", Language = "all", PageWidth = 4, PageHeight = 6 });
+                cd.Add(border);
+            }
+            BorderInstanceObject.SetBorderCollections(cd);
+
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var button = ((System.Windows.Forms.Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupInstallBordersButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            ((FormInstallBorders.IController)Assert.IsType<FormInstallBordersXL>(ActiveView).Controller).NavigateToSelectInstall();
+
+            var selection = Assert.IsType<FormSelectBordersToInstallController>(Assert.IsType<FormSelectBordersToInstallXL>(ActiveView).Controller);
+            Assert.Equal(2, selection.BorderCount);
+            Assert.False(selection.hasDataChanged());
+            selection.SetProductQty(1, 1);
+            Assert.True(selection.hasDataChanged());
+            Assert.Equal(1, selection.QuantityCount);
+            selection.CheckBordersSelected();
+            Assert.True(selection.CheckBordersAll());
+
+            selection.HandlePrevious();
+            Assert.IsType<FormInstallBordersXL>(ActiveView);
+        }
+
+        [Fact]
+        public void InstallBordersListsTheBordersOfTheCdAndOneCanBeChosen()
+        {
+            InFreshDomain(() => Run(BorderSelection));
+        }
+
+        // The multi-head routing (MultiHeadSettingHelper's routing table) keeps, in the DLX FulfilledLocation table,
+        // the slot that fulfils each destination at each service level (the basic level as a NULL level); routing a
+        // destination again moves it rather than adding a second row.
+        static void RoutingTable()
+        {
+            var destinations = Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr;
+            Assert.Equal(-1, destinations.GetFulfilledLocation("InternalLab", 0));
+            Assert.True(destinations.SetFulfilledLocation("InternalLab", 0, 2));
+            Assert.True(destinations.SetFulfilledLocation("InternalLab", 1, 3));
+            Assert.True(destinations.SetFulfilledLocation("InternalLab", 0, 4));
+
+            Assert.Equal(4, destinations.GetFulfilledLocation("InternalLab", 0));
+            Assert.Equal(3, destinations.GetFulfilledLocation("InternalLab", 1));
+            var rows = (IRowCollection)new BOFactory().GetBO("FulfilledLocationCollection", true);
+            Assert.Equal(2, rows.GetRows(true).Length);
+        }
+
+        [Fact]
+        public void RoutingKeepsTheSlotThatFulfilsEachDestinationAndServiceLevel()
+        {
+            InFreshDomain(() => Run(RoutingTable));
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using Velneto.PM.AppObjects;
 using Velneto.PM.ReceiptBlockBuilders;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
@@ -339,6 +340,36 @@ namespace Velneto.Tests
                 Assert.Equal("5x7", back[1].ProductTag);
                 Assert.Equal(1, back[1].NumberOfCopies);
                 Assert.Equal(2.77m, PriceOf(back));
+            }));
+        }
+
+        // The pricing helper writes the revenue of an order's fulfilled copies into the order (PopulateDatabaseProductRevenue,
+        // after MIKE's conversion, through the database order accessor): one of two 4x6 prints fulfilled gets one print's
+        // price, the 5x7 not yet fulfilled gets none.
+        [Fact]
+        public void OrderProductsGetTheRevenueOfTheirFulfilledCopies()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                object key;
+                IBusinessObj order = new BOFactory().CreateBO("Order", out key);
+                var products = (IRowCollection)((IRow)order).GetChild("ProductCollection");
+                foreach (var print in new[] { new object[] { "4x6", 2, 1 }, new object[] { "5x7", 1, 0 } })
+                {
+                    IRow product = products.AddRow("Product");
+                    product["productIdentifier"] = print[0];
+                    product["destination"] = "Local";
+                    product["numberOfCopies"] = print[1];
+                    product["numberFulfilled"] = print[2];
+                }
+                order.Update(true);
+                int orderId = Convert.ToInt32(order.Id);
+
+                new PricingHelper().PopulateDatabaseProductRevenue(orderId);
+
+                IRow[] written = ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId, true)).GetChild("ProductCollection", false)).FindRows("", "productId");
+                Assert.Equal(0.39m, Convert.ToDecimal(written[0]["revenue"]));
+                Assert.True(written[1]["revenue"] == null || written[1]["revenue"] is DBNull);
             }));
         }
 

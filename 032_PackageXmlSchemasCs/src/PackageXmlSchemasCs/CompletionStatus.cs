@@ -17,6 +17,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		Unfulfilled = ABORTED,
 		Failed = ABORTED,	// 199 FormOmOrderDetailsBaseController: a product that failed
 		Complete = COMPLETED,	// 187 ControllerOutputProgress: a discarded removable-media product is done
-		Dispatched = COMPLETED	// 301 ProductLengthMultipleOfFourFixer: a page added to a bundle already printing, counted as fulfilled
+		Dispatched = COMPLETED,	// 301 ProductLengthMultipleOfFourFixer: a page added to a bundle already printing, counted as fulfilled
+		NotStarted = NOT_COMPLETED	// 303 SummaryPrintWorker: the summary print product it adds
 	}
 }

@@ -12,14 +12,13 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ContentServiceClient;
-using Velneto.RetailPlatform.ContentServiceClient.ClientProxy;
 using Velneto.RetailPlatform.Config;
 
 using System.Collections;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.Device.Helpers;
+using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.PM.Common.Session;
 
 namespace Velneto.PM.Views.Products

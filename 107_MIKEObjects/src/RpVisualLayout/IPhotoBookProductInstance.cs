@@ -67,5 +67,8 @@ namespace Velneto.PM.MIKEObjects
         int NumberOfStandardPages { get; }
         int IndexOfFirstNonCoverPage { get; }
 
+        // the photo book the product instance makes (its page size, its layout selector)
+        Velneto.RetailPlatform.PhotoBook.PhotoBook PhotoBook { get; }
+
     }
 }

@@ -377,6 +377,12 @@ namespace Velneto.RetailPlatform.ShoppingCart
         }
 
         /// <summary>
+        /// Asked of each product row of the order while the cart loads it: a product is loaded only when this says
+        /// true (null: every product is loaded).
+        /// </summary>
+        public Func<IRow, bool> DoLoadProductConfirmation { get; set; }
+
+        /// <summary>
         /// Loads the cart from the database order <paramref name="orderId"/>: its products (identifier, destination
         /// and copies) replace the cart's items, and the cart takes the order's id. False when there is no such order.
         /// </summary>
@@ -390,6 +396,10 @@ namespace Velneto.RetailPlatform.ShoppingCart
             List<IShoppingCartItem> items = new List<IShoppingCartItem>();
             foreach (IRow product in ((IRowCollection)order.GetChild("ProductCollection")).FindRows("", "productId"))
             {
+                if (DoLoadProductConfirmation != null && !DoLoadProductConfirmation(product))
+                {
+                    continue;
+                }
                 ProductInfo item = new ProductInfo(product["productIdentifier"] as string, product["destination"] as string);
                 item.NumberOfCopies = Convert.ToInt32(product["numberOfCopies"]);
                 item.LoadedFromProductBO((IBusinessObj)product);

@@ -16,6 +16,13 @@ namespace Velneto.RetailPlatform.LabOrderIDGen
     {
         public const string SettingsKey = "LabOrderIDGen";
 
+        private static readonly LabOrderIDFactory sInstance = new LabOrderIDFactory();
+
+        public static LabOrderIDFactory Instance
+        {
+            get { return sInstance; }
+        }
+
         public ILabOrderIDGenerator GetLabOrderIDGen(string labType)
         {
             string key = !string.IsNullOrEmpty(labType) && Cfg.KeyExists(SettingsKey + "\\" + labType) ? SettingsKey + "\\" + labType : SettingsKey;

@@ -64,6 +64,9 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
         PAPER_OK = PageEnd, FEEDING_OK = PageEnd, PAGE_PRINTED = PageEnd,
         FormReceiptPrinted = ReceiptEnd_Success, PrintingAborted = ReceiptEnd_Cancel, SecondaryASRError = ReceiptEnd_Error,
         // the receipt setup screen's (206) ends of a test receipt
-        ReceiptPrintingDone = ReceiptEnd_Success, GeneratingReceiptDone = ReceiptEnd_Success, AbortingPrintingDone = ReceiptEnd_Cancel };
+        ReceiptPrintingDone = ReceiptEnd_Success, GeneratingReceiptDone = ReceiptEnd_Success, AbortingPrintingDone = ReceiptEnd_Cancel,
+        // the ends of a receipt the summary print worker (303) and the receipt print generator (301) wait for
+        Finished = ReceiptEnd_Success, Warning = ReceiptEnd_Cancel,
+        Uninitialized = Unknown, Complete = ReceiptEnd_Success, PrintFail = ReceiptEnd_Error, PrintCancel = ReceiptEnd_Cancel };
     public enum PageCutStyle { Unknown, NoCut, PartialCut, FullCut};
 }

@@ -744,7 +744,7 @@ namespace RpSummaryPrintWorker
 
                     pinfo.AddInput(productEdit);
 
-                    if (pinfo.AddObjectToOrder((IBusinessObj)mOrder, null, new DummyCheck(), ref err) == null)
+                    if (pinfo.AddObjectToOrder((IBusinessObj)mOrder, null, new DummyCheck(), out err) == null)
                     {
                         Log.LogErr("DoThermalReceipt: ProductInfo failed to add itself to the order: err={0}", err);
                         return;
@@ -2059,9 +2059,9 @@ namespace RpSummaryPrintWorker
                     for (int i = 0; i < numLineItems; i++)
                     {
                         _pricingCalc.GetLineItem(eLineType.ProductLineItemType, i,
-                                                 ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity,
-                                                 ref decBandPrice, ref decSolePrice, ref linePrice,
-                                                 ref iServiceLevel, ref identifierDummy);
+                                                 out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity,
+                                                 out decBandPrice, out decSolePrice, out linePrice,
+                                                 out iServiceLevel, out identifierDummy);
 
                         // DocPack thumbnails will still be added for whichever item is matched first below
                         if (strLineItemTag == prodId && !sepLineItem)
@@ -2091,8 +2091,8 @@ namespace RpSummaryPrintWorker
                 {
                     for (int i = 0; i < numChargeItems; i++)
                     {
-                        _pricingCalc.GetLineItemForCharges(i, ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity,
-                                                           ref decBandPrice, ref decSolePrice, ref linePrice);
+                        _pricingCalc.GetLineItemForCharges(i, out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity,
+                                                           out decBandPrice, out decSolePrice, out linePrice);
                         string chargeCategoryString = Velneto.RetailPlatform.Config.Cfg.GetString(mComponentName, strLineItemTag, "");
                         if (!string.IsNullOrEmpty( chargeCategoryString ))
                         {
@@ -3336,12 +3336,12 @@ namespace RpSummaryPrintWorker
 
             // Get the subtotal and the total
             _pricingCalc.GetLineItem(eLineType.SubtotalLineItemType, 0,
-                          ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice,
-                          ref mSubtotal);
+                          out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice,
+                          out mSubtotal);
 
             _pricingCalc.GetLineItem(eLineType.TotalLineItemType, 0,
-                          ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice,
-                          ref mTotal);
+                          out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice,
+                          out mTotal);
 
             int lineDestEst = -1;
             string destDummy = null;
@@ -3367,9 +3367,9 @@ namespace RpSummaryPrintWorker
                     for (int i = 0; i < numLineItems; i++)
                     {
                         _pricingCalc.GetLineItem(eLineType.ProductLineItemType, i,
-                                     ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice, ref decPrice,
-                                     ref creativeProductId, ref lineDestEst, ref destDummy,
-                                     ref type, ref usages, ref usageStr);
+                                     out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice, out decPrice,
+                                     out creativeProductId, out lineDestEst, out destDummy,
+                                     out type, out usages, out usageStr);
                         if (type == eLineItemSubType.ProductProper)
                         {
                             if (orderPrePaid)
@@ -3476,9 +3476,9 @@ namespace RpSummaryPrintWorker
                     for (int i = 0; i < numLineItems; i++)
                     {
                         _pricingCalc.GetLineItem(eLineType.ProductLineItemType, i,
-                                     ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice, ref decPrice,
-                                     ref creativeProductId, ref lineDestEst, ref destDummy,
-                                     ref type, ref usages, ref usageStr);
+                                     out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice, out decPrice,
+                                     out creativeProductId, out lineDestEst, out destDummy,
+                                     out type, out usages, out usageStr);
 
                         IRowCollection categoryToProductsCollection = (IRowCollection)mBOFactory.GetBO("CategoryToProductXRefCollection");
                         IRow[] theCategories = categoryToProductsCollection.GetRows(true, "ProductIdentifier = '" + EscapeFilterValue(strLineItemTag) + "'");
@@ -3512,7 +3512,7 @@ namespace RpSummaryPrintWorker
                 for (int i = 0; i < numPromotions; i++)
                 {
                     _pricingCalc.GetLineItem(eLineType.ServiceLineItemType, i,
-                              ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice, ref decPrice);
+                              out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice, out decPrice);
 
                     PricingLineItem pli = new PricingLineItem(PricingLineItem.LineType.Fee, MediaSupport.Instance.GetTextString(strLineItemName), strLineItemName, strLineItemTag, iQuantity, decPrice,
                                               // sku
@@ -3523,7 +3523,7 @@ namespace RpSummaryPrintWorker
                 for (int i = 0; i < numCharges; i++)
                 {
                     _pricingCalc.GetLineItem(eLineType.ChargeLineItemType, i,
-                              ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice, ref decPrice);
+                              out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice, out decPrice);
 
                     PricingLineItem pli = new PricingLineItem(PricingLineItem.LineType.Charge, MediaSupport.Instance.GetTextString(strLineItemName), strLineItemName, strLineItemTag, iQuantity, decPrice,
                                               // sku
@@ -3534,7 +3534,7 @@ namespace RpSummaryPrintWorker
                 for (int i = 0; i < numFees; i++)
                 {
                     _pricingCalc.GetLineItem(eLineType.FeeLineItemType, i,
-                              ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice, ref decPrice);
+                              out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice, out decPrice);
 
                     PricingLineItem pli = new PricingLineItem(PricingLineItem.LineType.Charge, MediaSupport.Instance.GetTextString(strLineItemName), strLineItemName, strLineItemTag, iQuantity, decPrice,
                                               // sku
@@ -3545,7 +3545,7 @@ namespace RpSummaryPrintWorker
                 for (int i = 0; i < numTaxes; i++)
                 {
                     _pricingCalc.GetLineItem(eLineType.TaxLineItemType, i,
-                              ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice, ref decPrice);
+                              out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice, out decPrice);
 
                     PricingLineItem pli = new PricingLineItem(PricingLineItem.LineType.Tax, MediaSupport.Instance.GetTextString(strLineItemName), strLineItemName, strLineItemTag, iQuantity, decPrice,
                                               // sku
@@ -3556,7 +3556,7 @@ namespace RpSummaryPrintWorker
                 for (int i = 0; i < numIncTaxes; i++)
                 {
                     _pricingCalc.GetLineItem(eLineType.TaxLineItemType, i,
-                              ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity, ref decBandPrice, ref decSolePrice, ref decPrice);
+                              out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity, out decBandPrice, out decSolePrice, out decPrice);
 
                     PricingLineItem pli = new PricingLineItem(PricingLineItem.LineType.InclusiveTax, MediaSupport.Instance.GetTextString(strLineItemName), strLineItemName, strLineItemTag, iQuantity, decPrice,
                                               // sku
@@ -4230,7 +4230,7 @@ namespace RpSummaryPrintWorker
                 fileSource.OnRampEnhanceModeOverride = "None";        // This is a known string to the ColorEntCommonMkr DLL, it turns off the on ramp for the requested file and is internal during this print generation since CC are created to always target OSP files.
 
                 ConversionErrorType convErr = default(ConversionErrorType);
-                fileSource.AddObjectToOrder((IBusinessObj)mOrder, null, check, ref convErr);
+                fileSource.AddObjectToOrder((IBusinessObj)mOrder, null, check, out convErr);
 
                 if (convErr != ConversionErrorType.Success)
                 {
@@ -5055,9 +5055,9 @@ namespace RpSummaryPrintWorker
 
                         for (int i = 0; i < iNumLineItems; i++)
                         {
-                            _pricingCalc.GetLineItemForProducts(i, ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity,
-                                           ref decBandPrice, ref decSolePrice, ref retVal, ref iDestinationEstimateDummy, 
-                                           ref destDummy);
+                            _pricingCalc.GetLineItemForProducts(i, out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity,
+                                           out decBandPrice, out decSolePrice, out retVal, out iDestinationEstimateDummy, 
+                                           out destDummy);
 
                             packTotal = decBandPrice * iQuantity;
                             total += packTotal;
@@ -5070,8 +5070,8 @@ namespace RpSummaryPrintWorker
 
                         for (int i = 0; i < iNumChargeItems; i++)
                         {
-                            _pricingCalc.GetLineItemForCharges(i, ref strLineItemTag, ref strLineItemName, ref upcOverride, ref iQuantity,
-                                           ref decBandPrice, ref decSolePrice, ref retVal);
+                            _pricingCalc.GetLineItemForCharges(i, out strLineItemTag, out strLineItemName, out upcOverride, out iQuantity,
+                                           out decBandPrice, out decSolePrice, out retVal);
 
                             total += decBandPrice * iQuantity;
                         }

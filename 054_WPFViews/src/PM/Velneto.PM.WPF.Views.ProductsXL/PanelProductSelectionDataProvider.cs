@@ -12,7 +12,6 @@ using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.Analytics;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.DestinationSupport;
-using Velneto.RetailPlatform.Diagnostics;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.MultiheadHelper;
@@ -20,7 +19,6 @@ using Velneto.RetailPlatform.Pricing;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.MITETEC.Helpers;
 using Velneto.PM.EnablerManagement;
-using Velneto.PM.GUIComponentsXL.BusinessObjects;
 
 namespace Velneto.PM.WPF.Views.ProductsXL
 {

@@ -305,7 +305,7 @@ namespace Velneto.PM.Views.InstallBorders
 			try
 			{
 				try { enoughDiskSpaceFlag = GetDiskFreeSpace(sysDrive,ref freeBytesAvailable,ref totalNumberOfBytes,ref totalNumberOfFreeBytes); }
-				catch (DllNotFoundException)	// no kernel32 (Mono): the system base's drive from DriveInfo
+				catch (TypeLoadException)	// no kernel32 (Mono): the system base's drive from DriveInfo
 				{
 					DriveInfo drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(sysDrive)));
 					totalNumberOfBytes = drive.TotalSize;

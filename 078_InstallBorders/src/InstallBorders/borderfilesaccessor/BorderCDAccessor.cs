@@ -802,7 +802,7 @@ namespace Velneto.PM.Views.InstallBorders
                 DirectoryInfo dr = new DirectoryInfo(logicalDrives[i]);
                 DriveType drivetype;
                 try { drivetype = GetDriveType(dr.ToString()); }
-                catch (DllNotFoundException) { drivetype = (DriveType)(uint)new DriveInfo(logicalDrives[i]).DriveType; } // no kernel32 (Mono): DriveInfo's type, same values
+                catch (TypeLoadException) { drivetype = (DriveType)(uint)new DriveInfo(logicalDrives[i]).DriveType; } // no kernel32 (Mono): DriveInfo's type, same values
                 if ((DriveType.DRIVE_REMOVABLE == drivetype) || (DriveType.DRIVE_CDROM == drivetype))
                 {
                     if (System.IO.File.Exists(logicalDrives[i] + BorderCDFile))

@@ -581,9 +581,20 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		}
 		public bool GetEnabledThermalDestinationsByServiceLevelAndFeature(out string[] dest, int serviceLevel, string feature)
 		{
+			return GetEnabledDestinationsByServiceLevelAndFeature(_thermalHT, out dest, serviceLevel, feature);
+		}
+
+		public bool GetEnabledInkjetDestinationsByServiceLevelAndFeature(out string[] dest, int serviceLevel, string feature)
+		{
+			return GetEnabledDestinationsByServiceLevelAndFeature(_inkjetHT, out dest, serviceLevel, feature);
+		}
+
+		/// <summary>The enabled destinations of a kind whose service level offers the feature (a ServiceLevel column).</summary>
+		private bool GetEnabledDestinationsByServiceLevelAndFeature(Hashtable kind, out string[] dest, int serviceLevel, string feature)
+		{
 			dest = null;
 			StringCollection matchingDestinations;
-			bool bSuccess = DestinationEnabled(_thermalHT, null, out matchingDestinations);
+			bool bSuccess = DestinationEnabled(kind, null, out matchingDestinations);
 			
 			if(bSuccess)
 			{

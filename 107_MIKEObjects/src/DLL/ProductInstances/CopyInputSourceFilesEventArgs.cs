@@ -13,7 +13,7 @@ namespace Velneto.PM.MIKEObjects
         private string _fileNameInError;
         private CopyInputSourceFilesCompletionStatus _completionStatus;
 
-        public enum CopyInputSourceFilesEventType { CopyInputSourceFilesStarted, CopyInputSourceFilesProgress, CopyInputSourceFilesError, CopyInputSourceFilesComplete };
+        public enum CopyInputSourceFilesEventType { CopyInputSourceFilesStarted, CopyInputSourceFilesProgress, CopyInputSourceFilesError, CopyInputSourceFilesComplete, CopyInputSourceFilesBegin = CopyInputSourceFilesStarted };
         public enum CopyInputSourceFilesCompletionStatus { NotCompletedYet, Failed, CompletedSuccessfully, CompletedWithErrors };
 
         public CopyInputSourceFilesEventArgs(

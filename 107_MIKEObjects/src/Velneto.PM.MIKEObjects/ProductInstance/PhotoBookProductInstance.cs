@@ -40,6 +40,11 @@ namespace Velneto.PM.MIKEObjects
 
 		protected Velneto.RetailPlatform.PhotoBook.PhotoBook pb;
 
+		public Velneto.RetailPlatform.PhotoBook.PhotoBook PhotoBook
+		{
+			get { return pb; }
+		}
+
 		protected int pageIndex;
 
 		private IImageEditHelper _myImageHelper;

@@ -2,7 +2,6 @@ using System;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.DPS.SupportHelpers;
 using Velneto.PM.Views.SelectionViews;
 
 using Velneto.DPS.Admin;

@@ -1,7 +1,6 @@
 using System;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.DPS.SupportHelpers;
 using Velneto.PM.Views.SelectionViews;
 
 namespace Velneto.DPS.Admin.Tools

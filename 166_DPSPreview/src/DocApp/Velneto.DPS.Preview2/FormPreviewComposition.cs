@@ -137,7 +137,7 @@ namespace Velneto.DPS.Preview2
                     btnRotateRight.Enabled = true;
                     btnSaveOrder.Enabled = true;
 
-                    imaPreview.Render(this.Name, MyController.PreviewImage, ImageSize.Medium, null);
+                    imaPreview.Render(this.Name, MyController.PreviewImage, Velneto.RetailPlatform.Imaging.Common.ImageSize.Medium, null);
                     imaPreview.PreRenderedImageSource =  MyController.EditBoxTextChanged(editboxEnterText.Text, (Bitmap)imaPreview.Image); 
                     imaPreview.Show();
 

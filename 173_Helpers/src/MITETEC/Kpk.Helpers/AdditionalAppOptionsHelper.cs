@@ -237,7 +237,7 @@ namespace Velneto.MITETEC.Helpers
                         KioskMenuItem item = kioskMenu[i];
 
                         // Null and Empty item name check... (which shouldn't be possible).
-                        if (item == null || string.IsNullOrWhiteSpace(item.ItemName))
+                        if (item == null || string.IsNullOrWhiteSpace(item.Name))
                         {
                             continue;
                         }
@@ -257,7 +257,7 @@ namespace Velneto.MITETEC.Helpers
                         {
                             additionalAppOptions = null;
                             _logger.LogErr(string.Format("Error getting additional app options for item {0}: {1}",
-                                item.ItemName,
+                                item.Name,
                                 e.ToString()));
                         }
                         finally
@@ -455,7 +455,7 @@ namespace Velneto.MITETEC.Helpers
                 return _cache[applicationID];
             }
 
-            KioskMenuItem kioskMenuItem = new KioskMenuItem(applicationID);
+            KioskMenuItem kioskMenuItem = new KioskMenuItem(applicationID, null);
             ISettingsSource src = kioskMenuItem;
             if (src == null)
             {
@@ -541,12 +541,12 @@ namespace Velneto.MITETEC.Helpers
                 // Get the list of narrow productIDs to call GetProducts with instead of passing it matching productIDs.
                 foreach (string cat in categories)
                 {
-                    string[] products = ProductSupportMgr.Mgr.GetProductsInCategory(cat);
+                    string[] categoryProducts = ProductSupportMgr.Mgr.GetProductsInCategory(cat);
                     // If Cytera mode, filter the list of cytera products before letting the entire list be the narrowed productID list
                     if (isCytera && CyteraProducts != null)
                     {
                         // Only concern ourselves with Cytera productIDs at this point.
-                        foreach (string product in products)
+                        foreach (string product in categoryProducts)
                         {
                             if (CyteraProducts.Contains(product) && !_narrowedProductList.Contains(product))
                             {
@@ -556,7 +556,7 @@ namespace Velneto.MITETEC.Helpers
                     }
                     else
                     {
-                        foreach (string product in products)
+                        foreach (string product in categoryProducts)
                         {
                             if (!_narrowedProductList.Contains(product))
                             {
@@ -565,7 +565,7 @@ namespace Velneto.MITETEC.Helpers
                         }
                     }
 
-                    productsByCategory.Add(cat, new List<string>(products)); 
+                    productsByCategory.Add(cat, new List<string>(categoryProducts)); 
                 }
             }
 
@@ -2212,7 +2212,7 @@ namespace Velneto.MITETEC.Helpers
                 {
                     mt = (eMediaType)Enum.Parse(typeof(eMediaType), mediaList[i]);
                 }
-                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mt, ref availableDestinations);
+                DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mt, out availableDestinations);
                 if (availableDestinations != null)
                 {
                     foreach (string destination in availableDestinations)

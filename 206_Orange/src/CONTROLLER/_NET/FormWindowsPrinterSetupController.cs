@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.WindowsReceiptPrinter;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 
-using keys = Velneto.PM.EnablerManager.Keys.FormWindowsPrinterSetup;
 using System.Windows.Forms;
 using Velneto.RetailPlatform.Config;
 

@@ -71,6 +71,15 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 
     Roi NonNormalizedLayoutRegion(double width, double height);
 
+    // a background's own layout region instead of the margins' one (null: the margins' one again)
+    void SetLayoutRegion(Roi normalizedLayoutRegion);
+
+    string LayoutStyleID { get; set; }
+
+    // the background's tints: the user's (tint effect) and the layout style's (saturated colour); null for none
+    System.Drawing.Color? BackgroundUserTint { get; set; }
+    System.Drawing.Color? BackgroundSystemTint { get; set; }
+
     /// <summary>
     /// This field tells you if you can set PageIndex
     /// Given that you'll get an InvalidOperation Exception if you try, this

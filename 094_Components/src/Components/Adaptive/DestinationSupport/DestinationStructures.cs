@@ -94,7 +94,9 @@ namespace Velneto.RetailPlatform.DestinationSupport
         ShowProgress,               //No = 0 (false)
         DontCountPrints,
         WhiteBorder,                // the thermal options' print finish checks (218 FormSetupThermalOptionsController)
-        CaptionText
+        CaptionText,
+        LustreFinish,               // the thermal and inkjet print finishes the XL finish choice offers (173 DestinationServiceLevelHelper)
+        SmoothLuster
 	};
 
     /// <summary>

@@ -701,6 +701,15 @@ namespace Velneto.PM.MIKEObjects
 
 		public void CopyInputSourceFiles(ArrayList collectionsToCopy)
 		{
+			CopyInputSourceFiles(collectionsToCopy, false);
+		}
+
+		/// <summary>
+		/// Copies the files of the collections' sources not copied yet: those that the selected products use, or with
+		/// sourcesOutsideProducts every one of them, as the client-driven copy takes them.
+		/// </summary>
+		public void CopyInputSourceFiles(ArrayList collectionsToCopy, bool sourcesOutsideProducts)
+		{
 			_sources = new ISource[0];
 			foreach (string sourceCollectionName in collectionsToCopy)
 			{
@@ -716,7 +725,8 @@ namespace Velneto.PM.MIKEObjects
 				}
 				else
 				{
-					var sources = _sources.Concat(GetSourcesWithUncopiedFiles(sourceCollectionName));
+					var sources = _sources.Concat(sourcesOutsideProducts ? GetSourcesWithUncopiedFilesWithoutProducts(sourceCollectionName)
+						: GetSourcesWithUncopiedFiles(sourceCollectionName));
 					_sources = sources.ToArray();
 				}
 			}

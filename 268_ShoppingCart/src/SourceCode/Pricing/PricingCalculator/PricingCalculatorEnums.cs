@@ -45,7 +45,15 @@ namespace Velneto.RetailPlatform.Pricing
 		NetAmountLine = LINE_ITEM_NET_AMT,
 		OrderPromotionLine = LINE_ITEM_ORDER_LEVEL_PROMOTION,
 		TaxLine = LINE_ITEM_TOTAL_TAX_AMT,
-		AfterLine = LINE_ITEM_AMT_DUE
+		AfterLine = LINE_ITEM_AMT_DUE,
+		// the summary print worker's spellings (303)
+		ProductLineItemType = LINE_ITEM_PRODUCT,
+		ChargeLineItemType = LINE_ITEM_CHARGE,
+		FeeLineItemType = LINE_ITEM_FEE,
+		ServiceLineItemType = LINE_ITEM_ORDER_LEVEL_PROMOTION,
+		TaxLineItemType = LINE_ITEM_TAX,
+		SubtotalLineItemType = LINE_ITEM_NET_AMT,
+		TotalLineItemType = LINE_ITEM_AMT_DUE
 	};
 
 	/// <summary> 
@@ -64,7 +72,8 @@ namespace Velneto.RetailPlatform.Pricing
 		// the names the callers give the same subtypes
 		eLINE_ITEM_SUBTYPE_MAIN_PRODUCT = LINE_ITEM_SUBTYPE_PRODUCT_PROPER,
 		eLINE_ITEM_SUBTYPE_RELATED_FEE = LINE_ITEM_SUBTYPE_PRODUCT_CHARGE,
-		eLINE_ITEM_SUBTYPE_MEDIA_FEE = LINE_ITEM_SUBTYPE_PRODUCT_CHARGE
+		eLINE_ITEM_SUBTYPE_MEDIA_FEE = LINE_ITEM_SUBTYPE_PRODUCT_CHARGE,
+		ProductProper = LINE_ITEM_SUBTYPE_PRODUCT_PROPER	// the summary print worker's spelling (303)
 	};
 
 	public enum eSortType

@@ -1092,10 +1092,80 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             return new Roi(norm.XLoc * width, norm.YLoc * height, norm.Width * width, norm.Height * height);
         }
 
+        /// <summary>
+        /// The region the page's holes are laid out in instead of the one its margins give (a background's own
+        /// layout region); null goes back to the margins' region.
+        /// </summary>
+        public void SetLayoutRegion(Roi normalizedLayoutRegion)
+        {
+            if (!object.Equals(mLayoutRegionOverride, normalizedLayoutRegion))
+            {
+                Dirty = true;
+                mLayoutRegionOverride = normalizedLayoutRegion;
+            }
+        }
+
+        private Roi mLayoutRegionOverride;
+
+        /// <summary>The id of the layout style the page is laid out in (kept with the fulfilled product).</summary>
+        public string LayoutStyleID
+        {
+            get { return mLayoutStyleID ?? (LayoutStyle != null ? LayoutStyle.StyleId : null); }
+            set
+            {
+                if (mLayoutStyleID != value)
+                {
+                    Dirty = true;
+                    mLayoutStyleID = value;
+                }
+            }
+        }
+
+        private string mLayoutStyleID;
+
+        /// <summary>The tint the user picked for the page's background (a tint effect); null for none.</summary>
+        public System.Drawing.Color? BackgroundUserTint
+        {
+            get { return mBackgroundUserTint; }
+            set
+            {
+                if (mBackgroundUserTint != value)
+                {
+                    Dirty = true;
+                    mBackgroundUserTint = value;
+                    SetupProductInfoAndCreateCTSFileRequired = true;
+                }
+            }
+        }
+
+        private System.Drawing.Color? mBackgroundUserTint;
+
+        /// <summary>The tint the layout style gives the page's background (a saturated colour); null for none.</summary>
+        public System.Drawing.Color? BackgroundSystemTint
+        {
+            get { return mBackgroundSystemTint; }
+            set
+            {
+                if (mBackgroundSystemTint != value)
+                {
+                    Dirty = true;
+                    mBackgroundSystemTint = value;
+                    SetupProductInfoAndCreateCTSFileRequired = true;
+                }
+            }
+        }
+
+        private System.Drawing.Color? mBackgroundSystemTint;
+
         public Roi NormalizedLayoutRegion
         {
             get
             {
+                if (mLayoutRegionOverride != null)
+                {
+                    return mLayoutRegionOverride;
+                }
+
                 Roi nonMargin = this.NormalizedNonMarginRegion;
 
                 double layoutMarginLeft = 0;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.DPS.SupportHelpers;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.EnablerManagement;
 

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.DPS.ManageOrders;
-using Velneto.DPS.PreviewXL;
 using Velneto.DPS.GUIComponents;
 using AppObjects = Velneto.DPS.AppObjects;
 using Velneto.DPS.Preview2;

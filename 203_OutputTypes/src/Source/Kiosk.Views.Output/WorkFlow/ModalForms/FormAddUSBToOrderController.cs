@@ -4,12 +4,10 @@ using System.Collections.Generic;
 using System.Threading;
 
 using Velneto.PM.CommonForms;
-using Velneto.PM.Common.Peripherals;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.AppObjects;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Microsoft.ApplicationBlocks.IconLibrary;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.Common.Session;
 using Velneto.PM.Common;
@@ -19,11 +17,8 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.RBMSupport;
-using Velneto.RetailPlatform.Network.NetworkDeviceManager;
-using Velneto.RetailPlatform.InputUtil;
 using Velneto.PM.ServicePrints;
 using Velneto.PM.EnablerManagement;
-using Velneto.RetailPlatform.BOPublicInterfacesAndClasses;
 
 namespace Velneto.PM.Views.Output
 {

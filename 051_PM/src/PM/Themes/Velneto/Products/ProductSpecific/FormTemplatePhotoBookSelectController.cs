@@ -127,7 +127,7 @@ namespace Velneto.PM.Views.Products
             mediastate = "thermal";
             Hashtable filters = new Hashtable(1);
             if (null != mediastate)
-                filters.Add(eDestinationProperty.epcDPSMedia, mediastate);
+                filters.Add(eDestinationProperty.MediaType, mediastate);
 
             string s = (string)State["Destination"];
             if (s == null)
@@ -136,7 +136,7 @@ namespace Velneto.PM.Views.Products
             switch (s)
             {
                 case "BehindTheCounterThermal":
-                    filters.Add(eDestinationProperty.epcDPSDestinationIsBTC, "true");
+                    filters.Add(eDestinationProperty.BehindTheCounter, "true");
                     break;
             }
 
@@ -162,7 +162,7 @@ namespace Velneto.PM.Views.Products
                 case "BehindTheCounterThermal":
                     string[] DPSNames = null;
                     DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.lab,
-                        MultiheadHelper.DPSSlot, ref DPSNames);
+                        (int)MultiheadHelper.DPSSlot, out DPSNames);
                     _currentProductList = ProductSupportMgr.Mgr.GetProducts(_categories, _ProdUsage, null, null, 0, DPSNames, filters, _products, true);
                     break;
                 default:

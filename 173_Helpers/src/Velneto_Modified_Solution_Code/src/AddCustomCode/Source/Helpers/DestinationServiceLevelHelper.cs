@@ -11,6 +11,7 @@ using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.ServicePrints;
+using KPKXL = Velneto.MITETEC;
 
 
 namespace Velneto.MITETEC.Helpers
@@ -484,12 +485,12 @@ namespace Velneto.MITETEC.Helpers
                 else
                     finish = BtcSettings.Instance.ThermalPrintFinish;
 
-                if (DestinationMgr.Mgr.GetEnabledThermalDestinationsByServiceLevelAndFeature(ref _glossyDestinations, serviceLevel, eServiceLevelFeatures.GlossyFinish.ToString()))
+                if (DestinationMgr.Mgr.GetEnabledThermalDestinationsByServiceLevelAndFeature(out _glossyDestinations, serviceLevel, eServiceLevelFeatures.GlossyFinish.ToString()))
                     _glossyDestList = new List<string>(_glossyDestinations);
                 else
                     _glossyDestList = new List<string>();
 
-                if (DestinationMgr.Mgr.GetEnabledThermalDestinationsByServiceLevelAndFeature(ref _lustreDestinations, serviceLevel, eServiceLevelFeatures.LustreFinish.ToString()))
+                if (DestinationMgr.Mgr.GetEnabledThermalDestinationsByServiceLevelAndFeature(out _lustreDestinations, serviceLevel, eServiceLevelFeatures.LustreFinish.ToString()))
                     _lustreDestList = new List<string>(_lustreDestinations);
                 else
                     _lustreDestList = new List<string>();
@@ -520,17 +521,17 @@ namespace Velneto.MITETEC.Helpers
                 List<string> PictureMeGlossyList = null;
                 List<string> PictureMeMatteList = null;
                 List<string> PictureMeLustreList = null;
-                if (DestinationMgr.Mgr.GetEnabledInkjetDestinationsByServiceLevelAndFeature(ref _glossyDestinations, serviceLevel, eServiceLevelFeatures.GlossyFinish.ToString()))
+                if (DestinationMgr.Mgr.GetEnabledInkjetDestinationsByServiceLevelAndFeature(out _glossyDestinations, serviceLevel, eServiceLevelFeatures.GlossyFinish.ToString()))
                     PictureMeGlossyList = new List<string>(_glossyDestinations);
                 else
                     PictureMeGlossyList = new List<string>();
 
-                if (DestinationMgr.Mgr.GetEnabledInkjetDestinationsByServiceLevelAndFeature(ref _matteDestinations, serviceLevel, eServiceLevelFeatures.MatteFinish.ToString()))
+                if (DestinationMgr.Mgr.GetEnabledInkjetDestinationsByServiceLevelAndFeature(out _matteDestinations, serviceLevel, eServiceLevelFeatures.MatteFinish.ToString()))
                     PictureMeMatteList = new List<string>(_matteDestinations);
                 else
                     PictureMeMatteList = new List<string>();
 
-                if (DestinationMgr.Mgr.GetEnabledInkjetDestinationsByServiceLevelAndFeature(ref _lustreDestinations, serviceLevel, eServiceLevelFeatures.SmoothLuster.ToString()))
+                if (DestinationMgr.Mgr.GetEnabledInkjetDestinationsByServiceLevelAndFeature(out _lustreDestinations, serviceLevel, eServiceLevelFeatures.SmoothLuster.ToString()))
                     PictureMeLustreList = new List<string>(_lustreDestinations);
                 else
                     PictureMeLustreList = new List<string>();
