@@ -27,6 +27,9 @@ namespace EPXORDERSTATUSLib
     }
     public interface _IEpxOrderStatusCollectionEvents_Event
     {
+        event _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler OnNewOrder;
+        event _IEpxOrderStatusCollectionEvents_OnOrderUpdatedEventHandler OnOrderUpdated;
+        event _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler OnOrderDeleted;
     }
     public delegate void _IEpxGenericStatusEvents_OnGenericStatusEventEventHandler(int OrderId, EpxGenericEventComponent eComponent, EpxGenericEvents eEvent, object varArrNames, object varArrValues);
     public delegate void _IEpxProductStatusEvents_OnProductsCompletedEventHandler(int Id, string Name, int Id2, int hr);

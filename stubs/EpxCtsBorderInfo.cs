@@ -18,6 +18,7 @@ namespace EpxCtsBorderInfo
     {
         void CopyBits(int p0, int p1);
         void GetBorderInfo2(object stream, int imageHole, int layeredCompositeW, int layeredCompositeH, ref object borderData, ref int borderW, ref int borderH, ref double userImageX, ref double userImageY, ref double userImageW, ref double userImageH, ref global::EpxCtsBorderInfo.ImxOrientation rot);
+        void GetBorderInfo2(object stream, int imageHole, int layeredCompositeW, int layeredCompositeH, ref object borderData, ref int borderW, ref int borderH, ref int userImageX, ref int userImageY, ref int userImageW, ref int userImageH, ref global::EpxCtsBorderInfo.ImxOrientation rot);
     }
     public enum ImxOrientation { }
 }

@@ -1,15 +1,20 @@
 // Stand-in for the maker's order status COM server (EPXORDERSTATUSLib, permanent service "EpxOrderStatus"): the collection of the
 // orders that the flow controller (CyteRa.CalbelorFlowControllerStandIn) has started, each with its recipe's tasks and their states.
-// It is this process's own list: no other station is asked or told.
+// It is this process's own list: no other station is asked or told. It tells its listeners (OnNewOrder, OnOrderUpdated,
+// OnOrderDeleted) of each change, on the thread that made it.
 using System.Collections;
 using System.Collections.Generic;
 using EPXRECIPELib;
 
 namespace EPXORDERSTATUSLib
 {
-    public class EpxOrderStatusCollectionStandIn : IEpxOrderStatusCollection
+    public class EpxOrderStatusCollectionStandIn : IEpxOrderStatusCollection, _IEpxOrderStatusCollectionEvents_Event
     {
         private readonly List<OrderStatusEntry> mEntries = new List<OrderStatusEntry>();
+
+        public event _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler OnNewOrder;
+        public event _IEpxOrderStatusCollectionEvents_OnOrderUpdatedEventHandler OnOrderUpdated;
+        public event _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler OnOrderDeleted;
 
         public int Count { get { lock (mEntries) return mEntries.Count; } }
 
@@ -27,11 +32,16 @@ namespace EPXORDERSTATUSLib
         /// <summary>Adds (or replaces) the entry of an order that was started with these tasks.</summary>
         public void Add(int nOrderId, object orderNumber, object customerId, int status, IEnumerable<EpxTaskInfoEntry> tasks)
         {
+            bool replaced;
             lock (mEntries)
             {
-                mEntries.RemoveAll(e => e.orderid == nOrderId);
+                replaced = mEntries.RemoveAll(e => e.orderid == nOrderId) > 0;
                 mEntries.Add(new OrderStatusEntry { orderid = nOrderId, OrderNumber = orderNumber, CustomerID = customerId, Status = status, Tasks = new TaskInfoCollection(tasks) });
             }
+            if (replaced)
+                Updated(nOrderId);
+            else if (OnNewOrder != null)
+                OnNewOrder(nOrderId);
         }
 
         public void Pause(int nOrderId) { SetRunning(nOrderId, EpxTaskState.eTaskRunning, EpxTaskState.eTaskPending); }
@@ -42,7 +52,10 @@ namespace EPXORDERSTATUSLib
 
         public void Delete(int nOrderId)
         {
-            lock (mEntries) mEntries.RemoveAll(e => e.orderid == nOrderId);
+            int removed;
+            lock (mEntries) removed = mEntries.RemoveAll(e => e.orderid == nOrderId);
+            if (removed > 0 && OnOrderDeleted != null)
+                OnOrderDeleted(nOrderId);
         }
 
         public void ChangeOrderPriority(int nOrderId, int nOrderPriority)
@@ -56,6 +69,13 @@ namespace EPXORDERSTATUSLib
                     mEntries.Insert(System.Math.Max(0, System.Math.Min(nOrderPriority, mEntries.Count)), entry);
                 }
             }
+            Updated(nOrderId);
+        }
+
+        private void Updated(int nOrderId)
+        {
+            if (OnOrderUpdated != null)
+                OnOrderUpdated(nOrderId);
         }
 
         private void SetRunning(int nOrderId, EpxTaskState from, EpxTaskState to)
@@ -66,6 +86,7 @@ namespace EPXORDERSTATUSLib
             foreach (EpxTaskInfoEntry task in (IEnumerable)entry.Tasks)
                 if ((EpxTaskState)task.State == from)
                     task.State = to;
+            Updated(nOrderId);
         }
 
         private class OrderStatusEntry : IEpxOrderStatusEntry

@@ -1207,7 +1207,7 @@ namespace Velneto.PM.Views.ImageEdit
 						{
 							int thisLayer = 0;
 							Roi roi = new Roi(editor.GetLayerContentRoi(layerIndex, ref thisLayer));
-							((ProductInfo)this.MyController.Editor)[thisLayer].RegionOfInterest = roi;
+							((IImageDataSupplier)((ProductInfo)this.MyController.Editor)[thisLayer]).RegionOfInterest = roi;
 						}
 						break;
 

@@ -337,7 +337,7 @@ namespace Velneto.Tests
         // asking for a preview (so the preview task takes it up), and started on the flow controller with the film drop recipe,
         // so it is in process. The Manage Orders tab then shows it in the active queue with the order number it was given
         // there and the state of each of its recipe's steps in the fulfillment columns (sets/FulfillmentSteps.xml): scanning
-        // runs, the preview hold and the prints wait for it.
+        // runs, the preview hold and the prints wait for it. Deleted there, it leaves the queue.
         static void EnterOrderTask()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -378,10 +378,20 @@ namespace Velneto.Tests
             var texts = listed.Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>().Where(label => label.Visible && label.Text.Length > 0)
                 .OrderBy(label => label.Left).Select(label => label.Text).ToArray();
             Assert.Equal(new[] { "Active", "Scheduled", "Scheduled" }, texts.Skip(4).ToArray());
+
+            // Delete (the controller's, past the view's confirmation) takes the order off the order status collection, whose
+            // event takes it off the queue on the next refresh.
+            ((FormManageOrdersController)active.Controller).DeleteBtnClicked(0);
+            for (int wait = 0; wait < 100 && listed.Visible; wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Empty(active.Controls.OfType<DPSOrderListItemCtrl>().Where(row => row.Visible));
         }
 
         [Fact]
-        public void EnteredFilmDropOrderIsSavedAndListedInTheActiveQueueWithItsSteps()
+        public void EnteredFilmDropOrderIsListedInTheActiveQueueWithItsStepsUntilDeleted()
         {
             InFreshDomain(() => Run(EnterOrderTask));
         }

@@ -220,6 +220,31 @@ namespace Velneto.Tests
             }));
         }
 
+        // The summary print worker's DeleteLocalSummaryPrints task takes only the order summary prints (business object
+        // SummaryPrintSpec, which this kiosk's schema has not) out of the order: an order's print stays and the task
+        // succeeds; a task of an order that is not in the database fails. (Its InitComponent, which reads the print
+        // fulfiller's name from the configuration COM server and then releases it, can't run here: the server's stand-in
+        // is no COM object, and Mono's Marshal.ReleaseComObject throws for it; the task needs nothing it reads.)
+        [Fact]
+        public void SummaryPrintWorkerKeepsAnOrdersPrintsWhenDeletingItsSummaryPrintsAndFailsAMissingOrder()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                object orderId;
+                var order = (IRow)new BOFactory().CreateBO("Order", out orderId);
+                ((IProductCollection)order.GetChild("ProductCollection")).AddRow()["productIdentifier"] = "4x6";
+                order.Update(true);
+                order.Dispose();
+                var wrapper = new WorkerWrapper("RpSummaryPrintWorker.SummaryPrintWorker, Velneto");
+                int reason;
+                Assert.True(wrapper.DoTask((int)orderId, "DeleteLocalSummaryPrints", 1, TimeSpan.FromSeconds(10), out reason));
+                var saved = (IRow)new BOFactory().GetBO("Order", orderId);
+                var left = ((IRowCollection)saved.GetChild("ProductCollection")).GetRows(true, "");
+                Assert.Equal(new[] { "4x6" }, left.Select(product => (string)product["productIdentifier"]).ToArray());
+                Assert.False(wrapper.DoTask(999999, "DeleteLocalSummaryPrints", 1, TimeSpan.FromSeconds(10), out reason));
+            }));
+        }
+
         // A worker that the wrapper did not initialize refuses the task with the wrapper's reason for that.
         [Fact]
         public void OrderMassagerWorkerRefusesATaskBeforeItIsInitialized()

@@ -513,7 +513,7 @@ namespace Velneto.Tests
 
         // The multi-head routing (MultiHeadSettingHelper's routing table) keeps, in the DLX FulfilledLocation table,
         // the slot that fulfils each destination at each service level (the basic level as a NULL level); routing a
-        // destination again moves it rather than adding a second row.
+        // destination again moves it rather than adding a second row, and an unrouted destination has no slot.
         static void RoutingTable()
         {
             var destinations = Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr;
@@ -524,6 +524,7 @@ namespace Velneto.Tests
 
             Assert.Equal(4, destinations.GetFulfilledLocation("InternalLab", 0));
             Assert.Equal(3, destinations.GetFulfilledLocation("InternalLab", 1));
+            Assert.Equal(-1, destinations.GetFulfilledLocation("Kiosk", 0));
             var rows = (IRowCollection)new BOFactory().GetBO("FulfilledLocationCollection", true);
             Assert.Equal(2, rows.GetRows(true).Length);
         }

@@ -137,4 +137,60 @@ namespace Velneto.Tests
             }));
         }
     }
+
+    // The price bands of the XL selection screens (issue 21): the shipped 4x6 print priced 0.39 a print up to 9 prints and
+    // 0.29 from 10, saved as the pricing setup saves its bands.
+    [Collection("SystemBase")]
+    public class PriceBandTests
+    {
+        static void BandTheFourBySixPrint()
+        {
+            var item = new PriceableItem("4x6Print");
+            item.SetPriceBandInfo(0, 9, 0.39m, 0m);
+            item.AppendPriceBand(PriceableItem.MaxMaxQuantity, 0.29m, 0m);
+            item.Save();
+        }
+
+        // A quantity is priced by its band; the paper selection shows the price of one print as a starting price.
+        [Fact]
+        public void BandedPriceIsThePriceOfTheBandOfItsQuantity()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                BandTheFourBySixPrint();
+                string price;
+                decimal value;
+                bool banded;
+                Assert.True(PricingHelper.GetUnitPriceWithValue("4x6", "Local", null, 10, out price, out value, out banded));
+                Assert.Equal(2.90m, value);
+                Assert.True(banded);
+
+                string text;
+                bool startingPrice;
+                Velneto.MITETEC.Helpers.AdditionalAppOptionsHelper.Instance.GetPrice("4x6", "Local", 1, out text, out startingPrice);
+                Assert.Equal(PricingHelper.FormatAmount(0.39m), text);
+                Assert.True(startingPrice);
+            }));
+        }
+
+        // Seven prints are three short of the cheaper band: the order is told so; three prints are too far from it, and
+        // ten prints are in the last band.
+        [Fact]
+        public void NotificationTellsOfTheNextCheaperBandWithinReach()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                BandTheFourBySixPrint();
+                var line = new PricingLineItem(PricingLineItem.LineType.Product) { identifier = "4x6", name = "4x6 prints", destination = "Local", quantity = 7 };
+                string message;
+                Assert.True(PriceBandsHelper.Instance.CheckOrderProductsForPriceBandsNotification(new List<PricingLineItem> { line }, out message));
+                Assert.Equal("Add 3 more 4x6 prints to pay " + PricingHelper.FormatAmount(0.29m) + " each.", message);
+
+                line.quantity = 3;
+                Assert.False(PriceBandsHelper.Instance.CheckOrderProductsForPriceBandsNotification(new List<PricingLineItem> { line }, out message));
+                line.quantity = 10;
+                Assert.False(PriceBandsHelper.Instance.CheckOrderProductsForPriceBandsNotification(new List<PricingLineItem> { line }, out message));
+            }));
+        }
+    }
 }

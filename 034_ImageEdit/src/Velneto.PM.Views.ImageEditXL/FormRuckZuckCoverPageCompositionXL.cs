@@ -154,7 +154,7 @@ namespace Velneto.PM.Views.ImageEdit
             this.smoothScrollBox1.UseVerticalDivider = false;
             this.smoothScrollBox1.VerticalBuffer = 5;
             this.smoothScrollBox1.VerticalDividerImageKey = "";
-			this.smoothScrollBox1.ScrollEvent += new ScrollEventHandler(smoothScrollBox1_ScrollEvent);
+			this.smoothScrollBox1.ScrollEvent += new Velneto.RetailPlatform.Gui.WinForm.ScrollEventHandler(smoothScrollBox1_ScrollEvent);
 			// 
 			// pagePreviewComposition
 			// 
@@ -600,7 +600,7 @@ namespace Velneto.PM.Views.ImageEdit
 			{
 				lock (_renderLock)
 				{
-					var editHelper = Editor.BeginEdit(EditNames.LayeredCompositeName) as LayeredCompositeHelper;
+					var editHelper = Editor.BeginEdit(EditNames.LayeredCompositeName, false) as LayeredCompositeHelper;
 					editHelper.LayeredComposite = LayeredComposite;
 					Editor.EndEdit(true);
 				}
@@ -706,7 +706,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 						//Get an updated composite metadata information to setup all of the layers again
 						Editor = MyController.CurrentProductInfo as IEditImage;
-						var editHelper = Editor.BeginEdit(EditNames.LayeredCompositeName) as LayeredCompositeHelper;
+						var editHelper = Editor.BeginEdit(EditNames.LayeredCompositeName, false) as LayeredCompositeHelper;
 						LayeredComposite = editHelper == null ? null : editHelper.LayeredComposite;
 						Editor.EndEdit(true);
 

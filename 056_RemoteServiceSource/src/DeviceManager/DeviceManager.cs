@@ -15,7 +15,7 @@ namespace Velneto.RetailPlatform.DeviceManager
     /// DeviceManagerValues\Device Enabled (see DeviceManagerSettings). Devices are made on first use;
     /// InitDevices initialises them and reports each step through DeviceManagerEvent.
     /// </summary>
-    public class DeviceManager : IDeviceManagerUSB
+    public class DeviceManager : IDeviceManagerUSB, IDeviceManager
     {
         private static DeviceManager _instance;
         private static string _currentCaptureDevice;

@@ -31,6 +31,32 @@ namespace Velneto.DPS.ManageOrders
 
         #endregion
 
+        /// <summary>
+        /// Keeps the orders of the active queue up to date with the order status collection (permanent service "EpxOrderStatus"):
+        /// its new, updated and deleted orders and its generic status (progress) events.
+        /// </summary>
+        public ActiveOrderHelper(DPSOrderCollection orders)
+        {
+            _orders = orders;
+            _log = new LoggingHelper("DPSActiveOrderHelper");
+            _queueUpdates = new Queue();
+            _autoResetEvent = new AutoResetEvent(true);
+
+            object orderStatus = Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("EpxOrderStatus");
+            _orderStatusEvents = orderStatus as _IEpxOrderStatusCollectionEvents_Event;
+            if (_orderStatusEvents != null)
+            {
+                _orderStatusEvents.OnNewOrder += new _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler(OrderStatus_OnNewOrder);
+                _orderStatusEvents.OnOrderUpdated += new _IEpxOrderStatusCollectionEvents_OnOrderUpdatedEventHandler(OrderStatus_OnOrderUpdated);
+                _orderStatusEvents.OnOrderDeleted += new _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler(OrderStatus_OnOrderDelete);
+            }
+            _genericStatusEvents = orderStatus as _IEpxGenericStatusEvents_Event;
+            if (_genericStatusEvents != null)
+            {
+                _genericStatusEvents.OnGenericStatusEvent += new _IEpxGenericStatusEvents_OnGenericStatusEventEventHandler(GenericStatus_OnGenericStatusEvent);
+            }
+        }
+
         #region Event handlers
 
         // Note - Even though there may be thread issues with the event handlers being called on threads other than

@@ -18,6 +18,7 @@ namespace Velneto.DPS.ManageOrders
 	{
 		private const string cStateOrderView = "DPSManageOrders.OrderView";
 		private const string cStateOrders = "DPSManageOrders.Orders";
+		private const string cStateActiveOrderHelper = "DPSManageOrders.ActiveOrderHelper";
 		private const string cStateOrderDetailsID = "iOrderDetailsOrderID";
 
 		private LoggingHelper m_log = new LoggingHelper("DPSFormManageOrdersController");
@@ -44,6 +45,8 @@ namespace Velneto.DPS.ManageOrders
 			{
 				orders = new DPSOrderCollection();
 				State[cStateOrders] = orders;
+				// the order status collection's events keep the active queue up to date while it is shown
+				State[cStateActiveOrderHelper] = new ActiveOrderHelper(orders);
 			}
 			return orders;
 		}

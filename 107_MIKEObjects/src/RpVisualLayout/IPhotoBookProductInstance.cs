@@ -12,7 +12,7 @@ namespace Velneto.PM.MIKEObjects
     /// <summary>
     /// interface IPhotoBookProductInstance
     /// </summary>
-    public interface IPhotoBookProductInstance : IMultiPageProductInstance4
+    public interface IPhotoBookProductInstance : IMultiPageProductInstance4, IAdditionalFilesForProduct
     {
         bool Balanced { get;set;}
         void BalanceProductsOnPages();

@@ -27,7 +27,6 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.MovieCreatorInterfaces;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Gui.WinForm;
 using static Velneto.PM.Views.Preview.ActiveUpsellHelper;

@@ -14,6 +14,7 @@ namespace Velneto.PM.Views.OrderSummary
     using Velneto.RetailPlatform.ShoppingCart;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Input;
+    using IMediaObject = Velneto.RetailPlatform.Input.ISource;   // the input's media object (IInputSource.Source)
 		using Velneto.RetailPlatform.Logging;
 
 	public class AutoPopAutocollageControllerHelper : IAutoPopControllerHelper

@@ -175,7 +175,7 @@ namespace Velneto.PM.Views.ImageEdit
                                 // Set the ROI of the image in the slot of this layer
                                 if (((ProductInfo)Editor)[slotIndex] != null)
                                 {
-                                    ((ProductInfo)Editor)[slotIndex].RegionOfInterest = roi;
+                                    ((IImageDataSupplier)((ProductInfo)Editor)[slotIndex]).RegionOfInterest = roi;
                                     if (_editPicturePanel != null)
                                         _editPicturePanel.UpdateButtons();
                                 }

@@ -1374,7 +1374,7 @@ namespace Velneto.PM.Views.ImageEdit
                         {
                             int i = 0;
                             Roi roi = new Roi(imaCompositionEditor1.GetLayerContentRoi(layerIndex, ref i));
-                            ((ProductInfo)MyController.Editor)[i].RegionOfInterest = roi;
+                            ((IImageDataSupplier)((ProductInfo)MyController.Editor)[i]).RegionOfInterest = roi;
                         }
                         break;
                 }

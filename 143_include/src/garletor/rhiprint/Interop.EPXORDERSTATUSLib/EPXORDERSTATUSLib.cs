@@ -176,6 +176,9 @@ namespace EPXORDERSTATUSLib
 	public class EpxOrderStatusCollectionClass : IEpxOrderStatusCollection, EpxOrderStatusCollection, _IEpxOrderStatusCollectionEvents_Event, _IEpxProductStatusEvents_Event, _IEpxGenericStatusEvents_Event, global::System.Collections.IEnumerable
 	{
 		public virtual extern event _IEpxGenericStatusEvents_OnGenericStatusEventEventHandler OnGenericStatusEvent;
+		public virtual extern event _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler OnNewOrder;
+		public virtual extern event _IEpxOrderStatusCollectionEvents_OnOrderUpdatedEventHandler OnOrderUpdated;
+		public virtual extern event _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler OnOrderDeleted;
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[DispId(-4)]

@@ -121,7 +121,7 @@ namespace Velneto.RetailPlatform.Calendar
     }
 
     /// <summary>A CalendarPage</summary>
-    public interface ICalendarPage : IThemeableProductPart, IConvertToCustomerProject
+    public interface ICalendarPage : ISpecialtyPage, IThemeableProductPart, IConvertToCustomerProject
     {
         /// <summary>
         /// This method adds an input to a calendar grid date cell. 

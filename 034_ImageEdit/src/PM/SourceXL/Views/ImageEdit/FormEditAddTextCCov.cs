@@ -1520,7 +1520,7 @@ namespace Velneto.PM.Views.ImageEdit
 						{
 							int editorIndex = 0; 
 							Roi productRoi =	new Roi(editor.GetLayerContentRoi(layerIndex, ref editorIndex));
-							((ProductInfo)MyController.Editor)[editorIndex].RegionOfInterest = productRoi;
+							((IImageDataSupplier)((ProductInfo)MyController.Editor)[editorIndex]).RegionOfInterest = productRoi;
 						}
 						break;
 				}

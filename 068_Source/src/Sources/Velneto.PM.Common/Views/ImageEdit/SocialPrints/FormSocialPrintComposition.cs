@@ -178,7 +178,7 @@ namespace Velneto.PM.Views.ImageEdit{
          this._logger.LogErr("Error in pagePreviewComposition_LayerChanged: GetLayerContentRoi() returned all RegionOfInterest of 0,0,0,0");
          break;
         }
-        ((Editor as ProductInfo)[actualIndex]).RegionOfInterest = r;
+        ((IImageDataSupplier)(Editor as ProductInfo)[actualIndex]).RegionOfInterest = r;
 
 
         if (_editPicturePanel != null)
