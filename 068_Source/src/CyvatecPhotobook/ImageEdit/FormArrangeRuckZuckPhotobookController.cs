@@ -13,7 +13,7 @@ using Velneto.PM.Common.Session;
 using Velneto.PM.Views.Preview;
 
 using Velneto.PM.MIKEObjects;
-using FormArrangeRuckZuckPhotobook;
+using IController = Velneto.PM.Views.ImageEdit.FormArrangeRuckZuckPhotobook.IController;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;

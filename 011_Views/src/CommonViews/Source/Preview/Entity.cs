@@ -23,6 +23,7 @@ namespace Velneto.PM.Views.Preview
         SoftColor,
         Sepia,
         BlackAndWhite,
+        RETAIN_THEME,   // keep the product's theme (201 AutoPopPhotobookControllerHelper: the upsell edit of a photo book)
         // the theme screens' spellings (051 FormSelectTheme and its controller)
         None = NotSelected, NoThemeSelected = NotSelected, BlackWhite = BlackAndWhite,
     }
