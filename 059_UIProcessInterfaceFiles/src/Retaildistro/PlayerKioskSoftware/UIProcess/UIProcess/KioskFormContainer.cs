@@ -640,6 +640,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
             this.Controls.Add(control);
             control.SendToBack();
             Text = control.Name;
+            control.Visible = false;   // Mono maps a view shown again only when its Visible changes
             control.Visible = true;
 
             transition = GetActiveView() as IKioskViewTransition;
