@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Velneto.RetailPlatform.ImageObjects;
 using Velneto.RetailPlatform.ISIXML;
-using Velneto.RetailPlatform.Transform;
 using System.Windows.Forms;
 
 namespace SampleCRIBClient

@@ -9,8 +9,8 @@ namespace Velneto.PM.AppObjects
         /// General log off
         /// </summary>
         Logoff = 0,
-        // the setup screens' spellings of ending the kiosk application so that it starts again (multi-head, routing, grouping)
-        Restart = Logoff, RESTART_ONLY = Logoff, RestartApplication = Logoff, Exit = Logoff,
+        // the setup screens' spellings of ending the kiosk application so that it starts again (multi-head, routing, grouping, hub and spoke)
+        Restart = Logoff, RESTART_ONLY = Logoff, RestartApplication = Logoff, Exit = Logoff, Kiosk_Stop = Logoff,
         /// <summary>
         /// Shut off the PC
         /// </summary>

@@ -22,7 +22,7 @@ using Velneto.PM.CommonForms;
 
 namespace Velneto.PM.Views.ImageEdit
 {
-    public partial class FormSocialPrintComposition : BralarenFormBase, IKioskViewTransition, IKioskActionSettings,
+    public partial class FormSocialPrintComposition : KpkFormBase, IKioskViewTransition, IKioskActionSettings,
         IEditPicturePanel, IDragWindowTarget, IProvideScrollingControls, IProvideIRenderables4, IChangeBackgroundPanel,
         ITextEditPanel, IProvideFontNameList
     {
@@ -834,8 +834,8 @@ namespace Velneto.PM.Views.ImageEdit
             for (int index = 0; index < ImageCellCount; index++)
             {
                 spca[index] = CreateImageCell(index);
-                Controls.Add(spca[index]);
-                Controls.SetChildIndex(spca[index], 1);
+                Controls.Add((Control)spca[index]);
+                Controls.SetChildIndex((Control)spca[index], 1);
             }
             return spca;
         }

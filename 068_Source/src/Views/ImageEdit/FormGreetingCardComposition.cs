@@ -11,12 +11,8 @@ namespace Velneto.PM.Views.ImageEdit
 
     using Velneto.PM.AppObjects;
     using Velneto.PM.CommonForms;
-    using Velneto.PM.Gui;
     using Velneto.PM.GUIComponents;
-    using Velneto.PM.Input;
     using Velneto.PM.MIKEObjects;
-    using Velneto.PM.PhotoGiftingSupport;
-    using Velneto.PM.Session;
     using Velneto.PM.Views.Preview;
     using Velneto.PM.Views.SelectionViews;
     using Velneto.PM.Views.Keyboards;
@@ -29,7 +25,6 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.RetailPlatform.ContentServiceClient;
     using Velneto.RetailPlatform.DestinationSupport;
     using Velneto.RetailPlatform.Device;
-    using Velneto.RetailPlatform.Imaging.ColorProcessing.Utility;
     using Velneto.RetailPlatform.Imaging.Common;
     using Velneto.RetailPlatform.Imaging.EditHelpers;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
@@ -41,7 +36,6 @@ namespace Velneto.PM.Views.ImageEdit
     using Velneto.RetailPlatform.ProductSupport;
     using Velneto.RetailPlatform.SpecialtyProduct.Common;
     using Velneto.RetailPlatform.ShoppingCart;
-    using Velneto.RetailPlatform.Utilities;
 
     using EpxCropCalculatorLib;
     using ImxNopOperationCtrlLib;

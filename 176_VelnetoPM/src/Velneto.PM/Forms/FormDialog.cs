@@ -66,6 +66,13 @@ namespace Velneto.PM.CommonForms
 		{
 		}
 
+		/// <summary>index of the button pressed, as ThinkAndNavigate gets it</summary>
+		public new enum DialogResult
+		{
+			Ok,
+			Cancel
+		}
+
 
 		public interface IController
 		{

@@ -6,8 +6,6 @@ using Velneto.RetailPlatform.Device.IPR;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.DeviceManager;
-using SCConstants = Velneto.RetailPlatform.ShoppingCart.ShoppingCartConstants;
-using SCUtilities = Velneto.RetailPlatform.ShoppingCart.ShoppingCartUtilities;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ShoppingCart;

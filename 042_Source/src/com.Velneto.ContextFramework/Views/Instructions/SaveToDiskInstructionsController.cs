@@ -4,6 +4,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 
 namespace Velneto.PM.Views.Instructions
 {
+    using ShoppingCart = Velneto.RetailPlatform.ShoppingCart.ShoppingCart;
     public class SaveToDisketteInstructionsController : Microsoft.ApplicationBlocks.UIProcess.KioskFormController
     {
         bool mPreviousButtonEnabled = true;

@@ -6,12 +6,11 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.AppObjects;
-using Velneto.PM.HubCatalogManager;
+using Velneto.PM.HubCatalogManagement;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
-using KeyboardLayout = Velneto.PM.Views.Keyboards.KeyboardLayout;
 
 namespace Velneto.PM.Views.HubAndSpoke
 {

@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.HUBSettingsHelper;
 using Velneto.RetailPlatform.ConfigMonitor;
-using Velneto.PM.HubCatalogManager;
+using Velneto.PM.HubCatalogManagement;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Config;
 using System.Collections.Generic;

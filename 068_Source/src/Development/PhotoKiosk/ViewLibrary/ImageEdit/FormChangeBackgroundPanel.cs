@@ -11,13 +11,11 @@ using System.Windows.Forms;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.PM.PhotoGiftingSupport.Properties;
 using Velneto.RetailPlatform.ProductSupport;
 
 using System.Resources;
@@ -29,7 +27,7 @@ using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.ImageEdit
 {
-    public class FormChangeBackgroundPanel : KioskPanelBase, IDragWindowTarget, IProvideIRenderables2
+    public class FormChangeBackgroundPanel : KioskPanelBase, IDragWindowTarget, IProvideScrollingControls, IProvideIRenderables2
 	{
 		private DragWindow _dragWindow;
 		private System.Drawing.Point _dropPosition;

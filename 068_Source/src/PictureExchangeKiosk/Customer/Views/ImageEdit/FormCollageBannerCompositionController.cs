@@ -22,7 +22,6 @@ using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.PhotoBook;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ContentAccessor;

@@ -1,4 +1,3 @@
-using Velneto.RetailPlatform.ProductCatalog;
 namespace SampleCRIBClient
 {
     public class ProductAttribute

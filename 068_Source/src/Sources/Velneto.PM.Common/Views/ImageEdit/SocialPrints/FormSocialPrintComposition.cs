@@ -18,7 +18,6 @@ namespace Velneto.PM.Views.ImageEdit{
  using Velneto.PM.CommonForms;
  using Velneto.PM.GUIComponents;
  using Velneto.PM.MIKEObjects;
- using Velneto.PM.PhotoGiftingSupport;
  using Velneto.PM.Views.Keyboards;
  using Velneto.PM.Views.Preview;
 
