@@ -5,7 +5,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.RetailPlatform.Gui.WinForm.CommonDialogs;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.Common;
@@ -344,7 +343,7 @@ namespace Velneto.PM.Views.Preview
                             destinationID = destinations[0];
                         }
                         _item = mike.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, input, productID, destinationID, (string)State["application-name"], null);
-                        IRenderable preview = input.Source;
+                        IRenderable preview = input.Source as IRenderable;
                         _itemCreatedHere = true;
                     }
                     else
@@ -446,8 +445,8 @@ namespace Velneto.PM.Views.Preview
                     ISession session = SessionManager.Instance.GetTaskSession(State.TaskId);
                     MIKE mike = session.GetBusinessObject("mike") as MIKE;
 
-                    IInputSource input = _item.InputSource.Source;
-                    IItemDataSupplier edits = _item.ItemDataSupplier;
+                    IInputSource input = _item.InputSource.Source as IInputSource;
+                    IImageDataSupplier edits = _item.ItemDataSupplier;
                     mike.DeleteItem(_item);
                     _itemCreatedHere = false;
                 }

@@ -118,6 +118,54 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(CheckoutMakesTheOrderOfTheCartAndShowsTheThanks));
         }
 
+        // The order summary's Enter Code, offered while a discount of ShoppingCart\Discounts waits for a code, leads to
+        // the code screen: a code no discount knows and one that does not validate are refused with their texts; the
+        // discount's own code goes into the cart and leads back to the order summary, which offers Enter Code no more.
+        static void EnterCodePutsTheDiscountIntoTheCart()
+        {
+            System.Windows.Forms.Application.DoEvents();
+            Cfg.SetString(@"ShoppingCart\Discounts", "Spring", "<Configuration><Value Name=\"Prefix\">SPRING</Value>" +
+                "<Value Name=\"CodeOverride\">10</Value><Value Name=\"RequiresPromoCode\">true</Value></Configuration>");
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Guid taskId = Guid.NewGuid();
+            State state = StateFactory.Load("Prints", taskId);
+            ISession session = SessionDAL.CreateSession(taskId);
+            var cart = (Velneto.RetailPlatform.ShoppingCart.ShoppingCart)session.GetBusinessObject("shopping-cart");
+            Assert.True(cart.AddProduct(Print("4x6", 2)));
+            var navigator = new Navigator("Prints");
+            navigator.CurrentState = state;
+            state.CurrentView = "orderSummary";
+            var summary = new FormOrderSummaryController(navigator);
+            summary.EnteringForm();
+            Assert.True(summary.IsPromoCodeEnabled);
+
+            summary.DiscountCodePressed();
+
+            Assert.Equal("orderSummaryDiscountCode", state.CurrentView);
+            var form = Assert.IsType<Velneto.PM.Views.Keyboards.FormEnterDiscountCode>(ActiveView());
+            Func<string, string> enter = code =>
+            {
+                form.Controls["discountCode"].Text = code;
+                form.HandleAction();
+                return form.Controls["message"].Text;
+            };
+            Assert.Equal("This code is not valid.", enter("WINTER10"));
+            Assert.Equal("This code cannot be used with this order.", enter("SPRING99"));
+            Assert.Equal(0, cart.NumberOfDiscounts);
+            Assert.Equal("orderSummaryDiscountCode", state.CurrentView);
+            enter("SPRING10");
+            Assert.Equal(1, cart.NumberOfDiscounts);
+            Assert.Equal("orderSummary", state.CurrentView);
+            var back = Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
+            Assert.False(back.IsPromoCodeEnabled);
+        }
+
+        [Fact]
+        public void EnterCodePutsTheCodesDiscountIntoTheCartAndGoesBackToTheOrderSummary()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(EnterCodePutsTheDiscountIntoTheCart));
+        }
+
         static IView ActiveView()
         {
             return KioskFormViewManager.FrontmostContainer.GetActiveView();

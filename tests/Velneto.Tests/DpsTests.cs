@@ -150,6 +150,77 @@ namespace Velneto.Tests
             Assert.True(Cfg.GetBool(@"LMSetup\Settings\Current", "EnablePackaging"));
         }
 
+        // The Admin tab's order status timing button opens the screen of how often the active orders' completion times
+        // are estimated again; a changed rate is saved in the LMSetup set (Settings\Current CompletionTimeRefreshRate),
+        // which the manage-orders screens read, and Save returns to the menu.
+        static void OrderStatusTimingSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderStatusTimingButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormOrderStatusTimingSetup>(ActiveView);
+            var rate = (Velneto.RetailPlatform.Gui.WinForm.NumberSpinControl)screen.Controls.Find("spnCtrlRefreshRate", true).Single();
+            Assert.Equal(60, rate.Value);
+            rate.Value = 90;
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.Equal(90, Velneto.RetailPlatform.LabMgr.OrderStatusUpdateHelper.CompletionTimeRefreshRate);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "LMSetup.xml"));
+            Assert.Equal("90", file.SelectSingleNode("//Key[@Name='Current']/Value[@Name='CompletionTimeRefreshRate']").InnerText);
+        }
+
+        [Fact]
+        public void OrderStatusTimingScreenSavesTheRefreshRate()
+        {
+            InFreshDomain(() => Run(OrderStatusTimingSetup));
+        }
+
+        // The Admin tab's Store Information button opens the store's information, one field each of the RetailerSettings
+        // definitions with its value; a changed store name is saved in RetailerSettingsValues and Save returns to the menu.
+        static void StoreInformationSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupStoreInformationButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<FormSetupStoreInformation>(ActiveView);
+            var fields = FindAll<Velneto.DPS.AppObjects.ColorfulTextInput>(screen);
+            Assert.Equal(new[] { "StoreAddress", "StoreCity", "StoreName", "StorePhone" }, fields.Select(f => (string)f.Tag).OrderBy(t => t).ToArray());
+            var storeName = fields.Single(f => (string)f.Tag == "StoreName");
+            Assert.Equal("Velneto Photo Store", storeName.Text);
+            storeName.Text = "Main Street Photo";
+            typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(storeName, new object[] { EventArgs.Empty });
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "RetailerSettingsValues.xml"));
+            Assert.Equal("Main Street Photo", file.SelectSingleNode("//Key[@Name='RetailerInfo']/Value[@Name='StoreName']").InnerText);
+        }
+
+        static System.Collections.Generic.List<T> FindAll<T>(Control parent) where T : Control
+        {
+            var found = new System.Collections.Generic.List<T>();
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T)
+                    found.Add((T)child);
+                found.AddRange(FindAll<T>(child));
+            }
+            return found;
+        }
+
+        [Fact]
+        public void StoreInformationScreenSavesTheStoreName()
+        {
+            InFreshDomain(() => Run(StoreInformationSetup));
+        }
+
         [Fact]
         public void LabManagerSetupSavesPackaging()
         {
@@ -394,6 +465,92 @@ namespace Velneto.Tests
         public void EnteredFilmDropOrderIsListedInTheActiveQueueWithItsStepsUntilDeleted()
         {
             InFreshDomain(() => Run(EnterOrderTask));
+        }
+
+        // Manage orders, completed queue: the Details button of a listed order shows the order details (graph
+        // DPSManageOrders, "details"), which load that order and paint (their order list box's background is the
+        // graphic of FormOrderEntry.orderSummaryScrollbox; without it, SmoothScrollBox's layout left its slider
+        // painting a disposed bitmap and the paint threw); Save returns to the completed queue.
+        static void OrderDetails()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+            Assert.True(cart.AddProduct(new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local")));
+            object key;
+            var order = (IRow)new BOFactory().GetBO("Order", cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key)), true);
+            order["status"] = (int)OrderStatus.COMPLETE;
+            order["orderNumber"] = "D-1";
+            order.Update();
+            string paintError = null;
+            Application.ThreadException += (sender, e) => paintError = paintError ?? e.Exception.ToString();
+
+            var taskId = UIPManager.StartNavigationTask("DPSManageOrders", new SessionTask(null));
+            UIPManager.StartNavigationTask("DPSManageAlarms", new SessionTask(null));
+            ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info")).TasksInitialized = true;
+            KioskFormViewManager.BringTaskContainerToFront(taskId);
+            Click(((Control)ActiveView).Controls.Find("btnCompleteQ", true).Single());
+            var completed = Assert.IsType<FormManageCompletedOrders>(ActiveView);
+            Assert.Equal(new[] { "D-1" }, ListedOrders(completed));
+            Click(completed.dpsOrderListItemCtrl1.btnDetails);
+
+            var details = Assert.IsType<Velneto.DPS.Preview2.FormOrderDetails2>(ActiveView);
+            var controller = (Velneto.DPS.Preview2.FormOrderDetailsController2)details.Controller;
+            for (int wait = 0; wait < 100 && (wait < 20 || controller.FormTitle != "Order D-1"); wait++)
+            {
+                details.Invalidate(true);
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal("Order D-1", controller.FormTitle);
+            Assert.True(paintError == null, paintError);
+            Click(details.Controls.Find("btnSaveOrder", true).Single());
+            Assert.IsType<FormManageCompletedOrders>(ActiveView);
+        }
+
+        [Fact]
+        public void DetailsButtonShowsTheOrderDetailsAndSaveReturnsToTheQueue()
+        {
+            InFreshDomain(() => Run(OrderDetails));
+        }
+
+        // The Admin tab's Print Products button opens the print products setup (its category from the view's Categories);
+        // unticking 5R and saving writes it off in the product settings (ProductSetupSettings ProductMap) and returns to
+        // the menu; 4R stays offered.
+        static void PrintProductsSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintProductsButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            string paintError = null;
+            Application.ThreadException += (sender, e) => paintError = paintError ?? e.Exception.ToString();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormPrintProductsSetup>(ActiveView);
+            var print5R = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("itb.5R", true).Single();
+            Assert.True(print5R.Checked);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(print5R, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Click(print5R);
+            Assert.False(print5R.Checked);
+            for (int wait = 0; wait < 10; wait++)
+            {
+                screen.Invalidate(true);
+                Application.DoEvents();
+            }
+            Assert.True(paintError == null, paintError);
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "ProductSetupSettings.xml"));
+            Assert.Equal("false", file.SelectSingleNode("//Key[@Name='5R']/Value[@Name='enabled']").InnerText);
+            Assert.Equal("true", file.SelectSingleNode("//Key[@Name='4R']/Value[@Name='enabled']").InnerText);
+        }
+
+        [Fact]
+        public void PrintProductsSetupSavesTheProductsOffered()
+        {
+            InFreshDomain(() => Run(PrintProductsSetup));
         }
 
         [Fact]

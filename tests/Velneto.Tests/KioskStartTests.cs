@@ -233,6 +233,33 @@ namespace Velneto.Tests
             }));
         }
 
+        // With user mode UM_ENHANCED_COMPONENT_DETECTION on, a device that changed since the start's health checks (the
+        // receipt printer turned off) makes the attract loop start the health checks again (top-level action
+        // TriggeredHealthChecks, its graph in uip.xml); they end their task by themselves, back in the start-up task.
+        [Fact]
+        public void ChangedDevicesMakeTheAttractLoopRunTheHealthChecksAgain()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Guid startupTask = Velneto.PM.Kiosk.Program.Start();
+                Pump(() => ActiveViewName() != "startupServices"
+                           || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+                if (ActiveViewName() == "startupServices")
+                    ((KioskFormBase)ActiveView()).HandleStartOver();
+                TouchTheAttractLoopUntilTheMainMenuShows();
+
+                Assert.True(Velneto.RetailPlatform.Config.Cfg.SetString(@"UserModeRuntime\Settings\Modeless", "UM_ENHANCED_COMPONENT_DETECTION", "true"));
+                Assert.True(Velneto.RetailPlatform.Config.Cfg.SetBool(@"DeviceManagerValues\Device Enabled", "RECEIPTPRINTER", false));
+                ((IKioskTimeoutHandler)ActiveView()).HandleTimeout();
+                Pump(() => ActiveViewName() == "healthChecks");
+                Assert.NotEqual(startupTask, ActiveView().Controller.State.TaskId);
+
+                Pump(() => ActiveViewName() != "healthChecks");
+                Assert.Equal(startupTask, ActiveView().Controller.State.TaskId);
+                Assert.Contains(ActiveViewName(), new[] { "attractLoop", "mainMenu" });
+            }));
+        }
+
         static void TouchTheAttractLoopUntilTheMainMenuShows()
         {
             Pump(() =>

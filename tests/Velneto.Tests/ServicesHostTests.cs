@@ -220,6 +220,33 @@ namespace Velneto.Tests
             }));
         }
 
+        // The order massager worker's LocalizeCTSFiles task localizes the parts of the products its settings name (here
+        // CAL1, its PartType parts): an order without them has nothing to localize; an order with one goes to the
+        // part's CTS file, which a product of this kiosk's schema does not name (no SpecFileName), so the task fails.
+        [Fact]
+        public void LocalizeCtsFilesTaskLocalizesOnlyTheProductsOfItsSettings()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                Velneto.RetailPlatform.Config.Cfg.SetString(@"RpOrderMassagerWorker\Tasks\LocalizeCTSFiles\Products", "CAL1", "AttributeName = 'PartType'");
+                var wrapper = new WorkerWrapper("RpOrderMassagerWorker.RpOrderMassagerWorker, Velneto");
+                wrapper.InitComponent("");
+                int reason;
+                Assert.True(wrapper.DoTask((int)NewOrder("1234"), "LocalizeCTSFiles", 1, TimeSpan.FromSeconds(10), out reason));
+
+                object orderId;
+                var order = (IRow)new BOFactory().CreateBO("Order", out orderId);
+                var product = ((IProductCollection)order.GetChild("ProductCollection")).AddRow();
+                product["productIdentifier"] = product["orderedProductIdentifier"] = "CAL1";
+                var attribute = ((IRowCollection)product.GetChild("ProductAttributeCollection")).AddRow();
+                attribute["AttributeName"] = "PartType";
+                attribute["AttributeValue"] = "Page";
+                order.Update(true);
+                order.Dispose();
+                Assert.False(wrapper.DoTask((int)orderId, "LocalizeCTSFiles", 1, TimeSpan.FromSeconds(10), out reason));
+            }));
+        }
+
         // The summary print worker's DeleteLocalSummaryPrints task takes only the order summary prints (business object
         // SummaryPrintSpec, which this kiosk's schema has not) out of the order: an order's print stays and the task
         // succeeds; a task of an order that is not in the database fails. (Its InitComponent, which reads the print
@@ -464,6 +491,25 @@ namespace Velneto.Tests
                 Assert.Contains("Service.TimeSync", File.ReadAllText(Path.Combine(saved, "StartupServices", "StartList.xml")));
                 RunProgram("MergeConfiguration.exe", systemBase, systemBase, out output);
                 Assert.StartsWith("Usage: MergeConfiguration", output);
+            }
+            finally { Directory.Delete(systemBase, true); }
+        }
+
+        // InstallPromoBorders installs the borders of a border CD's databases (-i FOLDER): a folder without them is
+        // refused (said when verbose, -v); an install without its folder prints the usage.
+        [Fact]
+        public void InstallPromoBordersRefusesAFolderWithoutTheBorderDatabasesAndPrintsItsUsage()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var cd = Path.Combine(systemBase, "bordercd");
+            Directory.CreateDirectory(cd);
+            string output;
+            try
+            {
+                RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SPRING", "-i", cd, "-v", "-nomanifest");
+                Assert.Contains("Error - couldn't find Border files", output);
+                RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SPRING", "-x");
+                Assert.Contains("Usage:  InstallPromoBorders promotionName", output);
             }
             finally { Directory.Delete(systemBase, true); }
         }

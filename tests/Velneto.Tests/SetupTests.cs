@@ -184,6 +184,34 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ActivityLog));
         }
 
+        // The activity log's Save (the CD chosen: State WriteFolderTo 0) opens the write folder screen for the report
+        // (State SaveFolder), which looks for the CD writer; Previous there goes back to the activity log.
+        static void ActivityLogSave()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupViewActivityLogButton").Controller).LaunchUIP();
+            var log = (KioskFormController)Assert.IsType<FormSetupViewActivityLogXL>(ActiveView).Controller;
+
+            log.State["SaveFolder"] = "activity.txt";
+            log.State["WriteFolderTo"] = 0;
+            log.Navigator.Navigate("saveTo");
+            var write = Assert.IsType<FormWriteFolderToCDXL>(ActiveView);
+            var controller = Assert.IsType<FormWriteFolderToCDController>(write.Controller);
+            Assert.Equal("activity.txt", controller.FileName);
+            Assert.Equal("FormInputInstructions.LoadCD", controller.InstructionsVideo);
+
+            write.HandlePrevious();
+            Assert.IsType<FormSetupViewActivityLogXL>(ActiveView);
+        }
+
+        [Fact]
+        public void ActivityLogSaveOpensTheWriteFolderScreenAndPreviousReturns()
+        {
+            InFreshDomain(() => Run(ActivityLogSave));
+        }
+
         // Order management (issue 20): the reason an operator picks for cancelling a Net2Retail order is kept on the
         // order as the attributes that the order tracker reports (N2RCancelReasonCode, N2RCancelReasonCodeDesc).
         static void CancelReason()
@@ -509,6 +537,72 @@ namespace Velneto.Tests
         public void InstallBordersListsTheBordersOfTheCdAndOneCanBeChosen()
         {
             InFreshDomain(() => Run(BorderSelection));
+        }
+
+        // The setup menu's Load Settings button opens FormFindSettingsGroupsXL, whose progress dialog looks for the
+        // settings CD on its own thread; with no settings CD the dialog ends without OK and "badSettingsCD" leads back
+        // to the setup menu.
+        static void LoadSettingsSearch()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            System.Windows.Forms.Application.ThreadException += (sender, e) => { };   // kernel32's GetDriveType is Windows' only
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupLoadSettingsButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            Assert.IsType<FormFindSettingsGroupsController>(Assert.IsType<FormFindSettingsGroupsXL>(ActiveView).Controller);
+
+            DialogFindSettingsGroupsXL dialog = null;
+            for (int i = 0; i < 200 && dialog == null; i++)
+            {
+                Thread.Sleep(50);
+                dialog = System.Windows.Forms.Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
+            }
+            Assert.NotNull(dialog);
+            dialog.Invoke(new Action(() => dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel));
+            for (int i = 0; i < 200 && !(ActiveView is FormSetupMain); i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            Assert.IsType<FormSetupMain>(ActiveView);
+        }
+
+        [Fact]
+        public void LoadSettingsWithoutASettingsCdReturnsToTheSetupMenu()
+        {
+            InFreshDomain(() => Run(LoadSettingsSearch));
+        }
+
+        class ProgressDialog : Velneto.PM.CommonForms.IDialogProgress
+        {
+            public System.Windows.Forms.DialogResult DialogResult { get; set; }
+            public void SetMessageLabel(string textID) { }
+            public void Update() { }
+            public void MyController_OnProgress(object controller, Velneto.PM.CommonForms.ProgressEventArgs progressInfo) { }
+            public void MyController_OnProgressFailure(object controller, Velneto.PM.CommonForms.ProgressFailureArgs failureInfo) { }
+            public void MyController_OnProgressRestart(object controller, EventArgs nullArgs) { }
+        }
+
+        // Loading settings from USB with no USB drive in: the search fails with "NoUSB" (the dialog shows
+        // DialogFindSettingsGroups.Failure.NoUSB) and still runs to 100%; ending with the failure cancels the dialog.
+        [Fact]
+        public void SettingsGroupSearchOnUsbWithoutADriveFailsWithNoUsb()
+        {
+            var dialog = new ProgressDialog();
+            var search = new DialogFindSettingsGroupsController(dialog) { LoadMedia = "USB" };
+            var progress = new System.Collections.Generic.List<int>();
+            var failures = new System.Collections.Generic.List<string>();
+            search.OnProgress += (c, e) => progress.Add(e.percentDone);
+            search.OnProgressFailure += (c, e) => failures.Add(e.error);
+
+            search.DoBegin();
+
+            Assert.Equal(new[] { "NoUSB" }, failures);
+            Assert.Equal(100, progress.Last());
+            Assert.DoesNotContain(60, progress);
+            search.DoEnd(failures.Count > 0);
+            Assert.Equal(System.Windows.Forms.DialogResult.Cancel, dialog.DialogResult);
         }
 
         // The multi-head routing (MultiHeadSettingHelper's routing table) keeps, in the DLX FulfilledLocation table,

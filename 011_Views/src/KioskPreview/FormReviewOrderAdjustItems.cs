@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Input;
+using Velneto.PM.MIKEObjects;
 
 namespace Velneto.PM.Views.Preview
 {
@@ -20,7 +21,15 @@ namespace Velneto.PM.Views.Preview
 		private readonly Label _quantityLabel = new Label();
 		private readonly List<Control> _moved = new List<Control>();
 		private readonly int _maximum;
+		private readonly int _step = 1;
 		private int _quantity;
+
+		/// <summary>A panel whose - and + change the quantity by a step (a product sold in pairs: two).</summary>
+		public AdjustItemQuantityPanel(IRenderable item, int quantity, int maximum, int step)
+			: this(item, quantity, maximum)
+		{
+			_step = Math.Max(1, step);
+		}
 
 		public AdjustItemQuantityPanel(IRenderable item, int quantity, int maximum)
 		{
@@ -43,7 +52,7 @@ namespace Velneto.PM.Views.Preview
 			_less.Text = "-";
 			_less.Location = new Point(ThumbnailSize + 20, 40);
 			_less.Size = new Size(48, 40);
-			_less.Click += delegate { Quantity = _quantity - 1; };
+			_less.Click += delegate { Quantity = _quantity - _step; };
 			_quantityLabel.Name = "quantityLabel";
 			_quantityLabel.Location = new Point(ThumbnailSize + 76, 40);
 			_quantityLabel.Size = new Size(60, 40);
@@ -52,7 +61,7 @@ namespace Velneto.PM.Views.Preview
 			_more.Text = "+";
 			_more.Location = new Point(ThumbnailSize + 144, 40);
 			_more.Size = new Size(48, 40);
-			_more.Click += delegate { Quantity = _quantity + 1; };
+			_more.Click += delegate { Quantity = _quantity + _step; };
 			Controls.AddRange(new Control[] { _thumbnail, _less, _quantityLabel, _more });
 			Size = new Size(ThumbnailSize + 200, ThumbnailSize);
 			Quantity = _quantity;
@@ -67,7 +76,7 @@ namespace Velneto.PM.Views.Preview
 				_quantity = Math.Min(Math.Max(0, value), _maximum);
 				_quantityLabel.Text = _quantity.ToString();
 				_less.Enabled = _quantity > 0;
-				_more.Enabled = _quantity < _maximum;
+				_more.Enabled = _quantity + _step <= _maximum;
 			}
 		}
 
@@ -102,6 +111,22 @@ namespace Velneto.PM.Views.Preview
 	public class FormReviewOrderAdjustItems : KioskMessageBox
 	{
 		private readonly AdjustItemQuantityPanel _quantity;
+		private readonly IProductInstance _product;
+
+		/// <summary>
+		/// The dialog of the order's review (FormReviewOrderItems): one product of the batch, its number and product,
+		/// its picture; its quantity changes by the product's increment up to what it has and what the order may still
+		/// take; OK sets the product's quantity.
+		/// </summary>
+		public FormReviewOrderAdjustItems(State state, BatchInformation batch, IProductInstance product, int remainingQuantity, int incrementFactor)
+		{
+			_product = product;
+			_quantity = new AdjustItemQuantityPanel(batch.GetIRenderable(batch.GetProductInstanceIndex(product)), product.Quantity,
+				product.Quantity + remainingQuantity, incrementFactor);
+			MessageText = product.SequenceNumber + ". " + product.ProductID;
+			ButtonDatabaseKeys = "Dialog.Button.Cancel,Dialog.Button.OK";
+			LabelDatabaseKeys = "Common.Cancel,Common.OK";
+		}
 
 		public FormReviewOrderAdjustItems(IRenderable item, int quantity, string number, string productName, int maximum)
 		{
@@ -126,7 +151,11 @@ namespace Velneto.PM.Views.Preview
 		public new DialogResult ShowDialog()
 		{
 			base.ShowDialog();
-			return ButtonPressed == (int)ButtonPresses.ButtonRight ? DialogResult.OK : DialogResult.Cancel;
+			if (ButtonPressed != (int)ButtonPresses.ButtonRight)
+				return DialogResult.Cancel;
+			if (_product != null)
+				_product.Quantity = Quantity;
+			return DialogResult.OK;
 		}
 	}
 

@@ -367,7 +367,7 @@ namespace Velneto.PM.Views.Preview
                 if (productID.Equals("PictureCDArchive") || productID.Equals("RetailerCDArchive"))
                 {
                     BatchInformation batchInfo = ReplaceUneditableProduct(index);
-                    MIKE.RotateItem(batchInfo.GetProductItem(0, 0), 90.0, true);
+                    MIKE.RotateItem(batchInfo.GetProductItem(0, 0), 90, true);
                     FlushCacheImage(index);
                 }
                 else
@@ -376,7 +376,7 @@ namespace Velneto.PM.Views.Preview
                     batchInfo.SelectedIndex = batchInfo.GetProductInstanceIndex(_currentBatch[index]);
                     batchInfo.AlwaysRenderOnItem = true;
                     batchInfo.SelectAll();
-                    MIKE.RotateItem(batchInfo.GetProductItem(0, 0), 90.0, true);
+                    MIKE.RotateItem(batchInfo.GetProductItem(0, 0), 90, true);
                     FlushCacheImage(index);
                 }
             }
@@ -481,7 +481,7 @@ namespace Velneto.PM.Views.Preview
 			{
 				CanItemBeAddedResult canItemBeAdded = ((ICDProductInstance)_CDProductInstance).CanItemBeAdded( items[ 0 ] );
 
-				if( canItemBeAdded == CanItemBeAddedResult.SUCCESS )
+				if( canItemBeAdded == CanItemBeAddedResult.ItemCanBeAdded )
 				{
 					_CDProductInstance.AddProductItem( items[ 0 ] );
 					_currentBatch.SetProductQuantity( index, quantity );
@@ -497,13 +497,13 @@ namespace Velneto.PM.Views.Preview
 				{
 					string reason = "";
 
-					if( canItemBeAdded == CanItemBeAddedResult.FILE_TOO_BIG_FOR_CD )
+					if( canItemBeAdded == CanItemBeAddedResult.ItemTooLargeForCDCapacity )
 					{
 						IProductItem prodItem = _currentBatch.GetProductItem(index, 0);
 						string filename = prodItem.InputSource.Source.OriginalFileName;
 						reason = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextStringSubst( "FormCDSelectFiles.FileTooBig", new string[]{filename} );
 					}
-					else if( canItemBeAdded == CanItemBeAddedResult.MAX_CDS_REACHED )
+					else if( canItemBeAdded == CanItemBeAddedResult.ItemCausesMaximumCDsToBeExceeded )
 					{
 						int maxCDs;
 

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Input;
-using Velneto.PM.Views.PreviewXL;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 

@@ -15,6 +15,8 @@ using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
+using Image = System.Drawing.Image;
+using TextJustification = Velneto.RetailPlatform.Imaging.Common.TextJustification;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.Logging;

@@ -150,7 +150,7 @@ namespace Velneto.PM.Views.ImageEdit
 					}
 					else
 					{
-						Image background = this.LayeredComposite.Background.GetImageForEditor((UInt32)this.previewComposition.LongSideSize);
+						Image background = this.LayeredComposite.Background.GetImageForEditor(this.previewComposition.LongSideSize);
 						if (background == null)
 						{
 							string errorString = "LayeredComposite.Background.GetImageForEditor returned a null image. Creative Category Path: ";
@@ -171,7 +171,7 @@ namespace Velneto.PM.Views.ImageEdit
 							((ILayeredText) (layer)).EnableSuggestedText = true;						
 						}
 						_logger.LogInfo("MyController_PagePreviewReady, before call to GetImageForEditor");
-						Image layerImage = ((IEditableLayer)layer).GetImageForEditor((UInt32)this.previewComposition.LongSideSize);
+						Image layerImage = ((IEditableLayer)layer).GetImageForEditor(this.previewComposition.LongSideSize);
 						_logger.LogInfo("MyController_PagePreviewReady, after call to GetImageForEditor");
 						// add the composition layer
 						int newLayerIndex = previewComposition.AddLayer(layerImage, (IEditableLayer)layer);

@@ -33,6 +33,21 @@ namespace Velneto.PM.AppObjects
             return record;
         }
 
+        /// <summary>Items left the task's order (011 FormReviewOrderItems): the kiosk key card payments recorded against
+        /// the former total are dropped.</summary>
+        public void ItemRemoved(State state)
+        {
+            state.Remove("PaymentRecord");
+        }
+
+        /// <summary>The total of the task's order: the session's pricing helper, refreshed from its cart.</summary>
+        public decimal GetOrderTotal(State state)
+        {
+            PricingHelper pricing = (PricingHelper)Velneto.PM.Common.Session.SessionManager.Instance.GetTaskSession(state.TaskId).GetBusinessObject("pricing-helper");
+            pricing.Refresh();
+            return pricing.Total;
+        }
+
         /// <summary>The retailer's kiosk key card ID (PubPayProcessing KKCRetailerID).</summary>
         public string GetKKCRetailerID()
         {

@@ -11,17 +11,12 @@ namespace Velneto.PM.Views.Instructions
 {
     using System.Collections.Generic;
     using System.Drawing;
-    using Velneto.PM.CommonFormsXL.Defs;
     using Velneto.PM.EnablerManagement;
-    using Velneto.PM.GUIComponents.AnimatedButtons;
     using Velneto.RetailPlatform.Gui.Web;
-    using Velneto.RetailPlatform.Imaging.Common.Infrastructure;
-    using Velneto.RetailPlatform.Imaging.Common.Scanning;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
     using Velneto.RetailPlatform.Imaging.Transforms;
     using Velneto.RetailPlatform.Input;
     using Velneto.RetailPlatform.Media;
-    using Barcode = Velneto.RetailPlatform.Gui.WinForm.Barcode;
 
     /// <summary>
 	/// This form controls the display of the help dialog for BatchScaning.

@@ -25,5 +25,6 @@ namespace Velneto.PM.MIKEObjects
         Cameras = Image, USB = Image, Scanners = Image,
         ImageCollection = Image, VideoCollection = Video, AudioCollection = Audio   // 203 FormMakeArchiveDVDTypeController
         , InputSourcesFiltered = Image   // 068 FormRuckZuckCoverPageCompositionController: the pictures a photo book cover takes
+        , Videos = Video   // 068 FormAutoCollageCompositionController
 	}
 }

@@ -3,7 +3,6 @@ using System.Data;
 using Velneto.PM.AppObjects;
 using Velneto.PM.ModuleSupport.BorderModule;
 using Velneto.PM.Views.InstallBorders;
-using Velneto.RetailPlatform.ConfigManager;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.PickupTimeCalculators;
 
 namespace Velneto.DPS.Admin.LabManager
 {

@@ -56,7 +56,7 @@ namespace Velneto.DPS.EnterOrder
 
             if (obj != null)
             {
-                orderId = ((IBusinessObj)obj).Id;
+                orderId = (int)((IBusinessObj)obj).Id;
             }
 
             return result;

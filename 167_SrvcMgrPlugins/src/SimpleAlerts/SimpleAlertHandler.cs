@@ -8,6 +8,14 @@ namespace Velneto.DPS.SimpleAlerts
     {
         public delegate void NavigateToSystemInfoTaskEvent(string viewName);
 
+        /// <summary>How urgent an alert is (AlertMessageInfo.Priority): the manage-orders screens raise a bin's release at RELEASE_BIN.</summary>
+        public enum AlertPriority
+        {
+            Low,
+            High,
+            RELEASE_BIN
+        }
+
         public event NavigateToSystemInfoTaskEvent OnNavigateToSystemInfoTask;
 
         private static SimpleAlertHandler _instance;

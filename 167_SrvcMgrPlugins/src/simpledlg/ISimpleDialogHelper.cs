@@ -1,5 +1,4 @@
 using Velneto.RetailPlatform.Logging;
-using DPSAppObjects = Velneto.DPS.AppObjects.Interfaces;
 
 namespace Velneto.DPS.SimpleAlerts
 {

@@ -80,7 +80,7 @@ namespace Velneto.PM.Views.Preview
             }
             if (destination.Equals("BehindTheCounterThermal"))
             {
-                attributes.Add(eDestinationProperty.Thermal, "true");
+                attributes.Add(eDestinationProperty.BehindTheCounter, "true");
             }
 
             try
@@ -97,7 +97,7 @@ namespace Velneto.PM.Views.Preview
             {
                 case "BehindTheCounterThermal":
                     string[] dpsRestrictedEnabledDests = null;
-                    Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Sheet, Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, out dpsRestrictedEnabledDests);
+                    Velneto.RetailPlatform.DestinationSupport.DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.thermal, Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, out dpsRestrictedEnabledDests);
                     products = ProductSupportMgr.Mgr.GetProducts(defaultCategories, null, null, null, 0, dpsRestrictedEnabledDests, attributes, selectedProducts, true);
                     break;
                 default:

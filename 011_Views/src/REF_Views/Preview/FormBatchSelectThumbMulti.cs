@@ -13,7 +13,6 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.DocumentScanService.DocumentScannerCommon;
 
 namespace Velneto.PM.Views.Preview
 {

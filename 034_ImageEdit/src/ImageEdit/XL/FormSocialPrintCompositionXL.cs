@@ -21,9 +21,7 @@ using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponentsXL;
-using Velneto.RetailPlatform.GUI.WPF;
 using Velneto.PM.MIKEObjects;
-using KeyboardsXL;
 
 namespace Velneto.PM.Views.ImageEdit
 {

@@ -1,4 +1,3 @@
-using Velneto.PM.Views.PreviewXL;
 
 
 

@@ -86,106 +86,106 @@ namespace Velneto.PM.Views.Instructions
 
 		#region IController event handlers
 
-		private image_ReceivedHandler image_FormController;
-		private image_ErrorHandler image_Error;
-		private ThumbNailReadyHandler ThumbNailReady;
+		private FormBatchScannerInput.image_ReceivedHandler image_FormController;
+		private FormBatchScannerInput.image_ErrorHandler image_Error;
+		private FormBatchScannerInput.ThumbNailReadyHandler ThumbNailReady;
 		private image_InvalidHandler image_Invalid;
 		private image_BatchEndHandler image_BatchEnd;
 		private DocScannerErrorHandler _docScannerError;
 		private string _sourceCollectionName = "";
 		private string _batchScannerDeviceName = "";
 
-		public event image_ReceivedHandler ImageReceived
+		public event FormBatchScannerInput.image_ReceivedHandler ImageReceived
 		{
 			add
 			{
-				image_ReceivedHandler handler = image_FormController;
-				image_ReceivedHandler newHandler;
+				FormBatchScannerInput.image_ReceivedHandler handler = image_FormController;
+				FormBatchScannerInput.image_ReceivedHandler newHandler;
 				do
 				{
 					newHandler = handler;
-					image_ReceivedHandler combinedHandler = (image_ReceivedHandler)Delegate.Combine
+					FormBatchScannerInput.image_ReceivedHandler combinedHandler = (FormBatchScannerInput.image_ReceivedHandler)Delegate.Combine
 						(newHandler, value);
 					handler = System.Threading.Interlocked.
-						CompareExchange<image_ReceivedHandler>(ref image_FormController, combinedHandler, newHandler);
+						CompareExchange<FormBatchScannerInput.image_ReceivedHandler>(ref image_FormController, combinedHandler, newHandler);
 				}
 				while (handler != newHandler);
 			}
 			remove
 			{
-				image_ReceivedHandler handler = image_FormController;
-				image_ReceivedHandler newHandler;
+				FormBatchScannerInput.image_ReceivedHandler handler = image_FormController;
+				FormBatchScannerInput.image_ReceivedHandler newHandler;
 				do
 				{
 					newHandler = handler;
-					image_ReceivedHandler combinedHandler = (image_ReceivedHandler)Delegate.Remove
+					FormBatchScannerInput.image_ReceivedHandler combinedHandler = (FormBatchScannerInput.image_ReceivedHandler)Delegate.Remove
 						(newHandler, value);
 					handler = System.Threading.Interlocked.
-						CompareExchange<image_ReceivedHandler>(ref image_FormController, combinedHandler, newHandler);
+						CompareExchange<FormBatchScannerInput.image_ReceivedHandler>(ref image_FormController, combinedHandler, newHandler);
 				}
 				while (handler != newHandler);
 			}
 		}
 
-		public event image_ErrorHandler ImageError
+		public event FormBatchScannerInput.image_ErrorHandler ImageError
 		{
 			add
 			{
-				image_ErrorHandler handler = image_Error;
-				image_ErrorHandler newHandler;
+				FormBatchScannerInput.image_ErrorHandler handler = image_Error;
+				FormBatchScannerInput.image_ErrorHandler newHandler;
 				do
 				{
 					newHandler = handler;
-					image_ErrorHandler combinedHandler = (image_ErrorHandler)Delegate.Combine
+					FormBatchScannerInput.image_ErrorHandler combinedHandler = (FormBatchScannerInput.image_ErrorHandler)Delegate.Combine
 						(newHandler, value);
 					handler = System.Threading.Interlocked.
-						CompareExchange<image_ErrorHandler>(ref image_Error, combinedHandler, newHandler);
+						CompareExchange<FormBatchScannerInput.image_ErrorHandler>(ref image_Error, combinedHandler, newHandler);
 				}
 				while (handler != newHandler);
 			}
 			remove
 			{
-				image_ErrorHandler handler = image_Error;
-				image_ErrorHandler newHandler;
+				FormBatchScannerInput.image_ErrorHandler handler = image_Error;
+				FormBatchScannerInput.image_ErrorHandler newHandler;
 				do
 				{
 					newHandler = handler;
-					image_ErrorHandler combinedHandler = (image_ErrorHandler)Delegate.Remove
+					FormBatchScannerInput.image_ErrorHandler combinedHandler = (FormBatchScannerInput.image_ErrorHandler)Delegate.Remove
 						(newHandler, value);
 					handler = System.Threading.Interlocked.
-						CompareExchange<image_ErrorHandler>(ref image_Error, combinedHandler, newHandler);
+						CompareExchange<FormBatchScannerInput.image_ErrorHandler>(ref image_Error, combinedHandler, newHandler);
 				}
 				while (handler != newHandler);
 			}
 		}
 
-		public event ThumbNailReadyHandler ThumbnailReady
+		public event FormBatchScannerInput.ThumbNailReadyHandler ThumbnailReady
 		{
 			add
 			{
-				ThumbNailReadyHandler handler = ThumbNailReady;
-				ThumbNailReadyHandler newHandler;
+				FormBatchScannerInput.ThumbNailReadyHandler handler = ThumbNailReady;
+				FormBatchScannerInput.ThumbNailReadyHandler newHandler;
 				do
 				{
 					newHandler = handler;
-					ThumbNailReadyHandler combinedHandler = (ThumbNailReadyHandler)Delegate.Combine
+					FormBatchScannerInput.ThumbNailReadyHandler combinedHandler = (FormBatchScannerInput.ThumbNailReadyHandler)Delegate.Combine
 						(newHandler, value);
 					handler = System.Threading.Interlocked.
-						CompareExchange<ThumbNailReadyHandler>(ref ThumbNailReady, combinedHandler, newHandler);
+						CompareExchange<FormBatchScannerInput.ThumbNailReadyHandler>(ref ThumbNailReady, combinedHandler, newHandler);
 				}
 				while (handler != newHandler);
 			}
 			remove
 			{
-				ThumbNailReadyHandler handler = ThumbNailReady;
-				ThumbNailReadyHandler newHandler;
+				FormBatchScannerInput.ThumbNailReadyHandler handler = ThumbNailReady;
+				FormBatchScannerInput.ThumbNailReadyHandler newHandler;
 				do
 				{
 					newHandler = handler;
-					ThumbNailReadyHandler combinedHandler = (ThumbNailReadyHandler)Delegate.Remove
+					FormBatchScannerInput.ThumbNailReadyHandler combinedHandler = (FormBatchScannerInput.ThumbNailReadyHandler)Delegate.Remove
 						(newHandler, value);
 					handler = System.Threading.Interlocked.
-						CompareExchange<ThumbNailReadyHandler>(ref ThumbNailReady, combinedHandler, newHandler);
+						CompareExchange<FormBatchScannerInput.ThumbNailReadyHandler>(ref ThumbNailReady, combinedHandler, newHandler);
 				}
 				while (handler != newHandler);
 			}

@@ -34,6 +34,14 @@ namespace Velneto.PM.AppObjects
         bool CloseDrawer();
 
         /// <summary>
+        /// Closes the drawer without looking at the disc loaded (CloseDrawer also looks at it)
+        /// </summary>
+        /// <returns>
+        /// Returns true for success, false if any error/exception occurs
+        /// </returns>
+        bool CloseDrawerOnly();
+
+        /// <summary>
         /// property that defines if a disc is loaded
         /// </summary>
         bool IsDiscLoaded

@@ -164,6 +164,29 @@ namespace Velneto.PM.AppObjects
 		}
 
 
+		public bool CloseDrawerOnly()
+		{
+			if ( mWritingThread != null )
+				throw new Exception( "DataCDHelper.CloseDrawerOnly cannot be called while writing a CD" );
+
+			if ( mCDControlSync == null )
+			{
+				mLog.LogWarn( "Velneto.PM.VK.AppObjects.DataCDHelper.CloseDrawerOnly called, but mCDControlSync is null" );
+				return false;
+			}
+			try
+			{
+				mCDControlSync.CloseWriterDrawerSync();
+				return true;
+			}
+			catch (Exception e)
+			{
+				mLog.LogWarn( "IEpxCDOutputControlSync::CloseWriterDrawerSync failed\n\n{0}", e.ToString() );
+				return false;
+			}
+		}
+
+
 		public bool IsDiscLoaded
 		{
 			get

@@ -174,6 +174,12 @@ namespace Velneto.PM.AppObjects
 
 
 
+        // a floppy drive has no drawer to close
+        public bool CloseDrawerOnly()
+        {
+            return _device != null;
+        }
+
         //--------------------------------------------------
         //               disc status properties
         //--------------------------------------------------

@@ -44,6 +44,10 @@ namespace Velneto.PM.Views.ImageEdit
 
         private Velneto.PM.MIKEObjects.IProductInstance CurrentProductLocal
         {
+            get
+            {
+                return this._prodInstance;
+            }
             set
             {
                 this._prodInstance = value;

@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.PM.MIKEObjects;
 using System.Drawing;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
-using MGCHelper;
+using static Velneto.PM.Views.ImageEdit.MGCHelper;
 using Velneto.RetailPlatform.ContentAccessor;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
@@ -440,6 +440,10 @@ namespace Velneto.PM.Views.ImageEdit
 
         public virtual Velneto.PM.MIKEObjects.IMultiPageProductInstance3 CurrentProduct2
         {
+            get
+            {
+                return this._productInstance;
+            }
             set
             {
                 this._productInstance = value;

@@ -8,7 +8,6 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.Keyboards;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
@@ -37,7 +36,7 @@ using Velneto.RetailPlatform.GreetingCard;
 
 namespace Velneto.PM.Views.ImageEdit
 {
-    public partial class FormMyGreetingsComposition : BralarenFormBase, IKioskViewTransition, IKioskViewTransition2, IKioskViewTransition3, IKioskActionSettings, IKioskNavigationPanelSettings, IDragWindowTarget, IMorePicturesPanel, ITextEditPanel, IEditPicturePanel
+    public partial class FormMyGreetingsComposition : KpkFormBase, IKioskViewTransition, IKioskViewTransition2, IKioskViewTransition3, IKioskActionSettings, IKioskNavigationPanelSettings, IDragWindowTarget, IMorePicturesPanel, ITextEditPanel, IEditPicturePanel
     {
         private void InitializeComponent()
         {

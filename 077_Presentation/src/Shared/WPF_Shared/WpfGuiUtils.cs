@@ -62,6 +62,22 @@ namespace Velneto.RetailPlatform.Gui.WPF
                 dispatcher.BeginInvoke((Action)(() => handler(sender, new PropertyChangedEventArgs(propName))));
         }
 
+        /// <summary>
+        /// Colours an element in the colour that colorKey names (as ColorKeyToBrushConverter maps it): a shape's stroke,
+        /// a text block's or a control's foreground.
+        /// </summary>
+        public static void SetRpColorKey(DependencyObject element, string colorKey)
+        {
+            System.Windows.Media.Brush brush = (System.Windows.Media.Brush)new ColorKeyToBrushConverter().Convert(colorKey,
+                typeof(System.Windows.Media.Brush), null, System.Globalization.CultureInfo.InvariantCulture);
+            if (element is System.Windows.Shapes.Shape)
+                ((System.Windows.Shapes.Shape)element).Stroke = brush;
+            else if (element is System.Windows.Controls.TextBlock)
+                ((System.Windows.Controls.TextBlock)element).Foreground = brush;
+            else if (element is System.Windows.Controls.Control)
+                ((System.Windows.Controls.Control)element).Foreground = brush;
+        }
+
         [DllImport("gdi32.dll")]
         private static extern bool DeleteObject(IntPtr hObject);
     }

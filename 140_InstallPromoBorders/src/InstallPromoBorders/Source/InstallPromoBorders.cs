@@ -6,11 +6,8 @@ using System.Data;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 
-using KTextDB;
 using Velneto.PM.Views.InstallBorders;
 using Velneto.PM.AppObjects;
-using Velneto.PM.AppObjects.PricingDefaultObjs;
-using Velneto.RetailPlatform.Config.PersistKeys;
 using Velneto.RetailPlatform.LocalContentManager;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ModuleMgmt;
@@ -390,7 +387,7 @@ namespace InstallPromoBorders
                 {
                     myCDAccessor = new BorderCDAccessor();
                 }
-                bool isLanguageInstalled = myCDAccessor.GetSupportedLanguage(textDBFile, ref systemLangList);
+                bool isLanguageInstalled = myCDAccessor.GetSupportedLanguage(textDBFile, out systemLangList);
                 if (!isLanguageInstalled)
                 {
                     return null;

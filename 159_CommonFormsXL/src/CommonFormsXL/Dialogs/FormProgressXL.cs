@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.DPS.GUIComponents;
+using Velneto.PM.CommonForms;
 
 namespace Velneto.DPS.CommonForms
 {

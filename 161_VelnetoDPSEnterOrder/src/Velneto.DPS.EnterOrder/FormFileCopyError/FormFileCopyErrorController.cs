@@ -77,7 +77,7 @@ public class FormFileCopyErrorController : FormDPSBaseController, IController, C
 
         if (o != null)
         {
-            orderId = (o as IBusinessObj).Id;
+            orderId = (int)(o as IBusinessObj).Id;
         }
 
         return success;

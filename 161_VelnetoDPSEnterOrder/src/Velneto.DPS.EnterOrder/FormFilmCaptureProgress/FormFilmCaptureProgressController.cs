@@ -397,7 +397,7 @@ public class FormFilmCaptureProgressController
         }
         else
         {
-            orderId = (o as IBusinessObj).Id;
+            orderId = (int)(o as IBusinessObj).Id;
         }
 
         return success;

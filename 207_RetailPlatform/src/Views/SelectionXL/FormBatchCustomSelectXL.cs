@@ -1365,7 +1365,7 @@ namespace Velneto.PM.Views.Selection
 
             msgBox.Owner = this;
             DialogResult ret = msgBox.ShowDialog();
-            KioskMessageBoxButtons selection = msgBox.ButtonPressed;
+            int selection = msgBox.ButtonPressed;
 
             msgBox.Dispose();
             msgBox = null;

@@ -143,6 +143,43 @@ INSERT INTO [Messages] VALUES ('ICE_BTN_STARTOVER', 'Start Over');
 INSERT INTO [Messages] VALUES ('FormSetupLabManager.lblTitle', 'Lab manager');
 INSERT INTO [Messages] VALUES ('LabManager.FormWorkflowSetup.lblTitle', 'Workflow times');
 INSERT INTO [Messages] VALUES ('LabManager.FormFilmProcessing.lblTitle', 'Film processing');
+-- the order details (FormOrderDetails2, a manage-orders queue's Details button)
+INSERT INTO [Messages] VALUES ('FormPreview.OrderNumber', 'Order {0}');
+INSERT INTO [Messages] VALUES ('FormPreview.ViewTitle', 'Pictures');
+INSERT INTO [Messages] VALUES ('FormPreview.TotalImages', 'Pictures');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblOrderSource', 'Order source');
+INSERT INTO [Messages] VALUES ('FormManageOrders.lblFirstname', 'First name');
+INSERT INTO [Messages] VALUES ('FormManageOrders.lblLastname', 'Last name');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblTrackingNumber', 'Tracking number');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblInputSource', 'Input source');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblMediaSurface', 'Paper surface');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblPickupTime', 'Pickup time');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblCompletionTime', 'Completed');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblEstimatedCompletionTime', 'Estimated completion');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.lblFinishingInfo', 'Finishing');
+INSERT INTO [Messages] VALUES ('FormOrderDetails.PleaseWait1', 'Loading the order, please wait');
+INSERT INTO [Messages] VALUES ('FormOrderSettings.lblKPT', 'Kiosk print tracking');
+INSERT INTO [Messages] VALUES ('FormOrderSettings.lblFrontPrintShort', 'Front print');
+INSERT INTO [Messages] VALUES ('FormOrderSettings.lblOn', 'On');
+INSERT INTO [Messages] VALUES ('FormOrderSettings.lblOff', 'Off');
+-- the print products setup (FormPrintProductsSetup, the Admin tab's Print Products button)
+INSERT INTO [Messages] VALUES ('Setup.PrintProductsSetup.lblTitle', 'Print Products');
+INSERT INTO [Messages] VALUES ('Setup.PrintProductsSetup.lblProductType', 'Product type');
+INSERT INTO [Messages] VALUES ('Setup.PrintProductsSetup.lblSizes', 'Sizes offered');
+INSERT INTO [Messages] VALUES ('Setup.PrintProductsSetup.lblNumSelected', 'Selected');
+INSERT INTO [Messages] VALUES ('ProductSetup.SmallFormat', 'Small format prints');
+-- the order status timing setup (FormOrderStatusTimingSetup, the Admin tab's Order Status Timing button)
+INSERT INTO [Messages] VALUES ('LabManager.FormOrderStatusTiming.lblTitle', 'Order Status Timing');
+INSERT INTO [Messages] VALUES ('LabManager.FormOrderStatusTiming.lblRefreshRate', 'Update the estimated completion times every (seconds)');
+INSERT INTO [Messages] VALUES ('LabManager.lblValues60To999', '60 - 999');
+-- the store information (FormSetupStoreInformation, the Admin tab's Store Information button)
+INSERT INTO [Messages] VALUES ('Setup.StoreInformation.lblTitle', 'Store Information');
+INSERT INTO [Messages] VALUES ('Retailer.RequiredFieldsDisclaimer', 'Fields marked * are required.');
+INSERT INTO [Messages] VALUES ('Retailer.RequiredCharacter', ' *');
+INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreName', 'Store name');
+INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreAddress', 'Address');
+INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreCity', 'City');
+INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StorePhone', 'Phone');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Transaction', 'DejaVu Sans', 16, 700, 0, 0, 0);

@@ -75,6 +75,10 @@ INSERT INTO [Messages] VALUES ('FormOrderSummary.PlaceOrderButton', 'Place Order
 INSERT INTO [Messages] VALUES ('FormOrderSummary.OrderMoreLabel', 'More shopping');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.ReviewItemsLabel', 'Review items');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.EnterCode', 'Enter code');
+INSERT INTO [Messages] VALUES ('FormEnterDiscountCode.Instructions', 'Type your promotion code, then touch Done.');
+INSERT INTO [Messages] VALUES ('FormEnterDiscountCode.DefaultValidText', 'The discount is added to your order.');
+INSERT INTO [Messages] VALUES ('FormEnterDiscountCode.DefaultInValidText', 'This code is not valid.');
+INSERT INTO [Messages] VALUES ('FormEnterDiscountCode.DefaultErrorText', 'This code cannot be used with this order.');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.Promotions', 'Promotions');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.CouponOffer', 'Coupon offer');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.PricingError', 'Your order could not be priced.');

@@ -1,4 +1,3 @@
-using Velneto.RetailPlatform.ShoppingCartLoader;
 
 namespace AutomatedOrderTester
 {

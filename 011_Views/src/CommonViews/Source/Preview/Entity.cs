@@ -26,6 +26,8 @@ namespace Velneto.PM.Views.Preview
         RETAIN_THEME,   // keep the product's theme (201 AutoPopPhotobookControllerHelper: the upsell edit of a photo book)
         // the theme screens' spellings (051 FormSelectTheme and its controller)
         None = NotSelected, NoThemeSelected = NotSelected, BlackWhite = BlackAndWhite,
+        // the auto collage's picture backgrounds (068 FormAutoCollageCompositionController)
+        colorBackground = SoftColor, bwBackground = BlackAndWhite, sepiaBackground = Sepia,
     }
 
     public delegate void CaptureProgressEventHandler(object sender, EventArgs e);

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.GUI.WinForm.Forms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common;
@@ -41,7 +40,7 @@ namespace Velneto.PM.Views.Preview
         /// Store the previously existing rotation value of the Source object of the full size IProductItem shared
         /// with the web application. See PDC1091.
         /// </summary>
-        private ImageRotation _originalSourceRotation = ImageRotation.rotate0;
+        private ImageRotation _originalSourceRotation = ImageRotation.Rotate_0;
 
         private InputSourceFilter _sourceFilter;
 
@@ -288,7 +287,7 @@ namespace Velneto.PM.Views.Preview
             if(image != null && image is IMonitorBackgroundCapture)
             {
                 IMonitorBackgroundCapture monitor = image as IMonitorBackgroundCapture;
-                if(monitor.HiResMemoryStatus == HiResImageDataStatus.Capturing || monitor.HiResFileStatus == HiResImageDataStatus.Capturing)
+                if(monitor.HiResMemoryStatus == HiResImageDataStatus.CaptureInProgress || monitor.HiResFileStatus == HiResImageDataStatus.CaptureInProgress)
                 {
                     monitor.CancelBackgroundCapture();
                  }
@@ -588,7 +587,7 @@ namespace Velneto.PM.Views.Preview
                                     case Orientation.Unrotated:
                                         erot = 0;
                                         break;
-                                    case Orientation.Landscape:
+                                    case Orientation.R180:
                                         erot = 180;
                                         break;
                                     case Orientation.Rot270:
@@ -605,16 +604,16 @@ namespace Velneto.PM.Views.Preview
                                 int cur_orient = 0;
                                 switch (_originalSourceRotation)
                                 {
-                                    case ImageRotation.rotate0:
+                                    case ImageRotation.Rotate_0:
                                         cur_orient = 0;
                                         break;
-                                    case ImageRotation.rotate180:
+                                    case ImageRotation.Rotate_180:
                                         cur_orient = 180;
                                         break;
-                                    case ImageRotation.rotate270:
+                                    case ImageRotation.Rotate_270:
                                         cur_orient = 270;
                                         break;
-                                    case ImageRotation.rotate90:
+                                    case ImageRotation.Rotate_90:
                                         cur_orient = 90;
                                         break;
                                     default:
@@ -625,20 +624,20 @@ namespace Velneto.PM.Views.Preview
                                 int iNewOrient = (erot + cur_orient) % 360;
                                 if (iNewOrient != cur_orient)
                                 {
-                                    ImageRotation sourceRotation = ImageRotation.rotate0;
+                                    ImageRotation sourceRotation = ImageRotation.Rotate_0;
                                     switch (iNewOrient)
                                     {
                                         case 0:
-                                            sourceRotation = ImageRotation.rotate0;
+                                            sourceRotation = ImageRotation.Rotate_0;
                                             break;
                                         case 90:
-                                            sourceRotation = ImageRotation.rotate90;
+                                            sourceRotation = ImageRotation.Rotate_90;
                                             break;
                                         case 180:
-                                            sourceRotation = ImageRotation.rotate180;
+                                            sourceRotation = ImageRotation.Rotate_180;
                                             break;
                                         case 270:
-                                            sourceRotation = ImageRotation.rotate270;
+                                            sourceRotation = ImageRotation.Rotate_270;
                                             break;
                                     }
                                     isource.Rotation = sourceRotation;

@@ -47,7 +47,7 @@ namespace Velneto.PM.Views.Preview
             Hashtable criteria = new Hashtable(1);
             if (mediaType != null)
             {
-                criteria.Add(eDestinationProperty.kMediaType, mediaType);
+                criteria.Add(eDestinationProperty.MediaType, mediaType);
             }
 
             String destination = (String)State["Destination"];
@@ -57,7 +57,7 @@ namespace Velneto.PM.Views.Preview
             }
             if (destination.Equals("BehindTheCounterThermal"))
             {
-                criteria.Add(eDestinationProperty.kNormalDpi, "true");
+                criteria.Add(eDestinationProperty.BehindTheCounter, "true");
             }
 
             // get "Products" from menu item XML tag
@@ -84,7 +84,7 @@ namespace Velneto.PM.Views.Preview
             {
                 case "BehindTheCounterThermal" :
                     string[] destArray;
-                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.kFamily2x3, MultiheadHelper.DPSSlot, out destArray);
+                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.thermal, MultiheadHelper.DPSSlot, out destArray);
                     _currentProductList = Velneto.RetailPlatform.ProductSupport.ProductSupportMgr.Mgr.GetProducts(_categories, null, null, null, 0, destArray, criteria, _products, true);
                     break;
                 default:

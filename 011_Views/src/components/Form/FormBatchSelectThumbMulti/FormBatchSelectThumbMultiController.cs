@@ -14,7 +14,6 @@ using Velneto.RetailPlatform.Gui.WinForm;
 
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.AppObjects;
-using Velneto.PM.RenderCache;
 using Velneto.PM.TaskEndManagement;
 
 namespace Velneto.PM.Views.Preview {

@@ -1,12 +1,12 @@
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.Views.WebAppCompat;
+using Velneto.PM.Views.Instructions;
 
 namespace Velneto.PM.Views.WebApp
 {
     /// <summary>
     /// Controller for the device instructions screen.
     /// </summary>
-    public class PrintScanInputDeviceInstructionsController : Velneto.PM.Views.WebAppCompat.PrintScanInputDeviceInstructionsController
+    public class PrintScanInputDeviceInstructionsController : Velneto.PM.Views.Instructions.PrintScanInputDeviceInstructionsController
     {
         /// <summary>
         /// Constructor. Stores the navigator.

@@ -68,10 +68,10 @@ namespace Velneto.PM.Views.WebApp
                 Delegate[] d = this.OnProgress.GetInvocationList();
                 foreach (Delegate d1 in d)
                 {
-                    ProgressHandler d2 = (ProgressHandler)d1;
+                    Velneto.PM.CommonForms.ProgressHandler d2 = (Velneto.PM.CommonForms.ProgressHandler)d1;
                     try
                     {
-                        d2.Invoke(this, new ProgressEventArgs(percentDone));
+                        d2.Invoke(this, new Velneto.PM.CommonForms.ProgressEventArgs(percentDone));
                     }
                     catch (Exception e)
                     {
@@ -84,7 +84,7 @@ namespace Velneto.PM.Views.WebApp
         /// <summary>
         /// This event fires to report progress.
         /// </summary>
-        public event ProgressHandler OnProgress;
+        public event Velneto.PM.CommonForms.ProgressHandler OnProgress;
 
         /// <summary>
         /// This routine raises the OnProgressFailure event.
@@ -181,7 +181,7 @@ namespace Velneto.PM.Views.WebApp
         public virtual void DoBegin()
         {
             Log.LogDebug("DoBegin - enter.");
-            Task.Factory.StartNew(() => this.DoProgressTask());
+            System.Threading.Tasks.Task.Factory.StartNew(() => this.DoProgressTask());
             Log.LogDebug("DoBegin - exit.");
         }
 

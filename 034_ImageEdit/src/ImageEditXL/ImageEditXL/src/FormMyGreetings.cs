@@ -20,7 +20,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.PM.CommonFormsXL;
 using Velneto.RetailPlatform.Media;
 
 namespace Velneto.PM.Views.ImageEdit

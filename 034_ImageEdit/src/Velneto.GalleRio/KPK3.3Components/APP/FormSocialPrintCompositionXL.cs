@@ -10,7 +10,6 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.ImageEdit;
 
 using Velneto.RetailPlatform.Gui.WinForm;
-using ItemSourceXL=Velneto.RetailPlatform.Gui.WinForm.ItemSourceXL;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
@@ -21,8 +20,8 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using FieldInfo=System.Reflection.FieldInfo;
 using Video=Velneto.RetailPlatform.Media;
-using MGCHelper=Velneto.RetailPlatform.ProductSupport.MGCHelper;
-using NodeInfo=Velneto.RetailPlatform.ProductSupport.MGCHelper.NodeInfo;
+using MGCHelper=Velneto.PM.Views.ImageEdit.MGCHelper;
+using NodeInfo=Velneto.PM.Views.ImageEdit.MGCHelper.NodeInfo;
 
 namespace Velneto.PM.Views.ImageEdit {
 	public partial class FormSocialPrintCompositionXL : KpkFormBaseXL, IKioskViewTransition, IKioskActionSettings, IEditPicturePanel, IDragWindowTarget, IProvideScrollingControls, 

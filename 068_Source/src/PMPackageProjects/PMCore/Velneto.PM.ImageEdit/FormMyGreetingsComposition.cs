@@ -23,7 +23,6 @@ using Velneto.RetailPlatform.Media;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.Views.SelectionView.VolumeBased;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.CommonForms;
 

@@ -11,17 +11,12 @@ using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using MGCHelper;
-using AppObjects;
-using EnablerManager;
-using AppUtil;
+using static Velneto.PM.Views.ImageEdit.MGCHelper;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.MIKE.Objects;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Transforms.Proxies;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.GreetingCard;
@@ -29,8 +24,6 @@ using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.PM.Views.Keyboards;
 
-using SelectionViews;
-using CreativeObjects;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 namespace Velneto.PM.Views.ImageEdit

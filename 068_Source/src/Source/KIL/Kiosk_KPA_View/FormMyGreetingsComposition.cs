@@ -18,16 +18,13 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Media;
 
-using PM.PhotoGiftingSupport.BuildManager;
 using System.Threading;
 using Velneto.PM.Views.SelectionViews;
 using Timer = System.Windows.Forms.Timer;
 
-using ACM = Velneto.PM.Common.Session.AdvertisingCampaignManager;
 using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.ShoppingCart;
 
-using MGCHelper = Velneto.PM.Common.Session.MyGreetingsCardHelper;
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.PM.Views.Keyboards;
@@ -35,9 +32,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 
-using SMGN = Velneto.PM.Common.Session.SessionManager.SessionManager;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
-using Velneto.PM.GreetingCardSupport.GreetingCardHelpers;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 

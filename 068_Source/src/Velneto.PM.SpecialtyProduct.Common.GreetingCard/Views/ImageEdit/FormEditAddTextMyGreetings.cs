@@ -10,7 +10,6 @@ using System.Text.RegularExpressions;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.PM.SpecialtyProduct.Common.Scrapbook;
 using Velneto.PM.MIKEObjects;
 
 using Velneto.RetailPlatform.Gui.WinForm;
@@ -451,7 +450,7 @@ namespace Velneto.PM.Views.ImageEdit
         {
             try
             {
-                if (MyController.CurrentProduct._orientation == Velneto.RetailPlatform.Gui.WinForm.MGCHelper.Orientation.Landscape)
+                if (MyController.CurrentProduct._orientation == MGCHelper.Orientation.Landscape)
                 {
                     maxScale = Math.Max(1, MyController.CurrentProduct._pageHeightInInches / MyController.CurrentProduct._pageWidthInInches);
                     width = MyController.CurrentProduct._pageWidthInInches;

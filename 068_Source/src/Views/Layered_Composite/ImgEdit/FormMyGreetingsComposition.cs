@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using EditFacade = Velneto.RetailPlatform.Imaging.EditHelpers;
-using MGC = Velneto.PM.Imaging.Layered_Composite;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
@@ -21,7 +20,6 @@ using MediaIds = Velneto.PM.Views.ImageEdit;
 using GuiRP = Velneto.RetailPlatform.Gui.WinForm;
 
 using Velneto.PM.GUIComponents;
-using Velneto.PM.PhotoGiftingSupport;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.RetailPlatform.NGLU;
@@ -32,7 +30,6 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.PM.Common;
 
 using System.Diagnostics.CodeAnalysis;
-using VideoSupport;
 
 namespace Velneto.PM.Views.ImageEdit
 {

@@ -33,6 +33,14 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
     [Serializable]
     public class LayeredText : LayeredResizableObject, ILayeredText, ILoadFromImxTransform, ILoadFromROXObject<ROX.LayeredText>, IConvertToEditOps, ILayeredTextHelper
     {
+        /// <summary>The values of TextJustification.Value as the My Greetings composition screen names them.</summary>
+        public enum TextJustificationValues
+        {
+            LEFTJUSTIFIED = TextJustification.Left,
+            RIGHTJUSTIFIED = TextJustification.Right,
+            CENTERJUSTIFIED = TextJustification.Center
+        }
+
         #region Constructors
 
         public LayeredText()

@@ -15,13 +15,7 @@ using Velneto.RetailPlatform.Gui.WPF;
 using GUICommon = Velneto.RetailPlatform.Gui.WPF;
 
 using Velneto.PM.GUIComponents;
-using Velneto.PM.GUIComponents.Cursors;
-using Velneto.PM.GUIComponents.Util;
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonObjects;
-using Velneto.PM.WPF.Common;
-using Velneto.PM.WPF.CommonForms;
-using Velneto.PM.CommonObjectsXL;
 
 namespace Velneto.PM.Views.Preview
 {

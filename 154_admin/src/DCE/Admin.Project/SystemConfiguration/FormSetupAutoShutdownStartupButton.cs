@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.GUIComponents.Button;
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.GUIComponents;
 using Velneto.DPS.Admin;

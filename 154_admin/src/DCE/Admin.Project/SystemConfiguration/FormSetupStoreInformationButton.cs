@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.DPS.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.GUIComponents.Button;
 using Velneto.DPS.Admin;
 using Velneto.DPS.GUIComponents;
 using Velneto.RetailPlatform.Logging;

@@ -59,12 +59,14 @@ namespace Velneto.PM.Views.Setup
         #endregion
 
 
+        private DialogFindSettingsGroupsController dlg;
         public override IDialogProgressController MyController
         {
             get
             {
-                DialogFindSettingsGroupsController dlg = new DialogFindSettingsGroupsController(this);
-                return dlg;                
+                if (dlg == null)
+                    dlg = new DialogFindSettingsGroupsController(this);
+                return dlg;
             }
         }
 

@@ -2,12 +2,9 @@ using System;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.PM.Common.ClientServices.CommonForms;
 using Velneto.RetailPlatform.Device.IPR;
 using System.Text.RegularExpressions;
 using System.Windows;
-using Velneto.PM.WPF.CommonXL.Theme;
-using Velneto.PM.WPF.Common;
 using Velneto.RetailPlatform.Input.Grouping;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
@@ -106,7 +103,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 
                 if (InputSource != null && InputSource.Source != null && InputSource.Source is Velneto.RetailPlatform.Input.ISource2)
                 {
-                    ((Velneto.RetailPlatform.Input.ISource2)InputSource.Source).GetDateTimeInfo(Velneto.RetailPlatform.Input.SourceInfoEnum.Capture, out date);
+                    ((Velneto.RetailPlatform.Input.ISource2)InputSource.Source).GetDateTimeInfo(Velneto.RetailPlatform.Input.SourceInfoEnum.Capture, ref date);
                 }
 
 

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 
 using Velneto.RetailPlatform.CommonDefs;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImageObjects.Util;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.ShoppingCart;

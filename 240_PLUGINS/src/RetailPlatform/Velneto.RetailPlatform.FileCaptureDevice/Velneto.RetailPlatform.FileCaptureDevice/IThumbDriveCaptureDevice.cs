@@ -43,7 +43,10 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
         USB_NON_MSD_AVAILABLE,
         USB_RO_NTFS_MSD_AVAILABLE,
         USB_DEVICE_NOT_AVAILABLE,
+        Unknown,    // the availability could not be told (042 FileInputUSBDeviceInstructionsController)
         Available = VALID_USB_MSD_AVAILABLE,
-        OK = VALID_USB_MSD_AVAILABLE
+        OK = VALID_USB_MSD_AVAILABLE,
+        // the USB instructions' names for the codes above (042 FileInputUSBDeviceInstructionsController)
+        NoDrive = USB_DEVICE_NOT_AVAILABLE, InvalidFileSystem = USB_NON_MSD_AVAILABLE, NotNTFS = USB_RO_NTFS_MSD_AVAILABLE
     }
 }

@@ -12,7 +12,6 @@ namespace Velneto.PM.Views.ImageEdit
 	using Velneto.PM.GUIComponents;
 	using Velneto.PM.GUIComponentsXL;
 	using Velneto.PM.Views.Keyboards;
-	using Velneto.PM.Views.PreviewXL;
 
 	using Velneto.RetailPlatform.Gui.WinForm;
 	using Velneto.RetailPlatform.Imaging.EditHelpers;

@@ -10,7 +10,6 @@ using Logging = Velneto.RetailPlatform.Logging;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Preview;
 
-using Velneto.PM.Helpers.CoordinateTransform;
 
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;

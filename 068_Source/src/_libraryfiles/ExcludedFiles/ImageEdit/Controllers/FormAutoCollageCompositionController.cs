@@ -1895,7 +1895,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 				try
 				{
-					newItem = _mike.CreateItem(null, currentImage,
+					newItem = _mike.CreateItem((IProductItem)null, currentImage,
 						_currentProduct.ProductID, destinationToUse,
 						State["application-name"].ToString(), null);
 				}

@@ -22,8 +22,6 @@ using Velneto.PM.Views.Preview;
 using Velneto.PM.Views.SelectionViews;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.MIKEObjects;
-using MGC = Velneto.PM.SharedMyGreetingsController;
-using MGCHelper = Velneto.PM.SharedMyGreetingsControllerHelpers;
 using Velneto.PM.CommonForms;
 
 namespace Velneto.PM.Views.ImageEdit

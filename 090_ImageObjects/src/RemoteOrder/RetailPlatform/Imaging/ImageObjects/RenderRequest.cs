@@ -33,6 +33,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             CompositeViewBaseline  // For generating Composite Images wiht Baseline
         };
 
+        /// <summary>The sizes the batch scanner screen's viewer renders its current image in, as ImageSize values.</summary>
+        public enum SizeEnumeration
+        {
+            ImageViewerDisplay = ImageSize.ScreenRes,
+            ImageViewerPrescan = ImageSize.ScreenRes
+        }
+
         public delegate void RenderDoneHandler(RenderRequest req, RenderDoneEventArgs renderInfo);
 
         public event RenderDoneHandler OnRenderDone;

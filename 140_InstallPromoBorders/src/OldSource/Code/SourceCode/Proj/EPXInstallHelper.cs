@@ -667,8 +667,8 @@ namespace InstallPromoBorders
                     solmetor.Width = servicePrintCanvasWidth.ToString();
                     solmetor.Height = servicePrintCanvasHeight.ToString();
                     solmetor.PixelsPerUnit = "300";
-                    solmetor.Render = Velneto.RetailPlatform.Imaging.Common.CTS.CanvasRender.defaultRender;
-                    solmetor.UnitOfMeasure = Velneto.RetailPlatform.Imaging.Common.CTS.CanvasUnitOfMeasure.defaultUOM;
+                    solmetor.Render = Velneto.RetailPlatform.Imaging.Common.CTS.CanvasRender.Yes;
+                    solmetor.UnitOfMeasure = Velneto.RetailPlatform.Imaging.Common.CTS.CanvasUnitOfMeasure.I;
 
                     // Get Original Layer List.  We Know This Information will be used below.
                     CTS.Layer [] originalLayerList = solmetor.Layer;
@@ -691,7 +691,7 @@ namespace InstallPromoBorders
                             CTS.Layer newLayer = new CTS.Layer();
                             newLayer.Label = "Layer" + k;
                             solmetor.Layer[k] = newLayer;
-                            newLayer.ResizeAlgorithm = LayerResizeAlgorithm.resizeFitBest;
+                            newLayer.ResizeAlgorithm = LayerResizeAlgorithm.Bicubic;
 
                             // If we are working with the last layer (Annotation), just reuse the object from the original data.
                             if (k == (solmetor.Layer.Length - 1) && annotationLayer != null)
@@ -723,7 +723,7 @@ namespace InstallPromoBorders
                                     newLayer.YOffset = sourceLayer.YOffset;
                                 }
 
-                                newLayer.ResizeAlgorithm = LayerResizeAlgorithm.resizeFitBest;
+                                newLayer.ResizeAlgorithm = LayerResizeAlgorithm.Bicubic;
 
                                 // Set Image Resource.
                                 CTS.Image image = new CTS.Image();
@@ -842,7 +842,7 @@ namespace InstallPromoBorders
                                 // Create Mask Resource
                                 CTS.Mask mask = new Mask();
                                 mask.Label = "Mask" + k;
-                                mask.InvertMask = Velneto.RetailPlatform.Imaging.Common.CTS.MaskInvertMask.defaultInvertMask;
+                                mask.InvertMask = Velneto.RetailPlatform.Imaging.Common.CTS.MaskInvertMask.No;
                                 newLayer.Mask = mask;
                                 CTS.ImageSource maskSource = new CTS.ImageSource();
                                 maskSource.Label = "MISource" + k;

@@ -350,7 +350,7 @@ namespace Velneto.DPS.Admin.PrintProductsSetup
             this.smoothScrollBox1.TopMargin = 0;
             this.smoothScrollBox1.UpButtonImageKey = "CommonForm.btnScrollUp";
             this.smoothScrollBox1.UseVerticalDivider = false;
-            this.smoothScrollBox1.VerticalBuffer = 47F;
+            this.smoothScrollBox1.VerticalBuffer = 47;
             this.smoothScrollBox1.VerticalDividerImageKey = "FormOrderSettings.ScrollboxLine";
             // 
             // FormPrintProductsSetup

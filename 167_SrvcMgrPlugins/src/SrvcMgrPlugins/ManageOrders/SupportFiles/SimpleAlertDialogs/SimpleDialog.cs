@@ -3,8 +3,6 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.Common;
-using Velneto.DPS.AppPlugins;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;

@@ -10,7 +10,7 @@ using Velneto.PM.Views.Setup;
 
 namespace Velneto.PM.Views.Btc
 {
-    public class FormBtcSetupPrintLimitController : SetupKioskFormController, FormSetupPrintLimit.IController 
+    public class FormBtcSetupPrintLimitController : FormSetupPrintLimitController, FormSetupPrintLimit.IController 
     
     {
 
@@ -27,23 +27,24 @@ namespace Velneto.PM.Views.Btc
             helperClass = BtcSettings.Instance;
         }
         #region IController Members
-        public virtual void EnteringForm()
+        public override void EnteringForm()
         {
+            base.EnteringForm();
             printLimit = helperClass.WideFormatPrintLimit;
             maxPrintLimit = helperClass.WideFormatPrintLimitMaximum;
         }
 
-        public virtual int getPrintLimit()
+        public override int GetPrintLimit()
         {
             return helperClass.WideFormatPrintLimit;
         }
 
-        public virtual int getMaxPrintLimit()
+        public override int GetMaxPrintLimit()
         {
             return maxPrintLimit;
         }
 
-        public virtual void setPrintLimit(int newLimit)
+        public override void SetPrintLimit(int newLimit)
         {
             helperClass.WideFormatPrintLimit = newLimit;
         }

@@ -55,12 +55,14 @@ namespace Velneto.PM.Views.Setup
 		}
 		#endregion
 		
+        private DialogFindSettingsGroupsController display;
 		// IDialogProgressController
 		public override IDialogProgressController MyController
 		{
 			get 
 			{
-                DialogFindSettingsGroupsController display = new DialogFindSettingsGroupsController(this);
+                if (display == null)
+                    display = new DialogFindSettingsGroupsController(this);
                 return (IDialogProgressController)display;
 			}
 		}

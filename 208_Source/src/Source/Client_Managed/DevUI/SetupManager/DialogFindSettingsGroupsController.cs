@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
+using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
 
 using Velneto.RetailPlatform.Logging;

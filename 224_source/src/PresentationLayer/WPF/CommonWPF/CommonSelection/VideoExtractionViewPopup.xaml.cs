@@ -2,19 +2,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonXL.Controllers;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.GUIComponentsXL.Controllers;
-using Velneto.PM.WPF.Views.Common.Controller;
-using Velneto.PM.WPF.Views.CommonKiosk;
-using Velneto.RetailPlatform.Analytics.BusinessLogic;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Imaging.Transforms.IO;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
-using FF = Velneto.RetailPlatform.Input.ImageSourceUtils.FileFormat;
 using RP = Velneto.RetailPlatform.Gui.WPF;
 
 namespace Velneto.PM.WPF.Views.SelectionXL

@@ -12,6 +12,8 @@ namespace Velneto.RetailPlatform.Imaging.Common
         // the spellings of the alignment panels and dialogs
         public const int LEFT = Left, RIGHT = Right, CENTER = Center;
         public const int LEFT_CONTROL = Left, RIGHT_CONTROL = Right, CENTER_CONTROL = Center;
+        /// <summary>A centred justification (the default of 034 FormSocialPrintCompositionXL's alignment panel).</summary>
+        public static TextJustification Centered { get { return new TextJustification(Center); } }
 
         /// <summary>The justification values as the XL alignment panels name them (TextJustification.Justify.Left...).</summary>
         public class Justify

@@ -11,12 +11,9 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Common.Session;
-using Velneto.RetailPlatform.Imaging.Transforms.FilterEffects;
 using Velneto.PM.Common;
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.SessionObjects;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.Views.OnlineHelp;
 

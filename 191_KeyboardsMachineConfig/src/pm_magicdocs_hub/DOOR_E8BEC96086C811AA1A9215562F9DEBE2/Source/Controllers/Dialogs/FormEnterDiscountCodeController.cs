@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.DiscountManagers;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Discount;
-using Velneto.RetailPlatform.ShoppingCart.Misc;
 
 namespace Velneto.PM.Views.Keyboards
 {
@@ -57,7 +56,7 @@ namespace Velneto.PM.Views.Keyboards
 		public virtual void EnteringForm()
 		{
 			ISession taskSession = SessionManager.Instance.GetTaskSession(State.TaskId);
-			BralarenShoppingCart cart  = (BralarenShoppingCart)taskSession.GetBusinessObject("shopping-cart");
+			KpkShoppingCart cart  = (KpkShoppingCart)taskSession.GetBusinessObject("shopping-cart");
 			_discountMgr = cart.GetDiscountMgr();
 		}
 
@@ -101,7 +100,7 @@ namespace Velneto.PM.Views.Keyboards
 					if(returnvalue)
 					{
 						ISession taskSession = SessionManager.Instance.GetTaskSession(State.TaskId);
-						BralarenShoppingCart cart  = (BralarenShoppingCart)taskSession.GetBusinessObject("shopping-cart");
+						KpkShoppingCart cart  = (KpkShoppingCart)taskSession.GetBusinessObject("shopping-cart");
 						
 						// validation must have succeeded
 						cart.Discounts.AddDiscount(dis);
