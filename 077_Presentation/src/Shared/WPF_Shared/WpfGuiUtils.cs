@@ -78,6 +78,35 @@ namespace Velneto.RetailPlatform.Gui.WPF
                 ((System.Windows.Controls.Control)element).Foreground = brush;
         }
 
+        /// <summary>
+        /// The brush of the colour that colorKey names (as ColorKeyToBrushConverter maps it).
+        /// </summary>
+        public static System.Windows.Media.SolidColorBrush SolidBrushFromColorKey(string colorKey)
+        {
+            return new ColorKeyToBrushConverter().Convert(colorKey, typeof(System.Windows.Media.Brush), null,
+                System.Globalization.CultureInfo.InvariantCulture) as System.Windows.Media.SolidColorBrush;
+        }
+
+        /// <summary>
+        /// The corner radius a GUI setting gives ("4" or "4,4,0,0"); none when the setting is empty.
+        /// </summary>
+        public static CornerRadius GetCornerRadius(string setting)
+        {
+            return string.IsNullOrWhiteSpace(setting)
+                ? new CornerRadius()
+                : (CornerRadius)new System.Windows.CornerRadiusConverter().ConvertFromInvariantString(setting);
+        }
+
+        /// <summary>
+        /// The thickness (border or margin) a GUI setting gives ("2" or "2,4,2,4"); none when the setting is empty.
+        /// </summary>
+        public static Thickness GetThickness(string setting)
+        {
+            return string.IsNullOrWhiteSpace(setting)
+                ? new Thickness()
+                : (Thickness)new System.Windows.ThicknessConverter().ConvertFromInvariantString(setting);
+        }
+
         [DllImport("gdi32.dll")]
         private static extern bool DeleteObject(IntPtr hObject);
     }
