@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.DPS.ManageOrders;
-using Velneto.DPS.AppObjects.Services;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.RPMonitorWorker;
 using Velneto.DPS.AppObjects;

@@ -107,6 +107,37 @@ namespace Velneto.RetailPlatform.Gui.WPF
                 : (Thickness)new System.Windows.ThicknessConverter().ConvertFromInvariantString(setting);
         }
 
+        /// <summary>
+        /// Fades the element to the opacity over the duration (milliseconds); completed runs when the fade ends.
+        /// </summary>
+        public static void FadeUIElementWithCompletionHandler(UIElement element, double opacity, double durationMilliseconds, EventHandler completed = null)
+        {
+            System.Windows.Media.Animation.DoubleAnimation fade = new System.Windows.Media.Animation.DoubleAnimation(opacity,
+                new Duration(TimeSpan.FromMilliseconds(durationMilliseconds)));
+            if (completed != null)
+            {
+                fade.Completed += completed;
+            }
+            element.BeginAnimation(UIElement.OpacityProperty, fade);
+        }
+
+        /// <summary>
+        /// The element itself or its nearest ancestor (in the visual tree, else the logical tree) of type T; null when none is.
+        /// </summary>
+        public static T FindParentOfType<T>(DependencyObject element) where T : DependencyObject
+        {
+            while (element != null && !(element is T))
+            {
+                DependencyObject parent = null;
+                if (element is System.Windows.Media.Visual || element is System.Windows.Media.Media3D.Visual3D)
+                {
+                    parent = System.Windows.Media.VisualTreeHelper.GetParent(element);
+                }
+                element = parent ?? LogicalTreeHelper.GetParent(element);
+            }
+            return element as T;
+        }
+
         [DllImport("gdi32.dll")]
         private static extern bool DeleteObject(IntPtr hObject);
     }
