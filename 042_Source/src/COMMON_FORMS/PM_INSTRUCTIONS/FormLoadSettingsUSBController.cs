@@ -5,16 +5,13 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System.Resources;
 using System.Xml.XPath;
-using DocumentScannerCommonWinForms = Velneto.RetailPlatform.DocumentScanService.DocumentScannerCommon.DocumentScannerCommonWinForms;
 using Velneto.PM.Common;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Device;
-using IInputDevice = Velneto.RetailPlatform.Input.IInputDevice;
 using Velneto.RetailPlatform.FileCaptureDevice;
 using Velneto.RetailPlatform.ProductSupport;
 #if !DESKTOP_CONFIG
-using Velneto.RetailPlatform.PrintScannerClient;
 #endif
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
@@ -23,7 +20,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
-using Enabler = Velneto.RetailPlatform.BusinessObjects.Enabler;
 using Velneto.PM.ModuleSupport;
 using Velneto.RetailPlatform.DataHelper;
 using Velneto.RetailPlatform.BusinessObjects;

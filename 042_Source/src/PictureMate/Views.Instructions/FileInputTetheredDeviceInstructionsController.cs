@@ -8,7 +8,6 @@ using Velneto.PM.Common.Session;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.FileCaptureDevice;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.IPRCaptureDevice;
 using Velneto.RetailPlatform.Logging;
 using DevMgr = Velneto.RetailPlatform.DeviceManager;
 

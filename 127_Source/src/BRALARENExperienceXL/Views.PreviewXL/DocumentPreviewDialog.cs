@@ -2,15 +2,12 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.Media;
 using AxAcroPDFLib;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.WPF.CommonXL.Gui;
-using Velneto.PM.WPF.CommonXL.Media;
 
 namespace Velneto.PM.Views.Preview
 {

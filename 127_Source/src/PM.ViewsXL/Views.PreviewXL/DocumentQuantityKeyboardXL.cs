@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Keyboards;
 using Velneto.RetailPlatform.Media;
-using Velneto.PM.WPF.CommonXL.Gui;
 using Velneto.RetailPlatform.Gui.WPF;
 
 namespace Velneto.PM.Views.Preview

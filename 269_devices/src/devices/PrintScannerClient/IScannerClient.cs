@@ -123,5 +123,10 @@ namespace Velneto.RetailPlatform.PrintScanner
         /// </summary>
         /// <returns>An array of float value indicating the supported resolutions. A NULL is returned if the there was an Error.</returns>
         float[] GetScanResolutions();
+
+        /// <summary>
+        /// Gets the image source of the last prescan/scan (index 0: the scanned print).
+        /// </summary>
+        Velneto.RetailPlatform.Input.ISource GetSource(int index);
     }
 }

@@ -12,7 +12,6 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.PM.Common;
-using Velneto.RetailPlatform.WifiAirPrint;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Media;
 

@@ -81,6 +81,11 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
         USB_NON_MSD_AVAILABLE,
         USB_RO_NTFS_MSD_AVAILABLE,
         USB_DEVICE_NOT_AVAILABLE,
-        USB_DEVICE_REMOVED
+        USB_DEVICE_REMOVED,
+        // the PTP device is busy (or more than one is connected): ask again
+        MULTIPLE_DEVICES_AVAILABLE,
+        // the names the tethered instructions read
+        DEVICE_AVAILABLE = VALID_USB_MSD_AVAILABLE,
+        SURPRISE_REMOVE = USB_DEVICE_REMOVED
     }
 }

@@ -288,6 +288,12 @@ namespace Velneto.PM.Views.Instructions
 			}
 		}
 
+		/// <summary>Whether the instructions show their text (the tethered and document instructions say so).</summary>
+		public virtual bool ShowInstructionalText()
+		{
+			return false;
+		}
+
 		#endregion
 
 		#region Protected Methods

@@ -181,7 +181,7 @@ namespace Velneto.PM.Views.Products
 			Hashtable filterData = new Hashtable(1);
 			if (dest.Equals("BehindTheCounterThermal"))
 			{
-				filterData.Add((int)eDestinationProperty.BehindTheCounterThermal, "true");
+				filterData.Add((int)eDestinationProperty.IndependentUse, "true");
 			}
 
 			// filter the list of products by media type
@@ -198,14 +198,14 @@ namespace Velneto.PM.Views.Products
 					if (dest.Equals("BehindTheCounterThermal"))
 					{
 						success = DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(
-							med, (int) MultiheadHelper.DPSSlot, ref validDest);
+							med, (int) MultiheadHelper.DPSSlot, out validDest);
 					}
 					else
 					{
 						Hashtable mediaConstraints = new Hashtable();
-						mediaConstraints.Add((int)eDestinationProperty.Media, med);
+						mediaConstraints.Add((int)eDestinationProperty.MediaType, med);
 						StringCollection validDestCollection = null;
-						success = DestinationMgr.Mgr.DestinationEnabled(mediaConstraints,ref validDestCollection);
+						success = DestinationMgr.Mgr.DestinationEnabled(mediaConstraints,out validDestCollection);
 						validDest = new string[validDestCollection.Count];
 						validDestCollection.CopyTo(validDest,0);
 					}

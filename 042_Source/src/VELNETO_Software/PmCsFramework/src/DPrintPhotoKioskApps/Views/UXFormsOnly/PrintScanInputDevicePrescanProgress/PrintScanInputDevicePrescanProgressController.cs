@@ -5,18 +5,14 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Views.OnlineHelp;
-using Velneto.PM.CommonForms.VelnetoGraphics;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.PM.CommonForms.ScreenSaver;
-using Velneto.PM.CommonForms.VelnetoStyle;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.PrintScanner;
-using Velneto.PM.AppObjects.Interfaces;
 using Velneto.PM.MIKEObjects;
 
 namespace Velneto.PM.Views.Instructions
