@@ -8,6 +8,8 @@ namespace Velneto.PM.AppObjects
         CalTypeScanner,
         CalTypeInstrumented,
         // the spellings of the calibration screen (185 FormCalibrationCalibratingController): open loop = the visual patch, close loop = scanned
-        OpenLoopOnly = CalTypeVisual, CloseLoopUsed = CalTypeScanner
+        OpenLoopOnly = CalTypeVisual, CloseLoopUsed = CalTypeScanner,
+        // and of the DPS calibration screens (152)
+        closed_loop = CalTypeScanner
     }
 }
