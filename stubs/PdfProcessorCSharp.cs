@@ -1,5 +1,9 @@
 // Stand-in for PdfProcessorCSharp, the PDF library (query a PDF's pages, rasterize them) the AirPrint screens use:
-// no PDF engine here, so a query answers an error code and no page dimensions.
+// a query hands on to PDFsharp to read the pages' sizes; no rasterizing here.
+using System.Collections.Generic;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
+
 namespace PdfProcessorCSharp
 {
     public class QueryOptions
@@ -16,17 +20,30 @@ namespace PdfProcessorCSharp
     public class QueryPdfInfoResult
     {
         public int errorCode;
-        public PageDimension[] pageDimensions = new PageDimension[0];
+        public List<PageDimension> pageDimensions = new List<PageDimension>();
     }
 
     public class PdfProcessor
     {
         public const int NO_ERROR = 0;
-        public const int ERROR_NO_PDF_ENGINE = -1;
+        public const int ERROR_CANNOT_READ_PDF = -1;
 
         public QueryPdfInfoResult QueryPdfInfo(QueryOptions options, string pdfPath, object reserved)
         {
-            return new QueryPdfInfoResult { errorCode = ERROR_NO_PDF_ENGINE };
+            QueryPdfInfoResult result = new QueryPdfInfoResult();
+            try
+            {
+                using (PdfDocument document = PdfReader.Open(pdfPath, options == null ? null : options.password, PdfDocumentOpenMode.Import))
+                {
+                    foreach (PdfPage page in document.Pages)
+                        result.pageDimensions.Add(new PageDimension { width_1_72_Inch = page.Width.Point, height_1_72_Inch = page.Height.Point });
+                }
+            }
+            catch (System.Exception)
+            {
+                result.errorCode = ERROR_CANNOT_READ_PDF;
+            }
+            return result;
         }
     }
 }

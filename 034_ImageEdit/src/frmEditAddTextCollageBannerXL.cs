@@ -1,7 +1,6 @@
 using Velneto.RetailPlatform.Gui.WinForm;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Keyboards;
-using Velneto.RetailPlatform.GUI.WPF.structures;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -9,5 +9,10 @@ namespace Velneto.RetailPlatform.ShoppingCart.Conversion
         /// The error of the last conversion of the input at <paramref name="index"/> (0-based).
         /// </summary>
         ConversionErrorType GetLastConversionErrorForInput(int index);
+
+        /// <summary>
+        /// The error of the product's last conversion.
+        /// </summary>
+        ConversionErrorType LastConversionError { get; }
     }
 }

@@ -17,7 +17,7 @@ using Velneto.RetailPlatform.RalteVan;
 
 
 using Velneto.RetailPlatform.Input;
-using FormScanManyPrints;
+using static Velneto.DPS.EnterOrder.FormScanManyPrints;
 namespace Velneto.DPS.EnterOrder
 {
 	internal class FormScanManyPrintsController : FormDPSBaseController , ScannerDeviceInterface2, CoWorkerQueueHelper.ICoWorker, ThumbnailCache.ISupplyRenderables

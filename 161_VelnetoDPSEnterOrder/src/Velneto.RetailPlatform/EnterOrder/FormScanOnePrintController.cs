@@ -442,16 +442,16 @@ namespace Velneto.DPS.EnterOrder{
             DataCaptureEventArgs ccea = e as DataCaptureEventArgs;
             switch (ccea.mCaptureEventType)
             {
-                case DataCaptureEventArgs.CaptureEventType.DATA_CAPTURE_BEGIN:
-                case DataCaptureEventArgs.CaptureEventType.DATA_CAPTURE_PROGRESS:
+                case DataCaptureEventArgs.CaptureEventType.CaptureStart:
+                case DataCaptureEventArgs.CaptureEventType.CaptureProgress:
                     _log.LogInfo("Capturing. . ." + ccea.mProgress.ToString() + "/100");
                     break;
-                case DataCaptureEventArgs.CaptureEventType.DATA_CAPTURE_END:
+                case DataCaptureEventArgs.CaptureEventType.CaptureComplete:
                     _log.LogInfo("Capture complete.");
                     docscannerEvents_PageEnded(_currentimage);
                     _currentimage = null;
                     break;
-                case DataCaptureEventArgs.CaptureEventType.DATA_CAPTURE_FAILED:
+                case DataCaptureEventArgs.CaptureEventType.CaptureError:
                     EnterErrorState("Failed DoHighResolutionScan " + ccea.mError,false);
                     break;
             }
@@ -555,10 +555,10 @@ namespace Velneto.DPS.EnterOrder{
                     default:
                         resolution = 300F;
                         break;
-                    case Velneto.RetailPlatform.BusinessObjects.FilmScanResolution.FilmScanResolution_400:
+                    case Velneto.RetailPlatform.BusinessObjects.FilmScanResolution.Medium:
                         resolution = 400F;
                         break;
-                    case Velneto.RetailPlatform.BusinessObjects.FilmScanResolution.FilmScanResolution_600:
+                    case Velneto.RetailPlatform.BusinessObjects.FilmScanResolution.High:
                         resolution = 600F;
                         break;
                 }

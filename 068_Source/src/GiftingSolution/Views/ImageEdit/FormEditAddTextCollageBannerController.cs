@@ -20,7 +20,6 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.PhotoBook;
-using Velneto.RetailPlatform.Kiosk.ProductSpecification;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.PM.Views.Keyboards;
 using Velneto.PM.Common.Session;
@@ -520,6 +519,10 @@ namespace Velneto.PM.Views.ImageEdit
         // directly set the product instance to be affected
         private Velneto.PM.MIKEObjects.IProductInstance CurrentProductLocal
         {
+            get
+            {
+                return _prodInstance;
+            }
             set
             {
                 _prodInstance = value;
