@@ -82,18 +82,18 @@ namespace Velneto.PM.Views.Instructions
 
         #region " Event registration for IDevice "
 
-        public event Velneto.RetailPlatform.Imaging.ImageObjects.image_ReceivedHandler ImageReceived;
+        public event image_ReceivedHandler ImageReceived;
 
 
-        public event Velneto.RetailPlatform.Imaging.ImageObjects.image_IncomingHandler ImageIncoming;
+        public event image_IncomingHandler ImageIncoming;
 
-        public event Velneto.RetailPlatform.Imaging.ImageObjects.image_ErrorHandler ImageError;
+        public event image_ErrorHandler ImageError;
 
         #endregion
 
         #region " Event registration for IController "
 
-        public event Velneto.RetailPlatform.Imaging.ImageObjects.ThumbNailReadyHandler ThumbnailReady;
+        public event ThumbNailReadyHandler ThumbnailReady;
 
         #endregion
 

@@ -47,7 +47,9 @@ namespace Velneto.RetailPlatform.Device
         FILE_TYPE_NOT_SUPPORTED,
         UNSUPPORTED_DEVICE_TYPE,
         WINDOWS_SOCKET_ERROR,
-        CONNECTION_LOST
+        CONNECTION_LOST,
+        IMAGE_FORMAT,
+        BadImageFormat = IMAGE_FORMAT
     }
 
     public enum HiResImageDataStatus

@@ -8,7 +8,8 @@ using Velneto.PM.Common.Session;
 namespace Velneto.PM.MIKEObjects {
 	public enum ResolutionWarningAuditStatus {
 		NeedsAudit, Failed, Passed,
-		NotYetAudited = NeedsAudit
+		NotYetAudited = NeedsAudit,
+		AuditNotShown = NeedsAudit   // 068 FormPhotoGiftCompositionController: audit again before the warning is shown
 	}
 
 	public interface IProductInstance {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.ServiceModel;
-using Velneto.RetailPlatform.ContentServiceSchema;
 using Velneto.RetailPlatform.BusinessObjects;
 using System.ServiceModel.Activation;
 using System.Security.Cryptography;

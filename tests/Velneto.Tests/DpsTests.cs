@@ -125,6 +125,33 @@ namespace Velneto.Tests
             Assert.Equal(12, Velneto.RetailPlatform.LabMgr.TaskTimesHelper.GetProperty("DLS", "FilmPreparationTime"));
         }
 
+        // The Admin tab's D-print button opens the D-print setup; D-prints turned on, without the date and with the border on
+        // the left are saved in the DPrintSettings set (the left border's CTS layout), and Save returns to the menu.
+        static void DPrintSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupDPrintButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormDPrintSetup>(ActiveView);
+            Assert.False(screen.Controls.Find("btnDateNo", true).Single().Enabled);
+            Click(screen.Controls.Find("btnEnableDPrints", true).Single());
+            Click(screen.Controls.Find("btnDateNo", true).Single());
+            Click(screen.Controls.Find("btnLocationLeft", true).Single());
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.False(Cfg.GetBool("DPrintSettings", "EnableDate", true));
+            Assert.Equal(@"{content-root}\CTS\4x\s_DPrint2.xml", Cfg.GetString("DPrintSettings", "SpecFileName"));
+        }
+
+        [Fact]
+        public void DPrintSetupSavesTheDateAndBorderChosen()
+        {
+            InFreshDomain(() => Run(DPrintSetup));
+        }
+
         [Fact]
         public void WorkflowTimeScreenSavesTheFilmPreparationTime()
         {
@@ -465,6 +492,79 @@ namespace Velneto.Tests
         public void EnteredFilmDropOrderIsListedInTheActiveQueueWithItsStepsUntilDeleted()
         {
             InFreshDomain(() => Run(EnterOrderTask));
+        }
+
+        // The enter-order screen as the clerk reaches it: the station's start, then the Enter Order tab.
+        static Velneto.DPS.EnterOrder.FormEnterOrder ShowEnterOrder()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var taskId = UIPManager.StartNavigationTask(Cfg.GetString(@"Session\Startup", "MainTask"), new SessionTask(null));
+            var info = (DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info");
+            for (int wait = 0; wait < 200 && !info.TasksInitialized; wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
+            return Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrder>(ActiveView);
+        }
+
+        // Enter order, Enlargement (graph DPSEnterOrder, "selectEnlargement"): the product picker lists the enlargement
+        // category's products (sets/ProductSetupPrivate.xml: 8x10); two copies and Save make them the order's and return
+        // to the enter-order screen; a change and Cancel there leave the order's quantity as it was.
+        static void EnlargementPicker()
+        {
+            var screen = ShowEnterOrder();
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            enter.EnlargementButtonClicked();
+            var picker = Assert.IsType<Velneto.DPS.CommonForms.FormGenericSelectProductXL>(ActiveView);
+            var rows = FindAll<Velneto.DPS.CommonForms.ProductSelectListItemControlXL>(picker);
+            Assert.Equal(new[] { "8x10" }, rows.Select(row => row.SelectProductName).ToArray());
+            Click(picker.Controls.Find("btnProductUp", true).Single());
+            Click(picker.Controls.Find("btnProductUp", true).Single());
+            Click(picker.Controls.Find("btnSave", true).Single());
+            Assert.Same(screen, ActiveView);
+            Assert.Equal(2, enter.GetProductQuantity("8x10"));
+
+            enter.EnlargementButtonClicked();
+            picker = Assert.IsType<Velneto.DPS.CommonForms.FormGenericSelectProductXL>(ActiveView);
+            Click(picker.Controls.Find("btnProductDown", true).Single());
+            Click(picker.Controls.Find("btnCancel", true).Single());
+            Assert.Same(screen, ActiveView);
+            Assert.Equal(2, enter.GetProductQuantity("8x10"));
+        }
+
+        [Fact]
+        public void EnlargementPickerSetsTheOrdersEnlargementsOnSaveOnly()
+        {
+            InFreshDomain(() => Run(EnlargementPicker));
+        }
+
+        // Enter order, order settings of a film drop (graph DPSEnterOrder, "filmdropOrderSettings", ViewMode FilmDrop): the
+        // order type options show the one in use (sets/OrderSettings.xml: a film process order, not a new minilab order, so
+        // the reprint option); choosing a new order and Save keep it (OrderSettingsHelper) and return to the enter-order screen.
+        static void FilmDropOrderSettings()
+        {
+            var screen = ShowEnterOrder();
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            enter.InputSource = InputSource.FilmDrop;
+            Click(screen.Controls.Find("btnModify", true).Single());
+            var settings = Assert.IsType<Velneto.DPS.EnterOrder.FormGenericOrderSettings>(ActiveView);
+            Func<string, Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton> option = tag =>
+                FindAll<Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton>(settings).Single(button => (string)button.Tag == "FormOrderSettings.lblOrderType-" + tag);
+            Assert.True(option("FormOrderSettings.FDReprint").Checked);
+            Assert.False(option("FormOrderSettings.OrderTypeNewFull").Checked);
+            Click(option("FormOrderSettings.OrderTypeNewFull"));
+            Assert.True(option("FormOrderSettings.OrderTypeNewFull").Checked);
+            Click(settings.Controls.Find("btnSave", true).Single());
+            Assert.Same(screen, ActiveView);
+            Assert.Equal(OrderType.MinilabNewOrder, Velneto.DPS.AppObjects.OrderSettingsHelper.GetOrderType(InputSource.FilmDrop));
+        }
+
+        [Fact]
+        public void FilmDropOrderSettingsSaveTheOrderTypeChosen()
+        {
+            InFreshDomain(() => Run(FilmDropOrderSettings));
         }
 
         // Manage orders, completed queue: the Details button of a listed order shows the order details (graph

@@ -148,6 +148,36 @@ namespace Velneto.Tests
             Assert.Contains(state.Elements("parameter"), p => (string)p.Attribute("code") == "message_text" && (string)p.Attribute("value") == "DiskFull");
         }
 
+        // CradleUsb asks the Cradlepoint router at the address given for its product info (a stand-in router here).
+        [Fact]
+        public void CradleUsbPrintsTheProductInfoTheRouterAnswers()
+        {
+            var router = new System.Net.HttpListener();
+            router.Prefixes.Add("http://localhost:8767/api/");
+            router.Start();
+            string asked = null;
+            var answering = new System.Threading.Thread(() =>
+            {
+                System.Net.HttpListenerContext context;
+                try { context = router.GetContext(); }
+                catch (Exception) { return; }
+                asked = context.Request.Url.AbsolutePath;
+                var answer = System.Text.Encoding.UTF8.GetBytes("{\"data\":{\"product_name\":\"IBR900\"}}");
+                context.Response.ContentType = "application/json";
+                context.Response.OutputStream.Write(answer, 0, answer.Length);
+                context.Response.Close();
+            }) { IsBackground = true };
+            answering.Start();
+            try
+            {
+                var text = Output(() => Call("CradleUsb", "Velneto.RetailPlatform.NetworkingEquipment.CradleTest", "Main", (object)new[] { "localhost:8767" }));
+                Assert.True(answering.Join(10000));
+                Assert.Equal("/api/status/product_info", asked);
+                Assert.Contains("productInfo={\"data\":{\"product_name\":\"IBR900\"}}", text);
+            }
+            finally { router.Close(); }
+        }
+
         [Fact]
         public void ZipItPutsTheNamedFilesInANewArchive()
         {

@@ -543,6 +543,35 @@ namespace Velneto.Tests
             finally { Directory.Delete(systemBase, true); }
         }
 
+        // BordersUpgradeSave backs up the categories of the BORDER category group, and the group itself, before an upgrade.
+        [Fact]
+        public void BordersUpgradeSaveBacksUpTheCategoriesOfTheBorderGroup()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            try
+            {
+                using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
+                {
+                    db.Open();
+                    using (var cmd = db.CreateCommand())
+                    {
+                        cmd.CommandText = "INSERT INTO [CategoryGroupXref] ([GroupName], [CategoryName]) VALUES ('BORDER', 'SpringBorders');" +
+                            "INSERT INTO [Category] ([CategoryName], [UIName]) VALUES ('SpringBorders', 'Spring');" +
+                            "INSERT INTO [Category] ([CategoryName], [UIName]) VALUES ('NotBorders', 'Other');";
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                string output;
+                RunProgram("BordersUpgradeSave.exe", systemBase, systemBase, out output);
+                var saved = Path.Combine(systemBase, @"c:\temp\work\BorderSettings\");
+                var categories = File.ReadAllText(Path.Combine(saved, "Category.xml"));
+                Assert.Contains("SpringBorders", categories);
+                Assert.DoesNotContain("NotBorders", categories);
+                Assert.Contains("BORDER", File.ReadAllText(Path.Combine(saved, "CategoryGroupXRef.xml")));
+            }
+            finally { Directory.Delete(systemBase, true); }
+        }
+
         // HubCatMan exports the hub catalog's manifest and tables; a kiosk that is no satellite of a hub has no
         // catalog of its own to export (NOT_SATELLITE), but the manifest is written and /seqnum reads its version
         // sequence number back; without arguments it prints its options and ends with 1.

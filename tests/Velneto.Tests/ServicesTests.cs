@@ -13,6 +13,7 @@ using Velneto.RetailPlatform.ModuleMgmt;
 using Xunit;
 using ContentAccess = Velneto.RetailPlatform.ContentAccessor;
 using ContentSvc = Velneto.RetailPlatform.ContentService.ServiceRef;
+using ContentService = Velneto.RetailPlatform.ContentService;
 using ImageObjects = Velneto.RetailPlatform.Imaging.ImageObjects;
 using ImagingCommon = Velneto.RetailPlatform.Imaging.Common;
 
@@ -523,6 +524,48 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(ContentAccessorGetsContentAndItsCreatives));
         }
+
+        // Royalty-based content (the greeting card, canvas and panel reviews): the content service's information of the
+        // content's lookup ID says whether it bears a royalty; an answer is kept, a failed call counts as no royalty
+        // and is asked again.
+        static void RoyaltyBasedContentIsAskedOfTheContentService()
+        {
+            using (var service = new SoapStandIn())
+            {
+                var config = Path.Combine((string)AppDomain.CurrentDomain.GetData("base"), "config");
+                File.WriteAllText(Path.Combine(config, "pathaccessor.xml"),
+                    "<PathAccessor>\n  <Path Name=\"config\">{system-base}\\config</Path>\n</PathAccessor>\n");
+                File.WriteAllText(Path.Combine(config, "master.xml"),
+                    "<MasterConfig>\n" +
+                    "  <ConfigTypeDef Name=\"Xml\" Assembly=\"" + Velneto.Location + "\" Class=\"Velneto.RetailPlatform.Config.XmlDocConfigSet\" />\n" +
+                    "  <ConfigSetDef Name=\"ContentServiceClient\" SetType=\"Xml\" Location=\"{config}\\ContentServiceClient.xml\" Access=\"Full\" />\n" +
+                    "</MasterConfig>\n");
+                File.WriteAllText(Path.Combine(config, "ContentServiceClient.xml"),
+                    "<Configuration>\n  <Value Name=\"ContentServiceAddress\">" + service.Url + "ContentService</Value>\n</Configuration>\n");
+                var helper = global::Velneto.PM.AppObjects.RoyaltyBasedContentHelper.Instance;
+
+                service.Fault = "unavailable";
+                Assert.False(helper.IsRoyaltyBased("R1"));
+                service.Fault = null;
+                service.Replies["GetContentInfo"] = ContentReply("GetContentInfo", new ContentSvc.ContentInfo { Id = "R1", Usage = "Cards", BearsRoyalty = true });
+                Assert.True(helper.IsRoyaltyBased("R1"));
+                Assert.Equal("R1", Value(service.Last("GetContentInfo"), "contentId"));
+                int asked = service.Received.Count;
+                Assert.True(helper.IsRoyaltyBased("r1"));
+                Assert.Equal(asked, service.Received.Count);
+
+                service.Replies["GetContentInfo"] = ContentReply("GetContentInfo", new ContentSvc.ContentInfo { Id = "P1", Usage = "Cards", BearsRoyalty = false });
+                Assert.False(helper.IsRoyaltyBased("P1"));
+                Assert.False(helper.IsRoyaltyBased(""));
+                Assert.Equal(asked + 1, service.Received.Count);
+            }
+        }
+
+        [Fact]
+        public void RoyaltyBasedContentIsWhatTheContentServiceSaysBearsARoyalty()
+        {
+            InFreshDomain(() => Run(RoyaltyBasedContentIsAskedOfTheContentService));
+        }
     }
 
     // The module manager (issue 16): it finds the modules loaded on the kiosk in the shipped Modules folder and makes
@@ -633,6 +676,21 @@ namespace Velneto.Tests
                 ModuleException error = Assert.Throws<ModuleException>(() => { var unknown = modules[0].IModule; });
                 Assert.Equal(SharedModuleStatics.ModuleExceptionReason.INVALID_MODULE_MGR_DATA, error.Reason);
             }));
+        }
+
+        // The content service's filters of a search starter (Filter.CreateFilterList, 109): "type:value" pairs, the
+        // language as one more filter; a filter of no known type is refused with the service's fault; the design usage
+        // filters are left out where the caller puts its own design in their place.
+        [Fact]
+        public void ContentServiceMakesTheFiltersOfASearchStarterAndRefusesAnUnknownType()
+        {
+            var filters = ContentService.Filter.CreateFilterList("CLASS:Card, content_design:D1", ContentService.Language.en_US);
+            Assert.Equal(new[] { "CLASS=Card", "CONTENT_DESIGN=D1", "LANGUAGE=7" }, filters.Select(f => f.Grouping + "=" + f.Id));
+            var withoutUsage = ContentService.Filter.CreateFilterList("CLASS:Card,CONTENT_DESIGN:D1", ContentService.Language.ALL, null, true);
+            Assert.Equal(new[] { "CLASS=Card" }, withoutUsage.Select(f => f.Grouping + "=" + f.Id));
+            var fault = Assert.Throws<System.ServiceModel.FaultException<ContentService.ContentServiceFault>>(
+                () => ContentService.Filter.CreateFilterList("COLOUR:Red", ContentService.Language.en_US));
+            Assert.Equal(ContentService.ContentServiceError.INVALID_GROUP, fault.Detail.ErrCode);
         }
     }
 }

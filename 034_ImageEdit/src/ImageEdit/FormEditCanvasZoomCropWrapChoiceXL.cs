@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Controls;
 using System.Windows.Data;
-using GM = Velneto.PM.AppObjects.GroupMessages;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WPF;

@@ -60,6 +60,24 @@ namespace Velneto.PM.AppObjects
             return Cfg.GetString("PubPayProcessing", "KKCOptRetailerID", "");
         }
 
+        /// <summary>The small retailer flag of the kiosk key cards (PubPayProcessing KKCSmallFlag; empty: "FF FF").</summary>
+        public string GetKKCSmallFlag()
+        {
+            return Cfg.GetString("PubPayProcessing", "KKCSmallFlag", "");
+        }
+
+        /// <summary>The kiosk key card internal ID (manufacturer, retailer and sub ID, PubPayProcessing KKCInternalID).</summary>
+        public string GetKKCInternalID()
+        {
+            return Cfg.GetString("PubPayProcessing", "KKCInternalID", "");
+        }
+
+        /// <summary>The kind of card swiped at the magnetic card reader (PubPayProcessing MagTekPayType; 0: credit card).</summary>
+        public int GetMagTekPayType()
+        {
+            return Cfg.GetInt("PubPayProcessing", "MagTekPayType", 0);
+        }
+
         /// <summary>True when customers may pay with a kiosk key card (PubPayProcessing KKCPayMode).</summary>
         public static bool KKCPayModeActivated
         {

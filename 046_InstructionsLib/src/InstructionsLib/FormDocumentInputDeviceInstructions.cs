@@ -1,5 +1,4 @@
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.PM.Views.CommonFormsXL;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.FileCaptureDevice;
 using Velneto.PM.Common.Session;

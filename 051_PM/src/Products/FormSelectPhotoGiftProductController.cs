@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.PhotoGiftingSupport;
 using Velneto.PM.AppObjects;
+using ProductType = Velneto.PM.PhotoGiftingSupport.ProductType;
 
 
 namespace Velneto.PM.Views.Products

@@ -26,5 +26,6 @@ namespace Velneto.PM.MIKEObjects
         ImageCollection = Image, VideoCollection = Video, AudioCollection = Audio   // 203 FormMakeArchiveDVDTypeController
         , InputSourcesFiltered = Image   // 068 FormRuckZuckCoverPageCompositionController: the pictures a photo book cover takes
         , Videos = Video   // 068 FormAutoCollageCompositionController
+        , IMAGE = Image, InputFiles = Image   // 068 FormArrangeRuckZuckPhotobookController, FormPhotoBookCompositionController: the pictures a photo book takes
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using Velneto.RetailPlatform.Config;
 using System.Runtime.Serialization;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.LinqBusinessObjects;
 
 namespace Velneto.RetailPlatform.ContentService
 {

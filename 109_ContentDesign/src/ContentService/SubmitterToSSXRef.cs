@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BusinessObjects.LinqBusinessObjects;
 
 namespace Velneto.RetailPlatform.ContentService
 {

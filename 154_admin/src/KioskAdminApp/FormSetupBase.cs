@@ -8,7 +8,7 @@ namespace Velneto.DPS.Admin
     /// <summary>
     /// Base of the DPS admin setup screens: the station's tab bar (FormDPSBase) with the screen's title over a rule and
     /// the Save and Cancel buttons with their labels, on a platform (the band behind the title). The screens set the title's text key and override the buttons'
-    /// handlers; by default both return to the previous view (the controller's Previous).
+    /// handlers, whose controllers save or drop the settings and return (FormDPrintSetup calls these after its controller's).
     /// </summary>
     public class FormSetupBase : FormDPSBase
     {
@@ -33,19 +33,10 @@ namespace Velneto.DPS.Admin
 
         protected virtual void btnSave_Click(object sender, EventArgs e)
         {
-            ReturnToPreviousView();
         }
 
         protected virtual void btnCancel_Click(object sender, EventArgs e)
         {
-            ReturnToPreviousView();
-        }
-
-        private void ReturnToPreviousView()
-        {
-            IKioskPreviousHandler handler = Controller as IKioskPreviousHandler;
-            if (handler != null)
-                handler.HandlePrevious();
         }
 
         private void btnSave_ClickHandler(object sender, EventArgs e)

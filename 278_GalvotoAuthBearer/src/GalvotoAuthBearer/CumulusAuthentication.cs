@@ -3,7 +3,6 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using Velneto.RetailPlatform.Instrumentation;
 using System.Web;
-using Velneto.RetailPlatform.ObjectServices.Framework;
 using Velneto.RetailPlatform.Config;
 using System.Runtime.CompilerServices;
 

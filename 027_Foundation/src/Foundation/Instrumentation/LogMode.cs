@@ -7,6 +7,8 @@ namespace Velneto.RetailPlatform.Instrumentation
         // the web app logger's (274) spellings: several files kept by count, one common log kept by time
         MULTIFILE = BY_COUNT,
         COMMON = BY_TIME,
-        CircularBuffer = BY_COUNT   // a log kept to a number of lines (044 SolmetorAlertMessenger)
+        CircularBuffer = BY_COUNT,  // a log kept to a number of lines (044 SolmetorAlertMessenger)
+        Console = BY_COUNT,         // the WifiManager service's log (010), kept to 3 files
+        FILE_ONLY = BY_COUNT        // the price downloader's trace (294), kept to 7 files
     }
 }

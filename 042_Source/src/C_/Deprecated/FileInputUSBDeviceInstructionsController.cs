@@ -70,7 +70,7 @@ namespace Velneto.PM.Views.Instructions
 				switch (_usbInputDeviceCode)
 				{
 					case Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode.NoDrive:
-						SendMediaNotAvailable("FormFileInputDeviceInstructions.NoFlashDrive");
+						SendMediaNotAvailable(NoFlashDriveDBKey);
 						break;
 
 					case Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode.InvalidFileSystem:
@@ -115,6 +115,11 @@ namespace Velneto.PM.Views.Instructions
 
 				base.HandleAction();
 			}
+		}
+
+		/// <summary>The message shown when neither a USB stick nor a phone is found.</summary>
+		protected virtual string NoFlashDriveDBKey {
+			get { return "FormFileInputDeviceInstructions.NoFlashDrive"; }
 		}
 
 		protected override string ActionNavigateValue {

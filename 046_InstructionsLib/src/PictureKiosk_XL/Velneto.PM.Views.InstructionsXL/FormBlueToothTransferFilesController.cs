@@ -14,7 +14,6 @@ using Velneto.PM.MIKEObjects;
 using System.Collections;
 using Velneto.RetailPlatform.WirelessCapture;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.DocumentScanService.DocumentScannerCommon;
 using System.Drawing.Imaging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.FileCaptureDevice;

@@ -596,7 +596,7 @@ namespace Velneto.PM.Views.Instructions
                 }
                 else if ("Scanner" == mViewSettings.Navigator.GetAttribute("CustomControl", ""))
                 {
-                    this.CustomControl = new FormPrintScanAnimationXL(_documentScan);
+                    this.CustomControl = new FormPrintScanAnimationXL();
                     this.CustomControl.Location = new Point(24, 108);
                     this.Controls.Add(this.CustomControl);
                     this.Controls.SetChildIndex(this.CustomControl, 0);
@@ -1123,7 +1123,7 @@ namespace Velneto.PM.Views.Instructions
                     _logger.LogErr("bluetooth_PairingInfoHandler: UIPManager.InvokeControl is null, cannot show PIN code to user!");
                     return;
                 }
-                Microsoft.ApplicationBlocks.UIProcess.UIPManager.InvokeControl.BeginInvoke((FormWirelessInstrutionsController.DevicePairingInfo)bluetooth_PairingInfoHandler, new object[] { pinCode });
+                Microsoft.ApplicationBlocks.UIProcess.UIPManager.InvokeControl.BeginInvoke((FormBlueToothTransferFilesController.DevicePairingInfo)bluetooth_PairingInfoHandler, new object[] { pinCode });
                 return;
             }
             lock (pairingDlgLock)
@@ -1161,7 +1161,7 @@ namespace Velneto.PM.Views.Instructions
                         _logger.LogErr("bluetooth_PairingCompleteHandler: UIPManager.InvokeControl is null, cannot dismiss PIN code dialog!");
                         return;
                     }
-                    Microsoft.ApplicationBlocks.UIProcess.UIPManager.InvokeControl.BeginInvoke((FormWirelessInstrutionsController.DevicePairingComplete)bluetooth_PairingCompleteHandler, new object[] { outcome });
+                    Microsoft.ApplicationBlocks.UIProcess.UIPManager.InvokeControl.BeginInvoke((FormBlueToothTransferFilesController.DevicePairingComplete)bluetooth_PairingCompleteHandler, new object[] { outcome });
                     return;
                 }
             }

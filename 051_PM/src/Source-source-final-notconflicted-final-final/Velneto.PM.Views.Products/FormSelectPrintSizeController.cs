@@ -220,10 +220,10 @@ namespace Velneto.PM.Views.Products
 			  Hashtable propertyFilters = new Hashtable(1);
 
 			  if (mt.Length > 0)
-				  propertyFilters.Add(eDestinationProperty.MediaCluster, mt);
+				  propertyFilters.Add(eDestinationProperty.MediaType, mt);
 
 			  if (dest.Equals("BehindTheCounterThermal"))
-				  propertyFilters.Add(eDestinationProperty.EnabledPrint, "true");
+				  propertyFilters.Add(eDestinationProperty.BehindTheCounter, "true");
 
 			  ProductSelectionList psList = null;
 
@@ -232,7 +232,7 @@ namespace Velneto.PM.Views.Products
 				  string[] enabledDestinations = null;
 
 				  if (mt == null)
-					   DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Thermal, (int)MultiheadHelper.DPSSlot, ref enabledDestinations);
+					   DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.thermal, (int)MultiheadHelper.DPSSlot, out enabledDestinations);
 				  else
 				  {
 					  string[] mediaTypes = mt.Split(',');
@@ -242,7 +242,7 @@ namespace Velneto.PM.Views.Products
 					  {
 						  string[] singleEnabledDestinations = null;
 
-						  DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(singleMediaType, (int)MultiheadHelper.DPSSlot, ref singleEnabledDestinations);
+						  DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(singleMediaType, (int)MultiheadHelper.DPSSlot, out singleEnabledDestinations);
 
 						  if ((singleEnabledDestinations != null) && (singleEnabledDestinations.Length > 0))
 							  destinationsList.AddRange(singleEnabledDestinations);
@@ -251,10 +251,10 @@ namespace Velneto.PM.Views.Products
 					  enabledDestinations = (string[])destinationsList.ToArray(typeof(string));
 				  }
 
-				  psList = ProductSupportMgr.Mgr.GetProducts(categories, null, null, null, eSortBy.Default, enabledDestinations, propertyFilters, productList, true);
+				  psList = ProductSupportMgr.Mgr.GetProducts(categories, null, null, null, 0, enabledDestinations, propertyFilters, productList, true);
 			  }
 			  else
-				  psList = ProductSupportMgr.Mgr.GetProducts(categories, null, null, null, eSortBy.Default, null, propertyFilters, productList, true);
+				  psList = ProductSupportMgr.Mgr.GetProducts(categories, null, null, null, 0, null, propertyFilters, productList, true);
 			  return psList;
 		}
 

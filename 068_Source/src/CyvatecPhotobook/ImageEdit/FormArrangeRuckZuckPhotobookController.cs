@@ -1121,7 +1121,7 @@ namespace Velneto.PM.Views.ImageEdit
 					
             if (fillerSource.Length > 0)
             {
-                IProductItem fillerProdItem = _mike.CreateItem(null, fillerSource[0], _defaultProductID, outputDestination, appName, null);
+                IProductItem fillerProdItem = _mike.CreateItem((IProductItem)null, fillerSource[0], _defaultProductID, outputDestination, appName, null);
 
                 // Because the number of images within the product is odd, this is being treated as the client
                 // calling for a new page to be added and inserting the filler image into it we only need to move
@@ -1168,7 +1168,7 @@ namespace Velneto.PM.Views.ImageEdit
 
             if (System.IO.File.Exists(fileName))
             {
-                ImageSource newSource = new FileImageSource();
+                FileImageSource newSource = new FileImageSource();
                 newSource.OriginalFileName = fileName;
                 newSource.MediaObj = new InputMedia();
                 newSource.MediaObj.MediaType = DeviceElementStrings.Video;

@@ -447,7 +447,7 @@ namespace Velneto.PM.Views.ImageEdit
                 {
                     foreach (IInputSource source in selectedSet.InputSourcesInSet)
                     {
-                        IProductItem item = _mike.CreateItem(null, source, displayProductId, destination, applicationName, null);
+                        IProductItem item = _mike.CreateItem((IProductItem)null, source, displayProductId, destination, applicationName, null);
                         if (item != null)
                         {
                             tmpList.Add(item);

@@ -2027,7 +2027,7 @@ namespace Velneto.PM.Views.ImageEdit
 
             try
             {
-                chain = prodEdits.GetChain(Velneto.RetailPlatform.Imaging.Common.ColorSpaceNames.Srgb8, Velneto.RetailPlatform.Imaging.Common.ImageSize.Original);
+                chain = prodEdits.GetChain(Velneto.RetailPlatform.Imaging.Common.ColorSpaceNames.Srgb8, Velneto.RetailPlatform.Imaging.Common.ImageSize.Original, null);
                 IMXNOPOPERATIONCTRLLib.IImxTransform chainControl = chain.Xform as IMXNOPOPERATIONCTRLLib.IImxTransform;
                 width = chainControl.GetWidth(0);
                 height = chainControl.GetHeight(0);

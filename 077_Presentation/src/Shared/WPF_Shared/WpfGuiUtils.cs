@@ -138,6 +138,31 @@ namespace Velneto.RetailPlatform.Gui.WPF
             return element as T;
         }
 
+        /// <summary>
+        /// The topmost visible element of the reference's visual tree at the point (the drag and drop of the XL
+        /// composition screens: where a finger went down, where a picture was dropped); with onlyEnabled, elements
+        /// that are disabled are passed over. Null when nothing is hit.
+        /// </summary>
+        public static System.Windows.Media.HitTestResult HitTestVisible(System.Windows.Media.Visual reference, Point point, bool onlyEnabled)
+        {
+            System.Windows.Media.HitTestResult found = null;
+            System.Windows.Media.VisualTreeHelper.HitTest(reference,
+                target =>
+                {
+                    UIElement element = target as UIElement;
+                    if (element != null && (!element.IsVisible || (onlyEnabled && !element.IsEnabled)))
+                        return System.Windows.Media.HitTestFilterBehavior.ContinueSkipSelfAndChildren;
+                    return System.Windows.Media.HitTestFilterBehavior.Continue;
+                },
+                result =>
+                {
+                    found = result;
+                    return System.Windows.Media.HitTestResultBehavior.Stop;
+                },
+                new System.Windows.Media.PointHitTestParameters(point));
+            return found;
+        }
+
         [DllImport("gdi32.dll")]
         private static extern bool DeleteObject(IntPtr hObject);
     }

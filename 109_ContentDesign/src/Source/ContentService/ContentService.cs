@@ -12,7 +12,6 @@ using System.Runtime.Serialization;
 
 using Velneto.RetailPlatform.Config;
 
-using RetailPlatform.ContentService;
 
 
 

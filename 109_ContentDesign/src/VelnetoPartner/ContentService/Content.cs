@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velneto.RetailPlatform.ContentServiceSchema;
-using ContentServiceSchema = Velneto.RetailPlatform.ContentServiceSchema;
 using BO = Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.PerformanceLogging;
 using System.ServiceModel;

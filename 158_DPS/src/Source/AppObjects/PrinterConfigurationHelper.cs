@@ -66,7 +66,7 @@ namespace Velneto.DPS.AppObjects
             Roll24 = 24,
             Roll42 = 42,
             Roll44 = 44,
-            _24Inch = Roll24, _42Inch = Roll42,
+            _24Inch = Roll24, _42Inch = Roll42, _24 = Roll24, _42 = Roll42,
         }
 
         public static bool CanvasMode

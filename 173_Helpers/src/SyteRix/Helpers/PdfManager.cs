@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.ConfigService;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.PrintScanner;

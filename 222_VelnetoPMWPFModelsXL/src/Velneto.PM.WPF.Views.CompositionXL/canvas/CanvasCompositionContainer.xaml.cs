@@ -8,7 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using System.Windows.Threading;
 
 namespace Velneto.PM.WPF.Views.CompositionXL

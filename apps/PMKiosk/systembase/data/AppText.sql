@@ -40,6 +40,7 @@ INSERT INTO [Messages] VALUES ('Common.OK', 'OK');
 INSERT INTO [Messages] VALUES ('Keyboard.SetupPasswordPrompt', 'Enter the setup password');
 INSERT INTO [Messages] VALUES ('Keyboard.InvalidSetupPassword', 'Wrong password, try again');
 INSERT INTO [Messages] VALUES ('MainMenu.Prints', 'Prints');
+INSERT INTO [Messages] VALUES ('MainMenu.PhotoGifts', 'Photo Gifts');
 INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');
 INSERT INTO [Messages] VALUES ('ICE_BTN_PREVIOUS', 'Previous');
 INSERT INTO [Messages] VALUES ('ICE_BTN_STARTOVER', 'Start Over');

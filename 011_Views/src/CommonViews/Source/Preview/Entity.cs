@@ -28,6 +28,7 @@ namespace Velneto.PM.Views.Preview
         None = NotSelected, NoThemeSelected = NotSelected, BlackWhite = BlackAndWhite,
         // the auto collage's picture backgrounds (068 FormAutoCollageCompositionController)
         colorBackground = SoftColor, bwBackground = BlackAndWhite, sepiaBackground = Sepia,
+        FullColor = SoftColor,   // the photo book's colour theme (068 FormPhotoBookCompositionController)
     }
 
     public delegate void CaptureProgressEventHandler(object sender, EventArgs e);

@@ -10,6 +10,7 @@ using Velneto.RetailPlatform.Input;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.WebApp;
 using Velneto.PM.Views.FileSelect;
+using Velneto.PM.Views.FileSelection;
 
 namespace Velneto.PM.Views.WebApp
 {

@@ -39,7 +39,7 @@ namespace Velneto.PM.Views.ImageEdit
         private TextField quantityValue;
         private ImageButton quantityDownBtn;
 		private ImageButton quantityUpBtn;
-        private IController MyController
+        private FormFinishPhotoBook.IController MyController
         {
             get
             {
@@ -49,9 +49,9 @@ namespace Velneto.PM.Views.ImageEdit
                     {
                         this._dummy = new DummyController(null);
                     }
-                    return (this._dummy as IController);
+                    return (this._dummy as FormFinishPhotoBook.IController);
                 }
-                return (base.Controller as IController);
+                return (base.Controller as FormFinishPhotoBook.IController);
             }
         }
 

@@ -78,6 +78,9 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		Duplexed,
 		PhotobookPage,
 		RAWPrinter,     // the hub's wide-format printer, printed raw (130 FormHubAndSpokeWideFormatPrintProductsController)
+		// greeting cards from the lab and from the thermal printer (051 FormPackagesController's gift card products)
+		Greeting,
+		ThermalGreeting,
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and
@@ -96,7 +99,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
         WhiteBorder,                // the thermal options' print finish checks (218 FormSetupThermalOptionsController)
         CaptionText,
         LustreFinish,               // the thermal and inkjet print finishes the XL finish choice offers (173 DestinationServiceLevelHelper)
-        SmoothLuster
+        SmoothLuster,
+        PrintForRobustness          // the destination prints on the satin (robust) printer (203 SelectThermalPrintFinishController)
 	};
 
     /// <summary>

@@ -513,6 +513,14 @@ namespace Velneto.PM.MIKEObjects
 			return;
 		}
 
+		/// <summary>Adds one source to the input source collection and answers the input source made of it.</summary>
+		public IInputSource AddSource(ISource source, string sourceCollectionName, string workflowName)
+		{
+			AddSources(new ISource[] { source }, sourceCollectionName, workflowName);
+			IInputSource[] inputSources = GetSources(sourceCollectionName);
+			return inputSources[inputSources.Length - 1];
+		}
+
 		public void InsertInputSources(int index, ISource[] sourcesArray, string sourceCollectionName, string workflowName)
 		{
 			if (null == _inputCollectionCollection[sourceCollectionName])

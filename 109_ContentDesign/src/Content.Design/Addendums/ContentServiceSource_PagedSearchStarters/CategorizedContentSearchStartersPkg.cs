@@ -54,7 +54,7 @@ namespace Velneto.RetailPlatform.ContentService
       searchStartersPkg.VersionToken = lastUpdateToken;
       using (DLXEntities dlx = new DLXEntities())
       {
-        Version version = dlx.FindVersionEntry(SearchStartersVersionKey);
+        Velneto.RetailPlatform.BusinessObjects.Version version = dlx.FindVersionEntry(SearchStartersVersionKey);
         if (version == null)
         {
           throw new FaultException<ContentServiceFault>(

@@ -37,22 +37,22 @@ namespace Velneto.PM.Views.HubAndSpoke
         public FormSetupHubThermalPrintProductsController(Navigator navigator)
             : base(navigator)
         {
-            _mediaType = Velneto.RetailPlatform.DestinationSupport.eMediaType.Thermal;
-            _duplexMediaType = Velneto.RetailPlatform.DestinationSupport.eMediaType.Thermal;
+            _mediaType = Velneto.RetailPlatform.DestinationSupport.eMediaType.thermal;
+            _duplexMediaType = Velneto.RetailPlatform.DestinationSupport.eMediaType.thermal;
 
             _apsCategories = new String[]
-                                { Enum.GetName(typeof(eCategory), eCategory.eCategoryAPS) };
+                                { Enum.GetName(typeof(eCategory), eCategory.ProdCat_APSFilmProducts) };
             _miniCategories = new String[]
-                                 { Enum.GetName(typeof(eCategory), eCategory.eMiniPrints) };
+                                 { Enum.GetName(typeof(eCategory), eCategory.ProdCat_MiniPrintProducts) };
             _multiUpCategories = new String[]
-                                    { Enum.GetName(typeof(eCategory), eCategory.eMultiUp) };
+                                    { Enum.GetName(typeof(eCategory), eCategory.ProdCat_MultiUpPrintProducts) };
             _packageCategories = new String[]
-                                    { Enum.GetName(typeof(eCategory), eCategory.ePackage) };
+                                    { Enum.GetName(typeof(eCategory), eCategory.ProdCat_PackagePrintProducts) };
             _photoIdCategories = new String[]
-                                    { Enum.GetName(typeof(eCategory), eCategory.ePhotoIDPrints) };
+                                    { Enum.GetName(typeof(eCategory), eCategory.ProdCat_PhotoIDPrintProducts) };
             _specialCategories = new String[]
                                     { 
-                                          Enum.GetName(typeof(eCategory), eCategory.eSpecial)
+                                          Enum.GetName(typeof(eCategory), eCategory.ProdCat_SpecialtyProducts)
                                     };
             _duplexCategories = new String[] { 
                 "ProdCat_CalendarDuplex_SpecialtyProducts",
@@ -93,7 +93,7 @@ namespace Velneto.PM.Views.HubAndSpoke
                 "ProdCat_PhotobookDuplex_SpecialityProducts"
             };
             _standardCategories = new String[]
-                                     { Enum.GetName(typeof(eCategory), eCategory.eStandard) };
+                                     { Enum.GetName(typeof(eCategory), eCategory.ProdCat_StandardPrintProducts) };
             _posterCategories = new String[] { "ProdCat_PosterStandardPrintProducts" };
             _creativePosterCategories = new String[] { 
                 "ProdCat_PosterCalendar_SpecialtyProducts",

@@ -7,14 +7,9 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.PM.ApplicationControllers;
-using Velneto.PM.ClusterXL.Common;
-using Velneto.PM.KioskMenuManager;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.Common.Device;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.Shared.Destinations;
 using Velneto.RetailPlatform.DestinationSupport;
-using Velneto.RetailPlatform.Enablers;
 using Velneto.PM.EnablerManagement;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
@@ -22,7 +17,6 @@ using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.PrintScanner;
-using Velneto.RetailPlatform.PrintScannerClient;
 using Velneto.RetailPlatform.Imaging.Transforms;
 
 namespace Velneto.MITETEC.Helpers
@@ -504,7 +498,7 @@ namespace Velneto.MITETEC.Helpers
                     destinationID = destinationsAvailable[0];
                 }
 
-                prodItem = mike.CreateItem(null, inputSource, prodID, destinationID, appName, null);
+                prodItem = mike.CreateItem((IProductItem)null, inputSource, prodID, destinationID, appName, null);
             }
             catch (Exception ex)
             {

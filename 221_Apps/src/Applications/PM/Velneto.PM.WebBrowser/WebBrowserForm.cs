@@ -1,6 +1,5 @@
 using Velneto.RetailPlatform.Chromium;
 using Velneto.RetailPlatform.Chromium.Winform;
-using Velneto.RetailPlatform.Javascript;
 using Velneto.RetailPlatform.Logging;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System;

@@ -5,13 +5,10 @@ using FormCreatives = Velneto.PM.Views.SelectionViews;
 
 using mike= Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.ProductSupport;
-using Velneto.RetailPlatform.AppUtil;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using IImageObjects=Velneto.RetailPlatform.Imaging.ImageObjects;
-using Input = Velneto.RetailPlatform.Input;
-using Velneto.PM.CommonObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using System.Drawing;
 using Velneto.PM.Views.SelectionViews;
@@ -22,12 +19,13 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.ContentServiceClient;
 using System.Collections.Concurrent;
-using Velneto.RetailPlatform.Properties;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.PM.AppObjects;
 
 namespace Velneto.PM.Views.Products
 {
+	using Input = Velneto.RetailPlatform.Input;
+
 	/// <summary>
 	/// Form controller for the Creatives form
 	/// </summary>

@@ -4,6 +4,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.ServicePrints;
+using ServicePrintDelivery = Velneto.PM.ServicePrints.Delivery;
 
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
@@ -229,7 +230,7 @@ namespace Velneto.PM.Views.Products
 
 			// Check for BTC Hardware
 			if (destination.Equals("BehindTheCounterThermal")==true)
-				hashTable.Add (eDestinationProperty.BehindTheCounterEnabled, "true");
+				hashTable.Add (eDestinationProperty.BehindTheCounter, "true");
 
 			// look for product restrictions unique to the nav path (for instance retouch has a fixed product.
 			try 
@@ -259,7 +260,7 @@ namespace Velneto.PM.Views.Products
 
 				// To preserve functionality, only limit media to the MediaState, if one is defined.
 				if (MediaState == null)
-					DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.ALL, (int)MultiheadHelper.DPSSlot, ref destinations);
+					DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, (int)MultiheadHelper.DPSSlot, out destinations);
 				else
 				{
 					// Break the comma separated list of MediaStates.
@@ -270,7 +271,7 @@ namespace Velneto.PM.Views.Products
 					foreach (string token in tokens)
 					{
 						string[] moreDestinations = null;
-						DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(token, (int)MultiheadHelper.DPSSlot, ref moreDestinations);
+						DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(token, (int)MultiheadHelper.DPSSlot, out moreDestinations);
 							
 						//Add those destinations to be searched.
 						if (moreDestinations != null && moreDestinations.Length > 0)
@@ -404,9 +405,9 @@ namespace Velneto.PM.Views.Products
             Hashtable hashTable = new Hashtable(1);
 
             //Off-Site App Print
-            hashTable.Add(eDestinationProperty.MediaType, eMediaType.ALL);
+            hashTable.Add(eDestinationProperty.MediaType, eMediaType.MEDIA_TYPE_ANY);
             string[] destinations = null;
-            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.ALL, ref destinations);
+            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, out destinations);
             offSiteList = ProductSupportMgr.Mgr.GetProducts(_categories, null, null, null,
                                 0,
                                 null,
@@ -417,13 +418,13 @@ namespace Velneto.PM.Views.Products
 
             //On-Site-App-Print (same as Gift Card, which has On-Site Backup)
             hashTable.Clear();
-            hashTable.Add(eDestinationProperty.MediaType, eMediaType.ALL);
-            hashTable.Add(eDestinationProperty.BehindTheCounterEnabled, "true");
+            hashTable.Add(eDestinationProperty.MediaType, eMediaType.MEDIA_TYPE_ANY);
+            hashTable.Add(eDestinationProperty.BehindTheCounter, "true");
 
 
             destinations = null;
-            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.ALL,
-                (int)MultiheadHelper.DPSSlot, ref destinations);
+            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY,
+                (int)MultiheadHelper.DPSSlot, out destinations);
             if ((destinations != null) && (destinations.Length == 0))
             {
                 destinations = null;
@@ -446,7 +447,7 @@ namespace Velneto.PM.Views.Products
                                     hashTable, _products, true, 0);
 
             destinations = null;
-            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Greeting, ref destinations);
+            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Greeting, out destinations);
             ProductSupportMgr.Mgr.PopulateProductDestination(giftList1, destinations);
 
             if (giftList1 != null && giftList1.Count > 0)
@@ -467,7 +468,7 @@ namespace Velneto.PM.Views.Products
             LogProductSelectionList(giftList1);
             //Gift Card Products with BTC
             hashTable.Clear();
-            hashTable.Add(eDestinationProperty.BehindTheCounterEnabled, "true");
+            hashTable.Add(eDestinationProperty.BehindTheCounter, "true");
             hashTable.Add(eDestinationProperty.MediaType, eMediaType.ThermalGreeting);
             giftList2 = ProductSupportMgr.Mgr.GetProducts(_categories, null, null, null,
                         0,
@@ -475,7 +476,7 @@ namespace Velneto.PM.Views.Products
                         hashTable, _products, true, (int)printObject.MyDelivery);
 
             destinations = null;
-            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.ThermalGreeting, ref destinations);
+            DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.ThermalGreeting, out destinations);
             ProductSupportMgr.Mgr.PopulateProductDestination(giftList2, destinations);
             LogProductSelectionList(giftList2);
 

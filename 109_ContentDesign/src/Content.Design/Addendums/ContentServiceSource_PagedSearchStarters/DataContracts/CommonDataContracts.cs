@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using System.ServiceModel;
-using Velneto.RetailPlatform.ContentServiceSchema;
 using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.RetailPlatform.ContentService

@@ -6,5 +6,7 @@ namespace Velneto.PM.GUIComponents
         DisplayFromInputScreen,
         Minimized,
         Redisplayed,
+        SearchPhoneImages,
+        DetectingDevce,
     }
 }

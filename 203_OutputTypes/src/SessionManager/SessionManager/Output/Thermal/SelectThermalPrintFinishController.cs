@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonForms.Images;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.FormRules;
 using Velneto.PM.ServicePrints;
 using Velneto.PM.AppObjects;
 
@@ -18,7 +16,6 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.RBMSupport;
-using Velneto.RetailPlatform.SinaleWinFormTopLevel;
 
 
 namespace Velneto.PM.Views.Output
@@ -145,19 +142,19 @@ namespace Velneto.PM.Views.Output
 			if (null == mediaTypes || mediaTypes.Length < 1)
 				return null;
 			
-			int[] slots = { 0, MultiHeadSettingHelper.iSlotNumber, MultiHeadSettingHelper.Instance.HostSlotNumber, MultiHeadSettingHelper.Instance.DPSHostSlotNumber};
+			int[] slots = { 0, MultiHeadSettingHelper.iSlotNumber, (int)MultiHeadSettingHelper.Instance.HostSlotNumber, (int)MultiHeadSettingHelper.Instance.DPSHostSlotNumber};
 			if (outputImmediacy != null && 0 < outputImmediacy.Length)
 			{
 				switch(outputImmediacy)
 				{
 					case "seconds":
 					case "hours":
-						slots = new int[]{ 0, MultiHeadSettingHelper.iSlotNumber, MultiHeadSettingHelper.Instance.HostSlotNumber};
+						slots = new int[]{ 0, MultiHeadSettingHelper.iSlotNumber, (int)MultiHeadSettingHelper.Instance.HostSlotNumber};
 						break;
 					case "btc":
 					case "btc-thermal":
 					case "btc-lab":
-						slots = new int[]{ MultiHeadSettingHelper.Instance.DPSHostSlotNumber };
+						slots = new int[]{ (int)MultiHeadSettingHelper.Instance.DPSHostSlotNumber };
 						break;
 				}
 			}
@@ -169,7 +166,7 @@ namespace Velneto.PM.Views.Output
 				{
 					_logger.LogInfo("MediaTypeDestinations --> Checking enabled destinations for mediatype '{0}' and slot '{1}' (output immediacy is '{2}').",mediatype, slot, outputImmediacy);
 					// get list of enabled destinations in the specified slot that support the current medatype
-					if (DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediatype, slot, ref destinationsForMediaType))
+					if (DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(mediatype, slot, out destinationsForMediaType))
 					{
 						arrlist.AddRange(destinationsForMediaType); // Add all destinations for this mediatype to the combined list. This list will be checked against service level support below.
 					}

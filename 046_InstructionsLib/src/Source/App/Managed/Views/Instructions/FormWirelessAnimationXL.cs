@@ -10,7 +10,7 @@ namespace Velneto.PM.Views.Instructions
 		private Velneto.RetailPlatform.Gui.WinForm.ImageBox BackgroundBitmap;
         private Velneto.RetailPlatform.Gui.WinForm.ImageBox BluetoothGraphic;
         private Velneto.RetailPlatform.Gui.WinForm.ImageBox IRGraphic;
-		private Velneto.RetailPlatform.Gui.WinForm.TransparentLabel BluetoothLabel;
+		internal Velneto.RetailPlatform.Gui.WinForm.TransparentLabel BluetoothLabel;
 		private Velneto.RetailPlatform.Gui.WinForm.TransparentLabel BluetoothPinLabel;
 		private Velneto.RetailPlatform.Gui.WinForm.TransparentLabel SpecialNoteLabel;
 		private Velneto.RetailPlatform.Gui.WinForm.TextField BluetoothDeviceLabelTextField;

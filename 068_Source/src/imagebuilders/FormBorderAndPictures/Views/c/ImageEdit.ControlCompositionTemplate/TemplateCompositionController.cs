@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 using Velneto.PM.Common.Session;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Input;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.Imaging.Common;
@@ -24,7 +24,7 @@ using Velneto.PM.Common;
 
 namespace Velneto.PM.Views.ImageEdit
 {
-	public abstract class TemplateCompositionController : FormBorderCompositionController2, FormBorderCompositionEditPanel1.IController
+	public abstract class TemplateCompositionController : FormBorderCompositionController2, FormBorderCompositionEditPanel.IController
 	{
 	    #region Abstract methods
 
@@ -1143,7 +1143,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         #region ZoomPanPropertiesReady event handling members
 
-        public event FormBorderCompositionEditPanel1.ZoomPanPropertiesReadyHandler ZoomPanPropertiesReady;
+        public event FormBorderCompositionEditPanel.ZoomPanPropertiesReadyHandler ZoomPanPropertiesReady;
         
         #endregion
 

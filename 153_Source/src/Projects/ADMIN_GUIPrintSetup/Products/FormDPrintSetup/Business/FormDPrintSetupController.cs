@@ -9,7 +9,7 @@ using Velneto.DPS.CommonForms;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.SaveLoadSettings;
-using FormDPrintSetup;
+using static Velneto.DPS.Admin.PrintProductsSetup.FormDPrintSetup;
 
 namespace Velneto.DPS.Admin.PrintProductsSetup
 {

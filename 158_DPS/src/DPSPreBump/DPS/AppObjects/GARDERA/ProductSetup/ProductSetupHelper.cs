@@ -71,9 +71,11 @@ namespace Velneto.DPS.AppObjects
 
 		#region set-up
 
-		/// <summary>(Re)reads the categories and products of the product setup; the quantities start at 0.</summary>
+		/// <summary>(Re)reads the categories and products of the product setup; the quantities of the order being entered
+		/// stay (a product new to the setup starts at 0).</summary>
 		public void InitializeProductProperties()
 		{
+			Dictionary<string, ProductSetupInfo> entered = _products;
 			_categories = new Dictionary<string, ProductSetupCategoryInfo>();
 			foreach (string cat in Cfg.GetSubKeyNames(PrivateCategories) ?? new string[0])
 			{
@@ -90,6 +92,9 @@ namespace Velneto.DPS.AppObjects
 				ProductSetupInfo info = new ProductSetupInfo(id, Cfg.GetString(key, "modifier", ""), SplitList(Cfg.GetString(key, "categories", "")), Cfg.GetInt(key, "sortOrder"));
 				info.MaxCopies = Cfg.GetInt(key, "maxCopies", 99);
 				info.CanHaveWhiteBorders = Cfg.GetBool(key, "whiteBorderable", false);
+				ProductSetupInfo was;
+				if (entered != null && entered.TryGetValue(id, out was))
+					info.Quantity = was.Quantity;
 				_products[id] = info;
 			}
 			_kinds.Clear();

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
+using Velneto.PM.AppObjects;
 
 namespace Velneto.DPS.SimplePassports
 {

@@ -107,7 +107,7 @@ namespace Velneto.PM.Views.Instructions
             FormDownloadPhoneAppInstructions.IController controller = MyController;
 
             DialogResult dr;
-            using (OnlineHelp.FormHelpXL formHelp = new OnlineHelp.FormHelpXL("WIFI" + MyController.PhoneModel, 1995, controller.WifiStringSubsts))
+            using (OnlineHelp.PopUpHelpXL formHelp = new OnlineHelp.PopUpHelpXL("WIFI" + MyController.PhoneModel, 1995, controller.WifiStringSubsts))
             {
                 formHelp.ButtonLabelKey = "FormDownloadPhoneAppInstructions.GotApp";
                 dr = formHelp.ShowDialog(this);

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.Logging;
+
+namespace Velneto.PM.CatalogSupport
+{
+	/// <summary>
+	/// Installs the photo-gifting catalog: the files of the catalog media are copied into the kiosk's catalog folder
+	/// (the PathAccessor path PhotoGiftingCatalogPath), which the photo-gifting support reads; the installed catalog can
+	/// be removed again. A failed install leaves the text key of its reason in mErrorMessageKey.
+	/// </summary>
+	public class CatalogManager
+	{
+		public static string mErrorMessageKey = "FormInstallModules.GIFTING_INSTALL_NOT_SUCCESSFUL";
+
+		private static readonly LoggingHelper _log = new LoggingHelper("CatalogManager");
+
+		private static string CatalogFolder
+		{
+			get { return PathAccessor.Qualify("{PhotoGiftingCatalogPath}"); }
+		}
+
+		/// <summary>
+		/// Copies the catalog of the media at sourcePath into the kiosk's catalog folder.
+		/// </summary>
+		/// <param name="sourcePath">The media's folder.</param>
+		/// <param name="fromCD">True for a catalog CD, which must hold the catalog file (a module's content was checked when it loaded).</param>
+		/// <param name="removeExisting">True: the catalog installed before is removed first.</param>
+		public static bool Install(string sourcePath, bool fromCD, bool removeExisting)
+		{
+			// the callers end the media's folder with a backslash
+			sourcePath = sourcePath.Replace('\\', Path.DirectorySeparatorChar);
+
+			if (fromCD && !new CatalogCD().CatalogFilesExists(sourcePath))
+			{
+				mErrorMessageKey = "FormInstallModules.GIFTING_INSERT_VALID_CD";
+				_log.LogErr("Install: no catalog at " + sourcePath);
+				return false;
+			}
+
+			try
+			{
+				if (removeExisting && !RemoveExistingCatalog())
+				{
+					mErrorMessageKey = "FormInstallModules.GIFTING_INSTALL_NOT_SUCCESSFUL";
+					return false;
+				}
+
+				CopyFolder(new DirectoryInfo(sourcePath), CatalogFolder);
+				_log.LogInfo("Install: catalog of " + sourcePath + " installed in " + CatalogFolder);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				mErrorMessageKey = "FormInstallModules.GIFTING_INSTALL_NOT_SUCCESSFUL";
+				_log.LogErr("Install: " + ex.ToString());
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Removes the installed catalog: the files and folders of the kiosk's catalog folder.
+		/// </summary>
+		public static bool RemoveExistingCatalog()
+		{
+			try
+			{
+				DirectoryInfo folder = new DirectoryInfo(CatalogFolder);
+				if (folder.Exists)
+				{
+					foreach (FileInfo file in folder.GetFiles())
+						file.Delete();
+					foreach (DirectoryInfo sub in folder.GetDirectories())
+						sub.Delete(true);
+				}
+				return true;
+			}
+			catch (Exception ex)
+			{
+				_log.LogErr("RemoveExistingCatalog: " + ex.ToString());
+				return false;
+			}
+		}
+
+		private static void CopyFolder(DirectoryInfo source, string target)
+		{
+			Directory.CreateDirectory(target);
+			foreach (FileInfo file in source.GetFiles())
+				file.CopyTo(Path.Combine(target, file.Name), true);
+			foreach (DirectoryInfo sub in source.GetDirectories())
+				CopyFolder(sub, Path.Combine(target, sub.Name));
+		}
+	}
+}

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.ServiceModel;
+
+namespace Velneto.RetailPlatform.ContentService
+{
+    /// <summary>
+    /// Hands the filter conversion a translation of the filter values a user typed in another language.
+    /// </summary>
+    public interface ILanguageHelper
+    {
+    }
+
+    /// <summary>
+    /// One filter of a content query: the grouping and the identifier content must have in it.
+    /// </summary>
+    [DataContract]
+    public class Filter
+    {
+        [DataMember]
+        public GroupingType Grouping { get; set; }
+
+        [DataMember]
+        public string Id { get; set; }
+
+        /// <summary>
+        /// The filters of a filter string ("type:value,type:value...", type a GroupingType name, as a search starter
+        /// keeps them), and the language filter (its Id the number of the language) unless the language is unknown or
+        /// all of them. bDelDesignUsage leaves out the filters on a design usage (content, creative, layout design),
+        /// which the caller replaces with its own.
+        /// </summary>
+        public static List<Filter> CreateFilterList(string filters, Language language, ILanguageHelper languageHelper = null, bool bDelDesignUsage = false)
+        {
+            List<Filter> list = new List<Filter>();
+            if (!string.IsNullOrEmpty(filters))
+            {
+                foreach (string part in filters.Split(','))
+                {
+                    string filter = part.Trim();
+                    if (filter.Length == 0)
+                        continue;
+                    int colon = filter.IndexOf(':');
+                    if (colon <= 0)
+                        throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_FILTER, Message = "Filter without a type: " + filter });
+                    GroupingType grouping;
+                    if (!Enum.TryParse(filter.Substring(0, colon).Trim(), true, out grouping))
+                        throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_GROUP, Message = "Unknown filter type: " + filter });
+                    if (bDelDesignUsage && (grouping == GroupingType.CONTENT_DESIGN || grouping == GroupingType.CREATIVE_DESIGN || grouping == GroupingType.LAYOUT_DESIGN))
+                        continue;
+                    list.Add(new Filter { Grouping = grouping, Id = filter.Substring(colon + 1).Trim() });
+                }
+            }
+            if (language != Language.unknown && language != Language.ALL && !list.Exists(f => f.Grouping == GroupingType.LANGUAGE))
+                list.Add(new Filter { Grouping = GroupingType.LANGUAGE, Id = ((int)language).ToString() });
+            return list;
+        }
+    }
+
+    /// <summary>
+    /// How a submitter refines a search of content: the search starter's filters and the refinement groups offered
+    /// (CreateSearchOptions), with the refinements the user selected (UpdateSearchOptions, GetContentForSearchOptions).
+    /// </summary>
+    [DataContract]
+    public class SearchOptions
+    {
+        [DataMember]
+        public string Language { get; set; }
+
+        [DataMember]
+        public string SearchStarter { get; set; }
+
+        [DataMember]
+        public RefinementGroups RefinementGroups { get; set; }
+    }
+
+    [CollectionDataContract(ItemName = "RefinementGroup")]
+    public class RefinementGroups : List<RefinementGroup>
+    {
+    }
+
+    /// <summary>
+    /// The refinements of one grouping type (its name translated).
+    /// </summary>
+    [DataContract]
+    public class RefinementGroup
+    {
+        [DataMember]
+        public string Type { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
+        public Refinements Refinements { get; set; }
+    }
+
+    [CollectionDataContract(ItemName = "Refinement")]
+    public class Refinements : List<Refinement>
+    {
+    }
+
+    /// <summary>
+    /// One value of a refinement group: the content count (for ANDed grouping types) and whether it is selected.
+    /// </summary>
+    [DataContract]
+    public class Refinement
+    {
+        [DataMember]
+        public int? Count { get; set; }
+
+        [DataMember]
+        public string Id { get; set; }
+
+        [DataMember]
+        public bool IsSelected { get; set; }
+
+        [DataMember]
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Views.OrderSummary;
+using Velneto.PM.Views.Preview;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The kiosk's screens of issue 17 (start-up, input select, picture selection and preview), started from the kiosk's
+    // start over a copy of its shipped system base, each test in a fresh AppDomain (SetupTests.InFreshDomain).
+    [Collection("SystemBase")]
+    public class KioskScreensTests
+    {
+        static IView ActiveView()
+        {
+            return KioskFormViewManager.FrontmostContainer.GetActiveView();
+        }
+
+        // runs the message loop until the condition holds (at most 60 s)
+        static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "still at view " + ActiveView().ViewName);
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        // From the kiosk's start to the Prints item's order summary, with two pictures in the input folder, both selected.
+        static FormOrderSummaryController OrderSummaryOfTwoPrints()
+        {
+            Application.DoEvents();
+            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
+            Directory.CreateDirectory(input);
+            foreach (var name in new[] { "beach", "garden" })
+                using (var picture = new System.Drawing.Bitmap(60, 40))
+                    picture.Save(Path.Combine(input, name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            Velneto.PM.Kiosk.Program.Start();
+            Pump(() => ActiveView().ViewName != "startupServices" || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+            if (ActiveView().ViewName == "startupServices")
+                ((KioskFormBase)ActiveView()).HandleStartOver();
+            Pump(() =>
+            {
+                if (ActiveView().ViewName == "attractLoop" && Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning)
+                    Click((Control)ActiveView());
+                return ActiveView().ViewName == "mainMenu";
+            });
+            var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            menu.MenuButtonPressed(menu.ButtonTag(0));
+            var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            inputs.MenuButtonPressed(inputs.ButtonTag(0));
+            Pump(() => ActiveView().ViewName != "printsCheckForImages");
+            var thumbnails = (FormBatchSelectTN6Controller)ActiveView().Controller;
+            thumbnails.SelectAll();
+            thumbnails.HandleAction();
+            Pump(() => ActiveView().ViewName != "printsSelectTN6");
+            return Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
+        }
+
+        // The order summary's Review Items button leads to the review screen (FormReviewOrderItems), which lists the
+        // order's prints; a changed quantity there is the order's when its Continue leads back to the order summary.
+        static void ReviewItemsChangesTheOrdersQuantities()
+        {
+            OrderSummaryOfTwoPrints();
+
+            Click(((Control)ActiveView()).Controls.Find("reviewOrderBtn", true)[0]);
+
+            Pump(() => ActiveView().ViewName != "orderSummary");
+            Assert.Equal("orderSummaryReviewItems", ActiveView().ViewName);
+            Assert.IsType<FormReviewOrderItems>(ActiveView());
+            var review = Assert.IsType<FormReviewOrderItemsController>(ActiveView().Controller);
+            Assert.Equal(2, review.NumberOfThumbnails);
+            review.SetThumbnailQuantity(0, 3);
+
+            review.HandleAction();
+
+            Pump(() => ActiveView().ViewName != "orderSummaryReviewItems");
+            Assert.Equal("orderSummary", ActiveView().ViewName);
+            var summary = Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
+            Assert.Equal(4, summary.GetLineItemQuantity(0));
+        }
+
+        [Fact]
+        public void ReviewItemsLeadsToTheReviewScreenWhoseQuantitiesTheOrderSummaryShows()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ReviewItemsChangesTheOrdersQuantities));
+        }
+    }
+}
