@@ -6,8 +6,21 @@ using LABMANAGERSERVICELib;
 
 namespace Velneto.RetailPlatform.LabMgr
 {
-    public class LabMgrClient : ILmClient, ILmDiagnostics, ILmOrderEntry
+    /// <summary>The lab manager's order queue: the orders waiting and in work, with their estimated times (XML).</summary>
+    public interface ILmOrderStatus
     {
+        bool QueryOrderQueueInformation(string filter, out string xmlOrderQueueInformation);
+    }
+
+    public class LabMgrClient : ILmClient, ILmDiagnostics, ILmOrderEntry, ILmOrderStatus
+    {
+        /// <summary>The order queue: none, there is no lab manager.</summary>
+        public bool QueryOrderQueueInformation(string filter, out string xmlOrderQueueInformation)
+        {
+            xmlOrderQueueInformation = null;
+            return false;
+        }
+
         /// <summary>Connects to the lab manager service: false, there is none.</summary>
         public bool Init()
         {

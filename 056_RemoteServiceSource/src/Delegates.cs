@@ -360,6 +360,7 @@ namespace Velneto.RetailPlatform.Device
         ArrayList GetStoryShareStories();
         void StartStoryShareDetection();
         void StopStoryShareDetection();
+        bool IsMediaExist();
     }
 
     public interface IMonitorBackgroundCapture

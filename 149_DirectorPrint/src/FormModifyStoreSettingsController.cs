@@ -7,7 +7,6 @@ using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.LabMgr.Shared;
 using Velneto.PM.GUIComponents;
 
 namespace Velneto.DPS.Admin.LabManager

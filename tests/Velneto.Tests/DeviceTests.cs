@@ -99,8 +99,9 @@ namespace Velneto.Tests
             return events;
         }
 
-        // The kiosk's start: DeviceManager makes the devices its settings name and initialises each in turn,
-        // reporting the start, each device's start and status, and the end.
+        // The kiosk's start: DeviceManager makes the devices its settings name (the folder capture device, the receipt
+        // printer, media detection, the USB, CD-ROM, floppy, wireless and Bluetooth capture devices) and initialises
+        // each in turn, reporting the start, each device's start and status, and the end.
         [Fact]
         public void ShippedDeviceManagerCreatesAndInitialisesTheFolderCaptureDeviceAndTheReceiptPrinter()
         {
@@ -114,8 +115,10 @@ namespace Velneto.Tests
                 Assert.IsAssignableFrom<ReceiptPrinterDeviceBase>(DeviceManager.Instance.GetDevice(ReceiptPrinter));
                 Assert.Equal(DeviceManagerEventArgs.DeviceManagerEventType.InitStart, events.First().EventType);
                 Assert.Equal(DeviceManagerEventArgs.DeviceManagerEventType.InitEnd, events.Last().EventType);
-                foreach (var name in new[] { FolderDevice, ReceiptPrinter })
+                Assert.Equal(8, DeviceManager.Instance.DeviceNames.Length);
+                foreach (var name in DeviceManager.Instance.DeviceNames)
                 {
+                    Assert.NotNull(DeviceManager.Instance.GetDevice(name));
                     Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStart && e.DeviceName == name);
                     Assert.Contains(events, e => e.EventType == DeviceManagerEventArgs.DeviceManagerEventType.DeviceStatus && e.DeviceName == name);
                 }
@@ -147,6 +150,43 @@ namespace Velneto.Tests
                 Assert.Equal(2, device.NumberOfSources);
                 var files = device.FileList.Cast<string>().Select(Path.GetFileName).OrderBy(n => n).ToArray();
                 Assert.Equal(new[] { "first.jpg", "second.png" }, files);
+            }));
+        }
+
+        // A phone sends a picture and a file that is no picture to the kiosk's wireless capture device: while its
+        // server runs, each arrival raises the receive request; the picture completes, the other is refused as an
+        // image format error; the device then gives the picture as its source.
+        [Fact]
+        public void WirelessCaptureDeviceReceivesAPhonesPictureAndRefusesOtherFiles()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var device = (Velneto.RetailPlatform.WirelessCapture.WirelessCapture)DeviceManager.Instance.GetDevice("WIRELESSDEVICECAPTURE");
+                DeviceManager.Instance.InitDevices();
+                var requests = new List<string>();
+                var completed = new List<string>();
+                var errors = new List<ErrorType>();
+                var bothDone = new CountdownEvent(2);
+                device.WirelessObjectReceiveRequest += (type, name) => { lock (requests) requests.Add(name); };
+                device.WirelessObjectReceiveComplete += (type, name) => { completed.Add(name); bothDone.Signal(); };
+                device.WirelessObjectError += (type, error, name) => { errors.Add(error); bothDone.Signal(); };
+                device.StartServer();
+                try
+                {
+                    WriteImage(Path.Combine(device.ReceiveFolder, "phone.jpg"), ImageFormat.Jpeg);
+                    File.WriteAllText(Path.Combine(device.ReceiveFolder, "contact.vcf"), "no picture");
+                    Assert.True(bothDone.Wait(30000), "the device did not take both files");
+                }
+                finally
+                {
+                    device.StopServer();
+                }
+
+                Assert.Equal(new[] { "contact.vcf", "phone.jpg" }, requests.OrderBy(n => n).ToArray());
+                Assert.Equal(new[] { "phone.jpg" }, completed);
+                Assert.Equal(new[] { (int)ErrorType.IMAGE_FORMAT }, errors.Select(e => (int)e).ToArray());
+                CheckForSources(device);
+                Assert.Equal(1, device.NumberOfSources);
             }));
         }
 

@@ -146,6 +146,60 @@ namespace Velneto.Tests
             Assert.Equal(@"{content-root}\CTS\4x\s_DPrint2.xml", Cfg.GetString("DPrintSettings", "SpecFileName"));
         }
 
+        // The setup menu's poster options button is offered only with the LimitedCanvas enabler (none here); launched, it
+        // opens the poster options, whose Save stays off until an option changes and then returns to the menu.
+        static void PosterOptionsSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPosterOptionsButton");
+            Assert.False(button.CanLaunchUIP());
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormSetupPosterOptions>(ActiveView);
+            var save = screen.Controls.Find("btnSave", true).Single();
+            Assert.False(save.Enabled);
+            Click(screen.Controls.Find("btnCanvasOperation", true).Single());
+            Assert.True(save.Enabled);
+            Click(save);
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+        }
+
+        [Fact]
+        public void PosterOptionsAreReachedFromTheSetupMenuAndSaveReturnsToIt()
+        {
+            InFreshDomain(() => Run(PosterOptionsSetup));
+        }
+
+        // The setup menu's service levels button opens the service level setup; a changed minimum time of the "in minutes"
+        // service level turns Save on, and Save keeps it (PickupTimeInMinutes set) and returns to the menu.
+        static void ServiceLevelSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupServiceLevelsButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormServiceLevelSetup>(ActiveView);
+            var save = screen.Controls.Find("btnSave", true).Single();
+            Assert.False(save.Enabled);
+            ((Velneto.RetailPlatform.Gui.WinForm.NumberSpinControl)screen.Controls.Find("spnCtrlMinutesMin", true).Single()).Value = 20;
+            Assert.True(save.Enabled);
+            Click(save);
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "PickupTimeInMinutes.xml"));
+            Assert.Equal("20", file.SelectSingleNode("//Key[@Name='MinimumTime']/Value[@Name='CurrentValue']").InnerText);
+        }
+
+        [Fact]
+        public void ServiceLevelSetupSavesTheMinimumTimeChosen()
+        {
+            InFreshDomain(() => Run(ServiceLevelSetup));
+        }
+
         [Fact]
         public void DPrintSetupSavesTheDateAndBorderChosen()
         {

@@ -204,6 +204,50 @@ namespace Velneto.Tests
             }
         }
 
+        // The edit screen's add text button leads to the add text screen; its controller (as the configuration names it)
+        // writes the typed caption on the picture (the ICE_TEXT edit): Done keeps it and goes back to the edit screen,
+        // Previous after another caption leaves the picture's text as Done left it.
+        static void CaptionKeptOrDropped()
+        {
+            Application.DoEvents();   // WinForms' X11 driver starts on this thread, not on the render thread (KioskStartTests.InFreshDomain)
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var graph = UIPConfiguration.Config.GetNavigationGraphSettings("Prints");
+            Assert.Equal("editAddText", graph.GetNode("editScreen").GetNavigateToView("addText"));
+            var picture = new ProductEdits(new ImageEdits(new FileImageSource(NewPicture())));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            navigator.CurrentState.CurrentView = "editAddText";
+            navigator.CurrentState["image-to-edit"] = picture;
+            string controller = UIPConfiguration.Config.GetViewSettings("editAddText").Controller;
+            Func<FormEditAddTextController> textScreen = () => (FormEditAddTextController)GenericFactory.Create(
+                UIPConfiguration.Config.GetNamedControllerSettings(controller), new object[] { navigator });
+
+            var text = textScreen();
+            text.EnteringForm();
+            Assert.True(text.StartNewTextEdit);
+            text.BeginEditing();
+            text.Caption = "Happy Birthday";
+            text.HandleAction();
+            Assert.Equal("editScreen", graph.GetNode("editAddText").GetNavigateToView(navigator.Last));
+            Assert.True(picture.EditIsInChain(EditNames.TextName));
+
+            var cancel = textScreen();
+            cancel.EnteringForm();
+            cancel.BeginEditing();
+            cancel.Caption = "Good Bye";
+            cancel.HandlePrevious();
+            Assert.Equal("editScreen", graph.GetNode("editAddText").GetNavigateToView(navigator.Last));
+            var saved = picture.BeginEdit(EditNames.TextName, false);
+            Assert.Equal("Happy Birthday", saved.ReadNamedStringParameter(ParameterNames.Caption));
+            picture.EndEdit(false);
+        }
+
+        [Fact]
+        public void AddTextDoneKeepsTheCaptionOnThePictureAndPreviousLeavesItAsItWas()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CaptionKeptOrDropped));
+        }
+
         [Fact]
         public void EditScreenPreviewShowsTheCropAndTheColourChange()
         {

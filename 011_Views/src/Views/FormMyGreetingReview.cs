@@ -114,7 +114,7 @@ namespace Velneto.PM.Views.Preview
             prevViewBtn.Enabled = false;
 
 
-            ChangeToNewViewState(CardView.FRONT);
+            ChangeToNewViewState(CardView.Front);
             MyController.EnteringForm();
             PlayAudio();
         }
@@ -210,14 +210,14 @@ namespace Velneto.PM.Views.Preview
         {
             if (MyController.CardPages == 4)
             {
-                if (folded_previewer.LookingAt == CardView.FRONT) ChangeToNewViewState(CardView.SIDE);
-                else if (folded_previewer.LookingAt == CardView.SIDE) ChangeToNewViewState(CardView.BACK);
-                else ChangeToNewViewState(CardView.FRONT);
+                if (folded_previewer.LookingAt == CardView.Front) ChangeToNewViewState(CardView.Inside);
+                else if (folded_previewer.LookingAt == CardView.Inside) ChangeToNewViewState(CardView.Back);
+                else ChangeToNewViewState(CardView.Front);
             }
             else
             {
-                if (flat_previewer.LookingAt == CardView.FRONT) ChangeToNewViewState(CardView.BACK);
-                else ChangeToNewViewState(CardView.FRONT);
+                if (flat_previewer.LookingAt == CardView.Front) ChangeToNewViewState(CardView.Back);
+                else ChangeToNewViewState(CardView.Front);
             }
         }
 
@@ -225,14 +225,14 @@ namespace Velneto.PM.Views.Preview
         {
             if (MyController.CardPages == 4)
             {
-                if (folded_previewer.LookingAt == CardView.SIDE) ChangeToNewViewState(CardView.FRONT);
-                else if (folded_previewer.LookingAt == CardView.BACK) ChangeToNewViewState(CardView.SIDE);
-                else ChangeToNewViewState(CardView.BACK);
+                if (folded_previewer.LookingAt == CardView.Inside) ChangeToNewViewState(CardView.Front);
+                else if (folded_previewer.LookingAt == CardView.Back) ChangeToNewViewState(CardView.Inside);
+                else ChangeToNewViewState(CardView.Back);
             }
             else
             {
-                if (flat_previewer.LookingAt == CardView.FRONT) ChangeToNewViewState(CardView.BACK);
-                else ChangeToNewViewState(CardView.FRONT);
+                if (flat_previewer.LookingAt == CardView.Front) ChangeToNewViewState(CardView.Back);
+                else ChangeToNewViewState(CardView.Front);
             }
         }
 
@@ -251,10 +251,10 @@ namespace Velneto.PM.Views.Preview
                 folded_previewer = new FoldedCardPreviewer3D();
 
                 flat_selector = new FlatCardFaceSelector();
-                flat_selector.LookingAt = CardView.FRONT;
+                flat_selector.LookingAt = CardView.Front;
 
                 folded_selector = new CardFaceSelector();
-                folded_selector.LookingAt = CardView.FRONT;
+                folded_selector.LookingAt = CardView.Front;
 
                 flat_selector.LookingAtChanged += new FlatCardFaceSelector.LookingAtChangedHandler(selector_LookingAtChanged);
                 folded_selector.LookingAtChanged += new CardFaceSelector.LookingAtChangedHandler(selector_LookingAtChanged);
@@ -316,19 +316,19 @@ namespace Velneto.PM.Views.Preview
                     folded_selector.LookingAt = newState;
                 if (folded_previewer.LookingAt != newState)
                     folded_previewer.LookingAt = newState;
-                nextViewBtn.Enabled = folded_previewer.LookingAt != CardView.BACK;
-                prevViewBtn.Enabled = folded_previewer.LookingAt != CardView.FRONT;
+                nextViewBtn.Enabled = folded_previewer.LookingAt != CardView.Back;
+                prevViewBtn.Enabled = folded_previewer.LookingAt != CardView.Front;
             }
             else
             {
-                if (newState == CardView.SIDE) return;
+                if (newState == CardView.Inside) return;
 
                 if (flat_selector.LookingAt != newState)
                     flat_selector.LookingAt = newState;
                 if (flat_previewer.LookingAt != newState)
                     flat_previewer.LookingAt = newState;
-                nextViewBtn.Enabled = flat_previewer.LookingAt != CardView.BACK;
-                prevViewBtn.Enabled = flat_previewer.LookingAt != CardView.FRONT;
+                nextViewBtn.Enabled = flat_previewer.LookingAt != CardView.Back;
+                prevViewBtn.Enabled = flat_previewer.LookingAt != CardView.Front;
             }
         }
 

@@ -18,6 +18,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		Failed = ABORTED,	// 199 FormOmOrderDetailsBaseController: a product that failed
 		Complete = COMPLETED,	// 187 ControllerOutputProgress: a discarded removable-media product is done
 		Dispatched = COMPLETED,	// 301 ProductLengthMultipleOfFourFixer: a page added to a bundle already printing, counted as fulfilled
-		NotStarted = NOT_COMPLETED	// 303 SummaryPrintWorker: the summary print product it adds
+		NotStarted = NOT_COMPLETED,	// 303 SummaryPrintWorker: the summary print product it adds
+		// 301 ZaldanoProductDecompressor: a product being decompressed (a restart cleans it up first), then done
+		FailureRetryable = IN_PROGRESS, Success = COMPLETED, CompletedSuccessfully = COMPLETED
 	}
 }

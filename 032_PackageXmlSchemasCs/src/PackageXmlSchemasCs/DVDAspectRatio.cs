@@ -10,6 +10,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		WIDE_SCREEN,
 		// the DVD screens' spellings (203)
 		ASPECT_ratio_4_3 = FULL_SCREEN,
-		DVD_ASPECT_RATIO_4_3 = FULL_SCREEN
+		DVD_ASPECT_RATIO_4_3 = FULL_SCREEN,
+		Standard = FULL_SCREEN                  // 011 FormDVDSelectTN6Controller
 	}
 }

@@ -38,6 +38,12 @@ namespace Velneto.RetailPlatform.DeviceManager
             }
         }
 
+        /// <summary>The device manager if one was made, else null (Instance makes it).</summary>
+        public static DeviceManager Instance0
+        {
+            get { return _instance; }
+        }
+
         public static DeviceManager Instance2
         {
             get { return Instance; }

@@ -20,5 +20,16 @@ namespace Velneto.PM.CatalogSupport
 		{
 			return !string.IsNullOrEmpty(path) && File.Exists(Path.Combine(path, CatalogFileName));
 		}
+
+		/// <summary>True where a drive of the machine holds a catalog CD: the catalog file in its root.</summary>
+		public bool IsValidCatalogCD()
+		{
+			foreach (string drive in Directory.GetLogicalDrives())
+			{
+				if (CatalogFilesExists(drive))
+					return true;
+			}
+			return false;
+		}
 	}
 }

@@ -22,6 +22,15 @@ namespace Velneto.PM.CatalogSupport
 		}
 
 		/// <summary>
+		/// Installs the catalog of a catalog CD at sourcePath (the install modules screen's old-style gift catalog) in
+		/// place of the catalog installed before.
+		/// </summary>
+		public static bool Install(string sourcePath)
+		{
+			return Install(sourcePath, true, true);
+		}
+
+		/// <summary>
 		/// Copies the catalog of the media at sourcePath into the kiosk's catalog folder.
 		/// </summary>
 		/// <param name="sourcePath">The media's folder.</param>

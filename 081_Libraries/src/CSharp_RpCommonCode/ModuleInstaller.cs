@@ -267,8 +267,9 @@ namespace Velneto.RetailPlatform.ModuleMgmt
 
             mModuleDataPluses = new List<ModuleDataPlus>();
             List<string> modDataKeys = SharedModuleStatics.ModuleHelper.FindModDataKeys(mLog, mQualifiedInstallPath);
-            foreach (string modDataKey in modDataKeys)
+            foreach (string modDataKeyOfPath in modDataKeys)
             {
+                string modDataKey = modDataKeyOfPath.Replace(Path.DirectorySeparatorChar, '\\');   // config keys part with a backslash
                 string separator = modDataKey.StartsWith("\\") ? "" : "\\";
                 mModuleDataPluses.Add(new ModuleDataPlus(new ModuleData(SharedModuleStatics.CFG_ROOT_KEY_INSTALL_MODULES + separator + modDataKey), mLog));
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Velneto.RetailPlatform.ExternalInterfaceAgent.Common;
 
 namespace Velneto.RetailPlatform.SOLRINEX
 {

@@ -80,6 +80,11 @@ namespace Velneto.PM.MIKEObjects
 		public IDevice CaptureDevice { get { return( _captureDevice ); } }
 
 		/// <summary>
+		/// Gets the name of the capture device the collection was made from (kept when the device itself is not).
+		/// </summary>
+		public string CaptureDeviceName { get { return( _captureDeviceName ); } }
+
+		/// <summary>
 		/// Gets/sets the type filter for the input sources in the collection.
 		/// </summary>
 		public InputSourceFilter SourceTypeFilter 

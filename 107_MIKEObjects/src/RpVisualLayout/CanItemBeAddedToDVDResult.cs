@@ -11,6 +11,10 @@ namespace Velneto.PM.MIKEObjects
         // the DVD output screens' spellings (203)
         OK = ItemCanBeAddedToDVD,
         TooBig = ItemTooLargeForDVDCapacity,
-        True = ItemCanBeAddedToDVD              // 203 FormMakeArchiveDVDTypeController
+        True = ItemCanBeAddedToDVD,             // 203 FormMakeArchiveDVDTypeController
+        // the DVD thumbnail screen's spellings (011 FormDVDSelectTN6Controller)
+        Success = ItemCanBeAddedToDVD,
+        TooLarge = ItemTooLargeForDVDCapacity,
+        MaxDVDsExceeded = ItemCausesMaximumDVDsToBeExceeded
     };
 }

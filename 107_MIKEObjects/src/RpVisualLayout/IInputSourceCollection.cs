@@ -26,6 +26,10 @@ namespace Velneto.PM.MIKEObjects
 		/// </summary>
 		IDevice CaptureDevice { get;}
 		/// <summary>
+		/// Get the name of the capture device, may return null.
+		/// </summary>
+		string CaptureDeviceName { get; }
+		/// <summary>
 		/// Get or set SourceFilter type
 		/// </summary>
 		InputSourceFilter SourceTypeFilter { get;set;}

@@ -7,10 +7,14 @@ namespace Velneto.RetailPlatform.MultiPanel
 {
 	/// <summary>
 	/// A layout of the panels of a multi-panel product; ResolutionOK tells whether the pictures in it are good enough to print.
+	/// Its panels, and its whole size (Width x Height, inches).
 	/// </summary>
 	public interface ILayout
 	{
 		bool ResolutionOK { get; }
+		List<IPanel> Panels { get; }
+		double Width { get; }
+		double Height { get; }
 	}
 
 	/// <summary>

@@ -27,5 +27,7 @@ namespace Velneto.PM.MIKEObjects
         , InputSourcesFiltered = Image   // 068 FormRuckZuckCoverPageCompositionController: the pictures a photo book cover takes
         , Videos = Video   // 068 FormAutoCollageCompositionController
         , IMAGE = Image, InputFiles = Image   // 068 FormArrangeRuckZuckPhotobookController, FormPhotoBookCompositionController: the pictures a photo book takes
+        , FileSources = Image   // 011 CreateAtHomeProgressController: the page pictures of a create-at-home project
+        , CreateAtHome = Zaldano   // 093 ControllerCheckForCAHImages: the create-at-home project files (Zaldano files, RalteVan)
 	}
 }

@@ -4,6 +4,7 @@ using System.Data.Objects;
 
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentService;
+using ContentInfo = Velneto.RetailPlatform.BusinessObjects.ContentInfo;
 
 namespace Velneto.RetailPlatform.LocalContentManager
 {

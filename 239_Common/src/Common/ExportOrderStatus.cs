@@ -12,5 +12,8 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 		FULFILLED = 0x10,
 		ERROR = 0x20,
 		CANCELLED = 0x40,
+		// the SOLRINEX agent's (097) spellings
+		TEXPORTORDER_ERROR_HOST_FATAL = ERROR,
+		TEXPORTORDER_CONFIRM_OUTPUT_CREATED = EXPORTED,
 	}
 }

@@ -10,6 +10,7 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 	public enum OrderLineItemType
 	{
 		Product = PRODUCT,	// the EIA rendition editor (238)
-		PRODUCT = 0, CHARGE
+		PRODUCT = 0, CHARGE,
+		ADMIN, Shipping	// an administrative charge (a service) and a shipping charge (the SOLRINEX agent, 097)
 	};
 }

@@ -26,7 +26,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
     [Serializable]
     [CLSCompliantAttribute(false)]
-    public class TextContainerHelper : BaseUserEditHelper, Velneto.RetailPlatform.Imaging.ImageObjects.IImageEditHelper3, Velneto.RetailPlatform.Imaging.Common.IEditFormHelper2, Velneto.RetailPlatform.Imaging.ImageObjects.ISetParameter, ITextContainerHelper
+    public class TextContainerHelper : BaseUserEditHelper, Velneto.RetailPlatform.Imaging.ImageObjects.IImageEditHelper3, Velneto.RetailPlatform.Imaging.Common.IEditFormHelper2, Velneto.RetailPlatform.Imaging.ImageObjects.ISetParameter, ITextContainerHelper, ICheckpointDuringEditing
     {
         #region Construction
 
@@ -363,6 +363,54 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             return (sb.ToString());
         }   //End GetSummary
 
+
+        #region ICheckpointDuringEditing: the states of the pieces of text a screen keeps while it edits (e.g. the add text screen)
+
+        [NonSerialized]
+        private List<Checkpoint> mCheckpoints;
+
+        private List<Checkpoint> Checkpoints
+        {
+            get { return mCheckpoints ?? (mCheckpoints = new List<Checkpoint>()); }
+        }
+
+        public int NumberOfCheckpoints
+        {
+            get { return Checkpoints.Count; }
+        }
+
+        public void CreateCheckpoint()
+        {
+            Checkpoints.Add(new Checkpoint(mPiecesOfText, mCurrIndex, mLastImageWidth, mLastImageHeight, mShowBoundingBoxes, mChanges));
+        }
+
+        public void DeleteCheckpoint(int index)
+        {
+            Checkpoints.RemoveAt(index);
+        }
+
+        public void DeleteAllCheckpoints()
+        {
+            Checkpoints.Clear();
+        }
+
+        public void RollbackToLastCheckpoint()
+        {
+            RollbackToCheckpoint(Checkpoints.Count - 1);
+        }
+
+        public void RollbackToCheckpoint(int index)
+        {
+            // the checkpoint and the later ones are used up
+            Checkpoint checkpoint = Checkpoints[index];
+            Checkpoints.RemoveRange(index, Checkpoints.Count - index);
+            checkpoint.Restore(out mPiecesOfText, out mCurrIndex, out mLastImageWidth, out mLastImageHeight, out mShowBoundingBoxes, out mChanges);
+            mChanges = true;
+            if (mTextCollectionXform != null)
+                SetupCollection(mTextCollectionXform);
+        }
+
+        #endregion
 
         // Internal helper class for temporary storage of edit state
 		private class Checkpoint

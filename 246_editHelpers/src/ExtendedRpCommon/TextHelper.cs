@@ -35,6 +35,15 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         public override void WriteNamedBoolParameter(string parmName, bool parmValue)
         {
+            if (parmName == ParameterNames.UseLastOp)
+            {
+                // the add text screen's start: false begins a new piece of text, true goes on with the last one
+                if (!parmValue || Count == 0)
+                    AddPOT();
+                else
+                    CurrPOTIndex = Count - 1;
+                return;
+            }
             if (parmName == parmKeepLastPOT)
             {
                 if (parmValue)

@@ -55,7 +55,12 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
 
         // the checkout's receipt error messages (187 ReceiptErrorMessageMapper): paper too thick to feed, no receipt printed
         PaperTooThick = 19,
-        NoReceiptAdded = 20
+        NoReceiptAdded = 20,
+
+        // the web app's receipt printing (019): the web app's server failed to give the receipt, a receipt that ended in error
+        ServerError = 21,
+        EndError = 22,
+        PaperOut = OutOfPaper
     }
 
     public enum ProgressEventType { Unknown, PageStart, PageEnd, ReceiptStart, ReceiptEnd_Success, ReceiptEnd_Error, ReceiptEnd_Cancel,
@@ -67,6 +72,8 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
         ReceiptPrintingDone = ReceiptEnd_Success, GeneratingReceiptDone = ReceiptEnd_Success, AbortingPrintingDone = ReceiptEnd_Cancel,
         // the ends of a receipt the summary print worker (303) and the receipt print generator (301) wait for
         Finished = ReceiptEnd_Success, Warning = ReceiptEnd_Cancel,
-        Uninitialized = Unknown, Complete = ReceiptEnd_Success, PrintFail = ReceiptEnd_Error, PrintCancel = ReceiptEnd_Cancel };
+        Uninitialized = Unknown, Complete = ReceiptEnd_Success, PrintFail = ReceiptEnd_Error, PrintCancel = ReceiptEnd_Cancel,
+        // the ends of a web app receipt (019 ReceiptPrintTask)
+        CopyEnded = ReceiptEnd_Success, CopyError = ReceiptEnd_Error, CopyCanceled = ReceiptEnd_Cancel };
     public enum PageCutStyle { Unknown, NoCut, PartialCut, FullCut};
 }

@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using ProductInfo = Velneto.RetailPlatform.ShoppingCart.ProductInfo;
+using Orientation = Velneto.RetailPlatform.Imaging.Common.Orientation;
 
 namespace RpOrderMassagerWorker
 {

@@ -12,12 +12,11 @@ using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.ProductSupport;
-using Velneto.RetailPlatform.DestinationSupport.DestinationCapabilities;
+using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.PM.Common.Session;
 
 
-using Velneto.RetailPlatform.Imaging.Filters;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 

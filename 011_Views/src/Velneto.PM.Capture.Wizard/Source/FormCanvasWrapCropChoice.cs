@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common;
 using Velneto.PM.Views.Keyboards;
-using KeyboardKeys = Velneto.PM.Views.Keyboards.KeyboardKeys;
 using Velneto.PM.Views.OnlineHelp;
 using Velneto.RetailPlatform.Gui.WPF;
 

@@ -9,5 +9,6 @@ namespace Velneto.PM.Views.WebApp
         NetworkFailure = 1,
         ProtocolFailure = 2,
         AuthenticationFailure = 3,
+        OK = Initialized,
     }
 }

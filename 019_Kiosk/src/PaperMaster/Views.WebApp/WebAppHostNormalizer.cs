@@ -6,7 +6,6 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Velneto.RetailPlatform.Device.Printers;
 using Velneto.RetailPlatform.Gui.Web;
 using Velneto.RetailPlatform.Instrumentation;
 using Velneto.RetailPlatform.Logging;

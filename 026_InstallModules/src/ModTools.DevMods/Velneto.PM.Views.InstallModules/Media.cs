@@ -228,7 +228,7 @@ namespace Velneto.PM.Views.InstallModules
             bool foundMedia = false;
             Velneto.PM.ModuleSupport.MusicModule.MusicInstallerHelper helper = new MusicInstallerHelper();
             Hashtable contents = new Hashtable();
-            foundMedia = helper.FolderHasAllNecessaryFiles(path, out contents);
+            foundMedia = helper.FolderHasAllNecessaryFiles(path, ref contents);
             if (foundMedia)
             {
                 ModuleMediaDrive = path;
@@ -299,7 +299,7 @@ namespace Velneto.PM.Views.InstallModules
         }
         void OpenCDDrawer()
         {
-            Device device = DeviceManager.Instance.GetDevice("CDROMREADERDEVICE");
+            IDevice device = DeviceManager.Instance.GetDevice("CDROMREADERDEVICE");
             if (device is IFileCaptureDevice)
             {
                 string inputDrive = ((IFileCaptureDevice)device).InputDrives;

@@ -30,7 +30,11 @@ namespace Velneto.RetailPlatform.Instrumentation
         Debug3 = VERBOSE, DEBUG_TRACE = VERBOSE, DEBUG_TRACE_HIGH_LEVEL = VERBOSE, verbose = VERBOSE, Verbose = VERBOSE,
         all = VERBOSE,
         // the web app logger's (274) and the LifePics agent logger's (257) spellings
-        TRACE = VERBOSE, DEBUG = TRIVIAL, ERR = CONCERN, CRITERR = HIGH, Error = CONCERN, Info = NORMAL
+        TRACE = VERBOSE, DEBUG = TRIVIAL, ERR = CONCERN, CRITERR = HIGH, Error = CONCERN, Info = NORMAL,
+        // the SOLRINEX agent's (097): its order XML and manifests are logged at the most verbose level
+        xml = VERBOSE, eDebug3 = VERBOSE,
+        // the web app's page load log (019 WebAppHostNormalizer): errors, messages of the outside web app, traces
+        Extern = REMARK, Trace = VERBOSE
     }
 
     [ComVisible(true)]

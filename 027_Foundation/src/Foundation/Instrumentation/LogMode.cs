@@ -9,6 +9,7 @@ namespace Velneto.RetailPlatform.Instrumentation
         COMMON = BY_TIME,
         CircularBuffer = BY_COUNT,  // a log kept to a number of lines (044 SolmetorAlertMessenger)
         Console = BY_COUNT,         // the WifiManager service's log (010), kept to 3 files
-        FILE_ONLY = BY_COUNT        // the price downloader's trace (294), kept to 7 files
+        FILE_ONLY = BY_COUNT,       // the price downloader's trace (294), kept to 7 files
+        File = BY_COUNT             // the web app's page load log (019), kept to its lines per file
     }
 }

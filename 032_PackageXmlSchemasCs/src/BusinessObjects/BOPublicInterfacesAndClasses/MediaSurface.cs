@@ -68,6 +68,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         smoothLustre,
         fauxCanvas,
         mutedMatte,
-        canvas
+        canvas,
+        CustomVelneto2      // the desk cube's and ornament cube's surface (068 FormGreetingCardCompositionController2)
     }
 }

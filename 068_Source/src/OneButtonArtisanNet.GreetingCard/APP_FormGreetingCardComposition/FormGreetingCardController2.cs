@@ -17,7 +17,7 @@ using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using static Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor;
-using MGCHelper = Velneto.RetailPlatform.GreetingCard.Helpers;
+using MGCHelper = Velneto.PM.Views.ImageEdit.MGCHelper;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.BusinessObjects;
@@ -710,7 +710,7 @@ namespace Velneto.PM.Views.ImageEdit
         /// <summary>
         /// en Called to perform the NavigateAddWritableText
         /// </summary>
-        public void NavigateAddWritableText(IEditableLayer2 writableLayer)
+        public void NavigateAddWriteableText(IEditableLayer2 writableLayer)
         {
             this.SaveState();
             this.State[("textWritables")]
@@ -2749,7 +2749,7 @@ namespace Velneto.PM.Views.ImageEdit
         /// <summary>
         /// en Determines whether or not there has been any input at all.
         /// </summary>
-        public bool WritableTextSet
+        public bool WriteableTextSet
         {
             get
             {

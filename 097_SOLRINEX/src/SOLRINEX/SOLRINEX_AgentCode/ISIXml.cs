@@ -7,6 +7,7 @@ using Velneto.RetailPlatform.ExternalInterfaceAgent;
 using Velneto.RetailPlatform.SOLRINEX.OrderService;
 using Velneto.RetailPlatform.Instrumentation;
 using Velneto.RetailPlatform.Logging;
+using Order = Velneto.RetailPlatform.SOLRINEX.OrderService.Order;
 
 
 namespace Velneto.RetailPlatform.SOLRINEX

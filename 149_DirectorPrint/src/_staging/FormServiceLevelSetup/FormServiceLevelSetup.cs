@@ -5,9 +5,7 @@ using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.Button;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.Gui.Navigation;
 
 using Velneto.RetailPlatform.Media;
 

@@ -125,7 +125,11 @@ namespace Velneto.RetailPlatform.WebApp
             /// <summary>
             /// Logs an unhandled exception 
             /// </summary>
-            Exception
+            Exception,
+            /// <summary>
+            /// The web app order's (275) spelling of Debug
+            /// </summary>
+            Trivial = Debug
         }
 
         /// <summary>

@@ -86,6 +86,13 @@ INSERT INTO [Messages] VALUES ('FormOrderSummary.PricingError', 'Your order coul
 INSERT INTO [Messages] VALUES ('FormOrderSummary.AddBasicCD', 'Add a CD');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.AddPictureCD', 'Add a picture CD');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.AddPictureDVD', 'Add a picture DVD');
+INSERT INTO [Messages] VALUES ('FormAddCDtoOrder.Message', 'Add a picture CD of your pictures to your order?');
+INSERT INTO [Messages] VALUES ('FormMakeArchiveDVDType.Message', 'Add a picture DVD of your pictures to your order?');
+INSERT INTO [Messages] VALUES ('FormAddCDtoOrder.AllImages', 'All my pictures');
+INSERT INTO [Messages] VALUES ('FormAddCDtoOrder.SelectedImages', 'The pictures I ordered');
+INSERT INTO [Messages] VALUES ('FormAddCDtoOrder.NoThanks', 'No, thanks');
+INSERT INTO [Messages] VALUES ('FormAddCDtoOrder.IndexPrints', 'Add index prints');
+INSERT INTO [Messages] VALUES ('FormAddCDtoOrder.IndexPrintsAddlCharge', 'Add index prints (additional charge)');
 INSERT INTO [Messages] VALUES ('FormOrderSummary.AddRimageIndexCD', 'Add an index CD');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);

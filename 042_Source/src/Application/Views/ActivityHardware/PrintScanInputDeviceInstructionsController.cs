@@ -24,7 +24,8 @@ namespace Velneto.PM.Views.Instructions
         private const string BATCH_MODE_TEXT = "batch";
 
 		private IInputSource[] _sources = null;
-		LoggingHelper _EventLogger = null;
+		protected LoggingHelper _EventLogger = null;
+		private string _inputSourceCollectionName = "PrintScannerInputs";
 
 		// if navigate has been called then mark this form inactive. If we done this way we can determine that
 		// the use has moved on and we shouldn't be doing any imaging operations etc. This is a workaround until we can
@@ -174,7 +175,14 @@ namespace Velneto.PM.Views.Instructions
 			{
 				State.Add("ScanBlackAndWhite", true);
 			}
-			
+			SetScanProperties();
+		}
+
+		/// <summary>
+		/// The scan size of the scan to come (State ScanWidth/ScanHeight).
+		/// </summary>
+		protected virtual void SetScanProperties()
+		{
 			// ScanSize is a property that provides some of the parameters to the TWAIN GUI and
 			// the default defined here allows for several possible size paper items on scanners
 			string sizeStr = (string)State["ScanSize"];
@@ -197,6 +205,23 @@ namespace Velneto.PM.Views.Instructions
 			}
 		}
 
+		/// <summary>
+		/// The collection of the input sources the scans go into.
+		/// </summary>
+		protected virtual string InputSourceCollectionName
+		{
+			get { return _inputSourceCollectionName; }
+			set { _inputSourceCollectionName = value; }
+		}
+
+		/// <summary>
+		/// The message shown when there is no scan to go on with.
+		/// </summary>
+		protected virtual string NoImagesFoundMessage
+		{
+			get { return "FormPrintScanInputDevicePrescanProgress.Failure.NoImagesFound"; }
+		}
+
 		public virtual int NumberOfImages
 		{
 			get { return this._sources.Length; }
@@ -214,7 +239,7 @@ namespace Velneto.PM.Views.Instructions
 			get { return _dialogMessageKey; }
 		}
 
-		public void ActionButtonClicked()
+		public virtual void ActionButtonClicked()
 		{
 			DoBandWScan(false);
 			FormActive = false;
@@ -243,7 +268,7 @@ namespace Velneto.PM.Views.Instructions
 				dialog.TextColor = Color.White;
 				dialog.LabelDatabaseKeys = "Common.OK";
 				dialog.ButtonDatabaseKeys = "Dialog.Button.OK";
-				dialog.MessageDatabaseKey = "FormPrintScanInputDevicePrescanProgress.Failure.NoImagesFound";
+				dialog.MessageDatabaseKey = NoImagesFoundMessage;
 				dialog.BackgroundDatabaseKey = "Dialog.Background.Alert";
 				dialog.ShowDialog();
 				dialog.Dispose();
@@ -338,21 +363,21 @@ namespace Velneto.PM.Views.Instructions
 			MIKE mike = session.GetBusinessObject("mike") as MIKE;
 			Hashtable sessionState = (Hashtable) session.GetBusinessObject("session-state");
 
-			sessionState["current-input-source-collection"] = "PrintScannerInputs";
+			sessionState["current-input-source-collection"] = InputSourceCollectionName;
         
 			int numberOfSources = 0;
 			try
 			{
-    			numberOfSources = mike.NumberOfSources("PrintScannerInputs");
+    			numberOfSources = mike.NumberOfSources(InputSourceCollectionName);
 			}
 			catch (Exception)
 			{
     			ICaptureDevice captureDevice = TheScanner as ICaptureDevice;
-    			mike.CreateInputSourceCollection("PrintScannerInputs", true, false, captureDevice);
+    			mike.CreateInputSourceCollection(InputSourceCollectionName, true, false, captureDevice);
 			}
 
 			const int SCAN_COUNT = 1;
-			_sources = mike.GetSources("PrintScannerInputs");
+			_sources = mike.GetSources(InputSourceCollectionName);
 
 			State["CURRENTIMAGEINDEX"] = numberOfSources-SCAN_COUNT;
 		}

@@ -81,6 +81,19 @@ namespace Velneto.PM.AppObjects
 			set { Cfg.SetBool(Key + @"\Movie", "FullMoviePreview", value); }
 		}
 
+		/// <summary>The longer side, in pixels, of the subsampled copies of the pictures the movie is made of
+		/// (by default the DVD frame's width).</summary>
+		public int LongDimensionInPixels
+		{
+			get { return Cfg.GetInt(Key + @"\Movie", "LongDimensionInPixels", 720); }
+		}
+
+		/// <summary>The smallest longer side, in pixels, that a picture's subsampled copy may have.</summary>
+		public int MinLongDimensionInPixels
+		{
+			get { return Cfg.GetInt(Key + @"\Movie", "MinLongDimensionInPixels", 360); }
+		}
+
 		public int Least_MaxPictures
 		{
 			get { return Cfg.GetInt(RangeKey + @"\Pictures", "LeastPictures", 0); }

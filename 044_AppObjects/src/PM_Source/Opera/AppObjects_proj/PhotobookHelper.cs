@@ -1328,7 +1328,9 @@ namespace Velneto.PM.AppObjects
             get { return Cfg.GetInt(Path.Combine(PhotoBookPrivateValuesCS, "OptimalPicsPerPage", "BookSize8"), "Min", 4); }
         }
 
-        public enum PhotobookFeatureType { UNKNOWN, Thermal, Duplex, DuplexThermal, DuplexThermalCCov, DuplexOffsite, QuickBook, QuickBookDuplex }
+        public enum PhotobookFeatureType { UNKNOWN, Thermal, Duplex, DuplexThermal, DuplexThermalCCov, DuplexOffsite, QuickBook, QuickBookDuplex,
+            // the kinds of a hub's photo books (media type Hub) that the photo book select screen tells apart
+            Simplex, Premium, DuplexPremium, PremiumOffsite, OffsiteOnly }
 
         /// determines the 'category' of photobooks in the running param productIdentifier        
         public PhotoBookHelper.PhotobookFeatureType GetPhotobookFeatureType(string productIdentifier)

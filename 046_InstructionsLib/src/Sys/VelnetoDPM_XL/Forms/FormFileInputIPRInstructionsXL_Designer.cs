@@ -383,7 +383,7 @@ namespace Velneto.PM.Views.Instructions
                 kbox.Dispose();
                 kbox = null;
 
-                if (MyController.IsBralarenIprApplication)
+                if (MyController.IsKpkIprApplication)
                 {
                     HandleStartOver();
                 }

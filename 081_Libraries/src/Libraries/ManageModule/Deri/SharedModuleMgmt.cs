@@ -22,7 +22,10 @@ namespace Velneto.RetailPlatform.ModuleMgmt
 
         public enum ModuleExceptionReason { UNDEFINED = 0, INSTALL_NOT_ALLOWED_RIGHT_NOW, INSTALL_RULES_VIOLATED, INSTALL_RULES_VIOLATED_FOR_SYSTEM_TYPE, INSTALL_RULES_VIOLATED_MODULE_ALREADY_EXPIRED, INSTALL_RULES_VOILATED_VERSIONING_CONFLICT, INVALID_MODULE_DATA, INVALID_MODULE_MGR_DATA, VERSION_CONFLICT, MODULE_ERR_DURING_UPDATE, FAILED_TO_OBTAIN_VALID_LICENSE, LICENSE_IS_EXPIRED, LICENSE_INSTALL_QUOTA_EXCEEDED,
             // the reasons the module types (043, 052, 060, 085, 116, 120, 124) throw with
-            Internal, InvalidOperation, ERROR, INFORMATIONAL, NormalOrModeration };  // ( see CACHE module for INSTALL_RULES_VOILATED_VERSIONING_CONFLICT )
+            Internal, InvalidOperation, ERROR, INFORMATIONAL, NormalOrModeration,
+            // the module install screens' statuses (026 InstallHelper, ModuleStatus): before an install, and a module's own
+            // error, which it throws with the default reason and its APP_MODULE_ERROR_ key (043 ServiceModule)
+            ModNoReason, Unknown = UNDEFINED };  // ( see CACHE module for INSTALL_RULES_VOILATED_VERSIONING_CONFLICT )
 
         #endregion Exception Reasons
 

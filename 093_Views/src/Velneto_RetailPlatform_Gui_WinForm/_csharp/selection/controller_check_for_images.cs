@@ -24,6 +24,10 @@ namespace Velneto.PM.Views.Selection
         /// </summary>
         protected const string _NAVIGATE_IMAGES_FOUND = "ImagesFound";
         /// <summary>
+        /// Navigation value for when no images have been found.
+        /// </summary>
+        protected const string _NAVIGATE_NO_IMAGES_FOUND = "noImagesFound";
+        /// <summary>
         /// Logging helper.
         /// </summary>
         protected Velneto.RetailPlatform.Logging.LoggingHelper mLog = null;

@@ -9,11 +9,7 @@ using System.Web.Services.Protocols;
 using System.ServiceModel;
 
 using Velneto.RetailPlatform.PersistentDataStructures;
-using Velneto.RetailPlatform.Persistence;
 using Velneto.RetailPlatform.Instrumentation;
-using Velneto.RetailPlatform.TraceAndLog;
-using Velneto.RetailPlatform.DBActivity;
-using Velneto.RetailPlatform.ConfigUtilities;
 using Velneto.RetailPlatform.ExternalInterfaceAgent;
 using Velneto.RetailPlatform.SOLRINEX.StorageService;
 using Velneto.RetailPlatform.SOLRINEX.OrderService;

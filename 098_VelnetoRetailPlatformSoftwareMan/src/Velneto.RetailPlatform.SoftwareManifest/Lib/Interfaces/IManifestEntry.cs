@@ -42,6 +42,9 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         Bulletin,
         ServerUpdate,
         Patch,
+        // the module install screens' mechanisms (026 InstallHelper, FormInstallModulesController)
+        MECHANISM_SM3,
+        Startup,
     }
 
     /// <summary>

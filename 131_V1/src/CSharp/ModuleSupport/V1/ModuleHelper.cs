@@ -19,6 +19,8 @@ namespace Velneto.PM.ModuleSupport
         private static string InstallMediaFilename = "InstallMediaName.txt";
         public static String MyContentDirConst = "{MY_CONTENT_DIR}";
         public static String MyContentDirDEFAULT = "{MY_CONTENT_DIR}";
+        /// <summary>The folder, under the kiosk's program folder, of the module schedule that expires old-style DVD music (026 InstallHelper).</summary>
+        public static readonly String PATH_TO_OLD_MUSIC_MODULE = "\\OldMusicModule";
         private static ModuleHelper _helper = null;
         private LoggingHelper _logger;
 
@@ -433,6 +435,12 @@ namespace Velneto.PM.ModuleSupport
             {
                 _logger.LogErr( "Exception InstallABorderSchedule: " + exc.ToString() );
             }
+        }
+
+        /// <summary>The kiosk's program folder, where the installers and module schedules it ships are (026 InstallHelper).</summary>
+        public String get_velneto_conn_dir()
+        {
+            return PathAccessor.Qualify( "{kiosk-dlls}" );
         }
 
         public String DetermineInstallMediaName( String rootDir )

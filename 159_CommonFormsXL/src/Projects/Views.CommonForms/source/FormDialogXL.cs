@@ -7,6 +7,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.SOLROTIA.GUIComponents;
 using Velneto.RetailPlatform.Media;
+using FormDialog = Velneto.PM.CommonForms.FormDialog;
 
 namespace Velneto.SOLROTIA.CommonForms
 {

@@ -9,7 +9,7 @@ namespace Velneto.PM.Views.Output.CD
     /// <summary>
     /// FormAddCDtoOrder allows the customer to add an upsell or archive CD to the order.
     /// </summary>
-    public class FormAddCDtoOrder : WindowsFormView
+    public partial class FormAddCDtoOrder : WindowsFormView
     {
         #region Nested Types
 

@@ -17,7 +17,7 @@ namespace Velneto.PM.Views.Output.CD
     /// <summary>
     /// FormAddCDtoOrder allows the customer to add an upsell CD and an archive CD to their order.
     /// </summary>
-    public class FormAddCDtoOrderController : KioskFormController, FormAddCDtoOrder.IController
+    public class FormAddCDtoOrderController : KioskFormController, FormAddCDtoOrder.IController, FormAddCDtoOrderXL.IController
     {
         #region Constants
         private const string PICTURE_CD_ARCHIVE_PRODUCT_ID_KEY = "PictureCDArchiveProductID";
@@ -123,6 +123,25 @@ namespace Velneto.PM.Views.Output.CD
             get
             {
                 return State.Contains("FormAddCDtoOrder.ShowIndexPrintCharge");
+            }
+        }
+
+        /// <summary>
+        /// The session's current capture device (session-state "current-capture-device") receives its pictures from a
+        /// phone: the XL screens then say that all the files sent are copied.
+        /// </summary>
+        public bool IsBluetoothOrWifiInput
+        {
+            get
+            {
+                ISession session = SessionManager.Instance.GetTaskSession(State.TaskId);
+                Hashtable sessionState = (Hashtable)session.GetBusinessObject("session-state");
+                string deviceName = sessionState["current-capture-device"] as string;
+                if (string.IsNullOrEmpty(deviceName))
+                {
+                    return false;
+                }
+                return Velneto.RetailPlatform.DeviceManager.DeviceManager.Instance.GetDevice(deviceName) is Velneto.RetailPlatform.WirelessCapture.IWirelessCapture;
             }
         }
 

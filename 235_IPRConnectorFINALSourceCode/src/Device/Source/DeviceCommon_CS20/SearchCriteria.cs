@@ -18,7 +18,11 @@ namespace Velneto.RetailPlatform.Device.IPR
             GetAllPhotos      = PHOTOS,
             GetAlbumMembers   = ALBUMS,
             Media             = PHOTOS,
-            Photos            = PHOTOS
+            Photos            = PHOTOS,
+            Albums            = ALBUMS,
+            Tags              = 0x0040,
+            LifeEvents        = 0x0080,
+            DateRange         = 0x0100
         }
 
         public enum WhoseStuffTypeEnum : int

@@ -26,6 +26,14 @@ namespace Velneto.RetailPlatform.Device.IPR
         NoValidUserName = InvalidUserName,
         NoValidPassword = InvalidPassword,
         AuthError = Failure,
+        EmptyUsername = 15, // a blank user name or password
+        Direct = 16, // no web login: the device authenticates by itself
+        Unknown = UnknownError,
+        Unverified = NotAuthenticated,
+        InvalidUsername = InvalidUserName,
+        InvalidUsernameOrPassword = InvalidUserNameOrPassword,
+        ConnectionError = ConnectionFailed,
+        Cancelled = UserDeniedAuthentication,
     }
 
     public interface IIPRDevice

@@ -29,8 +29,8 @@ namespace Velneto.RetailPlatform.GreetingCard
         {
         }
 
-        public GreetingCard( ICardContent content, string prodIdentifier = null, string language = null, string destination = null)
-            : base(null, false)
+        public GreetingCard( ICardContent content, string prodIdentifier = null, string language = null, string destination = null, bool autoSelectBackgroundUserImage = false)
+            : base(null, autoSelectBackgroundUserImage)
         {
             if (null == content)
             {
@@ -270,6 +270,14 @@ namespace Velneto.RetailPlatform.GreetingCard
 
         public string CreativeContentCategory {get; set;}
 
+        /// <summary>
+        /// The product usages of the card's product (its ProductInfo business object's ProductUsage, e.g. "Cube")
+        /// </summary>
+        public string ProductUsage
+        {
+            get { return new Velneto.RetailPlatform.ISIOrderConverter.ProductUsageList(Log).GetProductUsage(ProductIdentifier) ?? ""; }
+        }
+
         public IGreetingCardFace GetFace(int index)
         {
             return Parts[index] as IGreetingCardFace;
@@ -487,8 +495,8 @@ namespace Velneto.RetailPlatform.GreetingCard
                 }
                 else
                 {
-                    if ((Width < Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.ProductOrientation.Portrait) ||
-                        (Width > Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.ProductOrientation.Landscape))
+                    if ((Width < Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Portrait) ||
+                        (Width > Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Landscape))
                     {
                         var temp = Width;
                         Width = Height;

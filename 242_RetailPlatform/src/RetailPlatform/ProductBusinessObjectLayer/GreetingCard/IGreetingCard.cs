@@ -13,5 +13,6 @@ namespace Velneto.RetailPlatform.GreetingCard
         ICardContent CardContent { get; }
         void SetGlyphURL(string newGlyphURL );
         string CreativeContentCategory { get; set; }
+        string ProductUsage { get; }
     }
 }

@@ -43,7 +43,9 @@ namespace Velneto.PM.Views.Instructions
 			bool IsKpkIprApplication { get; }
 			
 		}
-		public enum HandleActionCode {BlankPasswordOrUserName, LoginFailed, LoginSucceeded, InvalidUserName, InvalidPassword, InvalidUserNameOrPassword, ConnectionFailed};
+		public enum HandleActionCode {BlankPasswordOrUserName, LoginFailed, LoginSucceeded, InvalidUserName, InvalidPassword, InvalidUserNameOrPassword, ConnectionFailed,
+			UserNameMaxTries, NameAndPasswordInvalid = InvalidUserNameOrPassword, AuthenticationError = LoginFailed, KeyGeneratedSuccessfully = LoginSucceeded,
+			PasswordInvalid = InvalidPassword, UserNameInvalid = InvalidUserName, ConnectionFailure = ConnectionFailed};
 		protected IController MyController
 		{
 			get

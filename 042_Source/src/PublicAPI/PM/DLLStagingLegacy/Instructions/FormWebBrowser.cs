@@ -12,6 +12,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Timer = System.Windows.Forms.Timer;
+using WebControlEventArgs = Velneto.RetailPlatform.Gui.Web.WebControlEventArgs;
 
 /*
  * packages required:

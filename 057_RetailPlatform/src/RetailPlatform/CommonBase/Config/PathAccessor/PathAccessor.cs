@@ -89,6 +89,9 @@ namespace Velneto.RetailPlatform.Config
     /// </summary>
     public class PathAccessor
     {
+        /// <summary>The path key of the fulfillment's temporary folder (PathAccessor path fulfillment-temp).</summary>
+        public const string _FULFILLMENT_TEMP = "{fulfillment-temp}";
+
         #region constructor
         #region Unit Testing Members
         public static IPathAccessor UnitTestingHook { get; set; }

@@ -93,7 +93,11 @@ namespace Velneto.RetailPlatform.ContentService
     CreativeDesign = 21,
 
     [EnumMember]
-    LayoutDesign = 22
+    LayoutDesign = 22,
+
+    // an opaque design (covers the content it is used on; it has no products: 135 ContentToProductXRefHelper)
+    [EnumMember]
+    Opaque = 23
   }
 
 

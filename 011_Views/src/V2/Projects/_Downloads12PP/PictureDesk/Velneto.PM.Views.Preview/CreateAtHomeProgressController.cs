@@ -881,7 +881,7 @@ namespace Velneto.PM.Views.Preview
                 sources[1] = tempSrc;
                 if (theOrientation == RalteVan.ProductOrientation.Landscape)
                 {
-                    sources[1].Rotation = ImageRotation.Rotate180;
+                    sources[1].Rotation = ImageRotation.Rotate_180;
                 }
             }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.ExternalInterfaceAgent;
 using Velneto.RetailPlatform.SOLRERIOOrderServiceV2Ref.OrderServiceV2;
+using Order = Velneto.RetailPlatform.SOLRERIOOrderServiceV2Ref.OrderServiceV2.Order;
 
 namespace Velneto.RetailPlatform.SOLRINEX
 {

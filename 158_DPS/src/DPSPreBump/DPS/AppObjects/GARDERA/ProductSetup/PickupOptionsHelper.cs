@@ -8,12 +8,13 @@ namespace Velneto.DPS.AppObjects
 {
 	/// <summary>
 	/// The order station's pickup options (service levels): an order's priority is one of DPSPriority; each has its
-	/// display text under PickupOptions.NAME in the text database. The options of an input source (PickupOptions\SOURCE:
+	/// display text under FormOrderSettings.NAME in the text database (the order settings' service level options). The options of an input source (PickupOptions\SOURCE:
 	/// NAME Enabled, Selected) are edited here and kept until SaveAllSettings; RestoreCurrentSettings drops the edits.
 	/// </summary>
 	public class PickupOptionsHelper
 	{
 		private const string Settings = "PickupOptions";
+		private const string TextKeyPrefix = "FormOrderSettings.";
 
 		private readonly string _key;
 		private readonly List<DPSPriority> _options = new List<DPSPriority>();
@@ -40,7 +41,7 @@ namespace Velneto.DPS.AppObjects
 		{
 			if (!Enum.IsDefined(typeof(DPSPriority), priority))
 				return "";
-			return MediaSupport.Instance.GetTextString("PickupOptions." + Names[(DPSPriority)priority]);
+			return MediaSupport.Instance.GetTextString(TextKeyPrefix + Names[(DPSPriority)priority]);
 		}
 
 		/// <summary>Each priority by the first name declared for it (later names are other spellings of it).</summary>
@@ -77,7 +78,7 @@ namespace Velneto.DPS.AppObjects
 		/// <summary>The text key of an option.</summary>
 		public string UIDatabaseKey(int index)
 		{
-			return "PickupOptions." + Names[_options[index]];
+			return TextKeyPrefix + Names[_options[index]];
 		}
 
 		/// <summary>The priority (DPSPriority value) of an option.</summary>
@@ -139,7 +140,7 @@ namespace Velneto.DPS.AppObjects
 			get
 			{
 				string name = SelectedPriorityName;
-				return name.Length == 0 ? "" : "PickupOptions." + name;
+				return name.Length == 0 ? "" : TextKeyPrefix + name;
 			}
 		}
 

@@ -8,7 +8,6 @@ using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Device.IPR;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
-using Velneto.PM.AppObjects.Interfaces;
 using Velneto.PM.MIKEObjects;
 
 namespace Velneto.PM.Views.Instructions

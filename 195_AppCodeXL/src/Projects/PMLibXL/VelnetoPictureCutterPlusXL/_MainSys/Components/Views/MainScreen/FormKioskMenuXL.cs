@@ -12,6 +12,7 @@ using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.KioskMenuManagement;
 using Velneto.MITETEC.Helpers;
+using Velneto.PM.AppObjects;
 
 namespace Velneto.PM.Views.MainScreen
 {
