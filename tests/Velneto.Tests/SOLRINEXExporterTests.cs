@@ -89,12 +89,12 @@ namespace Velneto.Tests
             return listener;
         }
 
-        // The agent the kiosk loads by its type name (ExternalInterfaceAgent\AgentType), exporting a hub order of one
+        // The agent the kiosk loads by the type name its settings give (ExternalInterfaceAgent\AgentType), exporting a hub order of one
         // picture (made here); the statuses it reports are kept in the domain's data "statuses".
         static void ExportAHubOrder()
         {
             var agent = (IExternalInterfaceAgent)Activator.CreateInstance(
-                Type.GetType("Velneto.RetailPlatform.SOLRINEX.VelnetoZenriTia, Velneto", true));
+                Type.GetType(Velneto.RetailPlatform.Config.Cfg.GetString("ExternalInterfaceAgent", "AgentType", "") + ", Velneto", true));
             var statuses = new List<string>();
             agent.OrderExporter.ExportOrderStatusChange += (id, status, info) =>
                 statuses.Add(id + " " + (int)status + (info != null && info.Contains("EIAException") ? " " + (int)((EIAException)info["EIAException"]).Error : ""));

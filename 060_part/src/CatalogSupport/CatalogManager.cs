@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 
@@ -90,6 +91,28 @@ namespace Velneto.PM.CatalogSupport
 				_log.LogErr("RemoveExistingCatalog: " + ex.ToString());
 				return false;
 			}
+		}
+
+		/// <summary>
+		/// Sends the installed catalog's gifts to the EIA (once the kiosk is registered with it): the products'
+		/// ProductDestination rows take the destination EIA.
+		/// </summary>
+		public static void UpdateEiaGiftingDestination()
+		{
+			Velneto.PM.PhotoGiftingSupport.PhotoGiftingCatalogType catalog = Velneto.PM.PhotoGiftingSupport.PhotoGiftingSupport.Instance.Catalog;
+			if (catalog == null || catalog.Product == null)
+				return;
+
+			IRowCollectionBase destinations = (IRowCollectionBase)new BOFactory().GetBO("ProductDestinationCollection", true);
+			foreach (Velneto.PM.PhotoGiftingSupport.ProductType product in catalog.Product)
+			{
+				foreach (IRow row in destinations.GetRows(false, "ProductId='" + product.Name.Replace("'", "''") + "' AND Destination<>'EIA'"))
+				{
+					row["Destination"] = "EIA";
+					row.Update();
+				}
+			}
+			_log.LogInfo("UpdateEiaGiftingDestination: the catalog's gifts go to the EIA");
 		}
 
 		private static void CopyFolder(DirectoryInfo source, string target)

@@ -182,6 +182,23 @@ INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreName', 'Store name');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreAddress', 'Address');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreCity', 'City');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StorePhone', 'Phone');
+-- the standard order setup (FormStandardOrderSetup) and the order management setup (FormSetupOrderManagement)
+INSERT INTO [Messages] VALUES ('LabManager.FormStandardOrder.lblTitle', 'Standard Order');
+INSERT INTO [Messages] VALUES ('LabManager.FormStandardOrder.lblAvgTime', 'Average order time (minutes)');
+INSERT INTO [Messages] VALUES ('LabManager.lblValuesTo99', '0 - 99');
+INSERT INTO [Messages] VALUES ('FormSetupOrderManagement.lblTitle', 'Order Management');
+INSERT INTO [Messages] VALUES ('FormSetupOrderManagement.lblColumns', 'Show the progress of these columns');
+-- the text message setup (FormTextMessageSetup)
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.lblTitle', 'Text Messages');
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.lblIncludeStoreName', 'Name the store in the messages to the customers');
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.lblPhone', 'Test phone');
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.lblEmail', 'Test e-mail');
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.btnSendText', 'Send text');
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.btnSendEmail', 'Send e-mail');
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.SendSucceeded', 'The test message was sent.');
+INSERT INTO [Messages] VALUES ('FormTextMessageSetup.SendFailed', 'The test message could not be sent.');
+INSERT INTO [Messages] VALUES ('NOTIFY.ORDERSTATUS.SMS.TEST', 'This is a test message from your photo store.');
+INSERT INTO [Messages] VALUES ('NOTIFY.ORDERSTATUS.EMAIL.SUBJECT', 'Your photo order');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Transaction', 'DejaVu Sans', 16, 700, 0, 0, 0);

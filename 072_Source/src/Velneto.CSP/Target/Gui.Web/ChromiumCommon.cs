@@ -1571,6 +1571,17 @@ namespace Velneto.RetailPlatform.Gui.Web
         }
 
         /// <summary>
+        /// Give the web view the input focus.
+        /// </summary>
+        /// <returns>True if the web view took the focus.</returns>
+        public Boolean Focus()
+        {
+            var mi = _webViewType.GetMethod("Focus", Type.EmptyTypes);
+
+            return (mi != null) && (Boolean)mi.Invoke(MyWebView, new Object[] { });
+        }
+
+        /// <summary>
         /// Accessor for whether WebControl is zoomable.
         /// </summary>
         public Boolean IsZoomable { get; set; }

@@ -14,7 +14,7 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Input.Grouping;
 using Velneto.RetailPlatform.Config;
-using Velneto.RetailPlatform.BiometricIDImage.BiometricIDImageIF;
+using Velneto.RetailPlatform.BiometricIDImage;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.BusinessObjects;
@@ -275,7 +275,7 @@ namespace Velneto.DPS.Preview2
                     {
                         _previewProd = _cart[i];
 
-                        CreativeContentCollection creativecontentitems = _previewProd.CreativeContentItems;
+                        CreativeContentCollection creativecontentitems = ((IProductInfo16)_previewProd).CreativeContentItems;
                         CreativeContent creativecontent = new CreativeContent();
                         creativecontent.CreativeIdentifier = "DVDCover";
                         creativecontentitems.AddCreativeContent(creativecontent);

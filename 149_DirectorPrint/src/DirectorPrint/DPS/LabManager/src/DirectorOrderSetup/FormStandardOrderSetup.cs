@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.Retailplatform.LabMgr;
+using Velneto.RetailPlatform.LabMgr;
 using Velneto.DPS.Admin;
 using Velneto.RetailPlatform.Gui.WinForm;
 

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using Velneto.PM.GUIComponents;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.Retailplatform.LabMgr;
+using Velneto.RetailPlatform.LabMgr;
 
 namespace Velneto.DPS.Admin.LabManager
 {

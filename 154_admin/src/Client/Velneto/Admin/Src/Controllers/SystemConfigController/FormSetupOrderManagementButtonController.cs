@@ -3,12 +3,10 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.DPS.Admin;
 using Velneto.DPS.CommonForms;
-using RpCommonCode;
 using Velneto.DPS.AppObjects;
 using Velneto.PM.AppObjects;
 using RBM = Velneto.RetailPlatform.RBMSupport;
 using Velneto.RetailPlatform.Media;
-using Velneto.MultiheadHelper.DPS;
 
 namespace Velneto.DPS.Admin.SystemConfig
 {

@@ -46,6 +46,7 @@ namespace Velneto.RetailPlatform.Gui.Web
 
 		void EndShow();
 		void Reload(bool ignoreCache);
+		bool Focus();
 
 		#endregion
 	}
