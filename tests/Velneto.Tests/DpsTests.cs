@@ -724,5 +724,96 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(AlarmsSetup));
         }
+        // The setup menu's standard order button opens the standard order setup; a changed average order time is saved
+        // (LMSetup Settings\Current AvgOrderTime) and Save returns to the menu.
+        static void StandardOrderSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupStandardOrderButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormStandardOrderSetup>(ActiveView);
+            ((Velneto.RetailPlatform.Gui.WinForm.NumberSpinControl)screen.Controls.Find("spnCtrlAvgOrderTime", true).Single()).Value = 25;
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "LMSetup.xml"));
+            Assert.Equal("25", file.SelectSingleNode("//Key[@Name='Current']/Value[@Name='AvgOrderTime']").InnerText);
+        }
+
+        [Fact]
+        public void StandardOrderSetupSavesTheAverageOrderTime()
+        {
+            InFreshDomain(() => Run(StandardOrderSetup));
+        }
+
+        // The setup menu's order management button opens the list of the fulfillment columns that can show their progress;
+        // the scanning column's box turned off turns Save on, and Save keeps it (FulfillmentSteps Columns\Scanning) and
+        // returns to the menu.
+        static void OrderManagementSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderManagementButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.SystemConfig.FormSetupOrderManagement>(ActiveView);
+            var boxes = FindAll<Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton>(screen);
+            Assert.Equal(new[] { "FormManageOrders.lblColPrints", "FormManageOrders.lblColScanning" }, boxes.Select(b => b.Name).OrderBy(n => n).ToArray());
+            var scanning = boxes.Single(b => b.Name == "FormManageOrders.lblColScanning");
+            Assert.True(scanning.Checked);
+            var save = screen.Controls.Find("btnSave", true).Single();
+            Assert.False(save.Enabled);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(scanning, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Click(scanning);
+            Assert.True(save.Enabled);
+            Click(save);
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.False(Cfg.GetBool(@"FulfillmentSteps\Columns\Scanning", "DisplayProgress"));
+            Assert.True(Cfg.GetBool(@"FulfillmentSteps\Columns\Prints", "DisplayProgress"));
+        }
+
+        [Fact]
+        public void OrderManagementSetupSavesWhichColumnsShowTheirProgress()
+        {
+            InFreshDomain(() => Run(OrderManagementSetup));
+        }
+        // The setup menu's text message button opens the text message setup; a test message to a phone is not sent (no SMS
+        // gateway is set) and the screen says so; naming the store turned on is saved (MessageServices AppSettings) and
+        // Save returns to the menu.
+        static void TextMessageSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupTextMessageButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.TextMessageSetup.FormTextMessageSetup>(ActiveView);
+            screen.Controls.Find("txtPhone", true).Single().Text = "5551234";
+            Click(screen.Controls.Find("btnSendText", true).Single());
+            Assert.Equal("FormTextMessageSetup.SendFailed",
+                ((Velneto.RetailPlatform.Gui.WinForm.TransparentLabel)screen.Controls.Find("lblResult", true).Single()).TextDatabaseKey);
+            var include = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("btnIncludeStoreName", true).Single();
+            Assert.False(include.Checked);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(include, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Click(include);
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "MessageServices.xml"));
+            Assert.Equal("true", file.SelectSingleNode("//Key[@Name='AppSettings']/Value[@Name='IncludeRetailerNameInUserMsg']").InnerText);
+        }
+
+        [Fact]
+        public void TextMessageSetupSavesWhetherTheMessagesNameTheStore()
+        {
+            InFreshDomain(() => Run(TextMessageSetup));
+        }
     }
 }

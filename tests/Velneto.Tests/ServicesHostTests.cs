@@ -617,6 +617,32 @@ namespace Velneto.Tests
             finally { Directory.Delete(systemBase, true); }
         }
 
+        // The document helper (173 PdfManager2): the scanned pages (JPEG files made here) become one PDF page each, which
+        // its page count query reads back; a file that is no PDF gives a negative count (its error).
+        [Fact]
+        public void PdfManager2MakesAPdfOfThePagesAndCountsThemAndANonPdfGivesAnError()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "pdfmanager-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var pages = new System.Collections.Generic.List<string>();
+                for (int i = 0; i < 2; i++)
+                {
+                    var page = Path.Combine(dir, "page" + i + ".jpg");
+                    using (var bitmap = new System.Drawing.Bitmap(85, 110))
+                        bitmap.Save(page, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    pages.Add(page);
+                }
+                var manager = new Velneto.MITETEC.Helpers.PdfManager2();
+                var pdf = Path.Combine(dir, "Document_01.pdf");
+                Assert.True(manager.CreatePDF(pages, Velneto.MITETEC.Helpers.DocumentPageSize.Letter, pdf));
+                Assert.Equal(2, manager.GetNumberOfPages2(pdf, null));
+                Assert.True(manager.GetNumberOfPages2(pages[0], null) < 0);
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
         // The flow controller launches a service through the launcher's IEpxLaunch.Launch(name, command line).
         static void Launch(string commandLine)
         {

@@ -39,7 +39,8 @@ namespace Velneto.DPS.AppObjects
 	}
 
 	/// <summary>
-	/// The kind of picture CD the station writes (PictureCDSetup\Settings TypeOfCD, a DPSCDType; PictureCD when unset).
+	/// The kind of picture CD the station writes (PictureCDSetup\Settings TypeOfCD, a DPSCDType; PictureCD when unset)
+	/// and how much it writes on one.
 	/// </summary>
 	public class PictureCDHelper
 	{
@@ -59,6 +60,12 @@ namespace Velneto.DPS.AppObjects
 				}
 			}
 			set { Cfg.SetString(Settings, "TypeOfCD", value.ToString()); }
+		}
+
+		/// <summary>The most megabytes the station writes on one picture CD (PictureCDSetup\Settings MaxMBUpperLimit).</summary>
+		public string MaxMBUpperLimit
+		{
+			get { return Cfg.GetString(Settings, "MaxMBUpperLimit", ""); }
 		}
 	}
 }

@@ -6,7 +6,7 @@ using Velneto.MITETEC.Helpers;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
-using Velneto.PM.Product;
+using ServicePrintServiceLevel = Velneto.PM.ServicePrints.Delivery;
 using Velneto.PM.ServicePrints;
 using System.Windows;
 using Velneto.RetailPlatform.Logging;

@@ -14,6 +14,8 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 		EIA_NO_ERROR = 11, Undefined = 12, LogoutEIAOperationsRequired = 13,
 		EIA_HOST_FATAL_ERROR = FATAL, EIA_UNREGISTERED_DEVICE = DEVICE_NOT_REGISTERED, EIA_ORDER_INVALID = FAILED_ORDER_CREATION,
 		ANY_ERROR = AGENT_SPECIFIC, UnexpectedError = AGENT_SPECIFIC, CANNOT_CONTACT_DEVICE_SERVICE = FAILED_TO_CONNECT,
-		KioskAlreadyRegistered = DEVICE_ALREADY_REGISTERED, KioskMustBeReregistered = UNKNOWN_DEVICE
+		KioskAlreadyRegistered = DEVICE_ALREADY_REGISTERED, KioskMustBeReregistered = UNKNOWN_DEVICE,
+		// the LifePics agent's (257) spellings
+		e_unknown = AGENT_SPECIFIC, Failure = FATAL
 	};
 }

@@ -15,5 +15,7 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 		// the SOLRINEX agent's (097) spellings
 		TEXPORTORDER_ERROR_HOST_FATAL = ERROR,
 		TEXPORTORDER_CONFIRM_OUTPUT_CREATED = EXPORTED,
+		// the LifePics agent's (257) spellings: being sent (with its progress), sent, accepted by the service
+		START_BEING_PROCESSED = EXPORTING, ORDER_SUBMITTED = EXPORTING, EXPORTED_TO_SPOKE = EXPORTED, COMPLETED = VALIDATED,
 	}
 }

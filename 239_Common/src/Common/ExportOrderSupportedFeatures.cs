@@ -14,5 +14,7 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 		EXPORT_PROGRESS = 0x40,
 		ONLY_SUBMIT_VALIDATED_ORDERS = 0x80,
 		TRACKS_EXPORTED_STATUS = 0x100,
+		// the LifePics agent's (257) spellings
+		HasExportOrderWithProgress = EXPORT_PROGRESS, HasExportOrderWithProgressAsync = EXPORT_PROGRESS,
 	}
 }

@@ -2,7 +2,6 @@ using System;
 using Velneto.RetailPlatform.ExternalInterfaceAgent;
 using Velneto.RetailPlatform.PersistentDataStructures;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Ecommerce;
 
 
 namespace Velneto.RetailPlatform.LifePics {

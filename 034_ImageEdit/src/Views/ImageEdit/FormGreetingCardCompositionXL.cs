@@ -25,10 +25,9 @@ using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.GreetingCard;
 
 using Velneto.PM.Views;
-using Velneto.PM.Views.KeyboardsXL;
 using Velneto.PM.Views.PreviewXL;
 
-using MGCHelper = Velneto.RetailPlatform.GreetingCard.MethodsAndProperties;
+using MGCHelper = Velneto.PM.Views.ImageEdit.MGCHelper;
 
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;

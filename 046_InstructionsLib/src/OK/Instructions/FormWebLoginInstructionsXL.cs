@@ -15,6 +15,7 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
+using WebControlEventArgs = Velneto.RetailPlatform.Gui.Web.WebControlEventArgs;
 
 
 namespace Velneto.PM.Views.Instructions

@@ -10,13 +10,15 @@ using Velneto.RetailPlatform.ContentServiceClient;
 using Svc = Velneto.RetailPlatform.ContentService.ServiceRef;
 //Config Utility
 using Velneto.RetailPlatform.Config;
-using CfgObjFac = Velneto.RetailPlatform.BusinessObjects.BOCfgHiveEntryHiveKeyConfigurationObjectsManager.BOCfgHiveEntryHiveKeyConfigurationObjectsFactory;
 using Cfg = Velneto.RetailPlatform.Config.Cfg;
 //Logging
 using Velneto.RetailPlatform.Logging;
 //DLX
 using Velneto.RetailPlatform.BusinessObjects;
 using Version = Velneto.RetailPlatform.BusinessObjects.Version;
+using ContentSearchStarter = Velneto.RetailPlatform.LocalContentManager.SOAContentRef.ContentSearchStarter;
+using Translation = Velneto.RetailPlatform.LocalContentManager.SOAContentRef.Translation;
+using ContentServiceResponse = Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceResponse;
 using System.Net;
 // SWManifest
 using Velneto.RetailPlatform.SoftwareManifest;

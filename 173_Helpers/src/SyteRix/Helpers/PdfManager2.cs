@@ -6,9 +6,7 @@ using System.IO;
 using System.Drawing;
 using System.Security.Cryptography;
 using System.Text;
-using FenteRa.DocumentPrint.PageSettings;
 using Velneto.PM.MIKEObjects;
-using Velneto.RetailPlatform.MediaSizes;
 using Microsoft.ApplicationBlocks.UIProcess;
 using PdfSharp;
 using PdfSharp.Drawing;
@@ -18,11 +16,9 @@ using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.PM.Common.Session;
-using Velneto.RetailPlatform.ConfigService;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.PrintScanner;
-using FenteRa.DataStreaming;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.MITETEC.Helpers

@@ -24,6 +24,9 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         int PageSetIndex { get; set; }
         bool IsLeftPage { get; set; }
         bool IsDuplex { get; set; }
+        Size ProductSize { get; }
+        double PreviewWidth { get; }
+        double PreviewHeight { get; }
         double BindingMargin { get; set; }
         bool IsStandardPage { get; }
         bool IsCTSPage { get; }

@@ -7,8 +7,6 @@ using System.Collections.Specialized;
 using Velneto.RetailPlatform.ExternalInterfaceAgent;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.Logging.Interfaces;
-using Velneto.RetailPlatform.LifePicsOrderInterfaces;
 
 namespace Velneto.RetailPlatform.LifePics
 {

@@ -199,6 +199,18 @@ INSERT INTO [Messages] VALUES ('FormTextMessageSetup.SendSucceeded', 'The test m
 INSERT INTO [Messages] VALUES ('FormTextMessageSetup.SendFailed', 'The test message could not be sent.');
 INSERT INTO [Messages] VALUES ('NOTIFY.ORDERSTATUS.SMS.TEST', 'This is a test message from your photo store.');
 INSERT INTO [Messages] VALUES ('NOTIFY.ORDERSTATUS.EMAIL.SUBJECT', 'Your photo order');
+-- the tools (the Devices tab): the print counts (FormPrintCounts) and the small format printers (FormManagePrinters)
+INSERT INTO [Messages] VALUES ('Common.Done', 'Done');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.lblTitle', 'Print Counts');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.lblPrintsBySize', 'Prints by size');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.lblPrintSize', 'Print size');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.lblTotals', 'Totals');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.lblTotalPrintCount', 'Total prints');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.Size4x6', '4 x 6');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.Size5x7', '5 x 7');
+INSERT INTO [Messages] VALUES ('FormPrintCounts.Size8x10', '8 x 10');
+INSERT INTO [Messages] VALUES ('FormManagePrinters.lblTitle', 'Manage Printers');
+INSERT INTO [Messages] VALUES ('FormManagePrinters.lblPausePrinters', 'Pause the small format printers');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Transaction', 'DejaVu Sans', 16, 700, 0, 0, 0);

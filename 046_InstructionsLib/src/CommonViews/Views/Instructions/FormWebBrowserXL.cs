@@ -432,6 +432,46 @@ namespace Velneto.PM.Views.Instructions
 
 		protected virtual IWebControl Browser
 		{
+			get
+			{
+				if ((_browser == null) || ((Control)_browser).IsDisposed)
+				{
+					SuspendLayout();
+					Type browserType = Type.GetType(WebBrowserController.BrowserType);
+					_browser = (IWebControl2)Activator.CreateInstance(browserType);
+					if (!String.IsNullOrWhiteSpace(WebBrowserController.UserAgent))
+					{
+						_browser.UserAgent = WebBrowserController.UserAgent;
+					}
+
+					_browser.Locale = Languages.CurrentCultureCode;
+
+					Control browser = (Control)_browser;
+					if (_browser is Panel)
+					{
+						((Panel)_browser).AutoSizeMode = AutoSizeMode.GrowAndShrink;
+					}
+
+					browser.BackColor = Color.FromArgb(231, 232, 233);
+					browser.Location = new Point(0, 91);
+					browser.Name = "_browser";
+					browser.Size = new Size(1600, BrowserDefaultHeight);
+					browser.TabIndex = 8;
+					base.Controls.Add(browser);
+					base.Controls.SetChildIndex(browser, 0);
+					ResumeLayout();
+
+					_browser.ControlNavigating += new EventHandler<WebControlEventArgs>(Browser_ControlNavigating);
+					_browser.ControlNavigated += new EventHandler<WebControlEventArgs>(Browser_ControlNavigated);
+					_browser.DocumentLoaded += new EventHandler<EventArgs>(WebBrowserController.BrowserDocumentLoaded);
+					_browser.InputTextGotFocus += new EventHandler<WebControlInputEventArgs>(Browser_InputTextGotFocus);
+					_browser.InputTextLostFocus += new EventHandler<WebControlInputEventArgs>(Browser_InputTextLostFocus);
+
+					IntPtr handle = browser.Handle;
+				}
+
+				return _browser;
+			}
 			set
 			{
 				if ((value == null) && (_browser != null))
@@ -927,6 +967,29 @@ namespace Velneto.PM.Views.Instructions
 		}
 
 
+		private void RemoveBrowser()
+		{
+			_isPageLoaded = false;
+			if (_browser == null)
+			{
+				return;
+			}
+
+			Control browser = (Control)_browser;
+			Controls.Remove(browser);
+			browser.Visible = false;
+			_browser.ControlNavigating -= Browser_ControlNavigating;
+			_browser.ControlNavigated -= Browser_ControlNavigated;
+			_browser.DocumentLoaded -= WebBrowserController.BrowserDocumentLoaded;
+			_browser.InputTextGotFocus -= Browser_InputTextGotFocus;
+			_browser.InputTextLostFocus -= Browser_InputTextLostFocus;
+			_browser.EndShow();
+			_browser.UserAgent = null;
+			browser.Dispose();
+			_browser = null;
+		}
+
+
 		private void Browser_InputTextGotFocus(object sender, WebControlInputEventArgs e)
 		{
 			ShowKeyboard();
@@ -1164,7 +1227,7 @@ namespace Velneto.PM.Views.Instructions
 			// 
 			// _cancel
 			// 
-			this._cancel.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.BestFit;
+			this._cancel.ButtonGfxMode = Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel.GraphicsStretchMethod.ScaleToFit;
 			this._cancel.ButtonSize = new System.Drawing.Size(128, 128);
 			this._cancel.Checked = false;
 			this._cancel.DatabaseKey = "FormWebAppHost.Cancel";

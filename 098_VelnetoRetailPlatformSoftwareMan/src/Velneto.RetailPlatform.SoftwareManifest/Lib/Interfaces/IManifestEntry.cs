@@ -19,7 +19,8 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         THIRD_PARTY_SW,
         CMS_SETTINGS,
         OTHER,
-        Platform                // the platform software, whose DisplayNameOverride names the kiosk type (174 KpkSoftware)
+        Platform,               // the platform software, whose DisplayNameOverride names the kiosk type (174 KpkSoftware)
+        ContentService          // the content service's search starters (135 CategorizedContentSearchStarterPkgInstaller)
     } 
 
     /// <summary>
@@ -45,6 +46,7 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         // the module install screens' mechanisms (026 InstallHelper, FormInstallModulesController)
         MECHANISM_SM3,
         Startup,
+        MSI,                    // the content service's search starters (135 CategorizedContentSearchStarterPkgInstaller)
     }
 
     /// <summary>

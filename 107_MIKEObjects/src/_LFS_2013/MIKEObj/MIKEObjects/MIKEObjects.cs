@@ -30,7 +30,7 @@ namespace Velneto.PM.MIKEObjects
 	[Serializable]
 	public class MIKE : IInputSourceMgmt3, IInputSourceMgmt2, IInputSourceMgmt, IOrderMgmt, 
 		ICheckpointSupport, IDisposable, INeedInit, INotifyOnSessionEnd, IConvertIDToObject, IMergeOrderData, 
-		IProductBundleMgmt, IProductSetupMgmt, IComparer, IProductMgmt2, IProductMgmt, ISessionCrashChkptSupport, ISelectedSetSupport
+		IProductBundleMgmt, IProductSetupMgmt, IComparer, IProductMgmt3, IProductMgmt2, IProductMgmt, ISessionCrashChkptSupport, ISelectedSetSupport
 	{
 		// Constants
 
@@ -952,6 +952,16 @@ namespace Velneto.PM.MIKEObjects
             set
             {
                 _productSetupHelper = value;
+            }
+        }
+
+        /// <summary>Prices the product again through the product setup helper (after a reroute changed its destination or service level).</summary>
+        public void AdjustProductPricing(IProductInstance instance, bool reroutingProduct = false)
+        {
+            IProductSetupHelper4 setupHelper = _productSetupHelper as IProductSetupHelper4;
+            if (setupHelper != null)
+            {
+                setupHelper.AdjustProductPricing(instance, reroutingProduct);
             }
         }
 

@@ -27,7 +27,7 @@ namespace Velneto.PM.ProductSetupHelpers
     /// This class implements the default behavior for a product input selection and product formatting.
     /// </summary>
 	[CLSCompliant(false)]
-	public class ProductSetupHelperBase:IProductSetupHelper, IProductSetupHelper2, IProductSetupHelper3
+	public class ProductSetupHelperBase:IProductSetupHelper, IProductSetupHelper2, IProductSetupHelper3, IProductSetupHelper4
 	{
         const string APEX_DUPLEX_ENABLER = "APEXDuplexEPLP";
         const string APEX_POSTER_ENABLER = "APEXPosterLP";
@@ -185,6 +185,12 @@ namespace Velneto.PM.ProductSetupHelpers
         {
             this.ApplyDiskRouting(instance, DRH);
             this.ApplyServiceLevelSetup(instance, null);
+            this.ApplyServiceLevelPricing(instance, null);
+        }
+
+        /// <summary>Prices the product for its (rerouted) destination and service level again.</summary>
+        public virtual void AdjustProductPricing(IProductInstance instance, bool reroutingProduct = false)
+        {
             this.ApplyServiceLevelPricing(instance, null);
         }
 

@@ -7,6 +7,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.LocalContentManager;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
 using ContentServiceClient = Velneto.RetailPlatform.ContentServiceClient.ContentServiceClient;
+using ContentSearchStarter = Velneto.RetailPlatform.BusinessObjects.ContentSearchStarter;
 
 namespace SearchStarterUpdater
 {

@@ -242,11 +242,11 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
     [DataContract(Name = "CategorizedContentSearchStartersPkg", Namespace = "http://schemas.datacontract.org/2004/07/Velneto.RetailPlatform.ContentService")]
     public class CategorizedContentSearchStartersPkg
     {
-        [DataMember] public List<ContentCategorySearchStarterInfo> ContentCategories { get; set; }
-        [DataMember] public List<ContentSearchStarterInfo> SearchStarters { get; set; }
-        [DataMember] public List<CategoryToSSXref> CategoryToSSMap { get; set; }
-        [DataMember] public List<SubmitterToSSXRef> SubmitterToSSMap { get; set; }
-        [DataMember] public List<SubmitterToCategoryXRef> SubmitterToCategoryMap { get; set; }
+        [DataMember] public ContentCategorySearchStarterInfo[] ContentCategories { get; set; }
+        [DataMember] public ContentSearchStarterInfo[] SearchStarters { get; set; }
+        [DataMember] public CategoryToSSXref[] CategoryToSSMap { get; set; }
+        [DataMember] public SubmitterToSSXRef[] SubmitterToSSMap { get; set; }
+        [DataMember] public SubmitterToCategoryXRef[] SubmitterToCategoryMap { get; set; }
         [DataMember] public Dictionary<int, Dictionary<string, string>> TranslatedStrings { get; set; }
         [DataMember] public bool NotModified { get; set; }
         [DataMember] public string VersionToken { get; set; }
@@ -279,6 +279,22 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         [DataMember]
         public bool success { get; set; }
     }
+
+    /// <summary>
+    /// The answer of the REST content service (IRESTContentService): its error, or what was asked for (the categorized
+    /// search starters package).
+    /// </summary>
+    [DataContract(Name = "ContentServiceResponse", Namespace = "RESTContentService")]
+    public class ContentServiceResponse
+    {
+        [DataMember] public ContentServiceFault Error { get; set; }
+        [DataMember] public Velneto.RetailPlatform.LocalContentManager.SOAContentRef.CategorizedContentSearchStartersPkg SearchStartersPkg { get; set; }
+    }
+
+    // requests of the REST content service's administration calls (nothing here reads their fields)
+    [DataContract(Namespace = "RESTContentService")] public class Ids { }
+    [DataContract(Namespace = "RESTContentService")] public class NewDesign { }
+    [DataContract(Namespace = "RESTContentService")] public class ContentSearchStarter { }
 
     /// <summary>
     /// Hands the filter conversion a translation of the filter values a user typed in another language.

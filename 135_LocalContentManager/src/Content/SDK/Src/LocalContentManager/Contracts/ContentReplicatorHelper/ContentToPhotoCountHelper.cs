@@ -7,19 +7,16 @@ using System.IO;
 using System.Data.Objects;
 
 using RpCfgServiceRef = Velneto.RetailPlatform.ContentService.ServiceRef;
-using Velneto.RetailPlatform.LocalContentManager.ContentReplicatorService;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.ContentService;
 
-using Velneto.RetailPlatform.BusinessObjects.LinqBusinessObjects;
-using Velneto.RetailPlatform.FileManager;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.RpCommonCode;
-using Velneto.RetailPlatform.ContentServiceClient.Design;
-using Velneto.RetailPlatform.ContentServiceClient.ConstrainedProduct;
+using ContentInfo = Velneto.RetailPlatform.BusinessObjects.ContentInfo;
+using AssetType = Velneto.RetailPlatform.ContentService.AssetType;
 
 namespace Velneto.RetailPlatform.LocalContentManager
 {
