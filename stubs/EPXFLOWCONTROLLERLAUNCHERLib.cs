@@ -8,4 +8,13 @@ namespace EPXFLOWCONTROLLERLAUNCHERLib
     {
         void CancelOrder(int p0);
     }
+    public delegate void _IEpxFlowControllerEvents_OrderCompletedEventHandler(int nOrderId);
+    public delegate void _IEpxFlowControllerEvents_OrderCancelledEventHandler(int nOrderId, EpxFlowEventQualifier reason);
+    // the flow controller with its order events: no order runs here, so neither event is raised
+    public class EpxFlowControllerClass : IEpxFlowController
+    {
+        public event _IEpxFlowControllerEvents_OrderCompletedEventHandler OrderCompleted;
+        public event _IEpxFlowControllerEvents_OrderCancelledEventHandler OrderCancelled;
+        public void CancelOrder(int p0) { }
+    }
 }

@@ -45,7 +45,10 @@ namespace Velneto.DPS.EnterOrder
     /// <summary>
     /// The method has cancled the search on the bus.
     /// </summary>
-    DeviceSearchCancelled
+    DeviceSearchCancelled,
+
+    // the search controller's (161 FromSearchInputMediaController) name of a search that found the images
+    Success = ImagesFound
   }
 
   /// <summary>

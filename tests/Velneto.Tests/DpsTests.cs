@@ -815,5 +815,68 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(TextMessageSetup));
         }
+        // The Devices tab's task (DPSTools) starts at the tools menu, whose print counts button opens the prints made in
+        // each size of the print counts data and their total; the manage printers and film processor buttons are not
+        // offered (no thermal A6 destination, no film scanner here); Done returns to the menu and Start Over ends the tools task.
+        static void ToolsPrintCounts()
+        {
+            Cfg.SetInt(@"PrintCounts\Sizes\1", "Count", 12);
+            Cfg.SetInt(@"PrintCounts\Sizes\2", "Count", 3);
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask("DPSTools", new SessionTask(null));
+
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var taskId = menu.Controller.State.TaskId;
+            var buttons = menu.Controls.OfType<WorkflowButtonCtrl>().ToList();
+            Assert.False(buttons.Single(b => b.Name == "toolsManagePrintersButton").CanLaunchUIP());
+            Assert.False(buttons.Single(b => b.Name == "toolsFilmProcessorButton").CanLaunchUIP());
+            var printCounts = buttons.Single(b => b.Name == "toolsPrintCountsButton");
+            Assert.True(printCounts.CanLaunchUIP());
+            ((ILaunchUIP)printCounts.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.Tools.FormPrintCounts>(ActiveView);
+            Assert.Equal("15", screen.Controls.Find("txtTotalPrintCount", true).Single().Text);
+            var counts = FindAll<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>(screen).Where(l => l.DatabaseKey != null && l.DatabaseKey.StartsWith("FormPrintCounts.Size")).ToList();
+            Assert.Equal(3, counts.Count);
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            ((IKioskStartOverHandler)((IView)ActiveView).Controller).HandleStartOver();
+            Assert.False(KioskFormViewManager.IsTaskContainerInFront(taskId));
+        }
+
+        [Fact]
+        public void ToolsTaskShowsThePrintCountsBySizeAndTheirTotal()
+        {
+            InFreshDomain(() => Run(ToolsPrintCounts));
+        }
+        // The setup menu's picture CD button opens the picture CD setup at the kind of CD set (PictureCDSetup); the
+        // retailer CD chosen turns Save on, and Save keeps it and returns to the menu.
+        static void PictureCDSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPictureCDButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<FormPictureCDSetup.FormPictureCDSetup>(ActiveView);
+            Assert.True(((Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("btnPictureCD", true).Single()).Checked);
+            var save = screen.Controls.Find("btnSave", true).Single();
+            Assert.False(save.Enabled);
+            Click(screen.Controls.Find("btnRetailerCD", true).Single());
+            Assert.True(save.Enabled);
+            Click(save);
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "PictureCDSetup.xml"));
+            Assert.Equal("RetailerCD", file.SelectSingleNode("//Key[@Name='Settings']/Value[@Name='TypeOfCD']").InnerText);
+        }
+
+        [Fact]
+        public void PictureCDSetupSavesTheKindOfCDChosen()
+        {
+            InFreshDomain(() => Run(PictureCDSetup));
+        }
     }
 }

@@ -260,6 +260,43 @@ namespace Velneto.Tests
             }));
         }
 
+        // Media inserted while the attract loop runs ends it: the loop's media detection watches its view's
+        // MediaDetectionDevices (uip.xml); the main menu follows, and the device that found the media is the current
+        // capture device. A USB stick here: a removable folder device in USBREADERDEVICE's place, its folder made once
+        // the loop runs.
+        [Fact]
+        public void MediaInsertedDuringTheAttractLoopEndsItAndNamesTheCaptureDevice()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var systemBase = Environment.GetEnvironmentVariable("SYSTEMBASE");
+                RemovableFolderCaptureDevice.Folder = Path.Combine(systemBase, "usbstick");
+                var devices = Path.Combine(systemBase, "config", "sets", "DeviceManager.xml");
+                File.WriteAllText(devices, File.ReadAllText(devices).Replace(
+                    "Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveCaptureDevice, Velneto",
+                    typeof(RemovableFolderCaptureDevice).FullName + ", " + typeof(RemovableFolderCaptureDevice).Assembly.GetName().Name));
+
+                Velneto.PM.Kiosk.Program.Start();
+                Pump(() => ActiveViewName() != "startupServices"
+                           || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+                if (ActiveViewName() == "startupServices")
+                    ((KioskFormBase)ActiveView()).HandleStartOver();
+                Pump(() => ActiveViewName() == "attractLoop" && Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning);
+
+                Directory.CreateDirectory(RemovableFolderCaptureDevice.Folder);
+                Pump(() => ActiveViewName() == "mainMenu");
+                Assert.Equal("USBREADERDEVICE", Velneto.RetailPlatform.DeviceManager.DeviceManager.CurrentCaptureDevice);
+            }));
+        }
+
+        public class RemovableFolderCaptureDevice : Velneto.RetailPlatform.FileCaptureDevice.FileFolderCaptureDevice,
+            Velneto.RetailPlatform.Device.IRemovableMedia
+        {
+            public static string Folder;
+            public override string InputDrives { get { return Folder; } set { } }
+            public bool CheckForInputMedia() { return Directory.Exists(Folder); }
+        }
+
         static void TouchTheAttractLoopUntilTheMainMenuShows()
         {
             Pump(() =>

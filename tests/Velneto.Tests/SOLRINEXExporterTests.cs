@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Threading;
 using Velneto.RetailPlatform.ExternalInterfaceAgent;
@@ -167,6 +168,114 @@ namespace Velneto.Tests
                     Assert.Equal("4711 " + (int)ExportOrderStatus.ERROR + " " + (int)EIAError.EIA_ORDER_INVALID, AppDomain.CurrentDomain.GetData("statuses"));
                 }));
                 lock (requests) Assert.Equal(new[] { "POST /OrderService2/orders" }, requests.ToArray());
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+
+        // A stand-in of the LifePics web service (SOAP) on the port of the shipped RPLifePicsAgent settings: each call
+        // answers one Response element with the given content (GetDealerProductList a 4x6 glossy print); it keeps the calls.
+        static HttpListener LifePicsStandIn(List<string> calls, string submitAnswer)
+        {
+            var answers = new Dictionary<string, string>
+            {
+                { "BeginSession", "<SessionID>S-1</SessionID>" },
+                { "GetDealerProductList", "<Product><PartnerProductCode>Print_4x6_Glossy</PartnerProductCode><ProductNumber>P46</ProductNumber><Description>4x6</Description></Product>" },
+                { "GetCustomerNumber", "<CustomerID>C-9</CustomerID>" },
+                { "UploadFile", "<ImageID>I-1</ImageID>" },
+                { "AddToCart", "<Cart />" },
+                { "SubmitOrder", submitAnswer },
+                { "EndSession", "<Done />" },
+            };
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://localhost:8773/LPWebService/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (Exception) { return; }
+                    string body;
+                    using (var reader = new StreamReader(context.Request.InputStream)) body = reader.ReadToEnd();
+                    var call = context.Request.Headers["SOAPAction"].Trim('"').Substring("https://api.lifepics.com/".Length);
+                    lock (calls) calls.Add(call + (call == "AddToCart" ? " " + body.Contains("&lt;ImageID&gt;I-1&lt;/ImageID&gt;&lt;ProductNumber&gt;P46&lt;") : ""));
+                    var answer = System.Text.Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><" + call +
+                        "Response xmlns=\"https://api.lifepics.com\"><" + call + "Result><Response>" + answers[call] + "</Response></" + call + "Result></" + call + "Response></s:Body></s:Envelope>");
+                    context.Response.ContentType = "text/xml; charset=utf-8";
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        // The LifePics agent, loaded as the kiosk loads its agent when ExternalInterfaceAgent\AgentType names it, exports
+        // an order of one 4x6 glossy print (a picture made here): session, dealer product list, customer, upload, cart
+        // with the product's LifePics number, order, end of session; it reports the order exported and accepted
+        // (statuses kept in the domain's data "statuses").
+        static void ExportALifePicsOrder()
+        {
+            Velneto.RetailPlatform.Config.Cfg.SetString("ExternalInterfaceAgent", "AgentType", "Velneto.RetailPlatform.LifePics.LifePicsAgent");
+            var agent = (IExternalInterfaceAgent)Activator.CreateInstance(
+                Type.GetType(Velneto.RetailPlatform.Config.Cfg.GetString("ExternalInterfaceAgent", "AgentType", "") + ", Velneto", true));
+            var statuses = new List<string>();
+            var done = new ManualResetEvent(false);
+            agent.OrderExporter.ExportOrderStatusChange += (id, status, info) =>
+            {
+                lock (statuses) statuses.Add(id + " " + (int)status + (info != null && info.Contains("EIAException") ? " " + ((EIAException)info["EIAException"]).Message : ""));
+                if (status == ExportOrderStatus.VALIDATED || status == ExportOrderStatus.ERROR) done.Set();
+            };
+            var picture = Path.Combine(Path.GetTempPath(), "lifepics-" + Guid.NewGuid().ToString("N") + ".jpg");
+            File.WriteAllBytes(picture, new byte[] { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 });
+            var order = new Velneto.RetailPlatform.LifePics.LifePicsOrder { VelnetoExportOrderId = "EX-7" };
+            order.AddProduct(new Velneto.RetailPlatform.LifePics.LifePicsPrintProduct { Height = 6, Width = 4, Finish = "Glossy", Quantity = 2, UploadFilePaths = new[] { picture } });
+            try
+            {
+                agent.OrderExporter.ExportOrder((IOrderToExport)order);
+                Assert.True(done.WaitOne(60000));
+            }
+            finally
+            {
+                File.Delete(picture);
+            }
+            lock (statuses) AppDomain.CurrentDomain.SetData("statuses", string.Join("|", statuses.Distinct()));
+        }
+
+        // The LifePics agent exports an order to the LifePics service; when the service answers the order with an
+        // error, the export ends in error.
+        [Fact]
+        public void TheLifePicsAgentSendsAnOrderToLifePicsAndReportsAnErrorTheServiceAnswers()
+        {
+            var calls = new List<string>();
+            var listener = LifePicsStandIn(calls, "<OrderID>LP-5</OrderID>");
+            try
+            {
+                InKioskSystemBase(() => Run(() =>
+                {
+                    ExportALifePicsOrder();
+                    Assert.Equal("EX-7 " + (int)ExportOrderStatus.EXPORTING + "|EX-7 " + (int)ExportOrderStatus.EXPORTED + "|EX-7 " + (int)ExportOrderStatus.VALIDATED,
+                        AppDomain.CurrentDomain.GetData("statuses"));
+                }));
+                lock (calls)
+                    Assert.Equal(new[] { "BeginSession", "GetDealerProductList", "EndSession", "BeginSession", "GetCustomerNumber", "UploadFile",
+                        "AddToCart True", "SubmitOrder", "EndSession" }, calls.ToArray());
+            }
+            finally
+            {
+                listener.Close();
+            }
+            listener = LifePicsStandIn(calls, "<Error>Unknown location</Error>");
+            try
+            {
+                InKioskSystemBase(() => Run(() =>
+                {
+                    ExportALifePicsOrder();
+                    Assert.EndsWith("EX-7 " + (int)ExportOrderStatus.ERROR + " LifePics error: Unknown location", (string)AppDomain.CurrentDomain.GetData("statuses"));
+                }));
             }
             finally
             {

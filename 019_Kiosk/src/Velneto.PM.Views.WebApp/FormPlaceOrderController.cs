@@ -37,7 +37,7 @@ namespace Velneto.PM.Views.WebApp
         /// <summary>
         /// The event can be raised to update progress.
         /// </summary>
-        private event ProgressHandler _onProgress;
+        private event Velneto.PM.CommonForms.ProgressHandler _onProgress;
 
         /// <summary>
         /// The event can be raised to report system failures.
@@ -52,7 +52,7 @@ namespace Velneto.PM.Views.WebApp
         /// <summary>
         /// The event can be raised to update progress.
         /// </summary>
-        public event ProgressHandler OnProgress
+        public event Velneto.PM.CommonForms.ProgressHandler OnProgress
         {
             add { _onProgress += value; }
             remove { _onProgress -= value; }
@@ -85,11 +85,11 @@ namespace Velneto.PM.Views.WebApp
             if (_onProgress == null)
                 return;
 
-            foreach (ProgressHandler d in _onProgress.GetInvocationList())
+            foreach (Velneto.PM.CommonForms.ProgressHandler d in _onProgress.GetInvocationList())
             {
                 try
                 {
-                    d(this, new ProgressEventArgs(percentDone));
+                    d(this, new Velneto.PM.CommonForms.ProgressEventArgs(percentDone));
                 }
                 catch (Exception e)
                 {
@@ -360,7 +360,7 @@ namespace Velneto.PM.Views.WebApp
                     continue;
                 }
 
-                if (file.Status != RemoteFileStatus.Complete)
+                if (file.Status != RemoteFileStatus.Downloaded)
                 {
                     Log.LogErr("FinalizeOrder - remote file '{0}' with id '{1}' failed to download with status '{2}'. This file will not be added to the order.", file.Url, p.ID, file.Status);
                     continue;
@@ -374,7 +374,7 @@ namespace Velneto.PM.Views.WebApp
                 var source = new FileImageSource(file.FileName);
                 source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
                 
-                source.AddObjectToOrder(_cart.Order, prodInfo.ProductBO, conversionChecker, ref conversionError);
+                source.AddObjectToOrder(_cart.Order, prodInfo.ProductBO, conversionChecker, out conversionError);
 
                 if (conversionError != ConversionErrorType.NoConversionError)
                 {
@@ -411,7 +411,7 @@ namespace Velneto.PM.Views.WebApp
                 prodInfo.SetAttribute("creatorid", State.Contains("WebApp.ClientID") ? State["WebApp.ClientID"] as string : "unknown-webapp-client-id");
                 prodInfo.NumberOfCopies = p.Quantity;
                 prodInfo.ApplyDefaultCrop(0, false);
-                prodInfo.AddObjectToOrder(_cart.Order, prodInfo.ProductBO, conversionChecker, ref conversionError);
+                prodInfo.AddObjectToOrder(_cart.Order, prodInfo.ProductBO, conversionChecker, out conversionError);
 
                 if (conversionError != ConversionErrorType.NoConversionError)
                 {
@@ -458,7 +458,7 @@ namespace Velneto.PM.Views.WebApp
             var productSetup = new RpProductSetup();
             productSetup.MediaTypes = mediaTypes;
             productSetup.PreferredMediaType = "thermal";
-            productSetup.PreferredSurfaceType = CCLCOMDefs.tagMediaSurface.SURFACE_UNKNOWN;
+            productSetup.PreferredSurfaceType = Velneto.RetailPlatform.BusinessObjects.CCLCOMDefs.tagMediaSurface.UNDEFINED;
             RpProductSetup.ProductSetupData d = productSetup.GetMostImmediateProductData(product.ProductTag);
             if (d == null)
             {

@@ -13,7 +13,7 @@ using Velneto.RetailPlatform.Media;
 
 namespace Velneto.DPS.Admin.Printers
 {
-    public class FormClosedLoopCalibration : GUIComponents.FormSetupBase, IKioskViewTransition
+    public class FormClosedLoopCalibration : FormSetupBase, IKioskViewTransition
     {
         private System.ComponentModel.Container components = null;
         private ImageBox imageBox3;

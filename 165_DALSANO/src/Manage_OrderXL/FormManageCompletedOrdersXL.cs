@@ -8,7 +8,7 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.DeviceManagerService;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.EnablerManagement;

@@ -33,6 +33,17 @@ namespace Velneto.PM.GUIComponents
          base.Dispose(disposing);
       }
 
+      /// <summary>
+      /// The cart button of the form was pressed: the form's cart action (CartClickAction), if it has one.
+      /// </summary>
+      public virtual void CartButtonClicked()
+      {
+         if (CartClickAction != null)
+         {
+            CartClickAction();
+         }
+      }
+
       #endregion
 
       private void InitializeComponent()

@@ -186,7 +186,7 @@ namespace Velneto.PM.Views.WebApp
 
 
             ApiResponse receiptData = GetReceiptData();
-            if (ResultStatus.OK != receiptData.ExceptionStatus)
+            if (ResponseStatus.OK != receiptData.ExceptionStatus)
             {
                 RaiseAlarm(ReceiptPrinterDeviceStatus.ServerError);
                 return;

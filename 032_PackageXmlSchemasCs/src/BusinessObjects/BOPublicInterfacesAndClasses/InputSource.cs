@@ -53,6 +53,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         ZTouch35mmDrop,             // 35mm film dropped off at the kiosk (044 LabManagerHelper)
         ZTouch120Drop,              // 120 film dropped off at the kiosk (same)
         IN_STORE,                   // an order the clerk enters at the store's counter (161 FormPassportEnterOrderController)
+        KonicaMinolta,              // the project files of a digital search (161 FromSearchInputMediaController: go to their selection)
         ReadCD = DataCD, Verity = CompletedOrder,
         PictureCD = InputSourceArchive, FilmScanner = InputSourceFilm, Internet = InputSourceInternet
     }

@@ -171,6 +171,8 @@ namespace Velneto.PM.Views.Instructions
                 if (((_sessionstate[@"current-capture-device"]).ToString()).Equals("IPR-WIFI"))
                 {
                     _sessionstate[@"current-capture-device"] = "WIRELESSDEVICECAPTURE";
+                    _wirelessdevice = (IWirelessCapture)DeviceManager.Instance.GetDevice("WIRELESSDEVICECAPTURE");
+                    _capturedevice = (IFileCaptureDevice)DeviceManager.Instance.GetDevice("WIRELESSDEVICECAPTURE");
                 }
             }
             catch (Exception exception)

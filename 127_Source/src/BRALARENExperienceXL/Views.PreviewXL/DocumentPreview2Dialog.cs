@@ -2,14 +2,11 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Velneto.PM.Media;
 using Velneto.PM.OrderManagementSupport;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.PM.WPF.CommonXL.Gui;
-using Velneto.PM.WPF.CommonXL.Media;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.Views.Preview

@@ -7,14 +7,13 @@ using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Velneto.PM.Views.SelectionViews;
-using Velneto.PM.ProductValidation;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.CalibrationInterface;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.CalibrationValue;
 
-using FormClosedLoopCalibration;
+using static Velneto.DPS.Admin.Printers.FormClosedLoopCalibration;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -13,14 +13,13 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform;
-using Velneto.DPS.CommonForms.FormPrinterProgress;
+using Velneto.PM.CommonForms;
 using Velneto.DPS.ManageOrders;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 using Velneto.RetailPlatform.RalteVan;
 using Velneto.DPS.AppObjects;
 using System.Diagnostics;
 using LABMANAGERSERVICELib;
-using Velneto.RetailPlatform.Utilities;
 using Velneto.RetailPlatform.LabMgr;
 
 
@@ -196,7 +195,7 @@ namespace Velneto.DPS.EnterOrder
 				string totalprod = args.TotalProductsToAdd.ToString();
 				string prodadd = args.ProductsAdded.ToString();
 				string eventtype = args.EventType.ToString();
-				ConversionErrorType error = args.ErrorCode;
+				ConversionErrorType error = (ConversionErrorType)args.ErrorCode;
 				string errorcode = error.ToString();
 
 				if ( error == ConversionErrorType.ErrorConvertingProduct )

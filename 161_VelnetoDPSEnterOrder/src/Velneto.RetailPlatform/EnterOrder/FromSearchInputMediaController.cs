@@ -7,8 +7,8 @@ namespace Velneto.DPS.EnterOrder
     using Microsoft.ApplicationBlocks.UIProcess;
     using Velneto.DPS.AppObjects;
     using Velneto.DPS.CommonForms;
+    using Velneto.PM.CommonForms;
     using Velneto.DPS.ManageOrders;
-    using Velneto.RetailPlatform.BOFactory;
     using Velneto.RetailPlatform.BusinessObjects;
     using Velneto.RetailPlatform.Config;
     using Velneto.RetailPlatform.Logging;

@@ -18,7 +18,7 @@ using Velneto.RetailPlatform.Device;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.Views.Dialogs.ViewStartOver;

@@ -211,6 +211,18 @@ INSERT INTO [Messages] VALUES ('FormPrintCounts.Size5x7', '5 x 7');
 INSERT INTO [Messages] VALUES ('FormPrintCounts.Size8x10', '8 x 10');
 INSERT INTO [Messages] VALUES ('FormManagePrinters.lblTitle', 'Manage Printers');
 INSERT INTO [Messages] VALUES ('FormManagePrinters.lblPausePrinters', 'Pause the small format printers');
+-- the picture CD setup (FormPictureCDSetup)
+INSERT INTO [Messages] VALUES ('Setup.PictureCD.lblButton', 'Picture CD');
+INSERT INTO [Messages] VALUES ('FormPictureCDSetup.PictureCD', 'Picture CD');
+INSERT INTO [Messages] VALUES ('FormPictureCDSetup.RetailerCD', 'Retailer CD');
+INSERT INTO [Messages] VALUES ('FormPictureCDSetup.ShoeboxCD', 'Shoebox CD');
+INSERT INTO [Messages] VALUES ('FormPictureCDSetup.TargetCD', 'Target CD');
+INSERT INTO [Messages] VALUES ('FormPictureCDSetup.lblMaxMB', 'Most megabytes on one CD:');
+INSERT INTO [Messages] VALUES ('FormPictureCDSetup.lblMaxPictures', 'Most pictures on one CD:');
+-- the imaging preferences (FormSetupImagingPreferences)
+INSERT INTO [Messages] VALUES ('Setup.ImagingPrefs.Title', 'Imaging Preferences');
+INSERT INTO [Messages] VALUES ('Setup.ImagingPrefs.Standard', 'Standard');
+INSERT INTO [Messages] VALUES ('Setup.ImagingPrefs.Vivid', 'Vivid');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Transaction', 'DejaVu Sans', 16, 700, 0, 0, 0);

@@ -42,6 +42,11 @@ INSERT INTO [Messages] VALUES ('Keyboard.InvalidSetupPassword', 'Wrong password,
 INSERT INTO [Messages] VALUES ('MainMenu.Prints', 'Prints');
 INSERT INTO [Messages] VALUES ('MainMenu.PhotoGifts', 'Photo Gifts');
 INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');
+INSERT INTO [Messages] VALUES ('MainMenu.Wireless', 'Phone (Wi-Fi)');
+INSERT INTO [Messages] VALUES ('OfferWifiDialog.Message', 'Send the pictures from your phone over Wi-Fi?');
+INSERT INTO [Messages] VALUES ('Common.Yes', 'Yes');
+INSERT INTO [Messages] VALUES ('Common.No', 'No');
+INSERT INTO [Messages] VALUES ('FormWirelessInstructions.Instructions', 'Join the kiosk''s Wi-Fi with your phone and send your pictures.');
 INSERT INTO [Messages] VALUES ('ICE_BTN_PREVIOUS', 'Previous');
 INSERT INTO [Messages] VALUES ('ICE_BTN_STARTOVER', 'Start Over');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.ActionLabel', 'Continue');

@@ -729,3 +729,12 @@ INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUs
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (5, '5R', '5R Print', 'Print', 'Prints', 'Product', 7, 5, 1, 5);
 INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Prints', 'Prints', 1);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'Local', 'Instant', 1);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (6, 'PictureCD', 'Picture CD', 'CD', 'Discs', 'Product', 999, 6);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [SortValue], [PriceableItemId]) VALUES ('PictureCD', 'LocalCD', 'Instant', 6, 'PictureCD');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('PictureCD', 'Picture CD', 'Picture CD', '000000000100', 'Product', 'Discs', 6);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('PictureCD', 1, 599, 599, 0, 0);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (7, 'PictureCDArchive', 'Picture CD (all pictures)', 'CD', 'Discs', 'Product', 999, 7);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [SortValue], [PriceableItemId]) VALUES ('PictureCDArchive', 'LocalCD', 'Instant', 7, 'PictureCDArchive');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('PictureCDArchive', 'Picture CD (all pictures)', 'Picture CD (all pictures)', '000000000101', 'Product', 'Discs', 7);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('PictureCDArchive', 1, 599, 599, 0, 0);
+INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalCD', 'Instant', 2);

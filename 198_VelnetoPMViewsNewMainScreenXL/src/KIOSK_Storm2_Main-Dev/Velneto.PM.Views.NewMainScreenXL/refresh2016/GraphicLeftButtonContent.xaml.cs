@@ -2,8 +2,6 @@ using System.Windows;
 
 using Velneto.PM.GUIComponents;
 using Velneto.PM.Views.MainScreenCommon;
-using KPKXL.Controllers;
-using Velneto.PM.WPF.UI.Controls;
 using Velneto.RetailPlatform.Gui.WPF;
 
 namespace Velneto.PM.Views.MainScreen

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using System.Windows.Controls;
 using System.Drawing;
-using Velneto.PM.Views.KeyboardsXL;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Gui.WPF;
 

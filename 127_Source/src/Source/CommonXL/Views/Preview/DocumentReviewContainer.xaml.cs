@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using System.Windows.Controls;
 using Velneto.PM.AppObjects;
-using Velneto.PM.Views.KeyboardsXL;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.Preview

@@ -5,7 +5,7 @@ using Velneto.PM.GUIComponents;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 

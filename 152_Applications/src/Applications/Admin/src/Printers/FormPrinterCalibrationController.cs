@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.Device;

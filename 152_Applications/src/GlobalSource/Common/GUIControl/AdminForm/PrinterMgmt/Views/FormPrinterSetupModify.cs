@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.RetailPlatform.Utility;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Device;

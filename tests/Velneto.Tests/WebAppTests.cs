@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Views.WebApp;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.WebApp;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The web app's card payment and file upload (issue 17: 019's controllers on the web app SDK, 274): the web app's
+    // page sends the kiosk to an API address whose 'url' is the web app's end point and 'redirect' the page to go back to.
+    [Collection("SystemBase")]
+    public class WebAppTests
+    {
+        class RecordingNavigator : Navigator
+        {
+            public string Last;
+            public RecordingNavigator(string graph) : base(graph) { }
+            public override void Navigate(string navigateValue) { Last = navigateValue; }
+        }
+
+        // A web app on this machine: answers each request with "ok" and keeps what was posted to it.
+        sealed class WebApp : IDisposable
+        {
+            readonly HttpListener _listener = new HttpListener();
+            public readonly List<string> Posted = new List<string>();
+            public readonly string Address;
+
+            public WebApp()
+            {
+                Address = "http://localhost:" + FreePort() + "/";
+                _listener.Prefixes.Add(Address);
+                _listener.Start();
+                new Thread(Serve) { IsBackground = true }.Start();
+            }
+
+            void Serve()
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var context = _listener.GetContext();
+                        using (var reader = new StreamReader(context.Request.InputStream))
+                        {
+                            var body = reader.ReadToEnd();
+                            if (context.Request.HttpMethod == "POST")
+                                lock (Posted) Posted.Add(context.Request.QueryString["file_name"] + ":" + body);
+                        }
+                        var answer = System.Text.Encoding.UTF8.GetBytes("ok");
+                        context.Response.OutputStream.Write(answer, 0, answer.Length);
+                        context.Response.Close();
+                    }
+                }
+                catch (Exception) { }
+            }
+
+            public void Dispose() { _listener.Close(); }
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        static RecordingNavigator Navigator(string endpoint, string dataUrl)
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            navigator.CurrentState["WebApp.ApiNavigationArgs"] = new ApiNavigationEventArgs("http://localhost/kiosk/" + endpoint +
+                "?url=" + Uri.EscapeDataString(dataUrl) + "&redirect=" + Uri.EscapeDataString("http://localhost/app/done"));
+            return navigator;
+        }
+
+        // A card payment the web app answers is paid; with the web app out of reach it is not paid. Either way the
+        // payment screen gets the page to go back to and leaves with PaymentCompleted.
+        static void CardPayment()
+        {
+            using (var webApp = new WebApp())
+            {
+                foreach (var payment in new[] { Tuple.Create(webApp.Address + "pay", "paid"), Tuple.Create("http://localhost:" + FreePort() + "/pay", "not_paid") })
+                {
+                    var navigator = Navigator("card_payment", payment.Item1);
+                    var controller = new FormCardPaymentController(navigator);
+                    var answered = new ManualResetEvent(false);
+                    CardPaymentEventArgs data = null;
+                    controller.CardPaymentData += (sender, e) => { data = e; answered.Set(); };
+
+                    controller.BeginCardPayment();
+                    Assert.True(answered.WaitOne(20000));
+                    Assert.Equal("http://localhost/app/done", data.RedirectURL);
+
+                    controller.NavigateWithPaymentCompleted();
+                    Assert.Equal("PaymentCompleted", navigator.Last);
+                    Assert.Equal(payment.Item2, ((NameValueCollection)navigator.CurrentState["WebApp.RedirectParams"])["result"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void CardPaymentIsPaidOnlyWhenTheWebAppAnswers()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CardPayment));
+        }
+
+        // The chosen files are posted to the web app one after the other, the progress reaching 100; the screen gets
+        // each file's answer and the page to go back to; Got Files leaves with GotFiles.
+        static void GetFiles()
+        {
+            using (var webApp = new WebApp())
+            {
+                var files = new[] { "a", "b" }.Select(n =>
+                {
+                    var path = Path.Combine(Path.GetTempPath(), "webapp-" + n + "-" + Guid.NewGuid().ToString("N") + ".jpg");
+                    File.WriteAllText(path, "picture " + n);
+                    return path;
+                }).ToList();
+                var navigator = Navigator("get_files", webApp.Address + "upload");
+                var controller = new FormGetFilesController(navigator);
+                var uploaded = new ManualResetEvent(false);
+                FilesUploadedEventArgs result = null;
+                var progress = new List<int>();
+                controller.FileUploadProgress += (sender, e) => progress.Add(e.NumberCompleted);
+                controller.FilesUploaded += (sender, e) => { result = e; uploaded.Set(); };
+
+                controller.BeginFileUpload(files);
+                Assert.True(uploaded.WaitOne(20000));
+                Assert.Equal(files.Select(f => Path.GetFileName(f) + ":picture " + Path.GetFileName(f).Split('-')[1]), webApp.Posted);
+                Assert.All(result.Responses, r => Assert.Equal("ok", r.ResponseData));
+                Assert.Equal("http://localhost/app/done", result.RedirectURL);
+                Assert.Equal(new[] { 50, 100 }, progress);
+
+                controller.NavigateWithGotFiles();
+                Assert.Equal("GotFiles", navigator.Last);
+            }
+        }
+
+        [Fact]
+        public void GetFilesPostsEachFileToTheWebApp()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(GetFiles));
+        }
+    }
+}
