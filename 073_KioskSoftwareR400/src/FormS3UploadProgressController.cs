@@ -8,6 +8,7 @@ using S3CloudCommunication;
 using Velneto.PM.Common.Session;
 using ConfigClient = Velneto.RetailPlatform.Config.Cfg;
 using Velneto.PM.Views.FileSelect;
+using Velneto.PM.Views.FileSelection;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.WebApp;
 using System.Collections;

@@ -35,7 +35,9 @@ namespace Velneto.RetailPlatform.ProductSupport
         ProdCat_ThermalPhotoMagnets = 15,
         Category_SquarePrints = 16,    // the square prints of the BTC enlargement setup (184 FormSetupBtcEnlargementPrintProductsController; by name)
         CategoryPrint = 17,            // the print sizes a preview may change to (011 PreviewCommonControllerHelper; by name)
-        Thermal = 18                   // the thermal products the deals setup offers (208 ControllerSetupDeals; by name)
+        Thermal = 18,                  // the thermal products the deals setup offers (208 ControllerSetupDeals; by name)
+        SpecialProcess = 19,           // the hub's duplex special process and photo products (130 FormHubAndSpokeDuplexPrintProductsController; by name)
+        Photos = 20
     }
 
 

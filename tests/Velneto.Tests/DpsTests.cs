@@ -878,5 +878,36 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(PictureCDSetup));
         }
+        // The setup menu's imaging preferences button opens the effects profiles of the imaging preferences at the one
+        // chosen; another chosen turns Save on, and Save applies it (its folder becomes the effects data the imaging
+        // service uses) and returns to the menu.
+        static void ImagingPreferencesSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupImagingPreferencesButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.SystemConfig.FormSetupImagingPreferences>(ActiveView);
+            var first = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("imageToggleButton1", true).Single();
+            var second = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("imageToggleButton2", true).Single();
+            Assert.True(first.Checked);
+            Assert.False(screen.Controls.Find("imageToggleButton3", true).Single().Visible);
+            var save = screen.Controls.Find("btnSave", true).Single();
+            Assert.False(save.Enabled);
+            Click(second);
+            Assert.True(save.Enabled);
+            Click(save);
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.Equal("Vivid", Cfg.GetString(@"ImagingPrefSettings\EffectsProfiles", "SelectedEntry"));
+            Assert.Equal(@"Effects\Vivid", Cfg.GetString("ImagingPrefSettings", "EffectsProfileFolder"));
+        }
+
+        [Fact]
+        public void ImagingPreferencesSetupAppliesTheEffectsProfileChosen()
+        {
+            InFreshDomain(() => Run(ImagingPreferencesSetup));
+        }
     }
 }

@@ -553,14 +553,17 @@ namespace Velneto.Tests
             Assert.IsType<FormFindSettingsGroupsController>(Assert.IsType<FormFindSettingsGroupsXL>(ActiveView).Controller);
 
             DialogFindSettingsGroupsXL dialog = null;
-            for (int i = 0; i < 200 && dialog == null; i++)
+            for (int i = 0; i < 2000 && dialog == null; i++)
             {
-                Thread.Sleep(50);
+                Thread.Sleep(5);
                 dialog = System.Windows.Forms.Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
             }
             Assert.NotNull(dialog);
+            // Should the dialog's 100 ms start timer beat the cancel, its CD search would call kernel32 on the timer
+            // (Mono ends the process then): the search looks at USB instead, which fails without a drive.
+            ((DialogFindSettingsGroupsController)dialog.MyController).LoadMedia = "USB";
             dialog.Invoke(new Action(() => dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel));
-            for (int i = 0; i < 200 && !(ActiveView is FormSetupMain); i++)
+            for (int i = 0; i < 500 && !(ActiveView is FormSetupMain); i++)
             {
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(20);

@@ -22,7 +22,7 @@ using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.RetailPlatform.GreetingCard;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.PM.Views.SelectionViewsXL.SelectionViewsXL;
 
 namespace Velneto.PM.Views.ImageEdit

@@ -342,6 +342,18 @@ namespace Velneto.PM.AppObjects
             get { return GetMaxPrice(PricingHelper.CurrencyDecimalPlaces, NUM_DIGITS); }
         }
 
+        /// <summary>
+        /// The current currency's symbol: the text of its LocalizedCurrencySymbol key (Pricing\Currencies), or null.
+        /// </summary>
+        public static string CurrencySymbol
+        {
+            get
+            {
+                string symbol = Cfg.GetString(ConfigUtil.MakePath(@"Pricing\Currencies", Currency), "LocalizedCurrencySymbol");
+                return symbol == null ? null : MediaSupport.Instance.GetTextString(symbol);
+            }
+        }
+
         public static string FormatAmount(decimal amount, string currencyName)
         {
             return FormatAmount(amount, currencyName, "FormatString");

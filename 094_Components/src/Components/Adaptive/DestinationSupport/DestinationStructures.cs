@@ -81,6 +81,7 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		// greeting cards from the lab and from the thermal printer (051 FormPackagesController's gift card products)
 		Greeting,
 		ThermalGreeting,
+		duplex,     // the local duplex printer's media (130 FormHubAndSpokeDuplexPrintProductsController)
 	};
     /// <summary>
     /// These are the features that may be configured for a service level as yes or no.  Not all features are in this enumeration, and

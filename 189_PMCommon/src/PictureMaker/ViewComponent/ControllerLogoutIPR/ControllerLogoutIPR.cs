@@ -95,7 +95,7 @@ namespace Velneto.PM.Views.Input
                     MIKE mike = session.GetBusinessObject("mike") as MIKE;
                     if (mike != null)
                     {
-                        string[] wifiSources = mike.GetProductsForSourceCollection("imported-order-source-collection", null, null);
+                        IProductInstance[] wifiSources = mike.GetProductsForSourceCollection("imported-order-source-collection", null, null);
                         if (wifiSources.Length > 0)
                         {
                             string orderTotal = "0";

@@ -48,6 +48,11 @@ namespace Velneto.RetailPlatform.Device.IPR
         void PreAuthentication();
 
         /// <summary>
+        /// Resets the device: the customer's session with the service ends (the logout of ControllerLogoutIPR).
+        /// </summary>
+        void ResetDevice();
+
+        /// <summary>
         /// Authenticate method performs the process of authentication with user
         /// If the authentication process is required a GUI will be created
         /// In the device has no UI capabilities will popup GUI for authenticaton

@@ -10,7 +10,6 @@ namespace Velneto.PM.Views.Input
     using Velneto.PM.Common;
     using Velneto.PM.GUIComponents;
     using Velneto.PM.ModuleSupport.FeatureModule;
-    using Velneto.PM.ModuleSupport.FeatureModule.Order;
     using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.Media;
 

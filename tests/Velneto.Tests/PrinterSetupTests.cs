@@ -1,0 +1,47 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.TaskEndManagement;
+using Velneto.PM.Views.Printer;
+using Velneto.PM.Views.Setup;
+using Velneto.PM.Views.Setup2100;
+using Velneto.RetailPlatform.Config;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The kiosk's printer setup (issue 20) over a copy of its shipped system base, each test in a fresh AppDomain.
+    [Collection("SystemBase")]
+    public class PrinterSetupTests
+    {
+        // The setup menu's DL2100 printer button (offered with the application enabler 2100DeviceSetup, off in the
+        // shipped kiosk) opens the DL2100 printer setup; its colour adjust opens the colour adjust screen, which returns
+        // to it, and its Previous returns to the setup menu.
+        static void DL2100PrinterSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(SetupTests.ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupDL2100Button");
+            Assert.False(button.CanLaunchUIP());
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var printer = Assert.IsType<FormSetupDL2100Main>(SetupTests.ActiveView);
+            var controller = Assert.IsType<FormSetupDL2100MainController>(printer.Controller);
+            controller.doColorAdjust();
+            var colour = Assert.IsType<FormSetupPrinterColorAdjust>(SetupTests.ActiveView);
+            ((KioskFormController)colour.Controller).Navigator.Navigate("previous");
+            Assert.IsType<FormSetupDL2100Main>(SetupTests.ActiveView);
+
+            controller.Navigator.Navigate("previous");
+            Assert.IsType<FormSetupMain>(SetupTests.ActiveView);
+        }
+
+        [Fact]
+        public void DL2100PrinterSetupIsReachedFromTheSetupMenuAndReturnsToIt()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(DL2100PrinterSetup));
+        }
+    }
+}
