@@ -21,7 +21,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Gui.WPF;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.Views.Dialogs.ViewStartOver;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses.RetailPlatform.DataAccess.OrderManagement;
 using Velneto.RetailPlatform.LabMgr;

@@ -6,7 +6,6 @@ using Velneto.RetailPlatform.Gui.WinForm;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Logging;
 using Velneto.DPS.AppObjects;
-using Velneto.PM.Views.Dialogs.ViewStartOver;
 
 namespace Velneto.DPS.ManageOrders
 {

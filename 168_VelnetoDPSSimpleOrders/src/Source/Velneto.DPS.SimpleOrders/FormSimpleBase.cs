@@ -11,6 +11,7 @@ using Velneto.RetailPlatform.Net2RetailServices;
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.ManageOrders;
 using Velneto.DPS.SimpleAlerts;
+using Velneto.PM.AppObjects;
 
 namespace Velneto.DPS.SimpleOrders
 {

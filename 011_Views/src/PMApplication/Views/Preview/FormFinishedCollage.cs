@@ -210,7 +210,7 @@ namespace Velneto.PM.Views.Preview
 			}//if
 		}//RaisePreviewReady
 
-		private bool IsWide()
+		protected bool IsWide()
 		{
 			if (CurrentProduct.BaseProductID != null)
 			{

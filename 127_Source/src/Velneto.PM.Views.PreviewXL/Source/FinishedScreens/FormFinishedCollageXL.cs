@@ -16,6 +16,14 @@ namespace Velneto.PM.Views.Preview
     {
         private ImaViewer axImxViewer1;
 
+        /// <summary>
+        /// What the XL screen asks of its controller (FormFinishedCollageXLController) beyond FormFinishedCollage's contract.
+        /// </summary>
+        public interface IController
+        {
+            bool IsWide();
+        }
+
         public FormFinishedCollageXL(ViewSettings viewSettings) : base(viewSettings)
         {
             // If the attribute isn't there, assume True, otherwise look to see if it is False
