@@ -15,6 +15,8 @@ namespace Velneto.DPS.ManageOrders
         ManageOrders = DPSManageOrders, ViewList = DPSPreviewOrder, Task2 = DPSPreviewOrder, makeover = DPSPreviewOrder,
         Orders = DPSManageOrders, ENTERORDER = DPSEnterOrder, PREVIEW = DPSPreviewOrder, Alarms = DPSManageAlarms,
         MANAGEALARMS = DPSManageAlarms, SETUP = DPSAdmin,
+        // the simple mode's tasks (168 FormSimpleBase)
+        SIMPLEORDERS = NoTask + 1, SIMPLEALARMS, SIMPLETOOLS, IDPHOTO, SIMPLEORDERTRACKER,
     }
 
     public enum DPSOrderView : int
@@ -69,6 +71,7 @@ namespace Velneto.DPS.ManageOrders
         Completion = TimeCompletion, CompletionTime = TimeCompletion, CompletedTime = TimeCompletion,
         DPSTIMECOMPLETION = TimeCompletion,
         Promised = TimePickup, PromisedTime = TimePickup, DeliveryDate = TimePickup,
+        Active = TimeSubmitted,
     }
 
     public enum DPSDisplayFilter : int
@@ -77,7 +80,7 @@ namespace Velneto.DPS.ManageOrders
         GiftingOrders,
         // the screens' spellings
         DisplayAll = AllOrders, Regular = AllOrders, DisplayGifting = GiftingOrders, GiftOnly = GiftingOrders,
-        None = AllOrders, Gifting = GiftingOrders,
+        None = AllOrders, Gifting = GiftingOrders, All = AllOrders, GiftingOnly = GiftingOrders,
     }
 
     public enum DPSScrollToStates : int
@@ -94,6 +97,7 @@ namespace Velneto.DPS.ManageOrders
         OrderOK,
         OrderWarning,
         OrderError,
+        eNoError = OrderOK,
     }
 
     public enum DPSPrintSize : int

@@ -120,7 +120,7 @@ namespace Velneto.DPS.AppObjects
         // the screens' spellings of the step states
         TaskUnassigned = StepNone, TaskActive = StepActive, TaskWaiting = StepQueued, TaskPaused = StepPaused,
         TaskComplete = StepComplete, TaskRetest = StepStopped, WaitingRelease = StepWaitRelease,
-        PausedOrder = StepOrderPaused, PausedDevice = StepPaused, ICON_RESET = StepNone,
+        PausedOrder = StepOrderPaused, PausedDevice = StepPaused, ICON_RESET = StepNone, eNoIcon = StepNone,
     }
 
     #endregion
