@@ -21,7 +21,7 @@ namespace Velneto.PM.MIKEObjects
         ImageOnly = Image, VideoOnly = Video, IPRorFileVideo = Video,
         InputSourceFilterNone = None, InputSourceFilterStillSources = Image, InputSourceFilterVideoSources = Video,
         // the CD/DVD/USB output screens' spellings (203); the device sources (cameras, USB, scanners) give pictures
-        AllInputs = All, AllFiles = All, Images = Image, Movies = Video, Supplemental = Generic, AUV = Audio | Video,
+        AllInputs = All, AllFiles = All, Images = Image, Movies = Video, Supplemental = Generic, AUV = All,
         Cameras = Image, USB = Image, Scanners = Image,
         ImageCollection = Image, VideoCollection = Video, AudioCollection = Audio   // 203 FormMakeArchiveDVDTypeController
         , InputSourcesFiltered = Image   // 068 FormRuckZuckCoverPageCompositionController: the pictures a photo book cover takes
