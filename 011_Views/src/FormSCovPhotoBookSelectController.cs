@@ -90,22 +90,22 @@ namespace Velneto.PM.Views.Preview
                     // normal case
                     if (products.Length == 1)
                     {
-                        _photoBookProductInstance = products[0];
+                        _PhotoBookProductInstance = products[0];
                         _logger.LogInfo("EnteringForm, one product found");
                         // Make sure it's not null
-                        if (_photoBookProductInstance == null)
+                        if (_PhotoBookProductInstance == null)
                         {
                             _logger.LogWarn("_PhotoBookProductInstance was null");
                         }
                         else
                         {
-                            _logger.LogInfo("_PhotoBookProductInstance.Identifier=" + _photoBookProductInstance.Identifier.InstanceID + "\r\n" +
-                                "_PhotoBookProductInstance.Type=" + _photoBookProductInstance.GetType().ToString() + "\r\n" +
-                                "_PhotoBookProductInstance.ProductID=" + _photoBookProductInstance.ProductID + "\r\n" +
-                                "_PhotoBookProductInstance.NumberOfItemsInProduct=" + _photoBookProductInstance.NumberOfItemsInProduct + "\r\n" +
-                                "_PhotoBookProductInstance.WorkflowName=" + _photoBookProductInstance.WorkflowName);
+                            _logger.LogInfo("_PhotoBookProductInstance.Identifier=" + _PhotoBookProductInstance.Identifier.InstanceID + "\r\n" +
+                                "_PhotoBookProductInstance.Type=" + _PhotoBookProductInstance.GetType().ToString() + "\r\n" +
+                                "_PhotoBookProductInstance.ProductID=" + _PhotoBookProductInstance.ProductID + "\r\n" +
+                                "_PhotoBookProductInstance.NumberOfItemsInProduct=" + _PhotoBookProductInstance.NumberOfItemsInProduct + "\r\n" +
+                                "_PhotoBookProductInstance.WorkflowName=" + _PhotoBookProductInstance.WorkflowName);
 
-                            InitializeProperties(_defaultProductID, _photoBookProductInstance.ProductDestination);
+                            InitializeProperties(_defaultProductID, _PhotoBookProductInstance.ProductDestination);
                         }
                     }
                     // This is the hack
@@ -131,8 +131,8 @@ namespace Velneto.PM.Views.Preview
 
                             if (aPI.Identifier.Equals(theID))
                             {
-                                _photoBookProductInstance = aPI;
-                                InitializeProperties(_defaultProductID, _photoBookProductInstance.ProductDestination);
+                                _PhotoBookProductInstance = aPI;
+                                InitializeProperties(_defaultProductID, _PhotoBookProductInstance.ProductDestination);
                             }
                         }
                     }
@@ -140,38 +140,38 @@ namespace Velneto.PM.Views.Preview
                 else
                 {
                     _logger.LogWarn("EnteringForm: Product(s) where found but had no instanceID to match!");
-                    _photoBookProductInstance = CreatePhotoBookProduct();
+                    _PhotoBookProductInstance = CreatePhotoBookProduct();
                     // Make sure it's not null
-                    if (_photoBookProductInstance == null)
+                    if (_PhotoBookProductInstance == null)
                     {
                         _logger.LogWarn("_PhotoBookProductInstance was null");
                     }
                     else
                     {
-                        _logger.LogInfo("_PhotoBookProductInstance.Identifier=" + _photoBookProductInstance.Identifier.InstanceID + "\r\n" +
-                            "_PhotoBookProductInstance.Type=" + _photoBookProductInstance.GetType().ToString() + "\r\n" +
-                            "_PhotoBookProductInstance.ProductID=" + _photoBookProductInstance.ProductID + "\r\n" +
-                            "_PhotoBookProductInstance.NumberOfItemsInProduct=" + _photoBookProductInstance.NumberOfItemsInProduct + "\r\n" +
-                            "_PhotoBookProductInstance.WorkflowName=" + _photoBookProductInstance.WorkflowName);
+                        _logger.LogInfo("_PhotoBookProductInstance.Identifier=" + _PhotoBookProductInstance.Identifier.InstanceID + "\r\n" +
+                            "_PhotoBookProductInstance.Type=" + _PhotoBookProductInstance.GetType().ToString() + "\r\n" +
+                            "_PhotoBookProductInstance.ProductID=" + _PhotoBookProductInstance.ProductID + "\r\n" +
+                            "_PhotoBookProductInstance.NumberOfItemsInProduct=" + _PhotoBookProductInstance.NumberOfItemsInProduct + "\r\n" +
+                            "_PhotoBookProductInstance.WorkflowName=" + _PhotoBookProductInstance.WorkflowName);
                     }
                 }
             }
             else
             {
                 _logger.LogInfo("EnteringForm: Normal first time creation");
-                _photoBookProductInstance = CreatePhotoBookProduct();
+                _PhotoBookProductInstance = CreatePhotoBookProduct();
                 // Make sure it's not null
-                if (_photoBookProductInstance == null)
+                if (_PhotoBookProductInstance == null)
                 {
                     _logger.LogWarn("_PhotoBookProductInstance was null");
                 }
                 else
                 {
-                    _logger.LogInfo("_PhotoBookProductInstance.Identifier=" + _photoBookProductInstance.Identifier.InstanceID + "\r\n" +
-                        "_PhotoBookProductInstance.Type=" + _photoBookProductInstance.GetType().ToString() + "\r\n" +
-                        "_PhotoBookProductInstance.ProductID=" + _photoBookProductInstance.ProductID + "\r\n" +
-                        "_PhotoBookProductInstance.NumberOfItemsInProduct=" + _photoBookProductInstance.NumberOfItemsInProduct + "\r\n" +
-                        "_PhotoBookProductInstance.WorkflowName=" + _photoBookProductInstance.WorkflowName);
+                    _logger.LogInfo("_PhotoBookProductInstance.Identifier=" + _PhotoBookProductInstance.Identifier.InstanceID + "\r\n" +
+                        "_PhotoBookProductInstance.Type=" + _PhotoBookProductInstance.GetType().ToString() + "\r\n" +
+                        "_PhotoBookProductInstance.ProductID=" + _PhotoBookProductInstance.ProductID + "\r\n" +
+                        "_PhotoBookProductInstance.NumberOfItemsInProduct=" + _PhotoBookProductInstance.NumberOfItemsInProduct + "\r\n" +
+                        "_PhotoBookProductInstance.WorkflowName=" + _PhotoBookProductInstance.WorkflowName);
                 }
             }
             if (!State.Contains("itembatch-information"))
@@ -268,7 +268,7 @@ namespace Velneto.PM.Views.Preview
                 }
             }
 
-            if (_photoBookProductInstance != null && _photoBookProductInstance.NumberOfItemsInProduct > 0)
+            if (_PhotoBookProductInstance != null && _PhotoBookProductInstance.NumberOfItemsInProduct > 0)
             {
                 RemoveItemsOnPrevious();
             }
@@ -446,7 +446,7 @@ namespace Velneto.PM.Views.Preview
                 int numImages = 0;
                 int totalImages = TotalImages;
 
-                int idealNumPerPage = ((IPhotoBookProductInstance)_photoBookProductInstance).IdealNumInputsPerPage;
+                int idealNumPerPage = ((IPhotoBookProductInstance)_PhotoBookProductInstance).IdealNumInputsPerPage;
                 int defaultNumPages = DefaultNumPages;
                 int maxImages = (defaultNumPages - (HasTitlePage ? 1 : 0)) * idealNumPerPage;
                 int allowedPages;

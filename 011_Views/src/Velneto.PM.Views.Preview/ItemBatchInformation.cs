@@ -589,6 +589,18 @@ namespace Velneto.PM.Views.Preview
             return GetItemFilename(index);
         }
 
+        /// <summary>The size in bytes of the file of the item's picture.</summary>
+        public double GetProductFileSize(int index)
+        {
+            return ((Velneto.RetailPlatform.Input.ISource5)_items[index].InputSource.Source).FileSizeBytes;
+        }
+
+        /// <summary>Reads the batch's items (and their quantities) from MIKE again, after items were deleted there.</summary>
+        public void RefreshItemsFromMike()
+        {
+            GetBatchItems();
+        }
+
         public int GetProductQuantity(int index)
         {
             return _itemQuantities[index];

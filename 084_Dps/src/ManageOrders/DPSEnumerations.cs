@@ -89,7 +89,10 @@ namespace Velneto.DPS.ManageOrders
         NoScroll,       // no need to show a "scroll to" button since no features available
         ScrollToRelease, // scroll to the "release" button on bar
         ScrollToTask,   // scroll to the task onscreen
-        ScrollToError   // scroll to the error display onscreen
+        ScrollToError,  // scroll to the error display onscreen
+        // the XL list rows' spellings (165) and the simple mode's (168)
+        Disabled = DontShow, Enabled = NoScroll, Priority = ScrollToRelease, Active = ScrollToTask,
+        NeverScrollTo = DontShow, OffScreenButOK = NoScroll, MustScrollTo = ScrollToRelease, DisableMove = ScrollToError,
     }
 
     public enum DPSExceptionStatus : int

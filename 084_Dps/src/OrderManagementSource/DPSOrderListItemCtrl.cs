@@ -18,13 +18,13 @@ namespace Velneto.DPS.ManageOrders
 
 		public ImageButton btnDetails;
 		public ImageButton btnScroll;
-		private TransparentLabel lblOrderNumber;
-		private TransparentLabel lblCustomerName;
-		private TransparentLabel lblPhone;
-		private TransparentLabel lblDate;
-		private TransparentLabel lblStatus;
-		private TransparentLabel lblPriority;
-		private TransparentLabel[] m_arrIcons = new TransparentLabel[NUMCOLUMNS];
+		protected TransparentLabel lblOrderNumber;
+		protected TransparentLabel lblCustomerName;
+		protected TransparentLabel lblPhone;
+		protected TransparentLabel lblDate;
+		protected TransparentLabel lblStatus;
+		protected TransparentLabel lblPriority;
+		protected TransparentLabel[] m_arrIcons = new TransparentLabel[NUMCOLUMNS];
 		private DPSFulfillmentIconStates[] m_arrIconStates = new DPSFulfillmentIconStates[NUMCOLUMNS];
 		private DPSExceptionStatus[] m_arrExceptions = new DPSExceptionStatus[NUMCOLUMNS];
 		private string[] m_arrIconLabels = new string[NUMCOLUMNS];

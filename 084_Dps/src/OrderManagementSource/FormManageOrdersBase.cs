@@ -2093,6 +2093,17 @@ namespace Velneto.DPS.ManageOrders
             void StartOrderFromCompleted(int nOrder);
             void RefreshCollection();
             int CapturingOrderID { get; }
+            // the XL and simple queue screens (165, 168)
+            bool ShowPrintReceiptBtn();
+            bool EnablePrintReceiptBtn(int nOrder);
+            void PrintReceiptBtnClicked(int nOrderID);
+            string AlarmNumber(ALARMOBJECTSLib.IEpxAlarm alarm);
+            string AlarmTask(ALARMOBJECTSLib.IEpxAlarm alarm);
+            bool ShouldIHandleThisAlarm(string strAlarmNumber);
+            void ClearAlarm(ALARMOBJECTSLib.IEpxAlarm alarm, int nResponceChoice);
+            void ResetPrivacyOnCompletedCollection();
+            void LanguageChanged();
+            void CheckActiveOrdersExist();
         }
     }
 }

@@ -20,6 +20,9 @@ namespace Velneto.DPS.ManageOrders
 		private const string cStateOrders = "DPSManageOrders.Orders";
 		private const string cStateActiveOrderHelper = "DPSManageOrders.ActiveOrderHelper";
 		private const string cStateOrderDetailsID = "iOrderDetailsOrderID";
+		private const string ALARM_NUMBER_NAME = "number";
+		private const string ALARM_PFW_TASK_NAME = "PFWTask";
+		private static readonly string[] FINISH_ALARM_IDS = { "14-102", "13-1047", "21-1047", "23-1" };
 
 		private LoggingHelper m_log = new LoggingHelper("DPSFormManageOrdersController");
 		private ArrayList m_alarms = new ArrayList();
@@ -275,6 +278,44 @@ namespace Velneto.DPS.ManageOrders
 			get { return false; }
 		}
 
+		/// <summary>The receipt of a completed order is offered while the receipt printer is on (ReceiptSettings PrinterEnabled).</summary>
+		public bool ShowPrintReceiptBtn()
+		{
+			return Velneto.PM.AppObjects.ReceiptSettingHelper.PrinterEnabled;
+		}
+
+		public bool EnablePrintReceiptBtn(int nOrder)
+		{
+			return nOrder >= 0 && nOrder < GetOrderCount() && GetOrderInfo(nOrder).OrderComplete;
+		}
+
+		public void PrintReceiptBtnClicked(int nOrderID)
+		{
+			new Velneto.PM.OrderManagementSupport.OmCompletedOrderReceiptPrinter(new ArrayList(new int[] { nOrderID })).PrintReceipt();
+		}
+
+		/// <summary>A private completed order is locked again each time the completed queue is shown (its PIN opens it).</summary>
+		public void ResetPrivacyOnCompletedCollection()
+		{
+			if (OrderView != DPSOrderView.CompleteQ)
+				return;
+			bool bPrivacy = Velneto.RetailPlatform.Config.Cfg.GetBool("CompletedOrderPrivacySettings\\", "IsEnabled", false);
+			foreach (DPSOrderInfo order in GetOrders())
+				order.IsOrderPrivate = bPrivacy && !string.IsNullOrEmpty(order.CompletedOrderPin);
+		}
+
+		/// <summary>The lists show their texts again in the new language.</summary>
+		public void LanguageChanged()
+		{
+			GetOrders().RefreshRequired = true;
+		}
+
+		/// <summary>Tells the status light whether orders are in production.</summary>
+		public void CheckActiveOrdersExist()
+		{
+			Velneto.PM.AppObjects.StatusLightSupport.Instance.OrderFulfillmentInProgress = OrderStatusHelper.Instance.AnyActiveOrders();
+		}
+
 		#endregion
 
 		#region Lab manager (fulfillment steps, printers, alarms)
@@ -357,6 +398,30 @@ namespace Velneto.DPS.ManageOrders
 		public void ClearAlarm(ALARMOBJECTSLib.IEpxAlarm alarm)
 		{
 			m_alarms.Remove(alarm);
+		}
+
+		public void ClearAlarm(ALARMOBJECTSLib.IEpxAlarm alarm, int nResponceChoice)
+		{
+			m_log.LogInfo("Alarm {0} cleared (response {1}).", AlarmNumber(alarm), nResponceChoice);
+			ClearAlarm(alarm);
+		}
+
+		/// <summary>The alarm's number (its ID string, e.g. "14-102").</summary>
+		public string AlarmNumber(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			return alarm.get_value(ALARM_NUMBER_NAME) as string;
+		}
+
+		/// <summary>The production task that raised the alarm; "" for an alarm of no task, valid for any column.</summary>
+		public string AlarmTask(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			return alarm.get_value(ALARM_PFW_TASK_NAME) as string ?? "";
+		}
+
+		/// <summary>The alarms the queues hold until their order is finished: prints, CD, DVD and all prints finished.</summary>
+		public bool ShouldIHandleThisAlarm(string strAlarmNumber)
+		{
+			return Array.IndexOf(FINISH_ALARM_IDS, strAlarmNumber) >= 0;
 		}
 
 		/// <summary>The sound of incoming network orders (AlarmSound\Settings\NetworkOrderAlarms).</summary>

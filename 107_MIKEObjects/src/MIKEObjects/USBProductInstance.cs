@@ -23,7 +23,12 @@ namespace Velneto.PM.MIKEObjects
         ItemCausesOneUSBToBeExceeded,
         BadInputFile,                           // the input's file can't be read (203 USB screens)
         CanItemBeAdded = ItemCanBeAddedToUSB,   // the USB output screens' spelling
-        OK = ItemCanBeAddedToUSB                // 203 FormMakeArchiveUSBTypeController
+        OK = ItemCanBeAddedToUSB,               // 203 FormMakeArchiveUSBTypeController
+        // the USB thumbnail screen's spellings (011 FormUSBSelectTN6Controller)
+        Success = ItemCanBeAddedToUSB,
+        NullFile = ItemTooLargeForUSBCapacity,
+        ExceededOne = ItemCausesOneUSBToBeExceeded,
+        ExceededMaxUSBs = ItemCausesMaximumUSBsToBeExceeded
     };
     #endregion
 

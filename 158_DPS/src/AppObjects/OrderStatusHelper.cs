@@ -1,6 +1,7 @@
 using System;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.Media;
 
 namespace Velneto.DPS.AppObjects
 {
@@ -46,6 +47,20 @@ namespace Velneto.DPS.AppObjects
 		public int AnyPickupOrders()
 		{
 			return CountOrders("status='" + Convert.ToInt32(OrderStatus.COMPLETE) + "' AND PickUpStatus='" + Convert.ToInt32(PickUpStatus.NEEDS_PICKUP) + "'");
+		}
+
+		/// <summary>The status a network order shows: on hold while it waits for the network, in error when sending it failed.</summary>
+		public string GetNetworkOrderStatusString(BravoNex.CribState state)
+		{
+			switch (state)
+			{
+				case BravoNex.CribState.CribStateNetworkRequired:
+					return MediaSupport.Instance.GetTextString("FormManageOrders.StatusNetworkHold");
+				case BravoNex.CribState.CribStateNetworkFailed:
+					return MediaSupport.Instance.GetTextString("FormManageOrders.StatusNetworkError");
+				default:
+					return "";
+			}
 		}
 
 		private int CountOrders(string constraints)

@@ -79,7 +79,7 @@ namespace Velneto.PM.Views.Preview
                 // we are removing an image from the currently selected group.
                 if ((numberOfTotalImages < maxKitPages) && (numberOfTotalImages >= numOfStandardPages))
                 {
-                    _PhotoBookProductInstance.RemovePageAt(numOfStandardPages);
+                    ((IPhotoBookProductInstance)_PhotoBookProductInstance).RemovePageAt(numOfStandardPages);
                 }
                 return;
             }
@@ -87,7 +87,7 @@ namespace Velneto.PM.Views.Preview
             // we are adding another image to the currently selected group.
             if ((numberOfTotalImages > numOfStandardPages) && (numberOfTotalImages <= maxKitPages))
             {
-                _PhotoBookProductInstance.AddPage();
+                ((IPhotoBookProductInstance)_PhotoBookProductInstance).AddPage();
             }
         }
 
@@ -123,7 +123,7 @@ namespace Velneto.PM.Views.Preview
                         numOfImages = this.TotalImages;
                         if ((numOfImages > numOfStandardPages) && (numOfImages <= maxKitPages))
                         {
-                            _PhotoBookProductInstance.AddPage();
+                            ((IPhotoBookProductInstance)_PhotoBookProductInstance).AddPage();
                         }
                     }
 
@@ -144,9 +144,9 @@ namespace Velneto.PM.Views.Preview
                 }
             }
             //remove pages
-            for (int j = _PhotoBookProductInstance.NumberofPagesInProduct-1; j >= numOfStandardPages; j--)
+            for (int j = ((IPhotoBookProductInstance)_PhotoBookProductInstance).NumberofPagesInProduct-1; j >= numOfStandardPages; j--)
             {
-                _PhotoBookProductInstance.RemovePageAt(j);
+                ((IPhotoBookProductInstance)_PhotoBookProductInstance).RemovePageAt(j);
             }
         }
 
@@ -189,26 +189,26 @@ namespace Velneto.PM.Views.Preview
                     int diffCount = 0;
                     if (_isDuplex)
                     {
-                        diffCount = _currentNumberOfPagesInDuplexBook - _PhotoBookProductInstance.NumberofPagesInProduct;
+                        diffCount = _currentNumberOfPagesInDuplexBook - ((IPhotoBookProductInstance)_PhotoBookProductInstance).NumberofPagesInProduct;
                     }
                     else
                     {
-                        diffCount = _currentNumberOfPagesInBook - _PhotoBookProductInstance.NumberofPagesInProduct;
+                        diffCount = _currentNumberOfPagesInBook - ((IPhotoBookProductInstance)_PhotoBookProductInstance).NumberofPagesInProduct;
                     }
                     for (int i = 0; i < diffCount; i++)
                     {
-                        _PhotoBookProductInstance.AddPage();
+                        ((IPhotoBookProductInstance)_PhotoBookProductInstance).AddPage();
                     }
-                    int numPages = _PhotoBookProductInstance.NumberofPagesInProduct;
+                    int numPages = ((IPhotoBookProductInstance)_PhotoBookProductInstance).NumberofPagesInProduct;
                     if (this.TotalImages > numPages)
                     {
                         diffCount = this.TotalImages - numPages;
                         for (int i = 0; i < diffCount; i++)
                         {
-                            _PhotoBookProductInstance.AddPage();
+                            ((IPhotoBookProductInstance)_PhotoBookProductInstance).AddPage();
                         }
                     }
-                    _PhotoBookProductInstance.SetMaxItems(MaximumPagesInQuickBook);
+                    ((IPhotoBookProductInstance)_PhotoBookProductInstance).SetMaxItems(MaximumPagesInQuickBook);
                 }
             }
         }
@@ -222,11 +222,11 @@ namespace Velneto.PM.Views.Preview
 				{
 					if (_isDuplex)
 					{
-						numberOfImages = (_PhotoBookProductInstance.MaxItemsPerPage * _currentNumberOfPagesInDuplexBook);
+						numberOfImages = (((IPhotoBookProductInstance)_PhotoBookProductInstance).MaxItemsPerPage * _currentNumberOfPagesInDuplexBook);
 					}
 					else
 					{
-						numberOfImages = (_PhotoBookProductInstance.MaxItemsPerPage * _currentNumberOfPagesInBook);
+						numberOfImages = (((IPhotoBookProductInstance)_PhotoBookProductInstance).MaxItemsPerPage * _currentNumberOfPagesInBook);
 					}
 				}
 				catch (Exception e)
@@ -298,7 +298,7 @@ namespace Velneto.PM.Views.Preview
                     {
                         foreach (IProductItem productItem in _pageItems)
                         {
-                            _PhotoBookProductInstance.RemoveProductItemFromBook(productItem, false);
+                            ((IPhotoBookProductInstance)_PhotoBookProductInstance).RemoveProductItemFromBook(productItem, false);
                         }
                     }
                 }

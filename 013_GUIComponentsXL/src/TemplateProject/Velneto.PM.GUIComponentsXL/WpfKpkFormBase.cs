@@ -44,7 +44,30 @@ namespace Velneto.PM.GUIComponents
          }
       }
 
+      /// <summary>
+      /// Shows the please-wait dialog over the form (not modal: the form goes on with its work, then closes it).
+      /// </summary>
+      protected void ShowPleaseWaitDialog()
+      {
+         ClosePleaseWaitDialog();
+         _pleaseWaitDialog = new Velneto.PM.CommonForms.PleaseWaitDialogXL();
+         _pleaseWaitDialog.Show(this);
+         _pleaseWaitDialog.Update();
+      }
+
+      protected void ClosePleaseWaitDialog()
+      {
+         if (_pleaseWaitDialog != null)
+         {
+            _pleaseWaitDialog.Close();
+            _pleaseWaitDialog.Dispose();
+            _pleaseWaitDialog = null;
+         }
+      }
+
       #endregion
+
+      private Velneto.PM.CommonForms.PleaseWaitDialogXL _pleaseWaitDialog;
 
       private void InitializeComponent()
       {

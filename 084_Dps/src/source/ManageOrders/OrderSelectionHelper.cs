@@ -263,6 +263,15 @@ namespace Velneto.DPS.ManageOrders
         }
 
         /// <summary>
+        /// Returns the single-selected order, or null if none or more than one is selected.
+        /// </summary>
+        public DPSOrderInfo GetSelectedOrder()
+        {
+            int nOrder = GetSingleSelectedOrder();
+            return nOrder < 0 ? null : m_orders[nOrder];
+        }
+
+        /// <summary>
         /// Make sure any new selections won't include the old one as an endpoint.
         /// </summary>
         public void ResetRange()

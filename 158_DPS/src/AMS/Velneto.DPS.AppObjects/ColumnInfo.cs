@@ -215,6 +215,12 @@ namespace Velneto.DPS.AppObjects
             }
         }
 
+        /// <summary>The media confirmation alarms of the column (the XL screens' plural spelling of ConfirmAlarm).</summary>
+        public string ConfirmAlarms
+        {
+            get { return ConfirmAlarm; }
+        }
+
         public bool DisplayOnCompleted
         {
             get

@@ -11,7 +11,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.DPS.AppObjects;
 using Velneto.DPS.GUIComponents;
 using Velneto.DPS.SimpleAlerts;
-using Velneto.DPS.SimpleAlertsXL;
 
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Device;
@@ -22,7 +21,6 @@ using Velneto.RetailPlatform.Gui.WPF;
 
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.BusinessObjects.BOPublicInterfacesAndClasses.RetailPlatform.DataAccess.OrderManagement;
 using Velneto.RetailPlatform.LabMgr;
 
 namespace Velneto.DPS.ManageOrders
@@ -639,11 +637,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl9.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl9.Hilighted = false;
             this.dpsOrderListItemCtrl9.IdentifierForControl = "dpsOrderListItemCtrl9";
-            this.dpsOrderListItemCtrl9.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl9.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl9.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl9.Location = new System.Drawing.Point(62, 795);
             this.dpsOrderListItemCtrl9.Name = "dpsOrderListItemCtrl9";
-            this.dpsOrderListItemCtrl9.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl9.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl9.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl9.StaticContentControl = true;
             this.dpsOrderListItemCtrl9.TabIndex = 246;
@@ -655,11 +653,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl8.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl8.Hilighted = false;
             this.dpsOrderListItemCtrl8.IdentifierForControl = "dpsOrderListItemCtrl8";
-            this.dpsOrderListItemCtrl8.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl8.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl8.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl8.Location = new System.Drawing.Point(62, 728);
             this.dpsOrderListItemCtrl8.Name = "dpsOrderListItemCtrl8";
-            this.dpsOrderListItemCtrl8.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl8.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl8.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl8.StaticContentControl = true;
             this.dpsOrderListItemCtrl8.TabIndex = 163;
@@ -671,11 +669,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl7.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl7.Hilighted = false;
             this.dpsOrderListItemCtrl7.IdentifierForControl = "dpsOrderListItemCtrl7";
-            this.dpsOrderListItemCtrl7.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl7.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl7.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl7.Location = new System.Drawing.Point(62, 661);
             this.dpsOrderListItemCtrl7.Name = "dpsOrderListItemCtrl7";
-            this.dpsOrderListItemCtrl7.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl7.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl7.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl7.StaticContentControl = true;
             this.dpsOrderListItemCtrl7.TabIndex = 162;
@@ -687,11 +685,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl6.Hilighted = false;
             this.dpsOrderListItemCtrl6.IdentifierForControl = "dpsOrderListItemCtrl6";
-            this.dpsOrderListItemCtrl6.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl6.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl6.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl6.Location = new System.Drawing.Point(62, 594);
             this.dpsOrderListItemCtrl6.Name = "dpsOrderListItemCtrl6";
-            this.dpsOrderListItemCtrl6.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl6.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl6.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl6.StaticContentControl = true;
             this.dpsOrderListItemCtrl6.TabIndex = 161;
@@ -703,11 +701,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl5.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl5.Hilighted = false;
             this.dpsOrderListItemCtrl5.IdentifierForControl = "dpsOrderListItemCtrl5";
-            this.dpsOrderListItemCtrl5.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl5.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl5.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl5.Location = new System.Drawing.Point(62, 527);
             this.dpsOrderListItemCtrl5.Name = "dpsOrderListItemCtrl5";
-            this.dpsOrderListItemCtrl5.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl5.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl5.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl5.StaticContentControl = true;
             this.dpsOrderListItemCtrl5.TabIndex = 160;
@@ -719,11 +717,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl4.Hilighted = false;
             this.dpsOrderListItemCtrl4.IdentifierForControl = "dpsOrderListItemCtrl4";
-            this.dpsOrderListItemCtrl4.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl4.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl4.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl4.Location = new System.Drawing.Point(62, 460);
             this.dpsOrderListItemCtrl4.Name = "dpsOrderListItemCtrl4";
-            this.dpsOrderListItemCtrl4.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl4.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl4.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl4.StaticContentControl = true;
             this.dpsOrderListItemCtrl4.TabIndex = 159;
@@ -735,11 +733,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl3.Hilighted = false;
             this.dpsOrderListItemCtrl3.IdentifierForControl = "dpsOrderListItemCtrl3";
-            this.dpsOrderListItemCtrl3.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl3.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl3.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl3.Location = new System.Drawing.Point(62, 393);
             this.dpsOrderListItemCtrl3.Name = "dpsOrderListItemCtrl3";
-            this.dpsOrderListItemCtrl3.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl3.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl3.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl3.StaticContentControl = true;
             this.dpsOrderListItemCtrl3.TabIndex = 158;
@@ -751,11 +749,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(190)))), ((int)(((byte)(190)))), ((int)(((byte)(190)))));
             this.dpsOrderListItemCtrl2.Hilighted = false;
             this.dpsOrderListItemCtrl2.IdentifierForControl = "dpsOrderListItemCtrl2";
-            this.dpsOrderListItemCtrl2.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl2.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl2.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl2.Location = new System.Drawing.Point(62, 326);
             this.dpsOrderListItemCtrl2.Name = "dpsOrderListItemCtrl2";
-            this.dpsOrderListItemCtrl2.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl2.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl2.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl2.StaticContentControl = true;
             this.dpsOrderListItemCtrl2.TabIndex = 157;
@@ -768,11 +766,11 @@ namespace Velneto.DPS.ManageOrders
             this.dpsOrderListItemCtrl1.ForeColor = System.Drawing.SystemColors.ControlDarkDark;
             this.dpsOrderListItemCtrl1.Hilighted = false;
             this.dpsOrderListItemCtrl1.IdentifierForControl = "dpsOrderListItemCtrl1";
-            this.dpsOrderListItemCtrl1.LeftScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl1.LeftScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl1.LocalizedCoordsLanguage = "";
             this.dpsOrderListItemCtrl1.Location = new System.Drawing.Point(62, 259);
             this.dpsOrderListItemCtrl1.Name = "dpsOrderListItemCtrl1";
-            this.dpsOrderListItemCtrl1.RightScrollState = Velneto.DPS.GUIComponents.DPSScrollToStates.Enabled;
+            this.dpsOrderListItemCtrl1.RightScrollState = Velneto.DPS.ManageOrders.DPSScrollToStates.Enabled;
             this.dpsOrderListItemCtrl1.Size = new System.Drawing.Size(1756, 64);
             this.dpsOrderListItemCtrl1.StaticContentControl = true;
             this.dpsOrderListItemCtrl1.TabIndex = 156;
@@ -1717,7 +1715,7 @@ namespace Velneto.DPS.ManageOrders
 
 				if (reasonCancel.AskForOrderCancelledReasonEnabled  && bOrderisN2R)
 				{
-					DialogSelectCancelReason delete = new DialogSelectCancelReason();
+					Velneto.PM.Views.OrderManagement.DialogSelectCancelReasonKBD delete = new Velneto.PM.Views.OrderManagement.DialogSelectCancelReasonKBD();
 					delete.TextColor = Color.FromArgb(72, 72, 72);
 					delete.LabelDatabaseKeys = "FormManageOrders.lblNoDelete,Common.Continue";
                         delete.ButtonDatabaseKeys = "Dialog.Button.No,Dialog.Button.Yes";

@@ -28,9 +28,9 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         {
             this.Loaded -= PictureBackgroundColorOptionsControl_Loaded;
 
-            IBackgroundPicture picture = this.DataContext as IBackgroundPicture;
+            SelectionXL.IBackgroundPicture picture = this.DataContext as SelectionXL.IBackgroundPicture;
 
-            if (picture != null && picture.SelectedPictureBackgroundColorType == PictureBackgroundColorType.Custom)
+            if (picture != null && picture.SelectedPictureBackgroundColorType == SelectionXL.CollagePictureBackgroundColorType.Custom)
             {
                 WpfGuiUtils.FadeUIElementWithCompletionHandler(PictureTintsGrid, 1, PICTURE_TINT_PANEL_FADE_DURATION, delegate(object ss, System.EventArgs ee)
                 {
@@ -112,11 +112,11 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             FrameworkElement markedObject = sender as FrameworkElement;
             if (markedObject != null)
             {
-                PictureBackgroundColorViewModel item = markedObject.DataContext as PictureBackgroundColorViewModel;
+                CollagePictureBackgroundColorViewModel item = markedObject.DataContext as CollagePictureBackgroundColorViewModel;
                 if (item != null)
                 {
                    
-                    if (item.ColorType == PictureBackgroundColorType.Custom)
+                    if (item.ColorType == CollagePictureBackgroundColorType.Custom)
                     {
                         WpfGuiUtils.FadeUIElementWithCompletionHandler(PictureTintsGrid, 1, PICTURE_TINT_PANEL_FADE_DURATION, delegate(object ss, System.EventArgs ee)
                         {

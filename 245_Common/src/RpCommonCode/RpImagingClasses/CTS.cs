@@ -6,6 +6,8 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS {
         NOP,
         RCW,
         RCCW,
+        /// <summary>As the canvas preview (011) writes its CTS file.</summary>
+        PortraitProduct,
     }
     
     public enum GreyScaleUse121Optimization {
@@ -173,11 +175,15 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS {
         ImaPCDRGBColorSpace,
         ImaYCbCrColorSpace,
         Null,
+        /// <summary>As the canvas preview (011) writes its CTS file.</summary>
+        sRGB,
     }
     
     public enum CanvasRender {
         Yes,
         No,
+        /// <summary>As the canvas preview (011) writes its CTS file.</summary>
+        OperatorSet,
     }
     
     public enum CanvasUnitOfMeasure {
@@ -185,6 +191,8 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS {
         M,
         /// <summary>Pixels (of the canvas's PixelsPerUnit), as the ISI order converter writes its CTS files.</summary>
         pixels,
+        /// <summary>As the canvas preview (011) writes its CTS file.</summary>
+        Inches,
     }
 
     public enum ColorShiftClip {

@@ -704,8 +704,44 @@ namespace Velneto.PM.Views.Preview
 			}
 		}
 
+		public void FireSelectAllProgress(int index, double sizeRemaining, double sizeWritten, double total)
+		{
+			if (this.SelectAllSizeProgress != null)
+			{
+				this.SelectAllSizeProgress(index, sizeRemaining, sizeWritten, total);
+			}
+		}
+
+		public void FireExceededOne(string msg)
+		{
+			if (this.ExceededOne != null)
+			{
+				this.ExceededOne(msg);
+			}
+		}
+
+		public void FireCreateSelectAllDlg()
+		{
+			if (this.CreateSelectAllDlg != null)
+			{
+				this.CreateSelectAllDlg();
+			}
+		}
+
+		public void FireRemoveSelectAllDlg()
+		{
+			if (this.RemoveSelectAllDlg != null)
+			{
+				this.RemoveSelectAllDlg();
+			}
+		}
+
 		public event FormBatchSelectTN6.SelectAllProgressHandler SelectAllProgress;
 		public event FormBatchSelectTN6.SelectionResultHandler SelectionResult;
+		public event FormBatchSelectTN6.SelectAllSizeProgressHandler SelectAllSizeProgress;
+		public event FormBatchSelectTN6.SelectionResultHandler ExceededOne;
+		public event FormBatchSelectTN6.SelectAllDialogHandler CreateSelectAllDlg;
+		public event FormBatchSelectTN6.SelectAllDialogHandler RemoveSelectAllDlg;
 		public event ThumbNailReadyHandler ThumbnailReady;
 
 		#region IController4 Members

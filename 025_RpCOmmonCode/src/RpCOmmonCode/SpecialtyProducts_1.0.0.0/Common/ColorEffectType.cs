@@ -15,6 +15,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         Normal = None,
         BlackAndWhite = BW,
         Bandw = BW,
-        Sepia = SepiaTone
+        Sepia = SepiaTone,
+        SoftColor = Color
     }
 }

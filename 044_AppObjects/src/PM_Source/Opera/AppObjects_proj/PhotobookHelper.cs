@@ -1330,7 +1330,9 @@ namespace Velneto.PM.AppObjects
 
         public enum PhotobookFeatureType { UNKNOWN, Thermal, Duplex, DuplexThermal, DuplexThermalCCov, DuplexOffsite, QuickBook, QuickBookDuplex,
             // the kinds of a hub's photo books (media type Hub) that the photo book select screen tells apart
-            Simplex, Premium, DuplexPremium, PremiumOffsite, OffsiteOnly }
+            Simplex, Premium, DuplexPremium, PremiumOffsite, OffsiteOnly,
+            // the softcover photo book select screen's (011) kinds and spelling
+            PremiumCoverbook, PremiumCoverbookYearbook, Offsite = OffsiteOnly }
 
         /// determines the 'category' of photobooks in the running param productIdentifier        
         public PhotoBookHelper.PhotobookFeatureType GetPhotobookFeatureType(string productIdentifier)

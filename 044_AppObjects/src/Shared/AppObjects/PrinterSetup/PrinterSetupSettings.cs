@@ -1040,6 +1040,26 @@ namespace Velneto.PM.AppObjects
             return strMediaRemaining;
         }
         #endregion low media warning
+
+        /// <summary>
+        /// The trim tray (6950) was emptied: the count of the trims the print server keeps for the printer in the
+        /// config store starts again from 0.
+        /// </summary>
+        /// <returns>true when the count was reset</returns>
+        public bool ResetTrimTrayCount()
+        {
+            try
+            {
+                EpxConfigClass epxConfig = new EpxConfigClass();
+                epxConfig.SetValue(@"\COMPONENTS\MISC\EpxHopMgr\TrimTray\" + this.PrinterPhysicalName + @"\TrimCount", 0);
+                return true;
+            }
+            catch (Exception err)
+            {
+                _logger.LogErr("Exception while trying to reset the trim tray count in the config store. " + err.ToString());
+                return false;
+            }
+        }
         /// <summary>
         /// Get and Set printer enable state
         /// </summary>

@@ -1154,6 +1154,27 @@ namespace Velneto.PM.MIKEObjects
 
 
 
+		/// <summary>
+		/// The items of the workflow that the product uses or that no product uses yet (as GetItems(productID, workflowName),
+		/// with the items not chosen for any product).
+		/// </summary>
+		public IProductItem[] GetAllItems(string productID, string workflowName)
+		{
+			ArrayList items = new ArrayList();
+			for( int i = 0; i < _productItemCollection.NumberOfItems; i++ )
+			{
+				IProductItem item = _productItemCollection[i];
+				if( null == workflowName || workflowName.Length <= 0 || workflowName.Equals( item.WorkflowName ) )
+				{
+					if( null == productID || productID.Length <= 0 || item.NumberOfProductRefs( null ) == 0 || ItemUsedInProducts( item, productID ) )
+					{
+						items.Add( item );
+					}
+				}
+			}
+			return (IProductItem[])items.ToArray(typeof(IProductItem));
+		}
+
 		public void ChangeProductID(IProductInstance instance, string productID)
 		{
 			PhotoGiftingProductInstance pi = instance as PhotoGiftingProductInstance;

@@ -3,7 +3,6 @@ namespace Velneto.PM.Views.Preview
     using Velneto.MITETEC.Helpers;
     using Velneto.PM.Common;
     using Velneto.PM.GUIComponents;
-    using Velneto.PM.Utility;
     using Velneto.RetailPlatform;
     using Velneto.RetailPlatform.Gui.WPF;
     using Velneto.RetailPlatform.Input;

@@ -97,7 +97,7 @@ namespace Velneto.DPS.AppObjects
 		/// </summary>
 		public void Persist(string basePath)
 		{
-			IConfigSet cs = ConfigManager.Instance;
+			IConfigManager cs = ConfigManager.Instance;
             cs.CreateSubKey(basePath, PrinterDeviceName);
 
 			string subKeyPath = basePath + @"\" + PrinterDeviceName;

@@ -644,7 +644,7 @@ namespace Velneto.DPS.ManageOrders
 		/// </summary>
 		public override void KioskViewActivated()
 		{
-			MyController.OrderView = DPSOrderView.Completed;
+			MyController.OrderView = DPSOrderView.ReadyForPickupQueue;
 			base.KioskViewActivated ();
             this.ActivateView();
 		}
@@ -725,7 +725,7 @@ namespace Velneto.DPS.ManageOrders
         /// </summary>
 		public override void KioskViewReActivated()
 		{
-			MyController.OrderView = DPSOrderView.Completed;
+			MyController.OrderView = DPSOrderView.ReadyForPickupQueue;
 			base.KioskViewReActivated ();
             this.ActivateView();
 		}

@@ -281,7 +281,9 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
     public enum LayerAutoCropValue
     {
         C,
-        F
+        F,
+        /// <summary>As the canvas preview (011) writes its CTS file.</summary>
+        Back
     };
     /// <summary>
     /// CTSConstants Enum  for Layers.
@@ -297,7 +299,9 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
     {
         Nearest = 0,
         Bilinear,
-        Bicubic
+        Bicubic,
+        /// <summary>As the canvas preview (011) writes its CTS file.</summary>
+        CCPS
     };
     /// <summary>
     /// CTSConstants Enum  for Layers.
@@ -345,7 +349,9 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
         ImaPCDLumColorSpace = 30,
         ImaPCDRGBColorSpace = 31,
         ImaYCbCrColorSpace = 32,
-        Null = 33
+        Null = 33,
+        /// <summary>As the canvas preview (011) writes its CTS file.</summary>
+        sRGB = 34
     }
     /// <summary>
     /// CTSConstants Enum  for Masks.

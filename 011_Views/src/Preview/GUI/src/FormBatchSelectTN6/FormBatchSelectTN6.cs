@@ -2894,6 +2894,23 @@ namespace Velneto.PM.Views.Preview
             bool HasTitlePage { get;  }
         }
 
+        public interface IController12
+        {
+            bool ShowBelowRequiredPages { get; }
+            string BelowRequiredPagesMessage { get; }
+        }
+
+        /// <summary>A select all that runs apart from the screen (a USB's pictures): its progress dialog and its messages.</summary>
+        public interface IController13
+        {
+            event SelectAllDialogHandler CreateSelectAllDlg;
+            event SelectAllDialogHandler RemoveSelectAllDlg;
+            /// <summary>Pictures done, size still free, size written (GB), pictures in all.</summary>
+            event SelectAllSizeProgressHandler SelectAllSizeProgress;
+            /// <summary>The pictures chosen no longer fit on one USB drive (the text key of the question).</summary>
+            event SelectionResultHandler ExceededOne;
+        }
+
         public interface IController2
         {
             bool ExceededNumPages { get;  }
@@ -2957,5 +2974,7 @@ namespace Velneto.PM.Views.Preview
         private delegate void NoImagesFoundDelegate();
         public delegate void SelectAllProgressHandler(int percentComplete);
         public delegate void SelectionResultHandler(string msg);
+        public delegate void SelectAllDialogHandler();
+        public delegate void SelectAllSizeProgressHandler(int index, double sizeRemaining, double sizeWritten, double total);
     }
 }

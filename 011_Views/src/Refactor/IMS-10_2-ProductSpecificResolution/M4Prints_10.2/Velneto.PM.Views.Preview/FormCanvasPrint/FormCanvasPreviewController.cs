@@ -497,7 +497,7 @@ namespace Velneto.PM.Views.Preview
                         fileName = CTSFileNm;
                         ctsfile = new SimpleCTSWriter(canvasWidth, canvasHeight);
                         image = new SimpleCTSWriter.Image(borderSize(), borderSize(), (mainHoleWidth - maxBorderSize), (mainHoleHeight - maxBorderSize), false, false);
-                        ctsfile.BackgroundElement = SimpleCTSWriter.BackgroundElement.kSolidColor;
+                        ctsfile.BackgroundElement = SimpleCTSWriter.kSolidColor;
                         ctsfile.FillColor0 = 1;
                         ctsfile.FillColor1 = 1;
                         ctsfile.FillColor2 = 1;
@@ -512,7 +512,7 @@ namespace Velneto.PM.Views.Preview
                         fileName = CTSFileNm;
                         ctsfile = new SimpleCTSWriter((mainHoleWidth - maxBorderSize) + 2.0 * borderSize(), (mainHoleHeight - maxBorderSize) + 2.0 * borderSize());
                         image = new SimpleCTSWriter.Image(borderSize(), borderSize(), (mainHoleWidth - maxBorderSize), (mainHoleHeight - maxBorderSize), false, false);
-                        ctsfile.BackgroundElement = SimpleCTSWriter.BackgroundElement.kSolidColor;
+                        ctsfile.BackgroundElement = SimpleCTSWriter.kSolidColor;
                         ctsfile.FillColor0 = 1;
                         ctsfile.FillColor1 = 1;
                         ctsfile.FillColor2 = 1;

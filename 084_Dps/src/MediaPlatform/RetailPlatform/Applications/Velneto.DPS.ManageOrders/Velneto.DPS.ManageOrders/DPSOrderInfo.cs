@@ -75,6 +75,15 @@ namespace Velneto.DPS.ManageOrders
 
 		public bool Net2Retail { get { return m_bNet2Retail; } set { m_bNet2Retail = value; } }
 
+		/// <summary>Where the order came from (OrderInfoHelper.OrderSource), kept once read.</summary>
+		public string OrderSource { get { return m_strOrderSource; } set { m_strOrderSource = value; } }
+
+		/// <summary>The PIN the customer gave to keep the completed order private (the order attribute completedOrderPIN).</summary>
+		public string CompletedOrderPin { get { return m_strCompletedOrderPin; } }
+
+		/// <summary>True while the completed order is kept private: privacy is on and the order has a PIN, until the PIN is entered.</summary>
+		public bool IsOrderPrivate { get { return m_bOrderPrivate; } set { m_bOrderPrivate = value; } }
+
 		public bool HasShippingAddress { get { return m_bHasShippingAddress; } }
 		#endregion
 
@@ -461,6 +470,22 @@ namespace Velneto.DPS.ManageOrders
 				catch( Exception )
 				{
 					// No big deal, most orders don't have this flag.
+				}
+
+				try
+				{
+					m_strCompletedOrderPin = "";
+					IRowCollection attributes = BOOrder.GetChild( "OrderAttributeCollection", false ) as IRowCollection;
+					IRow[] pins = attributes == null ? new IRow[0] : attributes.FindRows( "(AttributeName='completedOrderPIN')" );
+					if( pins.Length > 0 )
+					{
+						m_strCompletedOrderPin = pins[0]["AttributeValue"] as string ?? "";
+					}
+					m_bOrderPrivate = m_strCompletedOrderPin.Length > 0 && Cfg.GetBool( "CompletedOrderPrivacySettings\\", "IsEnabled", false );
+				}
+				catch( Exception )
+				{
+					// No big deal, most orders have no PIN.
 				}
 
 				UpdateProductList( BOOrder );
@@ -1107,6 +1132,9 @@ namespace Velneto.DPS.ManageOrders
 		private CribState m_eCribState;
 
 		private bool m_bNet2Retail = false;
+		private string m_strOrderSource = "";
+		private string m_strCompletedOrderPin = "";
+		private bool m_bOrderPrivate = false;
 
 		private ArrayList m_arrFileList = null;			// Cribs requires the list of files. 
 
