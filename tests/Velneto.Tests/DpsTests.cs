@@ -909,5 +909,82 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(ImagingPreferencesSetup));
         }
+
+        // The setup menu's Printers button opens the printer setup, which shows the print server's healthy printers; the
+        // shipped station has none, so it goes straight back to the setup menu ("continue").
+        static void PrinterSetupWithoutPrinters()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+        }
+
+        [Fact]
+        public void PrinterSetupWithoutAHealthyPrinterReturnsToTheSetupMenu()
+        {
+            InFreshDomain(() => Run(PrinterSetupWithoutPrinters));
+        }
+
+        // A printer of the print server that answers as connected (no print server here), physical printer 6800PP1.
+        public class ConnectedTestPrinter : Velneto.RetailPlatform.GenericPrinter.GenericPrinter
+        {
+            protected override void LoadConfigData()
+            {
+                _physicalPrinterName = "6800PP1";
+            }
+
+            public override bool DeviceHealthy
+            {
+                get { return true; }
+            }
+        }
+
+        // With a healthy 6800 (device KODAK6800PRINTER1 of set Setup6800Private-1), the printer setup shows it; its Modify
+        // button opens the output location and priority screen, whose Save keeps the High priority chosen in the printer
+        // attributes until the printer setup's Done saves them (PrinterAttributesMap\Printers) and returns to the setup menu.
+        static void PrinterSetupPriority()
+        {
+            var config = PathAccessor.Qualify("{config}");
+            var master = File.ReadAllText(Path.Combine(config, "master.xml"));
+            File.WriteAllText(Path.Combine(config, "master.xml"), master.Replace("</MasterConfig>",
+                "<ConfigSetDef Name=\"DeviceManager\" SetType=\"Xml\" Location=\"{config}\\sets\\DeviceManager.xml\" />" +
+                "<ConfigSetDef Name=\"Setup6800Private-1\" SetType=\"Xml\" Location=\"{config}\\sets\\Setup6800Private-1.xml\" Access=\"Full\" /></MasterConfig>"));
+            File.WriteAllText(Path.Combine(config, "sets", "DeviceManager.xml"), "<Configuration><Key Name=\"KODAK6800PRINTER1\"><Value Name=\"Class\">"
+                + typeof(ConnectedTestPrinter).AssemblyQualifiedName + "</Value></Key></Configuration>");
+            File.WriteAllText(Path.Combine(config, "sets", "Setup6800Private-1.xml"), "<Configuration><Value Name=\"DeviceName\">KODAK6800PRINTER1</Value></Configuration>");
+
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(config, "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var printers = Assert.IsType<Velneto.DPS.Admin.Printers.FormPrinterSetup>(ActiveView);
+            Assert.StartsWith("KODAK6800PRINTER1", printers.Controls.Find("lblPrinterInfo", true).Single().Text);
+            Click(printers.Controls.Find("btnModifyPrinter", true).Single());
+            var modify = Assert.IsType<Velneto.DPS.Admin.Printers.FormPrinterSetupModify>(ActiveView);
+            var high = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)modify.Controls.Find("imgToggle_PriorityHigh", true).Single();
+            Assert.True(high.Visible);
+            Assert.False(high.Checked);
+            Click(high);
+            Click(modify.Controls.Find("btnSave", true).Single());
+
+            Assert.Same(printers, ActiveView);
+            Assert.False(Cfg.KeyExists(@"PrinterAttributesMap\Printers\6800PP1"));
+            Click(printers.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(config, "sets", "PrinterAttributesMap.xml"));
+            Assert.Equal("1", file.SelectSingleNode("//Key[@Name='Printers']/Key[@Name='6800PP1']/Value[@Name='Priority']").InnerText);
+        }
+
+        [Fact]
+        public void PrinterPriorityChosenOnTheModifyScreenIsSavedByThePrinterSetupsDone()
+        {
+            InFreshDomain(() => Run(PrinterSetupPriority));
+        }
     }
 }

@@ -283,8 +283,8 @@ namespace Velneto.PM.Views.WebApp
                     if (this.Device is IIPRCaptureDevice)
                     {
                         this.Log.LogDebug("get_FileProviderData - Device is an IIPRCaptureDevice.", new object[0]);
-                        FieldInfo field = this.Device.GetType().GetField("_connector", BindingFlags.Instance | BindingFlags.NonPublic);
-                        obj2 = field.GetValue(this.Device);
+                        FieldInfo @field = this.Device.GetType().GetField("_connector", BindingFlags.Instance | BindingFlags.NonPublic);
+                        obj2 = @field.GetValue(this.Device);
                     }
                     else
                     {
@@ -890,7 +890,7 @@ namespace Velneto.PM.Views.WebApp
                     this.RaiseFilesUploaded(new List<string>(), new List<ApiResponse>(), this.Sdk.CreateRedirectURL(this.NavigationArgs.RequestUrl));
                 }
             };
-            Task.Factory.StartNew(action);
+            System.Threading.Tasks.Task.Factory.StartNew(action);
         }
 
         [Obsolete("This class no longer uploads files, it places a list of selected files in State. Uploading must be handled by another component.")]

@@ -17,7 +17,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
     /// named in the settings).
     /// </summary>
     [Serializable]
-    public class ShoppingCart : IShoppingCart7, IConvertToROXObject, ILoadFromROXObject<ROX.Order>, IConvertToOrder, ICheckConversionCancellation
+    public partial class ShoppingCart : IShoppingCart7, IConvertToROXObject, ILoadFromROXObject<ROX.Order>, IConvertToOrder, ICheckConversionCancellation
     {
         /// <summary>The loaders of the ordered items of a ROX order, tried in turn; the settings may name others.</summary>
         private const string DefaultROXLoaders = "Velneto.RetailPlatform.ShoppingCart.ProductInfoROXLoader;Velneto.RetailPlatform.PhotoBook.PhotoBookROXLoader";

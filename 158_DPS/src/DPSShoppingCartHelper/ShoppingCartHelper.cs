@@ -354,8 +354,8 @@ namespace Velneto.DPS.AppObjects
               }
 
               if (CompletionStatus.Complete != completionStatus &&
-                CompletionStatus.InProgress != completionStatus &&
-                CompletionStatus.Ready != completionStatus) {
+                CompletionStatus.IN_PROGRESS != completionStatus &&
+                CompletionStatus.NOT_COMPLETED != completionStatus) {
                 continue;
               }
 
@@ -805,7 +805,7 @@ namespace Velneto.DPS.AppObjects
 
             if (factoryId == _SPEC_CD || factoryId == _SPEC_DVD)
             {
-              cdProducts[cartProductsIterator].AddInput(sourceCD);
+              cdProducts[cartProductsIterator].AddInput((IConvertProductInput)sourceCD);
               if (product.ProductTag == "PictureDVDArchive2")
               {
                 ((IProductInfo3)cdProducts[cartProductsIterator]).SetProductInputFlags(fileForCDIterator, ProductInputFlags.PerCopy);
@@ -961,6 +961,7 @@ namespace Velneto.DPS.AppObjects
         }
 
         IBiometricIDImage biometricIDImage1 = (IBiometricIDImage)cart.GetItemAt(0);
+        IShoppingCartItem biometricIDItem1 = (IShoppingCartItem)biometricIDImage1; // the biometric ID image in the cart is its product
 
         ArrayList srcs = new ArrayList(Sources.Count);
         for (int i = 0; i < Sources.Count; i++)
@@ -972,30 +973,30 @@ namespace Velneto.DPS.AppObjects
           _log.LogDebug("ShoppingCartHelper.FillCartWithBiometricIDProducts --> getting image source {0} of {1} to biometric ID product.", i + 1, srcs.Count);
 
           IBiometricIDImage biometricidimageinput = BiometricIDImageConfigHelper.CreateBiometricIDImage();
-          biometricidimageinput.ProductDestinationTag = biometricIDImage1.ProductDestinationTag;
-          biometricidimageinput.NumberOfCopies = biometricIDImage1.NumberOfCopies;
+          IShoppingCartItem biometricidimageitem = (IShoppingCartItem)biometricidimageinput;
+          biometricidimageitem.ProductDestinationTag = biometricIDItem1.ProductDestinationTag;
+          biometricidimageitem.NumberOfCopies = biometricIDItem1.NumberOfCopies;
 
           biometricidimageinput.CountryCode = biometricIDImage1.CountryCode;
           biometricidimageinput.DocumentType = biometricIDImage1.DocumentType;
           biometricidimageinput.AgeBracketIndex = biometricIDImage1.AgeBracketIndex;
 
-          foreach (string attrib in biometricIDImage1.GetAttributeNames()) {
-            biometricidimageinput.SetAttribute(attrib, biometricIDImage1.GetAttribute(attrib));
+          foreach (string attrib in biometricIDItem1.GetAttributeNames()) {
+            biometricidimageitem.SetAttribute(attrib, biometricIDItem1.GetAttribute(attrib));
           }
 
-          foreach(string modifier in biometricIDImage1.Modifiers) {
-            biometricidimageinput.Modifiers.AddModifier(modifier);
+          foreach(string modifier in biometricIDItem1.Modifiers) {
+            biometricidimageitem.Modifiers.AddModifier(modifier);
           }
 
-          biometricidimageinput.MultiPageGroupNumber = biometricIDImage1.MultiPageGroupNumber + i;
+          biometricidimageitem.MultiPageGroupNumber = biometricIDItem1.MultiPageGroupNumber + i;
 
-          // Add the source to the new cart.
-          biometricidimageinput.ImageSource = (FileImageSource)srcs[i];
+          // Add the source to the new cart (the image makes its FileImageSource from the file name).
           biometricidimageinput.ImageFilename = info.CopiedFileName;
 
           try
           {
-            cart.AddItem(biometricidimageinput);
+            cart.AddItem(biometricidimageitem);
             this.RaiseFillCartUpdate(new FillCartUpdateArgs(1, 1));
           }
           catch (Exception ex) {
@@ -1003,7 +1004,7 @@ namespace Velneto.DPS.AppObjects
           }
         }
 
-        cart.RemoveItem(biometricIDImage1);
+        cart.RemoveItem(biometricIDItem1);
       }
       catch (Exception ex)
       {

@@ -21,6 +21,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
         MovieCaption = 0x200,
         // the movie DVD's inputs (107 MovieDVDProductInstance)
         Artifact = 0x400,       // the input is the source of the artifact (the made movie)
-        AltSrcPath = 0x800      // the input uses an alternate source path
+        AltSrcPath = 0x800,     // the input uses an alternate source path
+        // the DPS archive DVD's inputs (158 ShoppingCartHelper)
+        PerCopy = 0x1000        // the input goes on each copy of the product
     }
 }

@@ -470,7 +470,7 @@ namespace Velneto.PM.Views.Products
             base.State["Creative-ProductID"] = prodId;
             base.State["NavigationPath"] = _mediaSupport.GetTextString(NavTabCategoryName) + "|" + NavTabCategoryChoice + "|" + _mediaSupport.GetTextString(NavTabDetailName);
 
-            IContentInfo creativeContentInfo = _contentAccess.GetContentInfo(prodId);
+            IContentInfo creativeContentInfo = new ContentInfo(Languages.Current, _contentAccess.GetContentInfo(prodId));
             base.State["CreativeGreetingsProductContentInfo"] = creativeContentInfo;
             
             base.State["VendorID"] = mCurrContentCollection[creativeIndex].Vendor;
@@ -1465,7 +1465,7 @@ namespace Velneto.PM.Views.Products
         {
             if (img != null)
             {
-                ThumbnailCache.Reserve(img); // parameter ensures image will survive while we are inside this routine.
+                mCurrCache.Reserve(img); // parameter ensures image will survive while we are inside this routine.
             }
             HandleOnImageReady(mCurrCache, imageIndexOverall, img);
         }
@@ -1486,7 +1486,7 @@ namespace Velneto.PM.Views.Products
 
             if (img != null)
             {
-                ThumbnailCache ign = ThumbnailCache.Unreserve(img);
+                ThumbnailCache ign = cache.Unreserve(img);
             }
         }
 

@@ -618,9 +618,16 @@ namespace Velneto.DPS.ManageOrders
             ClaimButtonClicked();
         }
 
+        private bool m_bRefreshingOnInvalidate; // Mono invalidates the form when the refresh hides a row
+
         protected override void OnInvalidated(InvalidateEventArgs e)
         {
-            RefreshView();
+            if (!m_bRefreshingOnInvalidate)
+            {
+                m_bRefreshingOnInvalidate = true;
+                try { RefreshView(); }
+                finally { m_bRefreshingOnInvalidate = false; }
+            }
             base.OnInvalidated(e);
         }
 

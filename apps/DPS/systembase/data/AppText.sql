@@ -223,6 +223,18 @@ INSERT INTO [Messages] VALUES ('FormPictureCDSetup.lblMaxPictures', 'Most pictur
 INSERT INTO [Messages] VALUES ('Setup.ImagingPrefs.Title', 'Imaging Preferences');
 INSERT INTO [Messages] VALUES ('Setup.ImagingPrefs.Standard', 'Standard');
 INSERT INTO [Messages] VALUES ('Setup.ImagingPrefs.Vivid', 'Vivid');
+-- the printer setup (FormPrinterSetup, FormPrinterSetupModify)
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.lblTitle', 'Printers');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnNextPrinter', 'Next Printer');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnTestPrint', 'Test Print');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnCalibrate', 'Calibrate');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnResetCal', 'Reset Calibration');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnDisablePrinter', 'Enable/Disable');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnModifyPrinter', 'Modify');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnBackprinter', 'Backprinter');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnLargeVolume', 'Large Volume Threshold');
+INSERT INTO [Messages] VALUES ('Setup.PrinterModify.Priority.High', 'High');
+INSERT INTO [Messages] VALUES ('Setup.PrinterModify.Priority.Standard', 'Standard');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Transaction', 'DejaVu Sans', 16, 700, 0, 0, 0);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
 
 namespace Velneto.DPS.AppObjects
 {
@@ -56,6 +57,20 @@ namespace Velneto.DPS.AppObjects
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// Adds the automatic red eye correction (the edit AutoRedeyeSelector AutoRedeyeEditName names) to an image's
+        /// edits the customer asked red eye correction for, unless it is in their chain already.
+        /// </summary>
+        public void ApplyAutoRedEyeCorrectionEdit(ImageEdits edits)
+        {
+            string editName = Velneto.PM.AppObjects.ImagingPrefsHelper.AutoRedeyeEditName;
+            if (edits == null || edits.EditIsInChain(editName))
+                return;
+            edits.BeginEdit(editName, false);
+            edits.AddEdit();
+            edits.EndEdit(true);
         }
     }
 }

@@ -69,7 +69,10 @@ namespace Velneto.RetailPlatform.ContentAccessor
         Design = CONTENT_DESIGN,
         Product = PRODUCT,
         Theme = THEME,
-        Project = LAYOUT_DESIGN
+        Project = LAYOUT_DESIGN,
+        // 051 FormCreativesGreetingsController's spellings (its language filters and the card's aspect ratio)
+        Orientation = LANGUAGE,
+        Aspect = ASPECT_RATIO
     }
 
     /// <summary>
