@@ -41,9 +41,16 @@ namespace Velneto.RetailPlatform.ShoppingCart
                     args = new LoadFromOrderEventArgs(LoadFromOrderEventArgs.LoadFromOrderEventType.Error, LoadFromOrderEventArgs.LoadFromOrderCompletionStatus.Partial);
                 }
                 LoadFromOrderEventHandler handler = OnLoadFromOrderEvent;
-                if (handler != null)
+                try
                 {
-                    handler(this, args);
+                    if (handler != null)
+                    {
+                        handler(this, args);
+                    }
+                }
+                catch (Exception e)
+                {
+                    Log.LogErr("ShoppingCart.LoadFromOrder: a handler of the load's end failed: {0}", e.ToString());
                 }
             });
             thread.Name = "ShoppingCartLoadFromOrder";

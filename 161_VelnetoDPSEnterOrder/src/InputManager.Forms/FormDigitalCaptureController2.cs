@@ -9,6 +9,7 @@ using BusinessObjects = Velneto.RetailPlatform.BusinessObjects;
 using Input = Velneto.RetailPlatform.Input;
 using Imaging = Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.DPS.CommonForms;  
+using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Media = Velneto.RetailPlatform.Media;

@@ -54,6 +54,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         ZTouch120Drop,              // 120 film dropped off at the kiosk (same)
         IN_STORE,                   // an order the clerk enters at the store's counter (161 FormPassportEnterOrderController)
         KonicaMinolta,              // the project files of a digital search (161 FromSearchInputMediaController: go to their selection)
+        FileBasedRoll360,           // a Zaldano project's file-based roll (161 FormDigitalCaptureController2: converted as a Zaldano order)
         ReadCD = DataCD, Verity = CompletedOrder,
         PictureCD = InputSourceArchive, FilmScanner = InputSourceFilm, Internet = InputSourceInternet
     }

@@ -302,7 +302,6 @@ namespace Velneto.DPS.AppObjects
         // Events
         //------------------------------------------------------------------------------
 
-        public delegate void      ConversionCompleteHandler(object sender, ConversionResult result);
         public event ConversionCompleteHandler OnConversionComplete;
 
         //------------------------------------------------------------------------------
@@ -314,7 +313,10 @@ namespace Velneto.DPS.AppObjects
             Deleted = 0,
             Failed,
             None,
-            Succeeded
+            Succeeded,
+            Complete_WithSustainedErrors,       // converted, errors kept with the order (161 FormDigitalCaptureController2)
+            Complete_NoErrors = Succeeded,
+            Complete_WithErrors = Failed
         }
 
         //------------------------------------------------------------------------------

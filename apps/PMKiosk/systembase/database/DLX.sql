@@ -438,7 +438,6 @@ CREATE TABLE [CategoryToProductXRef] (
   [CategoryName] nvarchar(255) COLLATE NOCASE,
   [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
   [SortValue] int,
-  [Destination] nvarchar(255) COLLATE NOCASE,
   [NavigationPath] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [Category] (
@@ -738,3 +737,4 @@ INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [S
 INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('PictureCDArchive', 'Picture CD (all pictures)', 'Picture CD (all pictures)', '000000000101', 'Product', 'Discs', 7);
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('PictureCDArchive', 1, 599, 599, 0, 0);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalCD', 'Instant', 2);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (8, 'MugWhite', 'White Mug', 'Mug', 'PhotoGifts', 'Product', 8, 3.5, 1, 8);

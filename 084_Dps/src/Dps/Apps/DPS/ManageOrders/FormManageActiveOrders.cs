@@ -1893,9 +1893,16 @@ namespace Velneto.DPS.ManageOrders
 		/// Handle the OnInvalidated event by refreshing the displayed information.
 		/// </summary>
 		/// <param name="e"></param>
+		private bool m_bRefreshingOnInvalidate; // Mono invalidates the form when the refresh hides a row
+
 		protected override void OnInvalidated( System.Windows.Forms.InvalidateEventArgs e )
 		{
-			RefreshView();
+			if ( !m_bRefreshingOnInvalidate )
+			{
+				m_bRefreshingOnInvalidate = true;
+				try { RefreshView(); }
+				finally { m_bRefreshingOnInvalidate = false; }
+			}
 			base.OnInvalidated( e );
 		}
 
