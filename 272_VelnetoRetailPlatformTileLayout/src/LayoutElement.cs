@@ -17,6 +17,10 @@ namespace Velneto.RetailPlatform.TileLayout
         private double _Zorder;
         private string _text = null;
 
+        /// <summary>The product item of the element's picture, and the unique ID of its text box (the layout editor's swaps).</summary>
+        public string ProductId { get; set; }
+        public string UniqueID { get; set; }
+
         public double SourceWidth { get; set; }
         public double SourceHeight { get; set; }
         private double _BorderThickness = 5;

@@ -337,7 +337,7 @@ namespace Velneto.Tests
             Assert.Equal(new[] { "C-1", "C-2" }, orders.Cast<DPSOrderInfo>().Select(o => o.OrderNumber).OrderBy(n => n).ToArray());
         }
 
-        static string[] ListedOrders(FormManageOrdersBase view)
+        static string[] ListedOrders(Control view)
         {
             return view.Controls.OfType<DPSOrderListItemCtrl>().Where(row => row.Visible)
                 .Select(row => row.OrderNumber).OrderBy(n => n).ToArray();
@@ -365,11 +365,11 @@ namespace Velneto.Tests
 
             var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
             Click(active.Controls.Find("btnCompleteQ", true).Single());
-            var completed = Assert.IsType<FormManageCompletedOrders>(ActiveView);
+            var completed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
             Assert.Equal(new[] { "C-1", "C-2" }, ListedOrders(completed));
 
             Click(completed.Controls.Find("btnPickupQ", true).Single());
-            var pickup = Assert.IsType<FormManagePickupOrders>(ActiveView);
+            var pickup = Assert.IsType<FormManagePickupOrdersXL>(ActiveView);
             Assert.Equal(new[] { "P-1" }, ListedOrders(pickup));
             Click(pickup.dpsOrderListItemCtrl1);
             Click(pickup.Controls.Find("btnPickup", true).Single());
@@ -378,13 +378,55 @@ namespace Velneto.Tests
             var pickedUp = (IRow)new BOFactory().GetBO("Order", waitingId, false);
             Assert.Equal((int)PickUpStatus.PICKED_UP, Convert.ToInt32(pickedUp["PickUpStatus"]));
             Click(pickup.Controls.Find("btnCompleteQ", true).Single());
-            Assert.Equal(new[] { "C-1", "C-2", "P-1" }, ListedOrders(Assert.IsType<FormManageCompletedOrders>(ActiveView)));
+            Assert.Equal(new[] { "C-1", "C-2", "P-1" }, ListedOrders(Assert.IsType<FormManageCompletedOrdersXL>(ActiveView)));
         }
 
         [Fact]
         public void ManageOrdersListsTheCompletedOrdersAndMarksAWaitingOrderPickedUp()
         {
             InFreshDomain(() => Run(ManageOrdersTask));
+        }
+
+        // Completed queue, privacy on (CompletedOrderPrivacySettings IsEnabled): a completed order whose customer gave a PIN
+        // (order attribute completedOrderPIN) is listed private, its customer hidden, unlike one without a PIN; opened by its
+        // PIN, it is locked again when the completed queue is shown anew.
+        static void PrivateCompletedOrders()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Assert.True(Cfg.SetBool("CompletedOrderPrivacySettings", "IsEnabled", true));
+            SaveOrder("C-1", OrderStatus.COMPLETE);
+            var privateId = SaveOrder("C-2", OrderStatus.COMPLETE);
+            var order = (IRow)new BOFactory().GetBO("Order", privateId, true);
+            var pin = ((IRowCollection)order.GetChild("OrderAttributeCollection")).AddRow();
+            pin["attributeName"] = "completedOrderPIN";
+            pin["attributeValue"] = "4711";
+            order.Update(true);
+            order.Dispose();
+
+            var taskId = UIPManager.StartNavigationTask("DPSManageOrders", new SessionTask(null));
+            UIPManager.StartNavigationTask("DPSManageAlarms", new SessionTask(null));
+            ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info")).TasksInitialized = true;
+            KioskFormViewManager.BringTaskContainerToFront(taskId);
+            Click(((Control)ActiveView).Controls.Find("btnCompleteQ", true).Single());
+            var completed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
+            Func<string, DPSOrderListItemCtrlXL> row = number => completed.Controls.OfType<DPSOrderListItemCtrlXL>().Single(r => r.Visible && r.OrderNumber == number);
+            Assert.False(row("C-1").IsPrivate);
+            Assert.True(row("C-2").IsPrivate);
+
+            var controller = (FormManageOrdersBase.IController)completed.Controller;
+            var opened = controller.GetOrders().GetOrderByID((int)privateId);
+            Assert.Equal("4711", opened.CompletedOrderPin);
+            opened.IsOrderPrivate = false;
+            Click(completed.Controls.Find("btnActive", true).Single());
+            Click(((Control)ActiveView).Controls.Find("btnCompleteQ", true).Single());
+            Assert.True(opened.IsOrderPrivate);
+            Assert.True(row("C-2").IsPrivate);
+        }
+
+        [Fact]
+        public void CompletedQueueListsAnOrderWithAPinPrivateUntilItsPinOpensIt()
+        {
+            InFreshDomain(() => Run(PrivateCompletedOrders));
         }
 
         // Alarms (graph DPSManageAlarms): an alarm raised in the system alarm collection (a printer's, through its
@@ -434,6 +476,31 @@ namespace Velneto.Tests
             Assert.NotEqual(Guid.Empty, info.PreviewOrderTaskID);
             Assert.NotEqual(Guid.Empty, info.EnterOrderTaskID);
             Assert.True(KioskFormViewManager.IsTaskContainerInFront(info.ManageOrdersTaskID));
+        }
+
+        // The station loads an entered order back into a cart (ShoppingCartHelper.GetCartFromBusinessObjects): the
+        // cart loads on a thread of its own and the helper waits for the load's end: the order's print comes back.
+        static void CartLoadsBackThroughTheHelper()
+        {
+            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+            var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4R", "Local");
+            print.NumberOfCopies = 2;
+            Assert.True(cart.AddProduct(print));
+            object key;
+            int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
+
+            Velneto.RetailPlatform.ShoppingCart.ShoppingCart loaded;
+            Assert.True(new Velneto.DPS.AppObjects.ShoppingCartHelper().GetCartFromBusinessObjects(orderId, out loaded));
+            Assert.Equal(orderId, loaded.OrderID);
+            Assert.Equal(1, loaded.NumberOfProducts);
+            var item = (Velneto.RetailPlatform.ShoppingCart.ProductInfo)loaded.GetItemAt(0);
+            Assert.Equal("4R 2", item.ProductTag + " " + item.NumberOfCopies);
+        }
+
+        [Fact]
+        public void ShoppingCartHelperLoadsAnEnteredOrderBackIntoACart()
+        {
+            InFreshDomain(() => Run(CartLoadsBackThroughTheHelper));
         }
 
         [Fact]
@@ -643,7 +710,7 @@ namespace Velneto.Tests
             ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info")).TasksInitialized = true;
             KioskFormViewManager.BringTaskContainerToFront(taskId);
             Click(((Control)ActiveView).Controls.Find("btnCompleteQ", true).Single());
-            var completed = Assert.IsType<FormManageCompletedOrders>(ActiveView);
+            var completed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
             Assert.Equal(new[] { "D-1" }, ListedOrders(completed));
             Click(completed.dpsOrderListItemCtrl1.btnDetails);
 
@@ -658,7 +725,7 @@ namespace Velneto.Tests
             Assert.Equal("Order D-1", controller.FormTitle);
             Assert.True(paintError == null, paintError);
             Click(details.Controls.Find("btnSaveOrder", true).Single());
-            Assert.IsType<FormManageCompletedOrders>(ActiveView);
+            Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
         }
 
         [Fact]

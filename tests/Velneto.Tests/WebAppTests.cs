@@ -152,5 +152,49 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(GetFiles));
         }
+
+        // The get files screen of the second kind (FormGetFilesController2) uploads nothing itself: the files chosen on
+        // the customer's drive are copied into the kiosk's scratch folder, each under its own name, and listed in the
+        // state for the upload; the screen gets the page to go back to; Got Files leaves with UploadFiles.
+        static void GetFiles2()
+        {
+            var navigator = Navigator("get_files", "http://localhost/upload");
+            var session = Velneto.PM.Common.Session.SessionDAL.CreateSession(navigator.CurrentState.TaskId);
+            ((System.Collections.Hashtable)session.GetBusinessObject("session-state"))["current-capture-device"] = "FILEFOLDERREADERDEVICE";
+            var drive = Path.Combine(Path.GetTempPath(), "webapp2-" + Guid.NewGuid().ToString("N"));
+            var chosen = new[] { "a", "b" }.Select(folder =>
+            {
+                Directory.CreateDirectory(Path.Combine(drive, folder));
+                var path = Path.Combine(drive, folder, "picture.jpg");
+                File.WriteAllText(path, "picture " + folder);
+                return path;
+            }).ToList();
+            var controller = new FormGetFilesController2(navigator);
+            var uploaded = new ManualResetEvent(false);
+            FilesUploadedEventArgs result = null;
+            controller.FilesUploaded += (sender, e) => { result = e; uploaded.Set(); };
+            for (int i = 0; i < chosen.Count; i++)
+                controller.SelectedFiles.Add(new Velneto.PM.Views.FileSelect.File(new FileInfo(chosen[i]), -1, i));
+
+            controller.BeginFileUpload(controller.SelectedFileNames);
+
+            Assert.True(uploaded.WaitOne(20000));
+            Assert.Equal("http://localhost/app/done", result.RedirectURL);
+            var listed = ((List<object>)navigator.CurrentState[FormGetFilesController2.StateKey_WebAppSelectedFiles])
+                .Cast<Velneto.PM.Views.FileSelection.IFile>().ToList();
+            var scratch = Path.GetFullPath(PathAccessor.Qualify("{imaging-scratch}"));
+            Assert.Equal(2, listed.Select(f => f.HighResolutionFileName).Distinct().Count());
+            Assert.All(listed, f => Assert.StartsWith(scratch, Path.GetFullPath(f.HighResolutionFileName)));
+            Assert.Equal(new[] { "picture a", "picture b" }, listed.Select(f => File.ReadAllText(f.HighResolutionFileName)));
+
+            controller.NavigateWithGotFiles();
+            Assert.Equal("UploadFiles", navigator.Last);
+        }
+
+        [Fact]
+        public void GetFiles2KeepsCopiesOfTheChosenFilesForTheUpload()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(GetFiles2));
+        }
     }
 }

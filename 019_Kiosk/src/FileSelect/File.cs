@@ -26,7 +26,22 @@ namespace Velneto.PM.Views.FileSelect
             HighResolutionDownloadStatus = DownloadStatus.Success;
         }
 
+        /// <param name="info">The file.</param>
+        /// <param name="id">Its number at its source.</param>
+        /// <param name="copies">How many copies of it are asked for (not kept: the upload takes the file once).</param>
+        /// <param name="index">Its place in the customer's choice.</param>
+        public File(Velneto.PM.Views.FileSelect.IO.FileInfo info, long id, int copies, int index)
+            : this(new FileInfo(info.FullName), id, index)
+        {
+        }
+
         public string FullName
+        {
+            get { return _info.FullName; }
+        }
+
+        /// <summary>The file itself (where it was found).</summary>
+        public string OriginalFileName
         {
             get { return _info.FullName; }
         }

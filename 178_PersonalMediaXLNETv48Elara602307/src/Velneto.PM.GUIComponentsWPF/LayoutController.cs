@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Imaging.Common;
-using Velneto.RetailPlatform.Imaging.Pipes;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 
@@ -961,7 +960,7 @@ namespace Velneto.PM.GUIComponents
             if (_Currentlayout != null)
             {
 
-                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                 {
                     INGLURegion r1 = _Currentlayout.GetRegion(i);
                     INGLUImage img1 = r1.GetMyObject() as INGLUImage;
@@ -1014,7 +1013,7 @@ namespace Velneto.PM.GUIComponents
             bool ret = false;
             if ((_Currentlayout != null) && (productItemID != null))
             {
-                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                 {
                     INGLURegion r1 = _Currentlayout.GetRegion(i);
                     INGLUImage img1 = r1.GetMyObject() as INGLUImage;
@@ -1039,7 +1038,7 @@ namespace Velneto.PM.GUIComponents
             bool ret = false;
             if ((_Currentlayout != null) && (UniqueID != null))
             {
-                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                 {
                     INGLURegion r1 = _Currentlayout.GetRegion(i);
                     if (r1 != null)
@@ -1071,7 +1070,7 @@ namespace Velneto.PM.GUIComponents
             bool ret = false;
             if ((_Currentlayout != null) && (UniqueID != null))
             {
-                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                 {
                     INGLURegion r1 = _Currentlayout.GetRegion(i);
                     if (r1 != null)
@@ -1104,7 +1103,7 @@ namespace Velneto.PM.GUIComponents
             bool ret = false;
             if (_Currentlayout != null)
             {
-                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                 {
                     INGLURegion r1 = _Currentlayout.GetRegion(i);
                     if (r1 != null)
@@ -1126,7 +1125,7 @@ namespace Velneto.PM.GUIComponents
             bool ret = false;
             if (_Currentlayout != null)
             {
-                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                 {
                     INGLURegion r1 = _Currentlayout.GetRegion(i);
                     if (r1 != null)
@@ -1213,7 +1212,7 @@ namespace Velneto.PM.GUIComponents
                 NGLUBaseLayout l = (NGLUBaseLayout)(_Currentlayout);
                 if (l != null)
                 {
-                    for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                    for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                     {
                         NGLURegion r1 = _Currentlayout.GetRegion(i);
                         if (r1 != null)
@@ -1276,7 +1275,7 @@ namespace Velneto.PM.GUIComponents
             bool ret = false;
             if (_Currentlayout != null)
             {
-                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(false); i++)
+                for (int i = 0; i < _Currentlayout.GetNumberOfRegions(); i++)
                 {
                     INGLURegion r1 = _Currentlayout.GetRegion(i);
                     if (r1 != null)
@@ -1299,12 +1298,12 @@ namespace Velneto.PM.GUIComponents
 
         public void  RenderLayers()
         {
-            if ((Currentlayout != null) && (0 < Currentlayout.GetNumberOfRegions(false)))
+            if ((Currentlayout != null) && (0 < Currentlayout.GetNumberOfRegions()))
             {
-                if ((Currentlayout != null) && (0 < Currentlayout.GetNumberOfRegions(false)))
+                if ((Currentlayout != null) && (0 < Currentlayout.GetNumberOfRegions()))
                 {
                     Currentlayout.StartGenerate(300);
-                    for (int i = 0; i < Currentlayout.GetNumberOfRegions(false); i++)
+                    for (int i = 0; i < Currentlayout.GetNumberOfRegions(); i++)
                     {
                         NGLURegion r1 = Currentlayout.GetRegion(i);
                         if (r1 != null)

@@ -1027,5 +1027,147 @@ namespace Velneto.RetailPlatform.NGLU
         }
 
         #endregion
+
+        #region User edits: undo and redo
+
+        // The layout editor keeps the user's edits of the page (position, size, rotation, scale, order, colours,
+        // borders, shadows, fonts) as "UE" attributes on the regions and their text boxes. The undo queue holds the
+        // edits as they were each time the editor added them; the redo queue the states undone.
+        private const string UserEditPrefix = "UE";
+        [NonSerialized]
+        private Stack<List<Dictionary<string, object>>> _undoQueue;
+        [NonSerialized]
+        private Stack<List<Dictionary<string, object>>> _redoQueue;
+
+        private Stack<List<Dictionary<string, object>>> UndoQueue
+        {
+            get { return _undoQueue ?? (_undoQueue = new Stack<List<Dictionary<string, object>>>()); }
+        }
+
+        private Stack<List<Dictionary<string, object>>> RedoQueue
+        {
+            get { return _redoQueue ?? (_redoQueue = new Stack<List<Dictionary<string, object>>>()); }
+        }
+
+        /// <summary>The regions and their text boxes, in order.</summary>
+        private List<NGLUObject> EditedObjects()
+        {
+            List<NGLUObject> objects = new List<NGLUObject>();
+            foreach (NGLURegion region in _Regions)
+            {
+                objects.Add(region);
+                if (region.GetMyTextBoxes() != null)
+                {
+                    objects.AddRange(region.GetMyTextBoxes().Cast<NGLUObject>());
+                }
+            }
+            return objects;
+        }
+
+        private List<Dictionary<string, object>> CurrentUserEdits()
+        {
+            return EditedObjects().Select(o => o.Attributes.Where(a => a.Key.StartsWith(UserEditPrefix))
+                .ToDictionary(a => a.Key, a => a.Value)).ToList();
+        }
+
+        private static bool SameUserEdits(List<Dictionary<string, object>> first, List<Dictionary<string, object>> second)
+        {
+            if (first.Count != second.Count)
+            {
+                return false;
+            }
+            for (int i = 0; i < first.Count; i++)
+            {
+                if (first[i].Count != second[i].Count
+                    || first[i].Any(a => !second[i].ContainsKey(a.Key) || !Equals(a.Value, second[i][a.Key])))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>Sets the regions' and text boxes' user edits to those of the state (one entry an object, in order).</summary>
+        private void RestoreUserEdits(List<Dictionary<string, object>> state)
+        {
+            List<NGLUObject> objects = EditedObjects();
+            for (int i = 0; i < objects.Count && i < state.Count; i++)
+            {
+                foreach (string name in objects[i].Attributes.Keys.Where(k => k.StartsWith(UserEditPrefix)).ToList())
+                {
+                    objects[i].DeleteAttribute(name);
+                }
+                foreach (KeyValuePair<string, object> edit in state[i])
+                {
+                    objects[i].SetAttribute(edit.Key, edit.Value);
+                }
+            }
+        }
+
+        /// <summary>The user's edits changed since they were last added to the undo queue (or, with none added, there are edits).</summary>
+        public bool IsNewUserEdits
+        {
+            get
+            {
+                List<Dictionary<string, object>> current = CurrentUserEdits();
+                if (UndoQueue.Count == 0)
+                {
+                    return current.Any(edits => edits.Count > 0);
+                }
+                return !SameUserEdits(current, UndoQueue.Peek());
+            }
+        }
+
+        /// <summary>Adds the user's edits as they are now to the undo queue; nothing is left to redo.</summary>
+        public bool AddToUndoQueue()
+        {
+            UndoQueue.Push(CurrentUserEdits());
+            RedoQueue.Clear();
+            return true;
+        }
+
+        /// <summary>
+        /// Takes back the last edit: the edits return to the state before it. False when there is no earlier state
+        /// (the editor then takes all edits away).
+        /// </summary>
+        public bool UndoOneElement()
+        {
+            if (IsNewUserEdits)
+            {
+                RedoQueue.Push(CurrentUserEdits());
+            }
+            else if (UndoQueue.Count > 0)
+            {
+                RedoQueue.Push(UndoQueue.Pop());
+            }
+            if (UndoQueue.Count == 0)
+            {
+                return false;
+            }
+            RestoreUserEdits(UndoQueue.Peek());
+            return true;
+        }
+
+        /// <summary>Makes the last edit taken back again; false when none was taken back.</summary>
+        public bool RedoOneElement()
+        {
+            if (RedoQueue.Count == 0)
+            {
+                return false;
+            }
+            List<Dictionary<string, object>> state = RedoQueue.Pop();
+            UndoQueue.Push(state);
+            RestoreUserEdits(state);
+            return true;
+        }
+
+        /// <summary>The page's editing is done: its edits stay, its undo and redo history goes.</summary>
+        public void PostProcessLayoutEdits()
+        {
+            UndoQueue.Clear();
+            RedoQueue.Clear();
+        }
+
+        #endregion
     }
 }

@@ -1,26 +1,16 @@
 using System;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.Kiosk.WPF;
-using Velneto.PM.CommonFormsXL;
 using Velneto.PM.CommonForms;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
-using FENMEVIK.Util;
-using Velneto.PM.MIKEObjects.Impl;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui;
-using Velneto.PM.Common.Utilities;
-using Velneto.PM.ProductConfiguration.GUIComponents;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.Gui.WinForm;
-using Velneto.PM.Input;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.CommonFormsXL.DialogBase;
-using Velneto.PM.MIKEObjects.Impl.TN8;
 
 namespace Velneto.PM.Views.Preview
 {

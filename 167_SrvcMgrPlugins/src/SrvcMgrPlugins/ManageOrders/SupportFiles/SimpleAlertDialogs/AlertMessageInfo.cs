@@ -58,6 +58,7 @@ namespace Velneto.DPS.SimpleAlerts
 
         public IEpxAlarm EPXAlarm { get; set; }
         public SimpleAlertHandler.AlertPriority Priority { get; set; }
+        public int OrderID { get; set; }
         public string OrderNumber { get; set; }
         public string FirstName { get; set; }
         public string LastName { get; set; }

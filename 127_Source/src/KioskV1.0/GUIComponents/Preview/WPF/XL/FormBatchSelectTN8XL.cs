@@ -32,7 +32,7 @@ namespace Velneto.PM.Views.Preview
         private Velneto.RetailPlatform.Gui.WinForm.ImageButton buttonPageRight;
         private Velneto.RetailPlatform.Gui.WinForm.KioskTrackBar trackBar;
         protected Velneto.PM.GUIComponents.OrderInformationFieldsXL orderFields;
-        private bool _toggleMode;
+        protected bool _toggleMode;
         protected bool _notifyMinimumPrintLimit;
         private string _minimumWarningMessage;
         private string _positionText;
@@ -54,7 +54,7 @@ namespace Velneto.PM.Views.Preview
         protected System.Windows.Forms.PictureBox panelLine2;
         protected Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel buttonChangeView1;
 
-        private FormBatchSelectTN6.IController MyController
+        protected FormBatchSelectTN6.IController MyController
         {
             get { return this.Controller as FormBatchSelectTN6.IController; }
         }
@@ -64,7 +64,7 @@ namespace Velneto.PM.Views.Preview
             get { return this.Controller as FormBatchSelectTN6.IController2; }
         }
 
-        private FormBatchSelectTN6.IController3 MyController3
+        protected FormBatchSelectTN6.IController3 MyController3
         {
             get { return this.Controller as FormBatchSelectTN6.IController3; }
         }
@@ -2105,7 +2105,7 @@ namespace Velneto.PM.Views.Preview
             }
         }
 
-        private void SetVideoMode(IBatchSelectionImageCell3 cell)
+        protected virtual void SetVideoMode(IBatchSelectionImageCell3 cell)
         {
             if (this.Controller is IController3)
             {    
