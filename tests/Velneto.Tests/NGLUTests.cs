@@ -97,6 +97,44 @@ namespace Velneto.Tests
 
             Assert.Equal(0.5, Attribute(layout.GetRegion(0), "ImageLayoutXloc"), 6);
         }
+
+        // The layout editor's undo queue on the page (NGLUBaseLayout; its WPF controller, LayoutController, is not run
+        // here): the user's edits ("UE" attributes) added to the queue are taken back and made again; taking back the
+        // first edit leaves no earlier state (the editor then takes all edits away), and a new edit ends what was redoable.
+        [Fact]
+        public void LayoutEditsAreTakenBackAndMadeAgainThroughTheUndoQueue()
+        {
+            var layout = LayOut(TwoRegionTemplate(), new NGLUImage(600, 400, "wide"), new NGLUImage(300, 600, "tall"));
+            var wide = layout.GetRegion(0);
+
+            Assert.False(layout.IsNewUserEdits);
+            wide.SetAttribute("UERotationAngle", 10.0);
+            Assert.True(layout.IsNewUserEdits);
+            layout.AddToUndoQueue();
+            wide.SetAttribute("UERotationAngle", 20.0);
+            layout.AddToUndoQueue();
+            Assert.False(layout.IsNewUserEdits);
+
+            Assert.True(layout.UndoOneElement());
+            Assert.Equal(10.0, Attribute(wide, "UERotationAngle"));
+            Assert.True(layout.RedoOneElement());
+            Assert.Equal(20.0, Attribute(wide, "UERotationAngle"));
+            Assert.False(layout.RedoOneElement());
+
+            wide.SetAttribute("UERotationAngle", 30.0);
+            Assert.True(layout.UndoOneElement());
+            Assert.Equal(20.0, Attribute(wide, "UERotationAngle"));
+            Assert.False(layout.IsNewUserEdits);
+            wide.SetAttribute("UERotationAngle", 40.0);
+            layout.AddToUndoQueue();
+            Assert.False(layout.RedoOneElement());
+
+            Assert.True(layout.UndoOneElement());
+            Assert.Equal(20.0, Attribute(wide, "UERotationAngle"));
+            Assert.True(layout.UndoOneElement());
+            Assert.Equal(10.0, Attribute(wide, "UERotationAngle"));
+            Assert.False(layout.UndoOneElement());
+        }
     }
 
     // The layout selector (as a photo book product uses it) over the shipped system base, in a domain of its own.
