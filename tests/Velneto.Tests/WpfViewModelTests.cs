@@ -6,6 +6,9 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.WPF.Views.CompositionXL;
+using System.Linq;
+using Velneto.RetailPlatform.BusinessObjects;
+using Velneto.PM.WPF.Views.ProductsXL;
 using Xunit;
 
 namespace Velneto.Tests
@@ -133,6 +136,54 @@ namespace Velneto.Tests
                     Assert.False(review.CanIncrementQuantity);
                     review.DecrementQuantity();
                     Assert.Equal(maximum - 1, review.Quantity);
+                });
+            }));
+        }
+
+        // The XL product selection screen lists the products of its categories that a destination of its media type
+        // makes: on a kiosk with a lab beside its printers, the lab's prints (and not a print that only the kiosk's own
+        // printer makes); choosing one makes it the task's current product.
+        [Fact]
+        public void ProductSelectionListsTheProductsOfALabDestination()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                var factory = new BOFactory();
+                var properties = (IRowCollection)factory.GetBONoRows("ProductDestinationPropertyCollection");
+                foreach (var destination in new[] { "Thermal", "Laser", "InkJet", "Lab" })
+                {
+                    foreach (var property in new[] { new[] { "enabled", "True" }, new[] { "MediaType", destination.ToLower() } })
+                    {
+                        var row = properties.AddRow();
+                        row["Destination"] = destination;
+                        row["PropertyName"] = property[0];
+                        row["PropertyValue"] = property[1];
+                    }
+                }
+                ((IBusinessObj)properties).Update(true);
+                var products = (IRowCollection)factory.GetBONoRows("ProductDestinationCollection");
+                foreach (var product in new[] { "4x6", "5x7" })
+                {
+                    var row = products.AddRow();
+                    row["ProductId"] = product;
+                    row["Destination"] = "Lab";
+                    row["ServiceLevel"] = "Standard";
+                    row["IsEnabled"] = true;
+                }
+                ((IBusinessObj)products).Update(true);
+
+                InTask(typeof(FormProductSelectionXLController).FullName, new Dictionary<string, object>(), navigator =>
+                {
+                    var selection = new FormProductSelectionXLController(navigator) { Categories = "ProdCat_Prints", MediaTypes = "lab" };
+                    var loaded = new System.Threading.ManualResetEvent(false);
+                    selection.PropertyChanged += (sender, e) => { if (e.PropertyName == "ProductCollection") loaded.Set(); };
+
+                    selection.EnteringForm();
+                    Assert.True(loaded.WaitOne(30000));
+                    Assert.Equal(new[] { "4x6", "5x7" }, selection.ProductCollection.Select(p => (string)p.ProductInfo).OrderBy(p => p));
+
+                    selection.ProductCommand.Execute(selection.ProductCollection.First(p => (string)p.ProductInfo == "5x7"));
+                    Assert.Equal("5x7", navigator.CurrentState["CURRENTPRODUCTID"]);
                 });
             }));
         }

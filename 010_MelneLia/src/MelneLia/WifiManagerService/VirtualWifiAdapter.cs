@@ -140,7 +140,7 @@ namespace Velneto.RetailPlatform.MelneLia
 			}
 		}
 
-		private WIFI_MODE mode = WIFI_MODE.OFF;
+		private WIFI_MODE mode = WIFI_MODE.RADIO_OFF;
 		public WIFI_MODE Mode
 		{
 			get { return mode; }
@@ -175,7 +175,7 @@ namespace Velneto.RetailPlatform.MelneLia
 
 		public bool RadioIsOff
 		{
-			get { return (mode == WIFI_MODE.OFF); }
+			get { return (mode == WIFI_MODE.RADIO_OFF); }
 		}
 
 		// don't try to log this type of card
@@ -187,7 +187,7 @@ namespace Velneto.RetailPlatform.MelneLia
 		{
 			get
 			{
-				return SECURITY.WPA2;
+				return SECURITY.WPA2_PSK_AES;
 			}
 			set
 			{
@@ -263,7 +263,7 @@ namespace Velneto.RetailPlatform.MelneLia
                 res = VirtualWifiAdapter.WlanHostedNetworkForceStop(WLanHandle, out reason, IntPtr.Zero);
                 if (0 != res) Log.logError("SetModeOff force stop returned {0} reason {1}", res, reason.ToString());
             }
-            mode = WIFI_MODE.OFF;
+            mode = WIFI_MODE.RADIO_OFF;
         }
 
 		public void SetModeStation()
@@ -434,7 +434,7 @@ namespace Velneto.RetailPlatform.MelneLia
                     SiteSurveyRetryDelay = 100,
                     SiteSurveyRetries = 5,
                     UseSetTxPowerPercentage = false,
-                    WirelessMode = WIRELESS_MODE.BG,
+                    WirelessMode = WIRELESS_MODE.G,
                     ServerIpAddress = IPAddress.None,
                 };
             }

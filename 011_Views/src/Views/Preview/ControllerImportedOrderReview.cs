@@ -23,6 +23,7 @@ using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Device;
 using ISIValidationErrors;
+using ErrorType = ISIValidationErrors.ErrorType;
 
 namespace Velneto.PM.Views.Preview
 {
@@ -119,11 +120,11 @@ namespace Velneto.PM.Views.Preview
 						}
 						catch(Exception)
 						{
-							mike.CreateInputSourceCollection(sourceCollectionName, true, true,  WifiDevice);
+							mike.CreateInputSourceCollection(sourceCollectionName, true, true,  (IDevice)WifiDevice);
 						}
 						// Serving in the Kiosk App
 						State.Remove ("service-print-in-current-app");
-						mike.MergeShoppingCart(shoppingCart, sourceCollectionName, Workflow, null);
+						mike.MergeShoppingCart(shoppingCart, sourceCollectionName, Workflow);
 
 						_allProducts = mike.GetProductsForSourceCollection(sourceCollectionName, null, Workflow);
 						foreach (IProductInstance product in _allProducts)

@@ -33,6 +33,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Autodetect,
         // the surfaces the ISI order converter (049) maps CD/DVD and photo products onto
         Photo,
+        MS_PHOTO = Photo,   // the imported order review's (011) spelling
         NONE,
         Other,
         PERSONAL,

@@ -233,6 +233,7 @@ INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnDisablePrinter', 'Enable/Dis
 INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnModifyPrinter', 'Modify');
 INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnBackprinter', 'Backprinter');
 INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnLargeVolume', 'Large Volume Threshold');
+INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnResetTrimTray', 'Reset Trim Tray Count');
 INSERT INTO [Messages] VALUES ('Setup.PrinterModify.Priority.High', 'High');
 INSERT INTO [Messages] VALUES ('Setup.PrinterModify.Priority.Standard', 'Standard');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,

@@ -32,6 +32,7 @@ namespace Velneto.PM.Views.Preview
 		/// <summary>The controller's logger under the name the derived controllers use.</summary>
 		protected LoggingHelper _logger { get { return f; } set { f = value; } }
 		protected LoggingHelper log { get { return f; } set { f = value; } }
+		protected LoggingHelper v { get { return f; } set { f = value; } }
 		protected const string OverrideInstructionsKey = "override-batch-select-instructions-id";
 		private int _thumbnailSize = 100;
 		protected int _thumbsPerPage;

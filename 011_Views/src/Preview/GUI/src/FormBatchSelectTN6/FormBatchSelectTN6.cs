@@ -2894,6 +2894,12 @@ namespace Velneto.PM.Views.Preview
             bool HasTitlePage { get;  }
         }
 
+        /// <summary>Cells that are not all selectable (an imported order's products, then its other pictures).</summary>
+        public interface IControllerSelectableCells
+        {
+            bool IsCellSelectable(int cellIndex);
+        }
+
         public interface IController12
         {
             bool ShowBelowRequiredPages { get; }

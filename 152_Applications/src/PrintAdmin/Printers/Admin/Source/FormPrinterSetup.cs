@@ -7,8 +7,8 @@ namespace Velneto.DPS.Admin.Printers
 {
 	/// <summary>
 	/// The DPS printer setup menu: the healthy printers one at a time (Next Printer), their state, and the buttons
-	/// of the printer screens (test print, calibrate, reset calibration, modify, backprinter, large volume threshold).
-	/// Save (Done) returns to the setup menu.
+	/// of the printer screens (test print, calibrate, reset calibration, modify, backprinter, large volume threshold),
+	/// and with a 6950 the reset of its trim tray count. Save (Done) returns to the setup menu.
 	/// </summary>
 	public class FormPrinterSetup : FormSetupBase, IKioskViewTransition
 	{
@@ -21,6 +21,7 @@ namespace Velneto.DPS.Admin.Printers
 		private ImageButton btnModifyPrinter;
 		private ImageButton btnBackprinter;
 		private ImageButton btnLargeVolume;
+		private ImageButton btnResetTrimTray;
 
 		public interface IController
 		{
@@ -49,6 +50,8 @@ namespace Velneto.DPS.Admin.Printers
 			void doModifyPrinter();
 			void doBackprinterModify();
 			void doLargeVolumeThresholdModify();
+			bool ResetTrimTrayCountButtonVisible { get; }
+			bool ResetTrimTrayCount();
 		}
 
 		private IController MyController
@@ -94,6 +97,7 @@ namespace Velneto.DPS.Admin.Printers
 			this.btnModifyPrinter = NewButton("btnModifyPrinter", 460, new EventHandler(this.btnModifyPrinter_Click));
 			this.btnBackprinter = NewButton("btnBackprinter", 526, new EventHandler(this.btnBackprinter_Click));
 			this.btnLargeVolume = NewButton("btnLargeVolume", 592, new EventHandler(this.btnLargeVolume_Click));
+			this.btnResetTrimTray = NewButton("btnResetTrimTray", 658, new EventHandler(this.btnResetTrimTray_Click));
 			this.btnCancel.Visible = false;
 			this.lblCancel.Visible = false;
 			this.Name = "FormPrinterSetup";
@@ -118,6 +122,7 @@ namespace Velneto.DPS.Admin.Printers
 		{
 			int count = MyController.getNumberOfPrinters();
 			btnLargeVolume.Visible = MyController.LargeVolumeThresholdVisible;
+			btnResetTrimTray.Visible = MyController.ResetTrimTrayCountButtonVisible;
 			if (count > 0)
 			{
 				MyController.SetPrinterParameters(index % count);
@@ -173,6 +178,11 @@ namespace Velneto.DPS.Admin.Printers
 		private void btnLargeVolume_Click(object sender, EventArgs e)
 		{
 			MyController.doLargeVolumeThresholdModify();
+		}
+
+		private void btnResetTrimTray_Click(object sender, EventArgs e)
+		{
+			MyController.ResetTrimTrayCount();
 		}
 
 		protected override void btnSave_Click(object sender, EventArgs e)

@@ -29,7 +29,7 @@ namespace Velneto.RetailPlatform.MelneLia
         private SECURITY security;
         private WIRELESS_MODE wirelessMode;
         private CHANNEL_SET channelSet;
-        private WIFI_MODE mode = WIFI_MODE.Off;
+        private WIFI_MODE mode = WIFI_MODE.RADIO_OFF;
         private bool dualMode;
         private List<AccessPointInfo> accessPointList = new List<AccessPointInfo>();
         private List<StationInfo> stationList = new List<StationInfo>();
@@ -454,10 +454,10 @@ namespace Velneto.RetailPlatform.MelneLia
                 channelSet = value;
                 switch (channelSet)
                 {
-                    case CHANNEL_SET.ALL:
+                    case CHANNEL_SET.CHAN_1_11:
                         RT_SetChannelPlan(0);
                         break;
-                    case CHANNEL_SET.JAPAN:
+                    case CHANNEL_SET.CHAN_1_13:
                         RT_SetChannelPlan(2);
                         break;
                 }
@@ -511,7 +511,7 @@ namespace Velneto.RetailPlatform.MelneLia
 
         public void SetModeOff()
         {
-            if (mode == WIFI_MODE.AccessPoint)
+            if (mode == WIFI_MODE.ACCESS_POINT)
             {
                 updateStatistics();
             }
@@ -519,7 +519,7 @@ namespace Velneto.RetailPlatform.MelneLia
             RT_SetRadioOff(true);
             RT_AP_SwitchToStationMode();
 
-            mode = WIFI_MODE.Off;
+            mode = WIFI_MODE.RADIO_OFF;
 
             if (KickAdapterAfterGoodSession && _disableEnableAfterSession)
             {
@@ -530,7 +530,7 @@ namespace Velneto.RetailPlatform.MelneLia
         }
         public void SetModeStation()
         {
-            if (mode == WIFI_MODE.AccessPoint)
+            if (mode == WIFI_MODE.ACCESS_POINT)
             {
                 updateStatistics();
             }
@@ -546,7 +546,7 @@ namespace Velneto.RetailPlatform.MelneLia
 
             setWirelessModeInt(WirelessMode);
 
-            mode = WIFI_MODE.Station;
+            mode = WIFI_MODE.STATION;
         }
 
 
@@ -678,7 +678,7 @@ namespace Velneto.RetailPlatform.MelneLia
                             if (unicast.Address.Equals(serverIpAddress)
                                 && adapter.OperationalStatus == OperationalStatus.Up)
                             {
-                                mode = WIFI_MODE.AccessPoint;
+                                mode = WIFI_MODE.ACCESS_POINT;
                                 return true;
                             }
                         }
@@ -701,7 +701,7 @@ namespace Velneto.RetailPlatform.MelneLia
             RT_SetRadioOff(true);
             RT_AP_SwitchToStationMode();
 
-            mode = WIFI_MODE.Off;
+            mode = WIFI_MODE.RADIO_OFF;
             Log.logError("setModeAccessPoint failed");
 
             return false;
@@ -880,7 +880,7 @@ namespace Velneto.RetailPlatform.MelneLia
 
         private void updateStatistics()
         {
-            if (mode == WIFI_MODE.AccessPoint)
+            if (mode == WIFI_MODE.ACCESS_POINT)
             {//update statistics.
                 recentStatsBase = currentStats;
                 currentStats = getStatistics();
@@ -1143,7 +1143,7 @@ namespace Velneto.RetailPlatform.MelneLia
         {
             switch (Security)
             {
-                case SECURITY.WpaPersonal://WPA2
+                case SECURITY.WPA_PSK_AES://WPA2
                     RT_SetPrivacy(0, 64);
                     RT_SetAuthenticaionMode(6);
                     RT_SetEncryptionStatus(6);
@@ -1151,7 +1151,7 @@ namespace Velneto.RetailPlatform.MelneLia
                     this.setPasswordInt(this.password);
                     break;
 
-                case SECURITY.Wpa2Personal://WPA
+                case SECURITY.WPA2_PSK_AES://WPA
                     RT_SetPrivacy(0, 64);
                     RT_SetAuthenticaionMode(4);
                     RT_SetEncryptionStatus(6);
@@ -1159,7 +1159,7 @@ namespace Velneto.RetailPlatform.MelneLia
                     this.setPasswordInt(this.password);
                     break;
 
-                case SECURITY.Open:
+                case SECURITY.NONE:
                 default://Open
                     RT_SetPrivacy(0, 64);
                     RT_SetAuthenticaionMode(0);
@@ -1172,18 +1172,19 @@ namespace Velneto.RetailPlatform.MelneLia
         {
             switch (Mode)
             {
-                case WIRELESS_MODE.BGN:
+                case WIRELESS_MODE.GN20:
                 default:
                     RT_SetWirelessMode(4);
                     break;
 
-                case WIRELESS_MODE.BG:
+                case WIRELESS_MODE.G:
                     RT_SetWirelessMode(5);
                     break;
 
-                case WIRELESS_MODE.B:
-                    RT_SetWirelessMode(2);
-                    break;
+                // the IWifiManager contract (277) has no B mode
+                //case WIRELESS_MODE.B:
+                    //RT_SetWirelessMode(2);
+                    //break;
             }
         }
 
