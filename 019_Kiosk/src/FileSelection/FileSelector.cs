@@ -90,44 +90,62 @@ namespace Velneto.PM.Views.FileSelection
 
         private void LoadFiles(List<DriveInfo> drives, List<string> extensions)
         {
-            foreach (DriveInfo drive in drives)
+            try
             {
-                Queue<DirectoryInfo> folders = new Queue<DirectoryInfo>();
-                folders.Enqueue(drive.RootDirectory);
-                while (folders.Count > 0 && !_stopLoading)
+                foreach (DriveInfo drive in drives)
                 {
-                    DirectoryInfo folder = folders.Dequeue();
-                    try
-                    {
-                        foreach (DirectoryInfo sub in folder.GetDirectories())
+                    if (!ListDrive(drive, extensions, () => _stopLoading, info =>
                         {
-                            folders.Enqueue(sub);
-                        }
-                        foreach (FileInfo info in folder.GetFiles())
-                        {
-                            if (_stopLoading)
-                            {
-                                return;
-                            }
-                            if (extensions.Count == 0 || extensions.Exists(x => x.Equals(info.Extension, StringComparison.OrdinalIgnoreCase)
-                                || ("." + x).Equals(info.Extension, StringComparison.OrdinalIgnoreCase)))
-                            {
-                                FileSelectFile file = new FileSelectFile(info, -1, -1);
-                                Dispatcher.BeginInvoke(new Action(() => _files.Add(file)));
-                            }
-                        }
-                    }
-                    catch (UnauthorizedAccessException)
+                            FileSelectFile file = new FileSelectFile(info, -1, -1);
+                            Dispatcher.BeginInvoke(new Action(() => _files.Add(file)));
+                        }))
                     {
-                        // a folder the kiosk may not read: its files are not offered
-                    }
-                    catch (IOException)
-                    {
-                        // the drive went away
                         return;
                     }
                 }
             }
+            catch (IOException)
+            {
+                // the drive went away
+            }
+        }
+
+        /// <summary>
+        /// Hands each file of the drive whose extension is one of the extensions (all files when none is given) to
+        /// found, folder after folder; false when stopped. A drive that goes away throws IOException.
+        /// </summary>
+        internal static bool ListDrive(DriveInfo drive, List<string> extensions, Func<bool> stopped, Action<FileInfo> found)
+        {
+            Queue<DirectoryInfo> folders = new Queue<DirectoryInfo>();
+            folders.Enqueue(drive.RootDirectory);
+            while (folders.Count > 0)
+            {
+                DirectoryInfo folder = folders.Dequeue();
+                try
+                {
+                    foreach (DirectoryInfo sub in folder.GetDirectories())
+                    {
+                        folders.Enqueue(sub);
+                    }
+                    foreach (FileInfo info in folder.GetFiles())
+                    {
+                        if (stopped())
+                        {
+                            return false;
+                        }
+                        if (extensions.Count == 0 || extensions.Exists(x => x.Equals(info.Extension, StringComparison.OrdinalIgnoreCase)
+                            || ("." + x).Equals(info.Extension, StringComparison.OrdinalIgnoreCase)))
+                        {
+                            found(info);
+                        }
+                    }
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    // a folder the kiosk may not read: its files are not offered
+                }
+            }
+            return !stopped();
         }
 
         private void FileList_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -122,40 +122,21 @@ namespace Velneto.PM.Views.FileSelection
 
         private void LoadFiles(DriveInfo drive, List<string> extensions)
         {
-            Queue<DirectoryInfo> folders = new Queue<DirectoryInfo>();
-            folders.Enqueue(drive.RootDirectory);
-            while (folders.Count > 0)
+            try
             {
-                DirectoryInfo folder = folders.Dequeue();
-                try
-                {
-                    foreach (DirectoryInfo sub in folder.GetDirectories())
-                        folders.Enqueue(sub);
-                    foreach (FileInfo info in folder.GetFiles())
+                if (FileSelector.ListDrive(drive, extensions, () => _stopLoading, info =>
                     {
-                        if (_stopLoading)
+                        if (!_listed.Add(info.FullName))
                             return;
-                        if (extensions.Count == 0 || extensions.Exists(x => x.Equals(info.Extension, StringComparison.OrdinalIgnoreCase)
-                            || ("." + x).Equals(info.Extension, StringComparison.OrdinalIgnoreCase)))
-                        {
-                            if (!_listed.Add(info.FullName))
-                                continue;
-                            FileSelectFile file = new FileSelectFile(info, -1, -1);
-                            Dispatcher.BeginInvoke(new Action(() => _files.Add(file)));
-                        }
-                    }
-                }
-                catch (UnauthorizedAccessException)
-                {
-                    // a folder the kiosk may not read: its files are not offered
-                }
-                catch (IOException ex)
-                {
-                    Log.LogWarn("LoadFiles - the drive went away: " + ex.Message);
-                    return;
-                }
+                        FileSelectFile file = new FileSelectFile(info, -1, -1);
+                        Dispatcher.BeginInvoke(new Action(() => _files.Add(file)));
+                    }))
+                    _loaded = true;
             }
-            _loaded = true;
+            catch (IOException ex)
+            {
+                Log.LogWarn("LoadFiles - the drive went away: " + ex.Message);
+            }
         }
 
         private void LoadFiles(IprModel account)

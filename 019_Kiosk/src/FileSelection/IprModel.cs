@@ -17,13 +17,12 @@ namespace Velneto.PM.Views.FileSelection
     /// the account's albums (whose stuff: the device's search criteria); each chosen photo is fetched at full
     /// resolution into TempDirectory on a worker thread, one after the other, while the customer goes on choosing.
     /// </summary>
-    public class IprModel : IFileProvider
+    public class IprModel : FileProviderBase
     {
         private static readonly LoggingHelper Log = new LoggingHelper("IprModel");
 
         private readonly string _deviceId;
         private readonly string _whoseStuff;
-        private readonly ObservableCollection<IFile> _selectedFiles = new ObservableCollection<IFile>();
         private readonly Queue<IprFile> _toFetch = new Queue<IprFile>();
         private readonly object _lock = new object();
         private Thread _fetcher;
@@ -37,28 +36,9 @@ namespace Velneto.PM.Views.FileSelection
             _selectedFiles.CollectionChanged += SelectedFiles_CollectionChanged;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        public event Action<string, int, int> HighResolutionDownloadProgress;
-
-        public MainThreadInvoker OnMainThread { get; set; }
-
-        public string TempDirectory { get; set; }
-
-        public ObservableCollection<IFile> SelectedFiles
+        protected override string FileNameOf(IFile file)
         {
-            get { return _selectedFiles; }
-        }
-
-        public List<string> SelectedFilesNames
-        {
-            get
-            {
-                List<string> names = new List<string>();
-                foreach (IFile file in _selectedFiles)
-                    names.Add(file.HighResolutionFileName ?? file.FullName);
-                return names;
-            }
+            return file.HighResolutionFileName ?? file.FullName;
         }
 
         private IIPRCaptureDevice Device
@@ -94,18 +74,18 @@ namespace Velneto.PM.Views.FileSelection
             return files;
         }
 
-        public void CleanUp()
+        public override void CleanUp()
         {
             CancelHighResDownloads();
             _selectedFiles.Clear();
         }
 
-        public void Exit()
+        public override void Exit()
         {
             CancelHighResDownloads();
         }
 
-        public void WaitForHighResDownloads()
+        public override void WaitForHighResDownloads()
         {
             Thread fetcher;
             lock (_lock)
@@ -114,7 +94,7 @@ namespace Velneto.PM.Views.FileSelection
                 fetcher.Join();
         }
 
-        public void CancelHighResDownloads()
+        public override void CancelHighResDownloads()
         {
             lock (_lock)
             {
@@ -145,9 +125,7 @@ namespace Velneto.PM.Views.FileSelection
                     }
                 }
             }
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-                handler(this, new PropertyChangedEventArgs("SelectedFiles"));
+            OnPropertyChanged("SelectedFiles");
         }
 
         private void FetchFiles()
@@ -177,9 +155,7 @@ namespace Velneto.PM.Views.FileSelection
                     file.HighResolutionDownloadStatus = DownloadStatus.Failure;
                     Log.LogErr("FetchFiles - '" + file.FullName + "' could not be fetched: " + ex.Message);
                 }
-                Action<string, int, int> progress = HighResolutionDownloadProgress;
-                if (progress != null)
-                    progress(file.DisplayText, Interlocked.Increment(ref _fetched), _selectedFiles.Count);
+                OnHighResolutionDownloadProgress(file.DisplayText, Interlocked.Increment(ref _fetched), _selectedFiles.Count);
             }
         }
 

@@ -1476,7 +1476,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
 					}
 				}
 
-				row.GetRows(true, filter.ToString());
+				if (row.RowCount > 0)
+					row.GetRows(true, filter.ToString());
 			}
 
 			// need an empty string collection
