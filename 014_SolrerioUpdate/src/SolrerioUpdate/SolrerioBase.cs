@@ -896,6 +896,15 @@ namespace Velneto.RetailPlatform.Solrerio
 		}
 
 
+		/// <summary>
+		/// The web status of a request (ConnectionStatus.WebStatus) that callers compare with.
+		/// </summary>
+		public static class WebStatusCodes
+		{
+			public const WebExceptionStatus OK = WebExceptionStatus.Success;
+		}
+
+
 		protected enum RbmState
 		{
 			OK = 0,

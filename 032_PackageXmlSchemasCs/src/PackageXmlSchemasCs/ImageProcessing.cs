@@ -13,6 +13,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		// The SD Controller Object, by default, turns KPT-IQ on
 		KPTPro,		// AutoPRO
 		NextGen,	// the next-generation processing of film drop-off orders (044 LabManagerHelper)
+		BIOMETRIC,	// a biometric ID photo's processing (169 FormSimplePassportEnterOrderController)
+		NONE = KPTOff,	// no processing (same)
 		// the DPS order screens' spellings (161 FormMakeoverOrderController, 166 FormOrderDetailsController2)
 		Off = KPTOff,
 		On = KPTOn,

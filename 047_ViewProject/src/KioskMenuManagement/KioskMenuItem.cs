@@ -33,6 +33,12 @@ namespace Velneto.PM.KioskMenuManagement
             get { return _name; }
         }
 
+        /// <summary>The item's name (the new main screen's name for Name).</summary>
+        public string ItemName
+        {
+            get { return _name; }
+        }
+
         /// <summary>The item whose menu holds this one, or null for a top-level item.</summary>
         public KioskMenuItem Parent
         {

@@ -1,4 +1,6 @@
+using Velneto.DPS.DPS900LabelServiceRemoting;
 using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.ReceiptPrinting;
 
 namespace Velneto.DPS.AppObjects
 {
@@ -18,5 +20,37 @@ namespace Velneto.DPS.AppObjects
         {
             set { Cfg.SetBool(@"LMSetup\Settings\Current", "EnableTrackingLabelBarcode", value); }
         }
+
+        /// <summary>
+        /// The barcode of the receipt labels (ReceiptSettings\BarcodeSetting BarcodeFormat): interleaved 2 of 5 (ITF) or
+        /// Code 128; None keeps the format set (UCC-128, by its prefix). The label maker has no setting of the extension.
+        /// </summary>
+        public static void SetBarcode(BarCode barcode, BarCodeExtension extension)
+        {
+            if (barcode == BarCode.Interleaved25)
+                Cfg.SetInt(ReceiptBarcodeSettingKey, "BarcodeFormat", (int)BarcodeLineAttributes.BarcodeFormat.ITF);
+            else if (barcode == BarCode.Code128)
+                Cfg.SetInt(ReceiptBarcodeSettingKey, "BarcodeFormat", (int)BarcodeLineAttributes.BarcodeFormat.Code128);
+        }
+
+        /// <summary>Whether the receipt labels carry a barcode (ReceiptSettings\BarcodeSetting EnableBarcodePrint).</summary>
+        public static bool IsReceiptBarcodeEnabled
+        {
+            set { Cfg.SetBool(ReceiptBarcodeSettingKey, "EnableBarcodePrint", value); }
+        }
+
+        /// <summary>The retailer's UCC-128 prefix the barcodes start with (ReceiptSettings\BarcodeSetting UCC128_Prefix).</summary>
+        public static string RetailerID
+        {
+            set { Cfg.SetString(ReceiptBarcodeSettingKey, "UCC128_Prefix", value); }
+        }
+
+        /// <summary>Whether the receipt labels carry the order total's barcode (ReceiptSettings\BarcodeSetting OrderTotalBarcode).</summary>
+        public static bool OrderTotalBarcodeEnabled
+        {
+            set { Cfg.SetBool(ReceiptBarcodeSettingKey, "OrderTotalBarcode", value); }
+        }
+
+        private const string ReceiptBarcodeSettingKey = @"ReceiptSettings\BarcodeSetting";
     }
 }

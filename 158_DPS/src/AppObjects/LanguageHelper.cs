@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace Velneto.RetailPlatform.SOA.Common
 {
@@ -21,6 +22,25 @@ namespace Velneto.RetailPlatform.SOA.Common
 				return parts[0].ToLowerInvariant();
 			string specific = CultureInfo.CreateSpecificCulture(parts[0]).Name;
 			return specific.Contains("-") ? specific.Replace('-', '_') : parts[0].ToLowerInvariant();
+		}
+
+		/// <summary>
+		/// A language in the LCN form the translations are kept by (LanguageCode, e.g. "de_DE"): its valid LCN when that
+		/// is one, else the first translated LCN of its language ("zh_CN": "zh_CHS"), else its valid LCN.
+		/// </summary>
+		public static string ConvertToTranslatableLCN(string language, bool addDefaultCountry)
+		{
+			string lcn = ConvertToValidLCN(language, addDefaultCountry);
+			string[] names = Enum.GetNames(typeof(LanguageCode));
+			if (Array.IndexOf(names, lcn) >= 0)
+				return lcn;
+			string prefix = lcn.Split('_')[0] + "_";
+			foreach (string name in names)
+			{
+				if (name.StartsWith(prefix, StringComparison.Ordinal))
+					return name;
+			}
+			return lcn;
 		}
 	}
 }

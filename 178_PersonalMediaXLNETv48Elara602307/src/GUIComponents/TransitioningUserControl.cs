@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -9,10 +10,20 @@ namespace Velneto.PM.GUIComponents
     /// A screen of the XL main menu that the TransitionManager stacks over the one before it: revealing it adds it to
     /// a panel and plays the animations it and its parent add to one storyboard; dismissing it plays its dismiss
     /// animations and removes it. Subclasses add their animations and react when a transition completes.
+    /// Its own properties that its XAML binds to (ElementName) tell their changes (RaisePropertyChanged).
     /// </summary>
-    public class TransitioningUserControl : UserControl
+    public class TransitioningUserControl : UserControl, INotifyPropertyChanged
     {
         private TransitioningUserControl _parentControl;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            PropertyChangedEventHandler handler = PropertyChanged;
+            if (handler != null)
+                handler(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         /// <summary>The name parents know this screen by in their Parent... methods.</summary>
         public string Identifier { get; set; }

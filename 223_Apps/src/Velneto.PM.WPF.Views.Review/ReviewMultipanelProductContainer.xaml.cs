@@ -23,8 +23,6 @@ using ToolTip = System.Windows.Controls.ToolTip;
 
 namespace Velneto.PM.WPF.Views.Review
 {
-    public delegate void ReviewImageFadeInHandler();
-
     public delegate void ShowMessageBoxHandler(MessageBoxModel model);
 
     public delegate void ShowMessageImageBoxHandler(KioskMessageImageBoxModel model);

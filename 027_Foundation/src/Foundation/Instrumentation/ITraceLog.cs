@@ -34,7 +34,9 @@ namespace Velneto.RetailPlatform.Instrumentation
         // the SOLRINEX agent's (097): its order XML and manifests are logged at the most verbose level
         xml = VERBOSE, eDebug3 = VERBOSE,
         // the web app's page load log (019 WebAppHostNormalizer): errors, messages of the outside web app, traces
-        Extern = REMARK, Trace = VERBOSE
+        Extern = REMARK, Trace = VERBOSE,
+        // the price downloader's (294) trace level
+        DEFAULT = NORMAL
     }
 
     [ComVisible(true)]

@@ -55,7 +55,12 @@ namespace Velneto.RetailPlatform.BusinessObjects
         IN_STORE,                   // an order the clerk enters at the store's counter (161 FormPassportEnterOrderController)
         KonicaMinolta,              // the project files of a digital search (161 FromSearchInputMediaController: go to their selection)
         FileBasedRoll360,           // a Zaldano project's file-based roll (161 FormDigitalCaptureController2: converted as a Zaldano order)
+        IDPHOTO,                    // an ID/passport photo order (169 FormSimplePassportEnterOrderController)
         ReadCD = DataCD, Verity = CompletedOrder,
-        PictureCD = InputSourceArchive, FilmScanner = InputSourceFilm, Internet = InputSourceInternet
+        PictureCD = InputSourceArchive, FilmScanner = InputSourceFilm, Internet = InputSourceInternet,
+        // the film drop editing tool's spellings (161 FormEditFilmDropOrderController): a roll developed and scanned
+        // (a new order) or cut negatives scanned (a reprint), 35mm or APS
+        DSCBatchProcess = InputSource35mm, DSCBatchProcessAPS = InputSourceAPS,
+        FilmScannerProcess = InputSource35mmChop, FilmScannerProcessAPS = InputSourceAPSChop
     }
 }

@@ -70,6 +70,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
         fauxCanvas,
         mutedMatte,
         canvas,
-        CustomVelneto2      // the desk cube's and ornament cube's surface (068 FormGreetingCardCompositionController2)
+        CustomVelneto2,     // the desk cube's and ornament cube's surface (068 FormGreetingCardCompositionController2)
+        // the film drop editing tool's paper (161 FormEditFilmDropOrderController): semi gloss, high gloss
+        Paper_Semi_Gls = SEMI_GLOSS, Paper_Hi_Gls = HIGH_GLOSS
     }
 }

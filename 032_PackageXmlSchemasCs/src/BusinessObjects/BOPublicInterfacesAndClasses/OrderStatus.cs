@@ -30,6 +30,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Completed = COMPLETE,
         Completed_Clean = COMPLETE,
         Canceling = CANCELLED,
-        ORDER_CANCELLED = CANCELLED // 044 OrderAccessor (a cancelled session's order)
+        Processing = INPROCESS, // 168 FormSimpleOrdersController (an order not completed yet)
+        ORDER_CANCELLED = CANCELLED, // 044 OrderAccessor (a cancelled session's order)
+        kOrderStatus_Deleted = CANCELLED // 161 FormEditFilmDropOrderController (the original of an edited order)
     }
 }

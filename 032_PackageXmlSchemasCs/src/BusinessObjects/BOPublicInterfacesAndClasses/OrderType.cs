@@ -20,6 +20,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
         Archive,
         FilmDrop,                   // a film drop-off order the kiosk sends the lab manager (044 LabManagerHelper)
         // the DPS order settings' spellings of a minilab order (161 FormOrderSettingsController)
-        MinilabNewOrder = OrderTypeNew, MinilabReorder = OrderTypeReorder
+        MinilabNewOrder = OrderTypeNew, MinilabReorder = OrderTypeReorder,
+        // the film drop editing tool's new order and reprint (161 FormEditFilmDropOrderController)
+        kOrderType_Regular = OrderTypeNew, kOrderType_Reprint = OrderTypeReorder
     }
 }

@@ -156,6 +156,45 @@ namespace Velneto.PM.Views.Selection
         {
             Navigate("continue");
         }
+
+        public ViewChange ShouldShowForm()
+        {
+            return IprSupportsContacts ? ViewChange.Continue : ViewChange.RefuseChangeContinue;
+        }
+
+        public bool IsCorrectInput
+        {
+            get { return MyCaptureDevice != null; }
+        }
+
+        public bool IsCrashRecovery()
+        {
+            return CrashCheckpointSupport.Instance.UsingRecoveredDataInSession;
+        }
+
+        public void FindContactForCrashRecovery()
+        {
+            // the IPR device's search still names the contact whose photos the session was using
+            IprStateInformation iprStateInfo = IprStateInformation.GetIprStateInformation(IprStateInformation.CurrentIprIdentifier);
+            IIPRCaptureDevice device = MyCaptureDevice;
+            IContact contact = null;
+            if (iprStateInfo.IsUsingContactPhotos && iprStateInfo.Contacts != null
+                && device != null && device.TheSearchCriteria != null)
+            {
+                contact = Array.Find(iprStateInfo.Contacts, c => c.ID == device.TheSearchCriteria.WhoseStuff);
+            }
+            UseContactsPhotos(contact);
+        }
+
+        public void NavigateFileInputLogin()
+        {
+            Navigate("fileInputLogin");
+        }
+
+        public void NavigateWebLogin()
+        {
+            Navigate("webLogin");
+        }
         #endregion IControllerSelectContact methods
 
         public override void HandlePrevious()

@@ -82,6 +82,36 @@ namespace Velneto.PM.Views.Selection
             /// </summary>
             /// <remarks>Use when not showing this form at all.</remarks>
             void NavigateContinue();
+
+            /// <summary>
+            /// The XL screen: Continue when shown, RefuseChangeContinue when it is left out (the IPR offers no contacts).
+            /// </summary>
+            ViewChange ShouldShowForm();
+
+            /// <summary>
+            /// The XL screen: the session's input is the online service (IPR) whose contacts it offers.
+            /// </summary>
+            bool IsCorrectInput { get; }
+
+            /// <summary>
+            /// The XL screen: the session was recovered after a crash.
+            /// </summary>
+            bool IsCrashRecovery();
+
+            /// <summary>
+            /// The XL screen, in a recovered session: uses again the contact whose photos the session was using.
+            /// </summary>
+            void FindContactForCrashRecovery();
+
+            /// <summary>
+            /// The XL screen: to the login of a file service (the input was not the service's).
+            /// </summary>
+            void NavigateFileInputLogin();
+
+            /// <summary>
+            /// The XL screen: to the web login of a social network (the input was not the service's).
+            /// </summary>
+            void NavigateWebLogin();
         }
 
 

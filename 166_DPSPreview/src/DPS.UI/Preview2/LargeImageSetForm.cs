@@ -356,9 +356,9 @@ namespace Velneto.DPS.Preview2
         {
             ViewActivated();
             MyController.GroupEvent += MyController_GroupEvent;
-            dlistView.ListItemDBKeys = new ArrayList(new string[] { LAYOUT_LIST_SMALL, LAYOUT_LIST_MEDIUM });
+            dlistView.ListItemDBKeys = new List<string>(new string[] { LAYOUT_LIST_SMALL, LAYOUT_LIST_MEDIUM });
             dlistView.SelectedIndex = 0;
-            dlistSort.ListItemDBKeys = new ArrayList(new string[] { SORT_LIST_NOSORT, SORT_LIST_FOLDER, SORT_LIST_DATE });
+            dlistSort.ListItemDBKeys = new List<string>(new string[] { SORT_LIST_NOSORT, SORT_LIST_FOLDER, SORT_LIST_DATE });
             CleanupPreviousGroups();
             RefreshForm();
             _pleasewaitstep = 1;

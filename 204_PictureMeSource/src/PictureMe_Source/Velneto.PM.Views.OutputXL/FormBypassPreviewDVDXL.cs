@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using FormBypassPreviewDVD;
+using static Velneto.PM.Views.Output.FormBypassPreviewDVD;
 
 using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
@@ -31,7 +31,7 @@ namespace Velneto.PM.Views.Output
         private DummyController _dummy = null;
 
         //If we are attached to the controller, this will be used.
-        private IController MyController
+        private FormBypassPreviewDVD.IController MyController
         {
             get
             {
@@ -40,10 +40,10 @@ namespace Velneto.PM.Views.Output
                     if (_dummy == null)
                         _dummy = new DummyController(null);
 
-                    return _dummy as IController;
+                    return _dummy as FormBypassPreviewDVD.IController;
                 }
 
-                return this.Controller as IController;
+                return this.Controller as FormBypassPreviewDVD.IController;
             }
         }
 
@@ -291,7 +291,7 @@ namespace Velneto.PM.Views.Output
             }
         }
 		#region DummyController
-		public class DummyController : KioskFormController, IController
+		public class DummyController : KioskFormController, FormBypassPreviewDVD.IController
 		{
 			public DummyController(Navigator navigator) : base(navigator)
 			{

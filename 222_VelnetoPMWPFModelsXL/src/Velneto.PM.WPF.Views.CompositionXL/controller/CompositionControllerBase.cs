@@ -23,6 +23,11 @@ namespace Velneto.PM.WPF.Views.CompositionXL
     {
         protected LoggingHelper hq = new LoggingHelper("CompositionControllerBase");
         protected LoggingHelper _logger = new LoggingHelper("CompositionControllerBase");
+        /// <summary>The screen's own log (its controller names it).</summary>
+        protected LoggingHelper _log;
+
+        /// <summary>The part of a collage layout style's ID that marks a designer layout (its own layout choice follows).</summary>
+        protected const string DESIGNER_LAYOUT_ID = "Designer";
 
         protected string _applicationName;
         protected string _productId;

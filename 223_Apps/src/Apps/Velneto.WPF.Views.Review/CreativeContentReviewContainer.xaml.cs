@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using Velneto.PM.WPF.ModelsXL;
 
 namespace Velneto.PM.WPF.Views.Review 
 {

@@ -40,6 +40,11 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         public string LocalizedDocumentName { get; set; }
 
         /// <summary>
+        /// sets or gets the document's photo size as shown to the user ("35 x 45 mm")
+        /// </summary>
+        public string DisplayPhotoSize { get; set; }
+
+        /// <summary>
         /// Gets the age bracets for this document.
         /// </summary>
         public string[] AgeBrackets { get { return mAgeBrackets.ToArray(); } set { mAgeBrackets = new List<string>(value ?? new string[0]); } } // the setter lets a service client read the list
@@ -67,6 +72,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
             doc.CountryCode = CountryCode;
             doc.LocalizedCountryName = validlanugage ? Translate( languageCode, doc.CountryCode ) : doc.CountryCode;
             doc.DocumentType = DocumentType;
+            doc.DisplayPhotoSize = DisplayPhotoSize;
             doc.LocalizedDocumentName = validlanugage ? Translate( languageCode, doc.DocumentType ) : doc.DocumentType;
             doc.mAgeBrackets = new List<string>();
             foreach( string item in AgeBrackets )

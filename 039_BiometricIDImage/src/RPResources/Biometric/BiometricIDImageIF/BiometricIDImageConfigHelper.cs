@@ -135,6 +135,8 @@ namespace Velneto.RetailPlatform.BiometricIDImage
                     BiometricIDDocumentType document = new BiometricIDDocumentType();
                     document.CountryCode = countryCode;
                     document.DocumentType = documentType;
+                    string documentKey = _CFG_DOCUMENTS + @"\" + countryCode + @"\" + documentType;
+                    document.DisplayPhotoSize = string.Format("{0} x {1} mm", Cfg.GetString(documentKey, "IdPhotoWidth", string.Empty), Cfg.GetString(documentKey, "IdPhotoHeight", string.Empty));
                     foreach (string ageBracket in SplitList(Cfg.GetString(_CFG_DOCUMENTS + @"\" + countryCode + @"\" + documentType, "AgeBrackets", string.Empty)))
                     {
                         document.AddAgeBracket(ageBracket);

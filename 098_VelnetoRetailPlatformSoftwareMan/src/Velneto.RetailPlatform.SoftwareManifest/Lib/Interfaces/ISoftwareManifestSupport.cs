@@ -14,6 +14,7 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         Available = Current,    // the software on the kiosk now, compared with the safe manifest (047 FormManifestSWAlertController)
         APPLICATION = Current,  // the manifest of the kiosk's application entry (217 FormSetupPrintProductsXL ChkGenesisSystem)
         Installed = Current,    // the installed software (174 KpkSoftware.GetSoftwareManifestVersion)
+        INSTALLED_SOFTWARE = Current, // the entry the price downloader (294) keeps of the cloud prices it loaded
         Current = 0,
         Safe,
 

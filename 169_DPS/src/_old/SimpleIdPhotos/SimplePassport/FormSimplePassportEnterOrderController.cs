@@ -595,11 +595,12 @@ namespace Velneto.DPS.SimplePassports
                 else
                 {
                     // Need to add a biometric ID image here
-                    IBiometricIDImage bioImage = BiometricIDImageConfigHelper.CreateBiometricIDImage();
-                    bioImage.CountryCode = _strCurrentCountryCode;
-                    bioImage.DocumentType = GetSelectedIDType();
+                    IBiometricIDImage bioImageInput = BiometricIDImageConfigHelper.CreateBiometricIDImage();
+                    IShoppingCartItem bioImage = (IShoppingCartItem)bioImageInput; // the biometric ID image is the cart's product (as in ShoppingCartHelper)
+                    bioImageInput.CountryCode = _strCurrentCountryCode;
+                    bioImageInput.DocumentType = GetSelectedIDType();
 
-                    bioImage.AgeBracketIndex = GetSelectedAgeIndex();
+                    bioImageInput.AgeBracketIndex = GetSelectedAgeIndex();
 
                     bioImage.ProductDestinationTag = BiometricIDImageConfigHelper.ProductDestination;
                     bioImage.NumberOfCopies = 1;

@@ -15,7 +15,6 @@ using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Payment;
-using Velneto.RetailPlatform.Payment.PaymentSupport;
 using static Velneto.RetailPlatform.Pricing.PricingData;
 
 namespace Velneto.PM.Views.MainScreen

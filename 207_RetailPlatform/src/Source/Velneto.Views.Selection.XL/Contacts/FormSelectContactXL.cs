@@ -311,7 +311,7 @@ namespace Velneto.PM.Views.Selection
                     noContacts.ButtonDatabaseKeys = "Dialog.Button.OK";
                     noContacts.LabelDatabaseKeys = "Common.OK";
                     noContacts.ShowDialog();
-                    bool close = noContacts.ButtonPressed;
+                    var close = noContacts.ButtonPressed;
                     noContacts.Dispose();
 
                     this.MyController.UseMyPhotos();
@@ -366,7 +366,7 @@ namespace Velneto.PM.Views.Selection
                     noContactSelected.ButtonDatabaseKeys = "Dialog.Button.OK";
                     noContactSelected.LabelDatabaseKeys = "Common.OK";
                     noContactSelected.ShowDialog();
-                    bool close = noContactSelected.ButtonPressed;
+                    var close = noContactSelected.ButtonPressed;
                     noContactSelected.Dispose();
                     noContactSelected = null;
                     return;

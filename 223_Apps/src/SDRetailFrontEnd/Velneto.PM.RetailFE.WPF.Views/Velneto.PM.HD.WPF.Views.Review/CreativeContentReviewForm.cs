@@ -3,19 +3,16 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.RetailPlatform.Gui.APIWpfImage;
 using Velneto.RetailPlatform.Logging;
 using Velneto.PM.GUIComponents;
 
 using Velneto.RetailPlatform.GreetingCard;
 using System.Windows;
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.PM.WPF.Common;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.Gui.WPF.MultiPanelCropEditor;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.PM.MIKEObjects;
-using ExceptionFlow = Velneto.RetailPlatform.BusinessObjects.ExceptionFlow;
 
 namespace Velneto.PM.WPF.Views.Review
 {

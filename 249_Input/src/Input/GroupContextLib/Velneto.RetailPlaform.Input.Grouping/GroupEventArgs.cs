@@ -23,7 +23,10 @@ namespace Velneto.RetailPlatform.Input.Grouping
       Progress = GroupingProgress, ProgressEvent = GroupingProgress,
       Error = GroupingError, ErrorEvent = GroupingError,
       Done = GroupingComplete, CompletedEvent = GroupingComplete, FinishedGrouping = GroupingComplete,
-      Cancel = GroupingCancelled, CancelEvent = GroupingCancelled
+      Cancel = GroupingCancelled, CancelEvent = GroupingCancelled,
+      GroupAttached = GroupingComplete,
+      // the large image set's own event when no grouping algorithm is there: all pictures in one group
+      CreateGroup = GroupingCancelled + 1
     };
   }
 }

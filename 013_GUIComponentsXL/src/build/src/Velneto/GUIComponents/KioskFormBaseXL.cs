@@ -1008,6 +1008,25 @@ namespace Velneto.PM.GUIComponents
             get { return null; }
         }
         #endregion
+        #region Header buttons
+        /// <summary>Whether the container shows its header over the form (a form that draws its own header says no).</summary>
+        public virtual bool ShowHeader
+        {
+            get { return true; }
+        }
+
+        /// <summary>What the price list button does (IPriceListInfoProvider), null: nothing.</summary>
+        public virtual Action PriceListAction
+        {
+            get { return null; }
+        }
+
+        /// <summary>What the clerk assist button does (IClerkAssistProvider), null: nothing.</summary>
+        public virtual Action ClerkAssistAction
+        {
+            get { return null; }
+        }
+        #endregion
         #region ITipsAudioKeyProvider
         public virtual string TipsAudioKey
         {

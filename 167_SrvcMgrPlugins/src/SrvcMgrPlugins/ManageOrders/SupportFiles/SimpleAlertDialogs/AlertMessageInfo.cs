@@ -64,6 +64,7 @@ namespace Velneto.DPS.SimpleAlerts
         public string LastName { get; set; }
         public string Phone { get; set; }
         public bool OrderComplete { get; set; }
+        public string DestinationLP { get; set; }   // the LP a poster alert asks to confirm
         public WindowsFormView MyCustomDlg { get; set; }
 
         public ColumnInfo AlertColumnInfo

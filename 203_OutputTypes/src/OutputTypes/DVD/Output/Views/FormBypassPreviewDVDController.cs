@@ -69,7 +69,7 @@ namespace Velneto.PM.Views.Output {
 
             CreateMovieCreator();
             IOrderAccessor orderAccessor = (IOrderAccessor)_session.GetBusinessObject("order-accessor");
-            int orderId = orderAccessor.Order.Id;
+            int orderId = (int)orderAccessor.Order.Id;
             _orderID = orderId.ToString();
 
             //LETS TRY APEX SPECIFIC STUFF RIGHT HERE FOR NOW
@@ -183,7 +183,7 @@ namespace Velneto.PM.Views.Output {
                 _files = _movieSupport.GetSubsampledMovieInputs();
 
                 for (int i = 0; i < _files.Length; i++) {
-                    if (_files[i]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageSuccess &&
+                    if (_files[i]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageReady &&
                       _files[i]._subsampledImageFileName != null &&
                       _files[i]._subsampledImageFileName.Length > 0) {
                         _logger.LogInfo("About to add movie image " + _files[i]._subsampledImageFileName);

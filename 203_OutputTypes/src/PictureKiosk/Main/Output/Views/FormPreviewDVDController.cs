@@ -41,7 +41,7 @@ namespace Velneto.PM.Views.Output
         // Public constructor.
         public FormPreviewDVDController(Navigator navigator) : base(navigator)
         {
-            _session = SessionManager.Instance.GetTaskSession((string)base.State.TaskId);
+            _session = SessionManager.Instance.GetTaskSession(base.State.TaskId);
             _mike = _session.GetBusinessObject("mike") as MIKE;
             _dvdMovieHelper = (DVDMovieHelper)_session.GetBusinessObject("dvd-movie-orders");
             _volume = AudioHelper.GetVolume("PictureDVDMovie", 50);         // Start with this gain for PictureDVDMovie
@@ -307,13 +307,13 @@ namespace Velneto.PM.Views.Output
                 IProductItem[] itemSubsampled = dvdProduct.MovieInputs();
                 for (int i = 0; i < _files.Length; i++)
                 {
-                        if (_files[i]._subsampledImageFileStatus == SubsampledImageStatus.Success && _files[i]._subsampledImageFileName != null && _files[i]._subsampledImageFileName.Length > 0)
+                        if (_files[i]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageReady && _files[i]._subsampledImageFileName != null && _files[i]._subsampledImageFileName.Length > 0)
                         {
                             _logger.LogInfo("About to add movie image " + _files[i]._subsampledImageFileName);
                             _movieCreator.AddImage(_orderID, _files[i]._subsampledImageFileName);
                         }
                         // RenderError, remove entries from DVDProductInstance
-                        else if (_files[i]._subsampledImageFileStatus == SubsampledImageStatus.RenderError)
+                        else if (_files[i]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageFailed)
                         {
                             _renderError = true;
                             try

@@ -10,5 +10,11 @@ namespace Velneto.DPS.AppObjects
         SortByDate,
 
         NoSort,
+
+        // the spellings of the large image set screen (Preview2) and its controller
+        Folder = SortByFolder,
+        Date = SortByDate,
+        None = NoSort,
+        AllTogether = NoSort,
     }
 }

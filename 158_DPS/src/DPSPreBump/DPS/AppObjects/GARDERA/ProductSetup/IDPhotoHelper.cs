@@ -55,6 +55,7 @@ namespace Velneto.DPS.AppObjects
 		public bool BiometricIDEnabled
 		{
 			get { return Cfg.GetBool(Settings, "BiometricIDEnabled", false); }
+			set { Cfg.SetBool(Settings, "BiometricIDEnabled", value); }
 		}
 
 		public bool PreviewShowCropBox

@@ -125,11 +125,11 @@ namespace Velneto.PM.Views.Output
 
 					for (int n = 0; n < numimgs; n++)
 					{
-						if (_files[n]._subsampledImageFileStatus == SubsampledImageStatus.Subsampling_Succeeded)
+						if (_files[n]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageReady)
 						{
 							previewReady = true;
 						}
-						else if (_files[n]._subsampledImageFileStatus == SubsampledImageStatus.Subsampling_Failed)
+						else if (_files[n]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageFailed)
 						{
 							_logger.LogErr("Error during subsampling for image " + _files[n]._subsampledImageFileName);
 							_renderErrors = true;
@@ -616,7 +616,7 @@ namespace Velneto.PM.Views.Output
 
 				for (int n = 0; n < 6; n++)
 				{
-					if (_files[n]._subsampledImageFileStatus == SubsampledImageStatus.Subsampling_Succeeded)
+					if (_files[n]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageReady)
 					{
 						if (_files[n]._subsampledImageFileName != null)
 						{

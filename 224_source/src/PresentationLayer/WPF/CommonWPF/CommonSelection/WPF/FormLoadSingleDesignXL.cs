@@ -6,18 +6,13 @@ using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.CommonXL.Controllers;
-using Velneto.PM.CommonXL.Wpf;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.GUIComponentsXL.Wpf.Converters;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.WPF.Views.CommonKiosk;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Logging;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
-using Velneto.PM.WPF.ModelsXL;
 
 namespace Velneto.PM.WPF.Views.SelectionXL
 {

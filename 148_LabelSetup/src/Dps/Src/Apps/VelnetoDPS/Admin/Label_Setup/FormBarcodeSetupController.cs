@@ -8,7 +8,7 @@ using Velneto.PM.AppObjects;
 using Velneto.PM.GUIComponents;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
-using Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
+using static Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
 
 namespace Velneto.DPS.Admin.LabelSetup
 {

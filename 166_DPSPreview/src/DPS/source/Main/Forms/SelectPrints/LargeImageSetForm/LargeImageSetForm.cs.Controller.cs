@@ -14,8 +14,6 @@ using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Pricing.PricingData;
-using Velneto.RetailPlatform.Pricing.PricingCalculator;
 
 namespace Velneto.DPS.Preview2
 {

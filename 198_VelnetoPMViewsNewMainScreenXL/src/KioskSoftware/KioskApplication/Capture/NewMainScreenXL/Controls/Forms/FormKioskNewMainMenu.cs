@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.Integration;
 using Velneto.MITETEC.Helpers;
+using Velneto.PM.Views.MainScreenCommon;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
 using Velneto.PM.GUIComponents;
