@@ -32,6 +32,12 @@ namespace RpFlowControllerRepeater
             }
         }
 
+        /// <summary>The tasks of an order on the machine with their status: none is repeated here.</summary>
+        public FlowEventInfo[] GetAllTasks(string machineName, int orderId)
+        {
+            return new FlowEventInfo[0];
+        }
+
         /// <summary>Releases a paused order of the machine.</summary>
         public void ResumeOrder(string machineName, int orderId)
         {

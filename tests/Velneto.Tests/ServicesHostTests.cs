@@ -572,6 +572,109 @@ namespace Velneto.Tests
             finally { Directory.Delete(systemBase, true); }
         }
 
+        // PriceDownloader (294) downloads the kiosk's prices from the SOLRERIO cloud pricing server of the shipped
+        // SolrerioPricing settings (a stand-in on this machine), imports the bands of the items the kiosk sells into
+        // the Price table and confirms the import with the list's ETag; the next run sends the ETag back, and a
+        // Not Modified answer keeps the cached list. A kiosk without a K number ends with 2.
+        [Fact]
+        public void PriceDownloaderImportsTheCloudPricesAndConfirmsTheImport()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var requests = new System.Collections.Generic.List<string>();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://localhost:8772/pricing/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (Exception) { return; }
+                    var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    lock (requests) requests.Add(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " " + context.Request.Headers["If-None-Match"] + body);
+                    if (context.Request.Headers["If-None-Match"] == "\"v1\"")
+                        context.Response.StatusCode = 304;
+                    else if (context.Request.HttpMethod == "GET")
+                    {
+                        context.Response.Headers["ETag"] = "\"v1\"";
+                        var prices = System.Text.Encoding.UTF8.GetBytes("<PriceableItems><PriceableItem PID=\"4x6Print\">" +
+                            "<Band><Max>99</Max><FlatFee>0</FlatFee><UnitPrice>0.35</UnitPrice></Band>" +
+                            "<Band><Max>unlimited</Max><FlatFee>0</FlatFee><UnitPrice>0.29</UnitPrice></Band></PriceableItem>" +
+                            "<PriceableItem PID=\"NotSoldHere\"><Band><UnitPrice>1</UnitPrice></Band></PriceableItem></PriceableItems>");
+                        context.Response.OutputStream.Write(prices, 0, prices.Length);
+                    }
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            string output;
+            try
+            {
+                Assert.Equal(2, RunProgram("PriceDownloader.exe", systemBase, systemBase, out output));
+                var retailer = Path.Combine(systemBase, "config", "sets", "RetailerSettingsValues.xml");
+                File.WriteAllText(retailer, File.ReadAllText(retailer).Replace("<Value Name=\"Knumber\"></Value>", "<Value Name=\"Knumber\">K-1234</Value>"));
+                Assert.Equal(0, RunProgram("PriceDownloader.exe", systemBase, systemBase, out output));
+                using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
+                {
+                    db.Open();
+                    using (var cmd = db.CreateCommand())
+                    {
+                        cmd.CommandText = "SELECT MinQty || ':' || SolePriceInMoolah FROM Price WHERE PriceableItemId = '4x6Print' ORDER BY MinQty";
+                        var bands = new System.Collections.Generic.List<string>();
+                        using (var reader = cmd.ExecuteReader())
+                            while (reader.Read()) bands.Add(reader.GetString(0));
+                        Assert.Equal(new[] { "1:35", "100:29" }, bands.ToArray());
+                    }
+                }
+                Assert.Equal(0, RunProgram("PriceDownloader.exe", systemBase, systemBase, out output));
+                lock (requests)
+                {
+                    Assert.Equal(3, requests.Count);
+                    Assert.Equal("GET /pricing/device/1234/US ", requests[0]);
+                    Assert.StartsWith("POST /pricing/device/1234/import ", requests[1]);
+                    Assert.Contains("\"etag\":\"\\\"v1\\\"\"", requests[1]);
+                    Assert.Contains("\"status\":\"SUCCESS\"", requests[1]);
+                    Assert.Equal("GET /pricing/device/1234/US \"v1\"", requests[2]);
+                }
+            }
+            finally
+            {
+                listener.Stop();
+                Directory.Delete(systemBase, true);
+            }
+        }
+
+        // The network test (082 TestMain, its own program) prints the adapter that the AutoNetwork rules of its system
+        // base pick (this machine's), its IP address and whether DHCP gives it, then waits for a line before ending.
+        [Fact]
+        public void NetworkTestPrintsTheAdapterItsRulesPickAndItsAddress()
+        {
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            const string program = "082_Applications/src/Applications/Core/Drivers/Velneto.RetailPlatform.Network";
+            while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, program)))
+                dir = dir.Parent;
+            Assert.NotNull(dir);
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetworkTest.exe") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables["SYSTEMBASE"] = Path.Combine(dir.FullName, program, "systembase");
+            using (var test = Process.Start(start))
+            {
+                test.StandardInput.WriteLine();
+                var output = test.StandardOutput.ReadToEnd();
+                Assert.True(test.WaitForExit(60000), "NetworkTest did not end");
+                var ip = System.Text.RegularExpressions.Regex.Match(output, @"IP Address: (\S+)").Groups[1].Value;
+                IPAddress address;
+                Assert.True(IPAddress.TryParse(ip, out address), output);
+                Assert.Contains(System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces(),
+                    n => n.GetIPProperties().UnicastAddresses.Any(u => u.Address.Equals(address)));
+                Assert.Matches(@"DHCP enabled: (True|False)", output);
+            }
+        }
+
         // HubCatMan exports the hub catalog's manifest and tables; a kiosk that is no satellite of a hub has no
         // catalog of its own to export (NOT_SATELLITE), but the manifest is written and /seqnum reads its version
         // sequence number back; without arguments it prints its options and ends with 1.

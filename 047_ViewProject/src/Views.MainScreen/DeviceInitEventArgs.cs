@@ -9,7 +9,11 @@ namespace Velneto.PM.Views.MainScreen
             DeviceInitStarted,
             DeviceInitComplete,
             DeviceInitProcessingComplete,
-            DeviceInitProcessingStarted
+            DeviceInitProcessingStarted,
+            // the XL health checks' spellings (195 FormHealthChecksXL), as the classic screen names its handlers
+            InputDeviceSetupStarted = DeviceInitProcessingStarted,
+            InputDeviceInitDone = DeviceInitComplete,
+            InputDeviceSetupComplete = DeviceInitProcessingComplete
         }
 
         private DeviceInitEventType mEventType;

@@ -57,7 +57,7 @@ namespace Velneto.PM.Views.Keyboards
 		protected string mediaCharDisplayAlt = "Keyboard.LineActive";
 
 		protected ArrayList keys = new ArrayList();
-		protected ArrayList lineBgs = new ArrayList();
+		protected System.Collections.Generic.List<ImageBox> lineBgs = new System.Collections.Generic.List<ImageBox>();
 
 		protected TextPictureBox backgroundPanel;
 		protected KeyboardEntryLabelXL textLine1, textLine2, textLine3;

@@ -916,6 +916,31 @@ namespace Velneto.PM.Views.MainScreen
 			}
 		}
 
+		/// <summary>
+		/// The XL health checks: the device list is gathered off the screen's thread (the device helper asks each
+		/// device), then 'created' runs there (it hooks DeviceInitEvent and begins the checks).
+		/// </summary>
+		public void CreateDeviceHelperAsync(Action created)
+		{
+			ThreadPool.QueueUserWorkItem(delegate
+			{
+				if (devHelper == null)
+				{
+					devHelper = new DeviceHelper();
+				}
+				created();
+			});
+		}
+
+		/// <summary>
+		/// The XL health checks: the encryption state of the hard drives ("drive - state ; " each) goes to RBM as the
+		/// health check component HardDriveEncryption (reported where the RBM settings name that component).
+		/// </summary>
+		public void SendRBMHardDriveEncyption(string encryptionStatus)
+		{
+			_rbmHelper.AddHealthCheckComponent("HardDriveEncryption", "DV_ST1", "Hard Drive Encryption", encryptionStatus, "");
+		}
+
 		public string[] GetOrderedDeviceDisplayList()
 		{
             return DeviceManager.Instance.DeviceNames;

@@ -39,6 +39,19 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         {
             get { return ++mBackgroundIndex; }
         }
+
+        /// <summary>
+        /// A calendar loaded from an order (the ordering workflow) gets its theme back from the ROX theme: the ROX theme
+        /// carries no more than the theme object itself (the calendar's pages keep their own CTS files).
+        /// </summary>
+        public void LoadFromROXObject(ROX.CalendarTheme obj, ROX.Order order, ROX.SessionData sessionData, Velneto.RetailPlatform.ShoppingCart.Conversion.ITrackLoadProgress tracker)
+        {
+            obj.RetailObject = this;
+            if (tracker != null)
+            {
+                tracker.ObjectLoaded();
+            }
+        }
     }
 
     /// <summary>A page of a calendar theme: its layout spec file and its background.</summary>

@@ -8,7 +8,6 @@ using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.NGLU;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
-using Velneto.RetailPlatform.ContentServiceClient.RCSWeb;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
@@ -415,8 +414,8 @@ namespace Velneto.RetailPlatform.Calendar
         {
             if (page.PartLayoutType == PartLayoutType.FreeForm && (page.PageIndex % 2 == 0))
             {
-                double gut = SpecialtyProduct.LayoutMarginNoOverrideValue, top = SpecialtyProduct.LayoutMarginNoOverrideValue;
-                double inner = SpecialtyProduct.LayoutMarginNoOverrideValue, bottom = SpecialtyProduct.LayoutMarginNoOverrideValue;
+                double gut = SpecialtyProduct.Common.SpecialtyProduct.LayoutMarginNoOverrideValue, top = SpecialtyProduct.Common.SpecialtyProduct.LayoutMarginNoOverrideValue;
+                double inner = SpecialtyProduct.Common.SpecialtyProduct.LayoutMarginNoOverrideValue, bottom = SpecialtyProduct.Common.SpecialtyProduct.LayoutMarginNoOverrideValue;
                 page.GetLayoutMargins(ref gut, ref inner, ref top, ref bottom);
                 if (inner != bottom)
                 {

@@ -13,6 +13,16 @@ namespace Velneto.PM.Views.Keyboards
 		public const int ruEXT = CHARSET_EXT;
 		public const int ruLOWER = CASE_LOWER;
 		public const int ruUPPER = CASE_UPPER;
+		// the Korean dialog's spellings of the same indexes, of its line count (1 or 3) and of its lines
+		protected const int _CHARS_STD = CHARSET_STD;
+		protected const int _CHARS_EXT = CHARSET_EXT;
+		protected const int _CASE_LOWER = CASE_LOWER;
+		protected const int _CASE_UPPER = CASE_UPPER;
+		protected const int _ONE_LINE = 1;
+		protected const int _THREE_LINES = 3;
+		protected const int _LINE1 = FIRST_LINE;
+		protected const int _LINE2 = TEXT_LINE;
+		protected const int _LINE3 = LAST_LINE;
 
 		public UITextEntryBase()
 		{

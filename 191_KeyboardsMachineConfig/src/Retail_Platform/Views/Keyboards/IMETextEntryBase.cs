@@ -113,7 +113,7 @@ namespace Velneto.PM.Views.Keyboards
 		protected static extern bool ImmReleaseContext(int hWnd, int hIMC);
 		#endregion
 
-		protected ArrayList lines = new ArrayList();
+		protected System.Collections.Generic.List<TextBox> lines = new System.Collections.Generic.List<TextBox>();
 
 		protected string localeIME = "";
 

@@ -13,7 +13,6 @@ using Velneto.PM.CfgModHelper;
 using Velneto.PM.CommonForms;
 using Velneto.PM.DiskDrives;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.GUIComponents.GenericControls.ListViews;
 using Velneto.PM.SaveLoadSettings;
 using Velneto.PM.Views.OnlineHelp;
 using Velneto.RetailPlatform.Config;

@@ -98,8 +98,11 @@ namespace Velneto.PM.Views.MainScreen
 
         public DelegateCommand SlideTappedCommand { get; private set; }
 
+        /// <summary>Shows the items of that menu that are available now (their availability asked again: each item's
+        /// application controller is made anew and learns its settings from that question).</summary>
         public override void EnteringForm(string menuName, bool moreShoppingMode)
         {
+            KioskMenuManager.Mgr.ClearAvailabilityCache(menuName);
             base.EnteringForm(menuName, moreShoppingMode);
             ActionHandled = false;
             SwitchCategories();
@@ -209,6 +212,7 @@ namespace Velneto.PM.Views.MainScreen
         private static ObservableCollection<MenuCategoryContentItem> MakeContentItems(string menuName)
         {
             ObservableCollection<MenuCategoryContentItem> items = new ObservableCollection<MenuCategoryContentItem>();
+            KioskMenuManager.Mgr.ClearAvailabilityCache(menuName);
             KioskMenu menu = KioskMenuManager.Mgr.MakeMenu(menuName);
             for (int i = 0; i < menu.Count; i++)
             {
@@ -233,12 +237,14 @@ namespace Velneto.PM.Views.MainScreen
             Launch(item.CategoryItem);
         }
 
+        /// <summary>Launches the item; an item that leaves the screen (a task, a navigation, an action) handles the screen's action.</summary>
         private void Launch(KioskMenuItem item)
         {
             ActionHandled = true;
             StopPTPDEVICEDetection();
-            if (!MenuButtonPressed(item))
+            if (MenuButtonPressed(item))
             {
+                // the item stays on this screen (a language switch, a program run)
                 ActionHandled = false;
             }
         }
