@@ -95,6 +95,62 @@ namespace Velneto.Tests
                 }
             }));
         }
+
+        // A calendar page laid out by a CTS file whose layer is a calendar grid that takes pictures (230 CalendarCTSPage):
+        // with its month on the grid, a picture put on a date gets a cell hole of its own at the date's cell; another
+        // picture for the same date is refused with the one there (for the calendar to swap), and removing the picture
+        // takes its cell hole away again.
+        [Fact]
+        public void CalendarCtsPagePutsAPictureOnTheCellOfADateOfItsGrid()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "calendar-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                try
+                {
+                    var writer = new SimpleCTSWriter(8.0, 6.0);
+                    writer.Add(new SimpleCTSWriter.Image(0.5, 0.5, 7.0, 5.0));
+                    string layout = Path.Combine(folder, "month.xml");
+                    writer.Write(layout);
+                    CTS.CTSFile cts = CTS.CTSFile.ReadFile(layout);
+                    cts.Canvas[0].Layer[0].Mask = new CTS.Mask
+                    {
+                        ImageSource = new CTS.ImageSource { MetaDatum = new[] { new CTS.MetaDatum { Tag = "CalendarAcceptsUserImages", Datum = "true" } } }
+                    };
+                    CTS.CTSFile.WriteFile(cts, layout);
+
+                    var productInfo = new ProductInfo("4x6");
+                    productInfo.SetSpecFileName(layout, false);
+                    var page = new Velneto.RetailPlatform.Calendar.CalendarCTSPage(productInfo, layout, 0, folder, true, null, null);
+                    int grid = page.Holes.FindIndex(h => h is Velneto.RetailPlatform.Imaging.ImageObjects.IProductInputCalendarGridHole);
+                    Assert.True(grid >= 0);
+                    var month = new CalendarMonth { Year = 2027, Month = 3, FirstDayOfWeek = 0 };
+                    Assert.True(page.AddInputs(new[] { grid }, month));
+
+                    var first = new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits();
+                    var second = new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits();
+                    Velneto.RetailPlatform.Imaging.ImageObjects.IProductCompoundInput existing;
+                    Assert.True(page.AddInputToCalendarGridDate(first, grid, 15, out existing));
+                    var cells = page.GetCellHolesForGrid(grid);
+                    Assert.Single(cells);
+                    Assert.Same(first, cells[0].Input);
+                    Assert.Equal(month.CellIndexForDay(15), ((Velneto.RetailPlatform.Imaging.ImageObjects.ICalendarGridCellHoleDescriptor)
+                        ((Velneto.RetailPlatform.Imaging.ImageObjects.IProductInputManualHole)cells[0]).HoleDescriptor).CellIndex);
+
+                    Assert.False(page.AddInputToCalendarGridDate(second, grid, 15, out existing));
+                    Assert.Same(first, existing);
+                    Assert.False(page.AddInputToCalendarGridDate(second, grid, 32, out existing));
+
+                    page.RemoveInput(first);
+                    Assert.Empty(page.GetCellHolesForGrid(grid));
+                }
+                finally
+                {
+                    try { Directory.Delete(folder, true); } catch (IOException) { }
+                }
+            }));
+        }
     }
 
     // The kiosk's prints job (issue 15): the main menu's Prints item, through its application controller and MIKE in the

@@ -187,6 +187,41 @@ namespace Velneto.Tests
                 });
             }));
         }
+
+        // The creative content review orders the task's current product, the latest one MIKE made for the task's
+        // application: entering the review fades its image in and the review's quantity is that product's; with no such
+        // product there is nothing to fade in and nothing to order.
+        [Fact]
+        public void CreativeContentReviewOrdersTheTasksCurrentProduct()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                InTask(typeof(Velneto.PM.WPF.Views.Review.CreativeContentReviewController).FullName, new Dictionary<string, object>
+                {
+                    { "CURRENTPRODUCTID", "4x6" }, { "application-name", "Prints" }
+                }, navigator =>
+                {
+                    var review = new Velneto.PM.WPF.Views.Review.CreativeContentReviewController(navigator);
+                    int fadeIns = 0;
+                    review.ReviewImageFadeIn += () => fadeIns++;
+
+                    review.EnteringForm();
+                    Assert.Equal(0, fadeIns);
+                    Assert.Equal(0, review.Quantity);
+
+                    MIKE mike = (MIKE)SessionManager.Instance.GetTaskSession(navigator.CurrentState.TaskId).GetBusinessObject("mike");
+                    IProductInstance product = mike.CreateProduct("4x6", "Local", "Thermal", "Prints");
+                    mike.AddProduct(product);
+                    product.Quantity = 2;
+
+                    review.EnteringForm();
+                    Assert.Equal(1, fadeIns);
+                    Assert.Equal(2, review.Quantity);
+                    review.Quantity = 0;
+                    Assert.Equal(0, product.Quantity);
+                });
+            }));
+        }
     }
 
     // The price bands of the XL selection screens (issue 21): the shipped 4x6 print priced 0.39 a print up to 9 prints and

@@ -61,5 +61,30 @@ namespace Velneto.PM.AppObjects
             _log.LogInfo("removeNetworkConnectionCapability: the kiosk has no network card for printers; removing the enabler {0}.", NetworkDeviceConfigEnabler);
             EnablerManager.disableEnabler(new string[] { NetworkDeviceConfigEnabler });
         }
+
+        /// <summary>
+        /// A network printer was configured on this kiosk: its shared devices (destinations) are this kiosk's own.
+        /// </summary>
+        public void UpdateSharedDevice(string deviceName)
+        {
+            try
+            {
+                string[] names = new DeviceHelper().GetAllSharedDeviceNamesForDevice(deviceName);
+                if (names == null || names.Length == 0)
+                    return;
+                using (SharedDeviceTable table = new SharedDeviceTable())
+                {
+                    foreach (string name in names)
+                    {
+                        if (name.Length > 0)
+                            table[name].IsLocal = true;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                _log.LogErr("UpdateSharedDevice: the shared devices of {0} cannot be updated. {1}", deviceName, ex.ToString());
+            }
+        }
     }
 }

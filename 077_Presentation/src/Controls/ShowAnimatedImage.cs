@@ -80,7 +80,9 @@ namespace Velneto.RetailPlatform.Gui.WPF
     /// <summary>
     /// The card artwork view we want to display
     /// </summary>
-    public enum CardView { Front, Inside, Back };
+    public enum CardView { Front, Inside, Back,
+        // the XL greeting card review's spellings (127 FormGreetingCardReviewXL): the outside, the open inside, the back
+        Outside = Front, CenterInside = Inside, CenterInside_Opposite = Back };
 
     /// <summary>
     /// Interface for an image to be shown for animation

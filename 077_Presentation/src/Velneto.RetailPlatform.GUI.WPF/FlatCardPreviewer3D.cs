@@ -48,7 +48,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
 
         protected override void ShowView(CardView from, CardView to, bool animate)
         {
-            // a flat card has no inside: the inside view shows its front
+            // a flat card has no inside: its inside view (the XL greeting card review's second face) shows its back
             double fromAngle = AngleOf(from), toAngle = AngleOf(to);
             TurnTo(_turn, fromAngle, false);
             TurnTo(_turn, toAngle, animate && fromAngle != toAngle);
@@ -56,7 +56,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
 
         private static double AngleOf(CardView view)
         {
-            return view == CardView.Back ? 180 : 0;
+            return view == CardView.Front ? 0 : 180;
         }
     }
 }

@@ -55,6 +55,59 @@ namespace Velneto.RetailPlatform.ContentService
                 list.Add(new Filter { Grouping = GroupingType.LANGUAGE, Id = ((int)language).ToString() });
             return list;
         }
+
+        /// <summary>
+        /// Whether content may have several values of the grouping type (the groups GROUP0-GROUP9, one ContentGrouping row
+        /// a value): a filter's values of such a type must all be among the content's groupings (ANDed), the values of the
+        /// other types, properties of the content, are alternatives (ORed).
+        /// </summary>
+        public static bool IsANDedGroupingType(GroupingType grouping)
+        {
+            return grouping >= GroupingType.GROUP0 && grouping <= GroupingType.GROUP9;
+        }
+
+        /// <summary>
+        /// The DLX model's column that holds a grouping type's value for a ContentGrouping row: the row's group (GROUP0-9)
+        /// or a property of its content (usage, class, vendor, designer, aspect ratio). Other types have no text column.
+        /// </summary>
+        public static System.Linq.Expressions.Expression<Func<Velneto.RetailPlatform.BusinessObjects.ContentGrouping, string>> MapGroupTypeExp(GroupingType grouping)
+        {
+            switch (grouping)
+            {
+                case GroupingType.GROUP0: return cg => cg.Group0.Identifier;
+                case GroupingType.GROUP1: return cg => cg.Group1.Identifier;
+                case GroupingType.GROUP2: return cg => cg.Group2.Identifier;
+                case GroupingType.GROUP3: return cg => cg.Group3.Identifier;
+                case GroupingType.GROUP4: return cg => cg.Group4.Identifier;
+                case GroupingType.GROUP5: return cg => cg.Group5.Identifier;
+                case GroupingType.GROUP6: return cg => cg.Group6.Identifier;
+                case GroupingType.GROUP7: return cg => cg.Group7.Identifier;
+                case GroupingType.GROUP8: return cg => cg.Group8.Identifier;
+                case GroupingType.GROUP9: return cg => cg.Group9.Identifier;
+                case GroupingType.USAGE: return cg => cg.ContentInfo.Usage;
+                case GroupingType.CLASS: return cg => cg.ContentInfo.Class;
+                case GroupingType.VENDOR: return cg => cg.ContentInfo.Vendor.Name;
+                case GroupingType.DESIGNER: return cg => cg.ContentInfo.Designer.Name;
+                case GroupingType.ASPECT_RATIO: return cg => cg.ContentInfo.AspectRatio;
+                default:
+                    throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_FILTER, Message = "Cannot filter on grouping type " + grouping });
+            }
+        }
+
+        /// <summary>
+        /// The content's date that a date filter compares with: when it was removed (REMOVED_AT) or last updated.
+        /// </summary>
+        public static System.Linq.Expressions.Expression<Func<Velneto.RetailPlatform.BusinessObjects.ContentGrouping, DateTime>> MapGroupTypeExpDateTime(GroupingType grouping)
+        {
+            switch (grouping)
+            {
+                case GroupingType.REMOVED_AT: return cg => cg.ContentInfo.RemovedAt.Value;
+                case GroupingType.UPDATEDBEFORE:
+                case GroupingType.UPDATEDAFTER: return cg => cg.ContentInfo.UpdatedAt.Value;
+                default:
+                    throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_FILTER, Message = "Grouping type " + grouping + " is no date" });
+            }
+        }
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using EPXHOPMANAGERLib;
 using Velneto.PM.EnablerManagement;
+using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.PermanentServices;
 
@@ -147,6 +148,35 @@ namespace Velneto.DPS.AppObjects
           catch (Exception e)
           {
               Logger.LogErr("Exception occurred while setting all of the enlargement logical printers to not release job.", e.ToString());
+          }
+      }
+
+      /// <summary>
+      /// Refresh the max capabilities of all of the poster logical printers from the HOP (after a poster printer
+      /// connection changed).
+      /// </summary>
+      public static void SetAllPostersDestMaxCapabilities()
+      {
+          try
+          {
+              FulfillmentStepHelper helper = new FulfillmentStepHelper();
+              for( int j = 0; j < helper.NumberOfColumns; j ++ )
+              {
+                  ColumnInfo ci = helper.GetColumnInfo( j );
+                  if( ci.PosterLP == null || ci.PosterLP.Length == 0 )
+                  {
+                      continue;
+                  }
+                  foreach( string lp in ci.PosterLP.Split( new char[] {','} ) )
+                  {
+                      double dMaxWidth, dMaxHeight;
+                      DestinationMgr.Mgr.DestinationMaxCapabilites( lp, out dMaxWidth, out dMaxHeight );
+                  }
+              }
+          }
+          catch (Exception e)
+          {
+              Logger.LogErr("Exception occurred while setting the max capabilities of the poster logical printers. {0}", e.ToString());
           }
       }
 

@@ -41,6 +41,15 @@ INSERT INTO [Messages] VALUES ('Keyboard.SetupPasswordPrompt', 'Enter the setup 
 INSERT INTO [Messages] VALUES ('Keyboard.InvalidSetupPassword', 'Wrong password, try again');
 INSERT INTO [Messages] VALUES ('MainMenu.Prints', 'Prints');
 INSERT INTO [Messages] VALUES ('MainMenu.PhotoGifts', 'Photo Gifts');
+INSERT INTO [Messages] VALUES ('MainMenu.MakeCD', 'Picture CD');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptionsXL.ScreenTitle', 'Make a picture CD');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions.Instuctions', 'Which pictures go onto your CD?');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions.Archive', 'All pictures');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions.Custom', 'Choose pictures');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions.ArchiveDescription', 'Every picture of your media, up to {0} MB on a CD.');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions.CustomDescription', 'Up to {0} pictures you choose on each CD, at most {1} CDs.');
+INSERT INTO [Messages] VALUES ('FormCDSelectFiles.FileTooBig', '{0} is too large for a CD.');
+INSERT INTO [Messages] VALUES ('FormCDSelectFiles.MaxCDsExceeded', 'An order holds at most {0} CDs.');
 INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');
 INSERT INTO [Messages] VALUES ('MainMenu.Wireless', 'Phone (Wi-Fi)');
 INSERT INTO [Messages] VALUES ('OfferWifiDialog.Message', 'Send the pictures from your phone over Wi-Fi?');

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Velneto.DPS.Admin.Managers;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.Logging;
@@ -55,7 +54,7 @@ namespace Velneto.DPS.Admin.Printers
 
                 switch (MyController.GetConnectionType())
                 {
-                    case eConnection.NetworkConnected:
+                    case eConnection.ETHERNET:
                         txtConnectionType.DatabaseKey = "FormSetupNetworkDevice.NetworkConnected";
                         txtIPAddress.Visible = true;
                         txtSerialNumber.Visible = true;
@@ -70,7 +69,7 @@ namespace Velneto.DPS.Admin.Printers
 
                         break;
 
-                    case eConnection.USBConnected:
+                    case eConnection.USB:
                         txtConnectionType.DatabaseKey = "FormSetupNetworkDevice.USBConnected";
                         break;
 

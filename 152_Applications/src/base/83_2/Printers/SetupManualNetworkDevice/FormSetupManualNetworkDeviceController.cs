@@ -82,14 +82,14 @@ namespace Velneto.DPS.Admin.Printers
 						if (_currentPrinter == null)
 						{
 							// no current printer of this type defined
-							_currentPrinter = new DeviceConnection("", "", eHOPConnectIdentity.eNetwork, eConnection.eLastUsed);		// set to new empty object
+							_currentPrinter = new DeviceConnection("", "", eHOPConnectIdentity.IP_ADDRESS, eConnection.ETHERNET);		// set to new empty object
 
 							// use new printer prefix
 							_currentPrinter.Prefix = ConnectConfigHelper.Helper.GetPrefix(PrinterType);
 						}
 						// we are only interested in IP address so we override the network type
-						_currentPrinter.Identity = eHOPConnectIdentity.eNetwork;
-						_currentPrinter.Connection = eConnection.eLastUsed;
+						_currentPrinter.Identity = eHOPConnectIdentity.IP_ADDRESS;
+						_currentPrinter.Connection = eConnection.ETHERNET;
 
 						NetworkAddress = _currentPrinter.IPAddress;
 						if (_currentPrinter.DNSName != null && _currentPrinter.DNSName != "")
@@ -358,10 +358,10 @@ namespace Velneto.DPS.Admin.Printers
 				{
 					case _strDL2100Duplex: // DL2100, DL2200
 					case "KODAKDL2200PRINTER":
-						DestinationMgr.Mgr.DestinationMaxCapabilites("DuplexEPLP", ref dMax, ref dDef);
+						DestinationMgr.Mgr.DestinationMaxCapabilites("DuplexEPLP", out dMax, out dDef);
 						break;
 					case "CX3240FUJIPRINTER":
-						DestinationMgr.Mgr.DestinationMaxCapabilites("BrilanixDuplexEPLP", ref dMax, ref dDef);
+						DestinationMgr.Mgr.DestinationMaxCapabilites("BrilanixDuplexEPLP", out dMax, out dDef);
 						break;
 					case _strPoster:
                         // MORSE-5456: the APP sets the max capabilites KMST+/2 plus 1 to the default KMST+/2
@@ -370,7 +370,7 @@ namespace Velneto.DPS.Admin.Printers
 
 					case "SG400PRINTER":
 					case "SG500PRINTER":
-						DestinationMgr.Mgr.DestinationMaxCapabilites("SG400LP", ref dMax, ref dDef);
+						DestinationMgr.Mgr.DestinationMaxCapabilites("SG400LP", out dMax, out dDef);
 						break;
 				}
 			}

@@ -100,9 +100,9 @@ namespace Velneto.DPS.Admin.Printers
                 if (null == _currentPrinter)
                 {
                     _log.LogWarn("Couldn't get the current connection information from the ConnectConfigHelper.");
-                    _currentPrinter = new DeviceConnection("", "", eHOPConnectIdentity.HOP, eConnection.NONE);
+                    _currentPrinter = new DeviceConnection("", "", eHOPConnectIdentity.NONE, eConnection.NONE);
                 }
-                else if (_currentPrinter.Connection == eConnection.NETWORK)
+                else if (_currentPrinter.Connection == eConnection.ETHERNET)
                 {
                     if (_currentPrinter.DefaultSerialNum == null || _currentPrinter.DefaultSerialNum.Length == 0)
                     {
@@ -533,7 +533,7 @@ namespace Velneto.DPS.Admin.Printers
                 dev.DefaultSerialNum = _availablePrinters[_iSelected].DefaultSerialNum;
                 dev.IPAddress = _availablePrinters[_iSelected].IPAddress;
                 //make sure to change default identity when the kiosk is setup for any network connected printer
-                dev.Identity = eHOPConnectIdentity.USERDEFINED;              
+                dev.Identity = eHOPConnectIdentity.SERIAL_NUMBER;              
                 if (false == ConnectConfigHelper.Helper.UpdateHopConfig(PrinterType, dev))
                 {
                     _log.LogErr("Failed to update HOP configuration.");
@@ -586,16 +586,16 @@ namespace Velneto.DPS.Admin.Printers
             switch (PrinterType)
             {
                 case _strDL2100Duplex:
-                    DestinationMgr.Mgr.DestinationMaxCapabilites("DuplexEPLP", ref dMaxLength, ref dMaxCopies);
+                    DestinationMgr.Mgr.DestinationMaxCapabilites("DuplexEPLP", out dMaxLength, out dMaxCopies);
                     break;
                 case _strCX3240:
-                    DestinationMgr.Mgr.DestinationMaxCapabilites("BrilanixDuplexEPLP", ref dMaxLength, ref dMaxCopies);
+                    DestinationMgr.Mgr.DestinationMaxCapabilites("BrilanixDuplexEPLP", out dMaxLength, out dMaxCopies);
                     break;
                 case _strPoster:
                     PosterLPHelper.SetAllPostersDestMaxCapabilities();
                     break;
                 case _strSawgrass:
-                    DestinationMgr.Mgr.DestinationMaxCapabilites("SG400LP", ref dMaxLength, ref dMaxCopies);
+                    DestinationMgr.Mgr.DestinationMaxCapabilites("SG400LP", out dMaxLength, out dMaxCopies);
                     break;
                 default:
                     break;
