@@ -1053,5 +1053,39 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(PrinterSetupPriority));
         }
+
+        // Simple passports (graph DPSSimplePassport): the enter-order screen lists the passport products of the countries
+        // of sets/IDPhotoSettings.xml, the first one chosen; with an order number, Continue creates the passport order in
+        // the DLX database, asking for no preview, and starts it on the flow controller (recipe.xml), so it is in process;
+        // the order is complete and the screen comes back for the next order; Cancel ends the task.
+        static void SimplePassportOrder()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var taskId = UIPManager.StartNavigationTask("DPSSimplePassport", new SessionTask(null));
+            var screen = Assert.IsType<Velneto.DPS.SimplePassports.FormSimplePassportEnterOrderXL>(ActiveView);
+            var passport = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("itb|4x6|USA", true).Single();
+            Assert.True(passport.Checked);
+            var continueButton = screen.Controls.Find("btnContinue", true).Single();
+            screen.Controls.Find("txtOrderNumber", true).Single().Text = "1234";
+            Assert.True(continueButton.Enabled);
+            Click(continueButton);
+
+            var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
+                .Select(row => Convert.ToInt32(row["orderId"])).Single();
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
+            Assert.False(Convert.ToBoolean(order["previewRequired"]));
+            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
+            order.Dispose();
+            screen = Assert.IsType<Velneto.DPS.SimplePassports.FormSimplePassportEnterOrderXL>(ActiveView);
+
+            Click(screen.Controls.Find("btnCancel", true).Single());
+            Assert.False(KioskFormViewManager.IsTaskContainerInFront(taskId));
+        }
+
+        [Fact]
+        public void SimplePassportOrderIsCreatedAndStartedOnTheFlow()
+        {
+            InFreshDomain(() => Run(SimplePassportOrder));
+        }
     }
 }

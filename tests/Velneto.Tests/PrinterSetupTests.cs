@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.DPS.Admin.Printers;
 using Velneto.PM.TaskEndManagement;
 using Velneto.PM.Views.Printer;
 using Velneto.PM.Views.Setup;
@@ -42,6 +43,34 @@ namespace Velneto.Tests
         public void DL2100PrinterSetupIsReachedFromTheSetupMenuAndReturnsToIt()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(DL2100PrinterSetup));
+        }
+
+        // The DL2100 setup's network connection opens the network device screen (152) for the DL2100; its manual
+        // configuration opens the typed-address screen; each one's Cancel returns to the screen before.
+        static void DL2100NetworkDevice()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(SetupTests.ActiveView);
+            ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupDL2100Button").Controller).LaunchUIP();
+            var printer = Assert.IsType<FormSetupDL2100Main>(SetupTests.ActiveView);
+            ((FormSetupDL2100MainController)printer.Controller).doNetworkConnection();
+
+            var device = Assert.IsType<FormSetupNetworkDevice>(SetupTests.ActiveView);
+            var controller = (FormSetupNetworkDevice.IController)device.Controller;
+            Assert.Equal("KODAKDL2100PRINTER", controller.PrinterType);
+            controller.ManualConfigBtnClicked();
+            var manual = Assert.IsType<FormSetupManualNetworkDevice>(SetupTests.ActiveView);
+            ((FormSetupManualNetworkDevice.IController)manual.Controller).CancelBtnClicked();
+            device = Assert.IsType<FormSetupNetworkDevice>(SetupTests.ActiveView);
+            ((FormSetupNetworkDevice.IController)device.Controller).CancelBtnClicked();
+            Assert.IsType<FormSetupDL2100Main>(SetupTests.ActiveView);
+        }
+
+        [Fact]
+        public void DL2100NetworkDeviceScreensAreReachedFromThePrinterSetupAndReturn()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(DL2100NetworkDevice));
         }
     }
 }

@@ -50,6 +50,9 @@ INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions.ArchiveDescription', 'Ev
 INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions.CustomDescription', 'Up to {0} pictures you choose on each CD, at most {1} CDs.');
 INSERT INTO [Messages] VALUES ('FormCDSelectFiles.FileTooBig', '{0} is too large for a CD.');
 INSERT INTO [Messages] VALUES ('FormCDSelectFiles.MaxCDsExceeded', 'An order holds at most {0} CDs.');
+INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.MessageTextKey', 'Putting your pictures on the CD...');
+INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.ProgressTextKey', 'Adding pictures');
+INSERT INTO [Messages] VALUES ('Adding.Images', 'Your pictures could not be added to the CD.');
 INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');
 INSERT INTO [Messages] VALUES ('MainMenu.Wireless', 'Phone (Wi-Fi)');
 INSERT INTO [Messages] VALUES ('OfferWifiDialog.Message', 'Send the pictures from your phone over Wi-Fi?');
