@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
@@ -47,6 +48,20 @@ namespace Velneto.DPS.AppObjects
 		public int AnyPickupOrders()
 		{
 			return CountOrders("status='" + Convert.ToInt32(OrderStatus.COMPLETE) + "' AND PickUpStatus='" + Convert.ToInt32(PickUpStatus.NEEDS_PICKUP) + "'");
+		}
+
+		/// <summary>The order numbers of the completed orders that wait to be picked up.</summary>
+		public List<int> GetPickupOrderCollection()
+		{
+			IOrderCollection orders = (IOrderCollection)new BOFactory().GetBO("OrderCollection");
+			List<int> orderNumbers = new List<int>();
+			foreach (IRow order in orders.GetDistributedRows(true, "status='" + Convert.ToInt32(OrderStatus.COMPLETE) + "' AND PickUpStatus='"
+				+ Convert.ToInt32(PickUpStatus.NEEDS_PICKUP) + "' AND (purgedfromwip IS NULL OR purgedfromwip = '0')"))
+			{
+				orderNumbers.Add(Convert.ToInt32(order["orderNumber"]));
+				order.Dispose();
+			}
+			return orderNumbers;
 		}
 
 		/// <summary>The status a network order shows: on hold while it waits for the network, in error when sending it failed.</summary>

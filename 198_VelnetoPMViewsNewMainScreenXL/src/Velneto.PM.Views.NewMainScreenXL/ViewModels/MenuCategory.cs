@@ -26,11 +26,6 @@ namespace Velneto.PM.Views.MainScreen
             get { return GuiSetting("TextKey") ?? CategoryID; }
         }
 
-        public string GraphicKey
-        {
-            get { return GuiSetting("GraphicKey"); }
-        }
-
         /// <summary>The graphic of the category's slide on the welcome screen (GUI\SlideShowKey), or null: no slide.</summary>
         public string SlideShowKey
         {

@@ -31,11 +31,6 @@ namespace Velneto.PM.Views.MainScreen
             }
         }
 
-        public string CategoryItemGraphicKey
-        {
-            get { return CategoryItem["GUI\\GraphicKey"]; }
-        }
-
         /// <summary>
         /// The choices offered over the item's tile before it is launched (a size, a service level...), or null: the
         /// item launches at once.

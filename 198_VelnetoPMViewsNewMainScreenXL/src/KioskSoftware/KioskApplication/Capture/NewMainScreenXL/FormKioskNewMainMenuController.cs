@@ -305,9 +305,11 @@ namespace Velneto.PM.Views.MainScreen
 
         public string TouchHereTextKey { get; set; }
 
+        /// <summary>Whether the screen shows inside a hybrid order (the pages then open at the main menu); nothing in
+        /// this kiosk starts one.</summary>
         public bool IsHybridMode
         {
-            get { return _moreShoppingMode && State != null && State.Contains("hybrid-order"); }
+            get { return false; }
         }
 
         public bool IsSingleKaasKiosk
