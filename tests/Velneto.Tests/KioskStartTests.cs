@@ -204,7 +204,8 @@ namespace Velneto.Tests
         // An idle kiosk goes back to the attract loop: the idle timeout at the Prints task's input select screen (the
         // container hands it to the active view) is the top-level action TopLevelTimeout (TaskEndManagement), which ends
         // the Prints task and its customer session and takes the start-up task's main menu on to the attract loop
-        // (navigate value "timeout"); a touch there leads to the main menu again.
+        // (navigate value "timeout"); a touch there leads to the main menu again, whose Prints item starts the task again
+        // (the menu's cached item keeps the application controller that got its settings).
         [Fact]
         public void IdleTimeoutInsideATaskEndsItAndTheKioskGoesBackToTheAttractLoop()
         {
@@ -230,6 +231,9 @@ namespace Velneto.Tests
 
                 TouchTheAttractLoopUntilTheMainMenuShows();
                 Assert.Equal(startupTask, ActiveView().Controller.State.TaskId);
+                menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                menu.MenuButtonPressed(menu.ButtonTag(0));
+                Assert.Equal("printsInput", ActiveViewName());
             }));
         }
 

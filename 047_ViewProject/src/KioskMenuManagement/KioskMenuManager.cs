@@ -7,12 +7,14 @@ namespace Velneto.PM.KioskMenuManagement
     /// <summary>
     /// Builds the kiosk's menus from the MenuManager settings: a menu holds the items of
     /// its list whose availability is Available. Availabilities are cached per item name
-    /// until ClearAvailabilityCache.
+    /// until ClearAvailabilityCache, with the item whose controller answered (its controller
+    /// keeps the settings it launches with).
     /// </summary>
     public class KioskMenuManager
     {
         private static KioskMenuManager _mgr;
         private Hashtable _availability = new Hashtable();
+        private Hashtable _items = new Hashtable();
         private LoggingHelper _log = new LoggingHelper("KioskMenuManager");
 
         public static KioskMenuManager Mgr
@@ -41,7 +43,7 @@ namespace Velneto.PM.KioskMenuManagement
                 string name = entry.Trim();
                 if (name.Length == 0)
                     continue;
-                KioskMenuItem item = new KioskMenuItem(name, null);
+                KioskMenuItem item = _items[name] as KioskMenuItem ?? new KioskMenuItem(name, null);
                 Availability availability = GetAvailability(item);
                 if (availability == Availability.Available)
                     items.Add(item);
@@ -62,7 +64,10 @@ namespace Velneto.PM.KioskMenuManagement
         {
             string list = Cfg.GetString(KioskMenu.MenusKey, menuName, "");
             foreach (string entry in list.Split(','))
+            {
                 _availability.Remove(entry.Trim());
+                _items.Remove(entry.Trim());
+            }
         }
 
         private Availability GetAvailability(KioskMenuItem item)
@@ -72,6 +77,7 @@ namespace Velneto.PM.KioskMenuManagement
                 return (Availability)cached;
             Availability availability = item.GetAvailability(item);
             _availability[item.AvailabilityCacheName] = availability;
+            _items[item.AvailabilityCacheName] = item;
             return availability;
         }
     }
