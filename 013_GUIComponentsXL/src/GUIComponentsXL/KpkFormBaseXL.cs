@@ -48,7 +48,7 @@ namespace Velneto.PM.GUIComponents
         private ViewSettings _viewSettings;
         // flags
         private bool _forceStartOver;
-        private bool _mediaRemovedDialogUp; // if true, OK to display anything over the MediaRemovedDialog
+        protected bool _mediaRemovedDialogUp; // if true, OK to display anything over the MediaRemovedDialog
         private MediaRemovedDialog MyForm;
         // data
         private int _interval = 3000;
@@ -114,10 +114,10 @@ namespace Velneto.PM.GUIComponents
         /// <summary>
         /// Tells whether MediaRemoved dialog is up or not
         /// </summary>
-        public bool MediaRemovedDialogUp
+        public virtual bool MediaRemovedDialogUp
         {
             get { return _mediaRemovedDialogUp; }
-            private set { _mediaRemovedDialogUp = value; }
+            protected set { _mediaRemovedDialogUp = value; }
         }
 
         /// <summary>
@@ -226,7 +226,7 @@ namespace Velneto.PM.GUIComponents
                     currentDevice = htb["current-capture-device"].ToString();
                 }
 
-                _mediaRemovedDialogUp = true; // don't cover a message box up with this timer firing again
+                MediaRemovedDialogUp = true; // don't cover a message box up with this timer firing again
                 try
                 {
                     MediaRemoved();
@@ -248,7 +248,7 @@ namespace Velneto.PM.GUIComponents
                     _log.LogErr("_checkForMediaTimer_Elapsed: exception after MediaRemoved() returned\n{0}", ex.ToString());
                 }
 
-                _mediaRemovedDialogUp = false;
+                MediaRemovedDialogUp = false;
                 MediaRemovalSupport.ResumeCopyingFiles(Navigator.CurrentState);
             }
             else

@@ -22,7 +22,6 @@ namespace Velneto.PM.Views.ImageEdit
 	using Velneto.PM.GUIComponents;
 	using Microsoft.ApplicationBlocks.UIProcess;
 	using Velneto.RetailPlatform.GreetingCard;
-	using WinFormUtilities = Velneto.RetailPlatform.Gui.WinForm.UtilitiesXL;
 
 	/// <summary>
 	/// Summary description for FormGreetingCardComposition.

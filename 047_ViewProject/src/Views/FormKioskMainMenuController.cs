@@ -492,6 +492,7 @@ namespace Velneto.PM.Views.MainScreen
 
         protected virtual void Initialize(string menuName)
         {
+            KioskMenuManager.Mgr.ClearAvailabilityCache(menuName);
             _currentMenu = KioskMenuManager.Mgr.MakeMenu(menuName);
             _topMenus = new ArrayList();
             _bottomMenus = new ArrayList();

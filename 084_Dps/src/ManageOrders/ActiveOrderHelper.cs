@@ -12,7 +12,7 @@ namespace Velneto.DPS.ManageOrders
     /// This class is a simple wrapper that handles orders status events (potentially from
     /// another thread) and processes them one at a time on thread pool threads.
     /// </summary>
-    class ActiveOrderHelper
+    public class ActiveOrderHelper
     {
         #region Private and public members
 

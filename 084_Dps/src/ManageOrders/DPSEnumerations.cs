@@ -27,6 +27,8 @@ namespace Velneto.DPS.ManageOrders
         Network = NetworkQ, NetworkOrders = NetworkQ, NetworkQueue = NetworkQ, eNetworkOrders = NetworkQ,
         Completed = CompleteQ, CompletedOrders = CompleteQ, CompleteQueue = CompleteQ, DPSORDERCOMPLETED = CompleteQ,
         ReadyForPickupQueue = PickupQ,
+        // the simple queue screens' spellings (168): the active queue, its list rows' network and completed views
+        Simple = ActiveQ, Digital = ActiveQ, Help_Desk = NetworkQ, Manage_Orders = CompleteQ,
     }
 
     public enum DPSSortFields : int
@@ -100,7 +102,7 @@ namespace Velneto.DPS.ManageOrders
         OrderOK,
         OrderWarning,
         OrderError,
-        eNoError = OrderOK,
+        eNoError = OrderOK, None = OrderOK,
     }
 
     public enum DPSPrintSize : int

@@ -2104,6 +2104,18 @@ namespace Velneto.DPS.ManageOrders
             void ResetPrivacyOnCompletedCollection();
             void LanguageChanged();
             void CheckActiveOrdersExist();
+            // the simple queue screens (168)
+            bool SimpleMode { get; set; }
+            string SearchString { get; set; }
+            bool UseSearchString { get; }
+            void FindOrders(string strSearch, bool bReadQueue);
+            void ClearSearch();
+            ActiveOrderHelper GetActiveOrderHelper();
+            bool NeedConfirmButtonNotRelease(ColumnInfo columnInfo);
+            string GetQueuedPosterProductForColumn(DPSOrderInfo order, ColumnInfo columnInfo, ref string strType);
+            bool IsCDorDVDWriting(int nOrderID);
+            bool IsOrderWaitingRelease(int nOrderID, ColumnInfo columnInfo);
+            bool CheckIfColumnActive(ColumnInfo columnInfo);
         }
     }
 }

@@ -22,6 +22,11 @@ namespace Velneto.DPS.ManageOrders
 		private const string cStateOrderDetailsID = "iOrderDetailsOrderID";
 		private const string ALARM_NUMBER_NAME = "number";
 		private const string ALARM_PFW_TASK_NAME = "PFWTask";
+		private const string ALARM_ORDER_ID_NAME = "BOOrderId";
+		private const string ALARM_PRINTER_DESC_NAME = "PPDescription";
+		private const string cStateSimpleMode = "DPSManageOrders.SimpleMode";
+		private const string cStateSearchString = "DPSManageOrders.SearchString";
+		private const string cStateUseSearch = "DPSManageOrders.UseSearchString";
 		private static readonly string[] FINISH_ALARM_IDS = { "14-102", "13-1047", "21-1047", "23-1" };
 
 		private LoggingHelper m_log = new LoggingHelper("DPSFormManageOrdersController");
@@ -318,7 +323,136 @@ namespace Velneto.DPS.ManageOrders
 
 		#endregion
 
+		#region Simple mode (search)
+
+		/// <summary>Whether the simple mode's queues show the orders.</summary>
+		public bool SimpleMode
+		{
+			get { return State.Contains(cStateSimpleMode) && (bool)State[cStateSimpleMode]; }
+			set { State[cStateSimpleMode] = value; }
+		}
+
+		/// <summary>The text the simple queues search the orders for ("" none).</summary>
+		public string SearchString
+		{
+			get { return State[cStateSearchString] as string ?? ""; }
+			set { State[cStateSearchString] = value ?? ""; }
+		}
+
+		/// <summary>True from a search until it is cleared: the queue, read again, keeps the orders found.</summary>
+		public bool UseSearchString
+		{
+			get { return State.Contains(cStateUseSearch) && (bool)State[cStateUseSearch]; }
+		}
+
+		/// <summary>
+		/// Keeps the orders of the queue whose order number, customer's name, phone or e-mail holds the text (any case);
+		/// the queue is read from the database first when asked.
+		/// </summary>
+		public void FindOrders(string strSearch, bool bReadQueue)
+		{
+			if (bReadQueue)
+				UpdateCollections();
+			State[cStateUseSearch] = true;
+			string strFind = (strSearch ?? "").Trim().ToUpperInvariant();
+			DPSOrderCollection orders = GetOrders();
+			for (int nOrder = orders.Count - 1; nOrder >= 0; --nOrder)
+			{
+				DPSOrderInfo order = orders[nOrder];
+				string strOrder = string.Join("\n", new string[] { order.OrderNumber, order.FirstName, order.LastName,
+					order.FirstName + " " + order.LastName, order.PhoneNumber, order.EmailAddress }).ToUpperInvariant();
+				if (strOrder.IndexOf(strFind, StringComparison.Ordinal) < 0)
+					orders.RemoveAt(nOrder);
+			}
+		}
+
+		/// <summary>Ends the search: the queue shows all its orders again.</summary>
+		public void ClearSearch()
+		{
+			State[cStateUseSearch] = false;
+			SearchString = "";
+			UpdateCollections();
+		}
+
+		/// <summary>The helper that keeps the active queue up to date (its order deleted event tells of completed orders).</summary>
+		public ActiveOrderHelper GetActiveOrderHelper()
+		{
+			GetOrders();
+			return State[cStateActiveOrderHelper] as ActiveOrderHelper;
+		}
+
+		#endregion
+
 		#region Lab manager (fulfillment steps, printers, alarms)
+
+		/// <summary>
+		/// Whether the poster column's button asks to confirm the poster media rather than releasing: with more than one
+		/// poster column or when the media size is asked for.
+		/// </summary>
+		public bool NeedConfirmButtonNotRelease(ColumnInfo columnInfo)
+		{
+			if (columnInfo == null || string.IsNullOrEmpty(columnInfo.PosterLP))
+				return false;
+			return PosterLPHelper.HowManyPosterColumns > 1 || PromptForMediaSize(columnInfo);
+		}
+
+		/// <summary>The poster media of the order queued on the column's poster device: none without a lab manager.</summary>
+		public string GetQueuedPosterProductForColumn(DPSOrderInfo order, ColumnInfo columnInfo, ref string strType)
+		{
+			return "";
+		}
+
+		/// <summary>Whether the order's CD or DVD is being written (the DVD order the status events started).</summary>
+		public bool IsCDorDVDWriting(int nOrderID)
+		{
+			return nOrderID == StartedDVDOrderID;
+		}
+
+		/// <summary>
+		/// Whether an alarm holds the order for the column's release: an alarm of the order whose number is the column's
+		/// release alarm, raised by one of the column's tasks (on a printer whose output is released) or by no task.
+		/// </summary>
+		public bool IsOrderWaitingRelease(int nOrderID, ColumnInfo columnInfo)
+		{
+			if (columnInfo == null)
+				return false;
+			foreach (ALARMOBJECTSLib.IEpxAlarm alarm in m_alarms)
+			{
+				object orderID = alarm.get_value(ALARM_ORDER_ID_NAME);
+				if (!(orderID is int) || (int)orderID != nOrderID)
+					continue;
+				string strTask = AlarmTask(alarm);
+				if (strTask.Length > 0)
+				{
+					if (!columnInfo.HasTask(strTask))
+						continue;
+					if (!PrinterNeedsRelease(alarm.get_value(ALARM_PRINTER_DESC_NAME) as string ?? ""))
+						return false;
+				}
+				if (columnInfo.ReleaseAlarm.Equals(AlarmNumber(alarm)))
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>Whether one of the column's tasks is executing for an order of the queue.</summary>
+		public bool CheckIfColumnActive(ColumnInfo columnInfo)
+		{
+			if (columnInfo == null)
+				return false;
+			foreach (DPSOrderInfo order in GetOrders())
+			{
+				if (order.Tasks == null)
+					continue;
+				foreach (TaskInfo task in columnInfo.Tasks)
+				{
+					DPSOrderTaskInfo orderTask = order.Tasks[task.m_strTaskName] as DPSOrderTaskInfo;
+					if (orderTask != null && orderTask.State == EPXRECIPELib.EpxTaskState.EpxTaskExecuting)
+						return true;
+				}
+			}
+			return false;
+		}
 
 		public GenericStatusInfo GetGenericStatus(int orderId, EPXORDERSTATUSLib.EpxGenericEventComponent eventComponent)
 		{

@@ -18,6 +18,9 @@ namespace Velneto.DPS.ManageOrders
 
 		private string m_AdminUIPNavTaskName = "DPSAdmin";
 		private string m_DPSToolsTaskName = "DPSTools";
+		// the simple mode's tab bar (168 FormSimpleBase): its Orders and Passport buttons
+		private string m_SimpleOrdersTaskName = "DPSSimpleOrders";
+		private string m_SimplePassportTaskName = "DPSSimplePassport";
 	
 		#endregion
 		public FormDPSBaseController(Navigator navigator):base(navigator)
@@ -64,6 +67,14 @@ namespace Velneto.DPS.ManageOrders
 						case DPSTask.DPSTools:
 							SessionManager.Instance.ContinueSession(State.TaskId);
 							UIPManager.StartNavigationTask(m_DPSToolsTaskName, new SessionTask(this));
+							break;
+						case DPSTask.SIMPLEORDERS:
+							SessionManager.Instance.ContinueSession(State.TaskId);
+							UIPManager.StartNavigationTask(m_SimpleOrdersTaskName, new SessionTask(this));
+							break;
+						case DPSTask.IDPHOTO:
+							SessionManager.Instance.ContinueSession(State.TaskId);
+							UIPManager.StartNavigationTask(m_SimplePassportTaskName, new SessionTask(this));
 							break;
 
 							//It's not a valid task value; do nothing.

@@ -5,7 +5,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImaCode.ImaCompositionEditorObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Logging;
@@ -23,7 +22,6 @@ using Velneto.RetailPlatform.LayeredCompositeUtilities;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.PM.Views.SelectionViewsXL.SelectionViewsXL;
 
 namespace Velneto.PM.Views.ImageEdit
 {

@@ -336,6 +336,9 @@ namespace Velneto.DPS.AppObjects
 			}
 		}
 
+        /// <summary>The poster media (LP) the simple active queue asks the operator to confirm before the column's release.</summary>
+        public string LPtoRelease { get; set; }
+
         public string EnlargementLPs
 		{
 			get

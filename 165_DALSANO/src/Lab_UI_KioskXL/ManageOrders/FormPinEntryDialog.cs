@@ -22,5 +22,13 @@ namespace Velneto.DPS.ManageOrders
 		{
 			setWarningText(text);
 		}
+
+		/// <summary>Whether the simple mode's queues opened the pad.</summary>
+		public bool SimpleMode { get; private set; }
+
+		public void SetSimpleMode(bool bSimpleMode)
+		{
+			SimpleMode = bSimpleMode;
+		}
 	}
 }

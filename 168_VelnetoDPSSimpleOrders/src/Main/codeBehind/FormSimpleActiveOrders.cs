@@ -22,13 +22,9 @@ using Velneto.DPS.ManageOrders;
 using System.Drawing.Drawing2D;
 using Velneto.DPS.SimpleAlerts;
 using Velneto.DPS.EnterOrder;
-using Velneto.DPS.DataLayerFactory;
-using Velneto.DPS.BusinessObjects.BOInterfaces;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.BackOfficeInterface;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
-using Velneto.DPS.BOFactory;
 
 namespace Velneto.DPS.SimpleOrders
 {

@@ -53,6 +53,9 @@ INSERT INTO [Messages] VALUES ('FormCDSelectFiles.MaxCDsExceeded', 'An order hol
 INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.MessageTextKey', 'Putting your pictures on the CD...');
 INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.ProgressTextKey', 'Adding pictures');
 INSERT INTO [Messages] VALUES ('Adding.Images', 'Your pictures could not be added to the CD.');
+INSERT INTO [Messages] VALUES ('MainMenu.MakeUSB', 'USB drive');
+INSERT INTO [Messages] VALUES ('DumpNRunUSBProgressController.MessageTextKey', 'Putting your pictures on the USB drive...');
+INSERT INTO [Messages] VALUES ('DumpNRunUSBProgressController.ProgressTextKey', 'Adding pictures');
 INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');
 INSERT INTO [Messages] VALUES ('MainMenu.Wireless', 'Phone (Wi-Fi)');
 INSERT INTO [Messages] VALUES ('OfferWifiDialog.Message', 'Send the pictures from your phone over Wi-Fi?');

@@ -737,4 +737,12 @@ INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [S
 INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('PictureCDArchive', 'Picture CD (all pictures)', 'Picture CD (all pictures)', '000000000101', 'Product', 'Discs', 7);
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('PictureCDArchive', 1, 599, 599, 0, 0);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalCD', 'Instant', 2);
+-- the USB drive of all the input's pictures (MakeUSBAppController's default product ArchiveUSB, destination LocalUSB; the
+-- destination's 'enabled' property, off as shipped, offers the main menu's MakeUSB item)
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (9, 'ArchiveUSB', 'USB drive (all pictures)', 'USB', 'Discs', 'Product', 999, 9);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [SortValue], [PriceableItemId]) VALUES ('ArchiveUSB', 'LocalUSB', 'Instant', 9, 'ArchiveUSB');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('ArchiveUSB', 'USB drive (all pictures)', 'USB drive (all pictures)', '000000000102', 'Product', 'Discs', 9);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('ArchiveUSB', 1, 999, 999, 0, 0);
+INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalUSB', 'Instant', 3);
+INSERT INTO [ProductDestinationProperty] ([ProductIdentifier], [Destination], [PropertyName], [PropertyValue]) VALUES (NULL, 'LocalUSB', 'enabled', 'False');
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (8, 'MugWhite', 'White Mug', 'Mug', 'PhotoGifts', 'Product', 8, 3.5, 1, 8);

@@ -7,10 +7,7 @@ using System.Windows;
 using System.Windows.Forms;
 using Velneto.PM.AppObjects;
 using Velneto.PM.CommonForms;
-using Velneto.PM.CommonLib.CustomOrder;
-using Velneto.PM.CommonLib.MIKEDocuments;
-using Velneto.PM.CommonLib.MIKEObjects;
-using Velneto.PM.CommonLib.XMLMap;
+using Velneto.PM.MIKEObjects;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.GUIComponentsXL;
 using Microsoft.ApplicationBlocks.UIProcess;
@@ -23,7 +20,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Config;
 
-using Constants = Velneto.PM.CommonLib.Constants;
+using Constants = Velneto.PM.MIKEObjects.Constants;
 using LayerChangeMode = Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.LayerChangeMode;
 using EditMode = Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.EditMode;
 

@@ -121,6 +121,13 @@ namespace Velneto.DPS.AppObjects
         TaskUnassigned = StepNone, TaskActive = StepActive, TaskWaiting = StepQueued, TaskPaused = StepPaused,
         TaskComplete = StepComplete, TaskRetest = StepStopped, WaitingRelease = StepWaitRelease,
         PausedOrder = StepOrderPaused, PausedDevice = StepPaused, ICON_RESET = StepNone, eNoIcon = StepNone,
+        // the simple queue screens' spellings (168)
+        None = StepNone, NoState = StepNone, Scheduled = StepScheduled, IncomingPicked = StepQueued, InProgress = StepQueued,
+        InProcess = StepActive, Partial = StepActive, Pause = StepPaused, TEIPaused = StepPaused, Completed = StepComplete,
+        Bypassed = StepNotScheduled, Exception = StepStopped, Error1 = StepStopped, Ready = StepWaitRelease,
+        TEIWaitingForRelease = StepWaitRelease, IncomingPause = StepOrderPaused,
+        // the other error states the simple active queue's scroll-to arrows name (no column reports them here)
+        Error2 = StepOrderPaused + 1, Error3, Error5, Error7,
     }
 
     #endregion

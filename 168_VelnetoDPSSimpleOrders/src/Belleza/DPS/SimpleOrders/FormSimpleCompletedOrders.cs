@@ -512,9 +512,6 @@ namespace Velneto.DPS.SimpleOrders
 					case (ManageOrders.DPSSortFields.Customer):
 						this.HilightButton(btnName);
 						break;
-					case (ManageOrders.DPSSortFields.CustomerLastName):
-						this.HilightButton(btnName);
-						break;
 					case ManageOrders.DPSSortFields.OrderDate:
 						this.HilightButton(btnDate);
 						if(_bAscendingSort)

@@ -6,7 +6,6 @@ namespace Velneto.DPS.EnterOrder
 	using System.Collections;
 	using Microsoft.ApplicationBlocks.UIProcess;
 	using Velneto.DPS.AppObjects;
-	using Velneto.DPS.AppObjects.Exception;
 	using Velneto.DPS.ManageOrders;
 	using Velneto.RetailPlatform.Config;
 	using Velneto.RetailPlatform.BusinessObjects;

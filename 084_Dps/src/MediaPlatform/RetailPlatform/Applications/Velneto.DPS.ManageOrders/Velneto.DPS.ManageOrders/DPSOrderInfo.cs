@@ -85,6 +85,9 @@ namespace Velneto.DPS.ManageOrders
 		public bool IsOrderPrivate { get { return m_bOrderPrivate; } set { m_bOrderPrivate = value; } }
 
 		public bool HasShippingAddress { get { return m_bHasShippingAddress; } }
+
+		/// <summary>How many of the order's products wait for their release in the column shown waiting (the simple active queue).</summary>
+		public int ProductsNeedingRelease { get; set; }
 		#endregion
 
 		#region Public Properties

@@ -24,5 +24,8 @@ namespace Velneto.DPS.AppObjects
         /// completed orders--orders that are complete...status complete or incomplete
         /// </summary>
         CompletedOrders,
+
+        // the simple queue screens' spellings (168): the main (active) orders, the completed orders' list
+        MainOrders = ActiveOrders, Activeorder = ActiveOrders, ManageOrders = CompletedOrders,
 	}
 }
