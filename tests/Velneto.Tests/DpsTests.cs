@@ -688,6 +688,44 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(FilmDropOrderSettings));
         }
 
+        class RecordingNavigator : Navigator
+        {
+            public string Last;
+            public RecordingNavigator(string graph) : base(graph) { }
+            public override void Navigate(string navigateValue) { Last = navigateValue; }
+        }
+
+        // Enter order, a film order (graph DPSEnterOrder, "scanfilm"): Start makes the order and leads to the film scan
+        // (FormScanFilmController; its view holds a WPF media element, not run here). With no film scanner (device
+        // FX135FILMSCANNER, none here) no scan job starts: the scan shows its error state and Done stays off.
+        static void ScanFilm()
+        {
+            Application.DoEvents();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var navigator = new RecordingNavigator("DPSEnterOrder");
+            navigator.CurrentState = StateFactory.Load("DPSEnterOrder", Guid.NewGuid());
+            Func<string, object> controllerOf = view => GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(
+                UIPConfiguration.Config.GetViewSettings(view).Controller), new object[] { navigator });
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)controllerOf("enterOrder");
+            enter.InputSource = InputSource.Film;
+            enter.LastName = "Smith";
+            Assert.True(enter.Start());
+            var graph = UIPConfiguration.Config.GetNavigationGraphSettings("DPSEnterOrder");
+            Assert.Equal("scanFilm", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
+
+            var scan = (Velneto.DPS.EnterOrder.FormScanFilmController)controllerOf("scanFilm");
+            scan.EnteringForm();
+            Assert.Equal("CANCELLED", scan.StateString());
+            Assert.Equal("FormScanFilm.Error", scan.ImageDatabaseKey());
+            Assert.False(scan.EnableDoneScanningKey());
+        }
+
+        [Fact]
+        public void FilmOrderLeadsToTheFilmScanInItsErrorStateWithoutAScanner()
+        {
+            InFreshDomain(() => Run(ScanFilm));
+        }
+
         // Manage orders, completed queue: the Details button of a listed order shows the order details (graph
         // DPSManageOrders, "details"), which load that order and paint (their order list box's background is the
         // graphic of FormOrderEntry.orderSummaryScrollbox; without it, SmoothScrollBox's layout left its slider

@@ -10,8 +10,6 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		COLOR_REVERSAL = 1,
 		BLACK_WHITE = 2,
 		CHROMAGENIC = 3,
-		COLOR_NEGATIVE_PROFESSIONAL = 4,
-		// the film scan's spellings (161 FormScanFilmController)
-		FILM_TYPE_BW = BLACK_WHITE, FILM_TYPE_COLOR = COLOR_NEGATIVE
+		COLOR_NEGATIVE_PROFESSIONAL = 4
 	}
 }

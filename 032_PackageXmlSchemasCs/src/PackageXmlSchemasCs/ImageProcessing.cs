@@ -20,7 +20,6 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		On = KPTOn,
 		Enhanced = KPTEnhanced,
 		Pro = KPTPro,
-		KPT = KPTOn,	// the DPS order settings' default (158 OrderSettingsHelper)
-		KPTCONVERT = KPTOn	// the film scan's KPT conversion (161 FormScanFilmController)
+		KPT = KPTOn	// the DPS order settings' default (158 OrderSettingsHelper)
 	}
 }

@@ -14,7 +14,6 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		Single,
 		SingleRoll,		// a drop-off roll, single or double found at the lab (044 LabManagerHelper)
 		// the DPS order settings' spellings (161 FormOrderSettingsController)
-		FullRoll = RollTypeFull, CutStrips = RollTypeCutstrips,
-		FILM = RollTypeFull, FILM_STRIP = RollTypeCutstrips	// the film scan's spellings (161 FormScanFilmController)
+		FullRoll = RollTypeFull, CutStrips = RollTypeCutstrips
 	}
 }

@@ -13,8 +13,6 @@ namespace Velneto.RetailPlatform.BusinessObjects
 		Scan_4_Base,		// the 4 Base scan of film drop-off orders (044 LabManagerHelper)
 		LowRes = ScanResLow,	// the DPS order settings' spelling (158 OrderSettingsHelper)
 		// the DPS enter order's spellings (161 FormOrderSettingsController)
-		Low = ScanResLow, Medium = ScanResMedium, High = ScanResHigh,
-		// the film scan's spellings (161 FormScanFilmController)
-		SCAN_VALUE = ScanResLow, SCAN_STANDARD = ScanResMedium, SCAN_HIGH = ScanResHigh
+		Low = ScanResLow, Medium = ScanResMedium, High = ScanResHigh
 	}
 }

@@ -108,6 +108,109 @@ namespace Velneto.RetailPlatform.ContentService
                     throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_FILTER, Message = "Grouping type " + grouping + " is no date" });
             }
         }
+        /// <summary>
+        /// The grouping types of a list of their names ("GROUP1,VENDOR..."); the defaults when the list is empty.
+        /// </summary>
+        public static GroupingType[] CreateGroupTypeList(string groupTypes, GroupingType[] defaults)
+        {
+            if (string.IsNullOrEmpty(groupTypes) || groupTypes.Trim().Length == 0)
+                return defaults;
+            List<GroupingType> list = new List<GroupingType>();
+            foreach (string name in groupTypes.Split(','))
+            {
+                if (name.Trim().Length > 0)
+                    list.Add(ParseGroupingType(name));
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>
+        /// The grouping type of its name; an unknown name is the service's INVALID_GROUP fault.
+        /// </summary>
+        public static GroupingType ParseGroupingType(string name)
+        {
+            GroupingType grouping;
+            if (name == null || !Enum.TryParse(name.Trim(), true, out grouping) || !Enum.IsDefined(typeof(GroupingType), grouping))
+                throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_GROUP, Message = "Unknown grouping type: " + name });
+            return grouping;
+        }
+
+        /// <summary>
+        /// The grouping type of a classification's type: the greeting card classifications are groups (TYPE GROUP0,
+        /// CATEGORY GROUP1, THEME GROUP2, DETAIL GROUP3, FORMAT GROUP4, NUM_PHOTOS GROUP5); else a grouping type's name.
+        /// </summary>
+        public static GroupingType ConvertGroupingType(string type)
+        {
+            switch (type == null ? null : type.Trim().ToUpper())
+            {
+                case "TYPE": return GroupingType.GROUP0;
+                case "CATEGORY": return GroupingType.GROUP1;
+                case "THEME": return GroupingType.GROUP2;
+                case "DETAIL": return GroupingType.GROUP3;
+                case "FORMAT": return GroupingType.GROUP4;
+                case "NUM_PHOTOS": return GroupingType.GROUP5;
+                default: return ParseGroupingType(type);
+            }
+        }
+
+        /// <summary>
+        /// Whether a ContentGrouping row has the value in the grouping type's column.
+        /// </summary>
+        public static System.Linq.Expressions.Expression<Func<Velneto.RetailPlatform.BusinessObjects.ContentGrouping, bool>> MapGroupTypeExpValueToBool(GroupingType grouping, string value)
+        {
+            var column = MapGroupTypeExp(grouping);
+            return System.Linq.Expressions.Expression.Lambda<Func<Velneto.RetailPlatform.BusinessObjects.ContentGrouping, bool>>(
+                System.Linq.Expressions.Expression.Equal(column.Body, System.Linq.Expressions.Expression.Constant(value, typeof(string))), column.Parameters);
+        }
+
+        /// <summary>
+        /// Whether a ContentGrouping row has a value in the grouping type's column.
+        /// </summary>
+        public static System.Linq.Expressions.Expression<Func<Velneto.RetailPlatform.BusinessObjects.ContentGrouping, bool>> MapGroupTypeExpNotNull(GroupingType grouping)
+        {
+            var column = MapGroupTypeExp(grouping);
+            return System.Linq.Expressions.Expression.Lambda<Func<Velneto.RetailPlatform.BusinessObjects.ContentGrouping, bool>>(
+                System.Linq.Expressions.Expression.NotEqual(column.Body, System.Linq.Expressions.Expression.Constant(null, typeof(string))), column.Parameters);
+        }
+
+        /// <summary>
+        /// A ContentGrouping row's content and its value of the grouping type, with the roll-off day of the row's group
+        /// (GROUP0-9; the content's properties do not roll off).
+        /// </summary>
+        internal static System.Linq.Expressions.Expression<Func<Velneto.RetailPlatform.BusinessObjects.ContentGrouping, ContentPropertyValue>> MapGroupTypeToContentPropertyValueExp(GroupingType grouping)
+        {
+            switch (grouping)
+            {
+                case GroupingType.GROUP0: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group0.Identifier, RollOffDayOfYear = cg.Group0.RollOffDayOfYear };
+                case GroupingType.GROUP1: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group1.Identifier, RollOffDayOfYear = cg.Group1.RollOffDayOfYear };
+                case GroupingType.GROUP2: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group2.Identifier, RollOffDayOfYear = cg.Group2.RollOffDayOfYear };
+                case GroupingType.GROUP3: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group3.Identifier, RollOffDayOfYear = cg.Group3.RollOffDayOfYear };
+                case GroupingType.GROUP4: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group4.Identifier, RollOffDayOfYear = cg.Group4.RollOffDayOfYear };
+                case GroupingType.GROUP5: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group5.Identifier, RollOffDayOfYear = cg.Group5.RollOffDayOfYear };
+                case GroupingType.GROUP6: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group6.Identifier, RollOffDayOfYear = cg.Group6.RollOffDayOfYear };
+                case GroupingType.GROUP7: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group7.Identifier, RollOffDayOfYear = cg.Group7.RollOffDayOfYear };
+                case GroupingType.GROUP8: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group8.Identifier, RollOffDayOfYear = cg.Group8.RollOffDayOfYear };
+                case GroupingType.GROUP9: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.Group9.Identifier, RollOffDayOfYear = cg.Group9.RollOffDayOfYear };
+                case GroupingType.USAGE: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.ContentInfo.Usage, RollOffDayOfYear = null };
+                case GroupingType.CLASS: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.ContentInfo.Class, RollOffDayOfYear = null };
+                case GroupingType.VENDOR: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.ContentInfo.Vendor.Name, RollOffDayOfYear = null };
+                case GroupingType.DESIGNER: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.ContentInfo.Designer.Name, RollOffDayOfYear = null };
+                case GroupingType.ASPECT_RATIO: return cg => new ContentPropertyValue { ContentInfoId = cg.ContentInfo.Id, PropertyValue = cg.ContentInfo.AspectRatio, RollOffDayOfYear = null };
+                default:
+                    throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_GROUP, Message = "Cannot group on grouping type " + grouping });
+            }
+        }
+
+        /// <summary>
+        /// How the groups of a grouping type are sorted: the groups GROUP0-9 by the day they roll off, the languages by
+        /// their translated names, the content's other properties by their values.
+        /// </summary>
+        internal static SortTypeWhenGrouping GetSortTypeWhenGrouping(GroupingType grouping)
+        {
+            if (IsANDedGroupingType(grouping))
+                return SortTypeWhenGrouping.ROLLOFF;
+            return grouping == GroupingType.LANGUAGE ? SortTypeWhenGrouping.LOCVALUE : SortTypeWhenGrouping.VALUE;
+        }
     }
 
     /// <summary>

@@ -19,6 +19,7 @@ namespace Velneto.DPS.ConsumerOrderStatus
         bool ShowNoOrdersGraphic { get; }
         bool ShowNoOrders { get; }
         event NoOrdersUpdateHandler NoOrdersUpdated;
+        bool SystemAlarmEnabled { get; }
     }
 
     public delegate void ShowOrderStatusChangedHandler(bool show);

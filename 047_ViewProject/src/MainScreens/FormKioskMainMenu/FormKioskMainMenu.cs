@@ -12,7 +12,7 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.Views.MainScreen
 {
-	public class FormKioskMainMenu : KioskFormBase, IKioskViewTransition
+	public class FormKioskMainMenu : KioskFormBase, IKioskViewTransition, IKioskViewTransition2
 	{
 		#region Button and Labels
 
@@ -731,6 +731,20 @@ namespace Velneto.PM.Views.MainScreen
 		{
 			ShowMenu();
 			PlayAudio();
+		}
+
+		#endregion
+
+		#region IKioskViewTransition2 Members
+
+		/// <summary>Shown again after a task it launched ended (e.g. More Shopping): the menu as it is now.</summary>
+		public void KioskViewReActivated()
+		{
+			KioskViewActivated();
+		}
+
+		public void KioskViewSuspended()
+		{
 		}
 
 		#endregion

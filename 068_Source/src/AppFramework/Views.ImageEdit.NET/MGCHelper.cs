@@ -66,7 +66,9 @@ namespace Velneto.PM.Views.ImageEdit
             AnnualGreeting, BambooOrnament, Banner, BorderedPrint, Card, Cube, CustomPanel, Digest, Flat, Folded,
             FoldedCard, FoldedNotecard, GreetingCard, GreetingsOnly, Invitation, Mugs, MultiPhotoCard, OpenFoldPhotoCard,
             Ornament, OrnamentCube, OutOfTheBox, PersonalTemplate, PhotoIdea, PhotoNote, Postcard, SinglePhotoCard,
-            SingleTextCard, SnowflakeOrnament, StandardDeluxe, StandardSoftPhoto, StandardSoftPhotoBirthday
+            SingleTextCard, SnowflakeOrnament, StandardDeluxe, StandardSoftPhoto, StandardSoftPhotoBirthday,
+            // the panel composition's (222) do-it-yourself products
+            DECOUPAGE, DIYORNAMENT, DIYSNOWFLAKE, DIYCOASTER, DIYSPORTSMUG, DIYKEYRING
         }
 
         /// <summary>

@@ -207,7 +207,7 @@ namespace Velneto.RetailPlatform.ContentService
 
             string value = AppConfig.Get("DefaultSortCriteria");
             DefaultSortCriteria = (SortType)Convert.ToInt32(value);
-            ReturnResultIncludeEmptySearchStarter = Cfg.GetBool("ContentService", "ReturnResultIncludeEmptySearchStarter", deflt: true);
+            ReturnResultIncludeEmptySearchStarter = Cfg.GetBool("ContentService", "ReturnResultIncludeEmptySearchStarter", true);
             // parse the list of languages  
             SupportedGlyphLanguagesClasses = Cfg.GetString(@"ContentService\SupportedGlyphLanguages", "SupportedClasses").Split(new char[] { ',' });
             SupportedGlyphLanguages = Cfg.GetSubKeyNames(@"ContentService\SupportedGlyphLanguages");

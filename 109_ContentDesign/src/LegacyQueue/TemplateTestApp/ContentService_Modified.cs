@@ -82,7 +82,7 @@ namespace Velneto.RetailPlatform.ContentService
 
                     switch (groupToGet)
                     {
-                        case GroupingType.PROD_CODE:
+                        case GroupingType.PRODUCT:
                             {
                                 var cntToProds = from cg in groups
                                                  join e in dlx.ContentToProductXRefs on cg.ContentInfo.Id equals
@@ -115,8 +115,9 @@ namespace Velneto.RetailPlatform.ContentService
                                                         };
 
                                 break; }
-                        case GroupingType.DESIGN_TEMPLATE:
-                        case GroupingType.DESIGN:
+                        case GroupingType.CONTENT_DESIGN:
+                        case GroupingType.CREATIVE_DESIGN:
+                        case GroupingType.LAYOUT_DESIGN:
                             if (designUsage != null && designUsage != DesignUsageType.ContentDesign)
                             {
                                 var f = new ContentServiceFault {ErrCode =  ContentServiceError.INVALID_FILTER, Message  = "Cannot group non-legacy designs by design"};
@@ -147,15 +148,22 @@ namespace Velneto.RetailPlatform.ContentService
                                             };
 
                             break;
-                        case GroupingType.SHOT_CATEGORY:
-                        case GroupingType.OCCASION:
+                        case GroupingType.GROUP0:
+                        case GroupingType.GROUP1:
+                        case GroupingType.GROUP2:
+                        case GroupingType.GROUP3:
+                        case GroupingType.GROUP4:
+                        case GroupingType.GROUP5:
+                        case GroupingType.GROUP6:
+                        case GroupingType.GROUP7:
+                        case GroupingType.GROUP8:
+                        case GroupingType.GROUP9:
                         case GroupingType.LANGUAGE:
-                        case GroupingType.DECORATION:
-                        case GroupingType.WATERMARK:
-                        case GroupingType.BORDER_GEN:
-                        case GroupingType.BORDER_SPEC:
-                        case GroupingType.SUBJECT:
-                        case GroupingType.MOTIF:
+                        case GroupingType.USAGE:
+                        case GroupingType.CLASS:
+                        case GroupingType.VENDOR:
+                        case GroupingType.DESIGNER:
+                        case GroupingType.ASPECT_RATIO:
                             var groupings = groups;
                             if (Filter.IsANDedGroupingType(groupToGet)) // needed to uniquefy multiple subjects or props.
                             {

@@ -54,6 +54,11 @@ INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.MessageTextKey', 'Putting y
 INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.ProgressTextKey', 'Adding pictures');
 INSERT INTO [Messages] VALUES ('Adding.Images', 'Your pictures could not be added to the CD.');
 INSERT INTO [Messages] VALUES ('MainMenu.MakeUSB', 'USB drive');
+INSERT INTO [Messages] VALUES ('RetailerCD.AppButtonLabel', 'Store CD');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions_RetailerCD.Instuctions', 'Which pictures go onto your store CD?');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions_RetailerCD.Archive', 'All pictures');
+INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions_RetailerCD.Custom', 'Choose pictures');
+INSERT INTO [Messages] VALUES ('Adding.Images_RetailerCD', 'Your pictures could not be added to the store CD.');
 INSERT INTO [Messages] VALUES ('DumpNRunUSBProgressController.MessageTextKey', 'Putting your pictures on the USB drive...');
 INSERT INTO [Messages] VALUES ('DumpNRunUSBProgressController.ProgressTextKey', 'Adding pictures');
 INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');

@@ -737,6 +737,15 @@ INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [S
 INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('PictureCDArchive', 'Picture CD (all pictures)', 'Picture CD (all pictures)', '000000000101', 'Product', 'Discs', 7);
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('PictureCDArchive', 1, 599, 599, 0, 0);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalCD', 'Instant', 2);
+-- the retailer's (store brand) CDs of the RetailerCD item (RetailerCDAppController): all pictures, chosen pictures
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (10, 'RetailerCDArchive', 'Store CD (all pictures)', 'CD', 'Discs', 'Product', 999, 10);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [SortValue], [PriceableItemId]) VALUES ('RetailerCDArchive', 'LocalCD', 'Instant', 10, 'RetailerCDArchive');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('RetailerCDArchive', 'Store CD (all pictures)', 'Store CD (all pictures)', '000000000103', 'Product', 'Discs', 10);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('RetailerCDArchive', 1, 599, 599, 0, 0);
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (11, 'RetailerCD', 'Store CD', 'CD', 'Discs', 'Product', 999, 11);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [SortValue], [PriceableItemId]) VALUES ('RetailerCD', 'LocalCD', 'Instant', 11, 'RetailerCD');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('RetailerCD', 'Store CD', 'Store CD', '000000000104', 'Product', 'Discs', 11);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('RetailerCD', 1, 599, 599, 0, 0);
 -- the USB drive of all the input's pictures (MakeUSBAppController's default product ArchiveUSB, destination LocalUSB; the
 -- destination's 'enabled' property, off as shipped, offers the main menu's MakeUSB item)
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (9, 'ArchiveUSB', 'USB drive (all pictures)', 'USB', 'Discs', 'Product', 999, 9);

@@ -33,6 +33,16 @@ namespace Velneto.RetailPlatform.BusinessObjects
                 .FirstOrDefault();
         }
 
+        /// <summary>
+        /// The text of the lookup key in the language, and in metricTranslation the text of its metric form (the key
+        /// with ".Metric", as the kiosk's media texts name them; null when there is none).
+        /// </summary>
+        public string Translate(string lookupKey, Enum language, ref string metricTranslation)
+        {
+            metricTranslation = Translate(lookupKey + ".Metric", language);
+            return Translate(lookupKey, language);
+        }
+
         public ContentInfo FindContentInfo(string identifier, bool loadContentGroupings)
         {
             System.Data.Objects.ObjectQuery<ContentInfo> query = loadContentGroupings ? ContentInfos.Include("ContentGroupings") : ContentInfos;

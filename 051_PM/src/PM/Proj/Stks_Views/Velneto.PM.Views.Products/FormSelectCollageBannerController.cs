@@ -8,6 +8,7 @@ using Velneto.RetailPlatform.ContentService.ServiceRef;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ContentAccessor;
 using Velneto.RetailPlatform.ContentServiceClient;
+using ContentServiceClient = Velneto.RetailPlatform.ContentServiceClient.ContentServiceClient;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
@@ -86,7 +87,7 @@ namespace Velneto.PM.Views.Products
                 }
                 else
                 {
-                    l = Language._en_US;
+                    l = Language.en_US;
                 }
 
                 ICardContent card = (ICardContent)_csClient.GetContentInfo("KPK", l, _contentResp.Content[SelectedThemeIndex].Id, null);
@@ -123,7 +124,7 @@ namespace Velneto.PM.Views.Products
             }
             else
             {
-                l = Language._en_US;
+                l = Language.en_US;
             }
 
             if (_csClient == null)

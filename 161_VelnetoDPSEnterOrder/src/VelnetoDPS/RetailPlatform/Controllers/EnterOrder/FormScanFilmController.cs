@@ -50,7 +50,7 @@ namespace Velneto.DPS.EnterOrder
 		private CoWorkerQueueHelper _queueHelper						= null;
 		private FilmScanJob _filmscanjob								= null;
 		private CurrentState _currentstate								= CurrentState.IDLE;
-		private FilmRollType _rolltype									= FilmRollType.FILM;
+		private FilmRollType _rolltype									= FilmRollType.RollTypeFull;
 		private int _totalscannedimages									= 0;
 		private string _tabindicator										= null;
 		private int _foregroundorderid									= 0;
@@ -101,7 +101,7 @@ namespace Velneto.DPS.EnterOrder
 		
 		public bool ShowDoneScanning()
 		{
-			if (OrderSettingsHelper.GetRollType(InputSource.FILM) == FilmRollType.FILM)
+			if (OrderSettingsHelper.GetRollType(InputSource.FILM) == FilmRollType.RollTypeFull)
 			{
 				return false;
 			}
@@ -110,7 +110,7 @@ namespace Velneto.DPS.EnterOrder
 
 		public bool ShowNumScanned()
 		{
-			if (OrderSettingsHelper.GetRollType(InputSource.FILM) == FilmRollType.FILM)
+			if (OrderSettingsHelper.GetRollType(InputSource.FILM) == FilmRollType.RollTypeFull)
 			{
 				return false;
 			}
@@ -213,7 +213,7 @@ namespace Velneto.DPS.EnterOrder
 				case CurrentState.BUSY:
 					return false;
 				case CurrentState.CANCELLED:
-					if (_rolltype == FilmRollType.FILM_STRIP)
+					if (_rolltype == FilmRollType.RollTypeCutstrips)
 					{
 						return false;
 					}
@@ -223,7 +223,7 @@ namespace Velneto.DPS.EnterOrder
 					{
 						return false;
 					}
-					if (_rolltype == FilmRollType.FILM_STRIP && !_filminsertiontimeoutstate)
+					if (_rolltype == FilmRollType.RollTypeCutstrips && !_filminsertiontimeoutstate)
 					{
 						return false;
 					}
@@ -310,7 +310,7 @@ namespace Velneto.DPS.EnterOrder
 				case CurrentState.WAITINGFORFILM:
 				case CurrentState.SCANNING:
 				case CurrentState.TRACKTEST:
-					if (FilmRollType.FILM == _rolltype)
+					if (FilmRollType.RollTypeFull == _rolltype)
 					{
 						return "FormScanFilm.ScanRoll";
 					}
@@ -382,11 +382,11 @@ namespace Velneto.DPS.EnterOrder
 
 				if (OrderSettingsHelper.GetBWFilm(InputSource.FILM))
 				{
-					_filmscanjob.FilmType		= FilmType.FILM_TYPE_BW;
+					_filmscanjob.FilmType		= FilmType.BLACK_WHITE;
 				}
 				else
 				{
-					_filmscanjob.FilmType		= FilmType.FILM_TYPE_COLOR;
+					_filmscanjob.FilmType		= FilmType.COLOR_NEGATIVE;
 				}
 				if (OrderSettingsHelper.GetDigitalICE(InputSource.FILM))
 				{
@@ -397,7 +397,7 @@ namespace Velneto.DPS.EnterOrder
 					_filmscanjob.Dice			= DiceState.DICE_DISABLE;
 				}
 				// KPT conversion, convert to normal setting when order/input kpt setting is On
-				if (ImageProcessing.KPTCONVERT == OrderSettingsHelper.GetKPT(InputSource.FILM))
+				if (ImageProcessing.KPTOn == OrderSettingsHelper.GetKPT(InputSource.FILM))
 				{
 					_filmscanjob.KPT			= KPTState.KPT_ENABLE;
 				}
@@ -407,13 +407,13 @@ namespace Velneto.DPS.EnterOrder
 				}
 				switch (OrderSettingsHelper.GetScanResolution(InputSource.FILM))
 				{
-					case FilmScanResolution.SCAN_HIGH:
+					case FilmScanResolution.ScanResHigh:
 						_filmscanjob.Resolution	= Resolution.RESOLUTION_2;
 						break;
-					case FilmScanResolution.SCAN_STANDARD:
+					case FilmScanResolution.ScanResMedium:
 						_filmscanjob.Resolution = Resolution.RESOLUTION_3;
 						break;
-					case FilmScanResolution.SCAN_VALUE:
+					case FilmScanResolution.ScanResLow:
 						if (FilmScannerHelper.Instance.Is16BaseScanningEnabled)
 						{
 							_filmscanjob.Resolution	= Resolution.RESOLUTION_4;
@@ -427,12 +427,12 @@ namespace Velneto.DPS.EnterOrder
 				_rolltype						= OrderSettingsHelper.GetRollType(InputSource.FILM);
 				switch (_rolltype)
 				{
-					case FilmRollType.FILM:
-						_currentorders.Add(_foregroundorderid.ToString(), FilmRollType.FILM);
+					case FilmRollType.RollTypeFull:
+						_currentorders.Add(_foregroundorderid.ToString(), FilmRollType.RollTypeFull);
 						_filmscanjob.StripType	= StripType.UNCUT;
 						break;
-					case FilmRollType.FILM_STRIP:
-						_currentorders.Add(_foregroundorderid.ToString(), FilmRollType.FILM_STRIP);
+					case FilmRollType.RollTypeCutstrips:
+						_currentorders.Add(_foregroundorderid.ToString(), FilmRollType.RollTypeCutstrips);
 						_filmscanjob.StripType	= StripType.CUT;
 						break;
 				}
@@ -591,7 +591,7 @@ namespace Velneto.DPS.EnterOrder
 			{
 				_filminsertiontimeoutstate = true;
 			}
-			if (_rolltype == FilmRollType.FILM_STRIP && _totalscannedimages >= _stripmodeframelimit)
+			if (_rolltype == FilmRollType.RollTypeCutstrips && _totalscannedimages >= _stripmodeframelimit)
 			{
 				ScannerResponseOperations(state, status, jobError, jobId);
 				if (status == Fx35JobState.JOB_SUCCESS)
@@ -781,7 +781,7 @@ namespace Velneto.DPS.EnterOrder
 			{
 				rolltype = (FilmRollType)_currentorders[orderid.ToString()];
 			}
-			if (rolltype == FilmRollType.FILM)
+			if (rolltype == FilmRollType.RollTypeFull)
 			{
 				tempstring							= keybase + "Full";
 			}
