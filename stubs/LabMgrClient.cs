@@ -45,6 +45,12 @@ namespace Velneto.RetailPlatform.LabMgr
             return false;
         }
 
+        /// <summary>The next pickup time the lab manager can promise: none, there is no lab manager.</summary>
+        public bool NextAvailablePickupTime(ref object nextPickupTime)
+        {
+            return false;
+        }
+
         public RpLmResult OrderRequestWithCart(long pickupID, object sc, ref string p2, ref int orderPriority, ref PickupTimeData[] pickupTimeData)
         {
             throw new InvalidOperationException("no lab manager service");

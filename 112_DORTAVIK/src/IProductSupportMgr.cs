@@ -37,7 +37,15 @@ namespace Velneto.RetailPlatform.ProductSupport
         CategoryPrint = 17,            // the print sizes a preview may change to (011 PreviewCommonControllerHelper; by name)
         Thermal = 18,                  // the thermal products the deals setup offers (208 ControllerSetupDeals; by name)
         SpecialProcess = 19,           // the hub's duplex special process and photo products (130 FormHubAndSpokeDuplexPrintProductsController; by name)
-        Photos = 20
+        Photos = 20,
+        // the categories of the BTC thermal print products setup (184 FormSetupBtcThermalPrintProductsController; by name)
+        APS = 21,
+        Mini = 22,
+        MultiUp = 23,
+        Package = 24,
+        PhotoID = 25,
+        Standard = 26,
+        PhotoMagnet = 27
     }
 
 

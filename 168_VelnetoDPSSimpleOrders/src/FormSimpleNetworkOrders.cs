@@ -192,9 +192,16 @@ namespace Velneto.DPS.SimpleOrders
         /// Overridden to provide the selective refreshing of the form.
         /// </summary>
         /// <param name="e"></param>
+        private bool _bRefreshingOnInvalidate; // Mono invalidates the form when the refresh hides a row
+
         protected override void OnInvalidated(InvalidateEventArgs e)
         {
-            RefreshView();
+            if (!_bRefreshingOnInvalidate)
+            {
+                _bRefreshingOnInvalidate = true;
+                try { RefreshView(); }
+                finally { _bRefreshingOnInvalidate = false; }
+            }
 
             // Let the base do its thing
             base.OnInvalidated(e);

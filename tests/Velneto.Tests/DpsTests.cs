@@ -772,6 +772,44 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(OrderDetails));
         }
 
+        static string[] SimpleListed(Control view)
+        {
+            return view.Controls.OfType<Velneto.DPS.SimpleOrders.SimpleOrderListItemCtrl>().Where(row => row.Visible)
+                .Select(row => row.Controls.Find("txtOrderNumber", true).Single().Text).OrderBy(n => n).ToArray();
+        }
+
+        // The simple mode's queues (graph DPSSimpleOrders): the Completed tab lists the completed orders of the DLX
+        // database; a search keeps the orders whose number (or customer) holds its text, clearing it lists all again;
+        // the simple tab bar's Passport button starts the simple passports (graph DPSSimplePassport).
+        static void SimpleOrdersTask()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            SaveOrder("C-1", OrderStatus.COMPLETE);
+            SaveOrder("C-2", OrderStatus.COMPLETE);
+            var taskId = UIPManager.StartNavigationTask("DPSSimpleOrders", new SessionTask(null));
+            ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info")).TasksInitialized = true;
+            KioskFormViewManager.BringTaskContainerToFront(taskId);
+            var active = Assert.IsType<Velneto.DPS.SimpleOrders.FormSimpleActiveOrders>(ActiveView);
+            Click(active.Controls.Find("btnCompleted", true).Single());
+            var completed = Assert.IsType<Velneto.DPS.SimpleOrders.FormSimpleCompletedOrders>(ActiveView);
+            Assert.Equal(new[] { "C-1", "C-2" }, SimpleListed(completed));
+
+            completed.Controls.Find("txtSearch", true).Single().Text = "c-2";
+            Click(completed.Controls.Find("btnSearch", true).Single());
+            Assert.Equal(new[] { "C-2" }, SimpleListed(completed));
+            Click(completed.Controls.Find("btnDeleteSearch", true).Single());
+            Assert.Equal(new[] { "C-1", "C-2" }, SimpleListed(completed));
+
+            Click(completed.Controls.Find("btnPassport", true).Single());
+            Assert.IsType<Velneto.DPS.SimplePassports.FormSimplePassportEnterOrderXL>(ActiveView);
+        }
+
+        [Fact]
+        public void SimpleQueuesListTheCompletedOrdersFoundBySearchAndPassportStartsThePassports()
+        {
+            InFreshDomain(() => Run(SimpleOrdersTask));
+        }
+
         // The Admin tab's Print Products button opens the print products setup (its category from the view's Categories);
         // unticking 5R and saving writes it off in the product settings (ProductSetupSettings ProductMap) and returns to
         // the menu; 4R stays offered.

@@ -84,6 +84,15 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             mRenderPriority = renderPriority < 0 ? 0 : (uint)renderPriority;
         }
 
+        /// <summary>
+        /// The form the simple passports' image selection makes it in: <paramref name="useRotation"/> false, the
+        /// thumbnails drawn as the pictures stand (this cache turns none).
+        /// </summary>
+        public ThumbnailCache(ISupplyRenderables supplier, uint thumbnailSize, bool useRotation, int pageSize, int futurePages, int pastPages, int currPage, int renderPriority)
+            : this(supplier, thumbnailSize, pageSize, futurePages, pastPages, currPage, renderPriority)
+        {
+        }
+
         /// <summary>A cache that starts at the first page and renders at the usual priority (1).</summary>
         public ThumbnailCache(ISupplyRenderables supplier, uint thumbnailSize, int pageSize, int futurePages, int pastPages)
             : this(supplier, thumbnailSize, pageSize, futurePages, pastPages, 0, 1)

@@ -292,13 +292,13 @@ namespace Velneto.DPS.EnterOrder
 
         private void btnGlossy_Click(object sender, EventArgs e)
 		{
-            MyController.PrintFinish = MediaSurface.MediaSurfaceGlossy;
+            MyController.PrintFinish = MediaSurface.Glossy;
             RefreshView();
 		}
 
         private void btnSatin_Click(object sender, EventArgs e)
 		{
-            MyController.PrintFinish = MediaSurface.MediaSurfaceSatin;
+            MyController.PrintFinish = MediaSurface.Satin;
             RefreshView();
 		}
 
@@ -585,8 +585,8 @@ namespace Velneto.DPS.EnterOrder
                     {
                         btnGlossy.Enabled = true;
                         btnSatin.Enabled = true;
-                        btnGlossy.Checked = (MyController.PrintFinish == MediaSurface.MediaSurfaceGlossy);
-                        btnSatin.Checked = (MyController.PrintFinish == MediaSurface.MediaSurfaceSatin);
+                        btnGlossy.Checked = (MyController.PrintFinish == MediaSurface.Glossy);
+                        btnSatin.Checked = (MyController.PrintFinish == MediaSurface.Satin);
                     }
                     else
                     {
@@ -679,10 +679,10 @@ namespace Velneto.DPS.EnterOrder
 						txtInputSetting3.DatabaseKey = String.Format("FormOrderSettings.{0}", Enum.GetName(typeof(ImageProcessing),MyController.FilmImageProcessingOption));
 
 						lblInputSetting4.DatabaseKey = "FormOrderSettings.lblOrderType";
-						if (OrderType.Return == MyController.OrderType
+						if (OrderType.OrderTypeNew == MyController.OrderType
 							&& FilmRollType.FullRoll == MyController.RollType)
 							txtInputSetting4.DatabaseKey = "FormOrderSettings.OrderTypeNewFull";
-						else if (OrderType.Reorder == MyController.OrderType)
+						else if (OrderType.OrderTypeReorder == MyController.OrderType)
 						{
 							if (FilmRollType.FullRoll == MyController.RollType)
 								txtInputSetting4.DatabaseKey = "FormOrderSettings.OrderTypeReorderFull";
@@ -691,7 +691,7 @@ namespace Velneto.DPS.EnterOrder
 						}
 					break;
 
-					case InputSource.DigitalMedia:
+					case InputSource.DigitalCapture:
 					    // Note: No settings are recorded for card/CD order.
 						txtInputSetting1.Visible = false;
 						lblInputSetting1.Visible = false;
@@ -710,7 +710,7 @@ namespace Velneto.DPS.EnterOrder
                             // Note: Local digital image order - display the image processing options, if enabled
                             if (MyController.EnableImageProcessingChanges == true)
                             {
-                                dropListImgProcOptions.ListItemDBKeys = MyController.DigitalImageProcessingOptions;
+                                dropListImgProcOptions.ListItemDBKeys = new List<string>((string[])MyController.DigitalImageProcessingOptions.ToArray(typeof(string)));
                                 dropListImgProcOptions.SelectedIndex = MyController.DigitalImageProcessingIndex;
                                 dropListImgProcOptions.Visible = true;
                                 lblDropListImgProcOptions.Visible = true;
@@ -739,7 +739,7 @@ namespace Velneto.DPS.EnterOrder
                         }
 					break;
 
-					case InputSource.FilmStrips:
+					case InputSource.InputSource35mmChop:
 						txtInputSetting1.Visible = false;
 						lblInputSetting1.Visible = false;
 

@@ -53,6 +53,10 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         protected Filter[] _filterDesignsArray;
         protected int _startIndex;
         protected bool _isDesignsSearchComplete;
+        protected bool _designsLoaded;
+        protected bool _allDesignsLoaded;
+        protected List<DesignBackgroundViewModel> _cachedDesignModels = new List<DesignBackgroundViewModel>();
+        protected Velneto.PM.Views.ImageEdit.OrientationEnum _selectedOrientation = Velneto.PM.Views.ImageEdit.OrientationEnum.Landscape;
 
         #endregion
 
@@ -146,6 +150,33 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         public BackgroundStyle SelectedBackgroundStyle
         {
             get { return _selectedBackgroundStyle; }
+        }
+
+        /// <summary>The styles of the style selector: textures, designs when installed, the customer's pictures.</summary>
+        protected virtual void CreateStyles()
+        {
+            List<BackgroundStyleViewModel> styles = new List<BackgroundStyleViewModel>();
+            styles.Add(new BackgroundStyleViewModel { NameKey = "FormCollageSelectBackgroundXL.Custom", AutomationName = "TextureButton", Style = BackgroundStyle.Texture });
+            if (DesignsInstalled)
+            {
+                styles.Add(new BackgroundStyleViewModel { NameKey = "FormCollageSelectBackgroundXL.Designed", AutomationName = "DesignButton", Style = BackgroundStyle.Design });
+            }
+            styles.Add(new BackgroundStyleViewModel { NameKey = "FormCollageSelectBackgroundXL.Picture", AutomationName = "PictureButton", Style = BackgroundStyle.Picture });
+            Styles = new ObservableCollection<object>(styles);
+        }
+
+        /// <summary>Chooses the style of the style selector that shows the given background style.</summary>
+        protected void SetStyle(BackgroundStyle style)
+        {
+            BackgroundStyleViewModel model = Styles.OfType<BackgroundStyleViewModel>().FirstOrDefault(s => s.Style == style);
+            if (model != null)
+            {
+                StyleTapped(model);
+            }
+            else
+            {
+                _selectedBackgroundStyle = style;
+            }
         }
 
         #endregion
@@ -283,6 +314,108 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 }
             }
             return selections;
+        }
+
+        /// <summary>Whether the category list of the designs shows (a design group was found).</summary>
+        public bool ShowCategoriesLabel
+        {
+            get { return _showCategoriesLabel; }
+            set
+            {
+                _showCategoriesLabel = value;
+                RaisePropertyChanged("ShowCategoriesLabel");
+            }
+        }
+        private bool _showCategoriesLabel;
+
+        /// <summary>Whether a design tile shows how many pictures its layout holds.</summary>
+        public virtual bool ShowDesignLayoutCount
+        {
+            get { return false; }
+        }
+
+        /// <summary>Whether designs are installed for the product (a subclass knows where they come from).</summary>
+        protected virtual bool CheckIfDesignsInstalled()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Loads the designs of the helper's design filters in the background, DESIGNS_PER_REQUEST at a time
+        /// (LoadDesignsDoWork, LoadDesignsCompleted); DesignsLoaded follows.
+        /// </summary>
+        public void LoadDesigns()
+        {
+            if (_designsLoaded)
+            {
+                return;
+            }
+            _designsLoaded = true;
+            _allDesignsLoaded = false;
+            DesignSet.Clear();
+            ShowProgress();
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += LoadDesignsDoWork;
+            worker.RunWorkerCompleted += LoadDesignsCompleted;
+            worker.RunWorkerAsync(new System.Collections.ArrayList { 0 });
+        }
+
+        protected virtual void LoadDesignsDoWork(object sender, DoWorkEventArgs args)
+        {
+            _startIndex = (int)((System.Collections.ArrayList)args.Argument)[0];
+            if (_startIndex == 0)
+            {
+                LoadDesignGroups();
+            }
+            GetContentResponse contentResponse = new ContentAccess().GetContentDesigns(_filterDesignsArray ?? new Filter[0], _startIndex, DESIGNS_PER_REQUEST, out _isDesignsSearchComplete);
+            args.Result = LoadDesignContent(contentResponse);
+        }
+
+        protected virtual void LoadDesignsCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            if (e.Error != null)
+            {
+                Logger.LogErr("LoadDesignsCompleted load error: " + e.Error);
+            }
+            else if (e.Result is List<DesignBackgroundViewModel>)
+            {
+                foreach (DesignBackgroundViewModel design in (List<DesignBackgroundViewModel>)e.Result)
+                {
+                    DesignSet.Add(design);
+                }
+            }
+            if (e.Error == null && !_isDesignsSearchComplete)
+            {
+                _startIndex += DESIGNS_PER_REQUEST;
+                worker.RunWorkerAsync(new System.Collections.ArrayList { _startIndex });
+                return;
+            }
+            worker.DoWork -= LoadDesignsDoWork;
+            worker.RunWorkerCompleted -= LoadDesignsCompleted;
+            worker.Dispose();
+            _allDesignsLoaded = true;
+            DesignsInstalled = DesignSet.Count > 0;
+            DesignsAreLoaded();
+            HideProgress();
+        }
+
+        /// <summary>The design groups of the category list; none by default.</summary>
+        protected virtual void LoadDesignGroups()
+        {
+        }
+
+        protected void DesignsAreLoaded()
+        {
+            DesignsLoadedHandler handler = DesignsLoaded;
+            if (handler != null)
+                handler();
+        }
+
+        /// <summary>Whether the chosen design brings a layout region of its own.</summary>
+        protected virtual bool SelectedDesignBackgroundHasLayoutRegion()
+        {
+            return false;
         }
 
         /// <summary>Whether the page's background brings a layout region of its own.</summary>
@@ -589,6 +722,25 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             }
         }
 
+        public bool HasSelectedSet
+        {
+            get { return SelectedSet.Count > 0; }
+        }
+
+        /// <summary>The opacity of a picture background: soft colour shows it faded.</summary>
+        protected double GetPictureColorChoiceOpacity()
+        {
+            return _selectedPictureBackgroundColorType == PictureBackgroundColorType.SoftColor ? RenderingOpacities.SOFT_OPACITY : RenderingOpacities.FULL_OPACITY;
+        }
+
+        /// <summary>Tells the tray to warn that no picture was chosen for the picture background.</summary>
+        public void DisplayNoPictureSelectedWarning()
+        {
+            ShowNoPictureSelectedWarningEventHandler handler = ShowNoPictureSelectedWarning;
+            if (handler != null)
+                handler();
+        }
+
         protected void ShowSelectedPicture()
         {
             ScrollToSelectedPictureHandler handler = ScrollToSelectedPicture;
@@ -619,6 +771,8 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         #region Events
 
         public event TexturesLoadedHandler TexturesLoaded;
+        public event DesignsLoadedHandler DesignsLoaded;
+        public event ShowNoPictureSelectedWarningEventHandler ShowNoPictureSelectedWarning;
         public event ScrollToSelectedDesignHandler ScrollToSelectedDesign;
         public event ScrollToSelectedTextureHandler ScrollToSelectedTexture;
         public event ScrollToSelectedPictureHandler ScrollToSelectedPicture;

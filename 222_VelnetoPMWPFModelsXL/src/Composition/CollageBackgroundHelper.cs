@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
@@ -38,14 +36,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         /// </summary>
         public void Initialize(bool changeBackgroundMode = false)
         {
-            List<BackgroundStyleViewModel> styles = new List<BackgroundStyleViewModel>();
-            styles.Add(new BackgroundStyleViewModel { NameKey = "FormCollageSelectBackgroundXL.Custom", AutomationName = "TextureButton", Style = BackgroundStyle.Texture });
-            if (DesignsInstalled)
-            {
-                styles.Add(new BackgroundStyleViewModel { NameKey = "FormCollageSelectBackgroundXL.Designed", AutomationName = "DesignButton", Style = BackgroundStyle.Design });
-            }
-            styles.Add(new BackgroundStyleViewModel { NameKey = "FormCollageSelectBackgroundXL.Picture", AutomationName = "PictureButton", Style = BackgroundStyle.Picture });
-            Styles = new ObservableCollection<object>(styles);
+            CreateStyles();
             CurrentBackgroundStyle = changeBackgroundMode ? _selectedBackgroundStyle : BackgroundStyle.Texture;
         }
 

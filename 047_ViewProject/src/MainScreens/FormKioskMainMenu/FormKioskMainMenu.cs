@@ -737,10 +737,19 @@ namespace Velneto.PM.Views.MainScreen
 
 		#region IKioskViewTransition2 Members
 
-		/// <summary>Shown again after a task it launched ended (e.g. More Shopping): the menu as it is now.</summary>
+		/// <summary>
+		/// Shown again after a task it launched ended (e.g. More Shopping): the menu as it is once the task's end is
+		/// done (its session carried over or cancelled by the task's shutdown listeners, which come after the views).
+		/// </summary>
 		public void KioskViewReActivated()
 		{
-			KioskViewActivated();
+			BeginInvoke(new MethodInvoker(delegate
+			{
+				if (!IsDisposed && Controller != null && Controller.State != null && Controller.State.CurrentView == ViewName)
+				{
+					KioskViewActivated();
+				}
+			}));
 		}
 
 		public void KioskViewSuspended()

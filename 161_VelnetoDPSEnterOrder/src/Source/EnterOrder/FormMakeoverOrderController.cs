@@ -77,8 +77,8 @@ namespace Velneto.DPS.EnterOrder
 		private bool										_redeye					= false;
 		private bool										_whiteborder			= false;
 		private bool										_localOrder				= false;
-		private ImageProcessing _originalIPOption = ImageProcessing.Off_Customer;
-		private ImageProcessing _currentIPOption = ImageProcessing.Off_Customer;
+		private ImageProcessing _originalIPOption = ImageProcessing.Off;
+		private ImageProcessing _currentIPOption = ImageProcessing.Off;
 		protected Velneto.RetailPlatform.ShoppingCart.ShoppingCart			_shoppingcart			= null;
 		private AppObjects.ShoppingCartHelper				_helper					= null;
 		Velneto.RetailPlatform.Logging.LoggingHelper			_logger					= null;
@@ -117,15 +117,96 @@ namespace Velneto.DPS.EnterOrder
 			_digitalImgProcOptions[1].imageProcessingValue = ImageProcessing.Pro;
 			_digitalImgProcOptions[1].imageProcessingTextDbKey = "FormOrderSettings.KPTPro";
 
-			_digitalImgProcOptions[2].imageProcessingValue = ImageProcessing.On_Customer;
+			_digitalImgProcOptions[2].imageProcessingValue = ImageProcessing.On;
 			_digitalImgProcOptions[2].imageProcessingTextDbKey = "FormOrderSettings.KPTOn";
 
-			_digitalImgProcOptions[3].imageProcessingValue = ImageProcessing.Off_Customer;
+			_digitalImgProcOptions[3].imageProcessingValue = ImageProcessing.Off;
 			_digitalImgProcOptions[3].imageProcessingTextDbKey = "FormOrderSettings.KPTOff";
 		}
 		#endregion
 
 		#region IController Members
+
+		/// <summary>
+		/// Loads the completed order the clerk chose (State iOrderDetailsOrderID) into a cart for its makeover: a new
+		/// order that remembers the original, its products as the makeover's product list; false when the cart did not
+		/// load whole or the clerk cancelled.
+		/// </summary>
+		public bool EnteringForm()
+		{
+			_orderloadcancelled = false;
+			_cancelEnabled = false;
+			bool loaded = false;
+			try
+			{
+				int originalOrderId = Convert.ToInt32( State[ StateKeys.iOrderDetailsOrderID ] );
+				_BOFactory = new BOFactory();
+				ImportEncryptedAssets( originalOrderId );
+				if( LogOrCancelLoading( "Loading the cart of order " + originalOrderId ) )
+				{
+					return false;
+				}
+
+				_helper = new AppObjects.ShoppingCartHelper( State );
+				loaded = _helper.GetCartFromBusinessObjects( originalOrderId, out _shoppingcart );
+				if( LogOrCancelLoading( "Loaded the cart of order " + originalOrderId ) )
+				{
+					return false;
+				}
+
+				_cartattributes = _shoppingcart.GetAttributeNames();
+				_customerattributes = _shoppingcart.GetCustomerAttributes();
+				_localOrder = Array.IndexOf( _cartattributes, _ORDER_ATTR_INPUT_SOURCE ) >= 0;
+				_zaldano_order = InputSource == InputSource.DigitalProjectCapture;
+				_originalIPOption = _currentIPOption = DigitalImageProcessingOption;
+				_shoppingcart.SetAttribute( _ORDER_ATTR_ORIGINAL_ORDER_ID, originalOrderId );
+				_shoppingcart.SetAttribute( _ORDER_ATTR_ORIGINATOR, _ORIGINATING_CLIENT_NAME );
+
+				object newOrderId;
+				_BOOrder = (IRow)_BOFactory.CreateBO( "Order", out newOrderId );
+				State[ StateKeys.MakeoverProductHastable ] = PreviewProductImageConverter.CreatePreviewProductsFromCart( _shoppingcart, _BOFactory, true );
+			}
+			catch( Exception exc )
+			{
+				_logger.LogErr( "Failed to load the order for its makeover. " + exc.Message + exc.StackTrace );
+				loaded = false;
+			}
+			_cancelEnabled = true;
+			return loaded;
+		}
+
+		/// <summary>
+		/// Starts the makeover: the accepted products and copies, the white border, surface and red eye chosen go into
+		/// the cart, which becomes the new order; the flow starts it with the makeover recipe once it is converted.
+		/// </summary>
+		public void Start( List<List<PreviewProductImage>> prodlist )
+		{
+			try
+			{
+				PreviewProductImageConverter.UpdateShoppingCartFromPreviewProducts( _shoppingcart, prodlist );
+				for( int prodIndex = 0; prodIndex < _shoppingcart.NumberOfProducts; prodIndex++ )
+				{
+					IProductInfo product = _shoppingcart[ prodIndex ];
+					product.SetAttribute( _PROD_ATTR_NUMBER_FULFILLED, 0 );
+					product.SetAttribute( _PROD_ATTR_WHITEBORDER, _whiteborder && IsProductWhiteBorderable( product.ProductTag ) );
+					if( IsProductAlternativeSurfaceable( product.ProductTag ) )
+					{
+						product.SetAttribute( _PROD_ATTR_MEDIA_SURFACE, _mediasurface );
+					}
+				}
+				_shoppingcart.SetAttribute( _ORDER_ATTR_REDEYE, _redeye );
+				ChangeOnRampEdits();
+
+				IConvertToOrder conversion = (IConvertToOrder)_shoppingcart;
+				conversion.OnConvertToOrderEvent += new ConvertToOrderEventHandler( cartConversion_OnConvertToOrderEvent );
+				conversion.ConvertToOrder( (IBusinessObj)_BOOrder );
+			}
+			catch( Exception exc )
+			{
+				_logger.LogErr( "Failed to start the makeover order. " + exc.Message + exc.StackTrace );
+			}
+			Navigate( "continue" );
+		}
 
 		public bool ReadOnly
 		{
@@ -220,12 +301,12 @@ namespace Velneto.DPS.EnterOrder
 			{
 				try
 				{
-					return (ImageProcessing)GetCartValue( _ORDER_ATTR_KPT_PROCESSING, ImageProcessing.Off_Customer );
+					return (ImageProcessing)GetCartValue( _ORDER_ATTR_KPT_PROCESSING, ImageProcessing.Off );
 				}
 				catch( Exception exc )
 				{
 					_logger.LogWarn( "An error occurred while getting the KPT setting from the shopping cart. {0}", exc.ToString() );
-					return ImageProcessing.Off_Customer;
+					return ImageProcessing.Off;
 				}
 			}
 		}
@@ -236,12 +317,12 @@ namespace Velneto.DPS.EnterOrder
 			{
 				try
 				{
-					return( (ImageProcessing)GetCartValue( _ORDER_ATTR_KPT_PROCESSING, ImageProcessing.Off_Customer ) );
+					return( (ImageProcessing)GetCartValue( _ORDER_ATTR_KPT_PROCESSING, ImageProcessing.Off ) );
 				}
 				catch( Exception exc )
 				{
 					_logger.LogWarn( "An error occurred while getting the KPT setting from the shopping cart. {0}", exc.ToString() );
-					return ImageProcessing.Off_Customer;
+					return ImageProcessing.Off;
 				}
 			}
 		}
@@ -256,7 +337,7 @@ namespace Velneto.DPS.EnterOrder
 				{
 					if (!_zaldano_order)
 					{
-						ImageProcessing storedImgProcOption = (ImageProcessing)GetCartValue(_ORDER_ATTR_KPT_PROCESSING, ImageProcessing.Off_Customer);
+						ImageProcessing storedImgProcOption = (ImageProcessing)GetCartValue(_ORDER_ATTR_KPT_PROCESSING, ImageProcessing.Off);
 						for (int i = 0; i < _digitalImgProcOptions.Length; i++)
 						{
 							if (_digitalImgProcOptions[i].imageProcessingValue == storedImgProcOption)
@@ -331,12 +412,12 @@ namespace Velneto.DPS.EnterOrder
 			{
 				try
 				{
-					return (InputSource)GetCartValue( _ORDER_ATTR_INPUT_SOURCE, InputSource.Scanline );
+					return (InputSource)GetCartValue( _ORDER_ATTR_INPUT_SOURCE, InputSource.Unknown );
 				}
 				catch( Exception exc )
 				{
 					_logger.LogWarn( "An error occurred while getting the input source from the shopping cart. {0}", exc.ToString() );
-					return InputSource.Scanline;
+					return InputSource.Unknown;
 				}
 			}
 		}
@@ -384,12 +465,12 @@ namespace Velneto.DPS.EnterOrder
 			{
 				try
 				{
-					return (OrderType)GetCartValue( _ORDER_ATTR_ORDER_TYPE, OrderType.Local );
+					return (OrderType)GetCartValue( _ORDER_ATTR_ORDER_TYPE, OrderType.OrderTypeNone );
 				}
 				catch( Exception exc )
 				{
 					_logger.LogWarn( "An error occurred while getting the order type from the shopping cart. {0}", exc.ToString() );
-					return OrderType.Local;
+					return OrderType.OrderTypeNone;
 				}
 			}
 		}
@@ -400,12 +481,12 @@ namespace Velneto.DPS.EnterOrder
 			{
 				try
 				{
-					return (FilmRollType)GetCartValue( _ORDER_ATTR_ROLL_TYPE, FilmRollType._110 );
+					return (FilmRollType)GetCartValue( _ORDER_ATTR_ROLL_TYPE, FilmRollType.RollTypeNone );
 				}
 				catch( Exception exc )
 				{
 					_logger.LogWarn( "An error occurred while getting the roll type from the shopping cart. {0}", exc.ToString() );
-					return FilmRollType._110;
+					return FilmRollType.RollTypeNone;
 				}
 			}
 		}
@@ -645,6 +726,19 @@ namespace Velneto.DPS.EnterOrder
 			}
 
 			return defaultobject;
+		}
+
+		// The printer the product was ordered on: its destination in the order, else the product's destination here.
+		private string GetOriginalPrinterName( string prodID )
+		{
+			for( int prodIndex = 0; _shoppingcart != null && prodIndex < _shoppingcart.NumberOfProducts; prodIndex++ )
+			{
+				if( _shoppingcart[ prodIndex ].ProductTag == prodID && !string.IsNullOrEmpty( _shoppingcart[ prodIndex ].ProductDestinationTag ) )
+				{
+					return _shoppingcart[ prodIndex ].ProductDestinationTag;
+				}
+			}
+			return _productHelper.GetProductDestination( prodID );
 		}
 
 		private bool LogOrCancelLoading( string logmessage )

@@ -404,9 +404,16 @@ namespace Velneto.DPS.SimpleOrders
 			base.btnPriority_Click (sender, e);
 		}
 
+		private bool _bRefreshingOnInvalidate; // Mono invalidates the form when the refresh hides a row
+
 		protected override void OnInvalidated(InvalidateEventArgs e)
 		{
-			RefreshView();
+			if (!_bRefreshingOnInvalidate)
+			{
+				_bRefreshingOnInvalidate = true;
+				try { RefreshView(); }
+				finally { _bRefreshingOnInvalidate = false; }
+			}
 			base.OnInvalidated (e);
 		}
 			

@@ -8,7 +8,6 @@ using Velneto.PM.MIKEObjects;
 using Velneto.PM.WPF.Views.SelectionXL;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.PM.WPF.CommonXL.Helpers;
 using Velneto.RetailPlatform.Logging;
 using System.Windows.Forms.Integration;
 using Velneto.PM.GUIComponents;

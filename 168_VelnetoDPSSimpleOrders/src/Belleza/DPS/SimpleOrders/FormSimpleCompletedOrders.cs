@@ -383,9 +383,16 @@ namespace Velneto.DPS.SimpleOrders
 			base.btnSource_Click(sender, e);
 		}
 
+		private bool _bRefreshingOnInvalidate; // Mono invalidates the form when the refresh hides a row
+
 		protected override void OnInvalidated(InvalidateEventArgs e)
 		{
-			this.RefreshView();
+			if (!_bRefreshingOnInvalidate)
+			{
+				_bRefreshingOnInvalidate = true;
+				try { this.RefreshView(); }
+				finally { _bRefreshingOnInvalidate = false; }
+			}
 
 			base.OnInvalidated (e);
 		}

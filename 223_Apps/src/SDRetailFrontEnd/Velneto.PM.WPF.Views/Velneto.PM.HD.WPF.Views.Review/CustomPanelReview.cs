@@ -11,15 +11,12 @@ using Velneto.RetailPlatform.GreetingCard;
 
 using PrintPanelLayoutDescription = Velneto.RetailPlatform.Gui.WPF.MultiPanelCropEditor.PrintPanelLayoutDescription;
 using PrintPanel = Velneto.RetailPlatform.Gui.WPF.MultiPanelCropEditor.PrintPanel;
-using PrintPanelLayoutDescriptionProvider = Velneto.RetailPlatform.Gui.APIWpfImage.MultiPanelViewXL.PrintPanelLayoutDescriptionProvider;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.Gui.APIWpfImage.MultiPanelViewXL;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.MultiPanel;
 using Velneto.RetailPlatform.Common;
 using Velneto.RetailPlatform.Media;
 using System.Windows;
-using Velneto.PM.WPF.Common.AppSupport;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Common.Session;
 

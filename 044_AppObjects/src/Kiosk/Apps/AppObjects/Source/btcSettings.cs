@@ -661,6 +661,80 @@ namespace Velneto.PM.AppObjects
         public string ThermalPrintProductsPhotoMagnetSizeDefault
         {
             get { return Cfg.GetString(btcThermalSettingsValuesKey, "PrintProductsPhotoMagnetSizeDefault", ""); }
+            set { Cfg.SetString(btcThermalSettingsValuesKey, "PrintProductsPhotoMagnetSizeDefault", value); }
+        }
+
+        /// <summary>
+        /// The behind-the-counter photo magnet sizes shown on the initial customizer page (184 FormSetupBtcThermalPrintProductsController)
+        /// </summary>
+        public string ThermalPrintProductsPhotoMagnetSizeFavorite1
+        {
+            get { return Cfg.GetString(btcThermalSettingsValuesKey, "PrintProductsPhotoMagnetSizeFavorite1", ""); }
+            set { Cfg.SetString(btcThermalSettingsValuesKey, "PrintProductsPhotoMagnetSizeFavorite1", value); }
+        }
+
+        public string ThermalPrintProductsPhotoMagnetSizeFavorite2
+        {
+            get { return Cfg.GetString(btcThermalSettingsValuesKey, "PrintProductsPhotoMagnetSizeFavorite2", ""); }
+            set { Cfg.SetString(btcThermalSettingsValuesKey, "PrintProductsPhotoMagnetSizeFavorite2", value); }
+        }
+
+        /// <summary>
+        /// Sequence of choices for the photo magnet sizes (ThermalSettingsPrivate\BTCPrintProductsPhotoMagnetSizeDefaultList\&lt;size&gt; SortOrder)
+        /// </summary>
+        public string[] ThermalPrintProductsPhotoMagnetSizeDefaultList
+        {
+            get
+            {
+                String pathSize = thermalPrivatePath + @"BTCPrintProductsPhotoMagnetSizeDefaultList\";
+                String[] mediaList = Cfg.GetSubKeyNames(pathSize);
+                String[] sizeList = new String[mediaList.Length];
+                for (int i = 0; i < mediaList.Length; i++)
+                {
+                    sizeList[Cfg.GetInt(pathSize + mediaList[i], nameSortOrderString, 1) - 1] = mediaList[i];
+                }
+                return sizeList;
+            }
+        }
+
+        /// <summary>
+        /// The behind-the-counter panoramic print size preselected on the initial screen ("None": none), and the sizes shown
+        /// on the initial customizer page (184 FormSetupBtcThermalPrintProductsController)
+        /// </summary>
+        public string ThermalPanoramicPrintProductsSizeDefault
+        {
+            get { return Cfg.GetString(btcThermalSettingsValuesKey, "PanoramicPrintProductsSizeDefault", "None"); }
+            set { Cfg.SetString(btcThermalSettingsValuesKey, "PanoramicPrintProductsSizeDefault", value); }
+        }
+
+        public string ThermalPanoramicPrintProductsSizeFavorite1
+        {
+            get { return Cfg.GetString(btcThermalSettingsValuesKey, "PanoramicPrintProductsSizeFavorite1", ""); }
+            set { Cfg.SetString(btcThermalSettingsValuesKey, "PanoramicPrintProductsSizeFavorite1", value); }
+        }
+
+        public string ThermalPanoramicPrintProductsSizeFavorite2
+        {
+            get { return Cfg.GetString(btcThermalSettingsValuesKey, "PanoramicPrintProductsSizeFavorite2", ""); }
+            set { Cfg.SetString(btcThermalSettingsValuesKey, "PanoramicPrintProductsSizeFavorite2", value); }
+        }
+
+        /// <summary>
+        /// Sequence of choices for the panoramic print sizes (ThermalSettingsPrivate\BTCPanoramicPrintProductsSizeDefaultList\&lt;size&gt; SortOrder)
+        /// </summary>
+        public string[] ThermalPanoramicPrintProductsSizeDefaultList
+        {
+            get
+            {
+                String pathSize = thermalPrivatePath + @"BTCPanoramicPrintProductsSizeDefaultList\";
+                String[] mediaList = Cfg.GetSubKeyNames(pathSize);
+                String[] sizeList = new String[mediaList.Length];
+                for (int i = 0; i < mediaList.Length; i++)
+                {
+                    sizeList[Cfg.GetInt(pathSize + mediaList[i], nameSortOrderString, 1) - 1] = mediaList[i];
+                }
+                return sizeList;
+            }
         }
 
         /// <summary>

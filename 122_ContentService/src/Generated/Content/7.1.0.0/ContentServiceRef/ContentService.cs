@@ -122,5 +122,15 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         OerIndex = 36,
+        
+        // the later content service's groupings: 051 FormSelectCollageBannerController (Banner "Banner", Card "FlatCard", GiftingAll a product id)
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Banner = 37,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Card = 38,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        GiftingAll = 39,
     }
 }

@@ -22,7 +22,7 @@ namespace Velneto.PM.Views.Btc
 
 			_btcProducts = true;
 
-			_mediaType = eMediaType.Thermal;
+			_mediaType = eMediaType.thermal;
 			_apsCategories = new string[] {System.Enum.GetName(typeof(eCategory), eCategory.APS)};
 			_miniCategories = new string[] {System.Enum.GetName(typeof(eCategory), eCategory.Mini)};
 			_multiUpCategories = new string[] {System.Enum.GetName(typeof(eCategory), eCategory.MultiUp)};

@@ -85,7 +85,9 @@ namespace Velneto.DPS.Preview2
             TNView6,
             TNView20,
             TNView24,
-            TNViewRow
+            TNViewRow,
+            // the simple passports' image selection (169): the grid of thumbnails
+            IMAGE_VIEW = TNView20,
         }
 
         #endregion
