@@ -810,6 +810,27 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(SimpleOrdersTask));
         }
 
+        // The simple queues' order columns (set DPSSimpleMode): a column that can be switched off and is (the network ID,
+        // Enabled false) is hidden on the active queue, and the next one (the customer's name) takes its place.
+        static void SimpleQueueColumns()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Assert.True(Cfg.SetBool(@"DPSSimpleMode\Columns\NetworkID", "Enabled", false));
+            var taskId = UIPManager.StartNavigationTask("DPSSimpleOrders", new SessionTask(null));
+            ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info")).TasksInitialized = true;
+            KioskFormViewManager.BringTaskContainerToFront(taskId);
+            var active = Assert.IsType<Velneto.DPS.SimpleOrders.FormSimpleActiveOrders>(ActiveView);
+            var networkId = active.Controls.Find("btnNetworkID", true).Single();
+            Assert.False(networkId.Visible);
+            Assert.Equal(networkId.Left, active.Controls.Find("btnName", true).Single().Left);
+        }
+
+        [Fact]
+        public void SimpleQueueHidesAColumnSwitchedOffAndMovesTheNextIntoItsPlace()
+        {
+            InFreshDomain(() => Run(SimpleQueueColumns));
+        }
+
         // The Admin tab's Print Products button opens the print products setup (its category from the view's Categories);
         // unticking 5R and saving writes it off in the product settings (ProductSetupSettings ProductMap) and returns to
         // the menu; 4R stays offered.

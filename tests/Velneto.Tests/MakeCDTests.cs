@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The picture CD (issues 15, 18): the main menu's MakeCD item starts the MakeCD task of the shipped uip.xml.
+    // The discs (issues 15, 18): the main menu's MakeCD and MakeUSB items start their tasks of the shipped uip.xml.
     [Collection("SystemBase")]
     public class MakeCDTests
     {
@@ -37,13 +37,31 @@ namespace Velneto.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        // The kiosk started with two pictures on its input and the picture CD on (UM_WPCD_PICTURE_CD_OUTPUT_ENABLED): the
-        // main menu's MakeCD item shows the CD options, whose button (ArchiveBtn or CustomBtn) leads to the input select
-        // screen; its memory card/USB item looks for the pictures.
-        static ISession ChooseCD(string button, string inputView)
+        // The picture CD on (UM_WPCD_PICTURE_CD_OUTPUT_ENABLED): the main menu's MakeCD item shows the CD options, whose
+        // button (ArchiveBtn or CustomBtn) leads to the input select screen; its memory card/USB item looks for the pictures.
+        static ISession ChooseCD(string button, string inputView,
+            string userMode = "UM_WPCD_PICTURE_CD_OUTPUT_ENABLED", string itemLabel = "MainMenu.MakeCD")
         {
             Application.DoEvents();
-            Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_WPCD_PICTURE_CD_OUTPUT_ENABLED", true);
+            Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", userMode, true);
+            var menu = StartAtMainMenu();
+            Assert.Equal(2, menu.TopMenuItemCount);
+            Assert.Equal(itemLabel, menu.LabelDatabaseKey(1));
+            menu.MenuButtonPressed(menu.ButtonTag(1));
+
+            Pump(() => ActiveView().ViewName != "mainMenu");
+            Assert.Equal("makeCDOptions", ActiveView().ViewName);
+            Click(((Control)ActiveView()).Controls.Find(button, true)[0]);
+            Pump(() => ActiveView().ViewName != "makeCDOptions");
+            Assert.Equal(inputView, ActiveView().ViewName);
+            var inputs = (FormKioskMainMenuController)ActiveView().Controller;
+            inputs.MenuButtonPressed(inputs.ButtonTag(0));
+            return SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+        }
+
+        // The kiosk started with two pictures on its input, at its main menu.
+        static FormKioskMainMenuController StartAtMainMenu()
+        {
             var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
             Directory.CreateDirectory(input);
             foreach (var name in new[] { "beach", "garden" })
@@ -59,19 +77,7 @@ namespace Velneto.Tests
                     Click((Control)ActiveView());
                 return ActiveView().ViewName == "mainMenu";
             });
-            var menu = (FormKioskMainMenuController)ActiveView().Controller;
-            Assert.Equal(2, menu.TopMenuItemCount);
-            Assert.Equal("MainMenu.MakeCD", menu.LabelDatabaseKey(1));
-            menu.MenuButtonPressed(menu.ButtonTag(1));
-
-            Pump(() => ActiveView().ViewName != "mainMenu");
-            Assert.Equal("makeCDOptions", ActiveView().ViewName);
-            Click(((Control)ActiveView()).Controls.Find(button, true)[0]);
-            Pump(() => ActiveView().ViewName != "makeCDOptions");
-            Assert.Equal(inputView, ActiveView().ViewName);
-            var inputs = (FormKioskMainMenuController)ActiveView().Controller;
-            inputs.MenuButtonPressed(inputs.ButtonTag(0));
-            return SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            return (FormKioskMainMenuController)ActiveView().Controller;
         }
 
         // All pictures leads to the CD of every picture (DumpNRunProgressController), then to the order summary with that
@@ -114,6 +120,88 @@ namespace Velneto.Tests
         public void MainMenuPictureCDChosenPicturesGoOntoAPictureCD()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ChosenPicturesGoOntoAPictureCD));
+        }
+
+        // More shopping (issues 17, 18): the order summary's More Shopping keeps the cart and goes back to the main menu,
+        // which asks its items' availability again: with a CD in the cart the picture CD is no longer offered. The input
+        // select screen's Previous then goes back to the main menu without cancelling the cart (MoreShoppingMainPrevious).
+        static void MoreShoppingOffersNoSecondCDAndPreviousKeepsTheCart()
+        {
+            ISession session = ChooseCD("ArchiveBtn", "makeCDArchiveInput");
+            Pump(() => ActiveView().ViewName == "orderSummary");
+            ((Velneto.PM.Views.OrderSummary.FormOrderSummaryController)ActiveView().Controller).MoreShoppingPressed();
+            Pump(() => ActiveView().ViewName == "mainMenu");
+            var menu = (FormKioskMainMenuController)ActiveView().Controller;
+            string labels = null;
+            DateTime shown = DateTime.Now.AddSeconds(10);
+            Pump(() => (labels = string.Join(",", System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, menu.TopMenuItemCount), menu.LabelDatabaseKey))) == "MainMenu.Prints" || DateTime.Now > shown);
+            Assert.Equal("MainMenu.Prints", labels);
+            Assert.True(menu.IsMoreShopping());
+            menu.MenuButtonPressed(menu.ButtonTag(0));
+            Pump(() => ActiveView().ViewName == "printsInput");
+            ((FormKioskMainMenuController)ActiveView().Controller).HandlePrevious();
+            Pump(() => ActiveView().ViewName == "mainMenu");
+            var cart = (IShoppingCart)session.GetBusinessObject("shopping-cart");
+            Assert.Equal(1, cart.NumberOfProducts);
+            Assert.True(((FormKioskMainMenuController)ActiveView().Controller).IsMoreShopping());
+        }
+
+        [Fact]
+        public void MainMenuMoreShoppingOffersNoSecondCDAndPreviousKeepsTheCart()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(MoreShoppingOffersNoSecondCDAndPreviousKeepsTheCart));
+        }
+
+        // The USB drive (issues 15, 18): with the USB output destination enabled (DLX LocalUSB 'enabled'), the main menu's
+        // MakeUSB item starts the MakeUSB task at its input select screen; the pictures found all go onto one USB drive
+        // (DumpNRunUSBProgressController), which the order summary shows in the cart.
+        static void AllPicturesGoOntoAUSBDrive()
+        {
+            Application.DoEvents();
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "database", "DLX.db")))
+            {
+                db.Open();
+                var enable = db.CreateCommand();
+                enable.CommandText = "UPDATE ProductDestinationProperty SET PropertyValue='True' WHERE Destination='LocalUSB' AND PropertyName='enabled'";
+                Assert.Equal(1, enable.ExecuteNonQuery());
+            }
+            var menu = StartAtMainMenu();
+            Assert.Equal(2, menu.TopMenuItemCount);
+            Assert.Equal("MainMenu.MakeUSB", menu.LabelDatabaseKey(1));
+            menu.MenuButtonPressed(menu.ButtonTag(1));
+            Pump(() => ActiveView().ViewName != "mainMenu");
+            Assert.Equal("makeUSBInput", ActiveView().ViewName);
+            var inputs = (FormKioskMainMenuController)ActiveView().Controller;
+            inputs.MenuButtonPressed(inputs.ButtonTag(0));
+            ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            Pump(() => ActiveView().ViewName == "orderSummary");
+            var cart = (IShoppingCart)session.GetBusinessObject("shopping-cart");
+            Assert.Equal(1, cart.NumberOfProducts);
+            Assert.Equal("ArchiveUSB", cart[0].ProductTag);
+            Assert.Equal("LocalUSB", cart[0].ProductDestinationTag);
+        }
+
+        [Fact]
+        public void MainMenuUSBDriveAllPicturesGoOntoOneDrive()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(AllPicturesGoOntoAUSBDrive));
+        }
+
+        // The retailer's CD (issues 15, 18): with UM_RETAILER_CD_OUTPUT_ENABLED on, the main menu's RetailerCD item starts the
+        // MakeCD task for the retailer's CD: all pictures go onto a RetailerCDArchive.
+        static void RetailerCDAllPicturesGoOntoTheStoreCD()
+        {
+            ISession session = ChooseCD("ArchiveBtn", "makeCDArchiveInput", "UM_RETAILER_CD_OUTPUT_ENABLED", "RetailerCD.AppButtonLabel");
+            Pump(() => ActiveView().ViewName == "orderSummary");
+            var cart = (IShoppingCart)session.GetBusinessObject("shopping-cart");
+            Assert.Equal(1, cart.NumberOfProducts);
+            Assert.Equal("RetailerCDArchive", cart[0].ProductTag);
+        }
+
+        [Fact]
+        public void MainMenuRetailerCDAllPicturesGoOntoTheStoreCD()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(RetailerCDAllPicturesGoOntoTheStoreCD));
         }
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.CommonXL;
-using Velneto.RetailPlatform.GUI.WPF;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
@@ -17,18 +15,14 @@ using System.Windows.Controls;
 using Velneto.RetailPlatform.MultiPanel;
 using System.Windows.Threading;
 using Velneto.PM.GUIComponents;
-using Velneto.RetailPlatform.Gui.WPF.GpeXL;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.CategoryManager;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.PM.Common.Interfaces;
-using Velneto.RetailPlatform.BusinessObjects.POSInterfacesAndClasses;
-using Velneto.RetailPlatform.BusinessObjects.KANVInterfacesAndClasses;
+using ProductInstance = Velneto.PM.MIKEObjects.ProductInstance;
 
 namespace Velneto.PM.WPF.Views.Review
 {

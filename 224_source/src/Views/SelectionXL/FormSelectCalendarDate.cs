@@ -5,11 +5,9 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.PM.WPF.Models.SelectionXL;
 using Velneto.PM.Common.Session;
 using Velneto.PM.Views.Keyboards;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.WPF.Common;
 using Velneto.PM.GUIComponents;
 
 namespace Velneto.PM.WPF.Views.SelectionXL
