@@ -726,6 +726,49 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ScanFilm));
         }
 
+        // Enter order, an order from a completed order (graph DPSEnterOrder, "selectCompletedOrder"): the makeover
+        // (FormMakeoverOrderController) loads the products of the order the completed queue's Makeover chose
+        // (iOrderDetailsOrderID); Start makes a new order of the accepted products and copies and returns to enter order.
+        static void MakeoverOrder()
+        {
+            Application.DoEvents();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+            var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local");
+            print.NumberOfCopies = 2;
+            Assert.True(cart.AddProduct(print));
+            object key;
+            int completedId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
+            var navigator = new RecordingNavigator("DPSEnterOrder");
+            navigator.CurrentState = StateFactory.Load("DPSEnterOrder", Guid.NewGuid());
+            navigator.CurrentState["iOrderDetailsOrderID"] = completedId;
+            Func<string, object> controllerOf = view => GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(
+                UIPConfiguration.Config.GetViewSettings(view).Controller), new object[] { navigator });
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)controllerOf("enterOrder");
+            enter.InputSource = InputSource.CompletedOrder;
+            Assert.True(enter.Start());
+            var graph = UIPConfiguration.Config.GetNavigationGraphSettings("DPSEnterOrder");
+            Assert.Equal("makeoverOrder", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
+
+            var makeover = (Velneto.DPS.EnterOrder.FormMakeoverOrder.IController)controllerOf("makeoverOrder");
+            Assert.True(makeover.EnteringForm());
+            var products = makeover.GetProductListandQuantities();
+            Assert.Equal(new[] { "4x6" }, products.SelectMany(list => list).Select(product => product.ProductInfoRecord.ProductTag).ToArray());
+            makeover.Start(products);
+            Assert.Equal("enterOrder", graph.GetNode("makeoverOrder").GetNavigateToView(navigator.Last));
+            var made = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
+                .Select(row => Convert.ToInt32(row["orderId"])).Max();
+            Assert.NotEqual(completedId, made);
+            var prints = ((IRowCollection)((IRow)new BOFactory().GetBO("Order", made, false)).GetChild("ProductCollection")).FindRows("", "productId");
+            Assert.Equal(new[] { "4x6 2" }, prints.Select(row => row["productIdentifier"] + " " + row["numberOfCopies"]).ToArray());
+        }
+
+        [Fact]
+        public void MakeoverOfACompletedOrderLoadsItsProductsAndStartsANewOrder()
+        {
+            InFreshDomain(() => Run(MakeoverOrder));
+        }
+
         // Manage orders, completed queue: the Details button of a listed order shows the order details (graph
         // DPSManageOrders, "details"), which load that order and paint (their order list box's background is the
         // graphic of FormOrderEntry.orderSummaryScrollbox; without it, SmoothScrollBox's layout left its slider

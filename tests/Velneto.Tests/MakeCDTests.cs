@@ -12,7 +12,8 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The discs (issues 15, 18): the main menu's MakeCD and MakeUSB items start their tasks of the shipped uip.xml.
+    // The discs (issues 15, 18): the main menu's MakeCD, RetailerCD, MakeDVD and MakeUSB items start their tasks of the
+    // shipped uip.xml.
     [Collection("SystemBase")]
     public class MakeCDTests
     {
@@ -165,20 +166,47 @@ namespace Velneto.Tests
                 enable.CommandText = "UPDATE ProductDestinationProperty SET PropertyValue='True' WHERE Destination='LocalUSB' AND PropertyName='enabled'";
                 Assert.Equal(1, enable.ExecuteNonQuery());
             }
-            var menu = StartAtMainMenu();
-            Assert.Equal(2, menu.TopMenuItemCount);
-            Assert.Equal("MainMenu.MakeUSB", menu.LabelDatabaseKey(1));
-            menu.MenuButtonPressed(menu.ButtonTag(1));
-            Pump(() => ActiveView().ViewName != "mainMenu");
-            Assert.Equal("makeUSBInput", ActiveView().ViewName);
-            var inputs = (FormKioskMainMenuController)ActiveView().Controller;
-            inputs.MenuButtonPressed(inputs.ButtonTag(0));
-            ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
-            Pump(() => ActiveView().ViewName == "orderSummary");
+            ISession session = ChooseDisc("MainMenu.MakeUSB", "makeUSBInput");
             var cart = (IShoppingCart)session.GetBusinessObject("shopping-cart");
             Assert.Equal(1, cart.NumberOfProducts);
             Assert.Equal("ArchiveUSB", cart[0].ProductTag);
             Assert.Equal("LocalUSB", cart[0].ProductDestinationTag);
+        }
+
+        // The main menu's second item (the disc of the test) starts its task at its input select screen, whose memory
+        // card/USB item leads through the pictures found to the order summary.
+        static ISession ChooseDisc(string itemLabel, string inputView)
+        {
+            var menu = StartAtMainMenu();
+            Assert.Equal(2, menu.TopMenuItemCount);
+            Assert.Equal(itemLabel, menu.LabelDatabaseKey(1));
+            menu.MenuButtonPressed(menu.ButtonTag(1));
+            Pump(() => ActiveView().ViewName != "mainMenu");
+            Assert.Equal(inputView, ActiveView().ViewName);
+            var inputs = (FormKioskMainMenuController)ActiveView().Controller;
+            inputs.MenuButtonPressed(inputs.ButtonTag(0));
+            ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            Pump(() => ActiveView().ViewName == "orderSummary");
+            return session;
+        }
+
+        // The picture DVD (issues 15, 18): with UM_VELNETO_ARCHIVE_DVD_APP_ENABLED on, the main menu's MakeDVD item starts
+        // the MakeDVD task; the pictures found all go onto one DVD (DumpNRunDVDProgressController), in the cart.
+        static void AllPicturesGoOntoAPictureDVD()
+        {
+            Application.DoEvents();
+            Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_VELNETO_ARCHIVE_DVD_APP_ENABLED", true);
+            ISession session = ChooseDisc("MainMenu.MakeDVD", "makeDVDInput");
+            var cart = (IShoppingCart)session.GetBusinessObject("shopping-cart");
+            Assert.Equal(1, cart.NumberOfProducts);
+            Assert.Equal("PictureDVDArchive", cart[0].ProductTag);
+            Assert.Equal("LocalDVD", cart[0].ProductDestinationTag);
+        }
+
+        [Fact]
+        public void MainMenuPictureDVDAllPicturesGoOntoOneDVD()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(AllPicturesGoOntoAPictureDVD));
         }
 
         [Fact]

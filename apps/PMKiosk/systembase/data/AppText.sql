@@ -54,6 +54,9 @@ INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.MessageTextKey', 'Putting y
 INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.ProgressTextKey', 'Adding pictures');
 INSERT INTO [Messages] VALUES ('Adding.Images', 'Your pictures could not be added to the CD.');
 INSERT INTO [Messages] VALUES ('MainMenu.MakeUSB', 'USB drive');
+INSERT INTO [Messages] VALUES ('MainMenu.MakeDVD', 'Picture DVD');
+INSERT INTO [Messages] VALUES ('DumpNRunDVDProgressController.MessageTextKey', 'Putting your pictures on the DVD...');
+INSERT INTO [Messages] VALUES ('DumpNRunDVDProgressController.ProgressTextKey', 'Adding pictures');
 INSERT INTO [Messages] VALUES ('RetailerCD.AppButtonLabel', 'Store CD');
 INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions_RetailerCD.Instuctions', 'Which pictures go onto your store CD?');
 INSERT INTO [Messages] VALUES ('FormSelectMakeCDOptions_RetailerCD.Archive', 'All pictures');

@@ -746,6 +746,12 @@ INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUs
 INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [SortValue], [PriceableItemId]) VALUES ('RetailerCD', 'LocalCD', 'Instant', 11, 'RetailerCD');
 INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('RetailerCD', 'Store CD', 'Store CD', '000000000104', 'Product', 'Discs', 11);
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('RetailerCD', 1, 599, 599, 0, 0);
+-- the picture DVD of all the input's pictures (the MakeDVD item, MakeDVDAppController; the order summary's DVD upsell)
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (12, 'PictureDVDArchive', 'Picture DVD (all pictures)', 'DVD', 'Discs', 'Product', 999, 12);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [SortValue], [PriceableItemId]) VALUES ('PictureDVDArchive', 'LocalDVD', 'Instant', 12, 'PictureDVDArchive');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('PictureDVDArchive', 'Picture DVD (all pictures)', 'Picture DVD (all pictures)', '000000000105', 'Product', 'Discs', 12);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('PictureDVDArchive', 1, 999, 999, 0, 0);
+INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalDVD', 'Instant', 4);
 -- the USB drive of all the input's pictures (MakeUSBAppController's default product ArchiveUSB, destination LocalUSB; the
 -- destination's 'enabled' property, off as shipped, offers the main menu's MakeUSB item)
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (9, 'ArchiveUSB', 'USB drive (all pictures)', 'USB', 'Discs', 'Product', 999, 9);
