@@ -767,7 +767,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 		}
 		#endregion
 		#region NGLULayoutSelector
-		protected virtual INGLULayoutSelector NGLULayoutSelector
+		public virtual INGLULayoutSelector NGLULayoutSelector
 		{
 			get
 			{

@@ -50,6 +50,26 @@ namespace Velneto.PM.ContentInteractor
             return Call(client => client.GetContentInfo(SubmitterId, Language, contentId));
         }
 
+        /// <summary>The client's model of a content for the usage (a theme, a calendar theme...: ContentServiceClient's
+        /// GetContentInfo), in the kiosk's language; productId is the product the content is loaded for.</summary>
+        public Velneto.RetailPlatform.ContentServiceClient.IContentInfo GetContentInfo(string submitterId, string contentId, string usage, string productId)
+        {
+            Velneto.RetailPlatform.ContentServiceClient.ContentServiceClient client = new Velneto.RetailPlatform.ContentServiceClient.ContentServiceClient();
+            try
+            {
+                return client.GetContentInfo(submitterId, Language, contentId, usage);
+            }
+            finally
+            {
+                client.Close();
+            }
+        }
+
+        public Velneto.RetailPlatform.ContentServiceClient.IContentInfo GetContentInfo(string contentId, string usage, string productId)
+        {
+            return GetContentInfo(SubmitterId, contentId, usage, productId);
+        }
+
         public GetAssetsResponse GetAssets(string submitterId, string contentId, Resolution resolution)
         {
             return GetAssets(submitterId, Language, contentId, resolution);

@@ -40,5 +40,13 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		{
 			Navigate(State.NavigateValue);
 		}
+
+		/// <summary>Ends the task: its container closes and UIPManager.OnCompletion runs.</summary>
+		public void EndTask(TaskEndOptions endOptions)
+		{
+			if (endOptions.NavigationGraphName == null)
+				endOptions.NavigationGraphName = Navigator.Name;
+			Navigator.ViewManager.EndTask(State.TaskId, endOptions);
+		}
 	}
 }

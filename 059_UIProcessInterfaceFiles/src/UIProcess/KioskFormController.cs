@@ -55,14 +55,6 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			Navigator.Redirect(navigateValue);
 		}
 
-		/// <summary>Ends the task: its container closes and UIPManager.OnCompletion runs.</summary>
-		public void EndTask(TaskEndOptions endOptions)
-		{
-			if (endOptions.NavigationGraphName == null)
-				endOptions.NavigationGraphName = Navigator.Name;
-			Navigator.ViewManager.EndTask(State.TaskId, endOptions);
-		}
-
 		/// <summary>True while this controller's view is the active view of the frontmost container.</summary>
 		public bool IsActiveController
 		{

@@ -51,6 +51,20 @@ namespace Velneto.DPS.AppObjects
             set { Cfg.SetBool(ReceiptBarcodeSettingKey, "OrderTotalBarcode", value); }
         }
 
+        /// <summary>
+        /// The currency of the labels' prices: the label maker reads it from the pricing settings when it prints
+        /// (PricingSettingsValues Currency, which the pricing setup sets), so there is nothing more to set here.
+        /// </summary>
+        public static void SetCurrency(Currency currency)
+        {
+        }
+
+        /// <summary>Whether the receipt labels print the unit prices (PricingSettingsValues PricingEnabled).</summary>
+        public static bool IsUnitPriceEnabled
+        {
+            set { Cfg.SetBool("PricingSettingsValues", "PricingEnabled", value); }
+        }
+
         private const string ReceiptBarcodeSettingKey = @"ReceiptSettings\BarcodeSetting";
     }
 }

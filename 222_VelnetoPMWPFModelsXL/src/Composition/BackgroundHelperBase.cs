@@ -548,7 +548,10 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     for (int backgroundIndex = 0; backgroundAssets != null && backgroundIndex < theme.Backgrounds.Count && backgroundIndex < backgroundAssets.Count; backgroundIndex++)
                     {
                         ThemeBackground background = new ThemeBackground(backgroundAssets[backgroundIndex].URL, theme, theme.Backgrounds[backgroundIndex].Id, backgroundIndex);
-                        textures.Add(new TextureBackgroundViewModel(background, _textureTintSupplier, string.Format("Texture_{0}", textures.Count.ToString("000000"))));
+                        textures.Add(new TextureBackgroundViewModel(background, _textureTintSupplier, string.Format("Texture_{0}", textures.Count.ToString("000000")))
+                        {
+                            AssetType = backgroundAssets[backgroundIndex].Type
+                        });
                     }
                 }
                 catch (Exception ex)

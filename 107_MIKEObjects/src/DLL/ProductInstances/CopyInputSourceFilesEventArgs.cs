@@ -13,7 +13,8 @@ namespace Velneto.PM.MIKEObjects
         private string _fileNameInError;
         private CopyInputSourceFilesCompletionStatus _completionStatus;
 
-        public enum CopyInputSourceFilesEventType { CopyInputSourceFilesStarted, CopyInputSourceFilesProgress, CopyInputSourceFilesError, CopyInputSourceFilesComplete, CopyInputSourceFilesBegin = CopyInputSourceFilesStarted };
+        public enum CopyInputSourceFilesEventType { CopyInputSourceFilesStarted, CopyInputSourceFilesProgress, CopyInputSourceFilesError, CopyInputSourceFilesComplete, CopyInputSourceFilesBegin = CopyInputSourceFilesStarted,
+            CopyInputSourceFileStart = CopyInputSourceFilesStarted, CopyInputSourceFileFailToFind = CopyInputSourceFilesError };
         public enum CopyInputSourceFilesCompletionStatus { NotCompletedYet, Failed, CompletedSuccessfully, CompletedWithErrors };
 
         public CopyInputSourceFilesEventArgs(
@@ -52,6 +53,11 @@ namespace Velneto.PM.MIKEObjects
         {
             get { return _fileNameInError; }
         }
+
+        /// <summary>
+        /// Returns the identifier of the source whose file could not be copied, or null.
+        /// </summary>
+        public string Identifier { get; set; }
 
         /// <summary>
         /// Returns the completion status when the event type is CopyInputSourceFilesComplete...  returns NotCompletedYet in all other cases.

@@ -1166,6 +1166,100 @@ namespace Velneto.PM.MIKEObjects
 
         #endregion
 
+        #region Sources held by the instance (specialty products: their inputs' image chains)
+
+        /// <summary>
+        /// An input of a specialty product restored from a checkpoint gets the new session again (its product
+        /// edits and their image edits keep the session only while running).
+        /// </summary>
+        protected void UpdateItemForCrash(IProductCompoundInput input, ISession session, IConvertIDToObject idConverter)
+        {
+            ProdItemProductEdits productEdits = input as ProdItemProductEdits;
+            if (productEdits == null)
+            {
+                return;
+            }
+            productEdits.Session = session;
+            ProdItemImageEdits imageEdits = productEdits.Supplier as ProdItemImageEdits;
+            if (imageEdits != null)
+            {
+                imageEdits.Session = session;
+            }
+        }
+
+        public virtual void UpdateIPRImageSources(List<IIPRImageSource> newIPRImageSources)
+        {
+            // the instance's items follow their input sources; only specialty products hold image chains of their own
+        }
+
+        public virtual void UpdateSources(List<ISource> newSources)
+        {
+            // the instance's items follow their input sources; only specialty products hold image chains of their own
+        }
+
+        /// <summary>
+        /// The image chain of an input whose source is an IPR image of the same IPR id as one of the new sources
+        /// gets that new source.
+        /// </summary>
+        protected void UpdateImageChainWithIPRImageSource(List<IIPRImageSource> newIPRImageSources, IImageDataSupplier input)
+        {
+            ImageEdits edits;
+            IIPRImageSource current = SourceOfChain(input, out edits) as IIPRImageSource;
+            if (current == null || edits == null || current.TheIIPRImageInfo == null)
+            {
+                return;
+            }
+            foreach (IIPRImageSource newSource in newIPRImageSources)
+            {
+                if (newSource.TheIIPRImageInfo != null && newSource.TheIIPRImageInfo.IPRid == current.TheIIPRImageInfo.IPRid)
+                {
+                    edits.SetSource(newSource as ImageSource, true);
+                    ObjectChanged = true;
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// The image chain of an input whose source has the same original file as one of the new sources gets that
+        /// new source.
+        /// </summary>
+        protected void UpdateImageChainWithImageSource(List<ISource> newSources, IImageDataSupplier input)
+        {
+            ImageEdits edits;
+            ISource current = SourceOfChain(input, out edits);
+            if (current == null || edits == null || string.IsNullOrEmpty(current.OriginalFileName))
+            {
+                return;
+            }
+            foreach (ISource newSource in newSources)
+            {
+                if (newSource.OriginalFileName == current.OriginalFileName)
+                {
+                    edits.SetSource(newSource as ImageSource, true);
+                    ObjectChanged = true;
+                    break;
+                }
+            }
+        }
+
+        private static ISource SourceOfChain(IImageDataSupplier input, out ImageEdits edits)
+        {
+            edits = null;
+            IImageDataSupplier current = input;
+            while (current != null && current.Supplier != null)
+            {
+                if (current is ImageEdits)
+                {
+                    edits = (ImageEdits)current;
+                }
+                current = current.Supplier;
+            }
+            return current as ISource;
+        }
+
+        #endregion
+
         #region IRenderable methods
 
         /// <summary>

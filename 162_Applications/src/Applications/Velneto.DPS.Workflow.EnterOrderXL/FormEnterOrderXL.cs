@@ -7,8 +7,6 @@ namespace Velneto.DPS.EnterOrder
     using Velneto.DPS.AppObjects;
     using Velneto.DPS.GUIComponents;
     using Velneto.DPS.ManageOrders;
-    using Velneto.DPS.ManageOrdersXL;
-    using Velneto.RetailPlatform.BusinessObjects.OrderObjects.OrderObjects;
     using Velneto.RetailPlatform.Common;
     using Velneto.RetailPlatform.Gui.WinForm;
     using Velneto.RetailPlatform.Logging;
@@ -20,87 +18,6 @@ namespace Velneto.DPS.EnterOrder
         private const int productQuantityAdjusterSpacing = 100;
         private const int nMaxProducts = 11;
         private System.ComponentModel.Container components;
-        private ImageButton btnDigital;
-        private ImageButton btnArchive;
-        private ImageButton btnModify;
-        private TransparentLabel lblFirstName;
-        private TransparentLabel lblLastName;
-        private TransparentLabel lblPhone;
-        private TransparentLabel lblEmail;
-        private TransparentLabel lblInputSource;
-        private TransparentLabel lblOrderSettings;
-        private TransparentLabel lblModify;
-        private ColorfulTextInput txtOrderNumber;
-        private ColorfulTextInput txtFirstName;
-        private ColorfulTextInput txtLastName;
-        private ColorfulTextInput txtEmail;
-        private ColorfulTextInput txtPhone1;
-        private TransparentLabel lblPrintSize;
-        private TransparentLabel lblProduct;
-        private ImageButton btnProductUp;
-        private ImageButton btnProductDown;
-        private TransparentLabel lblIndexPrint;
-        private TransparentLabel lblMoreProducts;
-        private ImageButton btnStart;
-        private TransparentLabel lblStart;
-        private ImageButton btnRecall;
-        private ImageBox editOrderNumber;
-        private ImageBox editFirstname;
-        private ImageBox editLastname;
-        private TransparentLabel lblOrderNumber;
-        private TransparentLabel lblOrderInformation;
-        private ImageButton btnFlatbedScan;
-        private TransparentLabel lblEnablePreview;
-        private ImageToggleButton btnEnablePreview;
-        private TransparentLabel lblGlossyFinish;
-        private ImageToggleButton btnGlossyFinish;
-        private TransparentLabel lblSatinFinish;
-        private ImageToggleButton btnSatinFinish;
-        private ImageToggleButton btnCDIndexPrint;
-        private ImageToggleButton btnDVDArchive;
-        private ImageButton btnPhotoID;
-        private ImageToggleButton btnPictureCD;
-        private ImageToggleButton btnRetailCD;
-        private ImageToggleButton btnDVDCover;
-        private ImageButton btn5InchPrint;
-        private ImageButton btnSquarePrints;
-        private ImageButton btnEnlargement;
-        private ImageButton btnPosterPrint;
-        private ImageToggleButton btnFileExport;
-        private TransparentLabel lblPictureCD;
-        private TransparentLabel lblPhotoID;
-        private TransparentLabel lblEnlargement;
-        private TransparentLabel lblPosterPrint;
-		private TransparentLabel lbl5InchPrint;
-		private TransparentLabel lblSquarePrints;
-        private TransparentLabel lblCDIndexPrint;
-        private TransparentLabel lblDVDCover;
-        private TransparentLabel lblDVDArchive;
-        private TransparentLabel lblRetailCD;
-        private TransparentLabel lblFileExport;
-        private TextField fieldProduct;
-        private TransparentLabel lblProducts;
-        private TransparentLabel lblWhiteBorders;
-        private ImageToggleButton btnWhiteBorders;
-        private ImageBox Input_imageBox;
-        private ImageBox OrderSettingsWide_imageBox;
-        private BorderPanel PrintSize_imageBox;
-        private BorderPanel MoreProducts_imageBox;
-        private SmoothScrollBox OrderedProductList_SmoothScrollBox;
-        private TransparentLabel lblRecall;
-        private SmoothScrollBox ssb_ordersettingspane;
-        private ImageToggleButton btnIndexPrint;
-        private ImageButton btnResetOrder;
-        private TransparentLabel lblResetOrder;
-        private BorderPanel borderPhone;
-        private BorderPanel borderEmail;
-        private BorderPanel borderTwinCheck;
-		ColorfulTextInput txtClaimCheck;
-        private TransparentLabel lblAdditionalInfo;
-        private TransparentLabel lblFullImage;
-        private ImageToggleButton btnFullImage;
-
-        private ImageButton btnProject;
 
         //logging
         private LoggingHelper m_log;
@@ -168,6 +85,5 @@ namespace Velneto.DPS.EnterOrder
         #endregion
 
         private int _nProductPage;
-        private ImageButton btnProductScroll;
     }
 }

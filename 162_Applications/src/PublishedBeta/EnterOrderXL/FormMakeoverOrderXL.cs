@@ -8,8 +8,7 @@ using Velneto.DPS.GUIComponents;
 using Velneto.DPS.AppObjects;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Media;
-using Velneto.DPS.Preview;
-using Velneto.DPS.Preview.Base;
+using Velneto.DPS.Preview2;
 using Velneto.DPS.EnterOrder;
 
 

@@ -19,6 +19,11 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             AutomationName = automationName;
         }
 
+        public DesignBackgroundViewModel(string backgroundBaseID, string automationName)
+            : this(backgroundBaseID, 1.0, automationName)
+        {
+        }
+
         public string BackgroundBaseID { get; private set; }
 
         public double AspectRatio { get; private set; }

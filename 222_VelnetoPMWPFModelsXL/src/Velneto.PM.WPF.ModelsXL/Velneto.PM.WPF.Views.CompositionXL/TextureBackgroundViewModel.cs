@@ -12,5 +12,8 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             : base(backgroundTheme, tintSupplier, sequenceID)
         {
         }
+
+        /// <summary>The kind of the background's asset (a calendar's uncropped shared page background is no texture).</summary>
+        public Velneto.RetailPlatform.ContentService.ServiceRef.AssetType AssetType { get; set; }
     }
 }

@@ -87,7 +87,16 @@ namespace Velneto.PM.WPF.Views.CompositionXL
       Orientation = orientation;
     }
 
+    /// <summary>A background of a calendar theme: index 0 the cover's, else the month's (222 CalendarBackgroundHelper).</summary>
+    public DesignBackground(string imagePath, ICalendarTheme calendarTheme, string id, int index)
+      : base(imagePath, calendarTheme as ITheme, id, index)
+    {
+      CalendarTheme = calendarTheme;
+    }
+
     public OrientationEnum Orientation { get; private set; }
+
+    public ICalendarTheme CalendarTheme { get; private set; }
   }
 
   public class SelectionSetImageViewModel : ImageDataViewModel

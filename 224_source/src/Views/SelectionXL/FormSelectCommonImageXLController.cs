@@ -5,7 +5,6 @@ using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Input;
-using Velneto.PM.Common.XL;
 using Velneto.PM.AppObjects;
 
 namespace Velneto.PM.WPF.Views.SelectionXL

@@ -197,6 +197,13 @@ INSERT INTO [Messages] VALUES ('FormTextMessageSetup.btnSendText', 'Send text');
 INSERT INTO [Messages] VALUES ('FormTextMessageSetup.btnSendEmail', 'Send e-mail');
 INSERT INTO [Messages] VALUES ('FormTextMessageSetup.SendSucceeded', 'The test message was sent.');
 INSERT INTO [Messages] VALUES ('FormTextMessageSetup.SendFailed', 'The test message could not be sent.');
+-- the pricing setup (FormPricingSetup)
+INSERT INTO [Messages] VALUES ('FormPricingSetup.lblTitle', 'Pricing');
+INSERT INTO [Messages] VALUES ('FormPricingSetup.lblPricingEnabled', 'Print the prices on the labels');
+INSERT INTO [Messages] VALUES ('FormPricingSetup.lblCurrency', 'Currency');
+INSERT INTO [Messages] VALUES ('FormPricingSetup.btnLoadPricingData', 'Load pricing data');
+INSERT INTO [Messages] VALUES ('FormPricingSetup.MsgLoadError', 'The pricing data could not be loaded.');
+INSERT INTO [Messages] VALUES ('FormPricingSetup.LoadPricingData.Confirm', 'The pricing data was loaded. Restart the station now?');
 INSERT INTO [Messages] VALUES ('NOTIFY.ORDERSTATUS.SMS.TEST', 'This is a test message from your photo store.');
 INSERT INTO [Messages] VALUES ('NOTIFY.ORDERSTATUS.EMAIL.SUBJECT', 'Your photo order');
 -- the tools (the Devices tab): the print counts (FormPrintCounts) and the small format printers (FormManagePrinters)

@@ -652,11 +652,13 @@ CREATE TABLE [ChargeInfo] (
   [ItemName] nvarchar(255) COLLATE NOCASE,
   [CategoryName] nvarchar(255) COLLATE NOCASE
 );
+-- The translations of the content's texts (the DLX model's Translations too: a language is its number).
 CREATE TABLE [Translation] (
   [translationId] integer PRIMARY KEY AUTOINCREMENT,
   [LookupKey] nvarchar(255) COLLATE NOCASE,
-  [languageCode] nvarchar(255) COLLATE NOCASE,
-  [Text] ntext COLLATE NOCASE
+  [languageCode] int,
+  [Text] ntext COLLATE NOCASE,
+  [IsVelnetoInstalled] bit NOT NULL DEFAULT 1
 );
 -- The object store (ObjectServices.ObjectStore): one row a stored object, serialized.
 CREATE TABLE [ObjectStore] (
@@ -664,6 +666,149 @@ CREATE TABLE [ObjectStore] (
   [storageName] nvarchar(255) COLLATE NOCASE,
   [data] varbinary,
   [modified] datetime
+);
+-- The content tables of the DLX model (018 DLXEntities, DLXModel.ssdl): the content (designs, borders, clip art...) the
+-- content service finds, its classifications (ContentGrouping: GROUP0-9 -> Group), products, designs, languages, retail
+-- sites, search starters and multi-panel layouts. A foreign key column is NAVIGATIONId; ids are ints.
+CREATE TABLE [ContentInfo] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [Identifier] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [Class] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [Popularity] int NOT NULL,
+  [Usage] nvarchar(255) COLLATE NOCASE,
+  [AspectRatio] nvarchar(255) COLLATE NOCASE,
+  [ContentDate] datetime,
+  [BearsRoyalty] bit NOT NULL,
+  [Width] float,
+  [Height] float,
+  [StorageLocation] nvarchar(255) COLLATE NOCASE,
+  [ContentInfoDesignId] int REFERENCES [ContentInfo]([Id]),
+  [TrampData] ntext COLLATE NOCASE,
+  [IsEnabled] bit NOT NULL,
+  [RemovedAt] datetime,
+  [UpdatedAt] datetime,
+  [VendorId] int REFERENCES [Vendor]([Id]),
+  [DesignerId] int REFERENCES [Designer]([Id])
+);
+CREATE TABLE [ContentGrouping] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [ContentInfoId] int REFERENCES [ContentInfo]([Id]),
+  [Group0Id] int REFERENCES [Group]([Id]),
+  [Group1Id] int REFERENCES [Group]([Id]),
+  [Group2Id] int REFERENCES [Group]([Id]),
+  [Group3Id] int REFERENCES [Group]([Id]),
+  [Group4Id] int REFERENCES [Group]([Id]),
+  [Group5Id] int REFERENCES [Group]([Id]),
+  [Group6Id] int REFERENCES [Group]([Id]),
+  [Group7Id] int REFERENCES [Group]([Id]),
+  [Group8Id] int REFERENCES [Group]([Id]),
+  [Group9Id] int REFERENCES [Group]([Id])
+);
+CREATE TABLE [Group] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [CreatedAt] datetime NOT NULL,
+  [Active] bit NOT NULL,
+  [IsRemoved] bit NOT NULL,
+  [Identifier] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [Popularity] int NOT NULL,
+  [RollOffDayOfYear] int
+);
+CREATE TABLE [Vendor] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [Name] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [Designer] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [Name] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ContentInfoLanguage] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [LanguageCode] int NOT NULL,
+  [ContentInfoId] int REFERENCES [ContentInfo]([Id])
+);
+CREATE TABLE [ContentSetItem] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [ItemIdentifier] nvarchar(255) COLLATE NOCASE,
+  [SortOrder] int,
+  [ContentInfoId] int REFERENCES [ContentInfo]([Id])
+);
+CREATE TABLE [RetailSite] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [Identifier] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [Name] nvarchar(255) COLLATE NOCASE
+);
+CREATE TABLE [ContentInfoRetailSiteXRef] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [ContentInfoId] int REFERENCES [ContentInfo]([Id]),
+  [RetailSiteId] int REFERENCES [RetailSite]([Id])
+);
+CREATE TABLE [RetailSiteSubmitterIdXRef] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [SubmitterId] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [RetailSiteId] int REFERENCES [RetailSite]([Id])
+);
+CREATE TABLE [DesignToContentXRef] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [DesignIdentifier] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [DesignType] int NOT NULL,
+  [ContentInfoId] int REFERENCES [ContentInfo]([Id])
+);
+CREATE TABLE [ContentToProductXRef] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [ProductIdentifier] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [ContentInfoId] int REFERENCES [ContentInfo]([Id])
+);
+CREATE TABLE [ContentCategory] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [CategoryName] nvarchar(255) COLLATE NOCASE NOT NULL
+);
+CREATE TABLE [ContentCategorySubmitterIdXRef] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [SubmitterId] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [IsEnabled] bit,
+  [SortOrder] int,
+  [ContentCategoryId] int REFERENCES [ContentCategory]([Id])
+);
+CREATE TABLE [ContentSearchStarter] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [Name] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [Filters] ntext COLLATE NOCASE,
+  [GlyphURL] nvarchar(255) COLLATE NOCASE,
+  [IsEnabled] bit NOT NULL,
+  [ShortDescTextFile] nvarchar(255) COLLATE NOCASE,
+  [LongDescTextFile] nvarchar(255) COLLATE NOCASE,
+  [RollOnDayOfYear] int,
+  [RollOffDayOfYear] int
+);
+CREATE TABLE [ContentSearchStarterCountry] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [CountryCode] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [ContentSearchStarterId] int REFERENCES [ContentSearchStarter]([Id])
+);
+CREATE TABLE [ContentCategorySearchStarterXRef] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [IsEnabled] bit NOT NULL,
+  [IsEnabledAfterRollOff] bit,
+  [SortOrder] int NOT NULL,
+  [ContentCategoryId] int REFERENCES [ContentCategory]([Id]),
+  [ContentSearchStarterId] int REFERENCES [ContentSearchStarter]([Id])
+);
+CREATE TABLE [ContentCategorySearchStarterSchedule] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [ContentCategoryId] int NOT NULL,
+  [ContentSearchStarterId] int NOT NULL,
+  [ActivationDayOfYear] int NOT NULL,
+  [DeactivationDayOfYear] int NOT NULL,
+  [SlotNumber] int NOT NULL
+);
+CREATE TABLE [MultiPanelLayout] (
+  [Id] integer PRIMARY KEY AUTOINCREMENT,
+  [MultiPanelProductIdentifier] nvarchar(255) COLLATE NOCASE NOT NULL,
+  [PanelPrintWidth] float NOT NULL,
+  [PanelPrintHeight] float NOT NULL,
+  [PanelXOffset] float NOT NULL,
+  [PanelYOffset] float NOT NULL,
+  [TrimAmount] float NOT NULL
 );
 
 CREATE TRIGGER [Order_deleteOwned] AFTER DELETE ON [Order] BEGIN
@@ -760,4 +905,10 @@ INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Ty
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('ArchiveUSB', 1, 999, 999, 0, 0);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalUSB', 'Instant', 3);
 INSERT INTO [ProductDestinationProperty] ([ProductIdentifier], [Destination], [PropertyName], [PropertyValue]) VALUES (NULL, 'LocalUSB', 'enabled', 'False');
+-- the collage (MIKE's CollageProductInstance, sets/AppObjectsSettings.xml): an 8x10 page of up to 20 pictures
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (13, 'Collage', 'Collage 8x10', 'Collage', 'Collages', 'Product', 10, 8, 20, 13);
+INSERT INTO [ProductProperty] ([ProductIdentifier], [Destination], [PropertyName], [PropertyValue]) VALUES ('Collage', NULL, 'MaxNumInputsPerPage', '20');
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('Collage', 'Local', 'Instant', 'Glossy', 13, 'Collage');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('Collage', 'Collage 8x10', 'Collage 8x10', '000000000130', 'Product', 'Collages', 13);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('Collage', 1, 599, 599, 0, 0);
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (8, 'MugWhite', 'White Mug', 'Mug', 'PhotoGifts', 'Product', 8, 3.5, 1, 8);

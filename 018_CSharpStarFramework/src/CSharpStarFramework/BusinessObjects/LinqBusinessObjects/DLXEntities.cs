@@ -9,6 +9,11 @@ namespace Velneto.RetailPlatform.BusinessObjects
     /// </summary>
     public partial class DLXEntities
     {
+        static DLXEntities()
+        {
+            EntityFrameworkSQLite.Prepare();
+        }
+
         /// <summary>
         /// The retail site (content collection) that an outside submitter id stands for; the id itself when none is mapped.
         /// </summary>

@@ -4,10 +4,40 @@
 using System;
 using System.ComponentModel;
 using System.Data.EntityClient;
+using System.Data.Metadata.Edm;
 using System.Data.Objects;
 using System.Data.Objects.DataClasses;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
+
+// The model's metadata (DLXModel.csdl/.ssdl/.msl, embedded) and its relationships: the one-to-many associations of the
+// navigation properties (the end with the single navigation holds the other's key), ContentInfoContentInfo by its foreign key.
+[assembly: EdmSchema()]
+[assembly: EdmRelationship("DLXModel", "ContentInfoVendor", "Vendor", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Vendor), "ContentInfo", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo))]
+[assembly: EdmRelationship("DLXModel", "ContentInfoDesigner", "Designer", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Designer), "ContentInfo", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo))]
+[assembly: EdmRelationship("DLXModel", "ContentInfoLanguageContentInfo", "ContentInfo", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), "ContentInfoLanguage", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfoLanguage))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingContentInfo", "ContentInfo", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentSetItemContentInfo", "ContentInfo", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), "ContentSetItem", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentSetItem))]
+[assembly: EdmRelationship("DLXModel", "ContentInfoContentInfo", "ContentInfo", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), "ContentInfoDesign", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), true)]
+[assembly: EdmRelationship("DLXModel", "ContentInfoRetailSiteXRefContentInfo", "ContentInfo", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), "ContentInfoRetailSiteXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfoRetailSiteXRef))]
+[assembly: EdmRelationship("DLXModel", "DesignToContentXRefContentInfo", "ContentInfo", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), "DesignToContentXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.DesignToContentXRef))]
+[assembly: EdmRelationship("DLXModel", "ContentInfoContentToProductXRef", "ContentInfo", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfo), "ContentToProductXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentToProductXRef))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup0", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup1", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup2", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup3", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup4", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup5", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup6", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup7", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup8", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentGroupingGroup9", "Group", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.Group), "ContentGrouping", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentGrouping))]
+[assembly: EdmRelationship("DLXModel", "ContentInfoRetailSiteXRefRetailSite", "RetailSite", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.RetailSite), "ContentInfoRetailSiteXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentInfoRetailSiteXRef))]
+[assembly: EdmRelationship("DLXModel", "RetailSiteSubmitterIdXRefRetailSite", "RetailSite", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.RetailSite), "RetailSiteSubmitterIdXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.RetailSiteSubmitterIdXRef))]
+[assembly: EdmRelationship("DLXModel", "ContentCategorySearchStarterXRefContentCategory", "ContentCategory", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentCategory), "ContentCategorySearchStarterXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentCategorySearchStarterXRef))]
+[assembly: EdmRelationship("DLXModel", "ContentCategorySubmitterIdXRefContentCategory", "ContentCategory", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentCategory), "ContentCategorySubmitterIdXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentCategorySubmitterIdXRef))]
+[assembly: EdmRelationship("DLXModel", "ContentSearchStarterCountryContentSearchStarter", "ContentSearchStarter", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentSearchStarter), "ContentSearchStarterCountry", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentSearchStarterCountry))]
+[assembly: EdmRelationship("DLXModel", "ContentCategorySearchStarterXRefContentSearchStarter", "ContentSearchStarter", RelationshipMultiplicity.ZeroOrOne, typeof(Velneto.RetailPlatform.BusinessObjects.ContentSearchStarter), "ContentCategorySearchStarterXRef", RelationshipMultiplicity.Many, typeof(Velneto.RetailPlatform.BusinessObjects.ContentCategorySearchStarterXRef))]
 
 namespace Velneto.RetailPlatform.BusinessObjects
 {

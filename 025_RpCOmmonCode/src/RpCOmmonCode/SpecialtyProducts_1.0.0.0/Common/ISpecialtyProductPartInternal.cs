@@ -75,5 +75,10 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
     /// effort to make the property private, so can you do the same.
     /// </summary>
     string SpecialtyProductCfgKey { get; }
+
+    /// <summary>
+    /// The next set-up of the part's ProductInfo and CTS file is the one for fulfillment (the order).
+    /// </summary>
+    void ForceTypeForSetupCTSFileToFulfillment();
   }
 }

@@ -2,10 +2,7 @@ using System.ComponentModel;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.GUIComponentsXL;
 using FormTypeEnum = Velneto.PM.GUIComponentsXL.FormTypeEnum;
-using Velneto.PM.ApplicationControllers.GenericBusinessControllerLib;
-using Velneto.PM.WPF.Models.DataModels;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.WPF.Common.Events;
 
 namespace Velneto.PM.WPF.Views.ProductsXL
 {

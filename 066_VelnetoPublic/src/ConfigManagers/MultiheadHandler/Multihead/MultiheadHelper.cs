@@ -943,6 +943,15 @@ namespace Velneto.RetailPlatform.MultiheadHelper
 			}
 		}
 
+        /// <summary>True where the kiosk sends its orders to an APEX (enabler APEX).</summary>
+        public static bool IsApex21
+        {
+            get
+            {
+                return Velneto.PM.EnablerManagement.EnablerManager.IsDeviceEnabled("APEX");
+            }
+        }
+
         public static bool IsSingleKiosk
         {
             get

@@ -609,6 +609,59 @@ namespace Velneto.PM.MIKEObjects
 		}
 
 
+		/// <summary>
+		/// The files not copied yet of every input source collection: those the selected products use, or with
+		/// sourcesOutsideProducts every one, as CopyInputSourceFiles(collections, sourcesOutsideProducts) copies them.
+		/// </summary>
+		public int NumberOfFilesToCopy(bool sourcesOutsideProducts)
+		{
+			int count = 0;
+			foreach (string sourceCollectionName in EnumInputSourceCollections())
+			{
+				count += sourcesOutsideProducts ? GetSourcesWithUncopiedFilesWithoutProducts(sourceCollectionName).Length
+					: NumberOfFilesToCopy(sourceCollectionName);
+			}
+			return count;
+		}
+
+		/// <summary>
+		/// The files, copied or not, of every input source collection that the selected products use (with
+		/// sourcesOutsideProducts every file of the collections).
+		/// </summary>
+		public int NumberOfFilesUsedInProducts(bool sourcesOutsideProducts)
+		{
+			int count = 0;
+			foreach (string sourceCollectionName in EnumInputSourceCollections())
+			{
+				IInputSourceCollection isc = _inputCollectionCollection[sourceCollectionName] as IInputSourceCollection;
+				isc.SourceTypeFilter = InputSourceFilter.All;
+				foreach (IInputSource inputSource in isc.GetInputSources())
+				{
+					if (sourcesOutsideProducts || SourceIsUsedInSelectedProducts(inputSource))
+					{
+						count++;
+					}
+				}
+			}
+			return count;
+		}
+
+		/// <summary>Stops the copy under way of CopyInputSourceFiles: the files not copied yet stay uncopied.</summary>
+		public void CancelCopyInputSourceFiles()
+		{
+			IParallelSourceCopier sourceCopier = _sourceCopier;
+			if (sourceCopier != null)
+			{
+				sourceCopier.CancelSourceCopy();
+			}
+		}
+
+		/// <summary>Stops the background copying of the session's files (the copy that follows is CopyInputSourceFiles').</summary>
+		public void TerminateBackgroundCopyOperations()
+		{
+			StopBackgroundCopyFilesMinion();
+		}
+
 		public ISource[] PrepareForClientDrivenInputSourceFileCopy(string sourceCollectionName)
 		{
             if (null == _inputCollectionCollection[sourceCollectionName])
@@ -1535,6 +1588,12 @@ namespace Velneto.PM.MIKEObjects
 
 
 
+
+		/// <summary>Every product instance of the session, selected or not.</summary>
+		public IProductInstance[] GetAllProducts()
+		{
+			return _productInstanceCollection.GetInstances(null, null);
+		}
 
 		public IProductInstance[] GetSelectedProducts()
 		{
@@ -3866,8 +3925,10 @@ namespace Velneto.PM.MIKEObjects
 			}
 			if (!((SourceCopyEventArgs)e).Success)
 			{
+				ISource[] sources = _sources;
+				ISource failed = sources == null ? null : Array.Find(sources, source => source.OriginalFileName == e.Source);
 				SendCopyInputSourceFilesEvent(CopyInputSourceFilesEventArgs.CopyInputSourceFilesEventType.CopyInputSourceFilesError, ((SourceCopyEventArgs)e).TotalSources, currentlyCopiedItems, e.Source,
-					CopyInputSourceFilesEventArgs.CopyInputSourceFilesCompletionStatus.NotCompletedYet);
+					CopyInputSourceFilesEventArgs.CopyInputSourceFilesCompletionStatus.NotCompletedYet, failed == null ? null : failed.Identifier);
 			}
 			SendCopyInputSourceFilesEvent(CopyInputSourceFilesEventArgs.CopyInputSourceFilesEventType.CopyInputSourceFilesProgress, ((SourceCopyEventArgs)e).TotalSources, currentlyCopiedItems, null, CopyInputSourceFilesEventArgs.CopyInputSourceFilesCompletionStatus.NotCompletedYet);
 		}
@@ -3884,6 +3945,11 @@ namespace Velneto.PM.MIKEObjects
 
 		protected void SendCopyInputSourceFilesEvent(CopyInputSourceFilesEventArgs.CopyInputSourceFilesEventType eventType, int totalFilesToCopy, int filesCopied, string fileNameInError, CopyInputSourceFilesEventArgs.CopyInputSourceFilesCompletionStatus completionStatus)
 		{
+			SendCopyInputSourceFilesEvent(eventType, totalFilesToCopy, filesCopied, fileNameInError, completionStatus, null);
+		}
+
+		protected void SendCopyInputSourceFilesEvent(CopyInputSourceFilesEventArgs.CopyInputSourceFilesEventType eventType, int totalFilesToCopy, int filesCopied, string fileNameInError, CopyInputSourceFilesEventArgs.CopyInputSourceFilesCompletionStatus completionStatus, string identifier)
+		{
             if (null == OnCopyInputSourceFilesEvent)
             {
                 return;
@@ -3891,6 +3957,7 @@ namespace Velneto.PM.MIKEObjects
             try
             {
                 CopyInputSourceFilesEventArgs n = new CopyInputSourceFilesEventArgs(eventType, totalFilesToCopy, filesCopied, fileNameInError, completionStatus);
+                n.Identifier = identifier;
                 OnCopyInputSourceFilesEvent(this, n);
 			}
 			catch (Exception ex)

@@ -12,4 +12,9 @@ namespace Velneto.PM.WPF.Views.SelectionXL
     /// </summary>
     public delegate void StandardPagesExceededHandler();
 
+    /// <summary>
+    /// Asks the mini prints image selection view to offer the fill options (auto fill, fill myself).
+    /// </summary>
+    public delegate void FillOptionSelectHandler(Velneto.PM.WPF.Models.FillOptionsViewModel fillOptionsModel);
+
 }

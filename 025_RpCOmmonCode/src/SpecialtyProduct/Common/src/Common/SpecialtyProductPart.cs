@@ -316,6 +316,16 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         protected TypeOfCTSFileSetup TypeForSetupCTSFile { get; private set; }
 
         /// <summary>
+        /// The next set-up of the part's ProductInfo and CTS file is the one for fulfillment (the order), whatever
+        /// was set up for the preview before.
+        /// </summary>
+        public void ForceTypeForSetupCTSFileToFulfillment()
+        {
+            TypeForSetupCTSFile = TypeOfCTSFileSetup.ForOrder;
+            SetupProductInfoAndCreateCTSFileRequired = true;
+        }
+
+        /// <summary>
         /// False while a CTS file is written for a preview without the inputs.
         /// </summary>
         protected bool RenderWithInputs { get; private set; }

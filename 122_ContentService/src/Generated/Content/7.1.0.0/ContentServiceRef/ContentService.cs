@@ -132,5 +132,21 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         GiftingAll = 39,
+        
+        // the later content service's spellings of the groupings above (222 photo book/calendar background helpers, theme screen;
+        // a design's category is its GROUP1 grouping, its theme GROUP2)
+        Class = CLASS,
+        ContentClass = CLASS,
+        AgeGenderMarketSegmentCategoryType = CLASS,
+        Usage = USAGE,
+        ContentUsage = USAGE,
+        ClassificationBundleType = USAGE,
+        ProductID = PRODUCT,
+        ContainedEntityReference = PRODUCT,
+        ProductCodeType = PRODUCT,
+        Category = GROUP1,
+        ProductTypeType = GROUP1,
+        ThemedSubject = GROUP2,
+        AgeGenderType = GROUP2,
     }
 }

@@ -126,7 +126,7 @@ namespace Velneto.PM.Views.Checkout
                 {
                     // There's no way to know the corresponding IndexSheet product instance given the ArchiveDVD product instance,
                     // but we can guess based on matching workflow names.
-                    List<IProductInstance> indexSheetProductInstances = mike.GetProducts("DVDCover", p.WorkflowName);
+                    List<IProductInstance> indexSheetProductInstances = new List<IProductInstance>(mike.GetProducts("DVDCover", p.WorkflowName));
                     foreach (IProductInstance indexPI in indexSheetProductInstances)
                     {
                         _logger.LogWarn("RemoveIncompleteProducts: also removing {0}", indexPI.ProductID);

@@ -18,9 +18,6 @@ namespace Velneto.DPS.EnterOrder
 
         #region Designer crapola
 
-        private Velneto.RetailPlatform.Gui.WinForm.TransparentLabel txtInputSource;
-        private Velneto.RetailPlatform.Gui.WinForm.TransparentLabel txtInputSetting1;
-
         #endregion
 
         private const int UninitializedPriority = -99;
@@ -249,7 +246,7 @@ namespace Velneto.DPS.EnterOrder
             {
                 return;
             }
-            MyController.Preview(ib.Tag.ToString());
+            MyController.Preview(m_ProdList.FindIndex(p => p != null && p[0] != null && p[0]._productName == ib.Tag.ToString()));
         }
 
         private void btnEnableRedEye_Click(object sender, EventArgs e)
@@ -614,14 +611,14 @@ namespace Velneto.DPS.EnterOrder
 
                 switch (MyController.InputSource)
                 {
-                    case InputSource.Makeover:
+                    case InputSource.DigitalCapture:
                         txtInputSetting1.Visible = false;
                         lblInputSetting1.Visible = false;
                         if (MyController.LocalOrder)
                         {
                             if (MyController.EnableImageProcessingChanges)
                             {
-                                dropListImgProcOptions.ListItemDBKeys = MyController.DigitalImageProcessingOptions;
+                                dropListImgProcOptions.ListItemDBKeys = new System.Collections.Generic.List<string>((string[])MyController.DigitalImageProcessingOptions.ToArray(typeof(string)));
                                 dropListImgProcOptions.SelectedIndex = MyController.DigitalImageProcessingIndex;
                                 dropListImgProcOptions.Visible = true;
                                 lblDropListImgProcOptions.Visible = true;
@@ -646,7 +643,7 @@ namespace Velneto.DPS.EnterOrder
                             lblInputSetting1.Visible = true;
                         }
                         break;
-                    case InputSource.Import:
+                    case InputSource.InputSource35mmChop:
                         txtInputSetting1.Visible = false;
                         lblInputSetting1.Visible = false;
                         dropListImgProcOptions.Visible = false;

@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.Image;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.Media;
 using System.Windows;
-using Velneto.RetailPlatform.ProductDefinitions.Data;
 using System.Threading.Tasks;
-using Velneto.PM.Common.Objects;
 
 //<FormMiniPrintsImageSelectionXLController>
 

@@ -59,7 +59,8 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         [EnumMember] METADATA = 4,
         [EnumMember] MUSIC = 5,
         [EnumMember] INTERMEDIATE_FILE = 6,
-        [EnumMember] BACKGROUND_IMAGE = 7     // the background image of a creative (064 Creative)
+        [EnumMember] BACKGROUND_IMAGE = 7,    // the background image of a creative (064 Creative)
+        [EnumMember] CalendarOtherBackground = 8   // a calendar theme's uncropped background of a shared page (222 CalendarBackgroundHelper)
     }
 
     [DataContract(Name = "AssetInfo", Namespace = "http://schemas.datacontract.org/2004/07/Velneto.RetailPlatform.ContentService")]

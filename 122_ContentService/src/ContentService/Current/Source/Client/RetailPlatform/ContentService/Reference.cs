@@ -141,6 +141,13 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         THUMBNAIL = 2,
+        
+        // the later content service's spellings (222 photo book/calendar background helpers): the full asset, the
+        // screen-size asset, the thumbnail, the small asset a missing screen-size one falls back to
+        Original = PRINT,
+        LowXGA = SCREEN,
+        Thumbnail = THUMBNAIL,
+        NGlu = THUMBNAIL,
     }
     
     /// <summary>
