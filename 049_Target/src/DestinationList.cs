@@ -33,6 +33,11 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
             }
         }
 
+        /// <summary>
+        /// When set, it picks each product's destination instead of the lookup.
+        /// </summary>
+        public ISelectDestinationAndServiceLevel DestinationServiceLevelSelector { get; set; }
+
         public string GetDestination(string productIdentifier, int serviceLevel, MediaSurface mediaSurface = MediaSurface.Photo) {
 
             if (productIdentifier == null) {
@@ -46,7 +51,17 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
                 return mDestinations[key];
             }
 
-            string d = FindDestination(productIdentifier, serviceLevel, mediaSurface, mMediaList);
+            string d = null;
+            if (DestinationServiceLevelSelector != null) {
+                int selectedServiceLevel;
+                if (!DestinationServiceLevelSelector.SelectDestinationAndServiceLevel(productIdentifier, out d, out selectedServiceLevel)) {
+                    Log.LogErr("The destination selector found no destination (product identifier = \"{0}\")", productIdentifier);
+                    d = null;
+                }
+            }
+            else {
+                d = FindDestination(productIdentifier, serviceLevel, mediaSurface, mMediaList);
+            }
 
             mDestinations[key] = d;
 

@@ -9,8 +9,6 @@ using Velneto.PM.GUIComponents;
 using Microsoft.ApplicationBlocks.UIProcess;
 using System.Windows.Interop;
 using Velneto.PM.MIKEObjects;
-using Velneto.RetailPlatform.GUI.WPF;
-using Velneto.RetailPlatform.GUI.WPFClasses;
 using Velneto.PM.AppObjects;
 using Velneto.RetailPlatform.Logging;
 

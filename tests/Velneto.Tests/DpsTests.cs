@@ -568,7 +568,7 @@ namespace Velneto.Tests
                 System.Threading.Thread.Sleep(50);
             }
             Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
-            var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrder>(ActiveView);
+            var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrderXL>(ActiveView);
             var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
             enter.InputSource = InputSource.FilmDrop;
             enter.LastName = "Smith";
@@ -616,7 +616,7 @@ namespace Velneto.Tests
         }
 
         // The enter-order screen as the clerk reaches it: the station's start, then the Enter Order tab.
-        static Velneto.DPS.EnterOrder.FormEnterOrder ShowEnterOrder()
+        static Velneto.DPS.EnterOrder.FormEnterOrderXL ShowEnterOrder()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             var taskId = UIPManager.StartNavigationTask(Cfg.GetString(@"Session\Startup", "MainTask"), new SessionTask(null));
@@ -627,7 +627,7 @@ namespace Velneto.Tests
                 System.Threading.Thread.Sleep(50);
             }
             Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
-            return Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrder>(ActiveView);
+            return Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrderXL>(ActiveView);
         }
 
         // Enter order, Enlargement (graph DPSEnterOrder, "selectEnlargement"): the product picker lists the enlargement
@@ -767,6 +767,57 @@ namespace Velneto.Tests
         public void MakeoverOfACompletedOrderLoadsItsProductsAndStartsANewOrder()
         {
             InFreshDomain(() => Run(MakeoverOrder));
+        }
+
+        // The makeover as the clerk sees it (graph DPSEnterOrder, view makeoverOrder: the XL FormMakeoverOrderXL), reached
+        // from the enter-order screen's Start for a completed order: once the cart has loaded in the background it lists
+        // the order's product with its copies; turned down, nothing is left to start; accepted again, Start makes the new
+        // order and returns to the enter-order screen.
+        static void MakeoverOrderScreen()
+        {
+            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+            var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local");
+            print.NumberOfCopies = 2;
+            Assert.True(cart.AddProduct(print));
+            object key;
+            int completedId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
+            var screen = ShowEnterOrder();
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            screen.Controller.State["iOrderDetailsOrderID"] = completedId;
+            enter.InputSource = InputSource.CompletedOrder;
+            Assert.True(enter.Start());
+
+            var makeover = Assert.IsType<Velneto.DPS.EnterOrder.FormMakeoverOrderXL>(ActiveView);
+            Func<string, Control> find = name => makeover.Controls.Find(name, true).Single();
+            for (int wait = 0; wait < 200 && !find("lblNameProd1").Visible; wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal("2", ((Velneto.RetailPlatform.Gui.WinForm.TransparentLabel)find("lblQtyProd1")).DatabaseKey);
+            Assert.False(find("lblNameProd2").Visible);
+            var accept = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)find("btnAcceptProd1");
+            Assert.True(accept.Checked);
+            Assert.True(find("btnStart").Enabled);
+            accept.Checked = false;
+            Click(accept);
+            Assert.False(find("btnStart").Enabled);
+            accept.Checked = true;
+            Click(accept);
+            Click(find("btnStart"));
+
+            Assert.Same(screen, ActiveView);
+            var made = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
+                .Select(row => Convert.ToInt32(row["orderId"])).Max();
+            Assert.NotEqual(completedId, made);
+            var prints = ((IRowCollection)((IRow)new BOFactory().GetBO("Order", made, false)).GetChild("ProductCollection")).FindRows("", "productId");
+            Assert.Equal(new[] { "4x6 2" }, prints.Select(row => row["productIdentifier"] + " " + row["numberOfCopies"]).ToArray());
+        }
+
+        [Fact]
+        public void MakeoverScreenListsTheCompletedOrdersProductsAndStartsTheAcceptedOnes()
+        {
+            InFreshDomain(() => Run(MakeoverOrderScreen));
         }
 
         // Manage orders, completed queue: the Details button of a listed order shows the order details (graph
@@ -1021,6 +1072,37 @@ namespace Velneto.Tests
         public void TextMessageSetupSavesWhetherTheMessagesNameTheStore()
         {
             InFreshDomain(() => Run(TextMessageSetup));
+        }
+        // The setup menu's pricing button opens the pricing setup with pricing on (PricingSettingsValues PricingEnabled)
+        // in the only currency offered (PricingSettingsPrivate CurrencyChoices: dollars, so neither arrow is offered);
+        // pricing turned off is saved, for the label maker's unit prices too, and Save returns to the menu.
+        static void PricingSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPricingButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.PricingSetup.FormPricingSetup>(ActiveView);
+            Assert.False(screen.Controls.Find("btnCurrencyUp", true).Single().Enabled);
+            Assert.False(screen.Controls.Find("btnCurrencyDown", true).Single().Enabled);
+            var enabled = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("btnPricingEnabled", true).Single();
+            Assert.True(enabled.Checked);
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(enabled, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+            Click(enabled);
+            Assert.True(screen.Controls.Find("btnSave", true).Single().Enabled);
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.False(Cfg.GetBool("PricingSettingsValues", "PricingEnabled", true));
+            Assert.Equal("dollars", Cfg.GetString("PricingSettingsValues", "Currency"));
+        }
+
+        [Fact]
+        public void PricingSetupSavesPricingTurnedOff()
+        {
+            InFreshDomain(() => Run(PricingSetup));
         }
         // The Devices tab's task (DPSTools) starts at the tools menu, whose print counts button opens the prints made in
         // each size of the print counts data and their total; the manage printers and film processor buttons are not

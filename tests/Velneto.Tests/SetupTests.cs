@@ -83,6 +83,10 @@ namespace Velneto.Tests
             TaskEndMonitor.TopLevelAction("MainMenuSetup");
             var menu = Assert.IsType<FormSetupMain>(ActiveView);
             var taskId = menu.Controller.State.TaskId;
+            // the Shutdown button (208 ShutdownButtonController: its shut down/restart/sleep questions are WPF windows)
+            var shutdownButton = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupShutdownButton");
+            Assert.IsType<ShutdownButtonController>(shutdownButton.Controller);
+            Assert.True(shutdownButton.CanLaunchUIP());
             var volumeButton = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupVolumeButton");
             Assert.True(volumeButton.CanLaunchUIP());
             ((ILaunchUIP)volumeButton.Controller).LaunchUIP();

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
@@ -48,20 +49,6 @@ namespace Velneto.RetailPlatform.Collage
             {
                 throw new Exception(string.Format("NGLULayoutSelector.SetPageSize({0}, {1}, 0) returned false", Width, Height));
             }
-            if (!NGLULayoutSelector.InsertPage(new IProductCompoundInput[] { }, 0))   // the collage's one page is page 0
-            {
-                throw new Exception("NGLULayoutSelector.InsertPage failed");
-            }
-
-            CollageNGLUPage page = new CollageNGLUPage(productIdentifier, NGLULayoutSelector, 0, null);
-            ((ISpecialtyProductPartInternal)page).MySpecialtyProduct = this;
-            ((ISpecialtyProductPartInternal)page).PartType = PartType.Standard;
-            page.ProductMaxNumInputsPerPage = MaxNumInputsPerPage;
-            if (LayoutStyle != null)
-            {
-                page.LayoutStyle = LayoutStyle;
-            }
-            AddPartToProduct(0, page);
             Dirty = true;
         }
 
@@ -71,7 +58,7 @@ namespace Velneto.RetailPlatform.Collage
         }
 
         /// <summary>
-        /// The collage's page.
+        /// The collage's page; null until the first pictures are added.
         /// </summary>
         public CollageNGLUPage CollagePage
         {
@@ -105,32 +92,55 @@ namespace Velneto.RetailPlatform.Collage
             AddInputs(input);
         }
 
+        /// <summary>
+        /// Puts the pictures on the collage's page; the first pictures make the page (the layout selector lays out a
+        /// page of its pictures).
+        /// </summary>
         public void AddInputs(params IProductCompoundInput[] inputs)
         {
             if (inputs == null || inputs.Length == 0)
             {
                 return;
             }
-            if (!CollagePage.AddInputs(inputs))
+            if (CollagePage == null)
             {
-                Log.LogWarn("Collage.AddInputs - the page took not all of the {0} inputs", inputs.Length);
+                CreatePage(inputs);
+            }
+            else
+            {
+                if (!CollagePage.AddInputs(inputs))
+                {
+                    Log.LogWarn("Collage.AddInputs - the page took not all of the {0} inputs", inputs.Length);
+                }
+                CollagePage.CreateHoles();   // the page laid out again with its new pictures
             }
             Dirty = true;
         }
 
         public void RemoveInput(IProductCompoundInput input)
         {
-            if (input == null || !CollagePage.InputsAreOnPart(new IProductCompoundInput[] { input }))
+            if (input == null || CollagePage == null || !CollagePage.InputsAreOnPart(new IProductCompoundInput[] { input }))
             {
                 return;
             }
-            CollagePage.RemoveInput(input);
+            CollageNGLUPage page = CollagePage;
+            if (page.Holes.Count(h => h.Input != null) == 1)
+            {
+                // the last picture goes with its page
+                NGLULayoutSelector.DeletePage(0);
+                RemovePartFromProduct(0, page);
+            }
+            else
+            {
+                page.RemoveInput(input);
+                page.CreateHoles();
+            }
             Dirty = true;
         }
 
         public override ISpecialtyProductPart SpecializedInsertIntoPart(IProductCompoundInput input, int partIndex, int regionIndex)
         {
-            if (partIndex != 0)
+            if (partIndex != 0 || CollagePage == null)
             {
                 throw new Exception(string.Format("Invalid partIndex {0} passed to Collage.InsertIntoPart", partIndex));
             }
@@ -172,6 +182,23 @@ namespace Velneto.RetailPlatform.Collage
                     }
                 }
             }
+        }
+
+        private void CreatePage(IProductCompoundInput[] inputs)
+        {
+            if (!NGLULayoutSelector.InsertPage(inputs, 0, LayoutStyle))   // the collage's one page is page 0
+            {
+                throw new Exception("NGLULayoutSelector.InsertPage failed");
+            }
+            CollageNGLUPage page = new CollageNGLUPage(ProductIdentifier, NGLULayoutSelector, 0, null);
+            ((ISpecialtyProductPartInternal)page).MySpecialtyProduct = this;
+            ((ISpecialtyProductPartInternal)page).PartType = PartType.Standard;
+            page.ProductMaxNumInputsPerPage = MaxNumInputsPerPage;
+            if (LayoutStyle != null)
+            {
+                page.LayoutStyle = LayoutStyle;
+            }
+            AddPartToProduct(0, page);
         }
 
         /// <summary>

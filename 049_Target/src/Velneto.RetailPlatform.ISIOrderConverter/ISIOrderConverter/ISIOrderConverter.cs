@@ -23,7 +23,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
     /// Reads an ISI XML order file and can create the corresponding shopping cart
     /// (and other stuff in other versions...)
     /// </summary>
-    public class ISIOrderConverter : IOrderConverter2, IOrderConverter, IOrderConverter5, IOrderConverter4, IOrderConverter3, IOrderConverter6, IOrderConverter7, IOrderConverter8, IOrderConverter99, IOrderData, IOrderValidator, IISIOrderConverter, IOrderDataEx
+    public class ISIOrderConverter : IOrderConverter2, IOrderConverter, IOrderConverter5, IOrderConverter4, IOrderConverter3, IOrderConverter6, IOrderConverter7, IOrderConverter8, IOrderConverter99, IOrderData, IOrderValidator, IISIOrderConverter, IOrderDataEx, IISIErrorInfo
     {
         public ISIOrderConverter()
         {
@@ -31,6 +31,65 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
         }
 
         public bool RealDestinationLookup { get; set; }
+
+        /// <summary>
+        /// Picks the destination (and service level) of each product of the order instead of the destination lookup;
+        /// set before GetFileData.
+        /// </summary>
+        public Velneto.RetailPlatform.ProductSupport.ISelectDestinationAndServiceLevel DestinationServiceLevelSelector { get; set; }
+
+        /// <summary>
+        /// Reads the order as GetFileData(pathname) does, its assets the sources of the map instead of the files of the
+        /// order folder's asset map.
+        /// </summary>
+        public long GetFileData(String pathname, AssetSourceMap assetSourceMap)
+        {
+            mGivenAssetMap = assetSourceMap;
+            return GetFileData(pathname);
+        }
+
+        /// <summary>The products (order lines) of the order file read by GetFileData.</summary>
+        public int NumberOfProductsInOrderFile
+        {
+            get { return mProducts.Count; }
+        }
+
+        /// <summary>The products of the order file that the shopping cart will hold: known, whole, with a destination.</summary>
+        public int NumberOfFulfillableProducts
+        {
+            get
+            {
+                int count = 0;
+                foreach (IISIProduct product in mProducts)
+                {
+                    if (product.OK && product.HasDestination)
+                    {
+                        count++;
+                    }
+                }
+                return count;
+            }
+        }
+
+        #region IISIErrorInfo
+        public ISIValidationErrors.Error[] GetValidationErrors()
+        {
+            return mISIErrorHelper == null ? new ISIValidationErrors.Error[0] : mISIErrorHelper.Errors;
+        }
+
+        public ISIValidationErrors.Error[] GetValidationErrors(ISIValidationErrors.ErrorType types)
+        {
+            List<ISIValidationErrors.Error> errors = new List<ISIValidationErrors.Error>();
+            foreach (ISIValidationErrors.Error error in GetValidationErrors())
+            {
+                if ((error.Type & types) != 0)
+                {
+                    errors.Add(error);
+                }
+            }
+            return errors.ToArray();
+        }
+        #endregion
 
         #region IOrderConverter Implementation
 
@@ -493,7 +552,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
                     return -10012;
                 }
 
-                mAssetMap = null;
+                mAssetMap = mGivenAssetMap;
 
                 // Read the list of assets
                 if (!BuildAssetList())
@@ -509,6 +568,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
 
                 string mediaList = GetMediaList();
                 mDestinationList = new DestinationList(mediaList, RealDestinationLookup, Log);
+                mDestinationList.DestinationServiceLevelSelector = DestinationServiceLevelSelector;
 
 
                 // Read through all the orderlines
@@ -1287,6 +1347,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
         ISIErrorHelper mISIErrorHelper = null;
         Velneto.RetailPlatform.ISIXML.Order mOrder = null;
         AssetMap mAssetMap = null;
+        AssetMap mGivenAssetMap = null;
         String mOnRampEnhanceMode = null;
         BOFactory mBOFactory = null;
         DestinationList mDestinationList = null;

@@ -912,3 +912,11 @@ INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [M
 INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('Collage', 'Collage 8x10', 'Collage 8x10', '000000000130', 'Product', 'Collages', 13);
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('Collage', 1, 599, 599, 0, 0);
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (8, 'MugWhite', 'White Mug', 'Mug', 'PhotoGifts', 'Product', 8, 3.5, 1, 8);
+-- a greeting card (the GreetingCards item, off as shipped; MIKE's GreetingCardProductInstance, sets/AppObjectsSettings.xml):
+-- a 5x7 folded photo card, printed on a 10x7 page, in category ProdCat_Greeting_FoldedPhoto
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (21, 'GreetingCard5x7Folded', '5x7 Folded Greeting Card', 'GreetingCard', 'GreetingCards', 'Product', 10, 7, 1, 21);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('GreetingCard5x7Folded', 'Local', 'Instant', 'Glossy', 21, 'GreetingCard5x7Folded');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('GreetingCard5x7Folded', '5x7 Folded Greeting Card', '5x7 Folded Greeting Card', '000000000210', 'Product', 'GreetingCards', 21);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('GreetingCard5x7Folded', 1, 299, 299, 0, 0);
+INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Greeting_FoldedPhoto', 'Folded Photo Greeting Cards', 21);
+INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Greeting_FoldedPhoto', 'GreetingCard5x7Folded', 1);

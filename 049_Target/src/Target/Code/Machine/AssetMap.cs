@@ -10,6 +10,13 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
         private string mFolder;
 
         /// <summary>
+        /// An asset map whose assets are not files of an order folder (AssetSourceMap).
+        /// </summary>
+        protected AssetMap()
+        {
+        }
+
+        /// <summary>
         /// Construct a new AssetMap
         /// </summary>
         /// <param name="folder">The folder that contains the asset map and the assets themselves</param>
@@ -34,7 +41,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
         /// Return the local file path that corresponds to a given asset ID, as specifed in the asset map
         /// </summary>
         /// <param name="assetID"></param>
-        public string Lookup(string assetID)
+        public virtual string Lookup(string assetID)
         {
             if (assetID == null)
             {

@@ -1556,6 +1556,41 @@ namespace Velneto.RetailPlatform.ProductSupport
             return result;
         }
 
+        /// <summary>
+        /// The destinations of the product by media surface as the five-argument call finds them; with
+        /// excludeDestinationsDisabledByEnablers, without the destinations that an enabler enables and no enabled
+        /// enabler does (EnablerManager: the enabler's EnableDestination).
+        /// </summary>
+        public bool GetProductDestinationsAvailableByMediaSurface(string productId, int serviceLevel, MediaSurface mediaSurface, bool networkOrder, out string[] destinations, bool excludeDestinationsDisabledByEnablers)
+        {
+            bool result = GetProductDestinationsAvailableByMediaSurface(productId, serviceLevel, mediaSurface, networkOrder, out destinations);
+            if (result && excludeDestinationsDisabledByEnablers && destinations != null)
+            {
+                List<string> enabled = new List<string>(Velneto.PM.EnablerManagement.EnablerManager.GetEnabledList());
+                List<string> disabledDestinations = new List<string>();
+                List<string> enabledDestinations = new List<string>();
+                foreach (string enabler in Velneto.PM.EnablerManagement.EnablerManager.GetListOfEnablers())
+                {
+                    string destination = Velneto.PM.EnablerManagement.EnablerManager.GetDestinationByEnabler(enabler);
+                    if (!string.IsNullOrEmpty(destination))
+                    {
+                        (enabled.Contains(enabler) ? enabledDestinations : disabledDestinations).Add(destination.ToLower());
+                    }
+                }
+                List<string> kept = new List<string>();
+                foreach (string destination in destinations)
+                {
+                    string name = destination == null ? null : destination.ToLower();
+                    if (!disabledDestinations.Contains(name) || enabledDestinations.Contains(name))
+                    {
+                        kept.Add(destination);
+                    }
+                }
+                destinations = kept.ToArray();
+            }
+            return result;
+        }
+
         private void RemoveOffsiteLabDestinations(ref string[] destinations)
         {
             if (destinations == null || destinations.Length == 0)

@@ -1,0 +1,138 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.MITETEC.Helpers;
+using Velneto.PM.Common.Session;
+using Velneto.PM.MIKEObjects;
+using Velneto.PM.WPF.Views.ProductsXL;
+using Velneto.PM.WPF.Views.SelectionXL;
+using Velneto.RetailPlatform.Config;
+using Velneto.RetailPlatform.ContentService.ServiceRef;
+using Velneto.RetailPlatform.Input;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The XL selection screens (issue 21; their views are WPF, not run here), over a copy of the shipped system base.
+    // The XL common image selection screen (issue 21, 224: view commonImageSelectionXL of the shipped uip.xml; its view is
+    // WPF, not run here) over a copy of the shipped system base: the view's controller selector gives an ordinary task
+    // the common controller, which lists the pictures of the session's current input source collection; a touch picks a
+    // picture into the task's selected set in MIKE, a second takes it back; Continue with none picked warns and stays,
+    // with one picked navigates "continue".
+    [Collection("SystemBase")]
+    public class WpfSelectionTests
+    {
+        class RecordingNavigator : Navigator
+        {
+            public string Last;
+            public RecordingNavigator(string graph) : base(graph) { }
+            public override void Navigate(string navigateValue) { Last = navigateValue; }
+        }
+
+        static void CommonSelectionPicksPictures()
+        {
+            Application.DoEvents();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Guid taskId = Guid.NewGuid();
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", taskId);
+            ISession session = SessionDAL.CreateSession(taskId);
+            var mike = (MIKE)session.GetBusinessObject("mike");
+            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
+            Directory.CreateDirectory(input);
+            mike.CreateInputSourceCollection("Pictures", true, true, null);
+            foreach (var name in new[] { "one", "two" })
+            {
+                string file = Path.Combine(input, name + ".jpg");
+                using (var picture = new Bitmap(60, 40))
+                    picture.Save(file, ImageFormat.Jpeg);
+                mike.AddSource(SourceCreator.CreateInputSource(@"FileCaptureDatastorePrivate\FileExtensionMappings", file), "Pictures", "Prints");
+            }
+            ((Hashtable)session.GetBusinessObject("session-state"))["current-input-source-collection"] = "Pictures";
+
+            ViewSettings view = UIPConfiguration.Config.GetViewSettings("commonImageSelectionXL");
+            var selector = (IObjectTypeSettingsSelector)GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(view.Controller), new object[] { navigator });
+            var selection = (FormCommonImageSelectionController)GenericFactory.Create(selector.SelectObjectTypeSettings(view.Name, navigator), new object[] { navigator });
+            Assert.Equal(typeof(FormCommonImageSelectionController), selection.GetType());
+            int warnings = 0;
+            selection.ShowNoPictureSelectedWarning += () => warnings++;
+
+            selection.EnteringForm();
+            Assert.Equal(2, selection.Pictures.Count);
+            selection.HandleAction();
+            Assert.Equal(1, warnings);
+            Assert.Null(navigator.Last);
+
+            IInputSource first = selection.Pictures[0], second = selection.Pictures[1];
+            selection.SelectPicture(first);
+            selection.SelectPicture(second);
+            selection.SelectPicture(first);
+            ISelectedSet selected = mike.GetSelectedSet((SelectedSetIdentifier)navigator.CurrentState["SelectedImageSetID"]);
+            Assert.Equal(new[] { second }, selected.InputSourcesInSet);
+            Assert.Equal(1, selection.SelectedSetCount);
+            Assert.Equal(new[] { second }, selection.SelectedSet.ToArray());
+
+            selection.HandleAction();
+            Assert.Equal(1, warnings);
+            Assert.Equal("continue", navigator.Last);
+            mike.Dispose();
+        }
+
+        [Fact]
+        public void CommonImageSelectionPicksPicturesIntoTheSelectedSetAndContinues()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CommonSelectionPicksPictures));
+        }
+        // The greeting card shopping screen (054) with the content service's search starters by category: the enabled
+        // starters of the "Featured" category fill the featured row, those of the other categories (each once) the other
+        // row; choosing one puts its filters and name into the task state and navigates "continue".
+        class StartersOfTheService : FormGreetingCardShoppingController
+        {
+            public StartersOfTheService(Navigator navigator) : base(navigator) { }
+
+            protected override ContentCategorySearchStarterInfo[] LoadSearchStarterCategories()
+            {
+                Func<int, string, bool?, ContentSearchStarterInfo> starter = (id, name, enabled) =>
+                    new ContentSearchStarterInfo { Id = id, Name = name, isEnabled = enabled, SearchFilterString = "CATEGORY:" + name };
+                return new[]
+                {
+                    new ContentCategorySearchStarterInfo { ContentCategoryName = "Everyday", ContentSearchStarterInfos = new[] { starter(1, "Birthday", true), starter(2, "Thanks", null) } },
+                    new ContentCategorySearchStarterInfo { ContentCategoryName = "Featured", ContentSearchStarterInfos = new[] { starter(3, "Holidays", true), starter(4, "Graduation", false) } },
+                    new ContentCategorySearchStarterInfo { ContentCategoryName = "Seasonal", ContentSearchStarterInfos = new[] { starter(3, "Holidays", true), starter(5, "Spring", false) } },
+                };
+            }
+        }
+
+        static void ShoppingShowsTheStartersAndStartsTheSearch()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            var shopping = new StartersOfTheService(navigator);
+            var loaded = new System.Threading.ManualResetEvent(false);
+            shopping.SearchStartersLoaded += () => loaded.Set();
+
+            shopping.EnteringForm();
+            Assert.True(loaded.WaitOne(30000));
+            Assert.Equal(new[] { "Holidays" }, shopping.FeaturedSearchStarters.Select(s => s.ToString()));
+            Assert.Equal(new[] { "Birthday", "Thanks", "Holidays" }, shopping.SearchStarters.Select(s => s.ToString()));
+
+            SearchStarterViewModel thanks = shopping.SearchStarters[1];
+            thanks.SelectCommand.Execute(thanks);
+            Assert.Equal("CATEGORY:Thanks", navigator.CurrentState["search-starter"]);
+            Assert.Equal("Thanks", navigator.CurrentState["search-starter-name"]);
+            Assert.Equal("continue", navigator.Last);
+        }
+
+        [Fact]
+        public void GreetingCardShoppingShowsTheFeaturedAndOtherStartersAndStartsTheSearch()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ShoppingShowsTheStartersAndStartsTheSearch));
+        }
+    }
+}
