@@ -615,6 +615,33 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(EnterOrderTask));
         }
 
+        // The XL enter-order screen (view enterOrder, FormEnterOrderXL) as the clerk uses it: Digital chooses the input
+        // source; each print product offered gets a quantity adjuster, whose Up adds a print to the order (its quantity box
+        // and the ordered products list show it); the last name typed goes to the order.
+        static void EnterOrderScreen()
+        {
+            var screen = ShowEnterOrder();
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            Click(screen.Controls.Find("btnDigital", true).Single());
+            Assert.Equal(InputSource.InputSourceDigital, enter.InputSource);
+            var product = enter.PrintProductIDList.First();
+            var up = FindAll<Velneto.RetailPlatform.Gui.WinForm.ImageButton>(screen).Single(button => (button.Tag as string) == "up:" + product);
+            Click(up);
+            Assert.Equal(1, enter.GetProductQuantity(product));
+            Assert.Equal("1", FindAll<Velneto.RetailPlatform.Gui.WinForm.TextField>(screen).Single(field => (field.Tag as string) == "quantity:" + product).Text);
+            Assert.Contains(product, enter.OrderedProductIDList);
+            var listed = FindAll<Velneto.RetailPlatform.Gui.WinForm.SmoothScrollBox>(screen).Single(box => box.Name == "OrderedProductList_SmoothScrollBox");
+            Assert.Contains(FindAll<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>(listed), label => label.Text == "1");
+            screen.Controls.Find("txtLastName", true).Single().Text = "Smith";
+            Assert.Equal("Smith", enter.LastName);
+        }
+
+        [Fact]
+        public void EnterOrderScreenAddsThePrintsItsAdjustersChoose()
+        {
+            InFreshDomain(() => Run(EnterOrderScreen));
+        }
+
         // The enter-order screen as the clerk reaches it: the station's start, then the Enter Order tab.
         static Velneto.DPS.EnterOrder.FormEnterOrderXL ShowEnterOrder()
         {
@@ -695,8 +722,8 @@ namespace Velneto.Tests
             public override void Navigate(string navigateValue) { Last = navigateValue; }
         }
 
-        // Enter order, a film order (graph DPSEnterOrder, "scanfilm"): Start makes the order and leads to the film scan
-        // (FormScanFilmController; its view holds a WPF media element, not run here). With no film scanner (device
+        // Enter order, a film order (graph DPSEnterOrder, "scanfilm"): Start makes the order, has the flow start it with the
+        // preview recipe and leads to the film scan (FormScanFilmController; its view holds a WPF media element, not run here). With no film scanner (device
         // FX135FILMSCANNER, none here) no scan job starts: the scan shows its error state and Done stays off.
         static void ScanFilm()
         {
@@ -709,9 +736,17 @@ namespace Velneto.Tests
             var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)controllerOf("enterOrder");
             enter.InputSource = InputSource.Film;
             enter.LastName = "Smith";
+            enter.SetProductQuantity(enter.PrintProductIDList.First(), 1);
             Assert.True(enter.Start());
             var graph = UIPConfiguration.Config.GetNavigationGraphSettings("DPSEnterOrder");
             Assert.Equal("scanFilm", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
+            // the film order of a print asks for a preview (its order settings), so the flow starts it with the preview recipe
+            // (EnterOrder\Recipes WithPreview), so it is in process
+            var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
+                .Select(row => Convert.ToInt32(row["orderId"])).Single();
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
+            Assert.True(Convert.ToBoolean(order["previewRequired"]));
+            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
 
             var scan = (Velneto.DPS.EnterOrder.FormScanFilmController)controllerOf("scanFilm");
             scan.EnteringForm();
@@ -771,14 +806,15 @@ namespace Velneto.Tests
 
         // The makeover as the clerk sees it (graph DPSEnterOrder, view makeoverOrder: the XL FormMakeoverOrderXL), reached
         // from the enter-order screen's Start for a completed order: once the cart has loaded in the background it lists
-        // the order's product with its copies; turned down, nothing is left to start; accepted again, Start makes the new
-        // order and returns to the enter-order screen.
+        // the order's product with its copies and shows its customer (the cart's load brings it); turned down, nothing
+        // is left to start; accepted again, Start makes the new order and returns to the enter-order screen.
         static void MakeoverOrderScreen()
         {
             var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
             var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local");
             print.NumberOfCopies = 2;
             Assert.True(cart.AddProduct(print));
+            cart.SetCustomerAttribute("lastName", "Smith");
             object key;
             int completedId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
             var screen = ShowEnterOrder();
@@ -796,6 +832,7 @@ namespace Velneto.Tests
             }
             Assert.Equal("2", ((Velneto.RetailPlatform.Gui.WinForm.TransparentLabel)find("lblQtyProd1")).DatabaseKey);
             Assert.False(find("lblNameProd2").Visible);
+            Assert.Equal("Smith", find("txtLastName").Text);
             var accept = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)find("btnAcceptProd1");
             Assert.True(accept.Checked);
             Assert.True(find("btnStart").Enabled);

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.ImageEdit;
@@ -264,6 +265,111 @@ namespace Velneto.Tests
         public void ZoomCropDoneKeepsTheRegionInThePictureAndPreviousLeavesItAsItWas()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(CropKeptOrDropped));
+        }
+    }
+
+    // The picture edit job from the thumbnail screen (issue 19), as the kiosk runs it from its start (the Prints item,
+    // a picture of four coloured quarters in the input): the thumbnail's edit button opens the custom selection, its
+    // "more edits" the edit screen, whose colour button opens the colour screen (five steps more blue, Done); zoom &
+    // crop keeps the right half. The print in the cart (the thumbnail screen's batch) keeps both edits; a colour change
+    // left by Previous (its dialog's Continue) leaves it as it was. (The rendered preview: PictureEditJobTests.)
+    [Collection("SystemBase")]
+    public class PictureEditFromThumbnailsTests
+    {
+        static IView ActiveView() { return KioskFormViewManager.FrontmostContainer.GetActiveView(); }
+
+        static void Show(string view, Action press)
+        {
+            string from = ActiveView().ViewName;
+            press();
+            KioskScreensTests.Pump(() => ActiveView().ViewName != from);
+            Assert.Equal(view, ActiveView().ViewName);
+        }
+
+        static void Click(string button)
+        {
+            KioskScreensTests.Click(((Control)ActiveView()).Controls.Find(button, true)[0]);
+        }
+
+        static void EditFromThumbnails()
+        {
+            Application.DoEvents();
+            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
+            Directory.CreateDirectory(input);
+            using (var bitmap = new Bitmap(400, 200))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.FillRectangle(Brushes.Red, 0, 0, 200, 100);
+                g.FillRectangle(Brushes.Lime, 200, 0, 200, 100);
+                g.FillRectangle(Brushes.Blue, 0, 100, 200, 100);
+                g.FillRectangle(Brushes.Yellow, 200, 100, 200, 100);
+                bitmap.Save(Path.Combine(input, "quarters.jpg"), ImageFormat.Jpeg);
+            }
+            Velneto.PM.Kiosk.Program.Start();
+            KioskScreensTests.Pump(() => ActiveView().ViewName != "startupServices" || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+            if (ActiveView().ViewName == "startupServices")
+                ((KioskFormBase)ActiveView()).HandleStartOver();
+            KioskScreensTests.Pump(() =>
+            {
+                if (ActiveView().ViewName == "attractLoop" && Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning)
+                    KioskScreensTests.Click((Control)ActiveView());
+                return ActiveView().ViewName == "mainMenu";
+            });
+            var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            menu.MenuButtonPressed(menu.ButtonTag(0));
+            var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            inputs.MenuButtonPressed(inputs.ButtonTag(0));
+            KioskScreensTests.Pump(() => ActiveView().ViewName != "printsCheckForImages");
+            Assert.Equal("printsSelectTN6", ActiveView().ViewName);
+            var thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+
+            Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
+            var custom = (Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller;
+            Show("editZoomCrop", () => custom.ZoomCropButtonPressed(0));
+            var crop = (FormEditZoomCropController)ActiveView().Controller;
+            crop.RegionOfInterest = new Roi(0.5, 0.0, 0.5, 1.0);
+            Show("printsCustomSelect", crop.HandleAction);
+            custom = (Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller;
+            Show("editScreen", () => custom.MoreEditsButtonPressed(0));
+            var colorButton = ((Control)ActiveView()).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "editColorButton");
+            Show("editColor", ((ILaunchUIP)colorButton.Controller).LaunchUIP);
+            for (int step = 0; step < 5; step++)
+                Click("moreBlue");
+            Show("editScreen", () => Click("saveButton"));
+
+            // Previous on the colour screen after more red leaves the print as Done left it
+            colorButton = ((Control)ActiveView()).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "editColorButton");
+            Show("editColor", ((ILaunchUIP)colorButton.Controller).LaunchUIP);
+            Click("moreRed");
+            using (var answerer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                // Previous after a change asks whether to drop it (KioskEditFormBase): its Continue drops it
+                answerer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray())
+                        KioskScreensTests.Click(box.Controls.Find("Dialog.Button.Continue", true)[0]);
+                };
+                answerer.Start();
+                Show("editScreen", () => Click("previousButton"));
+            }
+            Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
+            Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);
+            var batch = (Velneto.PM.Views.Preview.BatchInformation)ActiveView().Controller.State["batch-information"];
+            var saved = (IEditImage)batch.GetProductItem(0, 0).ItemDataSupplier;
+            Roi region = saved.BeginEdit(EditNames.CropName, false).ReadNamedRoiParameter(ParameterNames.CropRegion);
+            saved.EndEdit(false);
+            Assert.Equal(0.5, region.XLoc, 6);
+            Assert.Equal(0.5, region.Width, 6);
+            var shift = saved.BeginEdit(EditNames.ColorShiftName, false);
+            Assert.Equal(5, shift.ReadNamedIntParameter(ParameterNames.Blue));
+            Assert.Equal(0, shift.ReadNamedIntParameter(ParameterNames.Red));
+            saved.EndEdit(false);
+        }
+
+        [Fact]
+        public void ACropAndAColourChangeFromTheThumbnailScreenShowInTheCartsPrintAndPreviousKeepsIt()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(EditFromThumbnails));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Velneto.Tests
         }
 
         // runs the message loop until the condition holds (at most 60 s)
-        static void Pump(Func<bool> until)
+        internal static void Pump(Func<bool> until)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!until())
@@ -31,7 +31,7 @@ namespace Velneto.Tests
             }
         }
 
-        static void Click(Control control)
+        internal static void Click(Control control)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }

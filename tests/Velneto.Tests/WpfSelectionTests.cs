@@ -34,12 +34,13 @@ namespace Velneto.Tests
             public override void Navigate(string navigateValue) { Last = navigateValue; }
         }
 
-        static void CommonSelectionPicksPictures()
+        // A task of the Prints graph of the shipped uip.xml whose session's current input source collection holds two pictures.
+        static MIKE TaskWithTwoPictures(out RecordingNavigator navigator)
         {
             Application.DoEvents();
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             Guid taskId = Guid.NewGuid();
-            var navigator = new RecordingNavigator("Prints");
+            navigator = new RecordingNavigator("Prints");
             navigator.CurrentState = StateFactory.Load("Prints", taskId);
             ISession session = SessionDAL.CreateSession(taskId);
             var mike = (MIKE)session.GetBusinessObject("mike");
@@ -54,7 +55,13 @@ namespace Velneto.Tests
                 mike.AddSource(SourceCreator.CreateInputSource(@"FileCaptureDatastorePrivate\FileExtensionMappings", file), "Pictures", "Prints");
             }
             ((Hashtable)session.GetBusinessObject("session-state"))["current-input-source-collection"] = "Pictures";
+            return mike;
+        }
 
+        static void CommonSelectionPicksPictures()
+        {
+            RecordingNavigator navigator;
+            MIKE mike = TaskWithTwoPictures(out navigator);
             ViewSettings view = UIPConfiguration.Config.GetViewSettings("commonImageSelectionXL");
             var selector = (IObjectTypeSettingsSelector)GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(view.Controller), new object[] { navigator });
             var selection = (FormCommonImageSelectionController)GenericFactory.Create(selector.SelectObjectTypeSettings(view.Name, navigator), new object[] { navigator });
@@ -87,6 +94,40 @@ namespace Velneto.Tests
         public void CommonImageSelectionPicksPicturesIntoTheSelectedSetAndContinues()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(CommonSelectionPicksPictures));
+        }
+
+        // The mini prints image selection (view miniPrintsImageSelectionXL): Continue with none picked warns; with a
+        // picture picked it offers the fill options, and auto fill goes on ("continue") in the auto fill mode.
+        static void MiniPrintsSelectionOffersTheFillOptions()
+        {
+            RecordingNavigator navigator;
+            MIKE mike = TaskWithTwoPictures(out navigator);
+            ViewSettings view = UIPConfiguration.Config.GetViewSettings("miniPrintsImageSelectionXL");
+            var selection = (FormMiniPrintsImageSelectionXLController)GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(view.Controller), new object[] { navigator });
+            int warnings = 0;
+            Velneto.PM.WPF.Models.FillOptionsViewModel offered = null;
+            selection.ShowNoPictureSelectedWarning += () => warnings++;
+            selection.FillOptionSelect += model => offered = model;
+
+            selection.EnteringForm();
+            selection.HandleAction();
+            Assert.Equal(1, warnings);
+            Assert.Null(offered);
+
+            selection.SelectPicture(selection.Pictures[0]);
+            selection.HandleAction();
+            Assert.NotNull(offered);
+            Assert.Null(navigator.Last);
+            offered.AutoFillDialogCommand.Execute(null);
+            Assert.Equal("AutoFill", navigator.CurrentState["mini-prints-fill-mode"]);
+            Assert.Equal("continue", navigator.Last);
+            mike.Dispose();
+        }
+
+        [Fact]
+        public void MiniPrintsImageSelectionOffersTheFillOptionsOncePicturesArePicked()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(MiniPrintsSelectionOffersTheFillOptions));
         }
         // The greeting card shopping screen (054) with the content service's search starters by category: the enabled
         // starters of the "Featured" category fill the featured row, those of the other categories (each once) the other
@@ -133,6 +174,61 @@ namespace Velneto.Tests
         public void GreetingCardShoppingShowsTheFeaturedAndOtherStartersAndStartsTheSearch()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ShoppingShowsTheStartersAndStartsTheSearch));
+        }
+        // The greeting card design screen (054) finds the designs of the chosen starter's "type:value" filters (a type
+        // the content service does not know is left out); a touched design is previewed; choosing it closes the preview,
+        // makes it the task's design and navigates "continue".
+        class DesignsOfTheService : FormGreetingCardDesignController
+        {
+            public Filter[] Filters;
+            public DesignsOfTheService(Navigator navigator) : base(navigator) { }
+
+            protected override ContentInfo[] LoadDesigns(Filter[] filters)
+            {
+                Filters = filters;
+                return new[] { new ContentInfo { Id = "D1", LocalizedName = "Balloons" }, new ContentInfo { Id = "D2" } };
+            }
+
+            protected override Velneto.RetailPlatform.ContentServiceClient.IContentInfo LoadContentInfo(string designId)
+            {
+                return new Velneto.RetailPlatform.ContentServiceClient.ContentInfo();
+            }
+        }
+
+        static void DesignScreenFindsTheDesignsOfTheStarter()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            navigator.CurrentState["search-starter"] = "CLASS:Card, COLOUR:Red, THEME:Birthday";
+            var designs = new DesignsOfTheService(navigator);
+            var loaded = new System.Threading.ManualResetEvent(false);
+            GreetingCardDesignViewModel previewed = null;
+            bool closed = false;
+            designs.RefreshDesignCards += () => loaded.Set();
+            designs.ShowDesignWindow += design => previewed = design;
+            designs.CloseDesignWindow += () => closed = true;
+
+            designs.EnteringForm();
+            Assert.True(loaded.WaitOne(30000));
+            Assert.Equal(new[] { (int)GroupingType.CLASS, (int)GroupingType.THEME }, designs.Filters.Select(f => (int)f.Grouping));
+            Assert.Equal(new[] { "Card", "Birthday" }, designs.Filters.Select(f => f.Id));
+            Assert.Equal(new[] { "Balloons", "D2" }, designs.Designs.Select(d => d.ToString()));
+
+            designs.PreviewDesignCommand.Execute(designs.Designs[1]);
+            Assert.Same(designs.Designs[1], previewed);
+            Assert.Null(navigator.Last);
+            designs.ChooseDesignCommand.Execute(previewed);
+            Assert.True(closed);
+            Assert.Equal("D2", navigator.CurrentState["Creative-ProductID"]);
+            Assert.NotNull(navigator.CurrentState["CreativeGreetingsProductContentInfo"]);
+            Assert.Equal("continue", navigator.Last);
+        }
+
+        [Fact]
+        public void GreetingCardDesignShowsTheDesignsOfTheStarterAndChoosesOne()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(DesignScreenFindsTheDesignsOfTheStarter));
         }
     }
 }

@@ -74,6 +74,36 @@ namespace Velneto.PM.AppObjects
             return any ? string.Join(",", mapped.ToArray()) : string.Empty;
         }
 
+        /// <summary>
+        /// The cards of the card selection: Cards\CARD (in their order) holds ProductName (the card's name when not set),
+        /// Graphic, Text, Animation, MarketingText, MarketingTextDetail and IsDouble; none is enabled yet.
+        /// </summary>
+        public CardData[] CardList
+        {
+            get
+            {
+                List<CardData> cards = new List<CardData>();
+                string key = _key + @"\Cards";
+                string[] names = Cfg.GetSubKeyNames(key);
+                if (names == null)
+                    return cards.ToArray();
+                foreach (string name in names)
+                {
+                    string cardKey = key + "\\" + name;
+                    CardData card = new CardData();
+                    card.ProductName = Cfg.GetString(cardKey, "ProductName", name);
+                    card.Graphic = Cfg.GetString(cardKey, "Graphic", string.Empty);
+                    card.Text = Cfg.GetString(cardKey, "Text", string.Empty);
+                    card.Animation = Cfg.GetString(cardKey, "Animation", string.Empty);
+                    card.MarketingText = Cfg.GetString(cardKey, "MarketingText", string.Empty);
+                    card.MarketingTextDetail = Cfg.GetString(cardKey, "MarketingTextDetail", string.Empty);
+                    card.IsDouble = Cfg.GetBool(cardKey, "IsDouble", false);
+                    cards.Add(card);
+                }
+                return cards.ToArray();
+            }
+        }
+
         /// <summary>The tab definitions of the product's theme screen.</summary>
         public List<string> GetTabDefinitionList(string product)
         {

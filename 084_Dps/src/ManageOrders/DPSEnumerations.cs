@@ -17,6 +17,8 @@ namespace Velneto.DPS.ManageOrders
         MANAGEALARMS = DPSManageAlarms, SETUP = DPSAdmin,
         // the simple mode's tasks (168 FormSimpleBase)
         SIMPLEORDERS = NoTask + 1, SIMPLEALARMS, SIMPLETOOLS, IDPHOTO, SIMPLEORDERTRACKER,
+        // the XL active queue's biometric ID button (165): the simple mode's ID photo task
+        BiometricIDPhoto = IDPHOTO,
     }
 
     public enum DPSOrderView : int
@@ -43,6 +45,7 @@ namespace Velneto.DPS.ManageOrders
         SortException,
         SortSource,         // the order's source (kiosk, web, Net2Retail)
         SortNetworkID,      // the customer's network id
+        SortPromisedTime,   // the promised completion time (the XL active queue's PCM button, 165)
         // the queue screens' spellings of the sort fields
         OrderNumber = SortOrderNumber, OrderNumberField = SortOrderNumber, SortByOrderNumber = SortOrderNumber,
         DPSSORT_ORDER_NUMBER = SortOrderNumber, eOrderNumber = SortOrderNumber, ExtOrderNumberField = SortOrderNumber,
@@ -52,7 +55,7 @@ namespace Velneto.DPS.ManageOrders
         PhoneNumber = SortPhoneNumber, Phone = SortPhoneNumber, HomePhone = SortPhoneNumber, SortByPhone = SortPhoneNumber,
         DPSSORT_PHONE = SortPhoneNumber, ePhoneNumber = SortPhoneNumber,
         Time = SortTime, Date = SortTime, DateField = SortTime, OrderDate = SortTime, SortByOrderDate = SortTime,
-        eOrderDate = SortTime, PromisedTime = SortTime, DeliveryDate = SortTime, CompletionTimeActual = SortTime,
+        eOrderDate = SortTime, PromisedTime = SortPromisedTime, DeliveryDate = SortTime, CompletionTimeActual = SortTime,
         DPSSORT_FINISH_DATE = SortTime,
         Priority = SortPriority, PriorityColumn = SortPriority, PriorityField = SortPriority, SortByPriority = SortPriority,
         eOrderPriority = SortPriority,
@@ -102,7 +105,7 @@ namespace Velneto.DPS.ManageOrders
         OrderOK,
         OrderWarning,
         OrderError,
-        eNoError = OrderOK, None = OrderOK,
+        eNoError = OrderOK, None = OrderOK, NonException = OrderOK,
     }
 
     public enum DPSPrintSize : int

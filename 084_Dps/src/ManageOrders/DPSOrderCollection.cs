@@ -656,6 +656,7 @@ namespace Velneto.DPS.ManageOrders
                     SortByPhoneNumber(bAscending);
                     break;
                 case DPSSortFields.SortTime:
+                case DPSSortFields.SortPromisedTime:
                     SortByTime(bAscending);
                     break;
                 case DPSSortFields.SortStatus:

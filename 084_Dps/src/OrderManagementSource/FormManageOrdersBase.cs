@@ -2116,6 +2116,22 @@ namespace Velneto.DPS.ManageOrders
             bool IsCDorDVDWriting(int nOrderID);
             bool IsOrderWaitingRelease(int nOrderID, ColumnInfo columnInfo);
             bool CheckIfColumnActive(ColumnInfo columnInfo);
+            // the XL active queue (165): its alarms, releases and clerk notifications
+            int AlarmOrderID(ALARMOBJECTSLib.IEpxAlarm alarm);
+            string AlarmPrinter(ALARMOBJECTSLib.IEpxAlarm alarm);
+            int AlarmMediaID(ALARMOBJECTSLib.IEpxAlarm alarm);
+            void AddAlarm(ALARMOBJECTSLib.IEpxAlarm alarmObject);
+            void ClearButtonAlarm(DPSOrderInfo orderInfo, ColumnInfo columnInfo, string buttonAlarm, int nResponceChoice);
+            bool IsDelayedAutoClearAlarm(string strAlarmNumber);
+            int AutoClearDelay(string strAlarmNumber);
+            void GetOrderPrintingState(DPSOrderInfo order, ColumnInfo columnInfo, out bool bQueued, out bool bActive);
+            string GetPaymentMethod(int orderID);
+            string GetAlarmPaperString(ALARMOBJECTSLib.IEpxAlarm alarm);
+            string GetCutSheetCanvasAnimationVideo(ALARMOBJECTSLib.IEpxAlarm alarm);
+            bool ClerkAppNotifyAssembly(DPSOrderInfo orderInfo, ColumnInfo columInfo, string msgTag);
+            bool ClerkAppNotifyOrderComplete(DPSOrderInfo orderInfo, ColumnInfo columInfo, string msgTag);
+            bool ShowBiometricIDBtn { get; }
+            void SwitchTasks(DPSTask taskNew);
         }
     }
 }

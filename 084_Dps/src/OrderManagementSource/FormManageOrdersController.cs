@@ -24,6 +24,7 @@ namespace Velneto.DPS.ManageOrders
 		private const string ALARM_PFW_TASK_NAME = "PFWTask";
 		private const string ALARM_ORDER_ID_NAME = "BOOrderId";
 		private const string ALARM_PRINTER_DESC_NAME = "PPDescription";
+		private const string ALARM_MEDIA_ID_NAME = "MediaID";
 		private const string cStateSimpleMode = "DPSManageOrders.SimpleMode";
 		private const string cStateSearchString = "DPSManageOrders.SearchString";
 		private const string cStateUseSearch = "DPSManageOrders.UseSearchString";
@@ -550,6 +551,165 @@ namespace Velneto.DPS.ManageOrders
 		public string AlarmTask(ALARMOBJECTSLib.IEpxAlarm alarm)
 		{
 			return alarm.get_value(ALARM_PFW_TASK_NAME) as string ?? "";
+		}
+
+		/// <summary>The order the alarm was raised for; -1 for an alarm of no order.</summary>
+		public int AlarmOrderID(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			object orderID = alarm.get_value(ALARM_ORDER_ID_NAME);
+			return orderID is int ? (int)orderID : -1;
+		}
+
+		/// <summary>The description of the printer that raised the alarm; "" for an alarm of no printer.</summary>
+		public string AlarmPrinter(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			return alarm.get_value(ALARM_PRINTER_DESC_NAME) as string ?? "";
+		}
+
+		/// <summary>The media the alarm asks to confirm (its media id: 52 the Brilanix 2 inch cube); -1 for none.</summary>
+		public int AlarmMediaID(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			object mediaID = alarm.get_value(ALARM_MEDIA_ID_NAME);
+			return mediaID is int ? (int)mediaID : -1;
+		}
+
+		/// <summary>Holds the alarm until the queue's release clears it.</summary>
+		public void AddAlarm(ALARMOBJECTSLib.IEpxAlarm alarmObject)
+		{
+			if (!m_alarms.Contains(alarmObject))
+				m_alarms.Add(alarmObject);
+		}
+
+		/// <summary>
+		/// Clears the alarm the column's release button stands for: the order's alarm of one of the column's release
+		/// alarm numbers (comma separated), raised by one of the column's tasks or by no task.
+		/// </summary>
+		public void ClearButtonAlarm(DPSOrderInfo orderInfo, ColumnInfo columnInfo, string buttonAlarm, int nResponceChoice)
+		{
+			if (orderInfo == null || columnInfo == null || string.IsNullOrEmpty(buttonAlarm))
+				return;
+			string[] alarmNumbers = buttonAlarm.Split(',');
+			foreach (ALARMOBJECTSLib.IEpxAlarm alarm in m_alarms)
+			{
+				string strTask = AlarmTask(alarm);
+				if (strTask.Length > 0 && !columnInfo.HasTask(strTask))
+					continue;
+				if (AlarmOrderID(alarm) == orderInfo.OrderID && Array.IndexOf(alarmNumbers, AlarmNumber(alarm)) >= 0)
+				{
+					ClearAlarm(alarm, nResponceChoice);
+					return;
+				}
+			}
+			m_log.LogInfo("No alarm {0} of order {1} to clear.", buttonAlarm, orderInfo.OrderNumber);
+		}
+
+		/// <summary>
+		/// Whether the station clears the alarm by itself after a delay (DPSManageOrders\DelayedAutoClearAlarms: the
+		/// alarm number and its delay in seconds); none is set here.
+		/// </summary>
+		public bool IsDelayedAutoClearAlarm(string strAlarmNumber)
+		{
+			return AutoClearDelay(strAlarmNumber) > 0;
+		}
+
+		public int AutoClearDelay(string strAlarmNumber)
+		{
+			return Velneto.RetailPlatform.Config.Cfg.GetInt(@"DPSManageOrders\DelayedAutoClearAlarms", strAlarmNumber, 0);
+		}
+
+		/// <summary>
+		/// Whether each printer order's prints are printing or waiting for their turn: the order's print tasks of the
+		/// column (PrintAll...: waiting on their thread is queued, active is printing) and wait tasks (Wait...: waiting on
+		/// their thread or active is releasing).
+		/// </summary>
+		public void GetOrderPrintingState(DPSOrderInfo order, ColumnInfo columnInfo, out bool bQueued, out bool bActive)
+		{
+			bQueued = false;
+			bActive = false;
+			if (order == null || columnInfo == null || order.Tasks == null)
+				return;
+			foreach (TaskInfo pfwTask in columnInfo.Tasks)
+			{
+				DPSOrderTaskInfo task = order.Tasks[pfwTask.m_strTaskName] as DPSOrderTaskInfo;
+				if (task == null)
+					continue;
+				if (task.Name.StartsWith("PrintAll"))
+				{
+					if (task.State == EPXRECIPELib.EpxTaskState.kEpxRecipeTaskStateWaitingOnThread)
+						bQueued = true;
+					else if (task.State == EPXRECIPELib.EpxTaskState.kEpxRecipeTaskStateActive)
+						bActive = true;
+				}
+				else if (task.Name.StartsWith("Wait"))
+				{
+					if (task.State == EPXRECIPELib.EpxTaskState.kEpxRecipeTaskStateWaitingOnThread
+						|| task.State == EPXRECIPELib.EpxTaskState.kEpxRecipeTaskStateActive)
+						bActive = true;
+				}
+			}
+		}
+
+		/// <summary>How the order was paid (the order's PaymentMethod: "Paid@Kiosk" paid at the kiosk); "" if not known.</summary>
+		public string GetPaymentMethod(int orderID)
+		{
+			try
+			{
+				Velneto.RetailPlatform.BusinessObjects.IRow order = (Velneto.RetailPlatform.BusinessObjects.IRow)
+					new Velneto.RetailPlatform.BusinessObjects.BOFactory().GetBO("Order", orderID, true);
+				return order["PaymentMethod"] as string ?? "";
+			}
+			catch (Exception ex)
+			{
+				m_log.LogWarn("No payment method of order {0}. {1}", orderID, ex.Message);
+				return "";
+			}
+		}
+
+		/// <summary>The paper the alarm asks to load: named by the printer that raised it.</summary>
+		public string GetAlarmPaperString(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			return AlarmPrinter(alarm);
+		}
+
+		/// <summary>The animation that shows how to load the cut sheet canvas the alarm asks for.</summary>
+		public string GetCutSheetCanvasAnimationVideo(ALARMOBJECTSLib.IEpxAlarm alarm)
+		{
+			return "FormLoadPaperDialog.CutSheetCanvas";
+		}
+
+		/// <summary>
+		/// Tells the clerk app that the order's prints of the column wait to be assembled (the message of the text key),
+		/// where clerk notifications are on (enabler SendClerkNotifications, none here); whether it was sent.
+		/// </summary>
+		public bool ClerkAppNotifyAssembly(DPSOrderInfo orderInfo, ColumnInfo columInfo, string msgTag)
+		{
+			Velneto.PM.AppObjects.ClerkNotificationHelper clerk = Velneto.PM.AppObjects.ClerkNotificationHelper.Instance;
+			if (!clerk.IsNotificationFeatureEnabled()
+				|| !clerk.IsNotificationTypeEnabled(Velneto.PM.AppObjects.ClerkNotificationHelper.NotificationType.AssemblyRequired))
+				return false;
+			string product = columInfo == null ? "" : Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(columInfo.LabelKey);
+			string order = orderInfo == null ? "" : orderInfo.OrderNumber;
+			return clerk.SendAssemblyRequiredEvent(product, order, Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(msgTag))
+				== Velneto.PM.AppObjects.CommunicationCommandResult.NoError;
+		}
+
+		/// <summary>Tells the clerk app that the order is complete, where clerk notifications are on; whether it was sent.</summary>
+		public bool ClerkAppNotifyOrderComplete(DPSOrderInfo orderInfo, ColumnInfo columInfo, string msgTag)
+		{
+			Velneto.PM.AppObjects.ClerkNotificationHelper clerk = Velneto.PM.AppObjects.ClerkNotificationHelper.Instance;
+			if (orderInfo == null || !clerk.IsNotificationFeatureEnabled()
+				|| !clerk.IsNotificationTypeEnabled(Velneto.PM.AppObjects.ClerkNotificationHelper.NotificationType.OrderComplete))
+				return false;
+			Dictionary<string, string> parameters = new Dictionary<string, string>();
+			parameters["OrderNumber"] = orderInfo.OrderNumber;
+			return clerk.SendClerkActionEvent(Velneto.PM.AppObjects.ClerkNotificationHelper.NotificationType.OrderComplete, parameters,
+				Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(msgTag)) == Velneto.PM.AppObjects.CommunicationCommandResult.NoError;
+		}
+
+		/// <summary>The biometric ID photo button is offered where the retailer offers biometric ID photos.</summary>
+		public bool ShowBiometricIDBtn
+		{
+			get { return Velneto.PM.AppObjects.ManualBiometricIDHelper.Instance.BiometricIDEnabled; }
 		}
 
 		/// <summary>The alarms the queues hold until their order is finished: prints, CD, DVD and all prints finished.</summary>

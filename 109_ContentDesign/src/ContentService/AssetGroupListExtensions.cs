@@ -12,7 +12,7 @@ namespace Velneto.RetailPlatform.ContentService
 		    if (!Directory.Exists(storageLocation))
 		        return ;
 
-			string loadLocation = storageLocation + "\\Assets.xml";
+			string loadLocation = Path.Combine(storageLocation, "Assets.xml");
 		    if (File.Exists(loadLocation))
 			{
 				List<AssetInfo> assets = new List<AssetInfo>();
@@ -30,7 +30,7 @@ namespace Velneto.RetailPlatform.ContentService
 				foreach (var dir in subDirectories)
 				{
 					List<AssetInfo> assets = new List<AssetInfo>();
-					assets.Load(dir + "\\Assets.xml", res, language);
+					assets.Load(Path.Combine(dir, "Assets.xml"), res, language);
 					list.Add(
 						new AssetGroup
 						{

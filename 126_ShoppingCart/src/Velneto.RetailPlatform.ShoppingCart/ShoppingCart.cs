@@ -384,7 +384,8 @@ namespace Velneto.RetailPlatform.ShoppingCart
 
         /// <summary>
         /// Loads the cart from the database order <paramref name="orderId"/>: its products (identifier, destination
-        /// and copies) replace the cart's items, and the cart takes the order's id. False when there is no such order.
+        /// and copies) replace the cart's items, its customer's fields become the cart's customer attributes (as the
+        /// conversion wrote them, WriteAttributes), and the cart takes the order's id. False when there is no such order.
         /// </summary>
         public bool LoadFromOrderSynchronously(int orderId)
         {
@@ -406,6 +407,20 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 items.Add(item);
             }
             ReplaceItems(items);
+            mCustomerAttributes.Clear();
+            IRow customer = order.GetChild("Customer", false) as IRow;
+            if (customer != null)
+            {
+                for (int i = 0; i < customer.FieldCount; i++)
+                {
+                    string name = customer.GetFieldName(i);
+                    // not its keys: the customer row's own and its order's
+                    if (customer[i] != null && !(customer[i] is DBNull) && name != "customerInfoId" && name != "orderId")
+                    {
+                        mCustomerAttributes[name] = customer[i];
+                    }
+                }
+            }
             OrderID = orderId;
             return true;
         }

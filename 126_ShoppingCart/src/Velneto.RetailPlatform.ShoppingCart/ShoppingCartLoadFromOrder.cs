@@ -6,7 +6,7 @@ using Velneto.RetailPlatform.ShoppingCart.Conversion;
 namespace Velneto.RetailPlatform.ShoppingCart
 {
     /// <summary>
-    /// The shopping cart's load from an order on a thread of its own (ILoadFromOrder2): the products, as
+    /// The shopping cart's load from an order on a thread of its own (ILoadFromOrder2): the products and the customer, as
     /// LoadFromOrderSynchronously loads them; the cart loads no inputs, so the event names no image edits or sources.
     /// </summary>
     public partial class ShoppingCart : ILoadFromOrder2

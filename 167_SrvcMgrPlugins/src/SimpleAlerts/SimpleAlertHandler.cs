@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using ALARMOBJECTSLib;
+using Microsoft.ApplicationBlocks.UIProcess;
 
 namespace Velneto.DPS.SimpleAlerts
 {
@@ -9,6 +11,10 @@ namespace Velneto.DPS.SimpleAlerts
     public class SimpleAlertHandler
     {
         public delegate void NavigateToSystemInfoTaskEvent(string viewName);
+        /// <summary>An alert of a lab alarm was answered: the view clears the alarm with the response chosen.</summary>
+        public delegate void ClearAlarmEvent(IEpxAlarm alarm, int nResponseChoice);
+        /// <summary>An alert of a simple-mode poster release (no alarm) was answered: the view releases its column.</summary>
+        public delegate void ClearAlertEvent(AlertMessageInfo alert);
 
         /// <summary>How urgent an alert is (AlertMessageInfo.Priority): the manage-orders screens raise a bin's release at RELEASE_BIN.</summary>
         public enum AlertPriority
@@ -19,6 +25,12 @@ namespace Velneto.DPS.SimpleAlerts
         }
 
         public event NavigateToSystemInfoTaskEvent OnNavigateToSystemInfoTask;
+        public event ClearAlarmEvent OnClearAlarm;
+        public event ClearAlertEvent OnClearAlert;
+
+        /// <summary>The order number and column label key of the last poster released from a simple-mode alert.</summary>
+        public string LastPosterOrderReleased { get; set; }
+        public string LastPosterColumnReleased { get; set; }
 
         private static SimpleAlertHandler _instance;
 
@@ -56,6 +68,23 @@ namespace Velneto.DPS.SimpleAlerts
                     index++;
                 _alerts.Insert(index, alert);
             }
+        }
+
+        /// <summary>Queues the alert of a lab alarm raised for the order of that number and customer.</summary>
+        public void AddAlert(IEpxAlarm alarm, AlertPriority priority, string orderNumber, string firstName, string lastName, string phone)
+        {
+            AlertMessageInfo alert = new AlertMessageInfo(alarm, priority);
+            alert.OrderNumber = orderNumber;
+            alert.FirstName = firstName;
+            alert.LastName = lastName;
+            alert.Phone = phone;
+            AddAlert(alert);
+        }
+
+        /// <summary>Queues the alert of a lab alarm that a view's own dialog (its instructions) shows.</summary>
+        public void AddCustomAlertDlg(WindowsFormView customDlg, IEpxAlarm alarm, AlertPriority priority)
+        {
+            AddAlert(new AlertMessageInfo(customDlg, alarm, priority));
         }
 
         /// <summary>An alert to confirm the order's poster on that LP was added already.</summary>
@@ -105,6 +134,20 @@ namespace Velneto.DPS.SimpleAlerts
                 {
                     _dialogOnScreen = false;
                 }
+            }
+            // answered: its alarm is cleared (with the instructions' confirmation for a view's own dialog), or its
+            // poster column released
+            if (alert.EPXAlarm != null)
+            {
+                ClearAlarmEvent handler = OnClearAlarm;
+                if (handler != null)
+                    handler(alert.EPXAlarm, alert.MyCustomDlg != null ? 1 : 0);
+            }
+            else if (alert.AlertColumnInfo != null)
+            {
+                ClearAlertEvent handler = OnClearAlert;
+                if (handler != null)
+                    handler(alert);
             }
         }
 

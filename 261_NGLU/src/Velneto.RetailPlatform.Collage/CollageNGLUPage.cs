@@ -62,14 +62,14 @@ namespace Velneto.RetailPlatform.Collage
         /// </summary>
         public void ReplaceExistingInput(IProductCompoundInput existingInput, IProductCompoundInput replacementInput)
         {
-            List<IProductCompoundInput> inputs = Holes.Where(h => h.Input != null).Select(h => h.Input).ToList();
-            int index = inputs.IndexOf(existingInput);
+            List<IProductInputHole> holes = Holes.Where(h => h.Input != null).ToList();
+            int index = holes.FindIndex(h => object.ReferenceEquals(h.Input, existingInput));
             if (index < 0)
             {
                 throw new ArgumentException("CollageNGLUPage.ReplaceExistingInput: the input is not on the page", "existingInput");
             }
-            inputs[index] = replacementInput;
-            ReplaceInputs(inputs.Select(x => new HoleDescriptor(HoleTypeEnum.InputImage, x, null)).ToArray());
+            ReplaceInputs(holes.Select((h, i) => new HoleDescriptor(HoleTypeEnum.InputImage, i == index ? replacementInput : h.Input,
+                h.InputNonNormalizedRoi)).ToArray());
         }
     }
 }

@@ -4,17 +4,11 @@ using Microsoft.ApplicationBlocks.UIProcess;    //wiz ctrl and views
 using Velneto.RetailPlatform.Logging;           //logging helper
 using Velneto.RetailPlatform.DeviceManager;
 using Velneto.RetailPlatform.BusinessObjects;
-using Velneto.RetailPlatform.Imaging.DAO;
 using Velneto.RetailPlatform.ProductSupport;
 
-using dci = Velneto.RetailPlatform.DeviceCommand.Impl;
 using Velneto.RetailPlatform.DestinationSupport;
 using Velneto.RetailPlatform.MultiheadHelper;
-using Velneto.RetailPlatform.AppObjectsSupport.Business;
-using Velneto.RetailPlatform.Imaging.Support.Business;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.ContentAccessor.Business;
-using Velneto.RetailPlatform.AppConfigUtil;
 using Velneto.RetailPlatform.ShoppingCart;
 using System.Collections.Generic;
 using Velneto.PM.AppObjects;
@@ -241,7 +235,7 @@ namespace Velneto.PM.Views.Products
             Hashtable extendedProps = new Hashtable(1);
 			if (medTypeValue.Length > 0)
 			{
-				extendedProps.Add(eDestinationProperty.DsPlMediaType, medTypeValue);
+				extendedProps.Add(eDestinationProperty.MediaType, medTypeValue);
 			}
 			if (destValue.Equals(KPhotoProductConstants.kThermalDestination))
 			{
@@ -255,7 +249,7 @@ namespace Velneto.PM.Views.Products
                 string[] dests = null;
                 if (medTypeValue == null)
                 {
-                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Default, (int)MultiheadHelper.DPSSlot, out dests);
+                    DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, (int)MultiheadHelper.DPSSlot, out dests);
                 }
                 else
                 {

@@ -242,7 +242,7 @@ namespace Velneto.RetailPlatform.ContentService
 					numAssetGroups += folderInfo.GetDirectories().Count();
 				}
 
-				var assetFilePath = pathToSearch + @"\Assets.xml";
+				var assetFilePath = Path.Combine(pathToSearch, "Assets.xml");
 				numAssetGroups += (File.Exists(assetFilePath) ? 1 : 0);
 			}
 			return numAssetGroups;

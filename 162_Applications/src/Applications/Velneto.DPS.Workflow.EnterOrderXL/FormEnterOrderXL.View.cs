@@ -617,28 +617,6 @@ namespace Velneto.DPS.EnterOrder
                 btnEnablePreview.Checked = MyController.Preview;
                 lblProducts.Visible = OrderedProductList_SmoothScrollBox.Visible = MyController.IsOrderedProductListVisible;
 
-                RefreshMoreProducts();
-                btnPosterPrint.Enabled = MyController.PosterOffered;
-                btnPosterPrint.DatabaseKey = MyController.PosterInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
-                btnPhotoID.Enabled = MyController.PhotoIDOffered;
-                btnPhotoID.DatabaseKey = MyController.PhotoIDInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
-                btn5InchPrint.Enabled = MyController.FiveInchPrintOffered;
-                btn5InchPrint.DatabaseKey = MyController.FiveInchPrintInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
-                btnSquarePrints.Enabled = MyController.SquarePrintsOffered;
-                btnSquarePrints.DatabaseKey = MyController.SquarePrintsInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
-                btnEnlargement.Enabled = MyController.EnlargementOffered;
-                btnEnlargement.DatabaseKey = MyController.EnlargementInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
-
-                // Only keep the Checked state when the option is offered.
-                if (MyController.FileExportOffered)
-                {
-                    btnFileExport.Checked = MyController.FileExportRequested;
-                }
-                else
-                {
-                    MyController.FileExportRequested = false;
-                }
-
                 btnWhiteBorders.Visible = lblWhiteBorders.Visible = MyController.WhiteBordersOffered;
                 if (!MyController.WhiteBordersOffered)
                 {
@@ -699,6 +677,30 @@ namespace Velneto.DPS.EnterOrder
                 RefreshQuantityAdjusters(productIDFilter);
                 RefreshOrderedProductList();
                 RefreshOrderSettingsPane();
+
+                // the more products row last: what it offers asks the destinations' and devices' helpers
+                RefreshMoreProducts();
+                btnPosterPrint.Enabled = MyController.PosterOffered;
+                btnPosterPrint.DatabaseKey = MyController.PosterInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
+                btnPhotoID.Enabled = MyController.PhotoIDOffered;
+                btnPhotoID.DatabaseKey = MyController.PhotoIDInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
+                btn5InchPrint.Enabled = MyController.FiveInchPrintOffered;
+                btn5InchPrint.DatabaseKey = MyController.FiveInchPrintInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
+                btnSquarePrints.Enabled = MyController.SquarePrintsOffered;
+                btnSquarePrints.DatabaseKey = MyController.SquarePrintsInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
+                btnEnlargement.Enabled = MyController.EnlargementOffered;
+                btnEnlargement.DatabaseKey = MyController.EnlargementInOrder ? "MoreProducts.DualState.Active" : "MoreProducts.DualState.Inactive";
+
+                // Only keep the Checked state when the option is offered.
+                if (MyController.FileExportOffered)
+                {
+                    btnFileExport.Checked = MyController.FileExportRequested;
+                }
+                else
+                {
+                    MyController.FileExportRequested = false;
+                }
+
 
                 // a photo ID order takes nothing else
                 if (MyController.PhotoIDInOrder)

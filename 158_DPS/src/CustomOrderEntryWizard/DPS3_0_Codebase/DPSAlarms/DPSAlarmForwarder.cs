@@ -14,5 +14,13 @@ namespace Velneto.DPS.Alarms
 		}
 
 		public event AlarmObjectHandler GatingAlarmReceived;
+
+		// the media confirmations of the XL active queue (165): paper, cube, board, cut sheet canvas, Brilanix folded card and cube
+		public event AlarmObjectHandler ConfirmMediaAlarmReceived;
+		public event AlarmObjectHandler ConfirmCubeMediaAlarmReceived;
+		public event AlarmObjectHandler ConfirmBoardMediaAlarmReceived;
+		public event AlarmObjectHandler ConfirmCutSheetMediaAlarmReceived;
+		public event AlarmObjectHandler ConfirmBrilanixFoldedCardMediaAlarmReceived;
+		public event AlarmObjectHandler ConfirmBrilanixCubeMediaAlarmReceived;
 	}
 }

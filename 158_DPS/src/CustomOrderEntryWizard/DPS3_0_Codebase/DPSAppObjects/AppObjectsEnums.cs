@@ -126,6 +126,10 @@ namespace Velneto.DPS.AppObjects
         InProcess = StepActive, Partial = StepActive, Pause = StepPaused, TEIPaused = StepPaused, Completed = StepComplete,
         Bypassed = StepNotScheduled, Exception = StepStopped, Error1 = StepStopped, Ready = StepWaitRelease,
         TEIWaitingForRelease = StepWaitRelease, IncomingPause = StepOrderPaused,
+        // the XL active queue's spellings (165): a column the order needs no media in, not started, scheduled, printing,
+        // released (bypassed after its release), waiting for its release, its output paused, paid at the kiosk (complete)
+        MediaNotNeeded = StepNone, NotStarted = StepQueued, StartPending = StepScheduled, Processing = StepActive,
+        Released = StepNotScheduled, ReleasePending = StepWaitRelease, Paused = StepPaused, Pickup = StepComplete,
         // the other error states the simple active queue's scroll-to arrows name (no column reports them here)
         Error2 = StepOrderPaused + 1, Error3, Error5, Error7,
     }

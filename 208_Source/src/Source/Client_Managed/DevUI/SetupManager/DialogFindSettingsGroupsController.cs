@@ -291,6 +291,7 @@ namespace Velneto.PM.Views.Setup
                 mLog.LogInfo("WorkingDir not defined. Using default.");
                 workingDir = _defaultDestDir;
             }
+            workingDir = PathAccessor.Qualify(workingDir);
 
             // copy everything to the hard drive
             try

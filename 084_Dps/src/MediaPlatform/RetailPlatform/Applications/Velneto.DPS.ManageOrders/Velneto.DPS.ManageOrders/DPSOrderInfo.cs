@@ -509,6 +509,32 @@ namespace Velneto.DPS.ManageOrders
 			return bRetVal;
 		}
 
+		/// <summary>
+		/// Drops the order's "supressCubeAlarm" attribute (set once the cube paper instructions were shown for the order),
+		/// so that they show again at its next cube paper alarm (the XL active queue's release of a column, 165).
+		/// </summary>
+		public void DeleteCubeOrderAttribute()
+		{
+			try
+			{
+				IRow BOOrder = (IRow)m_BOFactory.GetBO( "Order", m_nOrderID, false );
+				IRowCollection attributes = (IRowCollection)BOOrder.GetChild( "OrderAttributeCollection" );
+				IRow[] rows = attributes.GetRows( false, "orderid='" + m_nOrderID.ToString() + "' AND attributeName='supressCubeAlarm'" );
+				if( rows != null && rows.Length > 0 )
+				{
+					foreach( IRow row in rows )
+					{
+						attributes.DeleteRow( row );
+					}
+					((IBusinessObj)attributes).Update();
+				}
+			}
+			catch( Exception ex )
+			{
+				m_log.LogErr("Couldn't delete the cube attribute of order ID = {0}. {1}", m_nOrderID, ex.ToString() );
+			}
+		}
+
 		public bool UpdateOrderInfo()
 		{
 			DateTime startTime = DateTime.Now;

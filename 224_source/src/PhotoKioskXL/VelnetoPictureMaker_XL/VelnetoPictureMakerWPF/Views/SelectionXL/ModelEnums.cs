@@ -6,7 +6,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
     public enum ThumbnailCacheType { Folders, FolderContents, Selected, ProductTray, Custom, Picture, Designed };
     public enum ImageSortType { None, Alphabetical, Reverse_Alphabetical, Chronological, Reverse_Chronological };
     public enum PhotoBookSortType { InputSortChronological, InputSortAlphanumeric };
-    public enum Layout { landscape, portrait, landscapeRetro, portraitRetro };
+    public enum Layout { landscape, portrait, landscapeRetro, portraitRetro, Cutout };
 
     /// <summary>
     /// Layout4 How many images in the selection crop
