@@ -9,6 +9,12 @@ namespace Velneto.RetailPlatform.LabMgr
         public string CouponCode { get; set; }
     }
 
+    /// <summary>A scanned order barcode: the order's business object ID (BarcodeData).</summary>
+    public class BOOrderIDEventArgs : EventArgs
+    {
+        public string BarcodeData { get; set; }
+    }
+
     public class BarcodeClient
     {
         private static readonly BarcodeClient _instance = new BarcodeClient();
@@ -19,5 +25,7 @@ namespace Velneto.RetailPlatform.LabMgr
         }
 
         public event EventHandler<UPCEventArgs> OnUPCScanned;
+
+        public event EventHandler<BOOrderIDEventArgs> OnBOOrderIDScanned;
     }
 }

@@ -60,7 +60,7 @@ namespace Velneto.DPS.ManageOrders
 			return orders;
 		}
 
-		public void EnteringForm()
+		public virtual void EnteringForm()
 		{
 		}
 
@@ -535,7 +535,7 @@ namespace Velneto.DPS.ManageOrders
 			m_alarms.Remove(alarm);
 		}
 
-		public void ClearAlarm(ALARMOBJECTSLib.IEpxAlarm alarm, int nResponceChoice)
+		public virtual void ClearAlarm(ALARMOBJECTSLib.IEpxAlarm alarm, int nResponceChoice)
 		{
 			m_log.LogInfo("Alarm {0} cleared (response {1}).", AlarmNumber(alarm), nResponceChoice);
 			ClearAlarm(alarm);

@@ -25,7 +25,7 @@ namespace Velneto.RetailPlatform.ContentService
         public string Id { get; set; }
 
         /// <summary>
-        /// The filters of a filter string ("type:value,type:value...", type a GroupingType name, as a search starter
+        /// The filters of a filter string ("type:value,type.value...", type a GroupingType name, as a search starter
         /// keeps them), and the language filter (its Id the number of the language) unless the language is unknown or
         /// all of them. bDelDesignUsage leaves out the filters on a design usage (content, creative, layout design),
         /// which the caller replaces with its own.
@@ -40,7 +40,7 @@ namespace Velneto.RetailPlatform.ContentService
                     string filter = part.Trim();
                     if (filter.Length == 0)
                         continue;
-                    int colon = filter.IndexOf(':');
+                    int colon = filter.IndexOfAny(new[] { ':', '.' });
                     if (colon <= 0)
                         throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_FILTER, Message = "Filter without a type: " + filter });
                     GroupingType grouping;

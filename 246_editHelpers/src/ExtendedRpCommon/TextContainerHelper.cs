@@ -26,7 +26,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
     [Serializable]
     [CLSCompliantAttribute(false)]
-    public class TextContainerHelper : BaseUserEditHelper, Velneto.RetailPlatform.Imaging.ImageObjects.IImageEditHelper3, Velneto.RetailPlatform.Imaging.Common.IEditFormHelper2, Velneto.RetailPlatform.Imaging.ImageObjects.ISetParameter, ITextContainerHelper, ICheckpointDuringEditing
+    public class TextContainerHelper : BaseUserEditHelper, Velneto.RetailPlatform.Imaging.ImageObjects.IImageEditHelper3, Velneto.RetailPlatform.Imaging.Common.IEditFormHelper2, Velneto.RetailPlatform.Imaging.ImageObjects.ISetParameter, ITextContainerHelper, ICheckpointDuringEditing, IEditFormHelperTextHelper
     {
         #region Construction
 
@@ -1293,6 +1293,23 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             get
             {
                 return mPiecesOfText.Count;
+            }
+        }
+
+        /// <summary>
+        /// The captions of all the pieces of text.
+        /// </summary>
+        public List<string> Captions
+        {
+            get
+            {
+                List<string> captions = new List<string>();
+                if (mPiecesOfText != null)
+                {
+                    foreach (PieceOfText2 pot in mPiecesOfText)
+                        captions.Add(GetCaption(pot));
+                }
+                return captions;
             }
         }
 

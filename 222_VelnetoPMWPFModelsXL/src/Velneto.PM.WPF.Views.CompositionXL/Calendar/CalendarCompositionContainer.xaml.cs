@@ -281,7 +281,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
         private void MyController_AnimateEditorPanel()
         {
-            if (MyController.PageMode == CalendarPageMode.EditsVisible)
+            if (MyController.PageMode == ViewDuplexCalendarPage.EditsVisible)
             {
                 _editorGridMarginAnimation.From = _editorPanel.Margin;
                 _editorGridMarginAnimation.To = oldEditorGridMargin;
@@ -677,7 +677,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                             VerifyAndAddImage(_pageToUpdate);
                         }
                     }
-                    else if ((element is Image || element is PageThumbnail)
+                    else if ((element is Image || element is CalendarPageThumbnail || element is DuplexCalendarPageThumbnail)
                         && ((element.DataContext is CalendarPageViewModel && !(element.DataContext as CalendarPageViewModel).IsBackCover) 
                         || (element.DataContext is DuplexCalendarPageViewModel && !(element.DataContext as DuplexCalendarPageViewModel).TopPage.IsBackCover)))
                     {

@@ -29,6 +29,9 @@ namespace Velneto.RetailPlatform.Calendar
         private int mStartYear;
         private int mNumberOfMonths;
         private int mFirstDayOfWeek;
+        private string mCountryCode;
+        private bool mAddHolidays;
+        private bool mIsPortrait = true;
 
         #region Constructors
         public Calendar() 
@@ -96,6 +99,26 @@ namespace Velneto.RetailPlatform.Calendar
             
             CreatePages();
             
+        }
+
+        /// <summary>
+        /// A calendar as MIKE's calendar instance makes it: the first day of the week given, and the country whose
+        /// holidays the customer asked for (the tree holds no holiday lists, so the grids show none; the choice is kept).
+        /// </summary>
+        public Calendar(string bundleIdentifier,
+                        ICalendarTheme theme,
+                        string language,
+                        int startMonth,
+                        int startYear,
+                        int numberOfMonths,
+                        int firstDayOfWeek,
+                        string destination,
+                        string countryCode,
+                        bool addHolidays)
+            : this(bundleIdentifier, theme, language, startMonth, startYear, numberOfMonths, firstDayOfWeek, destination)
+        {
+            mCountryCode = countryCode;
+            mAddHolidays = addHolidays;
         }
         #endregion Constructors
 
@@ -503,10 +526,81 @@ namespace Velneto.RetailPlatform.Calendar
         #endregion Override services of SpecialtyProduct.Common
    
         #region ICalendar conformance
+        /// <summary>
+        /// The calendar's theme; a new theme gives each month's picture page (duplex) that month's background of it.
+        /// </summary>
         public ICalendarTheme Theme
         {
             get { return mCalendarTheme; }
-            private set { mCalendarTheme = value; }
+            set
+            {
+                mCalendarTheme = value;
+                if (value == null || CalendarType != CalendarType.Duplex || Parts.Count == 0)
+                    return;
+                int monthIndexToAdd = StartMonth - 1;
+                for (int n = 0; n < NumberOfMonths; n++)
+                {
+                    var page = GetPage(IndexOfLastSpecialFrontPart + 1 + n * 2);
+                    if (page != null)
+                        page.Background = value.Months[(n + monthIndexToAdd) % value.Months.Count].ContentPage.Background;
+                }
+                Dirty = true;
+            }
+        }
+
+        /// <summary>Whether the customer chose the portrait calendar (else landscape).</summary>
+        public bool IsPortrait
+        {
+            get { return mIsPortrait; }
+            set
+            {
+                mIsPortrait = value;
+                Dirty = true;
+            }
+        }
+
+        /// <summary>The pages of the calendar that are printed, covers included.</summary>
+        public int NumberOfPhysicalPages
+        {
+            get { return NumberOfParts; }
+        }
+
+        public ICalendarPage GetPage(int pageIndex)
+        {
+            return GetPart(pageIndex) as ICalendarPage;
+        }
+
+        /// <summary>
+        /// Offers pictures to the calendar. A calendar keeps no pictures that are on no page (it tracks no unused
+        /// inputs): a picture goes onto a page with InsertIntoPart; one already on a page is refused.
+        /// </summary>
+        public void AddInputs(params IProductCompoundInput[] inputs)
+        {
+            if (inputs == null || inputs.Length == 0)
+                throw new ArgumentException("inputs cannot be null or empty", "inputs");
+            foreach (IProductCompoundInput input in inputs)
+            {
+                if (input == null)
+                    throw new ArgumentException("inputs cannot contain null", "inputs");
+                if (input is ICalendarMonth)
+                    throw new ArgumentException("Calendar does not currently support adding calendar grids as inputs", "inputs");
+                if (UsedInputs.Contains(input))
+                    throw new ArgumentException("inputs cannot contain an input that has already been placed on a page", "inputs");
+            }
+        }
+
+        /// <summary>
+        /// Puts the replacement into the hole of the page that holds the existing input.
+        /// </summary>
+        public void ReplaceExistingInputOnPage(int pageIndex, IProductCompoundInput existingInput, IProductCompoundInput replacementInput)
+        {
+            var page = GetPart(pageIndex) as ISpecialtyProductPartInternal;
+            int regionIndex = page == null || existingInput == null ? -1 : page.HoleIndex(existingInput);
+            if (regionIndex < 0)
+                throw new ArgumentException("Calendar.ReplaceExistingInputOnPage: the input is not on the page", "existingInput");
+            RemoveFromPart(existingInput, true, pageIndex);
+            if (InsertIntoPart(replacementInput, pageIndex, regionIndex) == null)
+                throw new Exception(string.Format("Calendar.ReplaceExistingInputOnPage: page {0} did not take the replacement", pageIndex));
         }
         public CalendarType CalendarType
         {
@@ -900,7 +994,7 @@ namespace Velneto.RetailPlatform.Calendar
                 var calendarTheme = obj.Theme.RetailObject != null ? (CalendarTheme)obj.Theme.RetailObject : new CalendarTheme();// for supporting the ordering workflow.
                 if (obj.Theme.RetailObject == null)
                     calendarTheme.LoadFromROXObject(obj.Theme, order, sessionData, tracker);
-                Theme = calendarTheme;
+                mCalendarTheme = calendarTheme;
             }
             
             if (tracker != null)

@@ -905,6 +905,9 @@ INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Ty
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('ArchiveUSB', 1, 999, 999, 0, 0);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'LocalUSB', 'Instant', 3);
 INSERT INTO [ProductDestinationProperty] ([ProductIdentifier], [Destination], [PropertyName], [PropertyValue]) VALUES (NULL, 'LocalUSB', 'enabled', 'False');
+-- the DPS order station's picture DVD destination (PictureDVDHelper.PictureDVDArchiveEnabled: ArchiveDVD), enabled; enter
+-- order offers its DVD archive only with the product PictureDVDArchive2, which the catalog does not hold
+INSERT INTO [ProductDestinationProperty] ([ProductIdentifier], [Destination], [PropertyName], [PropertyValue]) VALUES (NULL, 'ArchiveDVD', 'enabled', 'True');
 -- the collage (MIKE's CollageProductInstance, sets/AppObjectsSettings.xml): an 8x10 page of up to 20 pictures
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (13, 'Collage', 'Collage 8x10', 'Collage', 'Collages', 'Product', 10, 8, 20, 13);
 INSERT INTO [ProductProperty] ([ProductIdentifier], [Destination], [PropertyName], [PropertyValue]) VALUES ('Collage', NULL, 'MaxNumInputsPerPage', '20');

@@ -7,7 +7,7 @@ namespace Velneto.RetailPlatform.ContentAccessor
 
         public IWritableDesignsServiceClient NewWritableDesignsServiceClient()
         {
-            return new WritableDesignsServiceClient("WritableDesignsServiceEndpoint");
+            return new WritableDesignsServiceClient();
         }
     }
 }

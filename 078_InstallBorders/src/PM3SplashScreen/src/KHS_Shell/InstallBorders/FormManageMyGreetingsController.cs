@@ -9,13 +9,11 @@ using System.Threading;
 
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Logging;
-using WindowsApplicationHelper;
 
 using Velneto.RetailPlatform.Config;
 
 
 using Velneto.RetailPlatform.ContentAccessor;
-using Velneto.RetailPlatform.PricingDataAccessor;
 
 
 using Microsoft.ApplicationBlocks.UIProcess;

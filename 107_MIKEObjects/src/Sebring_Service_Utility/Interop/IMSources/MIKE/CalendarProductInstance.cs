@@ -341,7 +341,7 @@ namespace Velneto.PM.MIKEObjects
 
         public void AddProductEditToPage(int pageIndex, ProductEdits productEdits, int regionIndex)
         {
-            List<IProductCompoundInput> toCalendarList = new List<IProductCompoundInput> { productEdits.CloneProductInput(false) };
+            List<IProductCompoundInput> toCalendarList = new List<IProductCompoundInput> { productEdits.Clone(false) };
 
             foreach (var clonedInput in toCalendarList)
             {
@@ -600,7 +600,7 @@ namespace Velneto.PM.MIKEObjects
 
         public override IModifierCollection Modifiers
         {
-            get { return _productModifierCollection; }
+            get { return _ProductModifierCollection; }
         }
 
         public override IProductItem[] GetProductItemsForCurrentPage()
@@ -782,8 +782,8 @@ namespace Velneto.PM.MIKEObjects
                 throw new ArgumentNullException(@"attributeName");
             }
 
-            BundleProductInfo.SetAttribute(attributeName, attributeValue);
-            GlobalAttributes[attributeName] = attributeValue;
+            _bundlePI.SetAttribute(attributeName, attributeValue);
+            _globalAttributes[attributeName] = attributeValue;
             Calendar.SetAttribute(attributeName, attributeValue);
             ObjectChanged = true;
         }
@@ -981,8 +981,8 @@ namespace Velneto.PM.MIKEObjects
         {
             int x = CurrentPageIndex;
 
-            if (BundleProductInfo is IKpkProductData)
-                ((IKpkProductData)BundleProductInfo).ProductCreator = WorkflowName;
+            if (_bundlePI is IKpkProductData)
+                ((IKpkProductData)_bundlePI).ProductCreator = WorkflowName;
             
             SetGlobalAttribute("creatorid", WorkflowName);
 

@@ -148,5 +148,10 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         ProductTypeType = GROUP1,
         ThemedSubject = GROUP2,
         AgeGenderType = GROUP2,
+        // 224 FormMiniPrintsDesignSelectionXLController's spellings: the card format (FlatCard...) is the FORMAT group (GROUP4),
+        // the designs of a product its PRODUCT filter, the design's effect type its DETAIL group (GROUP3)
+        CardFormat = GROUP4,
+        DesignGroup = PRODUCT,
+        EffectType = GROUP3,
     }
 }

@@ -15,9 +15,10 @@ using System.Linq;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.WPF.CommonXL;
 using System.Windows;
+using Velneto.DPS.ConsumerOrderStatus;
 
 namespace Velneto.DPS.ManageOrders {
-    public class PrintTowerStatusController : FormManageOrdersController, FormManageActiveOrdersXL.IController {
+    public partial class PrintTowerStatusController : FormManageOrdersController, FormManageActiveOrdersXL.IController {
         private static bool _initialized = false;
         private static PrintTower _tower;
         private static LoggingHelper _logger = null;
@@ -326,14 +327,14 @@ namespace Velneto.DPS.ManageOrders {
                 }
                 else {
                     Log.LogInfo("OrderStatus_OnOrderUpdated: order {0} is new", orderId);
-                    UpdateOrder(OrderStatus.get_OrderStatusEntry(orderId));
+                    UpdateOrder((IEpxOrderStatusEntry)OrderStatus.get_OrderStatusEntry(orderId));
                 }
             }
         }
 
         private static void OrderStatus_OnNewOrder(int orderId) {
             if (HasOrderBeenReleased(orderId)) {
-                UpdateOrder(OrderStatus.get_OrderStatusEntry(orderId));
+                UpdateOrder((IEpxOrderStatusEntry)OrderStatus.get_OrderStatusEntry(orderId));
             }
         }
 

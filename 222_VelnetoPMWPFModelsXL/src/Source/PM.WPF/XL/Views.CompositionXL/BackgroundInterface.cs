@@ -207,7 +207,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
     public delegate void HideProgressEventHandler();
     public delegate void ShowNoPictureSelectedWarningEventHandler();
 
-    public enum ThumbnailCacheType { Custom, Picture, Designed, }
+    public enum ThumbnailCacheType { Custom, Picture, Designed, Texture }
 
     public static class TintSettings
     {

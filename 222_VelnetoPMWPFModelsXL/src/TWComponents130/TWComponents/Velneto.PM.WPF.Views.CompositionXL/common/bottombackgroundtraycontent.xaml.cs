@@ -191,10 +191,10 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             var b = e.OriginalSource as FrameworkElement;
             if (b != null)
             {
-                if (b.DataContext is BackgroundStyleViewModel style && DataContext is IBackgroundSelection)
+                if (b.DataContext is BackgroundStyleViewModel style && DataContext is SelectionXL.IBackgroundSelection)
                 {
                     _logger.LogDebug("Style selected");
-                    ((IBackgroundSelection)DataContext).BackgroundStyleTapped(style);
+                    ((SelectionXL.IBackgroundSelection)DataContext).BackgroundStyleTapped(style);
                     ScrollSelectionIntoView();
                 }
             }
@@ -209,9 +209,9 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 if (model != null)
                 {
                     _logger.LogDebug("Design selected");
-                    if (DataContext is IBackgroundSelection)
+                    if (DataContext is SelectionXL.IBackgroundSelection)
                     {
-                        ((IBackgroundSelection)DataContext).BackgroundTapped(model);
+                        ((SelectionXL.IBackgroundSelection)DataContext).BackgroundTapped(model);
                     }
                     ScrollHelper.ScrollSelectionIntoView(DesignThumbnailsItemsControl, model);
                 }
@@ -226,9 +226,9 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             if (model != null)
             {
                 _logger.LogDebug("Texture selected");
-                if (DataContext is IBackgroundSelection)
+                if (DataContext is SelectionXL.IBackgroundSelection)
                 {
-                    ((IBackgroundSelection)DataContext).BackgroundTapped(model);
+                    ((SelectionXL.IBackgroundSelection)DataContext).BackgroundTapped(model);
                 }
                 ScrollHelper.ScrollSelectionIntoView(TextureThumbnailsItemsControl, model);
             }
@@ -242,9 +242,9 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             if (model != null)
             {
                 _logger.LogDebug("Picture selected");
-                if (DataContext is IBackgroundSelection)
+                if (DataContext is SelectionXL.IBackgroundSelection)
                 {
-                    ((IBackgroundSelection)DataContext).BackgroundTapped(model);
+                    ((SelectionXL.IBackgroundSelection)DataContext).BackgroundTapped(model);
                 }
                 ScrollHelper.ScrollSelectionIntoView(ImageThumbnailsItemsControl, model);
             }

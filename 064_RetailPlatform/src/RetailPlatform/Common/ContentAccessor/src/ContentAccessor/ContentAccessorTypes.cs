@@ -72,7 +72,12 @@ namespace Velneto.RetailPlatform.ContentAccessor
         Project = LAYOUT_DESIGN,
         // 051 FormCreativesGreetingsController's spellings (its language filters and the card's aspect ratio)
         Orientation = LANGUAGE,
-        Aspect = ASPECT_RATIO
+        Aspect = ASPECT_RATIO,
+        // 078 FormManageMyGreetingsController's spellings (its language, class, category and card format lists)
+        Language = LANGUAGE,
+        Class = CLASS,
+        Category = GROUP1,
+        Sorting = GROUP4
     }
 
     /// <summary>

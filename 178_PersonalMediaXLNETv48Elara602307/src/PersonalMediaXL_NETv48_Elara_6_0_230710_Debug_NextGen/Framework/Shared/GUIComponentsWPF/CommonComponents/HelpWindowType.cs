@@ -14,6 +14,7 @@ namespace Velneto.PM.GUIComponents
         Tip_Calendar_Single,
         Tip_Calendar_Double,
         Tip_Calendar_Desktop,
-        Tip_WallTiles
+        Tip_WallTiles,
+        Background
     }
 }

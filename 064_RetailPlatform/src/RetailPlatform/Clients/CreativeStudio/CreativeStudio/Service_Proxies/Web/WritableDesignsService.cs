@@ -2,7 +2,10 @@ namespace Velneto.RetailPlatform.ContentAccessor.WritableDesignsService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class WritableDesignsServiceClient : System.ServiceModel.ClientBase<IWritableDesignsService>, IWritableDesignsServiceClient, IWritableDesignsService {
-        public WritableDesignsServiceClient() {
+        // the service at the address of the settings (ContentServiceClient\WritableDesignsServiceAddress), net.tcp as the
+        // host's endpoint: under Mono no config endpoint of this contract works (its ConfigurationName is looked up as a type)
+        public WritableDesignsServiceClient() : 
+                base(new System.ServiceModel.NetTcpBinding(System.ServiceModel.SecurityMode.None), new System.ServiceModel.EndpointAddress(Velneto.RetailPlatform.Config.Cfg.GetString("ContentServiceClient", "WritableDesignsServiceAddress"))) {
         }
 
         public WritableDesignsServiceClient(string endpointConfigurationName)  : 

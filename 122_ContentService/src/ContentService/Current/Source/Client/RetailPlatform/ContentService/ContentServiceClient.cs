@@ -44,7 +44,7 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
         #region filters
 
         /// <summary>
-        /// Adds the filters of a filter string ("type:value,type:value...", type a GroupingType name) to the list.
+        /// Adds the filters of a filter string ("type:value,type.value...", type a GroupingType name) to the list.
         /// </summary>
         public void ConvertFilters(string filters, List<Filter> filterList, ILanguageHelper languageHelper = null)
         {
@@ -55,7 +55,7 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
                 string filter = part.Trim();
                 if (filter.Length == 0)
                     continue;
-                int colon = filter.IndexOf(':');
+                int colon = filter.IndexOfAny(new[] { ':', '.' });
                 if (colon <= 0)
                     throw new FaultException<ContentServiceFault>(new ContentServiceFault { ErrCode = ContentServiceError.INVALID_FILTER, Message = "Filter without a type: " + filter });
                 GroupingType grouping;
@@ -67,13 +67,13 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
 
         /// <summary>
         /// The filters of a filter string, and the language filter (its Id the number of the language) unless
-        /// the language is unknown or all of them.
+        /// the language is unknown or all of them, or the string says LANGUAGE.EXPLICIT (its own language filters, if any, stand).
         /// </summary>
         public List<Filter> CreateFilterList(string filters, Language language, ILanguageHelper languageHelper = null)
         {
             List<Filter> list = new List<Filter>();
             ConvertFilters(filters, list, languageHelper);
-            if (language != Language.unknown && language != Language.ALL && !list.Exists(f => f.Grouping == GroupingType.LANGUAGE))
+            if (list.RemoveAll(f => f.Grouping == GroupingType.LANGUAGE && f.Id == "EXPLICIT") == 0 && language != Language.unknown && language != Language.ALL && !list.Exists(f => f.Grouping == GroupingType.LANGUAGE))
                 list.Add(new Filter { Grouping = GroupingType.LANGUAGE, Id = ((int)language).ToString() });
             return list;
         }

@@ -1,0 +1,4 @@
+namespace Velneto.PM.WPF.Views.CompositionXL
+{
+    public delegate void AnimateEditorPanelHandler();
+}
