@@ -15,7 +15,8 @@ namespace Velneto.Tests
     // kiosk's client of the content service, at the address of the kiosk's settings (ContentServiceClient), finds the
     // content of a filter in the DLX database's content tables (the DLX model, EF4 over SQLite), in the order asked
     // for; the writable designs service beside it renders a writable design with its captions into an image file and
-    // refuses an empty captions array with its fault; given a content, it renders the DTM asset of the content's assets.
+    // refuses an empty captions array with its fault (the kiosk's client, WritableDesignsServiceClient, reaches it at the
+    // address of the kiosk's settings); given a content, it renders the DTM asset of the content's assets.
     [Collection("SystemBase")]
     public class ContentServiceHostTests
     {
@@ -66,13 +67,12 @@ namespace Velneto.Tests
                     var byDate = client.GetContentEx("kiosk", Language.en_US, new Filter[0], 0, 10, SortType.CONTENT_DATE_ASC);
                     Assert.Equal(new[] { "card2", "card1" }, byDate.Content.Select(c => c.Id).ToArray());
 
-                    var factory = new ChannelFactory<WD.IWritableDesignsService>(new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:28781/WritableDesignsService");
-                    var writable = factory.CreateChannel();
-                    var rendered = writable.RenderWritableDesign2(dtm, new[] { "Happy Birthday", "Love, Ann" }, 100);
-                    var image = new Uri(rendered.URL).LocalPath;
+                    var image = new Uri(RenderWithTheKiosksClient(systemBase, dtm)).LocalPath;
                     using (var bitmap = new System.Drawing.Bitmap(image))
                         Assert.Equal(500, bitmap.Width);
                     File.Delete(image);
+                    var factory = new ChannelFactory<WD.IWritableDesignsService>(new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:28781/WritableDesignsService");
+                    var writable = factory.CreateChannel();
                     var ofContent = writable.RenderWritableDesign("kiosk", "card1", 0, WD.Language.en_US, new[] { "Happy Birthday" }, 100);
                     Assert.True(File.Exists(new Uri(ofContent.URL).LocalPath), ofContent.URL);
                     File.Delete(new Uri(ofContent.URL).LocalPath);
@@ -90,7 +90,39 @@ namespace Velneto.Tests
             }
         }
 
-        static string CopyOfKioskSystemBase()
+        // The kiosk's client of the writable designs service as GreetingCardFace makes it (its address from the settings
+        // of the system base, in a fresh AppDomain over it) renders the DTM file with two captions: the image's URL.
+        static string RenderWithTheKiosksClient(string systemBase, string dtm)
+        {
+            var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", systemBase);
+            var domain = AppDomain.CreateDomain("writable-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                domain.SetData("dtm", dtm);
+                domain.DoCallBack(() =>
+                {
+                    try
+                    {
+                        var client = new WD.WritableDesignsServiceClient();
+                        var rendered = client.RenderWritableDesign2((string)AppDomain.CurrentDomain.GetData("dtm"), new[] { "Happy Birthday", "Love, Ann" }, 100);
+                        client.Close();
+                        AppDomain.CurrentDomain.SetData("url", rendered.URL);
+                    }
+                    catch (Exception e) { AppDomain.CurrentDomain.SetData("failure", e.ToString()); }
+                });
+                var failure = domain.GetData("failure") as string;
+                Assert.True(failure == null, failure);
+                return (string)domain.GetData("url");
+            }
+            finally
+            {
+                AppDomain.Unload(domain);
+                Environment.SetEnvironmentVariable("SYSTEMBASE", old);
+            }
+        }
+
+        internal static string CopyOfKioskSystemBase()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
@@ -107,7 +139,7 @@ namespace Velneto.Tests
             return target;
         }
 
-        static Process StartProgram(string exe, string systemBase)
+        internal static Process StartProgram(string exe, string systemBase)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\"")
             {

@@ -5,8 +5,14 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // SearchStarterUpdater (issue 23, 306), run as its own program: an argument that names none of its jobs is refused
-    // with its usage and exit code 1, before it touches the DLX model.
+    // SearchStarterUpdater (issues 23, 16, 306), run as its own program: an argument that names none of its jobs is
+    // refused with its usage and exit code 1, before it touches the DLX model; over a copy of the kiosk's system base,
+    // its jobs change the search starters of the DLX database: -s enables a starter in its categories within its
+    // roll-on/roll-off days (else as IsEnabledAfterRollOff says) and sorts it by the days to its roll-off; -e turns the
+    // scheduled starters of today on at their slot and the others off at the end (sort order 999); -c asks the content
+    // service (its host started as its own program) for the content of each starter's filters and enables the starters
+    // that find some, disables the others.
+    [Collection("SystemBase")]
     public class SearchStarterUpdaterTests
     {
         [Fact]
@@ -24,6 +30,122 @@ namespace Velneto.Tests
                 Assert.Equal(1, program.ExitCode);
                 Assert.Contains("Usage: SearchStarterUpdater [-c]|[-r]|[-s]", output);
                 Assert.DoesNotContain("Exception during execution", output);
+            }
+        }
+
+        // a day of the year, days from today (wrapping at the year's end)
+        static int Day(int fromToday) => (DateTime.Today.DayOfYear + fromToday - 1) % 365 + 1;
+
+        [Fact]
+        public void SortOrderJobEnablesTheStartersWithinTheirRollDaysAndSortsThemByTheDaysToTheirRollOff()
+        {
+            var xrefs = RunOnStarters("-s",
+                "INSERT INTO [ContentSearchStarter]([Id],[Name],[Filters],[IsEnabled],[RollOnDayOfYear],[RollOffDayOfYear]) VALUES " +
+                $"(1,'Birthday','GROUP1:Birthday',1,{Day(0)},{Day(10)}),(2,'Holiday','GROUP1:Holiday',1,{Day(5)},{Day(20)}),(3,'Thanks','GROUP1:Thanks',1,NULL,NULL);" +
+                "INSERT INTO [ContentCategorySearchStarterXRef]([Id],[IsEnabled],[IsEnabledAfterRollOff],[SortOrder],[ContentCategoryId],[ContentSearchStarterId]) VALUES " +
+                "(1,0,NULL,0,1,1),(2,1,NULL,1,1,2),(3,0,1,2,2,2),(4,0,NULL,7,1,3);");
+            Assert.Equal(new[] { "1:1:10", "2:0:20", "3:1:20", "4:0:7" }, xrefs);
+        }
+
+        [Fact]
+        public void ScheduleJobTurnsTodaysScheduledStartersOnAtTheirSlotAndTheOthersOff()
+        {
+            var xrefs = RunOnStarters("-e",
+                "INSERT INTO [ContentSearchStarter]([Id],[Name],[Filters],[IsEnabled]) VALUES (1,'Birthday','GROUP1:Birthday',1),(2,'Holiday','GROUP1:Holiday',1);" +
+                "INSERT INTO [ContentCategorySearchStarterXRef]([Id],[IsEnabled],[SortOrder],[ContentCategoryId],[ContentSearchStarterId]) VALUES (1,0,50,1,1),(2,1,2,1,2);" +
+                "INSERT INTO [ContentCategorySearchStarterSchedule]([ContentCategoryId],[ContentSearchStarterId],[ActivationDayOfYear],[DeactivationDayOfYear],[SlotNumber]) VALUES " +
+                $"(1,1,{Day(0)},{Day(10)},3),(1,2,{Day(5)},{Day(20)},1);");
+            Assert.Equal(new[] { "1:1:3", "2:0:999" }, xrefs);
+        }
+
+        [Fact]
+        public void ContentAuditJobEnablesTheStartersWhoseFiltersFindContentInTheContentServiceAndDisablesTheOthers()
+        {
+            var systemBase = ContentServiceHostTests.CopyOfKioskSystemBase();
+            try
+            {
+                Sql(systemBase,
+                    "INSERT INTO [Group]([Id],[CreatedAt],[Active],[IsRemoved],[Identifier],[Popularity]) VALUES (1,'2024-01-01 00:00:00',1,0,'Birthday',0),(2,'2024-01-01 00:00:00',1,0,'Holiday',0);" +
+                    "INSERT INTO [ContentInfo]([Id],[Identifier],[Class],[Popularity],[Usage],[ContentDate],[BearsRoyalty],[IsEnabled]) VALUES (1,'card1','Card',5,'GreetingCard','2024-03-01 00:00:00',0,1);" +
+                    "INSERT INTO [ContentGrouping]([ContentInfoId],[Group1Id]) VALUES (1,1);" +
+                    "INSERT INTO [ContentSearchStarter]([Id],[Name],[Filters],[IsEnabled]) VALUES (1,'Birthday','GROUP1.Birthday',0),(2,'Holiday','GROUP1.Holiday',1);");
+                using (var host = ContentServiceHostTests.StartProgram("ContentServiceHost.exe", systemBase))
+                {
+                    try
+                    {
+                        var client = new Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceClient("http://localhost:28780/ContentService");
+                        for (int i = 0; i < 100 && !host.HasExited; i++)
+                        {
+                            try { client.GetContent("kiosk", Velneto.RetailPlatform.ContentService.ServiceRef.Language.en_US, new Velneto.RetailPlatform.ContentService.ServiceRef.Filter[0], 0, 1); break; }
+                            catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { System.Threading.Thread.Sleep(200); client = new Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceClient("http://localhost:28780/ContentService"); }
+                        }
+                        Run(systemBase, "-c");
+                    }
+                    finally
+                    {
+                        if (!host.HasExited)
+                            host.Kill();
+                        host.WaitForExit(5000);
+                    }
+                }
+                Assert.Equal(new[] { "1:1", "2:0" }, Sql(systemBase, "SELECT [Id] || ':' || [IsEnabled] FROM [ContentSearchStarter] ORDER BY [Id]"));
+            }
+            finally
+            {
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        // Runs SearchStarterUpdater with the switch over a copy of the kiosk's system base whose DLX database has two
+        // content categories and the rows given; the category cross references after it: "Id:IsEnabled:SortOrder".
+        static string[] RunOnStarters(string job, string rows)
+        {
+            var systemBase = ContentServiceHostTests.CopyOfKioskSystemBase();
+            try
+            {
+                Sql(systemBase, "INSERT INTO [ContentCategory]([Id],[CategoryName]) VALUES (1,'Featured'),(2,'Seasonal');" + rows);
+                Run(systemBase, job);
+                return Sql(systemBase, "SELECT [Id] || ':' || [IsEnabled] || ':' || [SortOrder] FROM [ContentCategorySearchStarterXRef] ORDER BY [Id]");
+            }
+            finally
+            {
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        // Runs SearchStarterUpdater with the switch and the system base; it ends with 0.
+        static void Run(string systemBase, string job)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SearchStarterUpdater.exe") + "\" " + job)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables["SYSTEMBASE"] = systemBase;
+            using (var program = Process.Start(start))
+            {
+                var output = program.StandardOutput.ReadToEnd();
+                Assert.True(program.WaitForExit(60000), "SearchStarterUpdater did not end");
+                Assert.True(program.ExitCode == 0, output);
+                Assert.DoesNotContain("Exception", output);
+            }
+        }
+
+        // Runs SQL on the DLX database of the system base; the first column of its rows.
+        internal static string[] Sql(string systemBase, string sql)
+        {
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
+            {
+                db.Open();
+                using (var command = db.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    var rows = new System.Collections.Generic.List<string>();
+                    using (var reader = command.ExecuteReader())
+                        while (reader.Read())
+                            rows.Add(Convert.ToString(reader.GetValue(0)));
+                    return rows.ToArray();
+                }
             }
         }
     }

@@ -70,6 +70,73 @@ namespace Velneto.Tests
             return orderId;
         }
 
+        // The order message sender (OMS, 289 OrderMessageSender) tells a customer who asked for a text message
+        // (notificationFieldName phone2, as the customer info screen sets it) that the order is done, through the SMS
+        // gateway of sets/MessageServices.xml (a stand-in on this machine); a cancelled order gets the problem message
+        // and no completion message after it. The flow controller that raises these events is the CyteRa COM server,
+        // which Mono cannot create: the test hands the sender's event handlers the events.
+        static int NewOrderOfCustomer(string orderNumber, string phone)
+        {
+            object orderId;
+            var order = (IRow)new BOFactory().CreateBO("Order", out orderId);
+            order["orderNumber"] = orderNumber;
+            var customer = (IRow)order.AddChild("Customer");
+            customer["phone2"] = phone;
+            customer["notificationFieldName"] = "phone2";
+            order.Update(true);
+            order.Dispose();
+            return Convert.ToInt32(orderId);
+        }
+
+        [Fact]
+        public void OrderMessageSenderTextsTheCustomerOfACompletedOrderAndOnlyTheProblemOfACancelledOne()
+        {
+            var messages = new System.Collections.Generic.List<System.Collections.Generic.Dictionary<string, string>>();
+            var gateway = new HttpListener();
+            gateway.Prefixes.Add("http://localhost:28790/sms/");
+            gateway.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = gateway.GetContext(); }
+                    catch (Exception) { return; }
+                    using (var reader = new StreamReader(context.Request.InputStream))
+                        lock (messages) messages.Add(reader.ReadToEnd().Split('&').Select(f => f.Split('='))
+                            .ToDictionary(f => f[0], f => Uri.UnescapeDataString(f[1].Replace('+', ' '))));
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                InKioskSystemBase(() => Run(() =>
+                {
+                    int completed = NewOrderOfCustomer("5001", "5551234");
+                    int cancelled = NewOrderOfCustomer("5002", "5559876");
+                    var type = typeof(Velneto.RetailPlatform.MessageServices.OrderMessageSender);
+                    var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    var sender = Activator.CreateInstance(type, true);
+                    type.GetField("mOrdersCanceled", flags).SetValue(sender,
+                        Activator.CreateInstance(type.Assembly.GetType("Velneto.RetailPlatform.MessageServices.OrderIdCollection"), "OrdersCanceled", null));
+                    type.GetField("mFlowNotifications", flags).SetValue(sender, new Velneto.RetailPlatform.MessageServices.FlowNotificationQueue());
+                    type.GetMethod("FlowEvents_OrderCompleted", flags).Invoke(sender, new object[] { completed });
+                    type.GetMethod("FlowEvents_OrderCancelling", flags).Invoke(sender, new object[] { cancelled });
+                    type.GetMethod("FlowEvents_OrderCompleted", flags).Invoke(sender, new object[] { cancelled });
+                    type.GetMethod("ProcessFlowNotifications", flags).Invoke(sender, null);
+                }));
+            }
+            finally
+            {
+                gateway.Close();
+            }
+            Assert.Equal(2, messages.Count);
+            Assert.Equal("5551234", messages[0]["to"]);
+            Assert.Equal("Your photo order 5001 has been printed. Additional packaging time may be required.", messages[0]["message"]);
+            Assert.Equal("5559876", messages[1]["to"]);
+            Assert.Equal("There was a problem with your photo order 5002.", messages[1]["message"]);
+        }
+
         // The misc setup worker's setup task gives an order without an order number the last four digits of its id.
         [Fact]
         public void MiscSetupWorkerNumbersAnOrderThatHasNoNumber()

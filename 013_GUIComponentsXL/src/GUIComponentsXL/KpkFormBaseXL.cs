@@ -49,6 +49,7 @@ namespace Velneto.PM.GUIComponents
         // flags
         private bool _forceStartOver;
         protected bool _mediaRemovedDialogUp; // if true, OK to display anything over the MediaRemovedDialog
+        protected bool _forceTopmostOnTimeoutDlg; // set by a form whose own dialog is up when the kiosk times out (HandleTimeout(true))
         private MediaRemovedDialog MyForm;
         // data
         private int _interval = 3000;
@@ -84,6 +85,20 @@ namespace Velneto.PM.GUIComponents
         }
 
         #endregion Private Member Methods
+
+        /// <summary>
+        /// Handles the kiosk's timeout; suppressTimeoutDialog true ends it at once, as the timed out dialog would
+        /// (TimeoutDialogTimedOut), without showing the timeout dialog.
+        /// </summary>
+        public virtual void HandleTimeout(bool suppressTimeoutDialog)
+        {
+            if (!suppressTimeoutDialog)
+            {
+                HandleTimeout();
+                return;
+            }
+            TimeoutDialogTimedOut();
+        }
 
         #region Private Properties
 

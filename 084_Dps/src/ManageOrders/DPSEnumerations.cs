@@ -31,6 +31,8 @@ namespace Velneto.DPS.ManageOrders
         ReadyForPickupQueue = PickupQ,
         // the simple queue screens' spellings (168): the active queue, its list rows' network and completed views
         Simple = ActiveQ, Digital = ActiveQ, Help_Desk = NetworkQ, Manage_Orders = CompleteQ,
+        // the PRINENOR queue screens' spelling (172): the basic view, the active queue
+        Basic = ActiveQ,
     }
 
     public enum DPSSortFields : int

@@ -64,6 +64,33 @@ namespace Velneto.DPS.ManageOrders
 		{
 		}
 
+		/// <summary>Starts what keeps the queues current: the order collection and its order status listener.</summary>
+		public void InitRetailWorkers()
+		{
+			GetOrders();
+		}
+
+		/// <summary>
+		/// Reads which printers hold their output until it is released: none here (no print server reports a
+		/// printer's release setting), so the release list starts empty.
+		/// </summary>
+		public void InitPrinterSupport()
+		{
+			m_printerReleaseList.Clear();
+		}
+
+		/// <summary>The text key of the pickup button.</summary>
+		public string PickupOrderBtnLabel
+		{
+			get { return "FormManageOrders.lblPickup"; }
+		}
+
+		/// <summary>The text key of the ready-for-pickup queue's tab.</summary>
+		public string ReadyForPickupTabLabel
+		{
+			get { return "FormManageOrders.lblPickupQ"; }
+		}
+
 		/// <summary>Reads the shown queue from the database.</summary>
 		public void UpdateCollections()
 		{

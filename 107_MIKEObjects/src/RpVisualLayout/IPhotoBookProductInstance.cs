@@ -17,6 +17,8 @@ namespace Velneto.PM.MIKEObjects
         bool Balanced { get;set;}
         void BalanceProductsOnPages();
         void BalanceProductsOnPages(bool keepBlankPages);
+        /// <summary>Sorts the book's pictures (sortType: a PhotoBookSortType name) and balances them over its pages.</summary>
+        void BalanceProductsOnPages(bool keepBlankPages, int numberOfImages, string sortType);
         Image GetPageImage(uint width, uint height);
         Image GetPageImage(int pageIndex,uint width, uint height);
         IPhotoBookPage GetPhotoBookPage();

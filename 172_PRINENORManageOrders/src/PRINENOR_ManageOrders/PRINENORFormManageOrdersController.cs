@@ -12,7 +12,7 @@ using Velneto.PM.AppObjects;
 
 namespace Velneto.PRINENOR.ManageOrders
 {
-    public class PRINENORFormManageOrdersController : PRINENORFormBaseController, FormManageOrdersBase.IController
+    public partial class PRINENORFormManageOrdersController : PRINENORFormBaseController, FormManageOrdersBase.IController
     {
         private FormManageOrdersController _DPSController;
         protected bool _bInited;

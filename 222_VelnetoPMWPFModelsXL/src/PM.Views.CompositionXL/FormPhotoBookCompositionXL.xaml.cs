@@ -92,6 +92,13 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             bool StartingOver { get; set; }
             bool MediaRemoved { get; set; }
             event BackgroundStyleSelectedHandler BackgroundStyleSelected;
+
+            event ScrollPictureTrayToEndHandler ScrollPictureTrayToEnd;
+            event ScrollPictureTrayToBeginningHandler ScrollPictureTrayToBeginning;
+            event NotifyScrollPositionHandler NotifyScrollPosition;
+            void SetFirstImage(int firstImageIndex);
+            void SetScrollModeWindowSize(int numThumbsVisible, int firstImageIndex);
+            void BottomTrayModeTapped(PhotoBookBottomTrayModeViewModel trayMode);
         }
 
         private LoggingHelper _logger;

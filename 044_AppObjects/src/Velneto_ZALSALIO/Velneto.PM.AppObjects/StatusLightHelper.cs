@@ -19,5 +19,14 @@ namespace Velneto.PM.AppObjects
         {
             StatusLightSupport.Instance.OrderNeedsAttention = true;
         }
+
+        /// <summary>Whether orders are in production (the PRINENOR active queue's status light timer sets it, 172).</summary>
+        public bool ActiveOrdersExist { get; set; }
+
+        /// <summary>Shows on the status light what the station last told it: orders in production light "fulfilling".</summary>
+        public void UpdateStatusLights()
+        {
+            StatusLightSupport.Instance.OrderFulfillmentInProgress = ActiveOrdersExist;
+        }
     }
 }

@@ -295,6 +295,17 @@ namespace Velneto.PM.MIKEObjects
 			BalanceProductsOnPages(false);
 		}
 
+		/// <summary>
+		/// Sorts the book's pictures, by name for an alphanumeric sort (InputSortAlphanumeric) else by date, then balances
+		/// them over its pages; numberOfImages is the number of pictures put in the book.
+		/// </summary>
+		public void BalanceProductsOnPages(bool keepBlankPages, int numberOfImages, string sortType)
+		{
+			SortImages(sortType == "InputSortAlphanumeric" ? "name" : "date");
+			EventLogger.LogInfo("BalanceProductsOnPages: " + numberOfImages + " pictures, sorted " + sortType);
+			BalanceProductsOnPages(keepBlankPages);
+		}
+
 		public void BalanceProductsOnPages(bool keepBlankPages)
 		{
 			if (keepBlankPages)

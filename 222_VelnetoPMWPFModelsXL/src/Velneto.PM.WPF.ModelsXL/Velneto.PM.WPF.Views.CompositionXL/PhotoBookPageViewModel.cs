@@ -27,6 +27,8 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         Size ProductSize { get; }
         double PreviewWidth { get; }
         double PreviewHeight { get; }
+        double ThumbnailWidth { get; }
+        double ThumbnailHeight { get; }
         double BindingMargin { get; set; }
         bool IsStandardPage { get; }
         bool IsCTSPage { get; }
@@ -263,6 +265,28 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             }
         }
 
+        /// <summary>Width of the page's thumbnail: the product's shape within the thumbnail size.</summary>
+        public double ThumbnailWidth
+        {
+            get
+            {
+                if (_productSize.Height >= _productSize.Width)
+                    return _productSize.Height <= 0 ? 0 : _productSize.Width / _productSize.Height * PhotoBookPageConstants.MAX_PORTRAIT_THUMBNAIL_SIZE;
+                return PhotoBookPageConstants.MAX_LANDSCAPE_THUMBNAIL_SIZE;
+            }
+        }
+
+        /// <summary>Height of the page's thumbnail: the product's shape within the thumbnail size.</summary>
+        public double ThumbnailHeight
+        {
+            get
+            {
+                if (_productSize.Height >= _productSize.Width)
+                    return PhotoBookPageConstants.MAX_PORTRAIT_THUMBNAIL_SIZE;
+                return _productSize.Width <= 0 ? 0 : _productSize.Height / _productSize.Width * PhotoBookPageConstants.MAX_LANDSCAPE_THUMBNAIL_SIZE;
+            }
+        }
+
         #endregion Public Properties
 
         #region Public Methods
@@ -332,19 +356,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
         protected virtual void RenderPageThumbnailImage(bool isAsync = true)
         {
-            double thumbnailWidth;
-            double thumbnailHeight;
-            if (_productSize.Height >= _productSize.Width)
-            {
-                thumbnailHeight = PhotoBookPageConstants.MAX_PORTRAIT_THUMBNAIL_SIZE;
-                thumbnailWidth = _productSize.Height <= 0 ? 0 : _productSize.Width / _productSize.Height * PhotoBookPageConstants.MAX_PORTRAIT_THUMBNAIL_SIZE;
-            }
-            else
-            {
-                thumbnailWidth = PhotoBookPageConstants.MAX_LANDSCAPE_THUMBNAIL_SIZE;
-                thumbnailHeight = _productSize.Width <= 0 ? 0 : _productSize.Height / _productSize.Width * PhotoBookPageConstants.MAX_LANDSCAPE_THUMBNAIL_SIZE;
-            }
-            PageThumbnailImage = RenderPage((uint)thumbnailWidth, (uint)thumbnailHeight, "page thumbnail image");
+            PageThumbnailImage = RenderPage((uint)ThumbnailWidth, (uint)ThumbnailHeight, "page thumbnail image");
             IsRefreshingThumbnailImage = false;
         }
 

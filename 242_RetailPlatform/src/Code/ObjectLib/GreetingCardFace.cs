@@ -324,7 +324,7 @@ namespace Velneto.RetailPlatform.GreetingCard
                         // copy the image to the folder where the ctsfile is.
                         try
                         {
-                            string copiedFilePath = Path.GetDirectoryName(CTSFileName) + "\\" + Path.GetFileNameWithoutExtension(CTSFileName) + "_WritableDesign" + Path.GetExtension(responseUrlAs_FilePathToGenerateImageFile);
+                            string copiedFilePath = Path.Combine(Path.GetDirectoryName(CTSFileName), Path.GetFileNameWithoutExtension(CTSFileName) + "_WritableDesign" + Path.GetExtension(responseUrlAs_FilePathToGenerateImageFile));
 
                             // copy the image returned to our working directory
                             File.Copy(responseUrlAs_FilePathToGenerateImageFile, copiedFilePath, true);

@@ -89,7 +89,10 @@ CREATE TABLE [Customer] (
   [stateProvince] nvarchar(255) COLLATE NOCASE,
   [postalCode] nvarchar(255) COLLATE NOCASE,
   [country] nvarchar(255) COLLATE NOCASE,
-  [area] nvarchar(255) COLLATE NOCASE
+  [area] nvarchar(255) COLLATE NOCASE,
+  [phone2] nvarchar(255) COLLATE NOCASE,
+  [notificationFieldName] nvarchar(255) COLLATE NOCASE,
+  [languageName] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [CustomerAddress] (
   [customerAddressId] integer PRIMARY KEY AUTOINCREMENT,

@@ -1332,7 +1332,9 @@ namespace Velneto.PM.AppObjects
             // the kinds of a hub's photo books (media type Hub) that the photo book select screen tells apart
             Simplex, Premium, DuplexPremium, PremiumOffsite, OffsiteOnly,
             // the softcover photo book select screen's (011) kinds and spelling
-            PremiumCoverbook, PremiumCoverbookYearbook, Offsite = OffsiteOnly }
+            PremiumCoverbook, PremiumCoverbookYearbook, Offsite = OffsiteOnly,
+            // the XL simple picture book selection's (224) spellings: not known yet, single sided, quick book and photo book duplex
+            none = UNKNOWN, simplex = Simplex, qbDuplex = QuickBookDuplex, slpDuplex = Duplex }
 
         /// determines the 'category' of photobooks in the running param productIdentifier        
         public PhotoBookHelper.PhotobookFeatureType GetPhotobookFeatureType(string productIdentifier)

@@ -3,7 +3,6 @@ using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.InputSources;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 
 
@@ -366,7 +365,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 			for (int id = 0; id < numInputSources && id < _pbProdInstance.MaxItems; id++)
 			{
 				// create the product item
-				IProductItem productItem = _mike.CreateItem(null,
+				IProductItem productItem = _mike.CreateItem((IProductItem)null,
 						_selectedSet.InputSourcesInSet[id], ProductID,
 							_productDestination, State["application-name"].ToString(), null);
 				// add a page if pbProdInstance doesn't already have enough pages.
@@ -417,7 +416,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 				try
 				{
 					SelectionImageViewModel selectionImage = item as SelectionImageViewModel;
-					IProductItem workingItem = _mike.CreateItem(null,
+					IProductItem workingItem = _mike.CreateItem((IProductItem)null,
 						   selectionImage.InputSource, TNDisplayID, _productDestination,
 						   selectionImage.InputSource.WorkflowName, null);
 

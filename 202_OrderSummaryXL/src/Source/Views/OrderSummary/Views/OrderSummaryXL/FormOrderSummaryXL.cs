@@ -9,7 +9,6 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Media;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.EnablerManager.Enums;
 using Velneto.PM.CommonForms;
 using Velneto.PM.Views.Upsells;
 using Microsoft.ApplicationBlocks.UIProcess;
