@@ -1,7 +1,8 @@
 // Stand-in for the local content manager (Velneto.RetailPlatform.LocalContentManager, 135 IManageLocalContent): the
 // engine that installs, deletes and backs up the content of the DLX content database through the DLX model (Entity
-// Framework), which nothing here runs (no EDMX mapping, no content tables in the DLX stand-in). It keeps the install
-// media it is given and refuses an install path that is no folder; it installs, deletes and backs up no content.
+// Framework; DLXEntities runs here), whose install media's content database (IInstallContentDBAccessor, ContentSetInfo)
+// the tree lacks. It keeps the install media it is given and refuses an install path that is no folder; it installs,
+// deletes and backs up no content.
 using System.Collections.Generic;
 using System.IO;
 using Velneto.RetailPlatform.Logging;

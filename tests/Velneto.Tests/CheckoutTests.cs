@@ -183,9 +183,9 @@ namespace Velneto.Tests
             }
         }
 
-        // Started from the kiosk's start with two pictures in its input folder, the Prints item's order summary's More
-        // Shopping goes back to the main menu keeping the customer's cart: the Prints item started again has both prints.
-        static void MoreShoppingKeepsTheCart()
+        // The kiosk started with two pictures in its input folder: the Prints item's order summary of a print of each
+        // (atPrintsInput: run on the Prints task's session at its input select screen).
+        static FormOrderSummaryController PrintsOrderSummaryOfTwoPictures(Action<ISession> atPrintsInput = null)
         {
             Application.DoEvents();
             var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
@@ -207,18 +207,26 @@ namespace Velneto.Tests
             var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             menu.MenuButtonPressed(menu.ButtonTag(0));
             var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            atPrintsInput?.Invoke(SessionManager.Instance.GetTaskSession(inputs.State.TaskId));
             inputs.MenuButtonPressed(inputs.ButtonTag(0));
             Pump(() => ActiveView().ViewName != "printsCheckForImages");
             var thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
             thumbnails.SelectAll();
             thumbnails.HandleAction();
             Pump(() => ActiveView().ViewName != "printsSelectTN6");
-            var summary = Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
+            return Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
+        }
+
+        // Started from the kiosk's start with two pictures in its input folder, the Prints item's order summary's More
+        // Shopping goes back to the main menu keeping the customer's cart: the Prints item started again has both prints.
+        static void MoreShoppingKeepsTheCart()
+        {
+            var summary = PrintsOrderSummaryOfTwoPictures();
 
             summary.MoreShoppingPressed();
 
             Pump(() => ActiveView().ViewName == "mainMenu");
-            menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             menu.MenuButtonPressed(menu.ButtonTag(0));
             ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
             Assert.Equal(2, ((IShoppingCart)session.GetBusinessObject("shopping-cart")).NumberOfProducts);
@@ -228,6 +236,40 @@ namespace Velneto.Tests
         public void MoreShoppingGoesBackToTheMainMenuKeepingTheCart()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(MoreShoppingKeepsTheCart));
+        }
+
+        // Checkout of two prints whose pictures the background copy has not copied (stopped before the pictures are
+        // found): the copy progress screen (checkoutCopyProgress) copies both into the order's folder before the order
+        // is made, then the thanks follow.
+        static void CheckoutCopiesThePicturesNotCopiedYet()
+        {
+            Velneto.PM.MIKEObjects.MIKE mike = null;
+            var summary = PrintsOrderSummaryOfTwoPictures(session =>
+            {
+                mike = (Velneto.PM.MIKEObjects.MIKE)session.GetBusinessObject("mike");
+                mike.TerminateBackgroundCopyOperations();
+            });
+            Assert.Equal(2, mike.NumberOfFilesToCopy(false));
+            var views = new System.Collections.Generic.List<string>();
+
+            summary.HandleAction();
+
+            Pump(() =>
+            {
+                views.Add(ActiveView().ViewName);
+                return ActiveView().ViewName == "checkoutThanks";
+            });
+            Assert.Contains("checkoutCopyProgress", views);
+            var sources = mike.GetSources("source-collection0");
+            Assert.Equal(2, sources.Length);
+            Assert.All(sources, source => Assert.True(File.Exists(source.Source.CopiedFileName)));
+            Assert.Equal(0, mike.NumberOfFilesToCopy(false));
+        }
+
+        [Fact]
+        public void CheckoutCopiesThePicturesNotCopiedYetBeforeTheOrder()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CheckoutCopiesThePicturesNotCopiedYet));
         }
     }
 }

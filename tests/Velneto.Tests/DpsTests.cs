@@ -857,6 +857,58 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(MakeoverOrderScreen));
         }
 
+        // Enter order, a digital order (graph DPSEnterOrder): choosing Digital asks the DVD archive check (the DLX database's
+        // enabled destinations: ArchiveDVD, but no PictureDVDArchive2 in the catalog, so no DVD archive is offered); Start
+        // makes the order and, as its order settings take all the pictures (sets/OrderSettings.xml), searches the input media
+        // ("digitalOrderCaptureAll": view searchDigitalInputAll); with no file capture device here it finds no pictures and
+        // the search leads back to enter order ("retry").
+        static void DigitalOrderSearch()
+        {
+            var screen = ShowEnterOrder();
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            Click(screen.Controls.Find("btnDigital", true).Single());
+            Assert.False(enter.DVDArchiveVisible);
+            enter.SetProductQuantity(enter.PrintProductIDList.First(), 1);
+            Assert.True(enter.Start());
+            Assert.IsType<Velneto.DPS.CommonForms.FormProgressXL>(ActiveView);
+            for (int wait = 0; wait < 200 && !(ActiveView is Velneto.DPS.EnterOrder.FormEnterOrderXL); wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Same(screen, ActiveView);
+        }
+
+        [Fact]
+        public void DigitalOrderSearchesTheInputMediaAndWithoutPicturesReturnsToEnterOrder()
+        {
+            InFreshDomain(() => Run(DigitalOrderSearch));
+        }
+
+        // Enter order, a print scan order (graph DPSEnterOrder): with neither print scanner healthy (none here) Start leads to
+        // the flatbed scan ("printscanner": view scanOnePrint), whose accepted scans go on to the capture into the order.
+        static void PrintScanOrder()
+        {
+            Application.DoEvents();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var navigator = new RecordingNavigator("DPSEnterOrder");
+            navigator.CurrentState = StateFactory.Load("DPSEnterOrder", Guid.NewGuid());
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(
+                UIPConfiguration.Config.GetViewSettings("enterOrder").Controller), new object[] { navigator });
+            enter.InputSource = InputSource.PrintScan;
+            enter.SetProductQuantity(enter.PrintProductIDList.First(), 1);
+            Assert.True(enter.Start());
+            var graph = UIPConfiguration.Config.GetNavigationGraphSettings("DPSEnterOrder");
+            Assert.Equal("scanOnePrint", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
+            Assert.Equal("digitalCapture", graph.GetNode("scanOnePrint").GetNavigateToView("continue"));
+        }
+
+        [Fact]
+        public void PrintScanOrderWithoutABatchScannerLeadsToTheFlatbedScan()
+        {
+            InFreshDomain(() => Run(PrintScanOrder));
+        }
+
         // Manage orders, completed queue: the Details button of a listed order shows the order details (graph
         // DPSManageOrders, "details"), which load that order and paint (their order list box's background is the
         // graphic of FormOrderEntry.orderSummaryScrollbox; without it, SmoothScrollBox's layout left its slider
@@ -1345,6 +1397,57 @@ namespace Velneto.Tests
         public void SimplePassportOrderIsCreatedAndStartedOnTheFlow()
         {
             InFreshDomain(() => Run(SimplePassportOrder));
+        }
+
+        // The print tower (PrintTowerStatusController, the active queue's controller on a print tower station): an order the
+        // flow prints is on the tower with its prints tallied by the cabinet's parts (PrintTowerCabinets\<this machine>\Parts:
+        // a part's destinations and tasks): ordered and printed so far; once it leaves the order status collection it
+        // leaves the tower.
+        static void PrintTowerOrders()
+        {
+            var config = PathAccessor.Qualify("{config}");
+            var master = new XmlDocument();
+            master.Load(Path.Combine(config, "master.xml"));
+            var set = master.CreateElement("ConfigSetDef");
+            set.SetAttribute("Name", "PrintTowerCabinets");
+            set.SetAttribute("SetType", "Xml");
+            set.SetAttribute("Location", @"{config}\sets\PrintTowerCabinets.xml");
+            master.DocumentElement.AppendChild(set);
+            master.Save(Path.Combine(config, "master.xml"));
+            File.WriteAllText(Path.Combine(config, "sets", "PrintTowerCabinets.xml"), "<Configuration><Key Name=\"" + Environment.MachineName +
+                "\"><Key Name=\"Parts\"><Key Name=\"Prints\"><Value Name=\"Destination\">Local</Value><Value Name=\"Task\">PrintOrderRendition</Value></Key></Key></Key></Configuration>");
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(config, "uip.xml"));
+
+            var orderId = Convert.ToInt32(SaveOrder("T-1", OrderStatus.CREATED));
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, true);
+            var product = ((IRowCollection)order.GetChild("ProductCollection")).AddRow();
+            product["factoryId"] = "Product";
+            product["productIdentifier"] = "4R";
+            product["fulfilledDestination"] = "Local";
+            product["numberOfCopies"] = 2;
+            product["numberFulfilled"] = 1;
+            order.Update(true);
+            order.Dispose();
+            var flow = (CyteRa.ICalbelorFlowController)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller");
+            flow.StartOrderWithRecipe(orderId, false, Path.Combine(config, "recipe.xml"));
+
+            var navigator = new RecordingNavigator("DPSManageOrders");
+            navigator.CurrentState = StateFactory.Load("DPSManageOrders", Guid.NewGuid());
+            var tower = new PrintTowerStatusController(navigator);
+            tower.EnteringForm();
+            var listed = tower.Tower.Orders.Single();
+            Assert.Equal(orderId.ToString(), listed.OrderID);
+            Assert.Equal(new[] { "Prints 2 1" }, listed.Parts.Select(p => p.Name + " " + p.Ordered + " " + p.Completed).ToArray());
+            Assert.False(listed.AllDone);
+
+            flow.CancelOrder(orderId);
+            Assert.Empty(tower.Tower.Orders);
+        }
+
+        [Fact]
+        public void PrintTowerListsThePrintedOrdersPartsUntilTheOrderLeaves()
+        {
+            InFreshDomain(() => Run(PrintTowerOrders));
         }
     }
 }

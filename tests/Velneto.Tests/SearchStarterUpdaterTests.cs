@@ -64,7 +64,7 @@ namespace Velneto.Tests
             var systemBase = ContentServiceHostTests.CopyOfKioskSystemBase();
             try
             {
-                Sql(systemBase,
+                Sql(systemBase, ContentServiceHostTests.ContentRowsCleared +
                     "INSERT INTO [Group]([Id],[CreatedAt],[Active],[IsRemoved],[Identifier],[Popularity]) VALUES (1,'2024-01-01 00:00:00',1,0,'Birthday',0),(2,'2024-01-01 00:00:00',1,0,'Holiday',0);" +
                     "INSERT INTO [ContentInfo]([Id],[Identifier],[Class],[Popularity],[Usage],[ContentDate],[BearsRoyalty],[IsEnabled]) VALUES (1,'card1','Card',5,'GreetingCard','2024-03-01 00:00:00',0,1);" +
                     "INSERT INTO [ContentGrouping]([ContentInfoId],[Group1Id]) VALUES (1,1);" +
@@ -103,7 +103,7 @@ namespace Velneto.Tests
             var systemBase = ContentServiceHostTests.CopyOfKioskSystemBase();
             try
             {
-                Sql(systemBase, "INSERT INTO [ContentCategory]([Id],[CategoryName]) VALUES (1,'Featured'),(2,'Seasonal');" + rows);
+                Sql(systemBase, ContentServiceHostTests.ContentRowsCleared + "INSERT INTO [ContentCategory]([Id],[CategoryName]) VALUES (1,'Featured'),(2,'Seasonal');" + rows);
                 Run(systemBase, job);
                 return Sql(systemBase, "SELECT [Id] || ':' || [IsEnabled] || ':' || [SortOrder] FROM [ContentCategorySearchStarterXRef] ORDER BY [Id]");
             }

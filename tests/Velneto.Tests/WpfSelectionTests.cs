@@ -129,6 +129,45 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(MiniPrintsSelectionOffersTheFillOptions));
         }
+        // The mini prints design selection (224): without a design filter in the task it is passed by ("continue"), and
+        // going back through it passes it back ("previous"); with one, its designs are the mini prints' flat card designs
+        // of the task's product with the filter's effect, in the task's orientation; Previous forgets the filter.
+        static void MiniPrintsDesignSelectionFiltersTheDesigns()
+        {
+            Application.DoEvents();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var navigator = new RecordingNavigator("Prints");
+            navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
+            var selection = new FormMiniPrintsDesignSelectionXLController(navigator);
+
+            Assert.Equal(ViewChange.RejectShow, selection.ShouldShowForm());
+            Assert.Equal("continue", navigator.Last);
+            Assert.Equal(ViewChange.RejectShow, selection.ShouldShowForm());
+            Assert.Equal("previous", navigator.Last);
+
+            navigator.Last = null;
+            navigator.CurrentState["default-product"] = "MiniPrints_4x4";
+            navigator.CurrentState["mini-prints-design-filter"] = "Borders";
+            navigator.CurrentState["mini-prints-orientation"] = "Portrait";
+            Assert.Equal(ViewChange.AcceptShow, selection.ShouldShowForm());
+            Assert.Null(navigator.Last);
+            selection.EnteringForm();
+            Assert.Equal(new[] { Tuple.Create(GroupingType.ProductId, "Miniprints"), Tuple.Create(GroupingType.GROUP4, "FlatCard"),
+                                 Tuple.Create(GroupingType.PRODUCT, "MiniPrints_4x4"), Tuple.Create(GroupingType.GROUP3, "Borders") },
+                         selection.BorderBackgroundHelper.DesignFilters.Select(f => Tuple.Create(f.Grouping, f.Id)));
+            Assert.Equal("Portrait", selection.BorderBackgroundHelper.OrientationFilter);
+
+            selection.HandlePrevious();
+            Assert.False(navigator.CurrentState.Contains("mini-prints-design-filter"));
+            Assert.Equal("previous", navigator.Last);
+        }
+
+        [Fact]
+        public void MiniPrintsDesignSelectionShowsTheDesignsOfItsFilterOrIsPassedBy()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(MiniPrintsDesignSelectionFiltersTheDesigns));
+        }
+
         // The greeting card shopping screen (054) with the content service's search starters by category: the enabled
         // starters of the "Featured" category fill the featured row, those of the other categories (each once) the other
         // row; choosing one puts its filters and name into the task state and navigates "continue".
@@ -175,9 +214,9 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ShoppingShowsTheStartersAndStartsTheSearch));
         }
-        // The greeting card design screen (054) finds the designs of the chosen starter's "type:value" filters (a type
-        // the content service does not know is left out); a touched design is previewed; choosing it closes the preview,
-        // makes it the task's design and navigates "continue".
+        // The greeting card design screen (054) finds the designs of the chosen starter's "type:value" filters (and the
+        // service's own "type.value" ones; a type the content service does not know is left out); a touched design is
+        // previewed; choosing it closes the preview, makes it the task's design and navigates "continue".
         class DesignsOfTheService : FormGreetingCardDesignController
         {
             public Filter[] Filters;
@@ -200,7 +239,7 @@ namespace Velneto.Tests
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             var navigator = new RecordingNavigator("Prints");
             navigator.CurrentState = StateFactory.Load("Prints", Guid.NewGuid());
-            navigator.CurrentState["search-starter"] = "CLASS:Card, COLOUR:Red, THEME:Birthday";
+            navigator.CurrentState["search-starter"] = "CLASS:Card, COLOUR:Red, THEME:Birthday,PRODUCT.4x6";
             var designs = new DesignsOfTheService(navigator);
             var loaded = new System.Threading.ManualResetEvent(false);
             GreetingCardDesignViewModel previewed = null;
@@ -211,8 +250,8 @@ namespace Velneto.Tests
 
             designs.EnteringForm();
             Assert.True(loaded.WaitOne(30000));
-            Assert.Equal(new[] { (int)GroupingType.CLASS, (int)GroupingType.THEME }, designs.Filters.Select(f => (int)f.Grouping));
-            Assert.Equal(new[] { "Card", "Birthday" }, designs.Filters.Select(f => f.Id));
+            Assert.Equal(new[] { (int)GroupingType.CLASS, (int)GroupingType.THEME, (int)GroupingType.PRODUCT }, designs.Filters.Select(f => (int)f.Grouping));
+            Assert.Equal(new[] { "Card", "Birthday", "4x6" }, designs.Filters.Select(f => f.Id));
             Assert.Equal(new[] { "Balloons", "D2" }, designs.Designs.Select(d => d.ToString()));
 
             designs.PreviewDesignCommand.Execute(designs.Designs[1]);

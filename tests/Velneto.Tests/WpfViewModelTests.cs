@@ -222,6 +222,41 @@ namespace Velneto.Tests
                 });
             }));
         }
+
+        // The XL order summary (202) lists the lines of the order with their quantities; a line taken out leaves the
+        // order (its products' quantity 0, out of the cart), which is priced anew and told (QuantityChanged).
+        [Fact]
+        public void OrderSummaryXLTakesALineOutOfTheOrder()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                InTask(typeof(Velneto.PM.Views.OrderSummary.FormOrderSummaryXLController).FullName, new Dictionary<string, object>
+                {
+                    { "application-name", "Prints" }
+                }, navigator =>
+                {
+                    MIKE mike = (MIKE)SessionManager.Instance.GetTaskSession(navigator.CurrentState.TaskId).GetBusinessObject("mike");
+                    foreach (string size in new[] { "4x6", "5x7" })
+                    {
+                        IProductInstance product = mike.CreateProduct(size, "Local", "Thermal", "Prints");
+                        mike.AddProduct(product);
+                        product.Quantity = 2;
+                    }
+                    var summary = new Velneto.PM.Views.OrderSummary.FormOrderSummaryXLController(navigator);
+                    int changes = 0;
+                    summary.QuantityChanged += () => changes++;
+
+                    summary.EnteringForm();
+                    Assert.Equal(new[] { "4x6", "5x7" }, summary.Products.Select(line => line.ProductId));
+                    Assert.Equal(new[] { 2, 2 }, summary.Products.Select(line => line.Quantity));
+
+                    summary.DeleteProduct(summary.Products[0]);
+                    Assert.Equal(1, changes);
+                    Assert.Equal(new[] { "5x7" }, summary.Products.Select(line => line.ProductId));
+                    Assert.Equal(0, mike.GetProducts("4x6", null)[0].Quantity);
+                });
+            }));
+        }
     }
 
     // The price bands of the XL selection screens (issue 21): the shipped 4x6 print priced 0.39 a print up to 9 prints and

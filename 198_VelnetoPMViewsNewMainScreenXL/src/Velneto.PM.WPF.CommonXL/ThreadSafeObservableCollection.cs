@@ -27,7 +27,7 @@ namespace Velneto.PM.WPF.CommonXL
             if (_dispatcher.CheckAccess())
                 change();
             else
-                _dispatcher.Invoke(change);
+                _dispatcher.Invoke(DispatcherPriority.Send, change);
         }
 
         protected override void InsertItem(int index, T item)

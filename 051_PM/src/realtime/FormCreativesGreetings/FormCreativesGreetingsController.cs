@@ -470,7 +470,7 @@ namespace Velneto.PM.Views.Products
             base.State["Creative-ProductID"] = prodId;
             base.State["NavigationPath"] = _mediaSupport.GetTextString(NavTabCategoryName) + "|" + NavTabCategoryChoice + "|" + _mediaSupport.GetTextString(NavTabDetailName);
 
-            IContentInfo creativeContentInfo = new ContentInfo(Languages.Current, _contentAccess.GetContentInfo(prodId));
+            IContentInfo creativeContentInfo = _contentAccess.GetContentInfo(prodId, null, prod);
             base.State["CreativeGreetingsProductContentInfo"] = creativeContentInfo;
             
             base.State["VendorID"] = mCurrContentCollection[creativeIndex].Vendor;

@@ -88,14 +88,15 @@ namespace Velneto.PM.WPF.Views.ProductsXL
             worker.RunWorkerAsync();
         }
 
-        /// <summary>The content service filters of a search starter's "type:value" pairs (comma separated); a pair of no
-        /// grouping the service knows is left out.</summary>
+        /// <summary>The content service filters of a search starter's "type:value" pairs (comma separated; the service
+        /// appends its own as "type.value": the type ends at the first ':' or '.'); a pair of no grouping the service
+        /// knows is left out.</summary>
         protected Filter[] SearchFilters(string searchStarter)
         {
             List<Filter> filters = new List<Filter>();
             foreach (string pair in (searchStarter ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                string[] parts = pair.Split(new[] { ':' }, 2);
+                string[] parts = pair.Split(new[] { ':', '.' }, 2);
                 GroupingType grouping;
                 if (parts.Length == 2 && Enum.TryParse(parts[0].Trim(), true, out grouping))
                 {

@@ -265,7 +265,7 @@ namespace Velneto.RetailPlatform.ContentService
             }
             else
             {
-                baseURL = "file:///" + BaseContentDirectory;
+                baseURL = "file:///" + BaseContentDirectory.TrimStart('/');
                 baseDir = @"\"; // LAN filesystem - uses backslashes
             }
             ContentGroupings.BaseGlyphURL = baseURL + baseDir + ContentGroupings.BaseGlyphDirectory;

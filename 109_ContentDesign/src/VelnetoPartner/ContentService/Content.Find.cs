@@ -126,12 +126,21 @@ namespace Velneto.RetailPlatform.ContentService
 				foreach (var cg in bo.ContentGroupings)
 				{
 					var rowClassifications = new List<Classification>();
-					foreach (GroupingType group in new[] { GroupingType.GROUP0, GroupingType.GROUP1, GroupingType.GROUP2, GroupingType.GROUP3, GroupingType.GROUP4, GroupingType.GROUP5 })
+					// the row's groups GROUP0-GROUP5 (a group the row does not have is null)
+					foreach (var reference in new[] { cg.Group0Reference, cg.Group1Reference, cg.Group2Reference, cg.Group3Reference, cg.Group4Reference, cg.Group5Reference })
 					{
-						string id = Filter.MapGroupTypeExp(group).Compile()(cg);
+						if (!reference.IsLoaded)
+						{
+							reference.Load();
+						}
+					}
+					var groups = new[] { cg.Group0, cg.Group1, cg.Group2, cg.Group3, cg.Group4, cg.Group5 };
+					for (int g = 0; g < groups.Length; g++)
+					{
+						string id = groups[g] == null ? null : groups[g].Identifier;
 						if (id != null)
 						{
-							rowClassifications.Add(new Classification { GroupingType = ClassificationName(group), Id = id });
+							rowClassifications.Add(new Classification { GroupingType = ClassificationName(GroupingType.GROUP0 + g), Id = id });
 						}
 					}
 					if (rowClassifications.Exists(c => c.GroupingType == "CATEGORY") && rowClassifications.Exists(c => c.GroupingType == "THEME"))

@@ -926,3 +926,21 @@ INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Ty
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('GreetingCard5x7Folded', 1, 299, 299, 0, 0);
 INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Greeting_FoldedPhoto', 'Folded Photo Greeting Cards', 21);
 INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Greeting_FoldedPhoto', 'GreetingCard5x7Folded', 1);
+-- the greeting card design of the 5x7 folded card (GREET; the content service's content tables; its assets: Assets.xml
+-- and the card face's layout, a CTS file with one picture hole, and its glyph, in the StorageLocation folder): class and
+-- usage as sets/MyGreetingsPrivate.xml filters the product's designs (CardClass, CardUsage), the card's aspect ratio
+-- (the page's long side over its short side), classified as type PhotoCard (GROUP0), category Occasions (GROUP1), theme
+-- Birthday (GROUP2), detail Classic (GROUP3), format FoldedCard (GROUP4) and 1 photo (GROUP5), in en_US (7)
+INSERT INTO [Group] ([Id], [CreatedAt], [Active], [IsRemoved], [Identifier], [Popularity]) VALUES (100, '2026-01-01 00:00:00', 1, 0, 'Birthday', 0);
+INSERT INTO [Group] ([Id], [CreatedAt], [Active], [IsRemoved], [Identifier], [Popularity]) VALUES (101, '2026-01-01 00:00:00', 1, 0, 'Classic', 0);
+INSERT INTO [Group] ([Id], [CreatedAt], [Active], [IsRemoved], [Identifier], [Popularity]) VALUES (102, '2026-01-01 00:00:00', 1, 0, 'PhotoCard', 0);
+INSERT INTO [Group] ([Id], [CreatedAt], [Active], [IsRemoved], [Identifier], [Popularity]) VALUES (103, '2026-01-01 00:00:00', 1, 0, 'Occasions', 0);
+INSERT INTO [Group] ([Id], [CreatedAt], [Active], [IsRemoved], [Identifier], [Popularity]) VALUES (104, '2026-01-01 00:00:00', 1, 0, 'FoldedCard', 0);
+INSERT INTO [Group] ([Id], [CreatedAt], [Active], [IsRemoved], [Identifier], [Popularity]) VALUES (105, '2026-01-01 00:00:00', 1, 0, '1', 0);
+INSERT INTO [ContentInfo] ([Id], [Identifier], [Class], [Popularity], [Usage], [AspectRatio], [ContentDate], [BearsRoyalty], [Width], [Height], [StorageLocation], [IsEnabled]) VALUES (100, 'GC5x7FoldedBirthday', 'Photo Greeting Card', 0, 'FoldedCard', '1.42857142857143', '2026-01-01 00:00:00', 0, 10, 7, '{content-root}\Photo Greeting Card\GC5x7FoldedBirthday', 1);
+INSERT INTO [ContentGrouping] ([ContentInfoId], [Group0Id], [Group1Id], [Group2Id], [Group3Id], [Group4Id], [Group5Id]) VALUES (100, 102, 103, 100, 101, 104, 105);
+INSERT INTO [ContentToProductXRef] ([ContentInfoId], [ProductIdentifier]) VALUES (100, 'GreetingCard5x7Folded');
+INSERT INTO [ContentInfoLanguage] ([ContentInfoId], [LanguageCode]) VALUES (100, 7);
+INSERT INTO [Translation] ([LookupKey], [languageCode], [Text]) VALUES ('GC5x7FoldedBirthday', 7, 'Happy Birthday');
+INSERT INTO [Translation] ([LookupKey], [languageCode], [Text]) VALUES ('Birthday', 7, 'Birthday');
+INSERT INTO [Translation] ([LookupKey], [languageCode], [Text]) VALUES ('Classic', 7, 'Classic');

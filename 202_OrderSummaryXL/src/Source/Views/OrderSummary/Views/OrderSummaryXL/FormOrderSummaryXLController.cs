@@ -14,7 +14,7 @@ namespace Velneto.PM.Views.OrderSummary
     /// <summary>
     /// Controller of the XL order summary (FormOrderSummaryXL, its page OrderSummaryContainer): the classic order
     /// summary's order, pricing, promotions and buttons, shown as the lines of the order (Products) and the
-    /// promotions as upsells (Upsells). A line taken out removes its products from the order and prices it anew;
+    /// promotions as upsells (Upsells). A line taken out takes its products out of the order (quantity 0) and prices it anew;
     /// a chosen upsell is launched as the classic promotion button does; an order over the kiosk's maximum purchase
     /// amount (OrderSummaryXL\MaxPurchaseAmount, none when 0) is told once.
     /// </summary>
@@ -178,7 +178,7 @@ namespace Velneto.PM.Views.OrderSummary
             PromoButtonPressed(upsell.Application);
         }
 
-        /// <summary>Takes the products of the line out of the order and prices it anew.</summary>
+        /// <summary>Takes the products of the line out of the order (quantity 0: out of the cart) and prices it anew.</summary>
         public void DeleteProduct(OrderSummaryProductViewModel product)
         {
             if (product == null || string.IsNullOrEmpty(product.ProductId))
@@ -196,7 +196,7 @@ namespace Velneto.PM.Views.OrderSummary
                 }
                 foreach (IProductInstance instance in mike.GetProducts(product.ProductId, null))
                 {
-                    mike.RemoveProduct(instance);
+                    instance.Quantity = 0;
                 }
                 LogAnalyticsRejectProduct();
                 ProcessQuantityChanged();

@@ -1,0 +1,145 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.MIKEObjects;
+using Velneto.PM.Views.ImageEdit;
+using Velneto.PM.Views.Products;
+using Velneto.RetailPlatform.Config;
+using Xunit;
+
+namespace Velneto.Tests
+{
+    // The greeting card (issue 19) in graph GreetingCards of the shipped uip.xml, with its menu item on
+    // (UM_GREETING_CARDS_APP_ENABLED): the card designs come from the content service host (055, started as its own
+    // program over the test's copy of the system base, at the address of the kiosk's ContentServiceClient setting), which
+    // finds the shipped design of the 5x7 folded card (DLX.sql ContentInfo GC5x7FoldedBirthday, its assets under
+    // content\Photo Greeting Card): its theme, then the theme's design, chosen on the designs screen, is the card of the
+    // composition (MIKE's GreetingCardProductInstance built from the design's card content), still without a picture.
+    [Collection("SystemBase")]
+    public class GreetingCardTests
+    {
+        static IView ActiveView()
+        {
+            return KioskFormViewManager.FrontmostContainer.GetActiveView();
+        }
+
+        static void Pump(Func<bool> until)
+        {
+            Pump(until, () => "");
+        }
+
+        static void Pump(Func<bool> until, Func<string> diagnose)
+        {
+            DateTime end = DateTime.Now.AddSeconds(90);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "still at view " + ActiveView().ViewName + " " + diagnose());
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        static void Click(Control control)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        // The host program beside a copy of its configuration whose addresses are this test's own ports (the host's
+        // shipped ports are ContentServiceHostTests'); the kiosk's ContentServiceClient setting names the same address.
+        static Process StartContentServiceHost(string systemBase)
+        {
+            var program = Path.Combine(systemBase, "contenthost");
+            Directory.CreateDirectory(program);
+            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+                File.Copy(file, Path.Combine(program, Path.GetFileName(file)));
+            var config = Path.Combine(program, "ContentServiceHost.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("localhost:28780/", "localhost:28784/").Replace("localhost:28781/", "localhost:28785/"));
+            Assert.True(Cfg.SetString("ContentServiceClient", "ContentServiceAddress", "http://localhost:28784/ContentService"));
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(program, "ContentServiceHost.exe") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["SYSTEMBASE"] = systemBase;
+            var host = Process.Start(start);
+            host.BeginOutputReadLine();
+            host.BeginErrorReadLine();
+            return host;
+        }
+
+        static void DesignChosenFromTheContentServiceBecomesTheComposedCard()
+        {
+            Application.DoEvents();
+            Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_GREETING_CARDS_APP_ENABLED", true);
+            var systemBase = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Directory.CreateDirectory(Path.Combine(systemBase, "input"));
+            using (var picture = new Bitmap(700, 1000))
+                picture.Save(Path.Combine(systemBase, "input", "portrait.jpg"), ImageFormat.Jpeg);
+            var host = StartContentServiceHost(systemBase);
+            try
+            {
+                Velneto.PM.Kiosk.Program.Start();
+                Pump(() => ActiveView().ViewName != "startupServices" || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
+                if (ActiveView().ViewName == "startupServices")
+                    ((KioskFormBase)ActiveView()).HandleStartOver();
+                Pump(() =>
+                {
+                    if (ActiveView().ViewName == "attractLoop" && Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning)
+                        Click((Control)ActiveView());
+                    return ActiveView().ViewName == "mainMenu";
+                });
+                var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                var labels = Enumerable.Range(0, menu.TopMenuItemCount).Select(i => menu.LabelDatabaseKey(i)).ToList();
+                int item = labels.IndexOf("MainMenu.GreetingCards");
+                Assert.True(item >= 0, string.Join(",", labels) + " " + Velneto.PM.KioskMenuManagement.KioskMenuManager.Mgr.GetMenuItemAvailability("GreetingCards"));
+                menu.MenuButtonPressed(menu.ButtonTag(item));
+                Pump(() => ActiveView().ViewName != "mainMenu");
+                Assert.Equal("greetingCardInput", ActiveView().ViewName);
+                var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+                inputs.MenuButtonPressed(inputs.ButtonTag(0));
+                Pump(() => ActiveView().ViewName != "greetingCardInput" && ActiveView().ViewName != "greetingCardCheckForImages");
+
+                Assert.Equal("greetingCardDesigns", ActiveView().ViewName);
+                var designs = Assert.IsType<FormCreativesGreetings>(ActiveView());
+                var cell = (CreativeThumb)typeof(FormCreativesGreetings).GetField("imageCell1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(designs);
+                var creatives = (FormCreativesGreetingsController)designs.Controller;
+                Func<string> shown = () => creatives.GetCurrentState() + " " + creatives.NumberOfCreativesInTab(0) + " " + (creatives.NumberOfCreativesInTab(0) > 0 ? creatives.GetCreativeID(0, 0) : "") + " " + cell.Visible + " " + cell.PictureVisible;
+
+                // the product's themes (groups of GROUP2), then the theme's designs
+                Pump(() => creatives.GetCurrentState() == FormCreativesGreetingsController.GreetingsState.TAB_CONTENT && cell.PictureVisible, shown);
+                Assert.Equal("Birthday", creatives.GetCreativeID(0, 0));
+                Click(cell);
+                Pump(() => creatives.GetCurrentState() == FormCreativesGreetingsController.GreetingsState.DETAIL_CONTENT
+                    && creatives.GetCreativeID(0, 0) == "Happy Birthday" && cell.PictureVisible, shown);
+                Click(cell);
+                Pump(() => ActiveView().ViewName != "greetingCardDesigns", shown);
+
+                Assert.Equal("greetingCardComposition", ActiveView().ViewName);
+                var composition = Assert.IsType<FormGreetingCardComposition>(ActiveView());
+                var controller = (FormGreetingCardCompositionController)composition.Controller;
+                var card = Assert.IsType<GreetingCardProductInstance>(controller.GetProductInstance());
+                Assert.Equal("GC5x7FoldedBirthday", card.GreetingCard.CardContent.Id);
+                Assert.Equal(0, card.NumberOfItemsInProduct);
+            }
+            finally
+            {
+                if (!host.HasExited)
+                    host.Kill();
+                host.WaitForExit(5000);
+            }
+        }
+
+        [Fact]
+        public void TheProductsDesignsComeFromTheContentServiceAndTheChosenOneIsTheCard()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(DesignChosenFromTheContentServiceBecomesTheComposedCard));
+        }
+    }
+}
