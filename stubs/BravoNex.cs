@@ -1,31 +1,12 @@
 // Stand-in for the BravoNex retail crib manager interop types missing from 048_BravoNex: setup and manager interfaces that answer empty.
 namespace BravoNex
 {
-    public class COSOrderConverter : global::BravoNex.ICOSOrderConverter2
-    {
-        public object CreateShoppingCart() { return default; }
-        public int GetCOSFileData(string p0) { return default; }
-        public bool Init() { return default; }
-        public void SetPropertyValue(object p0, dynamic prefixes) { }
-    }
-    public enum COS_CONVERTER_ERROR_CODES { COS_CONVERTER_SUCCESS }
     public class EKCRetailCribManagerSetupClass : global::BravoNex.IEKCRetailCribManagerSetup, global::BravoNex.IEKCRetailCribManagerSetup2
     {
         public int AutoholdThresholdPrints { get; set; }
         public object PrinterDestination { get; set; }
         public object ReleaseStatus { get; set; }
         public bool SystemIsPCMEnabled { get; set; }
-    }
-    public interface ICOSOrderConverter2
-    {
-        object CreateShoppingCart();
-        int GetCOSFileData(string p0);
-        bool Init();
-        void SetPropertyValue(object p0, dynamic prefixes);
-    }
-    public interface ICOSOrderConverter3
-    {
-        void SetCustomData(int p0, string p1, string p2);
     }
     public interface IEKCRetailCribManager2
     {

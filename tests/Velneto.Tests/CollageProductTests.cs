@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Velneto.PM.Common.Session;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Collage;
@@ -42,7 +41,6 @@ namespace Velneto.Tests
         // session's cart and takes it out again.
         static void PicturesAddedToTheCollageAreLaidOutOnItsPage()
         {
-            Application.DoEvents();
             ISession session = SessionDAL.CreateSession(Guid.NewGuid());
             var mike = (MIKE)session.GetBusinessObject("mike");
             var collage = Assert.IsType<CollageProductInstance>(mike.CreateProduct("Collage", "Local", "Thermal", "Collage"));

@@ -885,6 +885,32 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(DigitalOrderSearch));
         }
 
+        // Enter order, the capture of the chosen pictures into the order (graph DPSEnterOrder: the picture selection's
+        // "continue" leads to view digitalCapture): its progress controller answers ViewChange.Immediate, so the progress
+        // screen shows and runs the capture; with no pictures in the state it goes back to enter order ("cancel").
+        static void DigitalCapture()
+        {
+            var screen = ShowEnterOrder();
+            var navigator = screen.Controller.Navigator;
+            navigator.CurrentState.CurrentView = "selectImages";
+            navigator.Navigate("continue");
+            var capture = Assert.IsType<Velneto.DPS.CommonForms.FormProgressXL>(ActiveView);
+            Assert.IsType<Velneto.DPS.EnterOrder.FormDigitalCaptureController2>(capture.Controller);
+            for (int wait = 0; wait < 200 && !(ActiveView is Velneto.DPS.EnterOrder.FormEnterOrderXL); wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Same(screen, ActiveView);
+            Assert.Equal("cancel", navigator.CurrentState.NavigateValue);
+        }
+
+        [Fact]
+        public void DigitalCaptureScreenShowsAndWithoutPicturesReturnsToEnterOrder()
+        {
+            InFreshDomain(() => Run(DigitalCapture));
+        }
+
         // Enter order, a print scan order (graph DPSEnterOrder): with neither print scanner healthy (none here) Start leads to
         // the flatbed scan ("printscanner": view scanOnePrint), whose accepted scans go on to the capture into the order.
         static void PrintScanOrder()
@@ -947,6 +973,41 @@ namespace Velneto.Tests
             Assert.True(paintError == null, paintError);
             Click(details.Controls.Find("btnSaveOrder", true).Single());
             Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
+        }
+
+        // The PRINENOR queues (172, graph PRINENORManageOrders): the Completed tab lists the completed orders of the DLX
+        // database, the order number header sorts them (again: the other way round); a row's Details shows the station's
+        // order details, whose Save returns to the PRINENOR completed queue.
+        static void PrinenorQueues()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            SaveOrder("C-1", OrderStatus.COMPLETE);
+            SaveOrder("C-2", OrderStatus.COMPLETE);
+            var taskId = UIPManager.StartNavigationTask("PRINENORManageOrders", new SessionTask(null));
+            ((DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info")).TasksInitialized = true;
+            KioskFormViewManager.BringTaskContainerToFront(taskId);
+            var active = Assert.IsType<Velneto.PRINENOR.ManageOrders.PRINENORFormManageActiveOrders>(ActiveView);
+            Click(active.Controls.Find("btnCompleted", true).Single());
+
+            var completed = Assert.IsType<Velneto.PRINENOR.ManageOrders.PRINENORFormManageCompletedOrders>(ActiveView);
+            Func<string[]> listed = () => new[] { completed.orderListItemCtrl1, completed.orderListItemCtrl2, completed.orderListItemCtrl3 }
+                .Where(row => row.Visible).Select(row => row.OrderNumber).ToArray();
+            var sort = completed.Controls.Find("btnOrderNumber", true).Single();
+            Click(sort);
+            Assert.Equal(new[] { "C-1", "C-2" }, listed());
+            Click(sort);
+            Assert.Equal(new[] { "C-2", "C-1" }, listed());
+
+            Click(completed.orderListItemCtrl1.btnDetails);
+            var details = Assert.IsType<Velneto.DPS.Preview2.FormOrderDetails2>(ActiveView);
+            Click(details.Controls.Find("btnSaveOrder", true).Single());
+            Assert.IsType<Velneto.PRINENOR.ManageOrders.PRINENORFormManageCompletedOrders>(ActiveView);
+        }
+
+        [Fact]
+        public void PrinenorCompletedQueueListsAndSortsTheOrdersAndDetailsReturnToIt()
+        {
+            InFreshDomain(() => Run(PrinenorQueues));
         }
 
         [Fact]

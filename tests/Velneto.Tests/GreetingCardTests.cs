@@ -20,7 +20,8 @@ namespace Velneto.Tests
     // program over the test's copy of the system base, at the address of the kiosk's ContentServiceClient setting), which
     // finds the shipped design of the 5x7 folded card (DLX.sql ContentInfo GC5x7FoldedBirthday, its assets under
     // content\Photo Greeting Card): its theme, then the theme's design, chosen on the designs screen, is the card of the
-    // composition (MIKE's GreetingCardProductInstance built from the design's card content), still without a picture.
+    // composition (MIKE's GreetingCardProductInstance built from the design's card content), still without a picture, its
+    // one picture hole counted.
     [Collection("SystemBase")]
     public class GreetingCardTests
     {
@@ -127,6 +128,7 @@ namespace Velneto.Tests
                 var card = Assert.IsType<GreetingCardProductInstance>(controller.GetProductInstance());
                 Assert.Equal("GC5x7FoldedBirthday", card.GreetingCard.CardContent.Id);
                 Assert.Equal(0, card.NumberOfItemsInProduct);
+                Assert.Equal(1, card.MaxItems);     // the design's one picture hole
             }
             finally
             {

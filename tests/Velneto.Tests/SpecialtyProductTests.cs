@@ -53,6 +53,27 @@ namespace Velneto.Tests
             public bool ConversionCancelled { get { return false; } }
         }
 
+        // A theme background's own layout region (its metadata's LayoutRegion, in the page size it names) is the region
+        // a photo book page lays out in, normalized; a background whose metadata names none has none.
+        [Fact]
+        public void BackgroundLayoutRegionComesFromItsMetadata()
+        {
+            string metadata = Path.Combine(Path.GetTempPath(), "bg-meta-" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(metadata, "<Backgrounds><Background id='default'/><Background id='leaves'>" +
+                "<LayoutRegion PageWidth='8' PageHeight='4' X='2' Y='1' Width='4' Height='2'/></Background></Backgrounds>");
+            try
+            {
+                double width, height;
+                Roi region = new Background("en", "leaves", "Leaves", "leaves.jpg", metadata).GetLayoutRegion(out width, out height);
+                Assert.Equal(new[] { 8d, 4d, 0.25, 0.25, 0.5, 0.5 }, new[] { width, height, region.XLoc, region.YLoc, region.Width, region.Height });
+                Assert.Null(new Background("en", "plain", "Plain", "plain.jpg", metadata).GetLayoutRegion(out width, out height));
+            }
+            finally
+            {
+                File.Delete(metadata);
+            }
+        }
+
         // A photo book page laid out by a CTS file goes into an order as the CTS file of its layout, scaled to the page of
         // its product (the shipped catalog's 6x4 inch "4x6"), with the theme's background picture put under the layout's
         // picture and text layers.

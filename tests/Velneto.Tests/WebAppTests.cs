@@ -5,9 +5,13 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.Views.KioskMarketplace;
 using Velneto.PM.Views.WebApp;
+using Velneto.PM.WebBrowser;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.WebApp;
 using Xunit;
@@ -195,6 +199,66 @@ namespace Velneto.Tests
         public void GetFiles2KeepsCopiesOfTheChosenFilesForTheUpload()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(GetFiles2));
+        }
+
+        // The kiosk marketplace (193, issue 17): with UM_KIOSK_MARKETPLACE_APP_ENABLED on, the main menu's WebApp item starts
+        // graph WebApp at the marketplace's host screen; its session starts through the web app SDK (the client authenticates
+        // at the web app on this machine, whose answer is the access token) and its browser shows the marketplace's page. The
+        // page's setWebApp (the launching page's scripting object) with the chosen web app leads ("continue") to the host
+        // screen of that web app, which starts its own session and shows its page.
+        static void MarketplaceFromTheMainMenu()
+        {
+            using (var webApp = new WebApp())
+            {
+                Application.DoEvents();
+                Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_KIOSK_MARKETPLACE_APP_ENABLED", true);
+                Cfg.SetString("KioskMarketplace", "auth_url", webApp.Address + "auth");
+                Cfg.SetString("KioskMarketplace", "web_init_url", webApp.Address + "marketplace");
+                Velneto.PM.Kiosk.Program.Start();
+                Pump(() => SetupTests.ActiveView.ViewName != "startupServices" || SetupTests.ActiveView.Controller.State.Contains("StartupServicesLaunchDone"));
+                if (SetupTests.ActiveView.ViewName == "startupServices")
+                    ((KioskFormBase)SetupTests.ActiveView).HandleStartOver();
+                Pump(() =>
+                {
+                    if (SetupTests.ActiveView.ViewName == "attractLoop" && Velneto.PM.AppObjects.AttractLoopMonitor.AttractLoopRunning)
+                        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(SetupTests.ActiveView, new object[] { EventArgs.Empty });
+                    return SetupTests.ActiveView.ViewName == "mainMenu";
+                });
+                var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)SetupTests.ActiveView.Controller;
+                var item = Enumerable.Range(0, menu.TopMenuItemCount).Single(i => menu.LabelDatabaseKey(i) == "MainMenu.WebApp");
+                menu.MenuButtonPressed(menu.ButtonTag(item));
+
+                Page("webAppMarketplace", webApp.Address + "marketplace?client_id=kiosk-marketplace&access_token=ok");
+                var marketplace = Assert.IsType<KioskMarketplaceController>(SetupTests.ActiveView.Controller);
+                ((LaunchingPageJsApi)marketplace.ExternalScriptingObject).setWebApp("{\"client_id\":\"books\",\"client_key\":\"k\",\"auth\":\"" +
+                    webApp.Address + "auth\",\"init_session\":\"" + webApp.Address + "books\",\"cancel_session\":\"" + webApp.Address + "session\"}");
+                Page("webAppHost", webApp.Address + "books?client_id=books&access_token=ok");
+                Assert.Equal("WebAppTemp", SetupTests.ActiveView.Controller.State["WebApp.CfgClientKey"]);
+            }
+        }
+
+        // Waits for the view (a web app host screen) whose browser shows the address.
+        static void Page(string view, string address)
+        {
+            Pump(() => SetupTests.ActiveView.ViewName == view && ((IWebBrowserForm)SetupTests.ActiveView).WebControl.Address == address);
+        }
+
+        static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "still at view " + SetupTests.ActiveView.ViewName + " " +
+                    ((SetupTests.ActiveView as IWebBrowserForm) == null ? "" : ((IWebBrowserForm)SetupTests.ActiveView).WebControl.Address));
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        [Fact]
+        public void MainMenuWebAppShowsTheMarketplaceThenTheChosenWebApp()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(MarketplaceFromTheMainMenu));
         }
     }
 }

@@ -269,5 +269,17 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(DesignScreenFindsTheDesignsOfTheStarter));
         }
+
+        // The "Ex" prints and enlargements edit panel's low resolution rule (224 ProductItemEditHelper; its controller holds
+        // WPF view models, which do not load here): a 6x4 inch print at 300 dpi over a factor of 3 wants 600x400 pixels,
+        // a picture turned to the print when rotation is allowed.
+        [Fact]
+        public void PrintsAndEnlargementsExResolutionRuleWantsTheHolesPixels()
+        {
+            Assert.True(ProductItemEditHelper.ResolutionOK(640, 480, 6, 4, true, true, 300.0, 3.0));
+            Assert.False(ProductItemEditHelper.ResolutionOK(500, 480, 6, 4, true, true, 300.0, 3.0));
+            Assert.True(ProductItemEditHelper.ResolutionOK(400, 600, 6, 4, true, true, 300.0, 3.0));
+            Assert.False(ProductItemEditHelper.ResolutionOK(400, 600, 6, 4, false, true, 300.0, 3.0));
+        }
     }
 }

@@ -146,5 +146,11 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		{
 			Navigate(navigateValue);
 		}
+
+		/// <summary>True while a navigation asked for during the showing of a view waits (see Redirect).</summary>
+		public bool Redirecting
+		{
+			get { return _pendingNavigateValue != null; }
+		}
 	}
 }

@@ -916,6 +916,12 @@ namespace Velneto.RetailPlatform.Gui.WPF
             return (_model.AddBorderLayer(image, holes, tag, layergroup, content, contentRoi));
         }
 
+        /// <summary>Adds a border layer with the holes, no tag, content or group (the content based composition's card face).</summary>
+        public int AddBorderLayer(System.Drawing.Image image, List<HoleInfo> holes)
+        {
+            return AddBorderLayer(image, holes, null, 0, null, System.Drawing.RectangleF.Empty);
+        }
+
         public void RemoveLayer(int index, bool preserveSelection)
         {
             this.RemoveLayer(index, preserveSelection, false, true);
@@ -1732,7 +1738,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
             _model.SetLayerProperties(index, movability, sizeability, rotatability, selectability);
         }
 
-        public void SetLayerContentHoleProperties(int index, int holeIndex, RectangleF? roi, double? angle, bool? highlight, int? clientIndex, object tag, bool setTag)
+        public void SetLayerContentHoleProperties(int index, int holeIndex, RectangleF? roi, double? angle = null, bool? highlight = null, int? clientIndex = null, object tag = null, bool setTag = false)
         {
             _model.SetLayerContentHoleProperties(index, holeIndex, roi, angle, highlight, clientIndex, tag, setTag);
         }

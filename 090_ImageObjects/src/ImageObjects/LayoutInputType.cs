@@ -14,6 +14,6 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         Image = ImageInput,         // the greeting card face's spellings
         Text = TextBlockInput,
         Imaging = ImageInput,       // the NGLU tile layout's spelling
-        Unspecific = Undefined      // the greeting card product's spelling: no particular kind of input
+        Unspecific = ImageInput     // the greeting card product's spelling (its MaxItems: the faces' picture holes, the only kind of its items)
     }
 }

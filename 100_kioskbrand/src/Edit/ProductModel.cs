@@ -1,6 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Input;
+using System.Collections.Generic;
+using Velneto.PM.MIKEObjects;
+using Velneto.RetailPlatform.Gui.WPF.MultiPanelCropEditor;
+using Velneto.RetailPlatform.MultiPanel;
 
 
 namespace Velneto.PM.WPF.Models
@@ -192,6 +196,14 @@ namespace Velneto.PM.WPF.Models
 
         //a generic place to store product specific info.
         public object ProductInfo { get; set; }
+
+        // a layout of a multi-panel product (the multi-panel compositions' layout tray): the product instance,
+        // the index of the layout among its layouts, its panels and their print panel description, its text key
+        public int LayoutIndex { get; set; }
+        public IMultiPanelProductInstance IMultiPanelProductInstance { get; set; }
+        public string TextKey { get; set; }
+        public PrintPanelLayoutDescription PanelLayout { get; set; }
+        public List<IPanel> PanelList { get; set; }
 
         #endregion
 

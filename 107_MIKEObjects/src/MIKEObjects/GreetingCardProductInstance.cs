@@ -2,6 +2,7 @@ namespace Velneto.PM.MIKEObjects
 {
 	using System;
 	using System.Collections;
+	using System.Linq;
 	using Velneto.RetailPlatform.Config;
 	using Velneto.RetailPlatform.Logging;
 	using Velneto.RetailPlatform.ContentService.ServiceRef;
@@ -452,6 +453,46 @@ namespace Velneto.PM.MIKEObjects
 		private Language ConvertToLanguageEnum(string language)
 		{
 			return (Language)Enum.Parse(typeof(Language), language, true);
+		}
+
+		public void ClearAllImageHoles()
+		{
+			for (int i = 0; i < _gc.NumberOfParts; i++)
+			{
+				IGreetingCardFace face = _gc.GetFace(i);
+				foreach (IProductInputHole hole in face.Holes.ToArray())
+				{
+					if (hole.IsForAnImage && hole.Input != null)
+						_gc.RemoveFromPart(hole.Input, true, i);
+				}
+			}
+			foreach (IProductItem item in GetProductItems())
+			{
+				if (item != null)
+					RemoveProductItem(item);
+			}
+		}
+
+		public void PopulateAllImageHoles(IInputSource source)
+		{
+			MIKE mike = _session.GetBusinessObject("mike") as MIKE;
+			if (source == null || mike == null)
+				return;
+			for (int i = 0; i < _gc.NumberOfParts; i++)
+			{
+				IGreetingCardFace face = _gc.GetFace(i);
+				for (int j = 0; j < face.Holes.Count; j++)
+				{
+					if (!face.Holes[j].IsForAnImage || face.Holes[j].Input != null)
+						continue;
+					IProductItem item = mike.CreateItem(null, source, ProductID, ProductDestination, WorkflowName);
+					IProductItem3 item3 = item as IProductItem3;
+					if (item3 == null)
+						continue;
+					face.AddInput(item3.AsIProductCompoundInput, j);
+					AddProductItem(item);
+				}
+			}
 		}
 
 		internal ISpecialtyProduct SpecialtyProduct

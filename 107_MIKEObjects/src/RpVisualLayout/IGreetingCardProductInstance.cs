@@ -27,5 +27,13 @@ namespace Velneto.PM.MIKEObjects
 		/// <param name="file"></param>
 		/// <returns></returns>
 		bool CreateGreetingCardFromElviro(IRalteVan doc, string file);
+		/// <summary>
+		/// Takes every picture out of the card's image holes (and its items out of the product).
+		/// </summary>
+		void ClearAllImageHoles();
+		/// <summary>
+		/// Puts the source (a placeholder picture) into every empty image hole of the card.
+		/// </summary>
+		void PopulateAllImageHoles(IInputSource source);
     }
 }

@@ -17,6 +17,12 @@ namespace Velneto.RetailPlatform.ShoppingCart
         [field: NonSerialized]
         public event LoadFromOrderEventHandler OnLoadFromOrderEvent;
 
+        /// <summary>Loads the cart from the database order <paramref name="order"/> (LoadFromOrderSynchronously by its id).</summary>
+        public bool LoadFromOrderSynchronously(IBusinessObj order)
+        {
+            return order != null && LoadFromOrderSynchronously(Convert.ToInt32(order.Id));
+        }
+
         public void LoadFromOrder(IBusinessObj order)
         {
             mLoadCancelled = false;

@@ -160,6 +160,9 @@ namespace Velneto.RetailPlatform.Gui.WPF
             }
         }
 
+        /// <summary>Tag of the skin's font category for the message text.</summary>
+        public string MessageFontKey { get; set; }
+
         /// <summary>The graphic key of the message's background.</summary>
         public string BackgroundDatabaseKey { get; set; }
 

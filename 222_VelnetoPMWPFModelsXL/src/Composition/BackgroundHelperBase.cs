@@ -25,7 +25,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
     /// group loads.
     /// </summary>
     [Serializable]
-    public class BackgroundHelperBase : INotifyPropertyChanged, IDisposable
+    public partial class BackgroundHelperBase : INotifyPropertyChanged, IDisposable
     {
         #region Fields
 
@@ -731,7 +731,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         }
 
         /// <summary>The opacity of a picture background: soft colour shows it faded.</summary>
-        protected double GetPictureColorChoiceOpacity()
+        public double GetPictureColorChoiceOpacity()
         {
             return _selectedPictureBackgroundColorType == PictureBackgroundColorType.SoftColor ? RenderingOpacities.SOFT_OPACITY : RenderingOpacities.FULL_OPACITY;
         }

@@ -1,12 +1,20 @@
 using System;
 using System.Collections.ObjectModel;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.AppObjects;
+using Velneto.PM.Common.Session;
+using Velneto.PM.ContentInteractor;
+using Velneto.PM.MIKEObjects;
 using Velneto.PM.WPF.Models;
 using Velneto.PM.WPF.Views.CompositionXL;
 using Velneto.RetailPlatform.ContentService.ServiceRef;
 
 namespace Velneto.PM.WPF.Views.SelectionXL
 {
+    /// <summary>How the chosen design dresses the product: its own background, the theme's background, or the theme's
+    /// background in a tint of its own.</summary>
+    public enum DesignStyle { Design, Theme, ThemeRandom }
+
     public delegate void CreativeDesignSelectedHandler(DesignSelectionViewModel model, Velneto.RetailPlatform.ContentServiceClient.ContentInfo contentInfo);
 
     /// <summary>
@@ -42,6 +50,31 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 
         /// <summary>The size of the product, by which the design buttons keep its aspect ratio.</summary>
         public System.Windows.Size ProductSizeDefinition { get; set; }
+
+        /// <summary>How the chosen design dresses the product (its own background by default).</summary>
+        public DesignStyle DesignStyle { get; set; }
+
+        /// <summary>The tint of the theme's background (ThemeRandom): the chosen texture tint, if any.</summary>
+        public System.Drawing.Color? CurrentBackgroundTint
+        {
+            get { return SelectedTextureTint != null ? SelectedTextureTint.Color : (System.Drawing.Color?)null; }
+        }
+
+        /// <summary>
+        /// The annual calendar of the task's product on the chosen content: a new product of the task's MIKE, for
+        /// the task's destination, media and application.
+        /// </summary>
+        public IProductInstance CreateAnnualCalendarProductInstance(Velneto.RetailPlatform.ContentService.ServiceRef.ContentInfo contentInfo)
+        {
+            if (contentInfo == null || _state == null)
+                return null;
+            MIKE mike = SessionManager.Instance.GetTaskSession(_state.TaskId).GetBusinessObject("mike") as MIKE;
+            string mediaType = _state.Contains("media-type") ? _state["media-type"] as string : null;
+            string destination = _state.Contains("Destination") ? _state["Destination"] as string : null;
+            string application = _state["application-name"].ToString();
+            Velneto.RetailPlatform.ContentServiceClient.IContentInfo info = new ContentAccess().GetContentInfo(contentInfo.Id, contentInfo.Usage, _currentProductID);
+            return mike.CreateProduct(_currentProductID, destination, mediaType, application, MultiPanelHelper.GetServiceLevel(mediaType), info);
+        }
 
         /// <summary>True where the product or application shows its designs square.</summary>
         public bool SquareDesigns { get; set; }

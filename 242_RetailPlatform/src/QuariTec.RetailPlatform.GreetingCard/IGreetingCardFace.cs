@@ -25,6 +25,12 @@ namespace Velneto.RetailPlatform.GreetingCard
         Image GetPreviewImageWithHoleAndSampleText(uint maxWidth, uint maxHeight, int inputHoleIndex, bool prepSources = false);
 
         string Language { get; }
+
+        /// <summary>The theme background chosen for this face in place of its design's (null: the design's).</summary>
+        Velneto.RetailPlatform.ContentServiceClient.IBackground BackgroundOverride { get; set; }
+
+        /// <summary>The tint the customer chose for the face's background (null: none).</summary>
+        Color? BackgroundUserTint { get; set; }
         void RecreateGlyph(string designId, string submitterId);
         void RecreateGlyph(string designId, string[] languages, string submitterId);
     }

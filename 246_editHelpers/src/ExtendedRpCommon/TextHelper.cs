@@ -170,6 +170,18 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         }
 
         /// <summary>
+        /// An image of the current piece of text, <paramref name="bitmapWidth"/> pixels wide; with
+        /// <paramref name="excludeLastPieceOfText"/> the piece added last is left out (no image when it is the only one).
+        /// </summary>
+        public Bitmap GenerateImageOfText(int bitmapWidth, bool excludeLastPieceOfText)
+        {
+            int index = CurrPOTIndex;
+            if (excludeLastPieceOfText && index == Count - 1)
+                index--;
+            return (index < 0 || index >= Count) ? null : GenerateImageOfText(index, bitmapWidth);
+        }
+
+        /// <summary>
         /// The color of a parameter value "r,g,b" (0-255 each, optionally bracketed).
         /// </summary>
         public static Color ColorFromString(string val)

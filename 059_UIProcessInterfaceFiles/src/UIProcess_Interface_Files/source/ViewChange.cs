@@ -14,7 +14,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		ContinueSameForm = AcceptShow,
 		CreateNewView = AcceptShow, CurrentForm = AcceptShow, CurrentView = AcceptShow, Cycled = AcceptShow,
 		DataNeitherSent = AcceptShow, Default = AcceptShow, DEFAULT = AcceptShow, Display = AcceptShow,
-		Forward = AcceptShow, FULL_VIEW_CHANGE = AcceptShow, Handled = AcceptShow, Invalidate = AcceptShow,
+		Forward = AcceptShow, FULL_VIEW_CHANGE = AcceptShow, Handled = AcceptShow, Immediate = AcceptShow, Invalidate = AcceptShow,
 		Keep = AcceptShow, KeepSameView = AcceptShow, KioskFormView = AcceptShow, KioskViewActivated = AcceptShow,
 		Me = AcceptShow, MessageDialogSpecialized = AcceptShow, Modified = AcceptShow, Nochange = AcceptShow,
 		NoChange = AcceptShow, None = AcceptShow, NonSignificant = AcceptShow, Noop = AcceptShow,
@@ -31,7 +31,8 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		Updated = AcceptShow, ViewChanged = AcceptShow, ViewChangeIgnored = AcceptShow, ViewThis = AcceptShow,
 		visible = AcceptShow, Whatever = AcceptShow, WithHistory = AcceptShow, Yes = AcceptShow,
 
-		// Do not show the view (it was skipped, redirected or navigated away from):
+		// Do not show the view (it was skipped, redirected or navigated away from; a view that redirects from
+		// InitializeKioskFormView is not shown whatever it answers, see KioskFormContainer.Activate):
 		AbortPageLoad = RejectShow, Back = RejectShow, BackupOnceThenNavigate = RejectShow, Backward = RejectShow,
 		Bypass = RejectShow, BypassForm = RejectShow, CANCEL = RejectShow, Cancel = RejectShow,
 		cancel = RejectShow, CancelTransition = RejectShow, Change = RejectShow, ChangeFromSelf = RejectShow,
@@ -40,7 +41,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		DenyViewChange = RejectShow, Dispose = RejectShow, DoNotShow = RejectShow, DontChangeViews = RejectShow,
 		DontRender = RejectShow, DontShow = RejectShow, Exit = RejectShow, FormChangeAbort = RejectShow,
 		FormExit = RejectShow, HandleEventAndStay = RejectShow, Hide = RejectShow, HideView = RejectShow,
-		Ignore = RejectShow, Immediate = RejectShow, KeepPage = RejectShow, Navigate = RejectShow,
+		Ignore = RejectShow, KeepPage = RejectShow, Navigate = RejectShow,
 		Never = RejectShow, NewView = RejectShow, Next = RejectShow, NextView = RejectShow, No = RejectShow,
 		NO_VIEW_CHANGE = RejectShow, NoChangePerform = RejectShow, NoShow = RejectShow, NotHandled = RejectShow,
 		Obscure = RejectShow, OnNavigation = RejectShow, Previous = RejectShow, Proceed = RejectShow,

@@ -68,7 +68,14 @@ namespace Velneto.PM.Views.ImageEdit
             Ornament, OrnamentCube, OutOfTheBox, PersonalTemplate, PhotoIdea, PhotoNote, Postcard, SinglePhotoCard,
             SingleTextCard, SnowflakeOrnament, StandardDeluxe, StandardSoftPhoto, StandardSoftPhotoBirthday,
             // the panel composition's (222) do-it-yourself products
-            DECOUPAGE, DIYORNAMENT, DIYSNOWFLAKE, DIYCOASTER, DIYSPORTSMUG, DIYKEYRING
+            DECOUPAGE, DIYORNAMENT, DIYSNOWFLAKE, DIYCOASTER, DIYSPORTSMUG, DIYKEYRING,
+            // the content based XL composition's (222) products, by the content's class
+            TravelMug, SnowGlobe, TwoPackMagnet, DeskCube, Coaster, SportsMug, KeyRing, Border, WrappingPaper, Calendar,
+            HangingPhotoStrip, MugGreeting, MetallicMultipack, MetallicSingle, PhotoBackground_TwoSided, SingleCalendarPage,
+            Collage2Up, Collage3Up, Collage4Up, CollageCub, Bifold,
+            // its names of the card classes above
+            PhotoGreetingCard = Photo, StationaryGreetingCard = Stationary, WritableGreetingCard = Writable,
+            PhotoGreetingCardFlat = PhotoFlat, Mug = Mugs
         }
 
         /// <summary>

@@ -86,6 +86,12 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         string BackgroundMetadataPath { get; set; }
         System.Drawing.Color? BackgroundColor { get; set; }
         ITextBox GetTextBox(string requestedLanguage = null);
+
+        /// <summary>
+        /// The background's own layout region from its metadata (normalized, as a page lays out in it), and the page
+        /// width/height the metadata gives it in; null when the metadata gives none.
+        /// </summary>
+        Velneto.RetailPlatform.Imaging.Common.Roi GetLayoutRegion(out double width, out double height);
     }
 
     /// <summary>

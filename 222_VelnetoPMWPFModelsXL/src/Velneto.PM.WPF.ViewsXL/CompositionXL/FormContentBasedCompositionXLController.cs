@@ -8,9 +8,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
     using Velneto.RetailPlatform.Gui.WPF;
     using Velneto.RetailPlatform.Imaging.Common;
     using Velneto.RetailPlatform.Imaging.ImageObjects;
-    using Velneto.RetailPlatform.Imaging.TransformObjects;
     using Velneto.RetailPlatform.Media;
-    using Velneto.RetailPlatform.Pricing.Data;
     using Velneto.RetailPlatform.SpecialtyProduct;
     using Velneto.RetailPlatform.SpecialtyProduct.Common;
     using Microsoft.ApplicationBlocks.UIProcess;
@@ -23,24 +21,20 @@ namespace Velneto.PM.WPF.Views.CompositionXL
     using System.Windows;
     using System.Windows.Media;
     using Velneto.RetailPlatform.GreetingCard;
-    using Velneto.RetailPlatform.Gui.WindowsForms;
-    using Velneto.PM.WPF.Views.CommonXL;
-    using Velneto.PM.AppObjects.Data;
-    using Velneto.PM.GUIComponentsWPF;
     using Velneto.PM.WPF.Models;
     using Velneto.RetailPlatform.Collage;
     using Velneto.RetailPlatform.Imaging.EditHelpers;
     using Velneto.RetailPlatform.Logging;
     using Velneto.RetailPlatform.ShoppingCart;
-    using Velneto.RetailPlatform.SpecialtyProdModel.Calendar;
     using Velneto.PM.WPF.Views.SelectionXL;
     using SharpVectors.Dom.Resources;
     using Velneto.PM.Common.Session;
-    using Velneto.PM.WPF.ViewsXL;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
+    using Velneto.PM.WPF.Views.CompositionXL.Common;
+    using MessageWindowType = Velneto.RetailPlatform.Gui.WPF.MessageWindowType;
 
-    public partial class FormContentBasedCompositionXLController : CompositionControllerBase, FormContentBasedCompositionXL.IController, IBottomTrayContent, IBackgroundSelection
+    public partial class FormContentBasedCompositionXLController : CompositionControllerBase, FormContentBasedCompositionXL.IController, IBottomTrayContent, Velneto.PM.WPF.Models.IBackgroundSelection
     {
         private void BeginEditOnCardFace()
         {

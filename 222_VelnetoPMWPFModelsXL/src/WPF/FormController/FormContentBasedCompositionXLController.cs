@@ -9,11 +9,8 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.BusinessObjects;
-using Velneto.PM.StepPrintHelpers;
 using Velneto.PM.Common.Session;
 using Velneto.PM.ContentInteractor;
-using Velneto.PM.Enablers;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.Preview;
@@ -24,46 +21,34 @@ using Velneto.RetailPlatform.Analytics;
 using Velneto.RetailPlatform.Calendar;
 using Velneto.RetailPlatform.ContentService;
 using Velneto.RetailPlatform.Device;
-using Velneto.RetailPlatform.Geometry;
 using Velneto.RetailPlatform.Gui.WPF;
-using Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor;
+using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.GreetingCard;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImageObjects.Auxiliary;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.Geometry.Transforms;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Media;
 using Velneto.RetailPlatform.Pricing;
-using Velneto.RetailPlatform.ProductSupport.GreetingCards;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 
-using KPKXL.Helpers;
 
 using Microsoft.ApplicationBlocks.UIProcess;
 
 using Rectangle = System.Drawing.Rectangle;
 
-using SlotContainers = System.Collections.Generic.List<Velneto.PM.WPF.Views.CompositionXL.FormContentBasedCompositionXLController.SlotContainerInfo>;
 
-using Velneto.PM.AppObjects.Components.Product;
 using Velneto.PM.Views.Keyboards;
 
-using Velneto.PM.WPF.CommonXL.AgfaToGoogle;
-using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.CommonXL;
 using Velneto.RetailPlatform.BusinessObjects;
 using Microsoft.Win32;
 using Size = System.Windows.Size;
-using Velneto.PM.Special.ImageExchange;
-using Velneto.PM.Special.Toggle;
-using FeatureController = Velneto.PM.Special.Toggle.FeatureController;
-using Velneto.PM.Common.Media;
 
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
     public partial class FormContentBasedCompositionXLController : CompositionControllerBase, FormContentBasedCompositionXL.IController, IBottomTrayContent, Velneto.PM.WPF.Models.IBackgroundSelection
@@ -668,11 +653,6 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             }
 
             RaisePropertyChanged("HeaderText");
-        }
-
-        private void ShowLowResWarning()
-        {
-            _showResolutionWarning = !_showResolutionWarning;
         }
 
         protected override string ProductIdentifier

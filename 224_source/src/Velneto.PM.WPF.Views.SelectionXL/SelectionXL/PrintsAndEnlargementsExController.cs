@@ -25,6 +25,7 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MultiheadHelper;
 using Velneto.RetailPlatform.ProductSupport;
 using VideoSource = Velneto.RetailPlatform.Imaging.ImageObjects.VideoSource;
+using MessageWindowType = Velneto.RetailPlatform.Gui.WPF.MessageWindowType;
 using System.ComponentModel;
 using System.Windows;
 using Velneto.RetailPlatform.Media;
@@ -821,7 +822,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 				&& PriceBandsHelper.Instance.CheckOrderProductsForPriceBandsNotification(_printsAndEnlargementsInCart, out priceBandMessage)
 				&& !string.IsNullOrEmpty(priceBandMessage))
 			{
-				if (new KioskMessageWindowXL()
+				KioskMessageWindowXL priceBandWindow = new KioskMessageWindowXL()
 				{
 					LabelDatabaseKeys = "PriceLevelNotification.AddMore,PriceLevelNotification.NoThanks",
 					ButtonDatabaseKeys = "btnAddMore,btnNoThanks",
@@ -831,7 +832,9 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 					AutoDismissSeconds = 60,
 					AutoDismissButtonIndex = 1					
 
-				}.ShowDialog() == 0)
+				};
+				priceBandWindow.ShowDialog();
+				if (priceBandWindow.ButtonPressed == 0)
 				{
 					return PriceBandNotificationAction.AddMore;
 				}

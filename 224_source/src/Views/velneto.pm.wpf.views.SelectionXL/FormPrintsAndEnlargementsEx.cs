@@ -8,11 +8,9 @@ using System.Windows.Controls;
 
 using Velneto.PM.GUIComponents;
 using Velneto.PM.WPF.Models;
-using Velneto.RetailPlatform.CommonConstants;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImageObjects.ImageFragments;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.MultiPanel;
 using Velneto.RetailPlatform.ShoppingCart;

@@ -817,6 +817,10 @@ namespace Velneto.RetailPlatform.GreetingCard
         }
         public string Language { get; private set; }
 
+        public IBackground BackgroundOverride { get; set; }
+
+        public Color? BackgroundUserTint { get; set; }
+
         // includes sample text
         public System.Drawing.Image GetPreviewImageWithSampleText(uint maxWidth, uint maxHeight, bool prepSources = false, string postProductEditExclusions = null)
         {

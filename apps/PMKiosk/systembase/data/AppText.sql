@@ -54,6 +54,7 @@ INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.MessageTextKey', 'Putting y
 INSERT INTO [Messages] VALUES ('FormDumpNRunProgress.ProgressTextKey', 'Adding pictures');
 INSERT INTO [Messages] VALUES ('Adding.Images', 'Your pictures could not be added to the CD.');
 INSERT INTO [Messages] VALUES ('MainMenu.MakeUSB', 'USB drive');
+INSERT INTO [Messages] VALUES ('MainMenu.WebApp', 'More apps');
 INSERT INTO [Messages] VALUES ('MainMenu.MakeDVD', 'Picture DVD');
 INSERT INTO [Messages] VALUES ('DumpNRunDVDProgressController.MessageTextKey', 'Putting your pictures on the DVD...');
 INSERT INTO [Messages] VALUES ('DumpNRunDVDProgressController.ProgressTextKey', 'Adding pictures');
@@ -131,3 +132,12 @@ INSERT INTO [Text Category_English - US] VALUES ('GeneralText', 'DejaVu Sans', 1
 INSERT INTO [Text Category_English - US] VALUES ('NavigationBar', 'DejaVu Sans', 14, 700, 0, 0, 0);
 INSERT INTO [Text Category_English - US] VALUES ('Application_1', 'DejaVu Sans', 16, 700, 0, 0, 0);
 INSERT INTO [Text Category_English - US] VALUES ('Additional_Products', 'DejaVu Sans', 14, 700, 0, 0, 0);
+INSERT INTO [Messages] VALUES ('Crib.ErrServiceNotAvail', 'Online orders cannot be claimed at this kiosk right now.');
+INSERT INTO [Messages] VALUES ('Crib.ErrOrderNone', 'There are no online orders waiting at this kiosk.');
+INSERT INTO [Messages] VALUES ('Crib.ErrOrderNotFound', 'No online order was found for this ID.');
+INSERT INTO [Messages] VALUES ('Crib.ErrOrderInError', 'Your online order cannot be made. Please see a store associate.');
+INSERT INTO [Messages] VALUES ('Crib.ErrNotClaimable', 'Your online order is made by the store''s lab and cannot be claimed here.');
+INSERT INTO [Messages] VALUES ('Crib.WarnOrderProcessing', 'Your online order is being made. Claim it anyway?');
+INSERT INTO [Messages] VALUES ('Crib.WarnOrderDone', 'Your online order was made already. Make it again?');
+INSERT INTO [Messages] VALUES ('Crib.WarnOrderDoneBiometric', 'Your ID photo order {0} was made already. Make it again?');
+INSERT INTO [Messages] VALUES ('Crib.WarnSomeProductsConverted', '{0} products of your order are made as 4x6 prints.');

@@ -32,7 +32,8 @@ namespace Velneto.RetailPlatform.DestinationSupport
         MediaTypeKeys,      // the media types a product's destination must print on (054 PanelProductSelectionDataProvider)
         SUPPORTS_MULTIAPEX, // a behind-the-counter destination that offers several APEX service levels (173 AdditionalAppOptionsHelper's product searches)
         NoUnbreakablebatchOnSheet, // the destination prints several copies of a picture apart, not as one batch on a sheet (011 ControllerImportedOrderReview's product search)
-        DsPlNeedsDedicatedPrinter // a product search for the kiosk's own thermal printer (051 FormKiosk3UpMyGreetingSelectionController)
+        DsPlNeedsDedicatedPrinter, // a product search for the kiosk's own thermal printer (051 FormKiosk3UpMyGreetingSelectionController)
+        ThermalPrinter3x2 // a behind-the-counter thermal destination of the mounted panel upsell (224 PrintsAndEnlargementsExController)
     };
 
 	public enum eMediaType

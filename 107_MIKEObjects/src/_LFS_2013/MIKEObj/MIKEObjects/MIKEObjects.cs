@@ -29,7 +29,7 @@ namespace Velneto.PM.MIKEObjects
 
 	[Serializable]
 	public class MIKE : IInputSourceMgmt3, IInputSourceMgmt2, IInputSourceMgmt, IOrderMgmt, 
-		ICheckpointSupport, IDisposable, INeedInit, INotifyOnSessionEnd, IConvertIDToObject, IMergeOrderData, 
+		ICheckpointSupport, IDisposable, INeedInit, INotifyOnSessionEnd, IConvertIDToObject, IMergeOrderData, IMergeOrderData2, 
 		IProductBundleMgmt, IProductSetupMgmt, IComparer, IProductMgmt3, IProductMgmt2, IProductMgmt, ISessionCrashChkptSupport, ISelectedSetSupport
 	{
 		// Constants
@@ -1277,13 +1277,13 @@ namespace Velneto.PM.MIKEObjects
             return instance;
         }
 
-		public IProductInstance CreateProduct( string productID, string destination, string mediaType, string workflowName, int serviceLevel, IContentInfo contentInfoObj )
+		public IProductInstance CreateProduct( string productID, string destination, string mediaType, string workflowName, int serviceLevel, IContentInfo contentInfo )
 		{
 			IProductInstance instance = null;
 
 			try
 			{
-				instance = _instanceFactory.New(productID, destination, mediaType, workflowName, _session, contentInfoObj );
+				instance = _instanceFactory.New(productID, destination, mediaType, workflowName, _session, contentInfo );
 				if( (int) INVALID_SERVICE_LEVEL != serviceLevel )
 				{
 					instance.SetAttribute("serviceLevel", serviceLevel);
@@ -2096,6 +2096,12 @@ namespace Velneto.PM.MIKEObjects
 
 		public void MergeShoppingCart(IShoppingCart cartToMerge, string inputSourceCollectionName, string workflowName)
 		{
+			MergeShoppingCart(cartToMerge, inputSourceCollectionName, workflowName, null);
+		}
+
+		// productIDConfigLookupSuffix: appended to each product's ID where its settings are looked up (CreateProduct)
+		public void MergeShoppingCart(IShoppingCart cartToMerge, string inputSourceCollectionName, string workflowName, string productIDConfigLookupSuffix)
+		{
 			IShoppingCart cart = null;
 			try
 			{
@@ -2176,7 +2182,7 @@ namespace Velneto.PM.MIKEObjects
 				try
 				{
 					IProductItem[] itemArray = this.CreateItemsFromProductInfo(cartToMerge[i], inputSourceCollectionName, workflowName);
-					IProductInstance instance = this.CreateProduct(cartToMerge[i].ProductTag, cartToMerge[i].ProductDestinationTag, "thermal", workflowName);
+					IProductInstance instance = this.CreateProduct(cartToMerge[i].ProductTag, productIDConfigLookupSuffix, cartToMerge[i].ProductDestinationTag, "thermal", workflowName);
 					this.AddProduct(instance);
 					instance.Quantity = cartToMerge[i].NumberOfCopies;
 					instance.PriceOverride = cartToMerge[i].PriceOverride;

@@ -130,8 +130,8 @@ namespace Velneto.DPS.AppObjects
         // released (bypassed after its release), waiting for its release, its output paused, paid at the kiosk (complete)
         MediaNotNeeded = StepNone, NotStarted = StepQueued, StartPending = StepScheduled, Processing = StepActive,
         Released = StepNotScheduled, ReleasePending = StepWaitRelease, Paused = StepPaused, Pickup = StepComplete,
-        // the PRINENOR active queue's spelling (172): a column the order has no step in
-        NotShown = StepNone,
+        // the PRINENOR active queue's spellings (172): a column the order has no step in, a step at work, one waiting
+        NotShown = StepNone, Working = StepActive, Waiting = StepQueued,
         // the other error states the simple active queue's scroll-to arrows name (no column reports them here)
         Error2 = StepOrderPaused + 1, Error3, Error5, Error7,
     }

@@ -10,6 +10,7 @@ using System.Windows.Media;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.ContentInteractor;
+using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.PM.WPF.Models;
@@ -23,6 +24,8 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Microsoft.ApplicationBlocks.UIProcess;
+using AssetInfo = Velneto.RetailPlatform.ContentService.ServiceRef.AssetInfo;
+using ContentInfo = Velneto.RetailPlatform.ContentService.ServiceRef.ContentInfo;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
@@ -204,7 +207,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                                 pageBackgroundInfo.BackgroundStyle = BackgroundStyle.Picture;
                                 pageBackgroundInfo.Opacity = GetPictureColorChoiceOpacity();
 
-                                ITaskSession taskSession = SessionManager.Instance.GetTaskSession(this._state.TaskId);
+                                ISession taskSession = SessionManager.Instance.GetTaskSession(this._state.TaskId);
                                 MIKE mike = taskSession.GetBusinessObject("mike") as MIKE;
                                 if (mike == null)
                                 {
@@ -275,7 +278,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     return;
                 }
 
-                ITaskSession taskSession = SessionManager.Instance.GetTaskSession(this._state.TaskId);
+                ISession taskSession = SessionManager.Instance.GetTaskSession(this._state.TaskId);
                 MIKE mike = taskSession.GetBusinessObject("mike") as MIKE;
                 if (mike == null)
                 {
@@ -283,7 +286,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     return;
                 }
 
-                IProductItem pictureProductItem = mike.CreateItem(null,
+                IProductItem pictureProductItem = mike.CreateItem((IProductItem)null,
                                                                   currentPictureProductItem.InputSource,
                                                                   _currentProductID,
                                                                   _currentProductDestination,
@@ -582,7 +585,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                                 // there should have been a valid asset
                                 if (assetInfo != null)
                                 {
-                                    string type = assetInfo.Type;
+                                    string type = assetInfo.Type.ToString();
                                     string imagePath = assetInfo.URL;
                                     imagePath = imagePath.Replace("/", @"\");
                                     if (!File.Exists(imagePath))
@@ -881,7 +884,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             }
         }
 
-        protected override bool ShowDesignLayoutCount
+        public override bool ShowDesignLayoutCount
         {
             get { return false; }
         }

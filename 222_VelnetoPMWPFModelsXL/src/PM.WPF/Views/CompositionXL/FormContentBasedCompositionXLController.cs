@@ -5,54 +5,33 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using Velneto.MITETEC.Helpers;
-using Velneto.PM.WPF.Commands;
 using Velneto.PM.WPF.Models;
-using Velneto.PM.WPF.Managers;
-using Velneto.PM.WPF.ModelsXL;
-using Velneto.PM.WPF.Views.Overlays;
 using Velneto.PM.WPF.Views.SelectionXL;
-using Velneto.PM.WPF.Views.SpecialtyProductsXL;
-using Velneto.PM.WPF.Views.SpecialtyProductsXL.DIYOrnaments;
-using Velneto.PM.WPF.Controls;
-using Velneto.RetailPlatform.BusinessObjects.ProductCatalog;
 using Velneto.RetailPlatform.Calendar;
-using Velneto.RetailPlatform.GUI.WPF;
+using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.RetailPlatform.Imaging.ImageObjects.Corel;
-using Velneto.RetailPlatform.Imaging.ImageObjects.BitmapObjects;
 using Velneto.RetailPlatform.Media;
-using Velneto.RetailPlatform.Multiheads.DiyOrnament;
 using Velneto.RetailPlatform.GreetingCard;
-using Velneto.RetailPlatform.RetailBusinessLogic.FlowController;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
-using Velneto.RetailPlatform.SpecialtyProduct.Common.Layout;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.RetailBusinessLogic;
 using Velneto.RetailPlatform.Imaging.Transforms;
-using Velneto.RetailPlatform.LayeredTextBoxKeyboardParser;
-using Velneto.RetailPlatform.Multiheads;
 using Velneto.RetailPlatform.PhotoBook;
-using Velneto.RetKiosk.ShoppingCart;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
-using Velneto.RetailPlatform.Gui.Winform.ControlUtil;
 using Color = System.Windows.Media.Color;
-using ILayeredHotspotImage = Velneto.RetailPlatform.Imaging.ImageObjects.ILayeredHotspotImage;
 using Point = System.Windows.Point;
 using Velneto.RetailPlatform.MultiPanel;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.Analytics;
 using System.Windows.Threading;
-using Velneto.RetailPlatform.RetailFileModel.PhotoSizeInfo;
-using Velneto.PM.WPF.Views.SpecialtyProductsXL.DIYOrnaments.ComboOrnament;
 using Velneto.PM.Common.Session;
-using static Velneto.PM.WPF.ControlsXL.RotationSlider;
 
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
-    partial class FormContentBasedCompositionXLController : FormContentBasedCompositionXL.IController, IBottomTrayContent, IBackgroundSelection
+    partial class FormContentBasedCompositionXLController : FormContentBasedCompositionXL.IController, IBottomTrayContent, Velneto.PM.WPF.Models.IBackgroundSelection
     {
         private void WpfImaCompositionEditor_LayerChanged(int layerIndex, object tag, ImaCompositionEditor.LayerChangeMode whatChanged, double val1, double val2)
         {

@@ -1,9 +1,8 @@
 using Velneto.PM.GUIComponents;
-using Velneto.PM.WPF.App.Includes;
-using Velneto.PM.WPF.Views.CommonControlsXL;
 using Velneto.PM.WPF.Views.SelectionXL;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WPF;
+using Velneto.RetailPlatform.Gui.WPF.MultiPanelCropEditor;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows;

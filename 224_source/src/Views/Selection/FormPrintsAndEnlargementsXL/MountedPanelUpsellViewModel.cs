@@ -33,6 +33,9 @@ namespace Velneto.PM.WPF.Views.SelectionXL
             get { return _pricingHelper; }
         }
 
+        /// <summary>The region of the picture the panel shows (in parts of the picture); the whole picture by default</summary>
+        public System.Windows.Rect LayoutRoi { get; set; } = new System.Windows.Rect(0, 0, 1, 1);
+
         /// <summary>The text key of the offered product's name</summary>
         public virtual string UpsellProductTextTag
         {

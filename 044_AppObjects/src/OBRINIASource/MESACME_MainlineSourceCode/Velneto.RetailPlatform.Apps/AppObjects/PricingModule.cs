@@ -32,6 +32,8 @@ namespace Velneto.PM.AppObjects
 		public int serviceLevel;
 		public string destination;
 		public SubLineType subType;
+		// the priceable item (price group) of a product line: lines of one group are priced together
+		public string priceableItemId;
 
 		#endregion Public Fields
 
@@ -46,7 +48,8 @@ namespace Velneto.PM.AppObjects
 			Tax				= 4,
 			InclusiveTax	= 5,
 			// the spellings of the screens that read the cart's lines
-			None = Undefined, PRINT = Product, ProductLine = Product, MerchandiseSKU = Product
+			None = Undefined, PRINT = Product, ProductLine = Product, MerchandiseSKU = Product,
+			LINE_TYPE_PHOTO_SIZE = Product
 		}
 
 		public enum SubLineType
@@ -76,6 +79,7 @@ namespace Velneto.PM.AppObjects
 			serviceLevel = INVALID_SERVICE_LEVEL;
 			destination = "";
 			subType = SubLineType.Undefined;
+			priceableItemId = "";
 		}
 
 		public PricingLineItem(
@@ -101,6 +105,7 @@ namespace Velneto.PM.AppObjects
 			serviceLevel = INVALID_SERVICE_LEVEL;
 			destination = "";
 			subType = SubLineType.Undefined;
+			priceableItemId = "";
 		}
 
 		#endregion Construction

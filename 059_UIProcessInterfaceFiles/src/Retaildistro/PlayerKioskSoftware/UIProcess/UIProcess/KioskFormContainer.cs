@@ -497,6 +497,9 @@ namespace Microsoft.ApplicationBlocks.UIProcess
             if (view != null)
             {
                 viewChange = view.InitializeKioskFormView();
+                // a view that redirected (navigated on) from InitializeKioskFormView declines to be shown
+                if (_controller.Navigator.Redirecting)
+                    viewChange = ViewChange.RejectShow;
                 // do not show the view if the task is ending
                 if (_taskEnding)
                 {

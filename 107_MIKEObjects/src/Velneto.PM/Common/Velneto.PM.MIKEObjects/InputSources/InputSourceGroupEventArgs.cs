@@ -16,7 +16,10 @@ namespace Velneto.PM.MIKEObjects
             InputSourceGroupingProgress,
             InputSourceGroupingError,
             InputSourceGroupingComplete,
-            InputSourceGroupingCancelled
+            InputSourceGroupingCancelled,
+            // the short spellings of the XL prints and enlargements screen (224 PrintsAndEnlargementsExController)
+            Progress = InputSourceGroupingProgress,
+            Complete = InputSourceGroupingComplete
         };
 
         /// <summary>

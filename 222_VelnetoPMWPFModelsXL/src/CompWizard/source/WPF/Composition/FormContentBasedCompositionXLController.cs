@@ -11,8 +11,6 @@ using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Gui.WPF;
 
 using Velneto.PM.AppObjects;
-using Velneto.PM.SessionException;
-using Velneto.PM.SessionCommon;
 using Velneto.PM.Common.Session;
 
 using Velneto.RetailPlatform.Media;
@@ -22,60 +20,43 @@ using Velneto.RetailPlatform.ShoppingCart;
 
 using System.Collections;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
-using Velneto.PM.WPF.Controllers;
 
 
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.PM.WPF.Views.SelectionXL;
 using Velneto.PM.ContentInteractor;
-using Velneto.PM.WPF.Composition.XL;
 using System.Linq;
 using System.IO;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.MIKEObjects;
 using Velneto.RetailPlatform.Config;
-using Velneto.PM.Pricing;
 using Velneto.RetailPlatform.Imaging.EditHelpers;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.GreetingCard;
 
 using System.Windows.Threading;
-using Velneto.PM.ImageBrowserSupport;
-using Velneto.PM.PhotoBook.ImageEdit;
-using Velneto.RetailPlatform.PhotoBook.ModelsForMainFramePhotoBook;
-using Velneto.TwinStarUI;
-using KPKXL.Helpers;
 using Velneto.RetailPlatform.NGLU;
 
-using Velneto.PM.WPF.ModelsXL;
-using Velneto.PM.WPF.Common;
 using Velneto.RetailPlatform.Logging;
-using Velneto.PM.WPF.CommonXL.Controllers;
-using Velneto.PM.Views.KeyboardsXL;
 using Velneto.RetailPlatform.Device;
 using Microsoft.Win32;
 using WindowsInput;
 using System.Dynamic;
 using WindowsInput.Events;
 using static System.Windows.Forms.AxHost;
-using static Velneto.PM.WPF.Composition.XL.ContentBorderControlViewModel;
 using System.Windows.Media.TextFormatting;
 using Velneto.PM.WPF.CommonXL;
 using System.Windows.Media.Media3D;
 using Velneto.RetailPlatform.Imaging.Transforms;
 
-using Velneto.PM.Bordering;
 using System.Xml.Schema;
-using Velneto.RetailPlatform.Imaging.BorderObjects;
-using Velneto.RetailPlatform.Gui.WinForm.Transforms;
-using Velneto.RetailPlatform.Gui.WinForm.ImageOps;
-using Velneto.RetailPlatform.Gui.WPF.ImageOps;
-using RPPricing.Comps;
 using static System.Net.Mime.MediaTypeNames;
 using Velneto.RetailPlatform.MultiheadHelper;
 using CardClass = Velneto.PM.Views.ImageEdit.MGCHelper.CardClass;
+using ContentInfo = Velneto.RetailPlatform.ContentService.ServiceRef.ContentInfo;
 
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
     public partial class FormContentBasedCompositionXLController : CompositionControllerBase,  FormContentBasedCompositionXL.IController, IBottomTrayContent, Velneto.PM.WPF.Models.IBackgroundSelection
@@ -150,14 +131,14 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             {
                 case "Glossy": mediaSurface = MediaSurface.GLOSSY; break;
                 case "Matte": mediaSurface = MediaSurface.MATTE; break;
-                case "Satin": mediaSurface = MediaSurface.SATIN; break;
+                case "Satin": mediaSurface = MediaSurface.Satin; break;
                 default:
                     mediaSurface = MediaSurface.DEFAULT;
                     break;
             }
             if (CardClass == CardClass.MetallicMultipack || CardClass == CardClass.MetallicSingle)
             {
-                mediaSurface = MediaSurface.METALLIC;
+                mediaSurface = MediaSurface.Metallic;
             }
             if (CardClass == CardClass.PhotoBackground_TwoSided)
             {
@@ -188,7 +169,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             string filterExpression = string.Format("propertyName = 'TierOrientationNeeded' AND destination = '{0}' AND productIdentifier = '{1}'", (object)(this.ProductDestination?.Replace("'", "''")), (object)(this.ProductIdentifier?.Replace("'", "''")));
             IRow[] rows = jobPropertyCollection.GetRows(true, filterExpression);
             if (rows.Length > 0)
-                returnValue = Convert.ToBoolean(rows[0][(object)"propertyValue"].ToString());
+                returnValue = Convert.ToBoolean(rows[0]["propertyValue"].ToString());
             jobPropertyCollection.Dispose();
             return returnValue;
         }
@@ -361,7 +342,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     List<IBackground> backgrounds = new List<IBackground>();
                     foreach(IAssetInfo asset in cardContent.Faces[0].AssetInfos)
                     {
-                        if(asset is not null && asset.Type == AssetType.Image && asset.Description.EndsWith("__BACKGROUND"))
+                        if(asset is not null && asset.Type == AssetType.IMAGE && asset.Description.EndsWith("__BACKGROUND"))
                         {
                             string thumbnailUrl = asset.URL;
                             if (!String.IsNullOrEmpty(thumbnailUrl))

@@ -8,6 +8,7 @@ using System;
 using System.Windows;
 using System.Windows.Forms.Integration;
 using Velneto.PM.MIKEObjects;
+using Velneto.PM.WPF.Models;
 using System.Windows.Threading;
 using Velneto.RetailPlatform.Gui.WPF;
 using System.Windows.Media.Animation;
@@ -16,7 +17,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 {
     public class FormMultiPanelProductComposition2XL : WpfBralarenFormBaseXL, IKioskViewTransition, IKioskViewTransition3
     {
-        public interface IController
+        public interface IController : FormMultiPanelProductCompositionXL.IController
         {
             void EnteringForm();
             void EnteringForm2();
@@ -65,7 +66,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         private CompositionProductType _productType;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Integration.ElementHost elementHost;
-        private MultiPanelProductCompositionContainer2 _container;
+        private MultiPanelProductCompositionContainer _container;
 
         public FormMultiPanelProductComposition2XL()
         {
@@ -179,7 +180,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         private void InitializeComponent()
         {
             this.elementHost = new System.Windows.Forms.Integration.ElementHost();
-            this._container = new MultiPanelProductCompositionContainer2();
+            this._container = new MultiPanelProductCompositionContainer();
             this.SuspendLayout();
             // 
             // elementHost

@@ -428,6 +428,52 @@ namespace Velneto.RetailPlatform.ContentServiceClient
 
             return result;
         }
+
+        /// <summary>
+        /// The LayoutRegion element of the background's metadata (its own, else the default's): X, Y, Width, Height
+        /// in a page of PageWidth x PageHeight; the region normalized to that page, null when none is given.
+        /// </summary>
+        public Velneto.RetailPlatform.Imaging.Common.Roi GetLayoutRegion(out double width, out double height)
+        {
+            width = 0;
+            height = 0;
+            if (String.IsNullOrEmpty(BackgroundMetadataPath))
+            {
+                return null;
+            }
+            if (MetadataInitialized == false)
+            {
+                MetadataInitialized = true;
+                Load(BackgroundMetadataPath);
+            }
+
+            XElement region = null;
+            if (BackgroundMetadata != null)
+                region = BackgroundMetadata.Element("LayoutRegion");
+            if (region == null && DefaultMetadata != null)
+                region = DefaultMetadata.Element("LayoutRegion");
+            if (region == null)
+            {
+                return null;
+            }
+
+            try
+            {
+                width = (double)region.Attribute("PageWidth");
+                height = (double)region.Attribute("PageHeight");
+                if (width <= 0 || height <= 0)
+                {
+                    return null;
+                }
+                return new Velneto.RetailPlatform.Imaging.Common.Roi((double)region.Attribute("X") / width, (double)region.Attribute("Y") / height,
+                    (double)region.Attribute("Width") / width, (double)region.Attribute("Height") / height);
+            }
+            catch (Exception e)
+            {
+                Log.LogErr("Problems reading the layout region of {0}: {1}", Id, e.Message);
+                return null;
+            }
+        }
         #endregion IBackground
 
 

@@ -11,7 +11,6 @@ using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.PM.WPF.CommonXL;
 using Velneto.PM.WPF.Models;
-using Velneto.PM.WPF.ModelsXL;
 using Velneto.PM.WPF.Views.SelectionXL;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ContentServiceClient;
@@ -25,9 +24,10 @@ using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ProductSupport;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
-	public partial class FormContentBasedCompositionXLController : CompositionControllerBase, FormContentBasedCompositionXL.IController, IBottomTrayContent, IBackgroundSelection
+	public partial class FormContentBasedCompositionXLController : CompositionControllerBase, FormContentBasedCompositionXL.IController, IBottomTrayContent, Velneto.PM.WPF.Models.IBackgroundSelection
 	{
 		public class FontItem
 		{

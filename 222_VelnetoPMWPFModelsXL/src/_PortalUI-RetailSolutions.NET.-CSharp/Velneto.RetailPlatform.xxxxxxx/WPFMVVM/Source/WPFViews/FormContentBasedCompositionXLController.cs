@@ -13,20 +13,18 @@ using WF = System.Windows.Forms;
 using SW = System.Windows;
 
 using Velneto.MITETEC.Helpers;
+using KPKXL = Velneto.MITETEC;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
 using Velneto.PM.GUIComponents;
-using Velneto.PM.GUIComponentsWPF;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.Views.ImageEdit;
 using Velneto.PM.Views.Keyboards;
-using Velneto.PM.Views.KeyboardsXL;
 using Velneto.PM.Views.Preview;
 using Velneto.PM.WPF.CommonXL;
 using Velneto.PM.WPF.Views.CompositionXL;
 using Velneto.PM.WPF.Views.SelectionXL;
-using Velneto.PM.WPF.ModelsXL;
 using Velneto.RetailPlatform.Collage;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Device;
@@ -42,6 +40,7 @@ using Velneto.RetailPlatform.ShoppingCart;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.Gui.WPF;
 
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
     public partial class FormContentBasedCompositionXLController : CompositionControllerBase, FormContentBasedCompositionXL.IController, IBottomTrayContent, Velneto.PM.WPF.Models.IBackgroundSelection
@@ -218,11 +217,11 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
             if (_contentInfo.Width > _contentInfo.Height)
             {
-                _cardOrientation = MGCHelper.Orientation.Horizontal;
+                _cardOrientation = MGCHelper.Orientation.Landscape;
             }
             else
             {
-                _cardOrientation = MGCHelper.Orientation.Vertical;
+                _cardOrientation = MGCHelper.Orientation.Portrait;
             }
 
             if (State.Contains("is-royalty-based"))
