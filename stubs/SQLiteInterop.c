@@ -7,8 +7,8 @@
  * exported here under that name and passes the call to SQLite; the provider's *_interop helpers hand back a text
  * together with its length, as SQLite.Interop does. The extras that nothing here uses (virtual tables, sessions,
  * collation sequences of a function's context, index cursors) answer SQLITE_ERROR or nothing. Of SQLite.Interop's
- * extension functions it registers the one that the Entity Framework provider's SQL calls: CHARINDEX (Contains,
- * IndexOf, StartsWith of a LINQ query).
+ * extension functions it registers the ones that the Entity Framework provider's SQL calls: CHARINDEX (Contains,
+ * IndexOf, StartsWith of a LINQ query) and LAST_ROWS_AFFECTED (the check of each row an insert or update saves).
  */
 #include <string.h>
 
@@ -149,6 +149,7 @@ int sqlite3_open_v2(const char*, void**, int, const char*);
 
 int sqlite3_value_int(void*);
 void sqlite3_result_int(void*, int);
+void* sqlite3_context_db_handle(void*);
 
 /* the number of the UTF-8 character at byte i of z */
 static int utf8_chars(const unsigned char* z, int bytes)
@@ -174,10 +175,17 @@ static void charindex_function(void* context, int argc, void** argv)
     sqlite3_result_int(context, found ? utf8_chars(haystack, (int)(found - haystack)) + 1 : 0);
 }
 
+/* LAST_ROWS_AFFECTED(): the rows that the connection's last statement changed */
+static void last_rows_affected_function(void* context, int argc, void** argv)
+{
+    sqlite3_result_int(context, sqlite3_changes(sqlite3_context_db_handle(context)));
+}
+
 static int register_functions(void* db)
 {
     return sqlite3_create_function(db, "charindex", 2, 1, 0, (void*)charindex_function, 0, 0) == SQLITE_OK
-        ? sqlite3_create_function(db, "charindex", 3, 1, 0, (void*)charindex_function, 0, 0) : SQLITE_ERROR;
+        && sqlite3_create_function(db, "charindex", 3, 1, 0, (void*)charindex_function, 0, 0) == SQLITE_OK
+        ? sqlite3_create_function(db, "last_rows_affected", 0, 1, 0, (void*)last_rows_affected_function, 0, 0) : SQLITE_ERROR;
 }
 
 static int utf8_length(const char* p) { return p ? (int)strlen(p) : 0; }

@@ -144,7 +144,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
             }
         }

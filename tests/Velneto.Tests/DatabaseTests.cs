@@ -38,7 +38,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
                 try { Directory.Delete(target, true); } catch (IOException) { }
             }

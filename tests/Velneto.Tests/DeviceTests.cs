@@ -59,7 +59,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
                 try { Directory.Delete(systemBase, true); } catch (IOException) { }
             }

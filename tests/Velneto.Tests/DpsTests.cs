@@ -57,7 +57,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
                 try { Directory.Delete(apps, true); } catch (IOException) { }
             }

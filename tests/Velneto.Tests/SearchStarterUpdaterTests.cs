@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Velneto.Tests
@@ -69,16 +70,10 @@ namespace Velneto.Tests
                     "INSERT INTO [ContentInfo]([Id],[Identifier],[Class],[Popularity],[Usage],[ContentDate],[BearsRoyalty],[IsEnabled]) VALUES (1,'card1','Card',5,'GreetingCard','2024-03-01 00:00:00',0,1);" +
                     "INSERT INTO [ContentGrouping]([ContentInfoId],[Group1Id]) VALUES (1,1);" +
                     "INSERT INTO [ContentSearchStarter]([Id],[Name],[Filters],[IsEnabled]) VALUES (1,'Birthday','GROUP1.Birthday',0),(2,'Holiday','GROUP1.Holiday',1);");
-                using (var host = ContentServiceHostTests.StartProgram("ContentServiceHost.exe", systemBase))
+                using (var host = StartContentService(systemBase))
                 {
                     try
                     {
-                        var client = new Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceClient("http://localhost:28780/ContentService");
-                        for (int i = 0; i < 100 && !host.HasExited; i++)
-                        {
-                            try { client.GetContent("kiosk", Velneto.RetailPlatform.ContentService.ServiceRef.Language.en_US, new Velneto.RetailPlatform.ContentService.ServiceRef.Filter[0], 0, 1); break; }
-                            catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { System.Threading.Thread.Sleep(200); client = new Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceClient("http://localhost:28780/ContentService"); }
-                        }
                         Run(systemBase, "-c");
                     }
                     finally
@@ -94,6 +89,68 @@ namespace Velneto.Tests
             {
                 try { Directory.Delete(systemBase, true); } catch (IOException) { }
             }
+        }
+
+        // -r: with the kiosk's device and trusted user settings (written here, as registering a kiosk does), the job asks
+        // the authorization service for a token and the REST content service for the search starter package newer than
+        // its version (both a SOAP stand-in here), downloads the glyphs, installs the package through the content service
+        // (its host as its own program) and keeps the package's version in the DLX database.
+        [Fact]
+        public void RetrieveJobInstallsTheContentServicesNewSearchStarterPackageAndKeepsItsVersion()
+        {
+            var systemBase = ContentServiceHostTests.CopyOfKioskSystemBase();
+            try
+            {
+                using (var service = new ServicesTests.SoapStandIn())
+                {
+                    var config = Path.Combine(systemBase, "config");
+                    File.WriteAllText(Path.Combine(config, "master.xml"), File.ReadAllText(Path.Combine(config, "master.xml")).Replace("</MasterConfig>",
+                        "<ConfigSetDef Name=\"DeviceClientInfo\" SetType=\"Xml\" Location=\"{config}\\DeviceClientInfo.xml\" Access=\"Full\" />" +
+                        "<ConfigSetDef Name=\"TrustSettings\" SetType=\"Xml\" Location=\"{config}\\TrustSettings.xml\" Access=\"Full\" /></MasterConfig>"));
+                    File.WriteAllText(Path.Combine(config, "DeviceClientInfo.xml"), "<Configuration><Value Name=\"DeviceId\">DEV1</Value><Value Name=\"AppId\">KIOSKAPP</Value><Value Name=\"Default_Username\">kiosk</Value></Configuration>");
+                    File.WriteAllText(Path.Combine(config, "TrustSettings.xml"), "<Configuration><Key Name=\"TrustedUsers\"><Key Name=\"kiosk\"><Value Name=\"credentials\">secret</Value></Key></Key></Configuration>");
+                    var sets = Path.Combine(config, "sets", "ContentService.xml");
+                    File.WriteAllText(sets, File.ReadAllText(sets).Replace("</Configuration>", "<Key Name=\"RESTServices\"><Value Name=\"ContentServiceAddress\">" + service.Url + "content</Value>" +
+                        "<Value Name=\"AuthorizationServiceAddress\">" + service.Url + "auth</Value></Key><Key Name=\"GlyphInstallDirs\"><Value Name=\"SearchStarterGlyphInstallDir\">" +
+                        Path.Combine(systemBase, "glyphs") + "</Value></Key></Configuration>"));
+                    service.Replies["GetClientAccessToken"] = "<GetClientAccessTokenResponse xmlns=\"http://tempuri.org/\"><GetClientAccessTokenResult xmlns:a=\"RESTAuthorizationService\">" +
+                        "<a:AccessTokenResponse><a:AccessToken>TOKEN9</a:AccessToken></a:AccessTokenResponse></GetClientAccessTokenResult></GetClientAccessTokenResponse>";
+                    service.Replies["GetCategorizedContentSearchStartersPkg2"] = "<GetCategorizedContentSearchStartersPkg2Response xmlns=\"http://tempuri.org/\"><GetCategorizedContentSearchStartersPkg2Result xmlns:a=\"RESTContentService\"><a:SearchStartersPkg>" +
+                        "<a:CategoryToSearchStarterXrefs><a:ContentCategoryToSearchStarterMapping><a:CategoryId>1</a:CategoryId><a:IsEnabled>true</a:IsEnabled><a:SearchStarterId>5</a:SearchStarterId><a:SortOrder>2</a:SortOrder></a:ContentCategoryToSearchStarterMapping></a:CategoryToSearchStarterXrefs>" +
+                        "<a:ContentCategories><a:ContentSearchStarterCategory><a:Id>1</a:Id><a:Name>Featured</a:Name></a:ContentSearchStarterCategory></a:ContentCategories><a:NotModified>false</a:NotModified>" +
+                        "<a:SearchStarters><a:ContentSearchStarter><a:Filters>GROUP1.Birthday</a:Filters><a:GlyphURL>" + service.Url + "birthday.png</a:GlyphURL><a:Id>5</a:Id><a:IsEnabled>true</a:IsEnabled><a:Name>Birthday</a:Name></a:ContentSearchStarter></a:SearchStarters>" +
+                        "<a:SubmitterToContentCategoryXrefs><a:ContentCategoryMapping><a:CategoryId>1</a:CategoryId><a:IsEnabled>true</a:IsEnabled><a:SortOrder>1</a:SortOrder><a:SubmitterId>KIOSKAPP</a:SubmitterId></a:ContentCategoryMapping></a:SubmitterToContentCategoryXrefs>" +
+                        "<a:TranslatedStrings /><a:VersionToken>V7</a:VersionToken></a:SearchStartersPkg></GetCategorizedContentSearchStartersPkg2Result></GetCategorizedContentSearchStartersPkg2Response>";
+                    service.Replies["GET /birthday.png"] = "PNG";
+                    using (var host = StartContentService(systemBase))
+                    {
+                        try { Run(systemBase, "-r"); }
+                        finally { if (!host.HasExited) host.Kill(); host.WaitForExit(5000); }
+                    }
+                    var request = service.Last("GetCategorizedContentSearchStartersPkg2");
+                    Assert.Equal(new[] { "DEV1", "KIOSKAPP", "NEVER" }, new[] { "deviceId", "applicationId", "lastUpdateToken" }.Select(n => request.Elements().Single(e => e.Name.LocalName == n).Value));
+                }
+                Assert.Equal(new[] { "Birthday:GROUP1.Birthday:Featured:2" }, Sql(systemBase, "SELECT s.[Name] || ':' || s.[Filters] || ':' || c.[CategoryName] || ':' || x.[SortOrder] FROM [ContentCategorySearchStarterXRef] x " +
+                    "JOIN [ContentSearchStarter] s ON s.[Id] = x.[ContentSearchStarterId] JOIN [ContentCategory] c ON c.[Id] = x.[ContentCategoryId]"));
+                Assert.Equal(new[] { "V7" }, Sql(systemBase, "SELECT [version] FROM [Version] WHERE [object] = 'ContentSearchStartersVersion'"));
+            }
+            finally
+            {
+                try { Directory.Delete(systemBase, true); } catch (IOException) { }
+            }
+        }
+
+        // ContentServiceHost started as its own program over the system base, once it answers.
+        static Process StartContentService(string systemBase)
+        {
+            var host = ContentServiceHostTests.StartProgram("ContentServiceHost.exe", systemBase);
+            var client = new Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceClient("http://localhost:28780/ContentService");
+            for (int i = 0; i < 100 && !host.HasExited; i++)
+            {
+                try { client.GetContent("kiosk", Velneto.RetailPlatform.ContentService.ServiceRef.Language.en_US, new Velneto.RetailPlatform.ContentService.ServiceRef.Filter[0], 0, 1); break; }
+                catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { System.Threading.Thread.Sleep(200); client = new Velneto.RetailPlatform.ContentService.ServiceRef.ContentServiceClient("http://localhost:28780/ContentService"); }
+            }
+            return host;
         }
 
         // Runs SearchStarterUpdater with the switch over a copy of the kiosk's system base whose DLX database has two

@@ -50,7 +50,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
@@ -89,7 +89,7 @@ namespace Velneto.Tests
 
         // A SOAP 1.1 service on 127.0.0.1: it answers each request with the body given for the request's element, and
         // keeps the request bodies it got.
-        class SoapStandIn : IDisposable
+        internal class SoapStandIn : IDisposable
         {
             readonly HttpListener mListener = new HttpListener();
             public readonly Dictionary<string, string> Replies = new Dictionary<string, string>();
@@ -605,7 +605,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
                 try { Directory.Delete(systemBase, true); } catch (IOException) { }
             }

@@ -94,7 +94,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
                 try { Directory.Delete(systemBase, true); } catch (IOException) { }
             }
@@ -171,7 +171,7 @@ namespace Velneto.Tests
             }
             finally
             {
-                AppDomain.Unload(domain);
+                FreshDomain.Unload(domain);
                 Environment.SetEnvironmentVariable("SYSTEMBASE", old);
                 try { Directory.Delete(systemBase, true); } catch (IOException) { }
             }

@@ -1738,6 +1738,11 @@ namespace Velneto.RetailPlatform.Gui.WPF
             _model.SetLayerProperties(index, movability, sizeability, rotatability, selectability);
         }
 
+        public void SetLayerProperties(int index, Movability? movability, Sizeability? sizeability)
+        {
+            SetLayerProperties(index, movability, sizeability, null, null);
+        }
+
         public void SetLayerContentHoleProperties(int index, int holeIndex, RectangleF? roi, double? angle = null, bool? highlight = null, int? clientIndex = null, object tag = null, bool setTag = false)
         {
             _model.SetLayerContentHoleProperties(index, holeIndex, roi, angle, highlight, clientIndex, tag, setTag);

@@ -15,5 +15,14 @@ namespace Velneto.PM.MIKEObjects
 			public const int NO = 1;
 			public const int CANCEL = 2;
 		}
+
+		/// <summary>
+		/// The UIP State keys the collage and photo book compositions read, by name (e.g. ProductUsage: the
+		/// product usage the packages screen sets, "photobooklandscape", "photobookportrait"...).
+		/// </summary>
+		public enum CollageState
+		{
+			ProductUsage
+		}
 	}
 }

@@ -66,9 +66,11 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             LayerCropRotation, ContentAreaChanged, ContentCornerChanged, ContentRoiVertical, CropContentRectChange, FlatRectChange, LayerContentMoved, LayerROI, LayerUnselected, RendererROI, SelectionCleared, ShrinkContent, XLocationRendererROI_and_YLocationRendererROI,
             // the content based XL composition's (222) changes, each its own (its switch tells them apart)
             Dragged, Dropped, LayerDeselected, MatteLayerDeselected, MatteLayerSelected, Offset, OutOfBoundsMove, ProfanityCheckLayerDeselected, Rotated, Rotating, Sized, Squeezed, Stretched,
+            // the photo book XL composition's (222) changes its switches tell apart from Selected, Size and HoleSelected
+            NoLayerSelected, SizeInitial, ContentHoleSelected,
             // the callers' other names for the values above
             AbsoluteLocationSet = Location, ActiveHoleChanged = HoleSelected, BackgroundLayerContentMoved = ContentRoiXY,
-            ContentAreaAndRotationChanged = ContentRoiWH, ContentHoleSelected = HoleSelected, ContentPanned = ContentRoiXY, ContentRoi = ContentRoiXY,
+            ContentAreaAndRotationChanged = ContentRoiWH, ContentPanned = ContentRoiXY, ContentRoi = ContentRoiXY,
             ContentRoiChanged = ContentRoiXY, ContentRoiHorizontal = ContentRoiXY, ContentZoomed = ContentRoiWH, CropRectChange = RoiXY, Deselect = Selected,
             DisplayRectChanged = RoiXY, EnlargeContent = ContentRoiWH,
             FlatContentRectChange = ContentRoiXY, FrameMove = Location,
@@ -86,12 +88,12 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             LayerScaleFactorChanged = Scale, LayerSelected = Selected, LayerSelectionChanged = Selected, LayerSizeChanged = Size,
             LayersReordered = ZOrderForward, 
             Moved = Location, MovedTo = Location, MovedViaMouse = Location, Movement = Location,
-            NoLayerSelected = Selected, PictureMove = Location,
+            PictureMove = Location,
             Roi = RoiXY, RoiChanged = RoiXY, 
             RotatedTo = Angle, Rotation = Angle, RotationAngle = Angle, ScaleChanged = Scale,
             ScaleFactor = Scale, Scaled = Scale, Scaling = Scale, SelectedLayer = Selected, SelectedLayerChanged = Selected,
             SelectedLayerIndex = Selected, Selection = Selected, SelectionChanged = Selected, SelectionHoleChanged = HoleSelected, SelectionLayerChanged = Selected, SelectionStatus = Selected,
-            SizeByFactor = Size, SizeInitial = Size, SizeTo = Size, 
+            SizeByFactor = Size, SizeTo = Size, 
             SizedViaMouse = Size, XLocationLayerROI_and_YLocationLayerROI = RoiXY,
             XLocation_and_YLocation = Location, ZoomIn = Scale,
             ZoomedIn = Scale

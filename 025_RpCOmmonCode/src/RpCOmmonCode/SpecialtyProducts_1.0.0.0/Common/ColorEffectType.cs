@@ -16,6 +16,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         BlackAndWhite = BW,
         Bandw = BW,
         Sepia = SepiaTone,
-        SoftColor = Color
+        SoftColor = Color,
+        StrobeColor = None
     }
 }

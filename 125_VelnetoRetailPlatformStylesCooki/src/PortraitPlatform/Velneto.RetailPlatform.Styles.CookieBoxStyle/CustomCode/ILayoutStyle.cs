@@ -173,6 +173,7 @@ namespace Velneto.RetailPlatform.Styles
         bool MirrorVertical { get; set; }
         bool HasBackgroundGraphics { get; set; }
         bool HasForegroundGraphics { get; set; }
+        string BackgroundColor { get; set; }
     }
 
     /// <summary>

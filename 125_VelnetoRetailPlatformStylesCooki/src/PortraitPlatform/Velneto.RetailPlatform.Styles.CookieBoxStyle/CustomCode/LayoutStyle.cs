@@ -256,6 +256,7 @@ namespace Velneto.RetailPlatform.Styles
                 MirrorVertical = this.MirrorVertical,
                 HasBackgroundGraphics = this.HasBackgroundGraphics,
                 HasForegroundGraphics = this.HasForegroundGraphics,
+                BackgroundColor = this.BackgroundColor,
                 StyleId = this.StyleId == null ? null : this.StyleId.Clone() as string,
                 Description = this.Description,
                 BorderStyle = this.BorderStyle == null ? null : this.BorderStyle.Clone(),
@@ -316,6 +317,9 @@ namespace Velneto.RetailPlatform.Styles
         public virtual bool HasBackgroundGraphics { get; set; }
 
         public virtual bool HasForegroundGraphics { get; set; }
+
+        /// <summary>The solid page color the style shows instead of a texture ("R,G,B"); null: none.</summary>
+        public virtual string BackgroundColor { get; set; }
 
 
         public IBorderStyle BorderStyle { get; set; }

@@ -11,6 +11,7 @@ using System.Windows;
 using Velneto.RetailPlatform.Gui.WPF;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.PM.GUIComponents;
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 
 
 namespace Velneto.PM.WPF.Views.CompositionXL {

@@ -1,19 +1,11 @@
 using Velneto.PM.GUIComponents;
 using Velneto.PM.MIKEObjects;
 using Velneto.PM.WPF.Models;
-using Velneto.PM.WPF.Models.Extensions;
-using Velneto.PM.WPF.Models.Helpers;
-using Velneto.PM.WPF.ModelsXL;
-using Velneto.PM.WPF.ModelsXL.Models.PhotoBook;
-using Velneto.PM.WPF.ModelsXL.Personalization.Parsers;
-using Velneto.PM.WPF.ModelsXL.Personalization.Parsers.Scripts;
-using Velneto.PM.WPF.ModelsXL.Personalization.Services;
 using Velneto.PM.WPF.Views;
-using Velneto.PM.WPF.Views.CommonXL;
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 using Velneto.PM.WPF.Views.SelectionXL;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.ContentServiceClient;
-using Velneto.RetailPlatform.GUI;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
@@ -29,13 +21,10 @@ using Velneto.RetailPlatform.Styles;
 using Velneto.RetailPlatform.Config;
 using Velneto.PM.AppObjects;
 using Velneto.PM.Common.Session;
-using Velneto.PM.GUIComponentsWPF;
 using Velneto.PM.GUIComponentsXL;
 using Velneto.PM.Views.Preview;
 using Velneto.RetailPlatform.GreetingCard;
-using Velneto.PM.MIKEObjects.Helpers;
 using Velneto.RetailPlatform.Analytics;
-using Velneto.PM.WPF.Views.BottomTray;
 using System;
 using System.Collections.Generic;
 using System.Windows.Media.Animation;
@@ -45,8 +34,6 @@ using Velneto.MITETEC.Helpers;
 using System.Drawing;
 using System.Windows;
 using Microsoft.ApplicationBlocks.UIProcess;
-using Velneto.MITETEC.Extensions;
-using Velneto.RetailPlatform.Pricing.PricingInformation;
 using System.Windows.Media.Imaging;
 
 namespace Velneto.PM.WPF.Views.CompositionXL
@@ -281,13 +268,13 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             {
                 // Reset the kiosk to its default state
                 // Calling set to default causes this to be set to 0 (ColorEffectType.Color) which is not desired as the default state
-                photoBookPage.BackgroundUserImageColorEffect = ColorEffectType.StrobeColor;
+                ((ISpecialtyProductPartInternal)photoBookPage).BackgroundUserImageColorEffect = ColorEffectType.StrobeColor;
                 photoBookPage.BackgroundOpacity = 1;
             }
             else
             {
                 // Apply filter like bw desired with no additional tint
-                photoBookPage.BackgroundUserImageColorEffect = pageCompositionInfo.BackgroundInfo.PictureEffect;
+                ((ISpecialtyProductPartInternal)photoBookPage).BackgroundUserImageColorEffect = pageCompositionInfo.BackgroundInfo.PictureEffect;
 
                 // Do not set opacity back to 1 here since the tint/texture has to be rendered in a way to do this
                 photoBookPage.BackgroundOpacity = 0.5;
@@ -331,7 +318,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             {
                 page.BackgroundUserTint = null;
                 page.BackgroundOpacity = 1;
-                page.BackgroundUserImageColorEffect = ColorEffectType.StrobeColor;
+                ((ISpecialtyProductPartInternal)page).BackgroundUserImageColorEffect = ColorEffectType.StrobeColor;
                 page.BackgroundSystemTint = null;
             }
         }
@@ -536,7 +523,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     var tintSupplier = new TintSupplier(pageBackgroundInfo.PictureTint.R, pageBackgroundInfo.PictureTint.G, pageBackgroundInfo.PictureTint.B, "TintSettingsPrivate\\PictureTintSettings");
                    
                     transform = (backgroundProductItem.ItemDataSupplier as ProductEdits).GetChain(ColorSpaceNames.Srgb8, Velneto.RetailPlatform.Imaging.Common.ImageSize.Preview, null);
-                    backgroundRenderable = new Velneto.PM.WPF.Models.TintRenderable(transform, tintSupplier);
+                    backgroundRenderable = new TintRenderable(transform, tintSupplier);
                 }
                 else if (pageBackgroundInfo.PictureEffect == ColorEffectType.BlackAndWhite || pageBackgroundInfo.PictureEffect == ColorEffectType.Sepia)
                 {

@@ -1,28 +1,25 @@
 using System;
 using System.Linq;
-using Velneto.PM.AppConfig.Interfaces;
 using Velneto.PM.GUIComponents;
 using Velneto.PM.EnablerManagement;
 using Velneto.PM.MIKEObjects;
-using Velneto.PM.WPF.Models.SelectionXL;
 using Velneto.PM.WPF.Views.SelectionXL;
+using Velneto.PM.WPF.Views.CompositionXL.Common;
 using Velneto.PM.WPF.Models;
 using Velneto.RetailPlatform.Gui.WPF;
 using System.Windows;
-using Velneto.RetailPlatform.OneCmd.Models.BottomTray;
 using Velneto.RetailPlatform.Calendar;
 using Velneto.RetailPlatform.Collage;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
 using Velneto.RetailPlatform.SpecialtyProduct.Common;
 using Velneto.RetailPlatform.ShoppingCart;
-using Velneto.RetailPlatform.ShoppingCart.Models;
 
 
 
 namespace Velneto.PM.WPF.Views.CompositionXL
 {
-    public partial class FormCalendarCompositionController : CompositionControllerBase, IThumbnailCacheSupport, FormCalendarComposition.IController, IBottomTrayWithCalendarModes, IBottomTrayWithModesContent, IBottomTrayContent, IBackgroundSelection, ILayoutStyleSelection
+    public partial class FormCalendarCompositionController : CompositionControllerBase, IThumbnailCacheSupport, FormCalendarComposition.IController, IBottomTrayWithCalendarModes, IBottomTrayWithModesContent, IBottomTrayContent, Velneto.PM.WPF.Models.IBackgroundSelection, ILayoutStyleSelection
     {
         public void ReplaceImageInPage(CalendarPageViewModel pageToUpdate, object imageToAdd, string imageToRemoveID)
         {
@@ -267,7 +264,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             SetupLayoutController();
 
             MyLayoutController.CurrentPage = CurrentPageIndex + 1;
-            MyLayoutController.SwapElements(firstElement.layoutElement, secondElement.layoutElement);
+            MyLayoutController.SwapElements(firstElement, secondElement);
 
 
             ResetLayoutOnSwap();
