@@ -6,7 +6,7 @@ namespace Velneto.Tests
     // entry outlives the domain, and a later delegate given that code address aborts the test host ("Assertion at
     // marshal.c:392"). The imaging render thread (090 RenderThread) pumps WinForms messages first thing, and when it
     // gets there only as its domain unloads, WinForms' X driver marshals its error handler then. Starting WinForms in
-    // the domain before it unloads leaves the thread nothing to start.
+    // the domain before it unloads (without pumping the test's messages) leaves the thread nothing to start.
     static class FreshDomain
     {
         public static void Unload(AppDomain domain)
@@ -17,7 +17,7 @@ namespace Velneto.Tests
 
         static void StartWinForms()
         {
-            System.Windows.Forms.Application.DoEvents();
+            GC.KeepAlive(System.Windows.Forms.SystemInformation.DoubleClickTime);
         }
     }
 }
