@@ -4,7 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Threading;
+using System.ServiceModel;
 using RpWorkerWrapper;
+using Velneto.RetailPlatform.RemoteN2ROrderTracker;
+using Velneto.RetailPlatform.RemoteN2ROrderTracker.OrderTrackerContract;
 using Velneto.RetailPlatform.BusinessObjects;
 using Xunit;
 
@@ -33,12 +36,15 @@ namespace Velneto.Tests
             return target;
         }
 
-        static void InKioskSystemBase(CrossAppDomainDelegate body)
+        static void InKioskSystemBase(CrossAppDomainDelegate body, string configurationFile = null)
         {
             var target = CopyOfKioskSystemBase();
             var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
             Environment.SetEnvironmentVariable("SYSTEMBASE", target);
-            var domain = AppDomain.CreateDomain("services-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            var setup = AppDomain.CurrentDomain.SetupInformation;
+            if (configurationFile != null)
+                setup.ConfigurationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, configurationFile);
+            var domain = AppDomain.CreateDomain("services-" + Guid.NewGuid().ToString("N"), null, setup);
             try
             {
                 domain.DoCallBack(body);
@@ -135,6 +141,55 @@ namespace Velneto.Tests
             Assert.Equal("Your photo order 5001 has been printed. Additional packaging time may be required.", messages[0]["message"]);
             Assert.Equal("5559876", messages[1]["to"]);
             Assert.Equal("There was a problem with your photo order 5002.", messages[1]["message"]);
+        }
+
+        // The Net2Retail machine's order tracker: it takes the flow notifications of the orders it knows.
+        [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+        class OrderTrackerStandIn : IOrderTrackerUpdate
+        {
+            public readonly System.Collections.Generic.List<string> Notifications = new System.Collections.Generic.List<string>();
+
+            public void QueueFlowNotification(FlowNotificationEvent evnt, int nOrderId)
+            {
+                if (nOrderId < 0)
+                    throw new FaultException("unknown order");
+                lock (Notifications) Notifications.Add(evnt + " " + nOrderId);
+            }
+        }
+
+        // The remote Net2Retail order tracker (295 RemoteN2ROrderTracker) hands the flow events of an order on to the
+        // order tracker of the Net2Retail machine (no slot settings: this machine), with the binding of the program's
+        // App.config: the order's start and its packaging task go, another task is passed over, and an event that the
+        // tracker does not take stays unsent. The flow controller (CyteRa COM) and the message queue (MSMQ) that the
+        // events come through can't be had here: the test hands the sender the events. The tracker stand-in runs in the
+        // sender's domain: Mono's service dispatcher leaves its threads a completed TransactionScope, which dies with it.
+        [Fact]
+        public void RemoteOrderTrackerSendsTheOrdersStartAndPackagingToTheNet2RetailOrderTracker()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                var tracker = new OrderTrackerStandIn();
+                var host = new ServiceHost(tracker, new Uri("net.tcp://localhost:63005/OrderTracker/OrderTracker"));
+                host.AddServiceEndpoint(typeof(IOrderTrackerUpdate), new NetTcpBinding(), "");
+                host.Open();
+                try
+                {
+                    var type = typeof(Velneto.RetailPlatform.RemoteN2ROrderTracker.RemoteN2ROrderTracker);
+                    var send = type.GetMethod("SendMessageToN2ROrderTracker", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    var sender = new Velneto.RetailPlatform.RemoteN2ROrderTracker.RemoteN2ROrderTracker();
+                    Func<FlowEventType, int, string, bool> Send = (eventType, orderId, task) => (bool)send.Invoke(sender,
+                        new object[] { new FlowEventInfo { EventType = eventType, OrderId = orderId, TaskName = task } });
+                    Assert.True(Send(FlowEventType.OrderStarted, 41, null));
+                    Assert.True(Send(FlowEventType.TaskQueued, 41, "Printing"));
+                    Assert.True(Send(FlowEventType.TaskComplete, 41, "Packaging"));
+                    Assert.False(Send(FlowEventType.OrderCompleted, -1, null));
+                }
+                finally
+                {
+                    host.Close();
+                }
+                Assert.Equal(new[] { "ORDER_STARTED 41", "PACKAGING_COMPLETE 41" }, tracker.Notifications);
+            }), "RemoteN2ROrderTracker.exe.config");
         }
 
         // The misc setup worker's setup task gives an order without an order number the last four digits of its id.
