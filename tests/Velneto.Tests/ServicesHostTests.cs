@@ -464,9 +464,10 @@ namespace Velneto.Tests
             }
         }
 
-        // The upload service host, started as its own program, stores a JPEG that a client of the service's contract
-        // uploads (on the endpoint of the host's App.config) in the upload folder of its settings (SOAPrivate) and
-        // answers the id of the image it made of it; a content type it has no maker for is refused with its fault.
+        // The upload service host, started as its own program, stores a JPEG that the project's own client of the
+        // service (RpUploadServiceImplRef, the REST biometric ID service's service reference) uploads on the endpoint of
+        // the host's App.config in the upload folder of its settings (SOAPrivate) and answers the id of the image it made
+        // of it; a content type it has no maker for is refused with its fault.
         [Fact]
         public void UploadServiceHostStoresAnUploadedJpegAndRefusesOtherContentTypes()
         {
@@ -484,24 +485,26 @@ namespace Velneto.Tests
                 try
                 {
                     var binding = new System.ServiceModel.BasicHttpBinding { TransferMode = System.ServiceModel.TransferMode.Streamed, MaxReceivedMessageSize = 67108864 };
-                    var factory = new System.ServiceModel.ChannelFactory<RpUploadServiceImpl.IUploadServiceImpl>(binding, "http://localhost:8770/RpUploadServiceImpl");
-                    var service = factory.CreateChannel();
-                    RpUploadServiceImpl.UploadResponse response = null;
-                    for (int i = 0; i < 100 && response == null && !host.HasExited; i++)
+                    var address = new System.ServiceModel.EndpointAddress("http://localhost:8770/RpUploadServiceImpl");
+                    RpUploadServiceImplRef.Types.UploadServiceImplClient client = null;
+                    string id = null, resourceType = null, url;
+                    for (int i = 0; i < 100 && id == null && !host.HasExited; i++)
                     {
                         jpeg.Position = 0;
-                        try { response = service.Upload(new RpUploadServiceImpl.UploadRequest { ContentType = "image/jpeg", SizeInBytes = jpeg.Length, TheData = jpeg }); }
-                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { Thread.Sleep(200); }
+                        client = new RpUploadServiceImplRef.Types.UploadServiceImplClient(binding, address);
+                        try { id = client.Upload(null, "image/jpeg", null, jpeg.Length, jpeg, out resourceType, out url); }
+                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { client.Abort(); Thread.Sleep(200); }
                     }
-                    Assert.NotNull(response);
-                    Assert.Equal("Images", response.ResourceType);
-                    Assert.False(string.IsNullOrEmpty(response.Id));
+                    Assert.NotNull(id);
+                    Assert.Equal("Images", resourceType);
+                    Assert.False(string.IsNullOrEmpty(id));
                     var stored = Assert.Single(Directory.GetFiles(uploads));
                     Assert.Equal(jpeg.ToArray(), File.ReadAllBytes(stored));
 
-                    var fault = Assert.Throws<System.ServiceModel.FaultException<RpUploadServiceImpl.UploadServiceImplFault>>(() =>
-                        service.Upload(new RpUploadServiceImpl.UploadRequest { ContentType = "text/plain", SizeInBytes = 4, TheData = new MemoryStream(new byte[4]) }));
-                    Assert.Equal(RpUploadServiceImpl.ErrorCode.INVALID_CONTENT_TYPE, fault.Detail.ErrCode);
+                    var fault = Assert.Throws<System.ServiceModel.FaultException<RpUploadServiceImplRef.Types.UploadServiceImplFault>>(() =>
+                        client.Upload(null, "text/plain", null, 4, new MemoryStream(new byte[4]), out resourceType, out url));
+                    Assert.Equal(RpUploadServiceImplRef.Types.ErrorCode.INVALID_CONTENT_TYPE, fault.Detail.ErrCode);
+                    client.Abort();
                 }
                 finally
                 {
@@ -510,9 +513,10 @@ namespace Velneto.Tests
             }
         }
 
-        // The biometric ID service host, started as its own program, lists to a client of the service's contract the ID
-        // documents of its settings (config/sets/BiometricIDImage.xml) by country; a country with no documents is refused
-        // with the service's fault.
+        // The biometric ID service host, started as its own program, lists to the project's own client of the service
+        // (RpBiometricIDServiceImplRef, the REST biometric ID service's service reference), on the endpoint of the host's
+        // App.config, the ID documents of its settings (config/sets/BiometricIDImage.xml) by country; a country with no
+        // documents is refused with the service's fault.
         [Fact]
         public void BiometricIDServiceHostListsTheDocumentTypesOfItsSettingsAndRefusesAnUnknownCountry()
         {
@@ -521,14 +525,14 @@ namespace Velneto.Tests
             {
                 try
                 {
-                    var factory = new System.ServiceModel.ChannelFactory<RpBiometricIDServiceImpl.IBiometricIDServiceImpl>(
-                        new System.ServiceModel.BasicHttpBinding(), "http://localhost:8771/RpBiometricIDServiceImpl");
-                    var service = factory.CreateChannel();
-                    System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Velneto.RetailPlatform.BiometricIDImage.BiometricIDDocumentType>> documents = null;
+                    var address = new System.ServiceModel.EndpointAddress("http://localhost:8771/RpBiometricIDServiceImpl");
+                    RpBiometricIDServiceImplRef.Types.BiometricIDServiceImplClient client = null;
+                    System.Collections.Generic.Dictionary<string, RpBiometricIDServiceImplRef.Types.BiometricIDDocumentType[]> documents = null;
                     for (int i = 0; i < 100 && documents == null && !host.HasExited; i++)
                     {
-                        try { documents = service.AvailableDocumentTypes(null, "de"); }
-                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { Thread.Sleep(200); }
+                        client = new RpBiometricIDServiceImplRef.Types.BiometricIDServiceImplClient(new System.ServiceModel.BasicHttpBinding(), address);
+                        try { documents = client.AvailableDocumentTypes(null, "de"); }
+                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { client.Abort(); Thread.Sleep(200); }
                     }
                     Assert.NotNull(documents);
                     var country = Assert.Single(documents);
@@ -537,9 +541,10 @@ namespace Velneto.Tests
                     Assert.All(country.Value, d => Assert.Equal("DEU", d.CountryCode));
                     Assert.All(country.Value, d => Assert.Equal(new[] { "Adult", "Child" }, d.AgeBrackets));
 
-                    var fault = Assert.Throws<System.ServiceModel.FaultException<RpBiometricIDServiceImpl.BiometricIDImplFault>>(() =>
-                        service.AvailableDocumentTypes("XYZ", "de"));
-                    Assert.Equal(RpBiometricIDServiceImpl.BiometricIDImplError.INVALID_COUNTRY_CODE, fault.Detail.ErrCode);
+                    var fault = Assert.Throws<System.ServiceModel.FaultException<RpBiometricIDServiceImplRef.Types.BiometricIDImplFault>>(() =>
+                        client.AvailableDocumentTypes("XYZ", "de"));
+                    Assert.Equal(RpBiometricIDServiceImplRef.Types.BiometricIDImplError.INVALID_COUNTRY_CODE, fault.Detail.ErrCode);
+                    client.Abort();
                 }
                 finally
                 {
