@@ -4,6 +4,7 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Threading;
 using Velneto.RetailPlatform.ExternalInterfaceAgent;
 using Xunit;
@@ -91,11 +92,15 @@ namespace Velneto.Tests
         }
 
         // The agent the kiosk loads by the type name its settings give (ExternalInterfaceAgent\AgentType), exporting a hub order of one
-        // picture (made here); the statuses it reports are kept in the domain's data "statuses".
+        // picture (made here); the statuses it reports are kept in the domain's data "statuses", the address of its
+        // exporter's order service v2 (SOAP, for Net2Retail fulfillers) in "orderService2".
         static void ExportAHubOrder()
         {
             var agent = (IExternalInterfaceAgent)Activator.CreateInstance(
                 Type.GetType(Velneto.RetailPlatform.Config.Cfg.GetString("ExternalInterfaceAgent", "AgentType", "") + ", Velneto", true));
+            var orderService2 = agent.OrderExporter.GetType().GetField("m_OrderService2", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(agent.OrderExporter);
+            AppDomain.CurrentDomain.SetData("orderService2", ((System.ServiceModel.Description.ServiceEndpoint)orderService2.GetType()
+                .GetProperty("Endpoint").GetValue(orderService2, null)).Address.Uri.ToString());
             var statuses = new List<string>();
             agent.OrderExporter.ExportOrderStatusChange += (id, status, info) =>
                 statuses.Add(id + " " + (int)status + (info != null && info.Contains("EIAException") ? " " + (int)((EIAException)info["EIAException"]).Error : ""));
@@ -124,6 +129,8 @@ namespace Velneto.Tests
             AppDomain.CurrentDomain.SetData("statuses", string.Join("|", statuses));
         }
 
+        // A hub order is created, its manifest and assets uploaded and it is submitted at the shipped REST address;
+        // the exporter's order service v2 over SOAP (Net2Retail fulfillers) is at the shipped OrderService2URL.
         [Fact]
         public void TheExporterCreatesUploadsAndSubmitsAHubOrderAndReportsItExported()
         {
@@ -136,6 +143,7 @@ namespace Velneto.Tests
                 {
                     ExportAHubOrder();
                     Assert.Equal("4711 " + (int)ExportOrderStatus.EXPORTED, AppDomain.CurrentDomain.GetData("statuses"));
+                    Assert.Equal("http://localhost:8774/OrderService_v2_0", AppDomain.CurrentDomain.GetData("orderService2"));
                 }));
                 lock (requests)
                 {

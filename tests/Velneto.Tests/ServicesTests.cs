@@ -205,6 +205,7 @@ namespace Velneto.Tests
                 service.Replies["getStoreInfoRequest"] = "<getStoreInfoResponse xmlns=\"" + R + "\"><retailerId>RET1</retailerId><retailerStoreId>STORE7</retailerStoreId>" + address + "</getStoreInfoResponse>";
                 service.Replies["registerModuleRequest"] = "<registerModuleResponse xmlns=\"" + R + "\" />";
                 service.Replies["notifyCommandResultRequest"] = "<notifyCommandResultResponse xmlns=\"" + R + "\" />";
+                service.Replies["getCommandsRequest"] = "<getCommandsResponse xmlns=\"" + R + "\"><command><commandId>CMD3</commandId><command>UploadLogs</command><commandDetails>all</commandDetails><notifyResult>true</notifyResult></command></getCommandsResponse>";
                 service.Replies["checkServiceStatusRequest"] = "<checkServiceStatusResponse xmlns=\"" + R + "\"><status>ACTIVE</status></checkServiceStatusResponse>";
                 service.Replies["notifyDeviceStatusRequest"] = "<notifyDeviceStatusResponse xmlns=\"" + M + "\" />";
                 service.Replies["notifyModuleStatusRequest"] = "<notifyModuleStatusResponse xmlns=\"" + M + "\" />";
@@ -219,6 +220,7 @@ namespace Velneto.Tests
                 service.Replies["submitOrderStatusRequest"] = "<submitOrderStatusResponse xmlns=\"" + T + "\" />";
                 service.Replies["unregisterRequest"] = "<unregisterResponse xmlns=\"" + R + "\" />";
                 service.Replies["unregisterModuleRequest"] = "<unregisterModuleResponse xmlns=\"" + R + "\" />";
+                service.Replies["GET /assets/a2"] = "<orderManifest orderId=\"ORD5\" />";
                 service.Replies["GET /Heartbeat/SUB/US"] = "<heartbeat><order chg=\"2026-12-01T10:00:00\" count=\"2\" net=\"NET1\" /><command count=\"1\" /></heartbeat>";
 
                 var register = NewRequest("Register", "SUB", "US", "KIOSK", false);
@@ -254,6 +256,20 @@ namespace Velneto.Tests
                 Assert.Equal("N2R-FS", Value(service.Last("registerModuleRequest"), "module"));
 
                 Assert.Equal("SUCCESS", Execute(NewRequest("CheckServiceStatus_Repository")));
+
+                // the commands waiting for the device, and the result of one sent back
+                var commands = NewRequest("GetCommands", "SUB", "US");
+                Assert.Equal("SUCCESS", Execute(commands));
+                Assert.Equal("SUB", Value(service.Last("getCommandsRequest"), "submitterId"));
+                var command = ((Array)Get(commands, "Commands")).GetValue(0);
+                Assert.Equal("CMD3", Get(command, "CommandId"));
+                Assert.Equal("UploadLogs", Get(command, "CommandName"));
+                Assert.Equal(true, Get(command, "NotifyResult"));
+                Assert.Equal("SUCCESS", Execute(NewRequest("NotifyCommandResult", "SUB", "US", "CMD3", true, 12, "DONE", "uploaded", new DateTime(2026, 12, 1, 10, 0, 0))));
+                var commandResult = service.Last("notifyCommandResultRequest");
+                Assert.Equal("CMD3", Value(commandResult, "commandId"));
+                Assert.Equal("DONE", Value(commandResult, "statusCode"));
+                Assert.Equal("12", Value(commandResult, "duration"));
 
                 var unregisterModule = System.Enum.Parse(Velneto.GetType("Velneto.RetailPlatform.Net2RetailServices.RepositoryService_v1_0.unregisterModuleRequestModule", true), "N2RFL");
                 Assert.Equal("SUCCESS", Execute(NewRequest("UnregisterModule", "SUB", "US", unregisterModule, "UNREG_UNK", "replaced")));
@@ -314,6 +330,19 @@ namespace Velneto.Tests
                 var getAsset = NewRequest("GetAsset", "RET1", "STORE7", "ORD5_1", "A1", "NET1");
                 Assert.Equal("SUCCESS", Execute(getAsset));
                 Assert.Equal(new byte[] { 1, 2, 3 }, (byte[])Get(getAsset, "AssetData"));
+
+                // an asset fetched straight from its address (no OpenStack sign-in set) into a file
+                var assetFile = Path.Combine((string)AppDomain.CurrentDomain.GetData("base"), "a2.xml");
+                var assetWithUrl = NewRequest("GetAssetWithURL", "RET1", "STORE7", "ORD5_1", service.Url + "assets/a2", assetFile, "NET1");
+                Assert.Equal("SUCCESS", Execute(assetWithUrl));
+                Assert.Contains("/assets/a2", service.Gets);
+                Assert.Equal("<orderManifest orderId=\"ORD5\" />", File.ReadAllText(assetFile));
+                Assert.Equal("text/xml; charset=utf-8", Get(assetWithUrl, "MimeType"));
+
+                // the order service of net NET1 answers its status check (the reply in the order service's namespace)
+                service.Replies["checkServiceStatusRequest"] = "<checkServiceStatusResponse xmlns=\"" + O + "\"><status>ACTIVE</status></checkServiceStatusResponse>";
+                Assert.Equal("SUCCESS", Execute(NewRequest("CheckServiceStatus_OrderServiceFS", "NET1")));
+                Assert.Equal(O, service.Last("checkServiceStatusRequest").Name.NamespaceName);
 
                 var commit = NewRequest("CommitOrder", "RET1", "STORE7", "ORD5_1", "SKIP", "T0", "NET1");
                 Assert.Equal("SUCCESS", Execute(commit));
@@ -590,7 +619,8 @@ namespace Velneto.Tests
             return target;
         }
 
-        static void InFreshDomain(CrossAppDomainDelegate body)
+        // Runs the body in a fresh AppDomain over a copy of the shipped system base; the args are the domain's data "args".
+        static void InFreshDomain(CrossAppDomainDelegate body, params string[] args)
         {
             var systemBase = CopyOfShippedSystemBase();
             var old = Environment.GetEnvironmentVariable("SYSTEMBASE");
@@ -599,6 +629,7 @@ namespace Velneto.Tests
             try
             {
                 domain.SetData("systembase", systemBase);
+                domain.SetData("args", args);
                 domain.DoCallBack(body);
                 var failure = domain.GetData("failure") as string;
                 Assert.True(failure == null, failure);
@@ -635,6 +666,13 @@ namespace Velneto.Tests
                 Assert.Equal("Service", modules[0].UIName);
                 Assert.Equal(SharedModuleStatics.State.INACTIVE, modules[0].State);
                 Assert.Single(modules[0].ModuleItems);
+
+                // the manager loads it as the service module class that the shipped dictionary names for its type
+                List<IModule> loaded;
+                ModuleMgr.GetIModuleCollByState(SharedModuleStatics.ALL_STATES, "ServiceModuleType", out loaded);
+                IModule module = Assert.Single(loaded);
+                Assert.IsType<Velneto.PM.ModuleSupport.ServiceModule.ServiceModule>(module);
+                Assert.Same(modules[0], module.ModuleData);
             }));
         }
 
@@ -646,6 +684,29 @@ namespace Velneto.Tests
                 "<Configuration><Value Name=\"ModuleID\">" + moduleId + "</Value><Value Name=\"ModuleType\">" + moduleType + "</Value>" +
                 "<Value Name=\"VersionNumber\">2.0</Value><Key Name=\"ModuleItems\"><Key Name=\"Item\">" +
                 "<Value Name=\"State\">" + itemState + "</Value></Key></Key></Configuration>");
+        }
+
+        // The module types that the code asks the manager for (the feature, border, music and top screen modules):
+        // a module of each type, in the Modules folder, is made by the manager from the class that the shipped
+        // dictionary names for the type.
+        [Theory]
+        [InlineData("FeatureModuleType", typeof(Velneto.PM.ModuleSupport.FeatureModule.FeatureModule))]
+        [InlineData("BorderModuleType", typeof(Velneto.PM.ModuleSupport.BorderModule.BorderModule))]
+        [InlineData("MusicModuleType", typeof(Velneto.PM.ModuleSupport.MusicModule.MusicModule))]
+        [InlineData("TopScreenModuleType", typeof(Velneto.PM.ModuleSupport.TopScreenModule.TopScreenModule))]
+        public void TheManagerMakesAModuleOfEachShippedTypeFromItsClass(string moduleType, Type moduleClass)
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var args = (string[])AppDomain.CurrentDomain.GetData("args");
+                WriteModule("TestMID 2.0", "TestMID", args[0], "INACTIVE");
+
+                List<IModule> loaded;
+                ModuleMgr.GetIModuleCollByState(SharedModuleStatics.ALL_STATES, args[0], out loaded);
+                IModule module = Assert.Single(loaded);
+                Assert.Equal(Type.GetType(args[1], true), module.GetType());
+                Assert.Equal("TestMID 2.0", module.ModuleData.UniqueID);
+            }), moduleType, moduleClass.AssemblyQualifiedName);
         }
 
         // A module is made from the class that the dictionary names for its type, with its module data; asking for
