@@ -172,7 +172,7 @@ namespace Velneto.Tests
         }
 
         // runs the message loop until the condition holds (at most 60 s)
-        static void Pump(Func<bool> until)
+        internal static void Pump(Func<bool> until)
         {
             DateTime end = DateTime.Now.AddSeconds(60);
             while (!until())
@@ -183,16 +183,10 @@ namespace Velneto.Tests
             }
         }
 
-        // The kiosk started with two pictures in its input folder: the Prints item's order summary of a print of each
-        // (atPrintsInput: run on the Prints task's session at its input select screen).
-        static FormOrderSummaryController PrintsOrderSummaryOfTwoPictures(Action<ISession> atPrintsInput = null)
+        // The kiosk's own start (Program.Start) on to its main menu (the attract loop touched).
+        internal static void StartTheKioskToTheMainMenu()
         {
             Application.DoEvents();
-            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
-            Directory.CreateDirectory(input);
-            foreach (var name in new[] { "beach", "garden" })
-                using (var picture = new System.Drawing.Bitmap(60, 40))
-                    picture.Save(Path.Combine(input, name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
             Velneto.PM.Kiosk.Program.Start();
             Pump(() => ActiveView().ViewName != "startupServices" || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
             if (ActiveView().ViewName == "startupServices")
@@ -204,13 +198,32 @@ namespace Velneto.Tests
                         .Invoke(ActiveView(), new object[] { EventArgs.Empty });
                 return ActiveView().ViewName == "mainMenu";
             });
+        }
+
+        // The kiosk started with two pictures in its input folder: the Prints item's thumbnail screen of a print of each
+        // (atPrintsInput: run on the Prints task's session at its input select screen).
+        static Velneto.PM.Views.Preview.FormBatchSelectTN6Controller PrintsThumbnailsOfTwoPictures(Action<ISession> atPrintsInput = null)
+        {
+            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
+            Directory.CreateDirectory(input);
+            foreach (var name in new[] { "beach", "garden" })
+                using (var picture = new System.Drawing.Bitmap(60, 40))
+                    picture.Save(Path.Combine(input, name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            StartTheKioskToTheMainMenu();
             var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             menu.MenuButtonPressed(menu.ButtonTag(0));
             var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             atPrintsInput?.Invoke(SessionManager.Instance.GetTaskSession(inputs.State.TaskId));
             inputs.MenuButtonPressed(inputs.ButtonTag(0));
             Pump(() => ActiveView().ViewName != "printsCheckForImages");
-            var thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+            return (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+        }
+
+        // The kiosk started with two pictures in its input folder: the Prints item's order summary of a print of each
+        // (atPrintsInput: run on the Prints task's session at its input select screen).
+        static FormOrderSummaryController PrintsOrderSummaryOfTwoPictures(Action<ISession> atPrintsInput = null)
+        {
+            var thumbnails = PrintsThumbnailsOfTwoPictures(atPrintsInput);
             thumbnails.SelectAll();
             thumbnails.HandleAction();
             Pump(() => ActiveView().ViewName != "printsSelectTN6");
@@ -270,6 +283,41 @@ namespace Velneto.Tests
         public void CheckoutCopiesThePicturesNotCopiedYetBeforeTheOrder()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(CheckoutCopiesThePicturesNotCopiedYet));
+        }
+
+        // An empty order is refused: the thumbnail screen's Continue with no print selected shows the no-pictures warning
+        // (its shipped text) and, once it is closed, stays at the thumbnail screen with nothing in the customer's cart.
+        static void ContinueWithNothingSelectedIsRefused()
+        {
+            var thumbnails = PrintsThumbnailsOfTwoPictures();
+            Assert.Equal("printsSelectTN6", ActiveView().ViewName);
+            Assert.Equal(0, thumbnails.PrintsOrdered);
+            string warning = null;
+            using (var answerer = new Timer { Interval = 200 })
+            {
+                answerer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray())
+                    {
+                        var message = box.Controls.Find("messageLabel", true).OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>().Single();
+                        warning = box.MessageDatabaseKey + "=" + Velneto.RetailPlatform.Gui.WinForm.GuiUtils.GetDrawText(message, message);
+                        box.Close();
+                    }
+                };
+                answerer.Start();
+                ((Velneto.PM.Views.Preview.FormBatchSelectTN6)ActiveView()).HandleAction();
+            }
+
+            Assert.Equal("FormBatchSelectTN.NoPicturesWarning=No pictures are selected. Touch a picture to select it.", warning);
+            Assert.Equal("printsSelectTN6", ActiveView().ViewName);
+            ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            Assert.Equal(0, ((IShoppingCart)session.GetBusinessObject("shopping-cart")).NumberOfProducts);
+        }
+
+        [Fact]
+        public void ContinueAtTheThumbnailScreenWithNothingSelectedIsRefused()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ContinueWithNothingSelectedIsRefused));
         }
     }
 }

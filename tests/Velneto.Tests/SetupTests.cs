@@ -113,6 +113,63 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(VolumeSetup));
         }
 
+        // Entering setup from the started kiosk's main menu (PwdDelay 0: no waiver after the start): its Setup button
+        // (the view's Start Over) asks for the setup password on the number pad; a wrong one is refused (the pad asks again
+        // with its refusal text, the main menu still in front), the configured one opens the setup menu. A volume changed
+        // there is in the AudioSettings file, and Start Over leaves setup back to the main menu.
+        static void SetupThroughThePasswordPad()
+        {
+            var passwords = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "config", "sets", "Passwords.xml");
+            File.WriteAllText(passwords, File.ReadAllText(passwords).Replace("<Value Name=\"PwdDelay\">300</Value>", "<Value Name=\"PwdDelay\">0</Value>"));
+            CheckoutTests.StartTheKioskToTheMainMenu();
+            var main = Assert.IsType<Velneto.PM.Views.MainScreen.FormKioskMainMenu>(ActiveView);
+            var pads = new System.Collections.Generic.List<Velneto.PM.Views.Keyboards.NumericKeyboard>();
+            var asked = new System.Collections.Generic.List<string>();
+            using (var answerer = new System.Windows.Forms.Timer { Interval = 200 })
+            {
+                answerer.Tick += (s, e) =>
+                {
+                    foreach (var pad in System.Windows.Forms.Application.OpenForms.OfType<Velneto.PM.Views.Keyboards.NumericKeyboard>().Where(p => p.Visible && !pads.Contains(p)).ToArray())
+                    {
+                        pads.Add(pad);
+                        var title = pad.Controls.Find("titleLabel", true).OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>().Single();
+                        asked.Add(ActiveView.ViewName + ": " + Velneto.RetailPlatform.Gui.WinForm.GuiUtils.GetDrawText(title, title));
+                        var keys = pad.Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.ImageButton>().ToArray();
+                        if (pads.Count > 2)
+                        {
+                            keys.Single(b => b.Name == "cancelButton").PerformClick();
+                            continue;
+                        }
+                        foreach (char digit in pads.Count == 1 ? "9876" : PasswordSettings.SetupPassword)
+                            keys.First(b => b.Tag is Velneto.PM.Views.Keyboards.NumericKeyboard.KEY_ID
+                                && (int)(Velneto.PM.Views.Keyboards.NumericKeyboard.KEY_ID)b.Tag == digit - '0').PerformClick();
+                        keys.Single(b => b.Name == "okButton").PerformClick();
+                    }
+                };
+                answerer.Start();
+                Assert.False(main.HandleStartOver());
+            }
+
+            Assert.Equal(new[] { "mainMenu: Enter the setup password", "mainMenu: Wrong password, try again" }, asked);
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupVolumeButton").Controller).LaunchUIP();
+            var volume = Assert.IsType<FormSetupVolumeXL>(ActiveView);
+            ((FormSetupVolume.IController)volume.Controller).SetButtonVolume(40);
+            volume.HandleAction();
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "AudioSettings.xml"));
+            Assert.Equal("40", file.SelectSingleNode("//Key[@Name='Volume']/Value[@Name='Button']").InnerText);
+
+            ((IKioskStartOverHandler)ActiveView.Controller).HandleStartOver();
+            CheckoutTests.Pump(() => ActiveView.ViewName == "mainMenu");
+        }
+
+        [Fact]
+        public void MainMenusSetupAsksForTheSetupPasswordRefusesAWrongOneAndOpensSetupWithTheRightOne()
+        {
+            InFreshDomain(() => Run(SetupThroughThePasswordPad));
+        }
+
         // The setup menu's auto shutdown button opens the auto shutdown/startup screen; switching it on with a Monday
         // shutdown at 21:30 and saving writes the AutoShutdownStartup set's file and hands the nightly shutdown to the
         // job scheduler as a thawed job (its id kept in the settings).

@@ -5,7 +5,8 @@ namespace Velneto.PM.AppObjects
     /// <summary>
     /// The kiosk's operator passwords and where they are asked for, kept in the
     /// configuration under Passwords (set by the setup screen FormSetupPasswords).
-    /// PwdDelay: seconds after start-up during which the service backdoor may skip the setup password.
+    /// PwdDelay: seconds after the main menu first shows during which the setup password is not asked (unless the
+    /// DataPrivacy enabler is on; then only an open service backdoor skips it).
     /// </summary>
     public class PasswordSettings
     {

@@ -74,6 +74,7 @@ INSERT INTO [Messages] VALUES ('FormWirelessInstructions.Instructions', 'Join th
 INSERT INTO [Messages] VALUES ('ICE_BTN_PREVIOUS', 'Previous');
 INSERT INTO [Messages] VALUES ('ICE_BTN_STARTOVER', 'Start Over');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.ActionLabel', 'Continue');
+INSERT INTO [Messages] VALUES ('FormBatchSelectTN.NoPicturesWarning', 'No pictures are selected. Touch a picture to select it.');
 INSERT INTO [Messages] VALUES ('PriceLevelNotification.Message', 'Add {0} more {1} to pay {2} each.');
 INSERT INTO [Messages] VALUES ('Receipt.PleaseWait', 'Printing your receipt, please wait...');
 INSERT INTO [Messages] VALUES ('Receipt.NumItems', 'Number of items:');
