@@ -13,12 +13,15 @@ using CC = Velneto.RetailPlatform.ContentServiceClient;
 namespace Velneto.Tests
 {
     // The content service host (issue 16, 055), started as its own program over a copy of the kiosk's system base: the
-    // kiosk's client of the content service, at the address of the kiosk's settings (ContentServiceClient), finds the
-    // content of a filter in the DLX database's content tables (the DLX model, EF4 over SQLite), in the order asked
-    // for, and a content's classifications (the groups of its rows); the writable designs service beside it renders a
-    // writable design with its captions into an image file and refuses an empty captions array with its fault; given a
-    // content, it renders the DTM asset of the content's assets; a greeting card face with a writable design gets the
-    // image of its caption from it as its background.
+    // kiosk's client of the content service, at the address of the kiosk's settings (ContentServiceClient), gets the
+    // groups of the content the DLX database is shipped with (issue 23: the one shipped greeting card design,
+    // GC5x7FoldedBirthday, its category Occasions in GROUP1 and its theme Birthday, with its en_US text, in GROUP2);
+    // then, over the test's own content rows in place of the shipped ones, it finds the content of a filter in the DLX
+    // database's content tables (the DLX model, EF4 over SQLite), in the order asked for, and a content's
+    // classifications (the groups of its rows); the writable designs service beside it renders a writable design with
+    // its captions into an image file and refuses an empty captions array with its fault; given a content, it renders
+    // the DTM asset of the content's assets; a greeting card face with a writable design gets the image of its caption
+    // from it as its background.
     [Collection("SystemBase")]
     public class ContentServiceHostTests
     {
@@ -26,20 +29,6 @@ namespace Velneto.Tests
         public void HostedContentServiceFindsTheContentOfAFilterAndTheWritableDesignsServiceRendersCaptions()
         {
             var systemBase = CopyOfKioskSystemBase();
-            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
-            {
-                db.Open();
-                using (var command = db.CreateCommand())
-                {
-                    command.CommandText = ContentRowsCleared +
-                        "INSERT INTO [Group]([Id],[CreatedAt],[Active],[IsRemoved],[Identifier],[Popularity]) VALUES (1,'2024-01-01 00:00:00',1,0,'Card',0),(2,'2024-01-01 00:00:00',1,0,'Birthday',0),(3,'2024-01-01 00:00:00',1,0,'Holiday',0);" +
-                        "INSERT INTO [ContentInfo]([Id],[Identifier],[Class],[Popularity],[Usage],[ContentDate],[BearsRoyalty],[IsEnabled],[StorageLocation]) VALUES (1,'card1','Card',5,'GreetingCard','2024-03-01 00:00:00',0,1,'{content-root}\\cards\\card1'),(2,'card2','Card',7,'GreetingCard','2024-02-01 00:00:00',0,1,NULL);" +
-                        "INSERT INTO [ContentGrouping]([ContentInfoId],[Group0Id],[Group1Id]) VALUES (1,1,2),(2,1,3);" +
-                        "INSERT INTO [ContentToProductXRef]([ContentInfoId],[ProductIdentifier]) VALUES (1,'5x7Card');" +
-                        "INSERT INTO [Translation]([LookupKey],[languageCode],[Text]) VALUES ('card1',7,'Happy Birthday');";
-                    command.ExecuteNonQuery();
-                }
-            }
             var address = XDocument.Load(Path.Combine(systemBase, "config", "sets", "ContentServiceClient.xml")).Root
                 .Elements("Value").Single(v => (string)v.Attribute("Name") == "ContentServiceAddress").Value;
             var assets = Path.Combine(systemBase, "content", "cards", "card1");
@@ -53,13 +42,32 @@ namespace Velneto.Tests
                 try
                 {
                     var client = new ContentServiceClient(address);
-                    GetContentResponse birthday = null;
-                    for (int i = 0; i < 100 && birthday == null && !host.HasExited; i++)
+                    GetGroupsResponse shipped = null;
+                    for (int i = 0; i < 100 && shipped == null && !host.HasExited; i++)
                     {
-                        try { birthday = client.GetContentEx("kiosk", Language.en_US, new[] { new Filter { Grouping = GroupingType.GROUP1, Id = "Birthday" } }, 0, 10, SortType.DEFAULT); }
+                        try { shipped = client.GetGroups("kiosk", Language.en_US, null, new[] { GroupingType.GROUP1, GroupingType.GROUP2 }); }
                         catch (CommunicationException e) when (!(e is FaultException)) { Thread.Sleep(200); client = new ContentServiceClient(address); }
                     }
-                    Assert.NotNull(birthday);
+                    Assert.NotNull(shipped);
+                    Assert.Equal(1, shipped.ContentCount);
+                    Assert.Equal(new[] { GroupingType.GROUP1, GroupingType.GROUP2 }, shipped.Groups.Select(g => g.Grouping).ToArray());
+                    Assert.Equal(new[] { "Occasions:1:", "Birthday:1:Birthday" }, shipped.Groups.Select(g => g.Id + ":" + g.ContentCount + ":" + g.LocalizedName).ToArray());
+
+                    using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
+                    {
+                        db.Open();
+                        using (var command = db.CreateCommand())
+                        {
+                            command.CommandText = ContentRowsCleared +
+                                "INSERT INTO [Group]([Id],[CreatedAt],[Active],[IsRemoved],[Identifier],[Popularity]) VALUES (1,'2024-01-01 00:00:00',1,0,'Card',0),(2,'2024-01-01 00:00:00',1,0,'Birthday',0),(3,'2024-01-01 00:00:00',1,0,'Holiday',0);" +
+                                "INSERT INTO [ContentInfo]([Id],[Identifier],[Class],[Popularity],[Usage],[ContentDate],[BearsRoyalty],[IsEnabled],[StorageLocation]) VALUES (1,'card1','Card',5,'GreetingCard','2024-03-01 00:00:00',0,1,'{content-root}\\cards\\card1'),(2,'card2','Card',7,'GreetingCard','2024-02-01 00:00:00',0,1,NULL);" +
+                                "INSERT INTO [ContentGrouping]([ContentInfoId],[Group0Id],[Group1Id]) VALUES (1,1,2),(2,1,3);" +
+                                "INSERT INTO [ContentToProductXRef]([ContentInfoId],[ProductIdentifier]) VALUES (1,'5x7Card');" +
+                                "INSERT INTO [Translation]([LookupKey],[languageCode],[Text]) VALUES ('card1',7,'Happy Birthday');";
+                            command.ExecuteNonQuery();
+                        }
+                    }
+                    var birthday = client.GetContentEx("kiosk", Language.en_US, new[] { new Filter { Grouping = GroupingType.GROUP1, Id = "Birthday" } }, 0, 10, SortType.DEFAULT);
                     Assert.Equal(1, birthday.AvailableContentCount);
                     var card = Assert.Single(birthday.Content);
                     Assert.Equal("card1", card.Id);

@@ -702,7 +702,8 @@ namespace Velneto.Tests
         // PriceDownloader (294) downloads the kiosk's prices from the SOLRERIO cloud pricing server of the shipped
         // SolrerioPricing settings (a stand-in on this machine), imports the bands of the items the kiosk sells into
         // the Price table and confirms the import with the list's ETag; the next run sends the ETag back, and a
-        // Not Modified answer keeps the cached list. A kiosk without a K number ends with 2.
+        // Not Modified answer keeps the cached list. A kiosk without a K number ends with 2; an option it does not
+        // know ends with 1 (ERR_USAGE) after its error and usage, without asking the server.
         [Fact]
         public void PriceDownloaderImportsTheCloudPricesAndConfirmsTheImport()
         {
@@ -754,6 +755,10 @@ namespace Velneto.Tests
                     }
                 }
                 Assert.Equal(0, RunProgram("PriceDownloader.exe", systemBase, systemBase, out output));
+                Assert.Equal(1, RunProgram("PriceDownloader.exe", systemBase, systemBase, out output, "/z"));
+                Assert.Contains("ERROR: Invalid option: /z", output);
+                Assert.Contains("USAGE: PriceDownloader [ /d | /f | /c |/r | /e | /p | /m | /nc ]", output);
+                Assert.Contains("Exit Code: ERR_USAGE", output);
                 lock (requests)
                 {
                     Assert.Equal(3, requests.Count);
