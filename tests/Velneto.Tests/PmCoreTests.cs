@@ -131,6 +131,58 @@ namespace Velneto.Tests
             }));
         }
 
+        // Save/load settings as the setup screen's controller (208 FormGenericSaveLoadSetupInfoController) calls it over the
+        // shipped SettingGroups.xml: the Kiosk Menus group saved to a folder is offered again from it and loading it back
+        // restores a value changed since; a folder whose version.txt has no title line is no save and is refused.
+        [Fact]
+        public void SaveLoadSettingsMgrSavesTheKioskMenusGroupAndLoadsItBack()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                const string gui = @"MenuManager\MenuItems\Prints\GUI";
+                var mgr = SaveLoadSettingsMgr.Instance;
+                Assert.Contains("KioskMenus", mgr.GetAvailableSettingsGroupsToSave());
+                Assert.Equal("Kiosk Menus", mgr.GetUIName("KioskMenus"));
+                string save = Path.Combine(SystemBase, "save");
+                Assert.Null(mgr.SaveSettings(save, new[] { "KioskMenus" }));
+                Assert.True(File.Exists(Path.Combine(save, "KioskMenus", "MenuItems.xml")));
+
+                Cfg.SetString(gui, "TextKey", "changed");
+                string notASave = Path.Combine(SystemBase, "notasave");
+                Directory.CreateDirectory(notASave);
+                File.WriteAllText(Path.Combine(notASave, "version.txt"), "");
+                var refused = mgr.LoadSettings(notASave, new[] { "KioskMenus" }, false);
+                Assert.Equal("Not a G4 Save/Load Settings CD", refused.SelectSingleNode("/SaveLoadSettingsMgr-ErrorFile/Fatal").InnerText);
+                Assert.Equal("changed", Cfg.GetString(gui, "TextKey", null));
+
+                string[] groups = mgr.GetAvailableSettingsGroupsToLoad(save);
+                Assert.Equal(new[] { "KioskMenus" }, groups);
+                Assert.Null(mgr.LoadSettings(save, groups, false));
+                Assert.Equal("MainMenu.Prints", Cfg.GetString(gui, "TextKey", null));
+            }));
+        }
+
+        // EnablerManager answers from the shipped EnablerManager settings: the thermal printer is enabled and the lab is
+        // not (nor its category), the Prints application (thermal printer) is and the DL2100 setup (its driver) is not;
+        // enabling an enabler that is not in the settings gives a fatal error.
+        [Fact]
+        public void EnablerManagerAnswersFromTheShippedEnablerSettings()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                Assert.True(EnablerManager.IsDeviceEnabled("ThermalPrinter"));
+                Assert.True(EnablerManager.IsDeviceEnabled(EnablerManager.EnablerCategory.AnyThermalPrinter));
+                Assert.False(EnablerManager.IsDeviceEnabled("Lab"));
+                Assert.False(EnablerManager.IsDeviceEnabled("AnyLab"));
+                Assert.True(EnablerManager.IsApplicationEnabled("Prints"));
+                Assert.False(EnablerManager.IsApplicationEnabled("2100DeviceSetup"));
+
+                var error = EnablerManager.EnableThis("NoSuchEnabler");
+                Assert.Equal("NoSuchEnabler does not exist in EnablerManager.xml", error.SelectSingleNode("/NoSuchEnabler/FatalError").InnerText);
+                Assert.False(EnablerManager.IsDeviceEnabled("NoSuchEnabler"));
+            }));
+        }
+
         // Each start-up module of the shipped StartList is made from its Definitions type; the licence enforcer
         // reports a failed start-up when its executable is not there.
         [Fact]
