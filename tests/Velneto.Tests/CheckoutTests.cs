@@ -166,6 +166,51 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(EnterCodePutsTheDiscountIntoTheCart));
         }
 
+        // Shows the views of the navigate values it is given to pass on; records the others.
+        class StoppingNavigator : Navigator
+        {
+            readonly string _passOn;
+            public string Last;
+            public StoppingNavigator(string graph, string passOn) : base(graph) { _passOn = passOn; }
+            public override void Navigate(string navigateValue)
+            {
+                Last = navigateValue;
+                if (navigateValue == _passOn)
+                    base.Navigate(navigateValue);
+            }
+        }
+
+        // The customer information's privacy notice button ("PrivacyNotice") leads to the privacy notice
+        // (FormPrivacyNotice); its Accept records the answer in the session's state (AcceptPrivacyNotice) and leads
+        // back to the customer information.
+        static void PrivacyNoticeAcceptedIsRecorded()
+        {
+            Application.DoEvents();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Guid taskId = Guid.NewGuid();
+            State state = StateFactory.Load("Prints", taskId);
+            ISession session = SessionDAL.CreateSession(taskId);
+            var navigator = new StoppingNavigator("Prints", "PrivacyNotice");
+            navigator.CurrentState = state;
+            state.CurrentView = "checkoutCustomerInfo";
+
+            navigator.Navigate("PrivacyNotice");
+
+            Assert.Equal("checkoutPrivacyNotice", state.CurrentView);
+            Assert.IsType<Velneto.PM.Views.Misc.FormPrivacyNotice>(ActiveView());
+            var notice = Assert.IsType<Velneto.PM.Views.Misc.FormPrivacyNoticeController>(ActiveView().Controller);
+            notice.AcceptPrivacyNotice();
+            Assert.Equal(true, ((Hashtable)session.GetBusinessObject("session-state"))["AcceptPrivacyNotice"]);
+            Assert.Equal("checkoutCustomerInfo",
+                UIPConfiguration.Config.GetNavigationGraphSettings("Prints").GetNode("checkoutPrivacyNotice").GetNavigateToView(navigator.Last));
+        }
+
+        [Fact]
+        public void PrivacyNoticeAcceptRecordsTheAnswerAndLeadsBackToTheCustomerInfo()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(PrivacyNoticeAcceptedIsRecorded));
+        }
+
         static IView ActiveView()
         {
             return KioskFormViewManager.FrontmostContainer.GetActiveView();

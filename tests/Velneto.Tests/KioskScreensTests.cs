@@ -36,8 +36,8 @@ namespace Velneto.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        // From the kiosk's start to the Prints item's order summary, with two pictures in the input folder, both selected.
-        static FormOrderSummaryController OrderSummaryOfTwoPrints()
+        // From the kiosk's start to the Prints item's thumbnail screen, with two pictures in the input folder.
+        static FormBatchSelectTN6Controller ThumbnailsOfTwoPictures()
         {
             Application.DoEvents();
             var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
@@ -60,7 +60,13 @@ namespace Velneto.Tests
             var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             inputs.MenuButtonPressed(inputs.ButtonTag(0));
             Pump(() => ActiveView().ViewName != "printsCheckForImages");
-            var thumbnails = (FormBatchSelectTN6Controller)ActiveView().Controller;
+            return (FormBatchSelectTN6Controller)ActiveView().Controller;
+        }
+
+        // From the kiosk's start to the Prints item's order summary, with two pictures in the input folder, both selected.
+        static FormOrderSummaryController OrderSummaryOfTwoPrints()
+        {
+            var thumbnails = ThumbnailsOfTwoPictures();
             thumbnails.SelectAll();
             thumbnails.HandleAction();
             Pump(() => ActiveView().ViewName != "printsSelectTN6");
@@ -94,6 +100,29 @@ namespace Velneto.Tests
         public void ReviewItemsLeadsToTheReviewScreenWhoseQuantitiesTheOrderSummaryShows()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ReviewItemsChangesTheOrdersQuantities));
+        }
+
+        // The thumbnail screen's video button (ExtractVideoThumbnailClicked: "extractVideo") leads to the video frames
+        // screen (FormVideoExtraction), whose Previous goes back to the thumbnail screen. No video here: the navigate
+        // value is given to the screen's navigator as the button gives it.
+        static void ExtractVideoLeadsToTheVideoFramesAndBack()
+        {
+            var thumbnails = ThumbnailsOfTwoPictures();
+
+            thumbnails.Navigator.Navigate("extractVideo");
+
+            Assert.Equal("printsVideoExtraction", ActiveView().ViewName);
+            Assert.IsType<Velneto.PM.Views.Selection.FormVideoExtraction>(ActiveView());
+            var frames = Assert.IsType<Velneto.PM.Views.Selection.FormVideoExtractionController>(ActiveView().Controller);
+            frames.HandlePrevious();
+            Pump(() => ActiveView().ViewName != "printsVideoExtraction");
+            Assert.Equal("printsSelectTN6", ActiveView().ViewName);
+        }
+
+        [Fact]
+        public void ExtractVideoLeadsToTheVideoFramesScreenWhosePreviousGoesBackToTheThumbnails()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ExtractVideoLeadsToTheVideoFramesAndBack));
         }
     }
 }

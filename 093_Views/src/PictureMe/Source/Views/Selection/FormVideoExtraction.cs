@@ -824,7 +824,7 @@ namespace Velneto.PM.Views.Selection
 		#endregion
 
 		#region IKioskViewTransition3 Members
-		public void KioskViewActivated()
+		public override void KioskViewActivated()
 		{
 			_logger.LogInfo("KioskViewActivated - Entering");
 			base.Interval = 3000;
