@@ -141,8 +141,9 @@ namespace Velneto.Tests
 
         // The main menu's Prints item, then the input select screen's memory card/USB item, with two pictures in the
         // folder capture device's folder ({system-base}\input, file-import-local-path): the task's check for images finds them, the thumbnail screen makes a print of the
-        // menu item's default size (4x6, thermal) of each and renders their thumbnails, 'select all' selects both, and its
-        // continue leads to the order summary, which lists the two prints with their price.
+        // menu item's default size (4x6, thermal) of each and renders their thumbnails, its 'select all' button selects both,
+        // its continue counts the prints ordered (DLX ProductFamily 1: prints) and leads to the order summary, which lists
+        // the two prints with their price.
         [Fact]
         public void PrintsItemWithPicturesInTheInputFolderMakesAPrintOfEachAndContinuesToTheOrderSummary()
         {
@@ -186,11 +187,15 @@ namespace Velneto.Tests
                 System.Drawing.Image first = null, second = null;
                 Pump(() => cache.GetImage(0, out first) && cache.GetImage(1, out second));
                 Assert.True(first.Width > 0 && second.Height > 0);
-                thumbnails.SelectAll();
+                var view = (Velneto.PM.Views.Preview.FormBatchSelectTN6)ActiveView();
+                var selectAll = (Control)typeof(Velneto.PM.Views.Preview.FormBatchSelectTN6)
+                    .GetField("buttonSelectAll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selectAll, new object[] { EventArgs.Empty });
                 Assert.Equal(1, batch.GetProductQuantity(0));
                 Assert.Equal(1, batch.GetProductQuantity(1));
+                Assert.Equal(2, thumbnails.PrintsOrdered);
 
-                thumbnails.HandleAction();
+                view.HandleAction();
                 Pump(() => ActiveViewName() != "printsSelectTN6");
                 Assert.Equal("orderSummary", ActiveViewName());
                 var summary = Assert.IsType<Velneto.PM.Views.OrderSummary.FormOrderSummaryController>(ActiveView().Controller);
