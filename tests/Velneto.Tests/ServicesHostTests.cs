@@ -192,6 +192,84 @@ namespace Velneto.Tests
             }), "RemoteN2ROrderTracker.exe.config");
         }
 
+        // The order status service (290 OrderStatusWindowsService, its queue worker): an order's status, the XML that
+        // its queue holds, is posted to the order status server of its settings (\OrderStatusService\ StatusURL, here a
+        // stand-in on this machine that reads the body the way the worker reads a queued message). A server error (500)
+        // comes back as its WebException, and the worker keeps the message for its retry timer; another refusal (404,
+        // an order the server does not know) takes the message from the queue. The queue is MSMQ, which Mono has only
+        // through a RabbitMQ broker: the test hands the worker's UploadMessage the message, with no queue, so taking
+        // the message from it ends in a NullReferenceException.
+        [Fact]
+        public void OrderStatusMessageIsPostedToTheStatusServerAndKeptInTheQueueOnAServerError()
+        {
+            var posted = new System.Collections.Generic.List<string>();
+            var server = new HttpListener();
+            server.Prefixes.Add("http://localhost:28792/OrderStatus/");
+            server.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = server.GetContext(); }
+                    catch (Exception) { return; }
+                    string got;
+                    try
+                    {
+                        var message = (global::OrderStatusService.OrderStatusMessage)new System.Xml.Serialization.XmlSerializer(
+                            typeof(global::OrderStatusService.OrderStatusMessage)).Deserialize(context.Request.InputStream);
+                        got = message.OrderId + " " + message.Status;
+                        context.Response.StatusCode = message.OrderId == "41" ? 200 : message.OrderId == "42" ? 500 : 404;
+                    }
+                    catch (InvalidOperationException e)
+                    {
+                        got = "unreadable: " + e.InnerException?.Message;
+                        context.Response.StatusCode = 400;
+                    }
+                    lock (posted) posted.Add(context.Request.HttpMethod + " " + context.Request.ContentType + " " + got);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                InKioskSystemBase(() => Run(() =>
+                {
+                    var config = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "config");
+                    File.WriteAllText(Path.Combine(config, "master.xml"), File.ReadAllText(Path.Combine(config, "master.xml")).Replace("</MasterConfig>",
+                        "<ConfigSetDef Name=\"OrderStatusService\" SetType=\"Xml\" Location=\"{config}\\sets\\OrderStatusService.xml\" Access=\"Full\" /></MasterConfig>"));
+                    File.WriteAllText(Path.Combine(config, "sets", "OrderStatusService.xml"),
+                        "<Configuration><Value Name=\"StatusURL\">http://localhost:28792/OrderStatus/</Value></Configuration>");
+
+                    Assert.True(new global::OrderStatusService.OrderStatusMessage { OrderId = "41", Status = "Printed" }.Upload());
+                    var error = Assert.Throws<WebException>(() => new global::OrderStatusService.OrderStatusMessage { OrderId = "42", Status = "Printed" }.Upload());
+                    Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)error.Response).StatusCode);
+
+                    var type = typeof(global::OrderStatusWindowsService.IncomingQueue);
+                    var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    var keeping = new global::OrderStatusWindowsService.IncomingQueue();
+                    type.GetMethod("UploadMessage", flags).Invoke(keeping, new object[] { new global::OrderStatusService.OrderStatusMessage { OrderId = "42", Status = "Shipped" } });
+                    Assert.NotNull(type.GetField("_retryTimer", flags).GetValue(keeping));
+                    keeping.Stop();
+                    var dropping = new global::OrderStatusWindowsService.IncomingQueue();
+                    var taken = Assert.Throws<System.Reflection.TargetInvocationException>(() => type.GetMethod("UploadMessage", flags)
+                        .Invoke(dropping, new object[] { new global::OrderStatusService.OrderStatusMessage { OrderId = "99", Status = "Shipped" } }));
+                    Assert.IsType<NullReferenceException>(taken.InnerException);
+                    Assert.Null(type.GetField("_retryTimer", flags).GetValue(dropping));
+                }));
+            }
+            finally
+            {
+                server.Close();
+            }
+            Assert.Equal(new[]
+            {
+                "POST text/xml; charset=utf-8 41 Printed",
+                "POST text/xml; charset=utf-8 42 Printed",
+                "POST text/xml; charset=utf-8 42 Shipped",
+                "POST text/xml; charset=utf-8 99 Shipped",
+            }, posted);
+        }
+
         // The misc setup worker's setup task gives an order without an order number the last four digits of its id.
         [Fact]
         public void MiscSetupWorkerNumbersAnOrderThatHasNoNumber()

@@ -50,9 +50,18 @@ namespace OrderStatusService
             return new MessageQueue(path);
         }
 
+        // A StringWriter declares its XML utf-16; the body goes out as UTF-8 (text/xml; charset=utf-8) and says so.
+        private sealed class Utf8StringWriter : StringWriter
+        {
+            public override Encoding Encoding
+            {
+                get { return Encoding.UTF8; }
+            }
+        }
+
         private string ToXml()
         {
-            using (StringWriter sw = new StringWriter())
+            using (StringWriter sw = new Utf8StringWriter())
             {
                 new XmlSerializer(typeof(OrderStatusMessage)).Serialize(sw, this);
                 return sw.ToString();
