@@ -20,6 +20,13 @@ namespace Velneto.DPS.Station
         [STAThread]
         public static void Main()
         {
+            Start();
+            Application.Run();
+        }
+
+        /// <summary>The station's start up to its first view: returns the id of the start-up task.</summary>
+        public static Guid Start()
+        {
             LoggingHelper log = new LoggingHelper("DPS");
             log.LogInfo("System base {0}", SystemBaseFinder.SystemBasePath);
 
@@ -31,8 +38,7 @@ namespace Velneto.DPS.Station
             UIPManager.RegisterShutdownListener(new StartupEnd(startupTask, Cfg.GetString(@"Session\Startup", "MainTask", "DPSMain")));
             Guid taskId = UIPManager.StartNavigationTask(startupTask, new SessionTask(null));
             UIPManager.NotifyLaunchListeners(startupTask, taskId);
-
-            Application.Run();
+            return taskId;
         }
 
         /// <summary>Starts the main task once the start-up task has ended.</summary>

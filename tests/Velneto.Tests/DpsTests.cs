@@ -478,6 +478,52 @@ namespace Velneto.Tests
             Assert.True(KioskFormViewManager.IsTaskContainerInFront(info.ManageOrdersTaskID));
         }
 
+        // The station's own start (Program.Start) from the shipped configuration, as its README command runs it: the start-up
+        // services (graph DPSStartup, FormStartupServicesXL) run the StartupModules; the licence enforcer fails here, so the
+        // screen lists the failure, and touching its failure message twice goes on: the start-up task ends and the main task
+        // (the task manager) starts the station's tasks and shows manage orders with the tab bar. The Alarms tab
+        // (FormDPSBaseController.SwitchTasks) brings the alarms screen to the front; the Admin tab starts the admin task at
+        // the setup menu.
+        static void StationProgramStart()
+        {
+            Guid startupTask = Velneto.DPS.Station.Program.Start();
+            Assert.True(KioskFormViewManager.IsTaskContainerInFront(startupTask));
+            var startup = Assert.IsType<Velneto.DPS.Main.FormStartupServicesXL>(ActiveView);
+            var failure = startup.Controls.Find("lblServiceFailure", true).Single();
+            Pump(() => failure.Visible);
+            Click(failure);
+            Click(failure);
+
+            Pump(() => ActiveView is FormManageActiveOrders);
+            Assert.False(KioskFormViewManager.IsTaskContainerInFront(startupTask));
+            var orders = (Control)ActiveView;
+            foreach (var tab in new[] { "btnEnterOrder", "btnPreview", "btnManageOrders", "btnAlarms", "btnDevices", "btnAdmin" })
+                Assert.True(orders.Controls.Find(tab, true).Single().Visible, tab);
+
+            Click(orders.Controls.Find("btnAlarms", true).Single());
+            var alarms = Assert.IsType<FormManageAlarms>(ActiveView);
+            Click(alarms.Controls.Find("btnAdmin", true).Single());
+            Assert.IsType<FormSetupMain>(ActiveView);
+        }
+
+        [Fact]
+        public void ProgramStartPassesTheStartupScreenAndTheTabsSwitchToAlarmsAndAdmin()
+        {
+            InFreshDomain(() => Run(StationProgramStart));
+        }
+
+        // runs the message loop until the condition holds (at most 60 s)
+        static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "still at view " + (ActiveView == null ? null : ActiveView.ViewName));
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
         // The station loads an entered order back into a cart (ShoppingCartHelper.GetCartFromBusinessObjects): the
         // cart loads on a thread of its own and the helper waits for the load's end: the order's print comes back.
         static void CartLoadsBackThroughTheHelper()

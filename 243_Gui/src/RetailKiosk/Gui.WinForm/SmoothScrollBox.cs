@@ -2857,7 +2857,12 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
             if (_slidingbitmap != null)
             {
+                // the slider paints it as its background: taken off the slider first, so that a new one that cannot be
+                // made (below) leaves no disposed image there to paint
+                if (_smoothScrollBox != null)
+                    _smoothScrollBox.SliderBackgroundImage = null;
                 _slidingbitmap.Dispose();
+                _slidingbitmap = null;
             }
             if (_originalbackimagekey != null)
             {
