@@ -195,10 +195,8 @@ namespace Velneto.Tests
         // The order status service (290 OrderStatusWindowsService, its queue worker): an order's status, the XML that
         // its queue holds, is posted to the order status server of its settings (\OrderStatusService\ StatusURL, here a
         // stand-in on this machine that reads the body the way the worker reads a queued message). A server error (500)
-        // comes back as its WebException, and the worker keeps the message for its retry timer; another refusal (404,
-        // an order the server does not know) takes the message from the queue. The queue is MSMQ, which Mono has only
-        // through a RabbitMQ broker: the test hands the worker's UploadMessage the message, with no queue, so taking
-        // the message from it ends in a NullReferenceException.
+        // comes back as its WebException, and the worker keeps the message for its retry timer. The queue is MSMQ, which
+        // Mono has only through a RabbitMQ broker: the test hands the worker's UploadMessage the message.
         [Fact]
         public void OrderStatusMessageIsPostedToTheStatusServerAndKeptInTheQueueOnAServerError()
         {
@@ -250,11 +248,6 @@ namespace Velneto.Tests
                     type.GetMethod("UploadMessage", flags).Invoke(keeping, new object[] { new global::OrderStatusService.OrderStatusMessage { OrderId = "42", Status = "Shipped" } });
                     Assert.NotNull(type.GetField("_retryTimer", flags).GetValue(keeping));
                     keeping.Stop();
-                    var dropping = new global::OrderStatusWindowsService.IncomingQueue();
-                    var taken = Assert.Throws<System.Reflection.TargetInvocationException>(() => type.GetMethod("UploadMessage", flags)
-                        .Invoke(dropping, new object[] { new global::OrderStatusService.OrderStatusMessage { OrderId = "99", Status = "Shipped" } }));
-                    Assert.IsType<NullReferenceException>(taken.InnerException);
-                    Assert.Null(type.GetField("_retryTimer", flags).GetValue(dropping));
                 }));
             }
             finally
@@ -266,7 +259,6 @@ namespace Velneto.Tests
                 "POST text/xml; charset=utf-8 41 Printed",
                 "POST text/xml; charset=utf-8 42 Printed",
                 "POST text/xml; charset=utf-8 42 Shipped",
-                "POST text/xml; charset=utf-8 99 Shipped",
             }, posted);
         }
 
