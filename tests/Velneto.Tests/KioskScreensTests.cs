@@ -36,15 +36,10 @@ namespace Velneto.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        // From the kiosk's start to the Prints item's thumbnail screen, with two pictures in the input folder.
-        static FormBatchSelectTN6Controller ThumbnailsOfTwoPictures()
+        // From the kiosk's start to the main menu.
+        static Velneto.PM.Views.MainScreen.FormKioskMainMenuController MainMenu()
         {
             Application.DoEvents();
-            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
-            Directory.CreateDirectory(input);
-            foreach (var name in new[] { "beach", "garden" })
-                using (var picture = new System.Drawing.Bitmap(60, 40))
-                    picture.Save(Path.Combine(input, name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
             Velneto.PM.Kiosk.Program.Start();
             Pump(() => ActiveView().ViewName != "startupServices" || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
             if (ActiveView().ViewName == "startupServices")
@@ -55,7 +50,19 @@ namespace Velneto.Tests
                     Click((Control)ActiveView());
                 return ActiveView().ViewName == "mainMenu";
             });
-            var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            return (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+        }
+
+        // From the kiosk's start to the Prints item's thumbnail screen, with two pictures in the input folder.
+        static FormBatchSelectTN6Controller ThumbnailsOfTwoPictures()
+        {
+            Application.DoEvents();
+            var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
+            Directory.CreateDirectory(input);
+            foreach (var name in new[] { "beach", "garden" })
+                using (var picture = new System.Drawing.Bitmap(60, 40))
+                    picture.Save(Path.Combine(input, name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            var menu = MainMenu();
             menu.MenuButtonPressed(menu.ButtonTag(0));
             var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             inputs.MenuButtonPressed(inputs.ButtonTag(0));
@@ -123,6 +130,54 @@ namespace Velneto.Tests
         public void ExtractVideoLeadsToTheVideoFramesScreenWhosePreviousGoesBackToTheThumbnails()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ExtractVideoLeadsToTheVideoFramesAndBack));
+        }
+
+        // The main menu's language selection (LanguageSelectionClicked: "languageSelection", shown with
+        // UM_LANGUAGE_SCREEN_ENABLED) leads to the language screen (FormChooseLanguage); a language chosen there leads back.
+        static void LanguageSelectionLeadsToTheLanguageScreenAndBack()
+        {
+            var menu = MainMenu();
+            Velneto.RetailPlatform.Config.Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_LANGUAGE_SCREEN_ENABLED", true);
+
+            menu.LanguageSelectionClicked();
+
+            Assert.Equal("languageSelection", ActiveView().ViewName);
+            Assert.IsType<Velneto.PM.Views.MainScreen.FormChooseLanguage>(ActiveView());
+            var languages = Assert.IsType<Velneto.PM.Views.MainScreen.FormChooseLanguageController>(ActiveView().Controller);
+            languages.LanguageSelected(Velneto.RetailPlatform.Media.Languages.Primary);
+            Pump(() => ActiveView().ViewName != "languageSelection");
+            Assert.Equal("mainMenu", ActiveView().ViewName);
+        }
+
+        [Fact]
+        public void LanguageSelectionLeadsToTheLanguageScreenWhoseChoiceGoesBackToTheMainMenu()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(LanguageSelectionLeadsToTheLanguageScreenAndBack));
+        }
+
+        // The custom selection's enlargement upsell ("upsell", its picture in State image-to-upsell, as its Continue gives
+        // it) leads to the upsell screen (FormEnlargementsDialog), whose Continue goes on to the thumbnail screen.
+        static void UpsellLeadsToTheEnlargementsDialogAndOn()
+        {
+            ThumbnailsOfTwoPictures().EditThumbnailClicked(0);
+            Pump(() => ActiveView().ViewName != "printsSelectTN6");
+            var custom = Assert.IsType<Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller>(ActiveView().Controller);
+            custom.State["image-to-upsell"] = ((IBatchInformation)custom.State["context-batch-info"]).GetProductItem(0, 0).ItemDataSupplier;
+
+            custom.Navigator.Navigate("upsell");
+
+            Assert.Equal("printsEnlargementsUpsell", ActiveView().ViewName);
+            Assert.IsType<FormEnlargementsDialog>(ActiveView());
+            Assert.IsType<FormEnlargementsDialogController>(ActiveView().Controller);
+            Click(((Control)ActiveView()).Controls.Find("continueButton", true)[0]);
+            Pump(() => ActiveView().ViewName != "printsEnlargementsUpsell");
+            Assert.Equal("printsSelectTN6", ActiveView().ViewName);
+        }
+
+        [Fact]
+        public void UpsellLeadsToTheEnlargementsDialogWhoseContinueGoesOnToTheThumbnails()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(UpsellLeadsToTheEnlargementsDialogAndOn));
         }
     }
 }

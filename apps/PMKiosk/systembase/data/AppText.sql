@@ -70,6 +70,9 @@ INSERT INTO [Messages] VALUES ('DumpNRunUSBProgressController.ProgressTextKey', 
 INSERT INTO [Messages] VALUES ('MainMenu.CardUSB', 'Memory card or USB stick');
 INSERT INTO [Messages] VALUES ('MainMenu.Wireless', 'Phone (Wi-Fi)');
 INSERT INTO [Messages] VALUES ('OfferWifiDialog.Message', 'Send the pictures from your phone over Wi-Fi?');
+INSERT INTO [Messages] VALUES ('EnlargementsDialog.Message', 'Make an enlargement of this picture?');
+INSERT INTO [Messages] VALUES ('UpsellEnlargementDialog.ShowMe', 'More sizes');
+INSERT INTO [Messages] VALUES ('FormChooseLanguage.Message', 'Choose your language');
 INSERT INTO [Messages] VALUES ('Common.Yes', 'Yes');
 INSERT INTO [Messages] VALUES ('Common.No', 'No');
 INSERT INTO [Messages] VALUES ('FormWirelessInstructions.Instructions', 'Join the kiosk''s Wi-Fi with your phone and send your pictures.');
