@@ -200,6 +200,63 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ServiceLevelSetup));
         }
 
+        // The service levels' pickup time helpers come from the shipped map (LabMgrSettings ServiceLevelToPTCHelperMap),
+        // the store open every day: a next-day order is picked up one or two days on (past the cutoff) at the next-day
+        // pickup time; with every day closed through the map's helpers there is no pickup day (the closed date).
+        static void NextDayPickupTimeFromTheMap()
+        {
+            var map = new Velneto.RetailPlatform.PickupTime.PickupTimeCalcsMiscHelper().GetServiceLevelToPTCHelperMap();
+            Assert.Equal(new[] { 2, 3, 4, 5, 6 }, map.Keys.OrderBy(k => k));
+            var calculator = new Velneto.RetailPlatform.PickupTime.NextDayPickupTimeCalculator();
+            var pickup = calculator.GeneratePickupTime((Velneto.RetailPlatform.OrderAccessor.IOrderAccessor)null);
+            Assert.InRange((pickup.Date - DateTime.Today).Days, 1, 2);
+            Assert.Equal(DateTime.Parse(map[5].GetPickupTime(pickup.DayOfWeek)).TimeOfDay, pickup.TimeOfDay);
+
+            foreach (var helper in map.Values)
+                for (var day = DayOfWeek.Sunday; day <= DayOfWeek.Saturday; day++)
+                    helper.SetIsStoreOpen(day, false);
+            Assert.Equal(new DateTime(2099, 12, 31, 12, 0, 0), calculator.GeneratePickupTime((Velneto.RetailPlatform.OrderAccessor.IOrderAccessor)null));
+        }
+
+        [Fact]
+        public void NextDayPickupTimeComesFromTheShippedServiceLevelMap()
+        {
+            InFreshDomain(() => Run(NextDayPickupTimeFromTheMap));
+        }
+
+        // The setup menu's store hours button opens the store hours (FormStoreSetup); Modify opens the day editor
+        // (FormModifyStoreSettings) of Monday, whose Save puts the startup time chosen in the grid and returns; the store
+        // hours' Save writes it to every service level's helper (here PickupTimeInMinutes) and returns to the menu.
+        static void StoreHoursSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupStoreHoursButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormStoreSetup>(ActiveView);
+            Click(screen.Controls.Find("btnModify", true).Single());
+            var modify = Assert.IsType<Velneto.DPS.Admin.LabManager.FormModifyStoreSettings>(ActiveView);
+            var startup = (Velneto.RetailPlatform.Gui.WinForm.TimeSpinControl)modify.Controls.Find("spnCtrlStartup", true).Single();
+            Assert.Equal(new TimeSpan(9, 30, 0), startup.Date.TimeOfDay);
+            startup.Date = DateTime.Today.AddHours(8);
+            Click(modify.Controls.Find("btnSave", true).Single());
+
+            Assert.Same(screen, ActiveView);
+            Click(screen.Controls.Find("btnSave", true).Single());
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "PickupTimeInMinutes.xml"));
+            var saved = file.SelectSingleNode("//Key[@Name='Monday']/Key[@Name='StartupTime']/Value[@Name='CurrentValue']").InnerText;
+            Assert.Equal(new TimeSpan(8, 0, 0), DateTime.Parse(saved).TimeOfDay);
+        }
+
+        [Fact]
+        public void StoreHoursAreReachedFromTheSetupMenuAndSaveWritesTheStartupTimeModified()
+        {
+            InFreshDomain(() => Run(StoreHoursSetup));
+        }
+
         [Fact]
         public void DPrintSetupSavesTheDateAndBorderChosen()
         {
