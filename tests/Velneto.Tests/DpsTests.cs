@@ -1452,6 +1452,108 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ImagingPreferencesSetup));
         }
 
+        static void Toggle(Control button)
+        {
+            typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(button, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+            Click(button);
+        }
+
+        static Control LaunchAdminButton(string name)
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == name);
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            return (Control)ActiveView;
+        }
+
+        static XmlNode SetValue(string set, string xpath)
+        {
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", set + ".xml"));
+            return file.SelectSingleNode(xpath);
+        }
+
+        // The setup menu's ID photos button opens the ID photo setup (feature off, the USA and the custom country listed);
+        // ID photos turned on and saved are kept in IDPhotoSettings (Enabled), and Save returns to the menu.
+        static void IDPhotoSetup()
+        {
+            var screen = Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormIDPhotoSetup>(LaunchAdminButton("setupIDPhotoButton"));
+            Assert.Equal(2, screen.Controls.Find("itb.USA", true).Length + screen.Controls.Find("itb.Other", true).Length);
+            Toggle(screen.Controls.Find("_enable_ToggleBtn", true).Single());
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.Equal("true", SetValue("IDPhotoSettings", "/Configuration/Value[@Name='Enabled']").InnerText);
+        }
+
+        [Fact]
+        public void IDPhotoSetupSavesIDPhotosTurnedOn()
+        {
+            InFreshDomain(() => Run(IDPhotoSetup));
+        }
+
+        // The ID photo setup's Modify of the custom country ("customPassportModify") opens its passport setup; a larger head
+        // size saved is kept in IDPhotoSettings (CustomHeadPercent), and Save returns to the ID photo setup.
+        static void IDPhotoCustomPassportSetup()
+        {
+            var idPhoto = LaunchAdminButton("setupIDPhotoButton");
+            Click(idPhoto.Controls.Find("_customModify_Button", true).Single());
+
+            var screen = Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormIDPhotoCustomPassportSetup>(ActiveView);
+            Assert.Equal("60", screen.Controls.Find("_headPercent_TextField", true).Single().Text);
+            Click(screen.Controls.Find("_headPercent_Increase_Button", true).Single());
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormIDPhotoSetup>(ActiveView);
+            Assert.Equal("61", SetValue("IDPhotoSettings", "/Configuration/Value[@Name='CustomHeadPercent']").InnerText);
+        }
+
+        [Fact]
+        public void IDPhotoCustomPassportSetupSavesTheHeadSize()
+        {
+            InFreshDomain(() => Run(IDPhotoCustomPassportSetup));
+        }
+
+        // The setup menu's service levels offered button ("pickupOptions") opens the service levels setup with all five
+        // offered; with two of them switched off (three at most) Save keeps them off (PickupOptions) and returns to the menu.
+        static void PickupOptionsSetup()
+        {
+            var screen = Assert.IsType<FormSetupServiceLevels>(LaunchAdminButton("setupPickupOptionsButton"));
+            Toggle(screen.Controls.Find("btnServiceType4", true).Single());
+            Toggle(screen.Controls.Find("btnServiceType5", true).Single());
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.Equal("false", SetValue("PickupOptions", "//Value[@Name='PriorityMultiDayEnabled']").InnerText);
+            Assert.Equal("true", SetValue("PickupOptions", "//Value[@Name='PriorityASAPEnabled']").InnerText);
+        }
+
+        [Fact]
+        public void ServiceLevelsOfferedSetupSavesTheLevelsSwitchedOff()
+        {
+            InFreshDomain(() => Run(PickupOptionsSetup));
+        }
+
+        // The setup menu's hard disk button opens the hard disk setup (export off); export turned on and saved is kept in
+        // SetupHardDiskValues (FileExport Enabled) and turns the fulfillment column Export on, and Save returns to the menu.
+        static void HardDiskSetup()
+        {
+            var screen = Assert.IsType<FormSetupHardDisk>(LaunchAdminButton("setupHardDiskButton"));
+            Toggle(screen.Controls.Find("enableHDExportCheckBox", true).Single());
+            Click(screen.Controls.Find("btnSave", true).Single());
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            Assert.Equal("true", SetValue("SetupHardDiskValues", "//Key[@Name='FileExport']/Value[@Name='Enabled']").InnerText);
+            Assert.True(Cfg.GetBool(@"FulfillmentSteps\Columns\Export", "Enabled"));
+        }
+
+        [Fact]
+        public void HardDiskSetupSavesTheExportTurnedOn()
+        {
+            InFreshDomain(() => Run(HardDiskSetup));
+        }
+
         // The setup menu's Printers button opens the printer setup, which shows the print server's healthy printers; the
         // shipped station has none, so it goes straight back to the setup menu ("continue").
         static void PrinterSetupWithoutPrinters()

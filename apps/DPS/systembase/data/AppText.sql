@@ -267,6 +267,48 @@ INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnLargeVolume', 'Large Volume 
 INSERT INTO [Messages] VALUES ('FormPrinterSetup.btnResetTrimTray', 'Reset Trim Tray Count');
 INSERT INTO [Messages] VALUES ('Setup.PrinterModify.Priority.High', 'High');
 INSERT INTO [Messages] VALUES ('Setup.PrinterModify.Priority.Standard', 'Standard');
+-- the ID photo setup (FormIDPhotoSetup) and its custom country's passport setup (FormIDPhotoCustomPassportSetup)
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Title', 'ID Photos');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Enable', 'Offer ID photos');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.CountryList', 'Passport countries');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.SizeList', 'ID photo sizes');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Custom', 'Other country');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Custom.Enable', 'Offer another country');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Custom.Modify', 'Modify');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Custom.Modify.Confirm', 'Save the changes first?');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Custom.Size', 'Size');
+INSERT INTO [Messages] VALUES ('IDPhotoSetup.Custom.HeadPercent', 'Head size');
+INSERT INTO [Messages] VALUES ('IDPhotoCustomSetup.Title', 'Other Country Passport');
+INSERT INTO [Messages] VALUES ('IDPhoto.Country.USA', 'United States');
+INSERT INTO [Messages] VALUES ('IDPhoto.Country.Other', 'Other');
+-- the service levels offered (FormSetupServiceLevels)
+INSERT INTO [Messages] VALUES ('Setup.ServiceLevels.lblTitle', 'Service Levels Offered');
+INSERT INTO [Messages] VALUES ('FormSetupServiceLevels.lblServiceTypeHeading', 'Service level');
+INSERT INTO [Messages] VALUES ('FormSetupServiceLEvels.lblPick', 'Pick up to three');
+INSERT INTO [Messages] VALUES ('FormSetupServiceLevels.errNeedAtLeastOne', 'Pick at least one service level.');
+INSERT INTO [Messages] VALUES ('FormSetupServiceLevels.errTooManyPicked', 'Pick at most three service levels.');
+-- the hard disk import and export (FormSetupHardDisk)
+INSERT INTO [Messages] VALUES ('FormSystemConfig.lblHDDStorage', 'Hard Disk');
+INSERT INTO [Messages] VALUES ('FormSystemConfig.EnableHDInput', 'Import files from the hard disk');
+INSERT INTO [Messages] VALUES ('FormSystemConfig.EnableHDExport', 'Export orders to the hard disk');
+INSERT INTO [Messages] VALUES ('FormSystemConfig.ImportGroupTitle', 'Import');
+INSERT INTO [Messages] VALUES ('FormSystemConfig.ExportGroupTitle', 'Export');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.Browse', 'Browse');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportNetworkPath', 'Folder');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportIsLocal', 'This computer');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportIsNetwork', 'Network folder');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ImportIsLocal', 'This computer');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.FileExportBrowseDialogPrompt', 'Choose the export folder');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.FileImportBrowseDialogPrompt', 'Choose the import folder');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ImportNetworkPathInvalid', 'The import folder cannot be used.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ImportNetworkPathMissing', 'Enter the import folder.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ImportNetworkPathDoesNotExist', 'The import folder does not exist.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ImportNetworkPathNotFullyQualified', 'Enter the import folder as \\server\share\folder.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportNetworkPathInvalid', 'The export folder cannot be used.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportNetworkPathMissing', 'Enter the export folder.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportNetworkPathDoesNotExist', 'The export folder does not exist.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportNetworkPathNotFullyQualified', 'Enter the export folder as \\server\share\folder.');
+INSERT INTO [Messages] VALUES ('FormSetupHardDisk.ExportNetworkPathCouldNotCreateFile', 'The export folder cannot be written to.');
 CREATE TABLE [Text Category_English - US] ([Text Category] TEXT PRIMARY KEY, [Font Name] TEXT, [Font Size] REAL,
   [Font Weight] INTEGER, [Font Italic] BIT, [Font Underline] BIT, [Font Strikethrough] BIT);
 INSERT INTO [Text Category_English - US] VALUES ('Transaction', 'DejaVu Sans', 16, 700, 0, 0, 0);
