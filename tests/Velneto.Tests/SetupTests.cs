@@ -600,6 +600,70 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(BorderSelection));
         }
 
+        // The setup menu's CMS button (208 CMSButtonController) is offered only with the CMS device enabler, off in the
+        // shipped kiosk; launched, it opens the CMS screen, whose Previous returns to the setup menu.
+        static void CmsSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var button = Assert.IsType<FormSetupMain>(ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupCMSButton");
+            Assert.False(button.CanLaunchUIP());
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            var cms = Assert.IsType<FormSetupCMSController>(Assert.IsType<FormSetupCMS>(ActiveView).Controller);
+            cms.HandlePrevious();
+            Assert.IsType<FormSetupMain>(ActiveView);
+        }
+
+        [Fact]
+        public void CmsScreenIsReachedFromTheSetupMenuAndReturnsToIt()
+        {
+            InFreshDomain(() => Run(CmsSetup));
+        }
+
+        // The install software screen (208) leads on by the install media found: a border media to install borders.
+        static void InstallSoftwareLeadsToInstallBorders()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var button = Assert.IsType<FormSetupMain>(ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupInstallSoftwareButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            var install = Assert.IsType<FormInstallSoftwareController>(Assert.IsType<FormInstallSoftware>(ActiveView).Controller);
+            Assert.False(install.NavigateInstall(new System.Collections.Generic.List<InstallMediaType> { InstallMediaType.Border }));
+            Assert.IsType<FormInstallBordersXL>(ActiveView);
+        }
+
+        [Fact]
+        public void InstallSoftwareWithABorderMediaOpensInstallBorders()
+        {
+            InFreshDomain(() => Run(InstallSoftwareLeadsToInstallBorders));
+        }
+
+        // The manage borders screen (078) lists the installed borders (none shipped); its Done returns to the setup menu.
+        // The show/hide borders screen's Save, nothing changed, returns there too.
+        static void ManageAndShowHideBorders()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupManageBordersButton").Controller).LaunchUIP();
+            var manage = Assert.IsType<FormManageBorders>(ActiveView);
+            Assert.Equal(0, ((FormManageBordersController)manage.Controller).ContentInstalledCount);
+            manage.HandleAction();
+            menu = Assert.IsType<FormSetupMain>(ActiveView);
+
+            ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupShowHideBordersButton").Controller).LaunchUIP();
+            var showHide = Assert.IsType<FormShowHideBorders>(ActiveView);
+            Assert.False(((FormShowHideBordersController)showHide.Controller).hasDataChanged());
+            showHide.HandleAction();
+            Assert.IsType<FormSetupMain>(ActiveView);
+        }
+
+        [Fact]
+        public void ManageBordersAndShowHideBordersReturnToTheSetupMenu()
+        {
+            InFreshDomain(() => Run(ManageAndShowHideBorders));
+        }
+
         // The setup menu's Load Settings button opens FormFindSettingsGroupsXL, whose progress dialog looks for the
         // settings CD on its own thread; with no settings CD the dialog ends without OK and "badSettingsCD" leads back
         // to the setup menu.
