@@ -45,6 +45,67 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(DL2100PrinterSetup));
         }
 
+        // The setup menu's printer setup button (087 SetupPrintersButtonController) is offered only on a kiosk with a
+        // base cabinet (none shipped); launched, it opens the printer setup, whose colour adjust returns to it and whose
+        // Previous returns to the setup menu.
+        static void PrinterSetupMain()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var button = Assert.IsType<FormSetupMain>(SetupTests.ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton");
+            Assert.False(button.CanLaunchUIP());
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var controller = Assert.IsType<FormSetupPrinterMainController>(Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView).Controller);
+            Assert.Equal("6800", controller.PrinterModel);
+            controller.doColorAdjust();
+            var colour = Assert.IsType<FormSetupPrinterColorAdjust>(SetupTests.ActiveView);
+            ((KioskFormController)colour.Controller).Navigator.Navigate("previous");
+            Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView);
+            controller.Navigator.Navigate("previous");
+            Assert.IsType<FormSetupMain>(SetupTests.ActiveView);
+        }
+
+        [Fact]
+        public void PrinterSetupIsReachedFromTheSetupMenuAndReturnsToIt()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(PrinterSetupMain));
+        }
+
+        // The printer setup's calibration (185) prints the calibration target first: with no print server here the
+        // print does not start (DialogCalibrationDone's outcome 1) and the calibration returns to the printer setup.
+        static void PrinterCalibration()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var seen = new System.Collections.Generic.List<string>();
+            using (var answerer = new Timer { Interval = 200 })
+            {
+                answerer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray())
+                    {
+                        seen.Add(box.MessageDatabaseKey);
+                        box.Close();
+                    }
+                    foreach (var wait in Application.OpenForms.OfType<Velneto.PM.Views.Calibration.DialogCalibrationWait>().ToArray())
+                        wait.Close();
+                };
+                answerer.Start();
+
+                TaskEndMonitor.TopLevelAction("MainMenuSetup");
+                ((ILaunchUIP)((Control)SetupTests.ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton").Controller).LaunchUIP();
+                ((FormSetupPrinterMainController)Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView).Controller).doCalibration();
+                Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView);
+                Assert.Contains("DialogCalibrationDone.Result1", seen);
+            }
+        }
+
+        [Fact]
+        public void PrinterCalibrationWhosePrintDoesNotStartReturnsToThePrinterSetup()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(PrinterCalibration));
+        }
+
         // The DL2100 setup's network connection opens the network device screen (152) for the DL2100; its manual
         // configuration opens the typed-address screen; each one's Cancel returns to the screen before.
         static void DL2100NetworkDevice()
