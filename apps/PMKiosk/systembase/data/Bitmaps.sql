@@ -6,3 +6,10 @@ CREATE TABLE [Messages] ([Message Description] TEXT PRIMARY KEY, [English - US] 
 -- the page/picture scroller under the composition screens (FormBorderComposition2 smoothScrollBox1, 677x195; the photo
 -- book screens): its background, less its border and scroll button, is the scroller's sliding background
 INSERT INTO [Messages] VALUES ('Photobook.PageScrollerBackground', '{system-base}\graphics\Photobook\PageScrollerBackground.png');
+-- the thumbnail cell of the thumbnail screen (FormBatchSelectTN6 InitializeImageCell, TN6ImageCell/TN8ImageCellXL): the
+-- collapsed cell takes the regular background's size (picture 243x243 at 28,38, product label to 323), the expanded cell
+-- the expanded background's (302x479, its quantity and edits buttons); the selection icon is 32x32 at the top left
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground1', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground1', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.UnselectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.SelectedIcon', '{system-base}\graphics\TN6ImageCell\SelectedIcon.png');
