@@ -188,6 +188,8 @@ namespace Velneto.Tests
                 Pump(() => cache.GetImage(0, out first) && cache.GetImage(1, out second));
                 Assert.True(first.Width > 0 && second.Height > 0);
                 var view = (Velneto.PM.Views.Preview.FormBatchSelectTN6)ActiveView();
+                var cell = view.Controls.Find("imageCell0", true)[0];   // sized by its regular background: holds the picture
+                Assert.True(cell.ClientRectangle.Contains(cell.Controls.Find("imaViewer", false)[0].Bounds));
                 var selectAll = (Control)typeof(Velneto.PM.Views.Preview.FormBatchSelectTN6)
                     .GetField("buttonSelectAll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selectAll, new object[] { EventArgs.Empty });
