@@ -464,6 +464,163 @@ namespace Velneto.Tests
             }));
         }
 
+        // The summary print worker's ThermalReceipt task (settings written here, as the shipped ones leave it off: the value
+        // that enables it, the receipt layout, the kiosk's, and the pricing helper its block builders read; the device
+        // RECEIPTPRINTEXPORTERDEVICE) prints the order's receipt on the receipt print exporter device, which writes each
+        // page as a picture in the order's folder of the customer assets. (Adding each page to the order as a print finds
+        // the pages as "<folder>\\page_image_N.jpg", a Windows path, so no page is added here.)
+        [Fact]
+        public void SummaryPrintWorkersThermalReceiptPrintsTheOrdersReceiptIntoTheOrdersFolder()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                var systemBase = Environment.GetEnvironmentVariable("SYSTEMBASE");
+                var sets = Path.Combine(systemBase, "config", "sets");
+                File.WriteAllText(Path.Combine(sets, "DeviceManager.xml"), File.ReadAllText(Path.Combine(sets, "DeviceManager.xml")).Replace("</Configuration>",
+                    "<Key Name=\"RECEIPTPRINTEXPORTERDEVICE\"><Value Name=\"Class\">Velneto.RetailPlatform.ReceiptPrintExporterDevice.ReceiptPrintExporterDevice, Velneto</Value>" +
+                    "<Value Name=\"PrivateDatastore\">ReceiptPrinterDevicePrivate</Value></Key></Configuration>"));
+                File.WriteAllText(Path.Combine(sets, "SummaryPrintWorker.xml"), File.ReadAllText(Path.Combine(sets, "SummaryPrintWorker.xml")).Replace("</Configuration>",
+                    "<Value Name=\"ThermalReceiptEnabledValueName\">SummaryPrintWorker\\ThermalReceipt</Value><Value Name=\"ThermalReceipt\">true</Value>" +
+                    "<Value Name=\"ThermalReceiptLayoutFile\">KpkReceiptLayoutFile</Value><Key Name=\"ReceiptBlockBuilderData\"><Key Name=\"pricing-helper\">" +
+                    "<Value Name=\"Assembly\">Velneto</Value><Value Name=\"Type\">Velneto.PM.AppObjects.PricingHelper</Value></Key></Key></Configuration>"));
+                var orderId = NewOrder("1234");
+                var wrapper = new WorkerWrapper("RpSummaryPrintWorker.SummaryPrintWorker, Velneto");
+                int reason;
+                Assert.True(wrapper.DoTask((int)orderId, "ThermalReceipt", 1, TimeSpan.FromSeconds(30), out reason));
+                var page = Path.Combine(systemBase, "customer", "Order_" + orderId, "page_image_1.jpg");
+                using (var image = System.Drawing.Image.FromFile(page))
+                    Assert.True(image.Height > 0);
+            }));
+        }
+
+        // A Cumulus service operation (278, TorvaDor) as the RSS web services ask who calls them: the kind of the call's
+        // credentials (from its Authorization header), the app they name and whether they are valid for customer-7.
+        [ServiceContract]
+        public interface ICumulusCaller
+        {
+            [OperationContract]
+            string Caller();
+        }
+
+        public class CumulusCaller : ICumulusCaller
+        {
+            public string Caller()
+            {
+                var credentials = TorvaDor.CredentialsFactory.GetCredentials();
+                return credentials.GetType().Name + " " + TorvaDor.CumulusCredentials.CurrentAppId + " " + credentials.AreValidForUser("customer-7");
+            }
+        }
+
+        // The answers of that operation, hosted on this machine, to a SOAP call with each Authorization header given.
+        static string[] CallCumulusService(params string[] authorizations)
+        {
+            const string address = "http://localhost:28911/CumulusCaller";
+            var host = new ServiceHost(typeof(CumulusCaller), new Uri(address));
+            host.AddServiceEndpoint(typeof(ICumulusCaller), new BasicHttpBinding(), "");
+            host.Open();
+            try
+            {
+                return authorizations.Select(authorization =>
+                {
+                    var request = (HttpWebRequest)WebRequest.Create(address);
+                    request.Method = "POST";
+                    request.ContentType = "text/xml; charset=utf-8";
+                    request.Headers["SOAPAction"] = "\"http://tempuri.org/ICumulusCaller/Caller\"";
+                    request.Headers[HttpRequestHeader.Authorization] = authorization;
+                    var body = System.Text.Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><Caller xmlns=\"http://tempuri.org/\" /></s:Body></s:Envelope>");
+                    using (var stream = request.GetRequestStream())
+                        stream.Write(body, 0, body.Length);
+                    using (var response = request.GetResponse())
+                        return System.Xml.Linq.XDocument.Load(response.GetResponseStream()).Descendants(System.Xml.Linq.XName.Get("CallerResult", "http://tempuri.org/")).Single().Value;
+                }).ToArray();
+            }
+            finally { host.Close(); }
+        }
+
+        static string Basic(string user, string password)
+        {
+            return "Basic " + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(user + ":" + password));
+        }
+
+        // The apps the Cumulus services trust (set TrustSettings, key TrustedUsers\<app>), written into the system base.
+        static void WriteTrustSettings(string trustedUsers)
+        {
+            var config = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "config");
+            File.WriteAllText(Path.Combine(config, "sets", "TrustSettings.xml"), "<Configuration><Key Name=\"TrustedUsers\">" + trustedUsers + "</Key></Configuration>");
+            var master = Path.Combine(config, "master.xml");
+            File.WriteAllText(master, File.ReadAllText(master).Replace("</MasterConfig>",
+                "<ConfigSetDef Name=\"TrustSettings\" SetType=\"Xml\" Location=\"{config}\\sets\\TrustSettings.xml\" /></MasterConfig>"));
+        }
+
+        static string Base64Url(byte[] bytes)
+        {
+            return Convert.ToBase64String(bytes).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+        }
+
+        // Who calls a Cumulus service: a trusted app by its basic credentials (here the app it stands in for), valid for no
+        // one customer; an app that signed a customer in before (CumulusAuthTokenFactory: the auth token kept in the object
+        // store), by the token's SOA token as its password, valid for that customer only; an app by a customer's bearer
+        // token (a JWT signed RS256), valid for its customer once the signature checks out against the identity provider's
+        // keys (SOAPrivate\Identity: each policy's metadata names the keys' address; a stand-in provider here). A password
+        // that is neither the app's nor a token, and a bearer token of another signature, are not valid. (One test, one
+        // service host: Mono crashes on a second HTTP service host in another domain.)
+        [Fact]
+        public void CumulusCallsAreTheirAppsAndValidOnlyForTheCustomerOfTheirTokenOrSignature()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                WriteTrustSettings("<Key Name=\"KIOSK\"><Value Name=\"credentials\">secret</Value><Value Name=\"impersonate\">STORE</Value></Key>");
+                var soa = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "config", "sets", "SOAPrivate.xml");
+                File.WriteAllText(soa, File.ReadAllText(soa).Replace("</Configuration>",
+                    "<Key Name=\"Identity\"><Value Name=\"Tenant\">velneto</Value><Value Name=\"PolicyIds\">signin</Value>" +
+                    "<Value Name=\"MetadataEndpointFormat\">http://localhost:28912/{0}/{1}/metadata</Value>" +
+                    "<Value Name=\"SecurityTokensAutoRefreshIntervalInHours\">24</Value></Key></Configuration>"));
+                TorvaDor.CumulusAuthToken token7, token8;
+                string soaToken;
+                TorvaDor.CumulusAuthTokenFactory.CreateAuthTokenAndSoaToken("fb-7", "customer-7", "facebook", "photos", out token7, out soaToken);
+                TorvaDor.CumulusAuthTokenFactory.CreateAuthTokenAndSoaToken("fb-8", "customer-8", "facebook", "photos", out token8, out soaToken);
+                using (var rsa = new System.Security.Cryptography.RSACryptoServiceProvider(2048))
+                {
+                    var key = rsa.ExportParameters(false);
+                    var provider = new HttpListener();
+                    provider.Prefixes.Add("http://localhost:28912/");
+                    provider.Start();
+                    new Thread(() =>
+                    {
+                        try
+                        {
+                            while (true)
+                            {
+                                var context = provider.GetContext();
+                                var answer = System.Text.Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath == "/velneto/signin/metadata"
+                                    ? "{\"jwks_uri\":\"http://localhost:28912/keys\"}"
+                                    : "{\"keys\":[{\"kid\":\"k1\",\"use\":\"sig\",\"kty\":\"RSA\",\"n\":\"" + Base64Url(key.Modulus) + "\",\"e\":\"" + Base64Url(key.Exponent) + "\"}]}");
+                                context.Response.OutputStream.Write(answer, 0, answer.Length);
+                                context.Response.Close();
+                            }
+                        }
+                        catch (Exception) { }
+                    }) { IsBackground = true }.Start();
+                    try
+                    {
+                        var exp = (int)(DateTime.UtcNow.AddHours(1) - new DateTime(1970, 1, 1)).TotalSeconds;
+                        var jwt = Base64Url(System.Text.Encoding.UTF8.GetBytes("{\"typ\":\"JWT\",\"alg\":\"RS256\",\"kid\":\"k1\"}")) + "." +
+                            Base64Url(System.Text.Encoding.UTF8.GetBytes("{\"exp\":" + exp + ",\"iss\":\"https://login.example/\",\"aud\":\"MOBILE\",\"oid\":\"customer-7\"}"));
+                        var signature = rsa.SignData(System.Text.Encoding.UTF8.GetBytes(jwt), "SHA256");
+                        Assert.Equal(new[]
+                        {
+                            "TrustedUserCredentials STORE False", "InvalidCredentials  False",
+                            "TokenBasedCredentials MOBILE True", "TokenBasedCredentials MOBILE False",
+                            "BearerTokenCredentials MOBILE True", "BearerTokenCredentials  False",
+                        }, CallCumulusService(Basic("KIOSK", "secret"), Basic("KIOSK", "wrong"),
+                            Basic("MOBILE", token7.SOAToken), Basic("MOBILE", token8.SOAToken),
+                            "Bearer " + jwt + "." + Base64Url(signature), "Bearer " + jwt + "." + Base64Url(new byte[signature.Length])));
+                    }
+                    finally { provider.Close(); }
+                }
+            }));
+        }
+
         // A worker that the wrapper did not initialize refuses the task with the wrapper's reason for that.
         [Fact]
         public void OrderMassagerWorkerRefusesATaskBeforeItIsInitialized()

@@ -140,8 +140,8 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
                                 }
 
                                 // cause the code below to only pack one line node per page.
-                                lineNodeIndex = startLineNode;
-                                sequenceHeight = bodyLineNodes[lineNodeIndex].Height;
+                                lineNodeIndex = startLineNode + 1;
+                                sequenceHeight = bodyLineNodes[startLineNode].Height;
                             }
                             // by now the line nodes are all set to have AllowPageBreak set, so add as many line nodes as
                             // possible to this page until either we are out of nodes, or we break out of the loop because
