@@ -162,6 +162,35 @@ namespace Velneto.Tests
             }));
         }
 
+        // The Enablers group saves each listed enabler's on/off through EnablerHelperImportExport; loaded into a fresh
+        // system base (without the group's Cfg EnabledList file), an enabler saved on is enabled again.
+        [Fact]
+        public void SaveLoadSettingsMgrLoadsTheEnablersOnOffIntoAFreshSystemBase()
+        {
+            string save = Path.Combine(Path.GetTempPath(), "pmcore-save-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("PMCORE_SAVE", save);
+            try
+            {
+                InFreshDomain(() => Run(() =>
+                {
+                    Assert.Null(EnablerManager.EnableThis("Lab"));
+                    Assert.Null(SaveLoadSettingsMgr.Instance.SaveSettings(Environment.GetEnvironmentVariable("PMCORE_SAVE"), new[] { "Enablers" }));
+                }));
+                File.Delete(Path.Combine(save, "Enablers", "EnabledList.xml"));
+                InFreshDomain(() => Run(() =>
+                {
+                    Assert.False(EnablerManager.IsDeviceEnabled("Lab"));
+                    Assert.Null(SaveLoadSettingsMgr.Instance.LoadSettings(Environment.GetEnvironmentVariable("PMCORE_SAVE"), new[] { "Enablers" }, false));
+                    Assert.True(EnablerManager.IsDeviceEnabled("Lab"));
+                }));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PMCORE_SAVE", null);
+                try { Directory.Delete(save, true); } catch (IOException) { }
+            }
+        }
+
         // EnablerManager answers from the shipped EnablerManager settings: the thermal printer is enabled and the lab is
         // not (nor its category), the Prints application (thermal printer) is and the DL2100 setup (its driver) is not;
         // enabling an enabler that is not in the settings gives a fatal error.
