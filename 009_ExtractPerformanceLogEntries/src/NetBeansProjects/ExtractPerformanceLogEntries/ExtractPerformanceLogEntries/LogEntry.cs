@@ -75,7 +75,7 @@ namespace ExtractPerformanceLogEntries
 
         public String ElapsedTime
         {
-            get { return (String)mFields["ElapsedTime"]; }
+            get { return (String)mFields["Elapsed Time"]; }
             set { mFields["Elapsed Time"] = value; }
         }
 
