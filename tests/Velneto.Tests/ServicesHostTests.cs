@@ -81,17 +81,31 @@ namespace Velneto.Tests
         // gateway of sets/MessageServices.xml (a stand-in on this machine); a cancelled order gets the problem message
         // and no completion message after it. The flow controller that raises these events is the CyteRa COM server,
         // which Mono cannot create: the test hands the sender's event handlers the events.
-        static int NewOrderOfCustomer(string orderNumber, string phone)
+        static int NewOrderOfCustomer(string orderNumber, string address, string notificationFieldName = "phone2")
         {
             object orderId;
             var order = (IRow)new BOFactory().CreateBO("Order", out orderId);
             order["orderNumber"] = orderNumber;
             var customer = (IRow)order.AddChild("Customer");
-            customer["phone2"] = phone;
-            customer["notificationFieldName"] = "phone2";
+            customer[notificationFieldName] = address;
+            customer["notificationFieldName"] = notificationFieldName;
             order.Update(true);
             order.Dispose();
             return Convert.ToInt32(orderId);
+        }
+
+        // Hands the sender's event handlers the events (handler name, order id, ...), then lets it process them.
+        static void OrderMessageSenderProcesses(params object[] events)
+        {
+            var type = typeof(Velneto.RetailPlatform.MessageServices.OrderMessageSender);
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var sender = Activator.CreateInstance(type, true);
+            type.GetField("mOrdersCanceled", flags).SetValue(sender,
+                Activator.CreateInstance(type.Assembly.GetType("Velneto.RetailPlatform.MessageServices.OrderIdCollection"), "OrdersCanceled", null));
+            type.GetField("mFlowNotifications", flags).SetValue(sender, new Velneto.RetailPlatform.MessageServices.FlowNotificationQueue());
+            for (int i = 0; i < events.Length; i += 2)
+                type.GetMethod((string)events[i], flags).Invoke(sender, new[] { events[i + 1] });
+            type.GetMethod("ProcessFlowNotifications", flags).Invoke(sender, null);
         }
 
         [Fact]
@@ -120,16 +134,8 @@ namespace Velneto.Tests
                 {
                     int completed = NewOrderOfCustomer("5001", "5551234");
                     int cancelled = NewOrderOfCustomer("5002", "5559876");
-                    var type = typeof(Velneto.RetailPlatform.MessageServices.OrderMessageSender);
-                    var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-                    var sender = Activator.CreateInstance(type, true);
-                    type.GetField("mOrdersCanceled", flags).SetValue(sender,
-                        Activator.CreateInstance(type.Assembly.GetType("Velneto.RetailPlatform.MessageServices.OrderIdCollection"), "OrdersCanceled", null));
-                    type.GetField("mFlowNotifications", flags).SetValue(sender, new Velneto.RetailPlatform.MessageServices.FlowNotificationQueue());
-                    type.GetMethod("FlowEvents_OrderCompleted", flags).Invoke(sender, new object[] { completed });
-                    type.GetMethod("FlowEvents_OrderCancelling", flags).Invoke(sender, new object[] { cancelled });
-                    type.GetMethod("FlowEvents_OrderCompleted", flags).Invoke(sender, new object[] { cancelled });
-                    type.GetMethod("ProcessFlowNotifications", flags).Invoke(sender, null);
+                    OrderMessageSenderProcesses("FlowEvents_OrderCompleted", completed, "FlowEvents_OrderCancelling", cancelled,
+                        "FlowEvents_OrderCompleted", cancelled);
                 }));
             }
             finally
@@ -141,6 +147,51 @@ namespace Velneto.Tests
             Assert.Equal("Your photo order 5001 has been printed. Additional packaging time may be required.", messages[0]["message"]);
             Assert.Equal("5559876", messages[1]["to"]);
             Assert.Equal("There was a problem with your photo order 5002.", messages[1]["message"]);
+        }
+
+        // A customer who asked for an e-mail (notificationFieldName email) gets the success message from the SMTP server
+        // of sets/MessageServices.xml (a stand-in on this machine that keeps each message's recipients and DATA).
+        [Fact]
+        public void OrderMessageSenderEmailsTheCustomerOfACompletedOrder()
+        {
+            var mail = new System.Text.StringBuilder();
+            var server = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 28791);
+            server.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    using (var client = server.AcceptTcpClient())
+                    using (var stream = client.GetStream())
+                    using (var reader = new StreamReader(stream))
+                    using (var writer = new StreamWriter(stream) { AutoFlush = true, NewLine = "\r\n" })
+                    {
+                        writer.WriteLine("220 localhost");
+                        bool data = false;
+                        for (string line; (line = reader.ReadLine()) != null; )
+                        {
+                            lock (mail) mail.AppendLine(line);
+                            if (data && line != ".") continue;
+                            data = line.StartsWith("DATA");
+                            writer.WriteLine(data ? "354 go on" : line.StartsWith("QUIT") ? "221 bye" : "250 ok");
+                        }
+                    }
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                InKioskSystemBase(() => Run(() =>
+                    OrderMessageSenderProcesses("FlowEvents_OrderCompleted", NewOrderOfCustomer("5003", "shopper@localhost", "email"))));
+            }
+            finally
+            {
+                server.Stop();
+            }
+            string sent;
+            lock (mail) sent = mail.ToString();
+            Assert.Contains("RCPT TO:<shopper@localhost>", sent);
+            Assert.Contains("Your photo order 5003 has been printed.", sent);
         }
 
         // The Net2Retail machine's order tracker: it takes the flow notifications of the orders it knows.
