@@ -19,7 +19,7 @@ namespace Velneto.Tests
     [Collection("SystemBase")]
     public class ServicesHostTests
     {
-        static string CopyOfKioskSystemBase()
+        internal static string CopyOfKioskSystemBase()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "apps", "PMKiosk", "systembase")))
@@ -832,7 +832,7 @@ namespace Velneto.Tests
         }
 
         // A host program of the test's folder, started on a system base.
-        static Process StartProgram(string exe, string systemBase)
+        internal static Process StartProgram(string exe, string systemBase)
         {
             var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\"")
             {
@@ -847,7 +847,7 @@ namespace Velneto.Tests
             return program;
         }
 
-        static void StopProgram(Process program, string systemBase)
+        internal static void StopProgram(Process program, string systemBase)
         {
             if (!program.HasExited)
                 program.Kill();

@@ -80,6 +80,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     while ((nextCmd = _cq.GetNextCommand()) != null)
                     {
                         nextCmd.CmdAddServerError(ServerError.MobileStreamReadException);
+                        nextCmd.CommandReceived = true;
                         nextCmd.IPRWaitEvent.Set();
                     }
                     _cq.CleanQueue();
