@@ -1,4 +1,4 @@
-// Stand-in for the maker's imaging engine COM library IMXPRODUCTCTSCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing.
+// Stand-in for the maker's imaging engine COM library IMXPRODUCTCTSCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing; the CTS document (ImxProductCtsClass) answers its file's canvas and image holes.
 namespace IMXPRODUCTCTSCTRLLib
 {
     public interface IImxCtsCalendarInfo
@@ -48,21 +48,30 @@ namespace IMXPRODUCTCTSCTRLLib
         double GetHeight(int p0);
         double GetWidth(int p0);
     }
+    // The layout of its CTS file (Filename, a name the path accessor qualifies), read as the product definitions read it:
+    // the canvas' size in its units, and each image hole's place and size as fractions of the canvas.
     public class ImxProductCtsClass : global::IMXPRODUCTCTSCTRLLib.IImxProductCts
     {
-        public string Filename { get; set; }
-        public double GetHeight(int p0) { return default; }
+        private global::Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions.ProductDefinition _layout;
+        private string _filename;
+        public string Filename
+        {
+            get { return _filename; }
+            set { _filename = value; _layout = new global::Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions.ProductDefinition((string)null, value); }
+        }
+        public double GetHeight(int p0) { return _layout == null ? 0.0 : _layout.CanvasHeight; }
         public string GetTextInHoleByName(string textHoleName) { return default; }
-        public double GetWidth(int p0) { return default; }
+        public double GetWidth(int p0) { return _layout == null ? 0.0 : _layout.CanvasWidth; }
         public int NumImageHoles { get; set; }
         public int NumTextHoles { get; set; }
         public void SetTextInHoleByName(string textHoleName, string textHoleValue) { }
         public int get_CompositionGroup(int i) { return default; }
-        public double get_CompositionHeight(int imageIndex) { return default; }
-        public double get_CompositionWidth(int imageIndex) { return default; }
+        public double get_CompositionHeight(int imageIndex) { return HasHole(imageIndex) ? _layout.GetImageHoleCompositionHeight(imageIndex) / _layout.CanvasHeight : 0.0; }
+        public double get_CompositionWidth(int imageIndex) { return HasHole(imageIndex) ? _layout.GetImageHoleCompositionWidth(imageIndex) / _layout.CanvasWidth : 0.0; }
         public bool get_ForcePrintBorder() { return default; }
         public char get_PrintPropertyV() { return default; }
-        public double get_XLocation(int imageIndex) { return default; }
-        public double get_YLocation(int imageIndex) { return default; }
+        public double get_XLocation(int imageIndex) { return HasHole(imageIndex) ? _layout.GetImageHoleXLocation(imageIndex) / _layout.CanvasWidth : 0.0; }
+        public double get_YLocation(int imageIndex) { return HasHole(imageIndex) ? _layout.GetImageHoleYLocation(imageIndex) / _layout.CanvasHeight : 0.0; }
+        private bool HasHole(int imageIndex) { return _layout != null && _layout.HasImageHoleInformation && imageIndex >= 0 && imageIndex < _layout.InputCount; }
     }
 }

@@ -926,6 +926,15 @@ INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Ty
 INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('GreetingCard5x7Folded', 1, 299, 299, 0, 0);
 INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Greeting_FoldedPhoto', 'Folded Photo Greeting Cards', 21);
 INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Greeting_FoldedPhoto', 'GreetingCard5x7Folded', 1);
+-- an ID photo sheet (the IDPhotos item, off as shipped; IDPhotoAppController's default product, ThermalSettingsValues
+-- PrintProductsPhotoIDSizeDefault): six US passport photos of 2x2 inches on a 6x4 print, its layout a CTS file with six
+-- picture holes (SpecFileName), in category ProdCat_PhotoId
+INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [SpecFileName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (22, 'PhotoID 6@2x2', 'US Passport Photos (6 at 2x2)', '{content-root}\PhotoID\PhotoID6at2x2.cts', 'PhotoID', '1', 'Product', 6, 4, 6, 22);
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('PhotoID 6@2x2', 'Local', 'Instant', 'Glossy', 22, 'PhotoID 6@2x2');
+INSERT INTO [PriceableItem] ([PriceableItemId], [ItemName], [UIName], [UPC], [Type], [categoryname], [SortValue]) VALUES ('PhotoID 6@2x2', 'US Passport Photos (6 at 2x2)', 'US Passport Photos (6 at 2x2)', '000000000220', 'Product', 'PhotoID', 22);
+INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePriceInMoolah], [BandPriceInUnits], [BandPriceInMoolah]) VALUES ('PhotoID 6@2x2', 1, 799, 799, 0, 0);
+INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_PhotoId', 'ID Photos', 22);
+INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_PhotoId', 'PhotoID 6@2x2', 1);
 -- the greeting card design of the 5x7 folded card (GREET; the content service's content tables; its assets: Assets.xml
 -- and the card face's layout, a CTS file with one picture hole, and its glyph, in the StorageLocation folder): class and
 -- usage as sets/MyGreetingsPrivate.xml filters the product's designs (CardClass, CardUsage), the card's aspect ratio
