@@ -4,6 +4,7 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
     using System.Collections.Generic;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
+    using System.Threading;
     using Velneto.RetailPlatform.Config;
 
     /// <summary>
@@ -80,146 +81,162 @@ namespace Velneto.RetailPlatform.ContentService.ServiceRef
 
         #endregion
 
+        // Mono's HTTP client goes on with a call on the caller's synchronization context: a call made on the kiosk's UI
+        // thread, which waits for the answer, now and then waited until its timeout. The calls run without one.
+        private T Call<T>(Func<T> call)
+        {
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
+
         #region IContentService
 
         public ContentInfo RemoveContentInfoLinkedClassification(string submitterId, Language language, string contentId, Classification[] removeClassification)
         {
-            return Channel.RemoveContentInfoLinkedClassification(submitterId, language, contentId, removeClassification);
+            return Call(() => Channel.RemoveContentInfoLinkedClassification(submitterId, language, contentId, removeClassification));
         }
 
         public ContentInfo RefreshContentInfoUpdatedDate(string submitterId, Language language, string contentId)
         {
-            return Channel.RefreshContentInfoUpdatedDate(submitterId, language, contentId);
+            return Call(() => Channel.RefreshContentInfoUpdatedDate(submitterId, language, contentId));
         }
 
         public GetContentResponse GetEmptyDesigns(string submitterId, string designType, Language language, int startingOffset, int numberToReturn)
         {
-            return Channel.GetEmptyDesigns(submitterId, designType, language, startingOffset, numberToReturn);
+            return Call(() => Channel.GetEmptyDesigns(submitterId, designType, language, startingOffset, numberToReturn));
         }
 
         public GetGroupsResponse GetGroups(string submitterId, Language language, Filter[] filters, GroupingType[] groupsToGet)
         {
-            return Channel.GetGroups(submitterId, language, filters, groupsToGet);
+            return Call(() => Channel.GetGroups(submitterId, language, filters, groupsToGet));
         }
 
         public GetGroupsResponse GetGroups2(string submitterId, Language language, Filter[] filters, GroupingType[] groupsToGet, bool metricTranslations)
         {
-            return Channel.GetGroups2(submitterId, language, filters, groupsToGet, metricTranslations);
+            return Call(() => Channel.GetGroups2(submitterId, language, filters, groupsToGet, metricTranslations));
         }
 
         public GetContentResponse GetContent(string submitterId, Language language, Filter[] filters, int startingOffset, int numberToReturn)
         {
-            return Channel.GetContent(submitterId, language, filters, startingOffset, numberToReturn);
+            return Call(() => Channel.GetContent(submitterId, language, filters, startingOffset, numberToReturn));
         }
 
         public GetContentResponse GetContentEx(string submitterId, Language language, Filter[] filters, int startingOffset, int numberToReturn, SortType sortType)
         {
-            return Channel.GetContentEx(submitterId, language, filters, startingOffset, numberToReturn, sortType);
+            return Call(() => Channel.GetContentEx(submitterId, language, filters, startingOffset, numberToReturn, sortType));
         }
 
         public GetContentResponse GetContentEx2(string submitterId, Language language, Filter[] filters, int startingOffset, int numberToReturn, SortType sortType, Omit omissions)
         {
-            return Channel.GetContentEx2(submitterId, language, filters, startingOffset, numberToReturn, sortType, omissions);
+            return Call(() => Channel.GetContentEx2(submitterId, language, filters, startingOffset, numberToReturn, sortType, omissions));
         }
 
         public GetContentResponse GetContentForSearchOptions(string submitterId, SearchOptions searchOptions, int startingOffset, int numberToReturn)
         {
-            return Channel.GetContentForSearchOptions(submitterId, searchOptions, startingOffset, numberToReturn);
+            return Call(() => Channel.GetContentForSearchOptions(submitterId, searchOptions, startingOffset, numberToReturn));
         }
 
         public GetContentResponse GetContentForDesignWithSearchOptions(string submitterId, SearchOptions searchOptions, string designType, string designId, int startingOffset, int numberToReturn)
         {
-            return Channel.GetContentForDesignWithSearchOptions(submitterId, searchOptions, designType, designId, startingOffset, numberToReturn);
+            return Call(() => Channel.GetContentForDesignWithSearchOptions(submitterId, searchOptions, designType, designId, startingOffset, numberToReturn));
         }
 
         public ContentInfo GetContentInfo(string submitterId, Language language, string contentId)
         {
-            return Channel.GetContentInfo(submitterId, language, contentId);
+            return Call(() => Channel.GetContentInfo(submitterId, language, contentId));
         }
 
         public string GetContentLocalPath(string submitterId, Language language, string contentId)
         {
-            return Channel.GetContentLocalPath(submitterId, language, contentId);
+            return Call(() => Channel.GetContentLocalPath(submitterId, language, contentId));
         }
 
         public ContentInfo GetContentClassifications(string submitterId, Language language, string contentId)
         {
-            return Channel.GetContentClassifications(submitterId, language, contentId);
+            return Call(() => Channel.GetContentClassifications(submitterId, language, contentId));
         }
 
         public GetAssetsResponse GetAssets(string submitterId, Language language, string contentId, Resolution res)
         {
-            return Channel.GetAssets(submitterId, language, contentId, res);
+            return Call(() => Channel.GetAssets(submitterId, language, contentId, res));
         }
 
         public GetContentSearchStartersResponse GetContentSearchStarters(string submitterId, Language language)
         {
-            return Channel.GetContentSearchStarters(submitterId, language);
+            return Call(() => Channel.GetContentSearchStarters(submitterId, language));
         }
 
         public GetContentSearchStartersResponse GetContentSearchStarters2(string submitterId, Language language, string country, string[] productIdentifiers)
         {
-            return Channel.GetContentSearchStarters2(submitterId, language, country, productIdentifiers);
+            return Call(() => Channel.GetContentSearchStarters2(submitterId, language, country, productIdentifiers));
         }
 
         public GetContentCategorySearchStartersResponse GetContentCategorySearchStarters(string submitterId, Language language, string country, string[] productIdentifiers)
         {
-            return Channel.GetContentCategorySearchStarters(submitterId, language, country, productIdentifiers);
+            return Call(() => Channel.GetContentCategorySearchStarters(submitterId, language, country, productIdentifiers));
         }
 
         public GetCategorizedSearchStartersPkgResponse GetCategorizedSearchStartersPkg(string submitterId, string country, string ifModifiedSince)
         {
-            return Channel.GetCategorizedSearchStartersPkg(submitterId, country, ifModifiedSince);
+            return Call(() => Channel.GetCategorizedSearchStartersPkg(submitterId, country, ifModifiedSince));
         }
 
         public GetCategorizedSearchStartersPkgResponse GetCategorizedSearchStartersPkg2(string deviceId, string storeId, string retailerId, string appId, string country, string ifModifiedSince)
         {
-            return Channel.GetCategorizedSearchStartersPkg2(deviceId, storeId, retailerId, appId, country, ifModifiedSince);
+            return Call(() => Channel.GetCategorizedSearchStartersPkg2(deviceId, storeId, retailerId, appId, country, ifModifiedSince));
         }
 
         public PutCategorizedSearchStartersPkgResponse PutCategorizedSearchStartersPkg(CategorizedContentSearchStartersPkg package, string submitterId, string country)
         {
-            return Channel.PutCategorizedSearchStartersPkg(package, submitterId, country);
+            return Call(() => Channel.PutCategorizedSearchStartersPkg(package, submitterId, country));
         }
 
         public void AssignContentToDesign(string designId, string[] contentIdentifiers)
         {
-            Channel.AssignContentToDesign(designId, contentIdentifiers);
+            Call(() => { Channel.AssignContentToDesign(designId, contentIdentifiers); return true; });
         }
 
         public SearchOptions CreateSearchOptions(string submitterId, Language language, bool metricTranslations, string searchStarter, string returnedRefinementGroups)
         {
-            return Channel.CreateSearchOptions(submitterId, language, metricTranslations, searchStarter, returnedRefinementGroups);
+            return Call(() => Channel.CreateSearchOptions(submitterId, language, metricTranslations, searchStarter, returnedRefinementGroups));
         }
 
         public SearchOptions UpdateSearchOptions(string submitterId, SearchOptions searchOptions)
         {
-            return Channel.UpdateSearchOptions(submitterId, searchOptions);
+            return Call(() => Channel.UpdateSearchOptions(submitterId, searchOptions));
         }
 
         public ContentInfo UpdateContentInfoPopularity(string submitterId, Language language, string contentId, int updatedPopularity)
         {
-            return Channel.UpdateContentInfoPopularity(submitterId, language, contentId, updatedPopularity);
+            return Call(() => Channel.UpdateContentInfoPopularity(submitterId, language, contentId, updatedPopularity));
         }
 
         public ContentInfo UpdateContentInfoTranslation(string submitterId, Language language, string contentId, Language translationLanguage, string updatedTranslation)
         {
-            return Channel.UpdateContentInfoTranslation(submitterId, language, contentId, translationLanguage, updatedTranslation);
+            return Call(() => Channel.UpdateContentInfoTranslation(submitterId, language, contentId, translationLanguage, updatedTranslation));
         }
 
         public ContentInfo AddContentInfoClassification(string submitterId, Language language, string contentId, Classification newClassification)
         {
-            return Channel.AddContentInfoClassification(submitterId, language, contentId, newClassification);
+            return Call(() => Channel.AddContentInfoClassification(submitterId, language, contentId, newClassification));
         }
 
         public ContentInfo AddContentInfoLinkedClassification(string submitterId, Language language, string contentId, Classification[] newClassification)
         {
-            return Channel.AddContentInfoLinkedClassification(submitterId, language, contentId, newClassification);
+            return Call(() => Channel.AddContentInfoLinkedClassification(submitterId, language, contentId, newClassification));
         }
 
         public ContentInfo RemoveContentInfoClassification(string submitterId, Language language, string contentId, Classification removeClassification)
         {
-            return Channel.RemoveContentInfoClassification(submitterId, language, contentId, removeClassification);
+            return Call(() => Channel.RemoveContentInfoClassification(submitterId, language, contentId, removeClassification));
         }
 
         #endregion
