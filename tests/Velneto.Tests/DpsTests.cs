@@ -1357,6 +1357,57 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(PricingSetup));
         }
+        // Load Pricing Data: the settings media's search (FormFindSettingsGroupsXL's dialog) ends without a CD and returns
+        // to the pricing setup, whose Save loads the Pricing group of the search's working folder (a kiosk's save there)
+        // into the shared DLX database, and the prices are marked updated; not restarting returns to the menu.
+        static void PricingSetupLoadsPricingData()
+        {
+            const string filter = "PriceableItemId = '4x6Print'";
+            string working = PathAccessor.Qualify(@"{system-base-root}\Temp\LoadSettings");
+            Assert.Null(Velneto.PM.SaveLoadSettings.SaveLoadSettingsMgr.Instance.SaveSettings(working, new[] { "Pricing" }));
+            var price = ((IRowCollection)new BOFactory().GetBO("PriceCollection")).FindRows(filter)[0];
+            price["SolePriceInMoolah"] = 99m;
+            price.Update();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Application.ThreadException += (sender, e) => { };   // kernel32's GetDriveType is Windows' only
+            UIPManager.StartNavigationTask(Cfg.GetString(@"SetupPrivate\Constants", "UIPAdminTaskName"), new SessionTask(null));
+            var button = ((Control)ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPricingButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+            Click(((Control)ActiveView).Controls.Find("btnLoadPricingData", true).Single());
+            Assert.IsType<FormFindSettingsGroupsXL>(ActiveView);
+            DialogFindSettingsGroupsXL dialog = null;
+            for (int i = 0; i < 2000 && dialog == null; i++)
+            {
+                System.Threading.Thread.Sleep(5);
+                dialog = Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
+            }
+            ((DialogFindSettingsGroupsController)dialog.MyController).LoadMedia = "USB";
+            dialog.Invoke(new Action(() => dialog.DialogResult = DialogResult.Cancel));
+            for (int i = 0; i < 500 && !(ActiveView is Velneto.DPS.Admin.PricingSetup.FormPricingSetup); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            var screen = Assert.IsType<Velneto.DPS.Admin.PricingSetup.FormPricingSetup>(ActiveView);
+            using (var answerer = new Timer { Interval = 200 })
+            {
+                answerer.Tick += (s, e) => { foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray()) box.Close(); };
+                answerer.Start();
+                Click(screen.Controls.Find("btnSave", true).Single());
+            }
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var loaded = ((IRowCollection)new BOFactory().GetBO("PriceCollection")).FindRows(filter)[0];
+            Assert.Equal(39m, Convert.ToDecimal(loaded["SolePriceInMoolah"]));
+            Assert.True(Cfg.GetBool("PricingSettingsValues", "PricingDataUpdated", false));
+            Directory.Delete(working, true);
+        }
+
+        [Fact]
+        public void PricingSetupLoadsThePricingDataOfASettingsMedia()
+        {
+            InFreshDomain(() => Run(PricingSetupLoadsPricingData));
+        }
         // The Devices tab's task (DPSTools) starts at the tools menu, whose print counts button opens the prints made in
         // each size of the print counts data and their total; the manage printers and film processor buttons are not
         // offered (no thermal A6 destination, no film scanner here); Done returns to the menu and Start Over ends the tools task.

@@ -191,6 +191,28 @@ namespace Velneto.Tests
             }
         }
 
+        // The Pricing group saves the DLX prices through DBImportExport; a price changed since is merged back by loading
+        // it, and the group's helper (CreateFileHelper) then marks the prices updated.
+        [Fact]
+        public void SaveLoadSettingsMgrSavesThePricesAndLoadsThemBack()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                const string filter = "PriceableItemId = '4x6Print'";
+                string save = Path.Combine(SystemBase, "save");
+                Assert.Null(SaveLoadSettingsMgr.Instance.SaveSettings(save, new[] { "Pricing" }));
+                var price = ((IRowCollection)new BOFactory().GetBO("PriceCollection")).FindRows(filter)[0];
+                price["SolePriceInMoolah"] = 99m;
+                price.Update();
+                PricingHelper.PricesUpdated = false;
+
+                Assert.Null(SaveLoadSettingsMgr.Instance.LoadSettings(save, new[] { "Pricing" }, false));
+                var loaded = ((IRowCollection)new BOFactory().GetBO("PriceCollection")).FindRows(filter)[0];
+                Assert.Equal(39m, Convert.ToDecimal(loaded["SolePriceInMoolah"]));
+                Assert.True(PricingHelper.PricesUpdated);
+            }));
+        }
+
         // EnablerManager answers from the shipped EnablerManager settings: the thermal printer is enabled and the lab is
         // not (nor its category), the Prints application (thermal printer) is and the DL2100 setup (its driver) is not;
         // enabling an enabler that is not in the settings gives a fatal error.

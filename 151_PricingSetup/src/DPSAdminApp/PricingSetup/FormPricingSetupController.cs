@@ -247,13 +247,13 @@ namespace Velneto.DPS.Admin.PricingSetup
 		private bool LoadSettings(string dir, string[] groups) {
             bool result = true;
             // If the version.txt file is not there, something is wrong
-            if (!File.Exists(dir+"\\version.txt")) {
+            if (!File.Exists(Path.Combine(dir, "version.txt"))) {
                 result = false;
                 _logger.LogErr("No version.txt file exist in directory " + dir);
                 // Check that all of the groups exist
             }
             for (int i = 0; (i < groups.Length) && (result != false); i++) {
-                if (!Directory.Exists(dir+"\\"+groups[i])) {
+                if (!Directory.Exists(Path.Combine(dir, groups[i]))) {
                     result = false;
                     _logger.LogErr("Group {0} does not exist at {1}.", groups[i], dir);
                     break;
