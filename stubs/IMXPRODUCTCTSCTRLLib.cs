@@ -1,4 +1,4 @@
-// Stand-in for the maker's imaging engine COM library IMXPRODUCTCTSCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing; the CTS document (ImxProductCtsClass) answers its file's canvas and image holes.
+// Stand-in for the maker's imaging engine COM library IMXPRODUCTCTSCTRLLib: the transform, source and sink types the code names; they keep the properties they are given and render nothing; the CTS document (ImxProductCtsClass) answers its file's canvas and image holes; as a node of the engine graph stand-in (stubs/ImxEngineGraph.cs) it renders its canvas blank (white): the layout's artwork and the pictures in its holes are not composed.
 namespace IMXPRODUCTCTSCTRLLib
 {
     public interface IImxCtsCalendarInfo
@@ -50,8 +50,23 @@ namespace IMXPRODUCTCTSCTRLLib
     }
     // The layout of its CTS file (Filename, a name the path accessor qualifies), read as the product definitions read it:
     // the canvas' size in its units, and each image hole's place and size as fractions of the canvas.
-    public class ImxProductCtsClass : global::IMXPRODUCTCTSCTRLLib.IImxProductCts
+    public class ImxProductCtsClass : global::IMXPRODUCTCTSCTRLLib.IImxProductCts, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform, global::IMXCROPOPERATIONCTRLLib.IImxTransform, global::ImxEngineStandIn.ImxGraph.ISource
     {
+        public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
+        public string Label { get; set; }
+        public void DumpGraph(string fileName) { }
+        // the canvas, 1000 pixels on its long side
+        public global::System.Drawing.Bitmap Picture()
+        {
+            double width = GetWidth(0), height = GetHeight(0);
+            if (width <= 0 || height <= 0)
+                return null;
+            double scale = 1000.0 / global::System.Math.Max(width, height);
+            global::System.Drawing.Bitmap canvas = new global::System.Drawing.Bitmap(global::System.Math.Max(1, (int)global::System.Math.Round(width * scale)), global::System.Math.Max(1, (int)global::System.Math.Round(height * scale)));
+            using (global::System.Drawing.Graphics g = global::System.Drawing.Graphics.FromImage(canvas))
+                g.Clear(global::System.Drawing.Color.White);
+            return canvas;
+        }
         private global::Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions.ProductDefinition _layout;
         private string _filename;
         public string Filename

@@ -1,6 +1,7 @@
 // Stand-in for the imaging engine's node graph, shared by the engine's node stand-ins in stubs/IMX*.cs: each node gets a
 // unique control name; a node's ImageSource names its upstream node; a sink renders the chain ending at a node by
-// decoding the picture of the chain's file source (the file reader's current image) with System.Drawing, passing it through
+// decoding the picture of the chain's file source (the file reader's current image) with System.Drawing, or taking the
+// picture of a node that makes its own (ImxGraph.ISource: a CTS layout's blank canvas), passing it through
 // the chain's nodes that change a picture (ImxGraph.IOperation: the crop of a user image, a colour adjustment) and scaling
 // it to the size asked for. The other nodes (composition, enhancement) pass the picture on unchanged: the engine's
 // renderer is not rebuilt.
@@ -22,6 +23,13 @@ namespace ImxEngineStandIn
 
             /// <summary>The node's picture for the picture <paramref name="input"/> coming in (the input itself, changed, or a new one).</summary>
             Bitmap Apply(Bitmap input);
+        }
+
+        /// <summary>A node at the head of a chain that makes its own picture instead of reading a file.</summary>
+        public interface ISource
+        {
+            /// <summary>The node's picture; null: none.</summary>
+            Bitmap Picture();
         }
 
         private static readonly object sLock = new object();
@@ -50,12 +58,16 @@ namespace ImxEngineStandIn
         public static int SizeOf(object node, bool horizontal)
         {
             List<IOperation> operations = new List<IOperation>();
-            string file = FileOf(node, operations);
-            if (file == null)
+            object head = HeadOf(node, operations);
+            if (head == null)
                 return 0;
             Size size;
-            using (Image image = Image.FromFile(file))
+            using (Image image = head is ISource ? ((ISource)head).Picture() : Image.FromFile((string)head))
+            {
+                if (image == null)
+                    return 0;
                 size = image.Size;
+            }
             foreach (IOperation operation in operations)
                 size = operation.OutputSize(size);
             return horizontal ? size.Width : size.Height;
@@ -68,13 +80,12 @@ namespace ImxEngineStandIn
         public static int Render(string controlName, int width, int height, int channels)
         {
             List<IOperation> operations = new List<IOperation>();
-            string file = FileOf(Find(controlName), operations);
-            if (file == null || width <= 0 || height <= 0)
+            if (width <= 0 || height <= 0)
+                return 0;
+            Bitmap image = Decode(HeadOf(Find(controlName), operations));
+            if (image == null)
                 return 0;
             byte[] pixels = new byte[width * height * channels];
-            Bitmap image;
-            using (Image decoded = Image.FromFile(file))
-                image = new Bitmap(decoded);
             foreach (IOperation operation in operations)
             {
                 Bitmap changed = operation.Apply(image);
@@ -141,14 +152,29 @@ namespace ImxEngineStandIn
             }
         }
 
-        // The file at the head of the chain ending at the node; the chain's operations go into operations, first to last.
-        private static string FileOf(object node, List<IOperation> operations)
+        // The picture of a chain's head (a file's path or an ISource); null: none.
+        private static Bitmap Decode(object head)
+        {
+            ISource source = head as ISource;
+            if (source != null)
+                return source.Picture();
+            if (head == null)
+                return null;
+            using (Image decoded = Image.FromFile((string)head))
+                return new Bitmap(decoded);
+        }
+
+        // The head of the chain ending at the node: its file source's file, or a node that makes its own picture; the
+        // chain's operations go into operations, first to last.
+        private static object HeadOf(object node, List<IOperation> operations)
         {
             for (int hops = 0; node != null && hops < 64; hops++)
             {
                 IOperation operation = node as IOperation;
                 if (operation != null)
                     operations.Insert(0, operation);
+                if (node is ISource)
+                    return node;
                 IMXCOMIMAGESOURCECTRLLib.ImxComImageSourceClass source = node as IMXCOMIMAGESOURCECTRLLib.ImxComImageSourceClass;
                 if (source != null)
                 {

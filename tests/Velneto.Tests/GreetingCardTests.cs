@@ -21,7 +21,7 @@ namespace Velneto.Tests
     // finds the shipped design of the 5x7 folded card (DLX.sql ContentInfo GC5x7FoldedBirthday, its assets under
     // content\Photo Greeting Card): its theme, then the theme's design, chosen on the designs screen, is the card of the
     // composition (MIKE's GreetingCardProductInstance built from the design's card content), still without a picture, its
-    // one picture hole counted.
+    // one picture hole counted; its preview renders, and a picture dropped onto it goes into the hole and shows there.
     [Collection("SystemBase")]
     public class GreetingCardTests
     {
@@ -82,7 +82,11 @@ namespace Velneto.Tests
             var systemBase = Environment.GetEnvironmentVariable("SYSTEMBASE");
             Directory.CreateDirectory(Path.Combine(systemBase, "input"));
             using (var picture = new Bitmap(700, 1000))
+            {
+                using (var g = Graphics.FromImage(picture))
+                    g.Clear(Color.Red);
                 picture.Save(Path.Combine(systemBase, "input", "portrait.jpg"), ImageFormat.Jpeg);
+            }
             var host = StartContentServiceHost(systemBase);
             try
             {
@@ -129,6 +133,37 @@ namespace Velneto.Tests
                 Assert.Equal("GC5x7FoldedBirthday", card.GreetingCard.CardContent.Id);
                 Assert.Equal(0, card.NumberOfItemsInProduct);
                 Assert.Equal(1, card.MaxItems);     // the design's one picture hole
+
+                // the card's preview renders (else the screen says MyGreetings.CouldNotDisplayCard); the picture dropped
+                // from the more pictures panel onto the preview goes into the card's hole, and the preview shows it there
+                var editor = (Control)typeof(FormGreetingCardComposition).GetProperty("CompositionEditor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(composition);
+                Func<int> redPixels = () =>
+                {
+                    using (var shown = new Bitmap(editor.Width, editor.Height))
+                    {
+                        editor.DrawToBitmap(shown, new Rectangle(0, 0, shown.Width, shown.Height));
+                        int red = 0;
+                        for (int y = 0; y < shown.Height; y += 4)
+                            for (int x = 0; x < shown.Width; x += 4)
+                            {
+                                var c = shown.GetPixel(x, y);
+                                red += c.R > 200 && c.G < 60 && c.B < 60 ? 1 : 0;
+                            }
+                        return red;
+                    }
+                };
+                int messages = 0;
+                var closer = new System.Windows.Forms.Timer { Interval = 200 };
+                closer.Tick += (o, e) => { foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray()) { messages++; box.Close(); } };
+                closer.Start();
+                Pump(() => Application.OpenForms.OfType<FormMorePicturesPanel>().Any(p => p.Visible) || messages > 0);
+                Assert.Equal(0, messages);
+                Assert.Equal(0, redPixels());
+                composition.AddNewPictureToPageLargePreview(0, editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)));
+                Assert.Equal(1, card.NumberOfItemsInProduct);
+                Pump(() => redPixels() > 0 || messages > 0);
+                Assert.Equal(0, messages);
+                closer.Stop();
             }
             finally
             {

@@ -138,7 +138,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 }
                 // Release the COM object completely so that it
                 // does not hang on to its pixel buffer.
-                do { ;} while (pCtsBorderInfo != null && 
+                do { ;} while (pCtsBorderInfo != null && Marshal.IsComObject(pCtsBorderInfo) &&   // an engine stand-in is no COM object
                     Marshal.ReleaseComObject(pCtsBorderInfo) > 0);
             }
         }

@@ -10,6 +10,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Transforms;
+using Velneto.RetailPlatform.Input;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.ObjectServices;
 using Velneto.RetailPlatform.ShoppingCart;
@@ -547,7 +548,19 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                 double scale = Math.Min(maxWidth / Width, maxHeight / Height);
                 maxSize = (uint)Math.Round(Math.Max(Width, Height) * scale);
             }
-            return ProductInfo.GetImage(maxSize);
+            // a ProductInfo renders through its chain only (its GetImage throws): the render thread renders the chain
+            Image image;
+            RenderRequest request = new RenderRequest("SpecialtyProductPart+preview", (IRenderable)ProductInfo, null, maxSize);
+            if (!String.IsNullOrEmpty(postProductEditExclusions))
+            {
+                request.EditExclusions = postProductEditExclusions;
+            }
+            RenderThread.Queue.AddAndWait(request, out image);
+            if (image == null)
+            {
+                throw new Exception(String.Format("Render of the part's product failed (max size = {0})", maxSize));
+            }
+            return image;
         }
 
         public List<string> UserSuppliedTextLabels
