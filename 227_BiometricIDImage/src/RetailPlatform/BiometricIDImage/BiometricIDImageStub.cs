@@ -72,7 +72,7 @@ namespace Velneto.RetailPlatform.BiometricIDImage
         }
         #endregion
 
-        private Random mRandomizer = new Random();
+        private static Random mRandomizer = new Random();
 
         public BiometricIDImageStub() : base() { }
          
