@@ -282,8 +282,6 @@ namespace RpUploadServiceImpl
 							{
 								string subkeyPaths = string.Concat("SOAPrivate\\UploadLocations\\",subkeyNames[i]);
 								uploadFolders[i] = Velneto.RetailPlatform.Config.Cfg.GetString(subkeyPaths, "Path");
-								if (!uploadFolders[i].EndsWith("\\"))
-									uploadFolders[i] += "\\";
 								uploadURLs[i] = Velneto.RetailPlatform.Config.Cfg.GetString(subkeyPaths, "URL");
 								if (!string.IsNullOrEmpty(uploadURLs[i]) && !uploadURLs[i].EndsWith("/"))
 									uploadURLs[i] += "/";
@@ -319,7 +317,7 @@ namespace RpUploadServiceImpl
 			}
 			// append a guid to it, and the file extension
 			string fileName = Guid.NewGuid().ToString("N") + fileExtension;
-			path += fileName;
+			path = Path.Combine(path, fileName);
 			if (!string.IsNullOrEmpty(url))
 				url += fileName;
 			

@@ -49,7 +49,7 @@ namespace Velneto.PM.AppObjects
         /// </summary>
         public void Remove()
         {
-            String thisTLogFile = TLogSettingsHelper.TLogFileDir + "\\TLogWIP.csv";
+            String thisTLogFile = Path.Combine(TLogSettingsHelper.TLogFileDir, "TLogWIP.csv");
 
             try
             {
@@ -78,7 +78,7 @@ namespace Velneto.PM.AppObjects
             bool createLog = false;
 
             StreamWriter writer = null;
-            String thisTLogFile = TLogSettingsHelper.TLogFileDir + "\\TLogWIP.csv";
+            String thisTLogFile = Path.Combine(TLogSettingsHelper.TLogFileDir, "TLogWIP.csv");
 
             
             FileInfo TLogFile = new FileInfo(thisTLogFile);
@@ -371,7 +371,7 @@ namespace Velneto.PM.AppObjects
 			
         public static bool existTLogFile()
         {
-            String thisTLogFile = TLogSettingsHelper.TLogFileDir + "\\TLogWIP.csv";
+            String thisTLogFile = Path.Combine(TLogSettingsHelper.TLogFileDir, "TLogWIP.csv");
             FileInfo TLogFile = new FileInfo(thisTLogFile);
             return TLogFile.Exists;
         }

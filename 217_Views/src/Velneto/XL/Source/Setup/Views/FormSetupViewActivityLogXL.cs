@@ -37,7 +37,7 @@ namespace Velneto.PM.Views.Setup
             InitializeComponent();
             _logger = new LoggingHelper("FormSetupViewActivityLogXL");
             actRpt = new Velneto.PM.ActivityReport.ActivityReport();
-            _logfilename = PathAccessor.GetPath("diags-root") + @"\" + Velneto.PM.ActivityReport.ActivityReport.DefaultReportFileName;
+            _logfilename = System.IO.Path.Combine(PathAccessor.GetPath("diags-root"), Velneto.PM.ActivityReport.ActivityReport.DefaultReportFileName);
         }
 
         protected override void Dispose( bool disposing )
