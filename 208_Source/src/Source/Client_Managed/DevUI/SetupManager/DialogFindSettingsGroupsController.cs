@@ -41,9 +41,6 @@ namespace Velneto.PM.Views.Setup
         private string m_deviceName;
         private ViewSettings m_vs;
 
-        [DllImport("kernel32.dll", EntryPoint = "GetDriveType")]
-        private static extern int GetDriveType(string lpRootPathName);
-
         public DialogFindSettingsGroupsController(IDialogProgress parentForm)
         {
             mLog = new LoggingHelper("DialogFindSettingsGroupsController");
@@ -181,7 +178,7 @@ namespace Velneto.PM.Views.Setup
             string[] strLogicalDrives = Directory.GetLogicalDrives();
             for (int i = 0; i < strLogicalDrives.Length; i++)
             {
-                if (GetDriveType(strLogicalDrives[i]) == DRIVE_CDROM)
+                if ((int)new DriveInfo(strLogicalDrives[i]).DriveType == DRIVE_CDROM)
                 {
                     m_deviceName = strLogicalDrives[i];
                     mLog.LogInfo("CD-ROM drive found: " + m_deviceName);
@@ -231,7 +228,7 @@ namespace Velneto.PM.Views.Setup
                     return (NO_CD);
                 }
 
-                if (File.Exists(m_deviceName + "version.txt"))
+                if (File.Exists(Path.Combine(m_deviceName, "version.txt")))
                 {
                     return (CD_OK);
                 }
@@ -323,9 +320,9 @@ namespace Velneto.PM.Views.Setup
                 srcRoot += @"\";
             }
 
-            if (!destRoot.EndsWith(@"\"))
+            if (!destRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                destRoot += @"\";
+                destRoot += Path.DirectorySeparatorChar;
             }
 
             for (i = 0; i < strFiles.Length; i++)
@@ -346,7 +343,7 @@ namespace Velneto.PM.Views.Setup
 
         private string GetFileName(string path)
         {
-            int pos = path.LastIndexOf(@"\");
+            int pos = path.LastIndexOf(Path.DirectorySeparatorChar);
             if (pos >= 0)
             {
                 return (path.Substring(pos));
