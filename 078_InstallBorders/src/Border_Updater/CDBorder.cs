@@ -543,7 +543,7 @@ namespace Velneto.PM.Views.InstallBorders
                         {
                             mSpecName = PathAccessor.Qualify(mSpecName);
                             // the full path to the file, but delete the directory - cut off the filename
-                            DeleteOneFolder(mSpecName.Substring(0, mSpecName.LastIndexOf("\\")));
+                            DeleteOneFolder(Path.GetDirectoryName(mSpecName));
                         }
                         SendDeleteBorderFilesEvent(BorderFilesEventArgs.BorderFilesEventType.BorderFilesDirectories, borderFiles.Count, i, "",
                                                     BorderFilesEventArgs.BorderFilesEventCompletionStatus.NotCompletedYet);

@@ -534,20 +534,20 @@ CREATE TABLE [OutgoingProductMap] (
   [Destination] nvarchar(255) COLLATE NOCASE,
   [ExternalProductName] nvarchar(255) COLLATE NOCASE
 );
-CREATE TABLE [Creative] (
-  [creativeRowId] integer PRIMARY KEY AUTOINCREMENT,
-  [CreativeID] nvarchar(255) COLLATE NOCASE,
-  [CreativeName] nvarchar(255) COLLATE NOCASE,
-  [ContentType] nvarchar(255) COLLATE NOCASE,
-  [FileName] nvarchar(255) COLLATE NOCASE,
-  [Destination] nvarchar(255) COLLATE NOCASE,
-  [IsEnabled] bit DEFAULT 1
-);
 CREATE TABLE [VirtualToRepresentedProductXRef] (
   [virtualToRepresentedProductXRefId] integer PRIMARY KEY AUTOINCREMENT,
   [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
   [RepresentedProductIdentifier] nvarchar(255) COLLATE NOCASE
 );
+-- Creative (CreativeCollection): the creative products as the borders' code reads them (078 CDBorder, 085 BorderModule,
+-- 112 ProductSupportMgr): each product that a virtual product represents, its ProductInfo row with the virtual product
+-- and the category it is in (CategoryToProductXRef, whose SortValue orders it there), as the border install writes them.
+CREATE VIEW [Creative] AS SELECT p.[RecordID], p.[ProductIdentifier], p.[UIName], p.[SpecFileName], p.[ProductUsage],
+  p.[ProductFamily], v.[VirtualProductIdentifier], p.[PageWidth], p.[PageHeight], p.[IsHidden], p.[Language],
+  p.[ImageHoleCount], p.[UsageUIName], c.[CategoryName], c.[SortValue]
+FROM [ProductInfo] p
+JOIN [VirtualToRepresentedProductXRef] v ON v.[RepresentedProductIdentifier] = p.[ProductIdentifier]
+JOIN [CategoryToProductXRef] c ON c.[ProductIdentifier] = p.[ProductIdentifier];
 CREATE TABLE [VirtualCreative] (
   [virtualCreativeId] integer PRIMARY KEY AUTOINCREMENT,
   [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,

@@ -1,2 +1,2 @@
--- The row of Creative with the id @creativeRowId.
-SELECT * FROM [Creative] WHERE [creativeRowId] = @creativeRowId;
+-- The creative product with the id @RecordID (its ProductInfo row's).
+SELECT * FROM [Creative] WHERE [RecordID] = @RecordID;

@@ -1,2 +1,2 @@
--- Every row of Creative.
+-- Every creative product (the view Creative).
 SELECT * FROM [Creative];
