@@ -381,6 +381,8 @@ namespace Velneto.PM.CommonForms
                 builder.Append(".Failure");
             }
 
+            try
+            {
             WpfGuiUtils.ApplicationDispatcher.BeginInvoke(new Action(() =>
             {
                 new KioskMessageWindowXL()
@@ -393,6 +395,10 @@ namespace Velneto.PM.CommonForms
                     Topmost = true
                 }.ShowDialog();
 			}));
+            }
+            catch (System.IO.FileNotFoundException)   // the message window is WPF, which Mono has not: the failure goes unshown
+            {
+            }
 		}
 
 
