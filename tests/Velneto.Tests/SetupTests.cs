@@ -234,7 +234,7 @@ namespace Velneto.Tests
             Assert.IsType<FormSetupViewActivityLogXL>(ActiveView);
 
             // the file the screen writes and lists (its name as the screen makes it)
-            var report = File.ReadAllLines(PathAccessor.GetPath("diags-root") + @"\" + Velneto.PM.ActivityReport.ActivityReport.DefaultReportFileName);
+            var report = File.ReadAllLines(Path.Combine(PathAccessor.GetPath("diags-root"), Velneto.PM.ActivityReport.ActivityReport.DefaultReportFileName));
             Assert.Contains(report, line => line.StartsWith("ACT-1\t"));
             Assert.Contains("4x6\t2", report);
         }
@@ -638,22 +638,26 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(InstallSoftwareLeadsToInstallBorders));
         }
 
-        // The manage borders screen (078) lists the installed borders (none shipped); its Done returns to the setup menu.
-        // The show/hide borders screen's Save, nothing changed, returns there too.
+        // The manage borders screen (078) lists the installed borders (the creative products of CreativeCollection; none
+        // shipped, two promotions' borders added here); its Done returns to the setup menu. The show/hide borders screen
+        // lists them too; its Save, nothing changed, returns there.
         static void ManageAndShowHideBorders()
         {
+            ServicesHostTests.AddBorders(Environment.GetEnvironmentVariable("SYSTEMBASE"));
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             TaskEndMonitor.TopLevelAction("MainMenuSetup");
             var menu = Assert.IsType<FormSetupMain>(ActiveView);
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupManageBordersButton").Controller).LaunchUIP();
             var manage = Assert.IsType<FormManageBorders>(ActiveView);
-            Assert.Equal(0, ((FormManageBordersController)manage.Controller).ContentInstalledCount);
+            Assert.Equal(2, ((FormManageBordersController)manage.Controller).ContentInstalledCount);
             manage.HandleAction();
             menu = Assert.IsType<FormSetupMain>(ActiveView);
 
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupShowHideBordersButton").Controller).LaunchUIP();
             var showHide = Assert.IsType<FormShowHideBorders>(ActiveView);
-            Assert.False(((FormShowHideBordersController)showHide.Controller).hasDataChanged());
+            var shown = (FormShowHideBordersController)showHide.Controller;
+            Assert.Equal(new[] { "V_Spring", "V_Winter" }, Enumerable.Range(0, shown.BorderCount).Select(i => shown.GetProduct(i).ID).OrderBy(id => id));
+            Assert.False(shown.hasDataChanged());
             showHide.HandleAction();
             Assert.IsType<FormSetupMain>(ActiveView);
         }
@@ -665,12 +669,13 @@ namespace Velneto.Tests
         }
 
         // The setup menu's Load Settings button opens FormFindSettingsGroupsXL, whose progress dialog looks for the
-        // settings CD on its own thread; with no settings CD the dialog ends without OK and "badSettingsCD" leads back
-        // to the setup menu.
+        // settings CD on its own thread (the drives' types, DriveInfo); with no settings CD the search fails, the dialog
+        // ends without OK and "badSettingsCD" leads back to the setup menu.
         static void LoadSettingsSearch()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
-            System.Windows.Forms.Application.ThreadException += (sender, e) => { };   // kernel32's GetDriveType is Windows' only
+            Exception thrown = null;
+            System.Windows.Forms.Application.ThreadException += (sender, e) => thrown = e.Exception;
             TaskEndMonitor.TopLevelAction("MainMenuSetup");
             var menu = Assert.IsType<FormSetupMain>(ActiveView);
             var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupLoadSettingsButton");
@@ -684,15 +689,12 @@ namespace Velneto.Tests
                 dialog = System.Windows.Forms.Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
             }
             Assert.NotNull(dialog);
-            // Should the dialog's 100 ms start timer beat the cancel, its CD search would call kernel32 on the timer
-            // (Mono ends the process then): the search looks at USB instead, which fails without a drive.
-            ((DialogFindSettingsGroupsController)dialog.MyController).LoadMedia = "USB";
-            dialog.Invoke(new Action(() => dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel));
-            for (int i = 0; i < 500 && !(ActiveView is FormSetupMain); i++)
+            for (int i = 0; i < 500 && !(ActiveView is FormSetupMain) && thrown == null; i++)
             {
                 System.Windows.Forms.Application.DoEvents();
                 Thread.Sleep(20);
             }
+            Assert.Null(thrown);
             Assert.IsType<FormSetupMain>(ActiveView);
         }
 
