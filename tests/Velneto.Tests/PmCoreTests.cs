@@ -72,6 +72,28 @@ namespace Velneto.Tests
             get { return (string)AppDomain.CurrentDomain.GetData("systembase"); }
         }
 
+        // The transaction log (TLogHelper, written as an order starts fulfilling) is TLogWIP.csv in the folder of the
+        // TLogSettingsValues FileDir setting (made when missing); existTLogFile finds it there and Remove deletes it.
+        [Fact]
+        public void TransactionLogIsWrittenIntoItsFolder()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var master = Path.Combine(SystemBase, "config", "master.xml");
+                File.WriteAllText(master, File.ReadAllText(master).Replace("</MasterConfig>",
+                    "<ConfigSetDef Name=\"TLogSettingsValues\" SetType=\"Xml\" Location=\"{config}\\sets\\TLogSettingsValues.xml\" Access=\"Full\" /></MasterConfig>"));
+                var folder = Path.Combine(SystemBase, "tlog");
+                File.WriteAllText(Path.Combine(SystemBase, "config", "sets", "TLogSettingsValues.xml"),
+                    "<Configuration><Value Name=\"FileDir\">" + folder + "</Value></Configuration>");
+
+                Assert.True(new TLogHelper().WriteCurrent(new State()));
+                Assert.Equal(new[] { Path.Combine(folder, "TLogWIP.csv") }, Directory.GetFiles(folder));
+                Assert.True(TLogHelper.existTLogFile());
+                new TLogHelper().Remove();
+                Assert.False(TLogHelper.existTLogFile());
+            }));
+        }
+
         // Merging an enabler's recipe fragment adds its tasks, then links the configured predecessor task to the
         // first task of each path through the recipe.
         [Fact]

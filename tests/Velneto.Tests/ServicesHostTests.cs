@@ -750,7 +750,7 @@ namespace Velneto.Tests
         public void UploadServiceHostStoresAnUploadedJpegAndRefusesOtherContentTypes()
         {
             var systemBase = CopyOfKioskSystemBase();
-            var uploads = Path.Combine(systemBase, "uploads") + "/";
+            var uploads = Path.Combine(systemBase, "uploads");
             Directory.CreateDirectory(uploads);
             var settings = Path.Combine(systemBase, "config", "sets", "SOAPrivate.xml");
             File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings),
@@ -826,6 +826,70 @@ namespace Velneto.Tests
                 }
                 finally
                 {
+                    StopProgram(host, systemBase);
+                }
+            }
+        }
+
+        // The biometric ID service host makes the ID photo of an image uploaded through the upload service host (both
+        // on one system base; the tests run under a display, which its first Create renders through): Create analyses
+        // it (the stand-in grader grades at random and may refuse it: it is tried again), Preview renders it, SetCrop
+        // crops it and OrderBiometricID orders it, through the service's own contract.
+        [Fact]
+        public void BiometricIDServiceHostMakesPreviewsCropsAndOrdersTheIDPhotoOfAnUploadedImage()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var uploads = Path.Combine(systemBase, "uploads");
+            Directory.CreateDirectory(uploads);
+            var settings = Path.Combine(systemBase, "config", "sets", "SOAPrivate.xml");
+            File.WriteAllText(settings, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(settings),
+                "<Value Name=\"Path\">[^<]*</Value>", "<Value Name=\"Path\">" + uploads + "</Value>"));
+            var jpeg = new MemoryStream();
+            using (var bitmap = new System.Drawing.Bitmap(600, 800))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(bitmap))
+                    g.Clear(System.Drawing.Color.LightBlue);
+                bitmap.Save(jpeg, System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            using (var uploadHost = StartProgram("RpUploadServiceImplHost.exe", systemBase))
+            using (var host = StartProgram("RpBiometricIDServiceImplHost.exe", systemBase))
+            {
+                try
+                {
+                    var binding = new System.ServiceModel.BasicHttpBinding { TransferMode = System.ServiceModel.TransferMode.Streamed, MaxReceivedMessageSize = 67108864 };
+                    string resourceId = null, resourceType, url;
+                    for (int i = 0; i < 100 && resourceId == null && !uploadHost.HasExited; i++)
+                    {
+                        jpeg.Position = 0;
+                        var upload = new RpUploadServiceImplRef.Types.UploadServiceImplClient(binding, new System.ServiceModel.EndpointAddress("http://localhost:8770/RpUploadServiceImpl"));
+                        try { resourceId = upload.Upload(null, "image/jpeg", null, jpeg.Length, jpeg, out resourceType, out url); }
+                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { upload.Abort(); Thread.Sleep(200); }
+                    }
+                    Assert.NotNull(resourceId);
+
+                    var factory = new System.ServiceModel.ChannelFactory<RpBiometricIDServiceImpl.IBiometricIDServiceImpl>(
+                        new System.ServiceModel.BasicHttpBinding { MaxReceivedMessageSize = 67108864 }, "http://localhost:8771/RpBiometricIDServiceImpl");
+                    var service = factory.CreateChannel();
+                    BiometricIDServiceSchema.BiometricIDImage photo = null;
+                    for (int i = 0; i < 100 && photo == null && !host.HasExited; i++)
+                    {
+                        try { photo = service.Create("Passport", "DEU", 0, resourceId); }
+                        catch (System.ServiceModel.FaultException<RpBiometricIDServiceImpl.BiometricIDImplFault> e) when (e.Detail.ErrClass == RpBiometricIDServiceImpl.BiometricIDErrorClass.BAD_INPUT) { }
+                        catch (System.ServiceModel.CommunicationException e) when (!(e is System.ServiceModel.FaultException)) { ((System.ServiceModel.ICommunicationObject)service).Abort(); service = factory.CreateChannel(); Thread.Sleep(200); }
+                    }
+                    Assert.NotNull(photo);
+                    Assert.Equal(resourceId, photo.SourceImageResourceId);
+
+                    using (var preview = new System.Drawing.Bitmap(new MemoryStream(service.Preview(photo.Id, 300, 300))))
+                        Assert.True(preview.Width <= 300 && preview.Height <= 300 && preview.Width > 0);
+                    // a crop of the passport photo's 35:45 in the 600x800 image's pixels
+                    Assert.Equal(photo.Id, service.SetCrop(photo.Id, new BiometricIDServiceSchema.CropROI { X = 0.1, Y = 0.1, W = 0.5, H = 0.5 * 600 * 45 / (800 * 35.0) }).Id);
+                    Assert.False(string.IsNullOrEmpty(service.OrderBiometricID(photo.Id, 1, false, null)));
+                    factory.Abort();
+                }
+                finally
+                {
+                    StopProgram(uploadHost, systemBase);
                     StopProgram(host, systemBase);
                 }
             }
@@ -915,6 +979,72 @@ namespace Velneto.Tests
                 Assert.Contains("Error - couldn't find Border files", output);
                 RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SPRING", "-x");
                 Assert.Contains("Usage:  InstallPromoBorders promotionName", output);
+            }
+            finally { Directory.Delete(systemBase, true); }
+        }
+
+        // Two promotions' borders as the border install writes them (078 CDBorder): each creative's ProductInfo row (the
+        // borders' product family, 28), its virtual product and its category; the SPRING promotion's has its folder.
+        internal static void AddBorders(string systemBase)
+        {
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
+            {
+                db.Open();
+                using (var cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = "INSERT INTO [ProductInfo] ([ProductIdentifier], [UIName], [SpecFileName], [ProductUsage], [ProductFamily], " +
+                        "[UsageUIName], [Language], [PageWidth], [PageHeight], [ImageHoleCount], [IsHidden], [IsVirtual]) VALUES " +
+                        "('SpringBorder1', 'Spring', '{content-root}\\borders\\Spring\\SpringBorder1.cts', 'Prints', 28, 'SPRING', 'all', 6, 4, 1, 0, 0)," +
+                        "('V_Spring', 'Spring', '{content-root}\\borders\\Spring\\SpringBorder1.cts', 'Prints', 28, 'SPRING', 'all', 6, 4, 1, 0, 1)," +
+                        "('WinterBorder1', 'Winter', '{content-root}\\borders\\Winter\\WinterBorder1.cts', 'Prints', 28, 'WINTER', 'all', 6, 4, 1, 0, 0);" +
+                        "INSERT INTO [VirtualToRepresentedProductXRef] ([VirtualProductIdentifier], [RepresentedProductIdentifier]) VALUES " +
+                        "('V_Spring', 'SpringBorder1'), ('V_Winter', 'WinterBorder1');" +
+                        "INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES " +
+                        "('Seasons', 'SpringBorder1', 1), ('Seasons', 'V_Spring', 1), ('Seasons', 'WinterBorder1', 2);" +
+                        "INSERT INTO [VirtualCreative] ([VirtualProductIdentifier], [UIName]) VALUES ('V_Spring', 'Spring'), ('V_Winter', 'Winter');";
+                    cmd.ExecuteNonQuery();
+                }
+            }
+            Directory.CreateDirectory(Path.Combine(systemBase, "content", "borders", "Spring"));
+        }
+
+        static string BorderRows(string systemBase)
+        {
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
+            {
+                db.Open();
+                using (var cmd = db.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT [ProductIdentifier] || ':' || [IsHidden] FROM [ProductInfo] WHERE [ProductFamily] = 28 AND NOT [IsVirtual] " +
+                        "UNION ALL SELECT 'virtual ' || [VirtualProductIdentifier] FROM [VirtualCreative]";
+                    var rows = new System.Collections.Generic.List<string>();
+                    using (var reader = cmd.ExecuteReader())
+                        while (reader.Read())
+                            rows.Add(reader.GetString(0));
+                    rows.Sort(StringComparer.Ordinal);
+                    return string.Join(" ", rows);
+                }
+            }
+        }
+
+        // InstallPromoBorders PROMO -hide hides the borders of that promotion (the creative products of CreativeCollection
+        // whose UsageUIName it is), -show shows them again, -d (verbose, no manifest) deletes them, their virtual creatives
+        // and their folder; another promotion's borders stay as they are.
+        [Fact]
+        public void InstallPromoBordersHidesShowsAndDeletesThePromotionsBorders()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            string output;
+            try
+            {
+                AddBorders(systemBase);
+                Assert.Equal(0, RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SPRING", "-hide"));
+                Assert.Equal("SpringBorder1:1 WinterBorder1:0 virtual V_Spring virtual V_Winter", BorderRows(systemBase));
+                RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SPRING", "-show");
+                Assert.Equal("SpringBorder1:0 WinterBorder1:0 virtual V_Spring virtual V_Winter", BorderRows(systemBase));
+                RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SPRING", "-d", "-v", "-nomanifest");
+                Assert.Equal("WinterBorder1:0 virtual V_Winter", BorderRows(systemBase));
+                Assert.False(Directory.Exists(Path.Combine(systemBase, "content", "borders", "Spring")));
             }
             finally { Directory.Delete(systemBase, true); }
         }
