@@ -824,8 +824,9 @@ namespace Velneto.PM.Views.Setup
 					bool needToSetEnabled = it.IsEnabled("Modeless");
 					bool newValue = (bool)Settings[it.DatabaseKey];
 					if (needToSetEnabled != newValue)
-						it.SetEnabled ("modeless", newValue);
+						it.SetEnabled ("Modeless", newValue);
 				}
+				Velneto.PM.AppObjects.CachedUserModeSettings.Clear();
 			}
 			catch
 			{

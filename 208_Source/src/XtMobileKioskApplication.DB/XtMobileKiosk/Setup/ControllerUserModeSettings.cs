@@ -75,6 +75,7 @@ namespace Velneto.PM.Views.Setup
                 }
             }
             Velneto.RetailPlatform.Config.UserModeSettings.Setup.ChangeCurrentUserMode(Mode);
+            Velneto.PM.AppObjects.CachedUserModeSettings.Clear();   // the menus' applications read them anew
         }
 
         public override bool ChangesMade
