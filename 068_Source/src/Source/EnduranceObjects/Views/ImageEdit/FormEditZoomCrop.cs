@@ -558,7 +558,7 @@ namespace Velneto.PM.Views.ImageEdit
         /// This is where your prerendering occurs. 
         /// Setup labels, set values, and load graphics. 
         /// </summary> 
-        public void KioskViewActivated()
+        public override void KioskViewActivated()
         {
             //Reset form state
             _changesMade = false;
