@@ -756,5 +756,82 @@ namespace Velneto.Tests
         {
             InFreshDomain(() => Run(RoutingTable));
         }
+
+        // A setup screen's check box as the operator touches it: the touch turns it over, then its click.
+        static void Toggle(System.Windows.Forms.Control screen, string name)
+        {
+            var box = screen.Controls.Find(name, true).Single();
+            typeof(System.Windows.Forms.Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(box, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, 5, 5, 0) });
+            KioskScreensTests.Click(box);
+        }
+
+        // Setup's user modes screen (its setup menu button) lists the shipped UserModeDefinitions: the current mode
+        // (Standard) and, category by category, its settings, all off as shipped. The picture CD turned on under
+        // Applications and zoom & crop under Picture edits, Save writes both to UserModeRuntime in that mode and returns to
+        // the setup menu; the applications' cached user modes (the main menu's items) then read them on.
+        static void UserModesSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Assert.False(CachedUserModeSettings.IsEnabled("UM_WPCD_PICTURE_CD_OUTPUT_ENABLED"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupUserModesButton");
+            ((ILaunchUIP)button.Controller).LaunchUIP();
+
+            var screen = Assert.IsType<FormUserModeSettings2>(ActiveView);
+            var modes = (ControllerUserModeSettings)screen.Controller;
+            Assert.Equal(new[] { "Standard" }, UserModeSettings.Setup.GetUserModes().Select(m => m.Name));
+            Assert.Equal("Standard", modes.Mode);
+            Assert.Equal("application", modes.Category);
+            Assert.Contains(modes.Options, o => o.DatabaseKey == "UM_GREETING_CARDS_APP_ENABLED");
+            Assert.All(modes.Options, o => Assert.False(o.Enabled));
+            Toggle(screen, "UM_WPCD_PICTURE_CD_OUTPUT_ENABLED");
+            KioskScreensTests.Click(screen.Controls.Find("downSettingsButton", true).Single());
+            Assert.Equal("image_edit", modes.Category);
+            Toggle(screen, "UM_EDIT_ZOOMCROP_ENABLED");
+            screen.HandleAction();
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "UserModeRuntime.xml"));
+            Assert.Equal("true", file.SelectSingleNode("//Key[@Name='Standard']/Value[@Name='UM_WPCD_PICTURE_CD_OUTPUT_ENABLED']").InnerText);
+            Assert.Equal("true", file.SelectSingleNode("//Key[@Name='Standard']/Value[@Name='UM_EDIT_ZOOMCROP_ENABLED']").InnerText);
+            Assert.Null(file.SelectSingleNode("//Value[@Name='UM_GREETING_CARDS_APP_ENABLED']"));
+            Assert.True(CachedUserModeSettings.IsEnabled("UM_WPCD_PICTURE_CD_OUTPUT_ENABLED"));
+        }
+
+        [Fact]
+        public void UserModesScreenListsTheShippedModesAndItsSaveWritesUserModeRuntime()
+        {
+            InFreshDomain(() => Run(UserModesSetup));
+        }
+
+        // The input sources screen's settings (category input_device) hold in every mode: its Save writes them under
+        // UserModeRuntime's Modeless key, where the kiosk reads them.
+        static void InputSourcesSetup()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupInputSourcesButton").Controller).LaunchUIP();
+            var screen = Assert.IsType<FormEnableInputSourcesXL>(ActiveView);
+            var floppy = (Velneto.RetailPlatform.Gui.WinForm.ImageButtonWithLabel)screen.Controls.Find("option1TogBtn", true).Single();
+            Assert.Equal("UM_FLOPPY_INPUT_ENABLED", floppy.TextDatabaseKey);
+            Toggle(screen, "option1TogBtn");
+            screen.HandleAction();
+
+            Assert.IsType<FormSetupMain>(ActiveView);
+            var file = new XmlDocument();
+            file.Load(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "UserModeRuntime.xml"));
+            Assert.Equal("true", file.SelectSingleNode("//Key[@Name='Modeless']/Value[@Name='UM_FLOPPY_INPUT_ENABLED']").InnerText);
+            Assert.True(UserModeSettings.IsEnabled("UM_FLOPPY_INPUT_ENABLED"));
+        }
+
+        [Fact]
+        public void InputSourcesScreenSavesItsSettingsForEveryMode()
+        {
+            InFreshDomain(() => Run(InputSourcesSetup));
+        }
     }
 }
