@@ -247,7 +247,7 @@ namespace Velneto.Tests
 
         // The kiosk started with two pictures in its input folder: the Prints item's thumbnail screen of a print of each
         // (atPrintsInput: run on the Prints task's session at its input select screen).
-        static Velneto.PM.Views.Preview.FormBatchSelectTN6Controller PrintsThumbnailsOfTwoPictures(Action<ISession> atPrintsInput = null)
+        internal static Velneto.PM.Views.Preview.FormBatchSelectTN6Controller PrintsThumbnailsOfTwoPictures(Action<ISession> atPrintsInput = null)
         {
             var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
             Directory.CreateDirectory(input);
@@ -328,6 +328,34 @@ namespace Velneto.Tests
         public void CheckoutCopiesThePicturesNotCopiedYetBeforeTheOrder()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(CheckoutCopiesThePicturesNotCopiedYet));
+        }
+
+        // The thanks screen's Previous, once the order is placed, ends the task as its action does: back to the main
+        // menu. Every graph of uip.xml with the thanks screen leads its Previous where its action goes.
+        static void ThanksPreviousEndsTheTask()
+        {
+            var summary = PrintsOrderSummaryOfTwoPictures();
+            summary.HandleAction();
+            Pump(() => ActiveView().ViewName == "checkoutThanks");
+
+            ((KioskFormBase)ActiveView()).HandlePrevious();
+
+            Pump(() => ActiveView().ViewName == "mainMenu");
+            var uip = new System.Xml.XmlDocument();
+            uip.Load(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var graphs = uip.SelectNodes("//navigationGraph[node/@view='checkoutThanks']/@name").Cast<System.Xml.XmlNode>().Select(n => n.Value).ToArray();
+            Assert.Contains("MakeCD", graphs);
+            foreach (var name in graphs)
+            {
+                var thanks = UIPConfiguration.Config.GetNavigationGraphSettings(name).GetNode("checkoutThanks");
+                Assert.Equal(thanks.GetNavigateToView("action"), thanks.GetNavigateToView("previous"));
+            }
+        }
+
+        [Fact]
+        public void ThanksScreensPreviousEndsTheTaskAsItsActionDoes()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ThanksPreviousEndsTheTask));
         }
 
         // An empty order is refused: the thumbnail screen's Continue with no print selected shows the no-pictures warning
