@@ -371,5 +371,44 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(EditFromThumbnails));
         }
+
+        // Zoom & crop and colour switched on (UserModeRuntime, as setup's user modes screen saves them): the custom
+        // selection offers zoom & crop and more edits; the crop screen loads the picture and its steps (sets/CropConfig.xml),
+        // its Zoom In is enabled and with Move Right crops the print; the edit screen offers only the edits switched on
+        // (vibrancy has no user mode).
+        static void CropByTheCropScreensButtons()
+        {
+            Cfg.SetBool(@"UserModeRuntime\Settings\Standard", "UM_EDIT_ZOOMCROP_ENABLED", true);
+            Cfg.SetBool(@"UserModeRuntime\Settings\Standard", "UM_EDIT_COLOR_ENABLED", true);
+            var thumbnails = CheckoutTests.PrintsThumbnailsOfTwoPictures();
+            Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
+            var custom = (Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller;
+            Assert.True(custom.ShowZoomCropButton);
+            Assert.True(custom.ShowEditsButton);
+            Show("editZoomCrop", () => custom.ZoomCropButtonPressed(0));
+            Assert.Equal(10, ((FormEditZoomCropController)ActiveView().Controller).ZoomInPercent);
+            Assert.True(((Control)ActiveView()).Controls.Find("zoomIn", true)[0].Enabled);
+            Click("zoomIn");
+            Click("moveRight");
+            Show("printsCustomSelect", ((KioskFormBase)ActiveView()).HandleAction);
+            Show("editScreen", () => custom.MoreEditsButtonPressed(0));
+            var offered = ((Control)ActiveView()).Controls.OfType<WorkflowButtonCtrl>().Where(b => b.CanLaunchUIP()).Select(b => b.Name);
+            Assert.Equal(new[] { "editColorButton", "editVibrancyButton" }, offered.OrderBy(n => n));
+            Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
+            Show("printsSelectTN6", custom.HandlePrevious);
+
+            var batch = (Velneto.PM.Views.Preview.BatchInformation)ActiveView().Controller.State["batch-information"];
+            var saved = (IEditImage)batch.GetProductItem(0, 0).ItemDataSupplier;
+            Roi region = saved.BeginEdit(EditNames.CropName, false).ReadNamedRoiParameter(ParameterNames.CropRegion);
+            saved.EndEdit(false);
+            Assert.Equal(0.9, region.Width, 6);
+            Assert.Equal(0.095, region.XLoc, 6);
+        }
+
+        [Fact]
+        public void WithZoomAndCropOnTheCropScreensButtonsCropThePrintAndTheEditScreenOffersTheEditsOn()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CropByTheCropScreensButtons));
+        }
     }
 }
