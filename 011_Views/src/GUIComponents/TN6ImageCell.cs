@@ -7,5 +7,12 @@ namespace Velneto.PM.GUIComponents
 	/// </summary>
 	public class TN6ImageCell : TN8ImageCellXL
 	{
+		/// <summary>
+		/// The XL cell's layout at the classic screens' size: three cells a row left of their buttons.
+		/// </summary>
+		public TN6ImageCell()
+		{
+			Scale(new System.Drawing.SizeF(0.7f, 0.7f));
+		}
 	}
 }

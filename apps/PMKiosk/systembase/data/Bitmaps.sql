@@ -7,10 +7,10 @@ CREATE TABLE [Messages] ([Message Description] TEXT PRIMARY KEY, [English - US] 
 -- book screens): its background, less its border and scroll button, is the scroller's sliding background
 INSERT INTO [Messages] VALUES ('Photobook.PageScrollerBackground', '{system-base}\graphics\Photobook\PageScrollerBackground.png');
 -- the thumbnail cell of the thumbnail screen (FormBatchSelectTN6 InitializeImageCell, TN6ImageCell/TN8ImageCellXL): the
--- collapsed cell takes the regular background's size (picture 243x243 at 28,38, product label to 323; the form's autoscale
--- under Mono widens the cell's controls by 1.28: picture 311 wide at 36, so 350 wide), the expanded cell the expanded
--- background's (its quantity and edits buttons, to 479 high); the selection icon is 32x32 at the top left, the
--- warning glyph (a picture too small for its print) 25x23. The screen places each cell (ImageCellLocation) while the cell
+-- collapsed cell takes the regular background's size (TN6ImageCell lays out TN8ImageCellXL's controls at 0.7: picture
+-- 170x170 at 20,27, product label to 226; three cells a row, left of the screen's Select All), the expanded cell the
+-- expanded background's (its quantity and edits buttons, to 335 high); the selection icon is 22x22 at the top left, the
+-- warning glyph (a picture too small for its print) 17x16. The screen places each cell (ImageCellLocation) while the cell
 -- still has TN8ImageCellXL's own keys, so TN8ImageCellXL.RegularBackground gives the places the regular background's size
 INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground1', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground1', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
