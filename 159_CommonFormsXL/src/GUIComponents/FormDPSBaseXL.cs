@@ -152,6 +152,9 @@ namespace Velneto.DPS.GUIComponents
         public override bool StartOverVisible { get { return false; } }
         #endregion
 
+        /// <summary>The station's tab bar stands where the XL container's header would.</summary>
+        public override bool ShowHeader { get { return false; } }
+
         #region IKioskViewTransition2
         public virtual void KioskViewReActivated()
         {

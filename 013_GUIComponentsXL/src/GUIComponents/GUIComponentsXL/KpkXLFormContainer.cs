@@ -303,6 +303,8 @@ namespace Velneto.PM.GUIComponents
         {
             base.ConfigureContainerGuiElements();
             IView activeView = GetActiveView();
+            KioskFormBaseXL xlView = activeView as KioskFormBaseXL;
+            containerHeader.Visible = xlView != null && xlView.ShowHeader;     // a classic view has no room for it
 
             IKioskQueueManagerButtonSettings qm = activeView as IKioskQueueManagerButtonSettings;
             if (qm != null)
