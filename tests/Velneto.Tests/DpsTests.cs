@@ -424,6 +424,10 @@ namespace Velneto.Tests
             Click(active.Controls.Find("btnCompleteQ", true).Single());
             var completed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
             Assert.Equal(new[] { "C-1", "C-2" }, ListedOrders(completed));
+            // the XL view in the graph's XL container (KpkViewManager), whose header gives way to the view's tab bar
+            var container = Assert.IsType<Velneto.PM.GUIComponents.KpkXLFormContainer>(completed.Parent);
+            Assert.True(container.Visible);
+            Assert.False(container.Controls.Find("containerHeader", false).Single().Visible);
 
             Click(completed.Controls.Find("btnPickupQ", true).Single());
             var pickup = Assert.IsType<FormManagePickupOrdersXL>(ActiveView);
