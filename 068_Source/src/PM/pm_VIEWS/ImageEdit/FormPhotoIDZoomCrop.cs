@@ -740,8 +740,6 @@ namespace Velneto.PM.Views.ImageEdit
         #endregion
         private void CalcRoi(string buttonToMove)
         {
-            if (axImxViewer.Image == null)
-                return;     // no picture yet: the form's autoscaling (Mono) moves the drag buttons as the view is added
             _adultHeadPercent = (float)MyController.PassportGuideHeadPercentage / 100.0f;
             float nAdultAboveCrownPct = (float)MyController.PassportGuideAboveCrownPercentage / 100.0f;
             _adultCrownPercent = (1.0f - _adultHeadPercent) * nAdultAboveCrownPct;
