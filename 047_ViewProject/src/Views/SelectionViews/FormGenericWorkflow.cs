@@ -29,11 +29,11 @@ namespace Velneto.PM.Views.SelectionViews
 		private int _buttonWidth = 128;
 		private int _buttonHeight = 128;
 		private int _buttonsPerRow = 4;
-		private int _firstButtonX = 80;
+		private int _firstButtonX = 40;
 		private int _firstButtonY = 180;
-		private int _verticalButtonSpacing = 200;
-		private int _horizButtonSpacing = 220;
-		private int _labelWidth = 200;
+		private int _verticalButtonSpacing = 170;
+		private int _horizButtonSpacing = 170;
+		private int _labelWidth = 170;
 		private int _labelHeight = 40;
 		private int _maxButtonsPerPage = 12;
 		private TextCategory _labelFont = TextCategory.FONTCAT_BUTTON_SMALL;
