@@ -1389,6 +1389,8 @@ namespace Velneto.Tests
             dialog.Invoke(new Action(() => dialog.DialogResult = DialogResult.Cancel));
             for (int i = 0; i < 500 && !(ActiveView is Velneto.DPS.Admin.PricingSetup.FormPricingSetup); i++)
             {
+                if (i % 25 == 24 && dialog.Visible)     // a cancel that came before the dialog's modal loop ran was lost
+                    dialog.BeginInvoke(new Action(() => dialog.DialogResult = DialogResult.Cancel));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
