@@ -424,6 +424,10 @@ namespace Velneto.Tests
             Click(active.Controls.Find("btnCompleteQ", true).Single());
             var completed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
             Assert.Equal(new[] { "C-1", "C-2" }, ListedOrders(completed));
+            // the XL view in the graph's XL container (KpkViewManager), whose header gives way to the view's tab bar
+            var container = Assert.IsType<Velneto.PM.GUIComponents.KpkXLFormContainer>(completed.Parent);
+            Assert.True(container.Visible);
+            Assert.False(container.Controls.Find("containerHeader", false).Single().Visible);
 
             Click(completed.Controls.Find("btnPickupQ", true).Single());
             var pickup = Assert.IsType<FormManagePickupOrdersXL>(ActiveView);
@@ -1385,6 +1389,8 @@ namespace Velneto.Tests
             dialog.Invoke(new Action(() => dialog.DialogResult = DialogResult.Cancel));
             for (int i = 0; i < 500 && !(ActiveView is Velneto.DPS.Admin.PricingSetup.FormPricingSetup); i++)
             {
+                if (i % 25 == 24 && dialog.Visible)     // a cancel that came before the dialog's modal loop ran was lost
+                    dialog.BeginInvoke(new Action(() => dialog.DialogResult = DialogResult.Cancel));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
