@@ -4,7 +4,8 @@ namespace IMXIMAGECHAINHOLDERLib
     /// <summary>
     /// The engine's co-creator: it makes the file reader stand-in for "FileReader.FileReader", and for an engine node's
     /// progid the stand-in class of that name in stubs/ (the Transforms settings name them, e.g.
-    /// "IMXNOPOPERATIONCTRLLib.ImxNopOperationClass"); any other progid makes nothing.
+    /// "IMXNOPOPERATIONCTRLLib.ImxNopOperationClass", or "ImxNopOperation.ImxNopOperation", the nop node's own progid);
+    /// any other progid makes nothing.
     /// </summary>
     public class CEpxCoCreatorClass : global::EpxCoCreator.IEpxCoCreator
     {
@@ -12,6 +13,8 @@ namespace IMXIMAGECHAINHOLDERLib
         {
             if (progid == "FileReader.FileReader")
                 return new global::FileReaderLib.FileReaderStandIn();
+            if (progid == "ImxNopOperation.ImxNopOperation")
+                return new global::IMXNOPOPERATIONCTRLLib.ImxNopOperationClass();
             System.Type standIn = string.IsNullOrEmpty(progid) ? null : System.Type.GetType(progid);
             return standIn == null ? null : System.Activator.CreateInstance(standIn);
         }

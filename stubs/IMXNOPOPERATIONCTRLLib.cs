@@ -39,8 +39,12 @@ namespace IMXNOPOPERATIONCTRLLib
         double GetWidth(int p0);
         string Label { get; set; }
     }
-    public class ImxNopOperation : global::IMXNOPOPERATIONCTRLLib.IImxNopOperation, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform
+    public class ImxNopOperation : global::IMXNOPOPERATIONCTRLLib.IImxNopOperation, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform, global::IMXNOPOPERATIONCTRLLib.IImxTransform
     {
+        public void DumpGraph(string filename) { }
+        public int GetNumResolutions(int p0) { return 1; }
+        public int GetHorzResolution(int p0, int rezIndex) { return (int)GetWidth(p0); }
+        public int GetVertResolution(int p0, int rezIndex) { return (int)GetHeight(p0); }
         public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
         public double GetHeight(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
         public double GetWidth(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }

@@ -383,8 +383,8 @@ namespace Velneto.RetailPlatform.ShoppingCart
         public Func<IRow, bool> DoLoadProductConfirmation { get; set; }
 
         /// <summary>
-        /// Loads the cart from the database order <paramref name="orderId"/>: its products (identifier, destination
-        /// and copies) replace the cart's items, its customer's fields become the cart's customer attributes (as the
+        /// Loads the cart from the database order <paramref name="orderId"/>: its products (identifier, destination,
+        /// copies and pictures) replace the cart's items, its customer's fields become the cart's customer attributes (as the
         /// conversion wrote them, WriteAttributes), and the cart takes the order's id. False when there is no such order.
         /// </summary>
         public bool LoadFromOrderSynchronously(int orderId)
@@ -394,6 +394,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
             {
                 return false;
             }
+            Dictionary<object, Imaging.ImageObjects.ImageEdits> pictures = new Dictionary<object, Imaging.ImageObjects.ImageEdits>();
             List<IShoppingCartItem> items = new List<IShoppingCartItem>();
             foreach (IRow product in ((IRowCollection)order.GetChild("ProductCollection")).FindRows("", "productId"))
             {
@@ -404,6 +405,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 ProductInfo item = new ProductInfo(product["productIdentifier"] as string, product["destination"] as string);
                 item.NumberOfCopies = Convert.ToInt32(product["numberOfCopies"]);
                 item.LoadedFromProductBO((IBusinessObj)product);
+                LoadPictures(product, item, pictures);
                 items.Add(item);
             }
             ReplaceItems(items);
@@ -423,6 +425,26 @@ namespace Velneto.RetailPlatform.ShoppingCart
             }
             OrderID = orderId;
             return true;
+        }
+
+        /// <summary>
+        /// The product's pictures: each of its image nodes names a rendition of a frame of the order, whose image row
+        /// holds the copy of the picture the order keeps; the products made of one frame share its picture's edits.
+        /// </summary>
+        private static void LoadPictures(IRow product, ProductInfo item, Dictionary<object, Imaging.ImageObjects.ImageEdits> pictures)
+        {
+            IBOFactory factory = new BOFactory();
+            foreach (IRow node in ((IRowCollection)product.GetChild("ProductInputCollection")).FindRows("InputBOName='ImageRendition'", "sequenceNumber"))
+            {
+                IRow frame = (IRow)factory.GetBO("Frame", ((IRow)factory.GetBO("ImageRendition", node["InputBOId"], false))["frameId"], false);
+                Imaging.ImageObjects.ImageEdits picture;
+                if (!pictures.TryGetValue(frame.Id, out picture))
+                {
+                    IRow image = ((IRowCollection)frame.GetChild("ImageCollection")).FindRows("", "imageId")[0];
+                    pictures[frame.Id] = picture = new Imaging.ImageObjects.ImageEdits(new Imaging.ImageObjects.FileImageSource((string)image["imageFile"]));
+                }
+                item.AddInput(new Imaging.ImageObjects.ProductEdits(picture));
+            }
         }
 
         /// <summary>

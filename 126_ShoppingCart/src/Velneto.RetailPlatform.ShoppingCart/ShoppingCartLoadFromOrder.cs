@@ -7,7 +7,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 {
     /// <summary>
     /// The shopping cart's load from an order on a thread of its own (ILoadFromOrder2): the products and the customer, as
-    /// LoadFromOrderSynchronously loads them; the cart loads no inputs, so the event names no image edits or sources.
+    /// LoadFromOrderSynchronously loads them, with their pictures; the event names no image edits or sources.
     /// </summary>
     public partial class ShoppingCart : ILoadFromOrder2
     {

@@ -55,7 +55,7 @@ namespace Velneto.DPS.Preview2
                         catch (Exception)
                         {
                         }
-                        newprod._irenderable = newprod.Edits as IRenderable;
+                        newprod._irenderable = newprod.Image as IRenderable;
                     }
 
                     result.Add(new List<PreviewProductImage>() { newprod });
