@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -613,16 +614,23 @@ namespace Velneto.Tests
         }
 
         // Preview (graph DPSPreviewOrder, as the task manager starts it): an order of the DLX database that asks for a
-        // preview is loaded into the preview screen with its two prints; Save writes the copies back and releases
-        // the order (it no longer asks for a preview), and the screen waits for the next one.
+        // preview, two prints of a picture each as the kiosk orders them, is loaded into the preview screen with its
+        // pictures (the order's copies); a rotate and a crop (the crop screen, "crop", whose Save returns) show in the
+        // first print, black and white in the second; Save writes the copies back and releases the order (it no longer
+        // asks for a preview), and the screen waits for the next one.
         static void PreviewTask()
         {
+            Application.DoEvents();   // WinForms' X11 driver starts on this thread, not on the render thread
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
-            var prints = new[] { new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local"), new Velneto.RetailPlatform.ShoppingCart.ProductInfo("5x7", "Local") };
-            prints[0].NumberOfCopies = 2;
-            foreach (var print in prints)
+            foreach (var colour in new[] { Color.Red, Color.Lime })
+            {
+                var source = new Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource(NewPicture(colour));
+                source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
+                var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local");
+                Assert.True(print.AddInput(new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits(new Velneto.RetailPlatform.Imaging.ImageObjects.ImageEdits(source))));
                 Assert.True(cart.AddProduct(print));
+            }
             object key;
             int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
             var order = (IRow)new BOFactory().GetBO("Order", orderId, true);
@@ -640,6 +648,41 @@ namespace Velneto.Tests
             Assert.Equal(orderId.ToString(), preview.FormTitle);
             Application.DoEvents();
             Assert.Equal(2, preview.TotalNumImages);
+            int first = Enumerable.Range(0, 2).Single(i =>
+            {
+                using (var picture = Thumbnail(preview, i))
+                    return picture.GetPixel(picture.Width * 3 / 4, picture.Height / 2).ToArgb() == Color.Red.ToArgb();
+            });
+            int second = 1 - first;
+            using (var picture = Thumbnail(preview, first))   // left half white, right half red
+            {
+                Assert.True(picture.Width > picture.Height);
+                Assert.Equal(Color.White.ToArgb(), picture.GetPixel(picture.Width / 4, picture.Height / 2).ToArgb());
+            }
+
+            preview.ImageSelected(first, false, false);
+            preview.RotateRightClicked();
+            using (var turned = Thumbnail(preview, first))   // a quarter turn clockwise: white on top
+            {
+                Assert.True(turned.Height > turned.Width);
+                Assert.Equal(Color.White.ToArgb(), turned.GetPixel(turned.Width / 2, turned.Height / 4).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), turned.GetPixel(turned.Width / 2, turned.Height * 3 / 4).ToArgb());
+            }
+            preview.CropImageClicked();
+            var crop = (Velneto.DPS.Preview2.FormEditCrop.IController)((IView)ActiveView).Controller;
+            crop.RegionOfInterest = new Velneto.RetailPlatform.Imaging.Common.Roi(0.0, 0.5, 1.0, 0.5);
+            crop.SaveBtnClicked();
+            Assert.Same(screen, ActiveView);
+            using (var cropped = Thumbnail(preview, first))   // the bottom half: red only
+                Assert.Equal(Color.Red.ToArgb(), cropped.GetPixel(cropped.Width / 2, cropped.Height / 8).ToArgb());
+
+            preview.ImageSelected(second, false, false);
+            preview.BandWClicked();
+            using (var grey = Thumbnail(preview, second))
+            {
+                Color pixel = grey.GetPixel(grey.Width * 3 / 4, grey.Height / 2);   // lime, grey now
+                Assert.True(pixel.R == pixel.G && pixel.G == pixel.B && pixel.G > 100 && pixel.G < 200, pixel.ToString());
+            }
 
             Click(screen.Controls.Find("btnSaveOrder", true).Single());
             var saved = (IRow)new BOFactory().GetBO("Order", orderId, false);
@@ -647,8 +690,32 @@ namespace Velneto.Tests
             Assert.Equal(" ", preview.FormTitle);
         }
 
+        // A picture whose left half is white and right half the colour given.
+        static string NewPicture(Color colour)
+        {
+            var path = Path.Combine(Path.GetTempPath(), "preview-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new Bitmap(60, 40))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                using (var brush = new SolidBrush(colour))
+                    g.FillRectangle(brush, 30, 0, 30, 40);
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            return path;
+        }
+
+        // The preview's thumbnail of a product, as its cell renders it (the render thread).
+        static Bitmap Thumbnail(Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2 preview, int index)
+        {
+            Image image;
+            Assert.True(Velneto.RetailPlatform.Imaging.ImageObjects.RenderThread.Queue.AddAndWait(new Velneto.RetailPlatform.Imaging.ImageObjects.RenderRequest(
+                "DpsTests", preview.GetIRenderable(index), null, 60u, default(Velneto.RetailPlatform.Imaging.Common.ImageSize)), out image));
+            return (Bitmap)image;
+        }
+
         [Fact]
-        public void PreviewShowsAnOrderThatAsksForAPreviewAndSaveReleasesIt()
+        public void PreviewShowsTheOrdersPicturesWithTheirEditsAndSaveReleasesIt()
         {
             InFreshDomain(() => Run(PreviewTask));
         }

@@ -568,9 +568,9 @@ namespace Velneto.DPS.Preview2
                 {
                     if (_editable)
                     {
-                        IEditFormHelper cropedit = _image.BeginEdit(EditNames.CropName, false);
-                        printfullimage = cropedit.ReadNamedBoolParameter(ParameterNames.PrintFullImage);
-                        _image.EndEdit(false);
+                        // read without an edit cycle: the cells ask while the render thread builds the picture's chain
+                        // from the same edits (an edit cycle changes them under it: "Collection was modified")
+                        printfullimage = _image.PrintFullImage;
                     }
                 }
                 catch (Exception exe)
