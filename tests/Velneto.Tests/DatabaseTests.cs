@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Xml;
 using Velneto.RetailPlatform.BusinessObjects;
@@ -225,6 +226,38 @@ namespace Velneto.Tests
                 Assert.Equal("5x7", ((ProductInfo)loaded.GetItemAt(1)).ProductTag);
 
                 Assert.False(new ShoppingCart().LoadFromOrderSynchronously(orderId + 1000));
+            }));
+        }
+
+        // A picture ordered in two sizes loads back with the products (the preview's pictures): each print has its input,
+        // the picture's copy the order keeps, and both share the picture's edits (one frame of the order).
+        [Fact]
+        public void CartLoadsAPictureOrderedInTwoSizesBackWithOnePicturesEdits()
+        {
+            InFreshDomain(true, () => Run(() =>
+            {
+                var path = Path.Combine(Path.GetTempPath(), "picture-" + Guid.NewGuid().ToString("N") + ".png");
+                using (var bitmap = new System.Drawing.Bitmap(60, 40))
+                    bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+                var source = new Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource(path);
+                source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
+                var edits = new Velneto.RetailPlatform.Imaging.ImageObjects.ImageEdits(source);
+                var cart = new ShoppingCart();
+                foreach (var size in new[] { "4x6", "5x7" })
+                {
+                    var print = new ProductInfo(size, "Local");
+                    Assert.True(print.AddInput(new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits(edits)));
+                    Assert.True(cart.AddProduct(print));
+                }
+                object key;
+                int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
+
+                var loaded = new ShoppingCart();
+                Assert.True(loaded.LoadFromOrderSynchronously(orderId));
+                var pictures = new[] { 0, 1 }.Select(i => (Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits)((ProductInfo)loaded.GetItemAt(i))[0]).ToArray();
+                Assert.Same(pictures[0].Source, pictures[1].Source);
+                var copy = ((Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource)pictures[0].Source.Source).OriginalFileName;
+                Assert.Equal(Velneto.RetailPlatform.Input.Source.GetAssetStorageFolder(orderId), Path.GetDirectoryName(copy));
             }));
         }
 
