@@ -4,8 +4,8 @@ namespace IMXIMAGECHAINHOLDERLib
     /// <summary>
     /// The engine's co-creator: it makes the file reader stand-in for "FileReader.FileReader", and for an engine node's
     /// progid the stand-in class of that name in stubs/ (the Transforms settings name them, e.g.
-    /// "IMXNOPOPERATIONCTRLLib.ImxNopOperationClass", or "ImxNopOperation.ImxNopOperation", the nop node's own progid);
-    /// any other progid makes nothing.
+    /// "IMXNOPOPERATIONCTRLLib.ImxNopOperationClass", or "ImxNopOperation.ImxNopOperation", the nop node's own progid), and
+    /// the crop calculator for "EpxCropCalculator.EpxCropCalculator"; any other progid makes nothing.
     /// </summary>
     public class CEpxCoCreatorClass : global::EpxCoCreator.IEpxCoCreator
     {
@@ -15,6 +15,8 @@ namespace IMXIMAGECHAINHOLDERLib
                 return new global::FileReaderLib.FileReaderStandIn();
             if (progid == "ImxNopOperation.ImxNopOperation")
                 return new global::IMXNOPOPERATIONCTRLLib.ImxNopOperationClass();
+            if (progid == "EpxCropCalculator.EpxCropCalculator")
+                return new global::EPXCROPCALCULATORLib.EpxCropCalculatorClass();
             System.Type standIn = string.IsNullOrEmpty(progid) ? null : System.Type.GetType(progid);
             return standIn == null ? null : System.Activator.CreateInstance(standIn);
         }

@@ -577,8 +577,9 @@ namespace Velneto.DPS.EnterOrder
           fileCaptureDevice.FileFilters = Cfg.GetString("FileFolderCaptureDevicePrivate", "FileFilters", @"*.jpg;*.jpeg;*.bmp;*.tif;*.tiff");
         }
 
+        // the project files (Zaldano) are a digital project order's; Digital is the digital capture, the same source here
         bool bDigitalInputSource = _state.Contains("InputSource") &&
-            (string)_state["InputSource"] == InputSource.Digital.ToString();
+            (string)_state["InputSource"] == InputSource.DigitalProjectCapture.ToString();
 
         if (bDigitalInputSource)
         {

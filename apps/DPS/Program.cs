@@ -11,8 +11,9 @@ namespace Velneto.DPS.Station
 {
     /// <summary>
     /// The DPS order station: finds the system base (env SYSTEMBASE, see SystemBaseFinder), reads its paths and
-    /// configuration, starts the session manager and the start-up task ({config}\uip.xml, graph Session\Startup
-    /// StartupTask: the start-up services); when that task ends, the main task (Session\Startup MainTask: the task
+    /// configuration, starts the session manager and its devices (sets/DeviceManager.xml: the file capture device that
+    /// Enter Order's digital input searches, 161 ImageFileInput) and the start-up task ({config}\uip.xml, graph
+    /// Session\Startup StartupTask: the start-up services); when that task ends, the main task (Session\Startup MainTask: the task
     /// manager, which starts the order station's tasks), and runs the views until the station exits.
     /// </summary>
     public static class Program
@@ -33,6 +34,7 @@ namespace Velneto.DPS.Station
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             MediaSupport media = MediaSupport.Instance;
             SessionManager sessions = SessionManager.Instance;
+            Velneto.RetailPlatform.DeviceManager.DeviceManager.Instance.InitDevices();
 
             string startupTask = Cfg.GetString(@"Session\Startup", "StartupTask", "DPSStartup");
             UIPManager.RegisterShutdownListener(new StartupEnd(startupTask, Cfg.GetString(@"Session\Startup", "MainTask", "DPSMain")));

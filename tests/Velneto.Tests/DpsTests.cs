@@ -1030,8 +1030,8 @@ namespace Velneto.Tests
         // Enter order, a digital order (graph DPSEnterOrder): choosing Digital asks the DVD archive check (the DLX database's
         // enabled destinations: ArchiveDVD, but no PictureDVDArchive2 in the catalog, so no DVD archive is offered); Start
         // makes the order and, as its order settings take all the pictures (sets/OrderSettings.xml), searches the input media
-        // ("digitalOrderCaptureAll": view searchDigitalInputAll); with no file capture device here it finds no pictures and
-        // the search leads back to enter order ("retry").
+        // ("digitalOrderCaptureAll": view searchDigitalInputAll); with no picture on the station's file capture device it finds
+        // none and the search leads back to enter order ("retry").
         static void DigitalOrderSearch()
         {
             var screen = ShowEnterOrder();
@@ -1047,6 +1047,64 @@ namespace Velneto.Tests
                 System.Threading.Thread.Sleep(50);
             }
             Assert.Same(screen, ActiveView);
+        }
+
+        // Enter order, a digital order as the clerk enters it from the station's start (Program.Start, which starts its
+        // devices; the start-up screen's failure touched twice), the Enter Order tab (graph DPSEnterOrder): Digital, two
+        // print sizes, the customer's name; Start searches the station's file capture device (the folder reader over
+        // {file-import-local-path}: "select_digital_input", view searchDigitalInput), the clerk selects all its pictures
+        // (selectImages, LargeImageSetForm) and Save captures them into the order (digitalCapture); back at enter order the
+        // order is saved with its customer and a print of the picture in each size, started on the flow controller; the
+        // Manage Orders tab lists it in the active queue.
+        static void DigitalOrderEntered()
+        {
+            var input = PathAccessor.Qualify("{file-import-local-path}");
+            Directory.CreateDirectory(input);
+            using (var picture = new Bitmap(NewPicture(Color.Red)))   // the device looks for JPEG, TIFF and BMP files
+                picture.Save(Path.Combine(input, "picture.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            Velneto.DPS.Station.Program.Start();
+            var failure = ((Control)ActiveView).Controls.Find("lblServiceFailure", true).Single();
+            Pump(() => failure.Visible);
+            Click(failure);
+            Click(failure);
+            Pump(() => ActiveView is FormManageActiveOrders);
+            Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
+            var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrderXL>(ActiveView);
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            Click(screen.Controls.Find("btnDigital", true).Single());
+            var sizes = enter.PrintProductIDList.Take(2).ToArray();
+            foreach (var size in sizes)
+                enter.SetProductQuantity(size, 1);
+            screen.Controls.Find("txtLastName", true).Single().Text = "Smith";
+            Assert.True(enter.Start());
+            Pump(() => ActiveView is Velneto.DPS.Preview2.LargeImageSetForm);
+            var pictures = (Control)ActiveView;
+            Click(pictures.Controls.Find("btnSelectAll", true).Single());
+            Click(pictures.Controls.Find("btnSave", true).Single());
+            Pump(() => ActiveView is Velneto.DPS.EnterOrder.FormEnterOrderXL);
+            Assert.Same(screen, ActiveView);
+
+            var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
+                .Select(row => Convert.ToInt32(row["orderId"])).Single();
+            Func<IRow[]> printsOfTheOrder = () => ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId, false)).GetChild("ProductCollection")).FindRows("", "productId");
+            Pump(() => printsOfTheOrder().Count(row => row["productIdentifier"] is string) == 2);   // the capture converts the cart on a thread of its own
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
+            var prints = printsOfTheOrder();
+            Assert.Equal(sizes.OrderBy(size => size), prints.Select(row => (string)row["productIdentifier"]).OrderBy(size => size));
+            Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
+            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
+            order.Dispose();
+
+            Click(screen.Controls.Find("btnManageOrders", true).Single());
+            var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
+            var listed = active.Controls.OfType<DPSOrderListItemCtrl>().Single(row => row.Visible);
+            Assert.Contains(listed.Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>(), label => label.Text.Contains("Smith"));
+        }
+
+        [Fact]
+        public void DigitalOrderEnteredIsSavedWithItsCustomerAndPrintsAndListedInTheActiveQueue()
+        {
+            InFreshDomain(() => Run(DigitalOrderEntered));
         }
 
         [Fact]

@@ -860,6 +860,7 @@ namespace Velneto.DPS.AppObjects
             IProductInfo addProduct = null;
             switch (factoryId) {
               case _SPEC_PRINT:
+              case "Product":   // the DLX schema here has one product business object, a print's (RPBOSchema.xml)
                 added = this.CopyPrintSpecProduct(product, imageSource, out addProduct, redeyerequested, printFullImageRequested);
                 break;
               case _SPEC_PARTIAL_PRINT:
