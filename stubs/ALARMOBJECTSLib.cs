@@ -1,6 +1,9 @@
 // Stand-in for the maker's alarm objects COM server (ALARMOBJECTSLib): alarms and alarm collections that keep what they are given and give it back.
-// The alarm server is this process: an alarm added or raised joins the system alarm collection (EpxSystemAlarmCollectionClass), which tells its
-// listeners; a cleared alarm leaves it. No other process or machine is told anything.
+// The alarm server is the machine's: an alarm added or raised joins the system alarm collection (EpxSystemAlarmCollectionClass), which tells its
+// listeners; a cleared alarm leaves it. The raised alarms are kept in the alarm server's file ({alarm-server-data}\Alarms.txt, one alarm a
+// line: its bags), which every process of the machine reads when it counts the alarms and, while it has listeners, every second: the alarms
+// raised and cleared by the machine's other processes (the kiosk's devices, the station) reach its listeners too. Without that path an alarm
+// stays in its process.
 using System.Collections.Generic;
 
 namespace ALARMOBJECTSLib
@@ -54,6 +57,30 @@ namespace ALARMOBJECTSLib
             int i = bags.FindIndex(b => b.Key == bag);
             if (i >= 0) bags[i] = new KeyValuePair<string, object>(bag, value);
             else bags.Add(new KeyValuePair<string, object>(bag, value));
+            if (Raised) EpxSystemAlarmCollectionClass.Store(this, true);
+        }
+
+        // the alarm as a line of the alarm server's file (its bags) and back; a read alarm stands raised
+        internal string ToLine()
+        {
+            return string.Join("\t", bags.ConvertAll(b => System.Uri.EscapeDataString(b.Key) + "=" + System.Uri.EscapeDataString(System.Convert.ToString(b.Value))));
+        }
+
+        internal static EpxAlarmClass FromLine(string line)
+        {
+            var alarm = new EpxAlarmClass { Raised = true };
+            foreach (string bag in line.Split('\t'))
+            {
+                int equals = bag.IndexOf('=');
+                alarm.bags.Add(new KeyValuePair<string, object>(System.Uri.UnescapeDataString(bag.Substring(0, equals)), System.Uri.UnescapeDataString(bag.Substring(equals + 1))));
+            }
+            return alarm;
+        }
+
+        // a raised alarm the machine cleared elsewhere
+        internal void Drop()
+        {
+            Raised = false;
         }
 
         public object get_value(string bag)
@@ -128,7 +155,7 @@ namespace ALARMOBJECTSLib
     public delegate void AlarmEventHandler(object pAlarm);
     public delegate void AlarmsReRaisedEventHandler();
 
-    // the system alarm collection: every alarm raised in this process and not yet cleared, in the order raised (1-based, as COM
+    // the system alarm collection: every alarm raised on the machine and not yet cleared, in the order raised (1-based, as COM
     // collections are); each instance tells its listeners of alarms raised, cleared, updated and raised again
     public class EpxSystemAlarmCollectionClass : IEpxSystemAlarmCollection
     {
@@ -137,34 +164,116 @@ namespace ALARMOBJECTSLib
         private static int lastAlarmId;
         private static event AlarmEventHandler Raised, Cleared, Updated; // no value of a raised alarm changes here: Updated stays silent
         private static event AlarmsReRaisedEventHandler ReRaised;
+        private static System.Threading.Timer reader;
 
-        public event AlarmEventHandler AlarmRaised { add { Raised += value; } remove { Raised -= value; } }
-        public event AlarmEventHandler AlarmCleared { add { Cleared += value; } remove { Cleared -= value; } }
+        public event AlarmEventHandler AlarmRaised { add { Raised += value; Listen(); } remove { Raised -= value; } }
+        public event AlarmEventHandler AlarmCleared { add { Cleared += value; Listen(); } remove { Cleared -= value; } }
         public event AlarmEventHandler AlarmUpdated { add { Updated += value; } remove { Updated -= value; } }
         public event AlarmsReRaisedEventHandler AlarmsReRaised { add { ReRaised += value; } remove { ReRaised -= value; } }
 
-        internal static int NextAlarmId()
+        // unique on the machine: the process's id and its count of alarms
+        internal static string NextAlarmId()
         {
-            return System.Threading.Interlocked.Increment(ref lastAlarmId);
+            return System.Diagnostics.Process.GetCurrentProcess().Id + "." + System.Threading.Interlocked.Increment(ref lastAlarmId);
         }
 
         internal static void OnRaised(IEpxAlarm alarm)
         {
-            lock (sync) active.Add(alarm);
+            lock (sync) { active.Add(alarm); Store((EpxAlarmClass)alarm, true); }
             var handler = Raised;
             if (handler != null) handler(alarm);
         }
 
         internal static void OnCleared(IEpxAlarm alarm)
         {
-            lock (sync) active.Remove(alarm);
+            lock (sync) { active.Remove(alarm); Store((EpxAlarmClass)alarm, false); }
             var handler = Cleared;
             if (handler != null) handler(alarm);
         }
 
+        // the alarm server's file; null without the path
+        private static string File
+        {
+            get
+            {
+                string folder = Velneto.RetailPlatform.Config.PathAccessor.Qualify("{alarm-server-data}");
+                return System.IO.Directory.Exists(folder) ? System.IO.Path.Combine(folder, "Alarms.txt") : null;
+            }
+        }
+
+        // writes the alarm's line into the file (raised) or takes it out
+        internal static void Store(EpxAlarmClass alarm, bool raised)
+        {
+            string file = File;
+            if (file == null) return;
+            lock (sync)
+                using (var stream = Open(file))
+                {
+                    var lines = new List<string>(Read(stream));
+                    string id = System.Convert.ToString(alarm.get_value("alarmid"));
+                    int i = lines.FindIndex(line => System.Convert.ToString(EpxAlarmClass.FromLine(line).get_value("alarmid")) == id);
+                    if (i >= 0) lines.RemoveAt(i);
+                    if (raised) lines.Insert(i >= 0 ? i : lines.Count, alarm.ToLine());
+                    stream.SetLength(0);
+                    var writer = new System.IO.StreamWriter(stream);
+                    foreach (string line in lines) writer.WriteLine(line);
+                    writer.Flush();
+                }
+        }
+
+        // the file, opened by this process alone (others wait for it)
+        private static System.IO.FileStream Open(string file)
+        {
+            for (int attempt = 0; ; attempt++)
+                try { return new System.IO.FileStream(file, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None); }
+                catch (System.IO.IOException) when (attempt < 100) { System.Threading.Thread.Sleep(20); }
+        }
+
+        private static IEnumerable<string> Read(System.IO.FileStream stream)
+        {
+            var reader = new System.IO.StreamReader(stream);
+            string line;
+            while ((line = reader.ReadLine()) != null)
+                if (line.Length > 0) yield return line;
+            stream.Position = 0;
+        }
+
+        // takes in the alarms the machine's other processes raised and cleared since the file was last read, telling the listeners
+        private static void ReadMachine()
+        {
+            string file = File;
+            if (file == null) return;
+            var raised = new List<IEpxAlarm>();
+            var cleared = new List<IEpxAlarm>();
+            lock (sync)
+            {
+                List<EpxAlarmClass> stored;
+                using (var stream = Open(file))
+                    stored = new List<string>(Read(stream)).ConvertAll(EpxAlarmClass.FromLine);
+                var ids = stored.ConvertAll(a => System.Convert.ToString(a.get_value("alarmid")));
+                cleared.AddRange(active.FindAll(a => !ids.Contains(System.Convert.ToString(a.get_value("alarmid")))));
+                foreach (EpxAlarmClass alarm in cleared) { active.Remove(alarm); alarm.Drop(); }
+                foreach (EpxAlarmClass alarm in stored)
+                    if (!active.Exists(a => System.Convert.ToString(a.get_value("alarmid")) == System.Convert.ToString(alarm.get_value("alarmid"))))
+                    {
+                        active.Add(alarm);
+                        raised.Add(alarm);
+                    }
+            }
+            foreach (IEpxAlarm alarm in cleared) { var handler = Cleared; if (handler != null) handler(alarm); }
+            foreach (IEpxAlarm alarm in raised) { var handler = Raised; if (handler != null) handler(alarm); }
+        }
+
+        private static void Listen()
+        {
+            lock (sync)
+                if (reader == null && File != null)
+                    reader = new System.Threading.Timer(delegate { try { ReadMachine(); } catch (System.Exception) { } }, null, 0, 1000);
+        }
+
         public int Count
         {
-            get { lock (sync) return active.Count; }
+            get { ReadMachine(); lock (sync) return active.Count; }
             set { }
         }
 

@@ -504,6 +504,49 @@ namespace Velneto.Tests
             Assert.Empty(ListedAlarms(screen));
         }
 
+        // Alarms of the machine: an alarm the kiosk's receipt printer raises (through its alarm helper, in another process: an
+        // AppDomain of its own here) reaches the station's alarms screen through the alarm server's file; cleared there by the
+        // clerk, it leaves the screen and the kiosk's system alarm collection too.
+        static void MachineAlarmsTask()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask("DPSManageAlarms", new SessionTask(null));
+            var screen = Assert.IsType<FormManageAlarms>(ActiveView);
+            var kiosk = AppDomain.CreateDomain("kiosk", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                kiosk.DoCallBack(RaiseReceiptPrinterAlarm);
+                Pump(() => ListedAlarms(screen).Length > 0);
+                Assert.Equal(new[] { "11-56 ReceiptPrinter" }, ListedAlarms(screen));
+
+                ((IEpxAlarm)new EpxSystemAlarmCollectionClass().get_Alarm(1)).Clear();
+                Assert.Empty(ListedAlarms(screen));
+                kiosk.DoCallBack(KioskHoldsNoAlarm);
+            }
+            finally
+            {
+                FreshDomain.Unload(kiosk);
+            }
+        }
+
+        static void RaiseReceiptPrinterAlarm()
+        {
+            var printer = new Velneto.RetailPlatform.AlarmHelper.AlarmHelper();
+            Assert.True(printer.Init("ReceiptPrinter", "ReceiptPrinter", "ReceiptPrinter", null));
+            Assert.True(printer.RaiseError("11-56", new[] { "OK" }));
+        }
+
+        static void KioskHoldsNoAlarm()
+        {
+            Assert.Equal(0, new EpxSystemAlarmCollectionClass().Count);
+        }
+
+        [Fact]
+        public void AlarmRaisedByAKioskDeviceIsListedOnTheStationsAlarmsScreenUntilCleared()
+        {
+            InFreshDomain(() => Run(MachineAlarmsTask));
+        }
+
         static string[] ListedAlarms(Control screen)
         {
             var found = new System.Collections.Generic.List<string>();

@@ -39,8 +39,9 @@ namespace Velneto.RetailPlatform.AlarmHelper
 
     /// <summary>
     /// Raises and clears the alarms of one alarm source (a device, a service) and keeps the ones that stand,
-    /// each with its class, its choices and its name/value bag. Every raise and clear is logged under the
-    /// source's name; the kiosk's alarm server (ALARMOBJECTSLib) is outside this code base.
+    /// each with its class, its choices and its name/value bag, in the alarm server (ALARMOBJECTSLib: the source's alarm
+    /// collection, whose alarms join the machine's system alarm collection, listed on the order station's Alarms tab).
+    /// Every raise and clear is logged under the source's name.
     /// </summary>
     public class AlarmHelper : IAlarmHelper3
     {
@@ -50,15 +51,18 @@ namespace Velneto.RetailPlatform.AlarmHelper
             public string[] Choices;
             public string[] Names;
             public object[] Values;
+            public EpxAlarmClass Alarm;
         }
 
         private readonly Dictionary<string, RaisedAlarm> _alarms = new Dictionary<string, RaisedAlarm>();
         private LoggingHelper _log = new LoggingHelper("AlarmHelper");
         private string _sourceName;
         private IAlarmHelperCB _callback;
+        private readonly EpxAlarmCollectionClass _collection = new EpxAlarmCollectionClass();
 
         public bool Init(string sourceType, string sourceName, string componentName, IAlarmHelperCB callback)
         {
+            _collection.Init(sourceType, sourceName, componentName);
             _sourceName = sourceName;
             _callback = callback;
             _log = new LoggingHelper(componentName ?? "AlarmHelper");
@@ -67,9 +71,12 @@ namespace Velneto.RetailPlatform.AlarmHelper
 
         public bool RaiseAlarm(string alarmId, string[] choices, tagAlarmClass alarmClass, string[] names = null, object[] values = null)
         {
+            ClearAlarm(alarmId);
+            EpxAlarmClass alarm = (EpxAlarmClass)_collection.Add(alarmId, alarmClass, 0, null);
+            SetBags(alarm, choices, names, values);
             lock (_alarms)
             {
-                _alarms[alarmId] = new RaisedAlarm { AlarmClass = alarmClass, Choices = choices, Names = names, Values = values };
+                _alarms[alarmId] = new RaisedAlarm { AlarmClass = alarmClass, Choices = choices, Names = names, Values = values, Alarm = alarm };
             }
             _log.LogWarn("Alarm {0} raised by {1} ({2}){3}", alarmId, _sourceName, alarmClass, Bag(names, values));
             return true;
@@ -101,6 +108,7 @@ namespace Velneto.RetailPlatform.AlarmHelper
                 alarm.Choices = choices;
                 alarm.Names = names;
                 alarm.Values = values;
+                SetBags(alarm.Alarm, choices, names, values);
             }
             _log.LogInfo("Alarm {0} of {1} updated{2}", alarmId, _sourceName, Bag(names, values));
             return true;
@@ -109,19 +117,30 @@ namespace Velneto.RetailPlatform.AlarmHelper
         /// <summary>Takes the alarm down; false when it did not stand.</summary>
         public bool ClearAlarm(string alarmId)
         {
-            bool cleared;
+            RaisedAlarm alarm = null;
             lock (_alarms)
             {
-                cleared = alarmId != null && _alarms.Remove(alarmId);
+                if (alarmId != null && _alarms.TryGetValue(alarmId, out alarm))
+                    _alarms.Remove(alarmId);
             }
-            if (cleared)
-                _log.LogInfo("Alarm {0} of {1} cleared", alarmId, _sourceName);
-            return cleared;
+            if (alarm == null)
+                return false;
+            _collection.Delete(alarm.Alarm);
+            _log.LogInfo("Alarm {0} of {1} cleared", alarmId, _sourceName);
+            return true;
         }
 
         public int AlarmCount
         {
             get { lock (_alarms) return _alarms.Count; }
+        }
+
+        // the alarm's bags: its name/value pairs and the number of its choices
+        private static void SetBags(EpxAlarmClass alarm, string[] choices, string[] names, object[] values)
+        {
+            alarm.set_value("choicecount", choices == null ? 0 : choices.Length);
+            for (int i = 0; names != null && values != null && i < names.Length && i < values.Length; i++)
+                alarm.set_value(names[i], values[i]);
         }
 
         private static string Bag(string[] names, object[] values)
