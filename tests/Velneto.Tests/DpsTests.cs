@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -507,6 +508,49 @@ namespace Velneto.Tests
             Assert.Empty(ListedAlarms(screen));
         }
 
+        // Alarms of the machine: an alarm the kiosk's receipt printer raises (through its alarm helper, in another process: an
+        // AppDomain of its own here) reaches the station's alarms screen through the alarm server's file; cleared there by the
+        // clerk, it leaves the screen and the kiosk's system alarm collection too.
+        static void MachineAlarmsTask()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            UIPManager.StartNavigationTask("DPSManageAlarms", new SessionTask(null));
+            var screen = Assert.IsType<FormManageAlarms>(ActiveView);
+            var kiosk = AppDomain.CreateDomain("kiosk", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                kiosk.DoCallBack(RaiseReceiptPrinterAlarm);
+                Pump(() => ListedAlarms(screen).Length > 0);
+                Assert.Equal(new[] { "11-56 ReceiptPrinter" }, ListedAlarms(screen));
+
+                ((IEpxAlarm)new EpxSystemAlarmCollectionClass().get_Alarm(1)).Clear();
+                Assert.Empty(ListedAlarms(screen));
+                kiosk.DoCallBack(KioskHoldsNoAlarm);
+            }
+            finally
+            {
+                FreshDomain.Unload(kiosk);
+            }
+        }
+
+        static void RaiseReceiptPrinterAlarm()
+        {
+            var printer = new Velneto.RetailPlatform.AlarmHelper.AlarmHelper();
+            Assert.True(printer.Init("ReceiptPrinter", "ReceiptPrinter", "ReceiptPrinter", null));
+            Assert.True(printer.RaiseError("11-56", new[] { "OK" }));
+        }
+
+        static void KioskHoldsNoAlarm()
+        {
+            Assert.Equal(0, new EpxSystemAlarmCollectionClass().Count);
+        }
+
+        [Fact]
+        public void AlarmRaisedByAKioskDeviceIsListedOnTheStationsAlarmsScreenUntilCleared()
+        {
+            InFreshDomain(() => Run(MachineAlarmsTask));
+        }
+
         static string[] ListedAlarms(Control screen)
         {
             var found = new System.Collections.Generic.List<string>();
@@ -617,16 +661,23 @@ namespace Velneto.Tests
         }
 
         // Preview (graph DPSPreviewOrder, as the task manager starts it): an order of the DLX database that asks for a
-        // preview is loaded into the preview screen with its two prints; Save writes the copies back and releases
-        // the order (it no longer asks for a preview), and the screen waits for the next one.
+        // preview, two prints of a picture each as the kiosk orders them, is loaded into the preview screen with its
+        // pictures (the order's copies); a rotate and a crop (the crop screen, "crop", whose Save returns) show in the
+        // first print, black and white in the second; Save writes the copies back and releases the order (it no longer
+        // asks for a preview), and the screen waits for the next one.
         static void PreviewTask()
         {
+            Application.DoEvents();   // WinForms' X11 driver starts on this thread, not on the render thread
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
-            var prints = new[] { new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local"), new Velneto.RetailPlatform.ShoppingCart.ProductInfo("5x7", "Local") };
-            prints[0].NumberOfCopies = 2;
-            foreach (var print in prints)
+            foreach (var colour in new[] { Color.Red, Color.Lime })
+            {
+                var source = new Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource(NewPicture(colour));
+                source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
+                var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local");
+                Assert.True(print.AddInput(new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits(new Velneto.RetailPlatform.Imaging.ImageObjects.ImageEdits(source))));
                 Assert.True(cart.AddProduct(print));
+            }
             object key;
             int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
             var order = (IRow)new BOFactory().GetBO("Order", orderId, true);
@@ -644,6 +695,41 @@ namespace Velneto.Tests
             Assert.Equal(orderId.ToString(), preview.FormTitle);
             Application.DoEvents();
             Assert.Equal(2, preview.TotalNumImages);
+            int first = Enumerable.Range(0, 2).Single(i =>
+            {
+                using (var picture = Thumbnail(preview, i))
+                    return picture.GetPixel(picture.Width * 3 / 4, picture.Height / 2).ToArgb() == Color.Red.ToArgb();
+            });
+            int second = 1 - first;
+            using (var picture = Thumbnail(preview, first))   // left half white, right half red
+            {
+                Assert.True(picture.Width > picture.Height);
+                Assert.Equal(Color.White.ToArgb(), picture.GetPixel(picture.Width / 4, picture.Height / 2).ToArgb());
+            }
+
+            preview.ImageSelected(first, false, false);
+            preview.RotateRightClicked();
+            using (var turned = Thumbnail(preview, first))   // a quarter turn clockwise: white on top
+            {
+                Assert.True(turned.Height > turned.Width);
+                Assert.Equal(Color.White.ToArgb(), turned.GetPixel(turned.Width / 2, turned.Height / 4).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), turned.GetPixel(turned.Width / 2, turned.Height * 3 / 4).ToArgb());
+            }
+            preview.CropImageClicked();
+            var crop = (Velneto.DPS.Preview2.FormEditCrop.IController)((IView)ActiveView).Controller;
+            crop.RegionOfInterest = new Velneto.RetailPlatform.Imaging.Common.Roi(0.0, 0.5, 1.0, 0.5);
+            crop.SaveBtnClicked();
+            Assert.Same(screen, ActiveView);
+            using (var cropped = Thumbnail(preview, first))   // the bottom half: red only
+                Assert.Equal(Color.Red.ToArgb(), cropped.GetPixel(cropped.Width / 2, cropped.Height / 8).ToArgb());
+
+            preview.ImageSelected(second, false, false);
+            preview.BandWClicked();
+            using (var grey = Thumbnail(preview, second))
+            {
+                Color pixel = grey.GetPixel(grey.Width * 3 / 4, grey.Height / 2);   // lime, grey now
+                Assert.True(pixel.R == pixel.G && pixel.G == pixel.B && pixel.G > 100 && pixel.G < 200, pixel.ToString());
+            }
 
             Click(screen.Controls.Find("btnSaveOrder", true).Single());
             var saved = (IRow)new BOFactory().GetBO("Order", orderId, false);
@@ -651,8 +737,32 @@ namespace Velneto.Tests
             Assert.Equal(" ", preview.FormTitle);
         }
 
+        // A picture whose left half is white and right half the colour given.
+        static string NewPicture(Color colour)
+        {
+            var path = Path.Combine(Path.GetTempPath(), "preview-" + Guid.NewGuid().ToString("N") + ".png");
+            using (var bitmap = new Bitmap(60, 40))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.White);
+                using (var brush = new SolidBrush(colour))
+                    g.FillRectangle(brush, 30, 0, 30, 40);
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            return path;
+        }
+
+        // The preview's thumbnail of a product, as its cell renders it (the render thread).
+        static Bitmap Thumbnail(Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2 preview, int index)
+        {
+            Image image;
+            Assert.True(Velneto.RetailPlatform.Imaging.ImageObjects.RenderThread.Queue.AddAndWait(new Velneto.RetailPlatform.Imaging.ImageObjects.RenderRequest(
+                "DpsTests", preview.GetIRenderable(index), null, 60u, default(Velneto.RetailPlatform.Imaging.Common.ImageSize)), out image));
+            return (Bitmap)image;
+        }
+
         [Fact]
-        public void PreviewShowsAnOrderThatAsksForAPreviewAndSaveReleasesIt()
+        public void PreviewShowsTheOrdersPicturesWithTheirEditsAndSaveReleasesIt()
         {
             InFreshDomain(() => Run(PreviewTask));
         }
@@ -967,8 +1077,8 @@ namespace Velneto.Tests
         // Enter order, a digital order (graph DPSEnterOrder): choosing Digital asks the DVD archive check (the DLX database's
         // enabled destinations: ArchiveDVD, but no PictureDVDArchive2 in the catalog, so no DVD archive is offered); Start
         // makes the order and, as its order settings take all the pictures (sets/OrderSettings.xml), searches the input media
-        // ("digitalOrderCaptureAll": view searchDigitalInputAll); with no file capture device here it finds no pictures and
-        // the search leads back to enter order ("retry").
+        // ("digitalOrderCaptureAll": view searchDigitalInputAll); with no picture on the station's file capture device it finds
+        // none and the search leads back to enter order ("retry").
         static void DigitalOrderSearch()
         {
             var screen = ShowEnterOrder();
@@ -984,6 +1094,64 @@ namespace Velneto.Tests
                 System.Threading.Thread.Sleep(50);
             }
             Assert.Same(screen, ActiveView);
+        }
+
+        // Enter order, a digital order as the clerk enters it from the station's start (Program.Start, which starts its
+        // devices; the start-up screen's failure touched twice), the Enter Order tab (graph DPSEnterOrder): Digital, two
+        // print sizes, the customer's name; Start searches the station's file capture device (the folder reader over
+        // {file-import-local-path}: "select_digital_input", view searchDigitalInput), the clerk selects all its pictures
+        // (selectImages, LargeImageSetForm) and Save captures them into the order (digitalCapture); back at enter order the
+        // order is saved with its customer and a print of the picture in each size, started on the flow controller; the
+        // Manage Orders tab lists it in the active queue.
+        static void DigitalOrderEntered()
+        {
+            var input = PathAccessor.Qualify("{file-import-local-path}");
+            Directory.CreateDirectory(input);
+            using (var picture = new Bitmap(NewPicture(Color.Red)))   // the device looks for JPEG, TIFF and BMP files
+                picture.Save(Path.Combine(input, "picture.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            Velneto.DPS.Station.Program.Start();
+            var failure = ((Control)ActiveView).Controls.Find("lblServiceFailure", true).Single();
+            Pump(() => failure.Visible);
+            Click(failure);
+            Click(failure);
+            Pump(() => ActiveView is FormManageActiveOrders);
+            Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
+            var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrderXL>(ActiveView);
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
+            Click(screen.Controls.Find("btnDigital", true).Single());
+            var sizes = enter.PrintProductIDList.Take(2).ToArray();
+            foreach (var size in sizes)
+                enter.SetProductQuantity(size, 1);
+            screen.Controls.Find("txtLastName", true).Single().Text = "Smith";
+            Assert.True(enter.Start());
+            Pump(() => ActiveView is Velneto.DPS.Preview2.LargeImageSetForm);
+            var pictures = (Control)ActiveView;
+            Click(pictures.Controls.Find("btnSelectAll", true).Single());
+            Click(pictures.Controls.Find("btnSave", true).Single());
+            Pump(() => ActiveView is Velneto.DPS.EnterOrder.FormEnterOrderXL);
+            Assert.Same(screen, ActiveView);
+
+            var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
+                .Select(row => Convert.ToInt32(row["orderId"])).Single();
+            Func<IRow[]> printsOfTheOrder = () => ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId, false)).GetChild("ProductCollection")).FindRows("", "productId");
+            Pump(() => printsOfTheOrder().Count(row => row["productIdentifier"] is string) == 2);   // the capture converts the cart on a thread of its own
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
+            var prints = printsOfTheOrder();
+            Assert.Equal(sizes.OrderBy(size => size), prints.Select(row => (string)row["productIdentifier"]).OrderBy(size => size));
+            Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
+            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
+            order.Dispose();
+
+            Click(screen.Controls.Find("btnManageOrders", true).Single());
+            var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
+            var listed = active.Controls.OfType<DPSOrderListItemCtrl>().Single(row => row.Visible);
+            Assert.Contains(listed.Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>(), label => label.Text.Contains("Smith"));
+        }
+
+        [Fact]
+        public void DigitalOrderEnteredIsSavedWithItsCustomerAndPrintsAndListedInTheActiveQueue()
+        {
+            InFreshDomain(() => Run(DigitalOrderEntered));
         }
 
         [Fact]
