@@ -214,7 +214,7 @@ namespace RpSummaryPrintWorker
             }
             finally
             {
-                if (cfg != null)
+                if (cfg != null && Marshal.IsComObject(cfg))   // a configuration stand-in is no COM object
                 {
                     while (Marshal.ReleaseComObject(cfg) > 0) ;
                 }
