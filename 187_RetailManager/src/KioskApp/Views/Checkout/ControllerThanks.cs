@@ -143,6 +143,12 @@ namespace Velneto.PM.Views.Checkout
             return result;
         }
 
+        // The order is placed: leaving the thanks screen completes the customer's session (EndTask); a start over or time-out
+        // end abandons it (SessionCancelled), which cancels the order and deletes its pictures.
+        public override bool HandleStartOver() { EndTask(TaskEndOptions.EndTask); return true; }
+
+        public override void HandleTimeout() { EndTask(TaskEndOptions.EndTask); }
+
         public virtual void Unhook()
         {
             try
