@@ -1,10 +1,11 @@
-// Stand-in for the maker's EPXWORKMSGLib COM server: the types the code names; they keep what they are given, answer empty and raise no error.
+// Stand-in for the maker's EPXWORKMSGLib COM server: the types the code names; they keep what they are given. A work
+// message (NotifyTaskInfo) goes to the machine's flow controller stand-in (CyteRa.CalbelorFlowControllerStandIn.WorkMessage).
 namespace EPXWORKMSGLib
 {
     public class EpxWorkMsg
     {
         public int AsyncOpCookie { get; set; }
-        public void NotifyTaskInfo() { }
+        public void NotifyTaskInfo() { CyteRa.CalbelorFlowControllerStandIn.WorkMessage(OrderId, TargetQueue, TaskInfo); }
         public int OrderId { get; set; }
         public string TargetQueue { get; set; }
         public string TaskInfo { get; set; }
@@ -12,12 +13,6 @@ namespace EPXWORKMSGLib
     }
     public class EpxWorkMsgClass : global::EPXWORKMSGLib.EpxWorkMsg
     {
-        public int AsyncOpCookie { get; set; }
-        public void NotifyTaskInfo() { }
-        public int OrderId { get; set; }
-        public string TargetQueue { get; set; }
-        public string TaskInfo { get; set; }
-        public string TaskName { get; set; }
     }
     public interface IEpxWorkMsg
     {

@@ -1,92 +1,129 @@
-// Stand-in for the maker's order status COM server (EPXORDERSTATUSLib, permanent service "EpxOrderStatus"): the collection of the
-// orders that the flow controller (CyteRa.CalbelorFlowControllerStandIn) has started, each with its recipe's tasks and their states.
-// It is this process's own list: no other station is asked or told. It tells its listeners (OnNewOrder, OnOrderUpdated,
-// OnOrderDeleted) of each change, on the thread that made it.
+// Stand-in for the maker's order status COM server (EPXORDERSTATUSLib, permanent service "EpxOrderStatus"): the orders that
+// the machine's flow controller (CyteRa.CalbelorFlowControllerStandIn) runs, each with its recipe's tasks and their states,
+// as this program hears them from the flow controller's events (the machine's flow events folder). Every collection object
+// of the program is the same collection; its Pause, Resume, Cancel and Delete go to the flow controller. It tells its
+// listeners (OnNewOrder, OnOrderUpdated, OnOrderDeleted) of each change, and the generic status events (OnGenericStatusEvent:
+// here only the workflow manager's async-complete of a work message), on the thread that heard it.
 using System.Collections;
 using System.Collections.Generic;
 using EPXRECIPELib;
 
 namespace EPXORDERSTATUSLib
 {
-    public class EpxOrderStatusCollectionStandIn : IEpxOrderStatusCollection, _IEpxOrderStatusCollectionEvents_Event
+    public class EpxOrderStatusCollectionStandIn : IEpxOrderStatusCollection, _IEpxOrderStatusCollectionEvents_Event, _IEpxGenericStatusEvents_Event
     {
-        private readonly List<OrderStatusEntry> mEntries = new List<OrderStatusEntry>();
+        private static readonly List<OrderStatusEntry> Entries = new List<OrderStatusEntry>();
+        private static _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler _onNewOrder;
+        private static _IEpxOrderStatusCollectionEvents_OnOrderUpdatedEventHandler _onOrderUpdated;
+        private static _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler _onOrderDeleted;
+        private static _IEpxGenericStatusEvents_OnGenericStatusEventEventHandler _onGenericStatusEvent;
 
-        public event _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler OnNewOrder;
-        public event _IEpxOrderStatusCollectionEvents_OnOrderUpdatedEventHandler OnOrderUpdated;
-        public event _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler OnOrderDeleted;
+        public EpxOrderStatusCollectionStandIn()
+        {
+            new CyteRa.CalbelorFlowControllerStandIn();
+        }
 
-        public int Count { get { lock (mEntries) return mEntries.Count; } }
+        public event _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler OnNewOrder { add { lock (Entries) _onNewOrder += value; } remove { lock (Entries) _onNewOrder -= value; } }
+        public event _IEpxOrderStatusCollectionEvents_OnOrderUpdatedEventHandler OnOrderUpdated { add { lock (Entries) _onOrderUpdated += value; } remove { lock (Entries) _onOrderUpdated -= value; } }
+        public event _IEpxOrderStatusCollectionEvents_OnOrderDeletedEventHandler OnOrderDeleted { add { lock (Entries) _onOrderDeleted += value; } remove { lock (Entries) _onOrderDeleted -= value; } }
+        public event _IEpxGenericStatusEvents_OnGenericStatusEventEventHandler OnGenericStatusEvent { add { lock (Entries) _onGenericStatusEvent += value; } remove { lock (Entries) _onGenericStatusEvent -= value; } }
+
+        public int Count { get { lock (Entries) return Entries.Count; } }
 
         public IEnumerator GetEnumerator()
         {
-            lock (mEntries) return new List<OrderStatusEntry>(mEntries).GetEnumerator();
+            lock (Entries) return new List<OrderStatusEntry>(Entries).GetEnumerator();
         }
 
         /// <summary>The entry of the order, or null when it is not active.</summary>
         public object get_OrderStatusEntry(int nOrderId)
         {
-            lock (mEntries) return mEntries.Find(e => e.orderid == nOrderId);
+            lock (Entries) return Entries.Find(e => e.orderid == nOrderId);
         }
 
-        /// <summary>Adds (or replaces) the entry of an order that was started with these tasks.</summary>
-        public void Add(int nOrderId, object orderNumber, object customerId, int status, IEnumerable<EpxTaskInfoEntry> tasks)
-        {
-            bool replaced;
-            lock (mEntries)
-            {
-                replaced = mEntries.RemoveAll(e => e.orderid == nOrderId) > 0;
-                mEntries.Add(new OrderStatusEntry { orderid = nOrderId, OrderNumber = orderNumber, CustomerID = customerId, Status = status, Tasks = new TaskInfoCollection(tasks) });
-            }
-            if (replaced)
-                Updated(nOrderId);
-            else if (OnNewOrder != null)
-                OnNewOrder(nOrderId);
-        }
+        public void Pause(int nOrderId) { new CyteRa.CalbelorFlowControllerStandIn().PauseOrder(nOrderId); }
 
-        public void Pause(int nOrderId) { SetRunning(nOrderId, EpxTaskState.eTaskRunning, EpxTaskState.eTaskPending); }
+        public void Resume(int nOrderId) { new CyteRa.CalbelorFlowControllerStandIn().ResumeOrder(nOrderId); }
 
-        public void Resume(int nOrderId) { SetRunning(nOrderId, EpxTaskState.eTaskPending, EpxTaskState.eTaskRunning); }
+        public void Cancel(int nOrderId) { new CyteRa.CalbelorFlowControllerStandIn().CancelOrder(nOrderId); }
 
-        public void Cancel(int nOrderId) { Delete(nOrderId); }
-
-        public void Delete(int nOrderId)
-        {
-            int removed;
-            lock (mEntries) removed = mEntries.RemoveAll(e => e.orderid == nOrderId);
-            if (removed > 0 && OnOrderDeleted != null)
-                OnOrderDeleted(nOrderId);
-        }
+        public void Delete(int nOrderId) { Cancel(nOrderId); }
 
         public void ChangeOrderPriority(int nOrderId, int nOrderPriority)
         {
-            lock (mEntries)
+            lock (Entries)
             {
-                var entry = mEntries.Find(e => e.orderid == nOrderId);
+                var entry = Entries.Find(e => e.orderid == nOrderId);
                 if (entry != null)
                 {
-                    mEntries.Remove(entry);
-                    mEntries.Insert(System.Math.Max(0, System.Math.Min(nOrderPriority, mEntries.Count)), entry);
+                    Entries.Remove(entry);
+                    Entries.Insert(System.Math.Max(0, System.Math.Min(nOrderPriority, Entries.Count)), entry);
                 }
             }
-            Updated(nOrderId);
+            Tell(_onOrderUpdated, nOrderId);
         }
 
-        private void Updated(int nOrderId)
+        // The flow controller's events of the machine's orders.
+
+        /// <summary>Adds (or replaces) the entry of an order that was started with these tasks.</summary>
+        internal static void Started(int nOrderId, object orderNumber, object customerId, int status, IEnumerable<EpxTaskInfoEntry> tasks)
         {
-            if (OnOrderUpdated != null)
-                OnOrderUpdated(nOrderId);
+            bool replaced;
+            lock (Entries)
+            {
+                replaced = Entries.RemoveAll(e => e.orderid == nOrderId) > 0;
+                Entries.Add(new OrderStatusEntry { orderid = nOrderId, OrderNumber = orderNumber, CustomerID = customerId, Status = status, Tasks = new TaskInfoCollection(tasks) });
+            }
+            if (replaced)
+                Tell(_onOrderUpdated, nOrderId);
+            else
+                Tell(_onNewOrder, nOrderId);
         }
 
-        private void SetRunning(int nOrderId, EpxTaskState from, EpxTaskState to)
+        internal static void TaskState(int nOrderId, string taskName, EpxTaskState state)
         {
-            var entry = (OrderStatusEntry)get_OrderStatusEntry(nOrderId);
+            var entry = (OrderStatusEntry)new EpxOrderStatusCollectionStandIn().get_OrderStatusEntry(nOrderId);
             if (entry == null)
                 return;
             foreach (EpxTaskInfoEntry task in (IEnumerable)entry.Tasks)
-                if ((EpxTaskState)task.State == from)
-                    task.State = to;
-            Updated(nOrderId);
+                if ((string)task.TaskName == taskName)
+                    task.State = state;
+            Tell(_onOrderUpdated, nOrderId);
+        }
+
+        /// <summary>A paused order's running tasks wait (pending), a resumed one's run again.</summary>
+        internal static void Paused(int nOrderId, bool paused)
+        {
+            var entry = (OrderStatusEntry)new EpxOrderStatusCollectionStandIn().get_OrderStatusEntry(nOrderId);
+            if (entry == null)
+                return;
+            entry.Status = (int)(paused ? Velneto.RetailPlatform.BusinessObjects.OrderStatus.PAUSED : Velneto.RetailPlatform.BusinessObjects.OrderStatus.INPROCESS);
+            foreach (EpxTaskInfoEntry task in (IEnumerable)entry.Tasks)
+                if ((EpxTaskState)task.State == (paused ? EpxTaskState.eTaskRunning : EpxTaskState.eTaskPending))
+                    task.State = paused ? EpxTaskState.eTaskPending : EpxTaskState.eTaskRunning;
+            Tell(_onOrderUpdated, nOrderId);
+        }
+
+        /// <summary>A completed or cancelled order leaves the collection.</summary>
+        internal static void Ended(int nOrderId)
+        {
+            int removed;
+            lock (Entries) removed = Entries.RemoveAll(e => e.orderid == nOrderId);
+            if (removed > 0)
+                Tell(_onOrderDeleted, nOrderId);
+        }
+
+        internal static void GenericStatus(int nOrderId, EpxGenericEventComponent component, EpxGenericEvents genericEvent)
+        {
+            var listeners = _onGenericStatusEvent;
+            if (listeners != null)
+                listeners(nOrderId, component, genericEvent, new object[0], new object[0]);
+        }
+
+        private static void Tell(System.Delegate listeners, int nOrderId)
+        {
+            if (listeners != null)
+                listeners.DynamicInvoke(nOrderId);
         }
 
         private class OrderStatusEntry : IEpxOrderStatusEntry
