@@ -1,12 +1,15 @@
 // Stand-in for the maker's order status COM server (EPXORDERSTATUSLib, permanent service "EpxOrderStatus"): the orders that
 // the machine's flow controller (CyteRa.CalbelorFlowControllerStandIn) runs, each with its recipe's tasks and their states,
-// as this program hears them from the flow controller's events (the machine's flow events folder). Every collection object
+// as this program hears them from the flow controller's events (the machine's flow events folder); asked for another order
+// of the DLX database, it answers that order's status without tasks. Every collection object
 // of the program is the same collection; its Pause, Resume, Cancel and Delete go to the flow controller. It tells its
 // listeners (OnNewOrder, OnOrderUpdated, OnOrderDeleted) of each change, and the generic status events (OnGenericStatusEvent:
 // here only the workflow manager's async-complete of a work message), on the thread that heard it.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using EPXRECIPELib;
+using Velneto.RetailPlatform.BusinessObjects;
 
 namespace EPXORDERSTATUSLib
 {
@@ -35,8 +38,30 @@ namespace EPXORDERSTATUSLib
             lock (Entries) return new List<OrderStatusEntry>(Entries).GetEnumerator();
         }
 
-        /// <summary>The entry of the order, or null when it is not active.</summary>
+        /// <summary>
+        /// The entry of the order: while the flow controller runs it, with its tasks; else the order's status in the DLX
+        /// database, without tasks (null when the order is not there).
+        /// </summary>
         public object get_OrderStatusEntry(int nOrderId)
+        {
+            OrderStatusEntry running = Running(nOrderId);
+            if (running != null)
+                return running;
+            var order = (IRow)new BOFactory().GetBO("Order", nOrderId, false);
+            if (order == null)
+                return null;
+            try
+            {
+                return new OrderStatusEntry { orderid = nOrderId, OrderNumber = order["orderNumber"], CustomerID = order["customerId"],
+                    Status = order["status"] is DBNull ? 0 : Convert.ToInt32(order["status"]), Tasks = new TaskInfoCollection(new EpxTaskInfoEntry[0]) };
+            }
+            finally
+            {
+                order.Dispose();
+            }
+        }
+
+        private static OrderStatusEntry Running(int nOrderId)
         {
             lock (Entries) return Entries.Find(e => e.orderid == nOrderId);
         }
@@ -57,7 +82,7 @@ namespace EPXORDERSTATUSLib
                 if (entry != null)
                 {
                     Entries.Remove(entry);
-                    Entries.Insert(System.Math.Max(0, System.Math.Min(nOrderPriority, Entries.Count)), entry);
+                    Entries.Insert(Math.Max(0, Math.Min(nOrderPriority, Entries.Count)), entry);
                 }
             }
             Tell(_onOrderUpdated, nOrderId);
@@ -82,7 +107,7 @@ namespace EPXORDERSTATUSLib
 
         internal static void TaskState(int nOrderId, string taskName, EpxTaskState state)
         {
-            var entry = (OrderStatusEntry)new EpxOrderStatusCollectionStandIn().get_OrderStatusEntry(nOrderId);
+            var entry = Running(nOrderId);
             if (entry == null)
                 return;
             foreach (EpxTaskInfoEntry task in (IEnumerable)entry.Tasks)
@@ -94,10 +119,10 @@ namespace EPXORDERSTATUSLib
         /// <summary>A paused order's running tasks wait (pending), a resumed one's run again.</summary>
         internal static void Paused(int nOrderId, bool paused)
         {
-            var entry = (OrderStatusEntry)new EpxOrderStatusCollectionStandIn().get_OrderStatusEntry(nOrderId);
+            var entry = Running(nOrderId);
             if (entry == null)
                 return;
-            entry.Status = (int)(paused ? Velneto.RetailPlatform.BusinessObjects.OrderStatus.PAUSED : Velneto.RetailPlatform.BusinessObjects.OrderStatus.INPROCESS);
+            entry.Status = (int)(paused ? OrderStatus.PAUSED : OrderStatus.INPROCESS);
             foreach (EpxTaskInfoEntry task in (IEnumerable)entry.Tasks)
                 if ((EpxTaskState)task.State == (paused ? EpxTaskState.eTaskRunning : EpxTaskState.eTaskPending))
                     task.State = paused ? EpxTaskState.eTaskPending : EpxTaskState.eTaskRunning;
@@ -120,7 +145,7 @@ namespace EPXORDERSTATUSLib
                 listeners(nOrderId, component, genericEvent, new object[0], new object[0]);
         }
 
-        private static void Tell(System.Delegate listeners, int nOrderId)
+        private static void Tell(Delegate listeners, int nOrderId)
         {
             if (listeners != null)
                 listeners.DynamicInvoke(nOrderId);
