@@ -330,6 +330,42 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(CheckoutCopiesThePicturesNotCopiedYet));
         }
 
+        // The order placed at the kiosk reaches fulfilment: checkout's start (StartFulfillingOrderController) starts it on the
+        // kiosk's flow controller (permanent service "Flow Controller") with the kiosk's recipe (EnablerManager DestinationRecipe),
+        // whose misc setup worker numbers the order (the last four digits of its id) before its print; the order completes and
+        // order management (OmOrderMonitor) lists it with the completed orders. The thanks screen's Start Over then ends the
+        // customer's session keeping the order complete and its pictures in its folder (customer/Order_N).
+        static void PlacedOrderRunsOnTheFlowAndKeepsItsPictures()
+        {
+            var summary = PrintsOrderSummaryOfTwoPictures();
+            summary.HandleAction();
+            Pump(() => ActiveView().ViewName == "checkoutThanks");
+            var thanks = ActiveView().Controller;
+            var session = SessionManager.Instance.GetTaskSession(thanks.State.TaskId);
+            int orderId = (int)((Hashtable)session.GetBusinessObject("session-state"))["CURRENTORDERID"];
+            Func<IRow> order = () => (IRow)new BOFactory().GetBO("Order", orderId);
+            Pump(() => Convert.ToInt32(order()["status"]) == (int)OrderStatus.COMPLETE);
+            var id = orderId.ToString();
+            Assert.EndsWith(id.Length < 4 ? id.PadLeft(4, '0') : id.Substring(id.Length - 4), (string)order()["orderNumber"]);
+            Pump(() =>
+            {
+                Velneto.PM.OrderManagementSupport.OmOrderMonitor.Instance.LoadCachedCompletedOrders();
+                return Velneto.PM.OrderManagementSupport.OmOrderMonitor.Instance.CompletedOrders.Contains(orderId);
+            });
+
+            ((IKioskStartOverHandler)thanks).HandleStartOver();
+
+            Pump(() => ActiveView().ViewName != "checkoutThanks");
+            Assert.Equal((int)OrderStatus.COMPLETE, Convert.ToInt32(order()["status"]));
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(PathAccessor.Qualify("{customer-assets-root}"), "Order_" + orderId)).Length);
+        }
+
+        [Fact]
+        public void PlacedOrderRunsOnTheFlowToItsEndAndTheThanksStartOverKeepsItAndItsPictures()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(PlacedOrderRunsOnTheFlowAndKeepsItsPictures));
+        }
+
         // An empty order is refused: the thumbnail screen's Continue with no print selected shows the no-pictures warning
         // (its shipped text) and, once it is closed, stays at the thumbnail screen with nothing in the customer's cart.
         static void ContinueWithNothingSelectedIsRefused()

@@ -444,6 +444,49 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ManageOrdersTask));
         }
 
+        // One flow controller for the machine: an order that the kiosk (another program: a domain over the kiosk's system base
+        // beside the station's) starts paused on its flow controller (permanent service "Flow Controller") is listed in the
+        // station's active queue; released there (the order status collection's Resume), the kiosk's flow runs its recipe
+        // (the misc setup worker, the print) to the end, the order leaves the active queue and the completed queue lists it.
+        static void KioskOrderInTheStationsQueues()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var orderId = Convert.ToInt32(SaveOrder("K-1", OrderStatus.CREATED));
+            var station = Environment.GetEnvironmentVariable("SYSTEMBASE");
+            Environment.SetEnvironmentVariable("SYSTEMBASE", Path.Combine(station, "..", "..", "PMKiosk", "systembase"));
+            var kiosk = AppDomain.CreateDomain("kiosk-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                kiosk.SetData("order", orderId);
+                kiosk.DoCallBack(() => ((CyteRa.ICalbelorFlowController)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller"))
+                    .StartOrder((int)AppDomain.CurrentDomain.GetData("order"), true));
+                Environment.SetEnvironmentVariable("SYSTEMBASE", station);
+
+                var taskId = UIPManager.StartNavigationTask(Cfg.GetString(@"Session\Startup", "MainTask"), new SessionTask(null));
+                var info = (DPSTaskInfo)SessionManager.Instance.GetTaskSession(taskId).GetBusinessObject("task-info");
+                Pump(() => info.TasksInitialized);
+                var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
+                Pump(() => ListedOrders(active).Contains("K-1"));
+
+                ((EPXORDERSTATUSLib.IEpxOrderStatusCollection)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("EpxOrderStatus")).Resume(orderId);
+                Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
+                Pump(() => ListedOrders(active).Length == 0);
+                Click(active.Controls.Find("btnCompleteQ", true).Single());
+                Assert.Equal(new[] { "K-1" }, ListedOrders(Assert.IsType<FormManageCompletedOrdersXL>(ActiveView)));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("SYSTEMBASE", station);
+                FreshDomain.Unload(kiosk);
+            }
+        }
+
+        [Fact]
+        public void OrderTheKioskStartsIsListedInTheStationsActiveQueueThenInItsCompletedQueue()
+        {
+            InFreshDomain(() => Run(KioskOrderInTheStationsQueues));
+        }
+
         // Completed queue, privacy on (CompletedOrderPrivacySettings IsEnabled): a completed order whose customer gave a PIN
         // (order attribute completedOrderPIN) is listed private, its customer hidden, unlike one without a PIN; opened by its
         // PIN, it is locked again when the completed queue is shown anew.
@@ -581,6 +624,15 @@ namespace Velneto.Tests
             }
         }
 
+        // The order's DLX status once the flow controller has run it (pumping meanwhile): no worker of the tree does a task of
+        // the station's recipes, so each completes at once.
+        static int StatusOnceRun(int orderId)
+        {
+            int status = (int)OrderStatus.INPROCESS;
+            Pump(() => (status = Convert.ToInt32(((IRow)new BOFactory().GetBO("Order", orderId, false))["status"])) != (int)OrderStatus.INPROCESS);
+            return status;
+        }
+
         // The station loads an entered order back into a cart (ShoppingCartHelper.GetCartFromBusinessObjects): the
         // cart loads on a thread of its own and the helper waits for the load's end: the order's print comes back.
         static void CartLoadsBackThroughTheHelper()
@@ -657,9 +709,8 @@ namespace Velneto.Tests
         // shows the enter-order screen (graph DPSEnterOrder), where a film drop order of two 4R prints (the station's product
         // setup, sets/ProductSetupPrivate.xml) is started: it is saved in the DLX database with its prints and its customer,
         // asking for a preview (so the preview task takes it up), and started on the flow controller with the film drop recipe,
-        // so it is in process. The Manage Orders tab then shows it in the active queue with the order number it was given
-        // there and the state of each of its recipe's steps in the fulfillment columns (sets/FulfillmentSteps.xml): scanning
-        // runs, the preview hold and the prints wait for it. Deleted there, it leaves the queue.
+        // which runs it to its end (no worker of the tree does its steps). The Manage Orders tab then lists it no more in the
+        // active queue, and its completed queue lists it with the order number it was given there.
         static void EnterOrderTask()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -687,33 +738,20 @@ namespace Velneto.Tests
             Assert.Equal(new[] { "4R 2" }, prints.Select(row => row["productIdentifier"] + " " + row["numberOfCopies"]).ToArray());
             Assert.True(Convert.ToBoolean(order["previewRequired"]));
             Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
-            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
             order.Dispose();
+            Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
 
             Click(screen.Controls.Find("btnManageOrders", true).Single());
             var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
-            var listed = active.Controls.OfType<DPSOrderListItemCtrl>().Single(row => row.Visible);
+            Assert.Empty(ListedOrders(active));
+            Click(active.Controls.Find("btnCompleteQ", true).Single());
             var numbered = (IRow)new BOFactory().GetBO("Order", orderId, false);
-            Assert.False(string.IsNullOrEmpty(listed.OrderNumber));
-            Assert.Equal(listed.OrderNumber, ((string)numbered["orderNumber"]).Trim());
-            // the row's texts left to right: number, date, priority, customer, then one a fulfillment column
-            var texts = listed.Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>().Where(label => label.Visible && label.Text.Length > 0)
-                .OrderBy(label => label.Left).Select(label => label.Text).ToArray();
-            Assert.Equal(new[] { "Active", "Scheduled", "Scheduled" }, texts.Skip(4).ToArray());
-
-            // Delete (the controller's, past the view's confirmation) takes the order off the order status collection, whose
-            // event takes it off the queue on the next refresh.
-            ((FormManageOrdersController)active.Controller).DeleteBtnClicked(0);
-            for (int wait = 0; wait < 100 && listed.Visible; wait++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-            Assert.Empty(active.Controls.OfType<DPSOrderListItemCtrl>().Where(row => row.Visible));
+            Assert.False(string.IsNullOrEmpty((string)numbered["orderNumber"]));
+            Assert.Equal(new[] { ((string)numbered["orderNumber"]).Trim() }, ListedOrders(Assert.IsType<FormManageCompletedOrdersXL>(ActiveView)));
         }
 
         [Fact]
-        public void EnteredFilmDropOrderIsListedInTheActiveQueueWithItsStepsUntilDeleted()
+        public void EnteredFilmDropOrderRunsOnTheFlowIntoTheCompletedQueue()
         {
             InFreshDomain(() => Run(EnterOrderTask));
         }
@@ -844,12 +882,12 @@ namespace Velneto.Tests
             var graph = UIPConfiguration.Config.GetNavigationGraphSettings("DPSEnterOrder");
             Assert.Equal("scanFilm", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
             // the film order of a print asks for a preview (its order settings), so the flow starts it with the preview recipe
-            // (EnterOrder\Recipes WithPreview), so it is in process
+            // (EnterOrder\Recipes WithPreview), which runs it to its end
             var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
                 .Select(row => Convert.ToInt32(row["orderId"])).Single();
             var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
             Assert.True(Convert.ToBoolean(order["previewRequired"]));
-            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
+            Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
 
             var scan = (Velneto.DPS.EnterOrder.FormScanFilmController)controllerOf("scanFilm");
             scan.EnteringForm();
@@ -1684,8 +1722,8 @@ namespace Velneto.Tests
 
         // Simple passports (graph DPSSimplePassport): the enter-order screen lists the passport products of the countries
         // of sets/IDPhotoSettings.xml, the first one chosen; with an order number, Continue creates the passport order in
-        // the DLX database, asking for no preview, and starts it on the flow controller (recipe.xml), so it is in process;
-        // the order is complete and the screen comes back for the next order; Cancel ends the task.
+        // the DLX database, asking for no preview, and starts it on the flow controller (recipe.xml), which runs it to its
+        // end; the order is complete and the screen comes back for the next order; Cancel ends the task.
         static void SimplePassportOrder()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -1702,8 +1740,8 @@ namespace Velneto.Tests
                 .Select(row => Convert.ToInt32(row["orderId"])).Single();
             var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
             Assert.False(Convert.ToBoolean(order["previewRequired"]));
-            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
             order.Dispose();
+            Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
             screen = Assert.IsType<Velneto.DPS.SimplePassports.FormSimplePassportEnterOrderXL>(ActiveView);
 
             Click(screen.Controls.Find("btnCancel", true).Single());
@@ -1716,8 +1754,8 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(SimplePassportOrder));
         }
 
-        // The print tower (PrintTowerStatusController, the active queue's controller on a print tower station): an order the
-        // flow prints is on the tower with its prints tallied by the cabinet's parts (PrintTowerCabinets\<this machine>\Parts:
+        // The print tower (PrintTowerStatusController, the active queue's controller on a print tower station): an order on the
+        // flow (started paused, so that it stays there) is on the tower with its prints tallied by the cabinet's parts (PrintTowerCabinets\<this machine>\Parts:
         // a part's destinations and tasks): ordered and printed so far; once it leaves the order status collection it
         // leaves the tower.
         static void PrintTowerOrders()
@@ -1746,7 +1784,7 @@ namespace Velneto.Tests
             order.Update(true);
             order.Dispose();
             var flow = (CyteRa.ICalbelorFlowController)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller");
-            flow.StartOrderWithRecipe(orderId, false, Path.Combine(config, "recipe.xml"));
+            flow.StartOrderWithRecipe(orderId, true, Path.Combine(config, "recipe.xml"));
 
             var navigator = new RecordingNavigator("DPSManageOrders");
             navigator.CurrentState = StateFactory.Load("DPSManageOrders", Guid.NewGuid());

@@ -106,6 +106,41 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(PrinterCalibration));
         }
 
+        // The printer setup's test print (087 FormSetupTestPrint with FormSetupTestPrintController): the wait for the print
+        // server to go idle ends (its work message's async-complete, from the order status collection); then the simple print
+        // service makes the test print's order, which fails here (the printer's logical name and test target come from its
+        // HOP printer device and its setup, none in the kiosk's devices), and the screen reports the failed print and returns
+        // to the printer setup.
+        static void PrinterTestPrint()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var seen = new System.Collections.Generic.List<string>();
+            using (var answerer = new Timer { Interval = 200 })
+            {
+                answerer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray())
+                    {
+                        seen.Add(box.MessageDatabaseKey);
+                        box.Close();
+                    }
+                };
+                answerer.Start();
+
+                TaskEndMonitor.TopLevelAction("MainMenuSetup");
+                ((ILaunchUIP)((Control)SetupTests.ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton").Controller).LaunchUIP();
+                ((FormSetupPrinterMainController)Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView).Controller).doTestPrint();
+                CheckoutTests.Pump(() => seen.Count > 0 && SetupTests.ActiveView is FormSetupPrinterMain);
+                Assert.Equal(new[] { "PrinterSetup.MessagePrintFail" }, seen);
+            }
+        }
+
+        [Fact]
+        public void PrinterTestPrintPassesThePrintServersWaitAndReportsItsResult()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(PrinterTestPrint));
+        }
+
         // The DL2100 setup's network connection opens the network device screen (152) for the DL2100; its manual
         // configuration opens the typed-address screen; each one's Cancel returns to the screen before.
         static void DL2100NetworkDevice()

@@ -79,8 +79,7 @@ namespace Velneto.Tests
         // The order message sender (OMS, 289 OrderMessageSender) tells a customer who asked for a text message
         // (notificationFieldName phone2, as the customer info screen sets it) that the order is done, through the SMS
         // gateway of sets/MessageServices.xml (a stand-in on this machine); a cancelled order gets the problem message
-        // and no completion message after it. The flow controller that raises these events is the CyteRa COM server,
-        // which Mono cannot create: the test hands the sender's event handlers the events.
+        // and no completion message after it. The test hands the sender's event handlers the events.
         static int NewOrderOfCustomer(string orderNumber, string address, string notificationFieldName = "phone2")
         {
             object orderId;
@@ -149,13 +148,11 @@ namespace Velneto.Tests
             Assert.Equal("There was a problem with your photo order 5002.", messages[1]["message"]);
         }
 
-        // A customer who asked for an e-mail (notificationFieldName email) gets the success message from the SMTP server
-        // of sets/MessageServices.xml (a stand-in on this machine that keeps each message's recipients and DATA).
-        [Fact]
-        public void OrderMessageSenderEmailsTheCustomerOfACompletedOrder()
+        // A stand-in of the SMTP server of sets/MessageServices.xml (this machine, port 28791): it keeps each message's
+        // commands and DATA.
+        static System.Text.StringBuilder SmtpStandIn(System.Net.Sockets.TcpListener server)
         {
             var mail = new System.Text.StringBuilder();
-            var server = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 28791);
             server.Start();
             new Thread(() =>
             {
@@ -179,19 +176,39 @@ namespace Velneto.Tests
                 }
                 catch (Exception) { }
             }) { IsBackground = true }.Start();
-            try
+            return mail;
+        }
+
+        // OMS started as its program starts it (OrderMessageSender.Start: it follows the machine's flow controller) e-mails
+        // a customer who asked for an e-mail (notificationFieldName email) the success message once the order that another
+        // program (the kiosk, here another domain over the same system base) started on the flow controller is complete.
+        [Fact]
+        public void OrderMessageSenderEmailsTheCustomerOfAnOrderThatAnotherProgramCompleted()
+        {
+            InKioskSystemBase(() => Run(() =>
             {
-                InKioskSystemBase(() => Run(() =>
-                    OrderMessageSenderProcesses("FlowEvents_OrderCompleted", NewOrderOfCustomer("5003", "shopper@localhost", "email"))));
-            }
-            finally
-            {
-                server.Stop();
-            }
-            string sent;
-            lock (mail) sent = mail.ToString();
-            Assert.Contains("RCPT TO:<shopper@localhost>", sent);
-            Assert.Contains("Your photo order 5003 has been printed.", sent);
+                var server = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 28791);
+                var mail = SmtpStandIn(server);
+                var kiosk = AppDomain.CreateDomain("kiosk-" + Guid.NewGuid().ToString("N"), null, AppDomain.CurrentDomain.SetupInformation);
+                try
+                {
+                    Velneto.RetailPlatform.MessageServices.OrderMessageSender.Start();
+                    kiosk.SetData("order", NewOrderOfCustomer("5003", "shopper@localhost", "email"));
+                    kiosk.DoCallBack(() => ((CyteRa.ICalbelorFlowController)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller"))
+                        .StartOrder((int)AppDomain.CurrentDomain.GetData("order"), false));
+                    for (int wait = 0; wait < 300 && !mail.ToString().Contains("Your photo order 5003 has been printed."); wait++)
+                        Thread.Sleep(100);
+                }
+                finally
+                {
+                    FreshDomain.Unload(kiosk);
+                    server.Stop();
+                }
+                string sent;
+                lock (mail) sent = mail.ToString();
+                Assert.Contains("RCPT TO:<shopper@localhost>", sent);
+                Assert.Contains("Your photo order 5003 has been printed.", sent);
+            }));
         }
 
         // The Net2Retail machine's order tracker: it takes the flow notifications of the orders it knows.
@@ -211,8 +228,8 @@ namespace Velneto.Tests
         // The remote Net2Retail order tracker (295 RemoteN2ROrderTracker) hands the flow events of an order on to the
         // order tracker of the Net2Retail machine (no slot settings: this machine), with the binding of the program's
         // App.config: the order's start and its packaging task go, another task is passed over, and an event that the
-        // tracker does not take stays unsent. The flow controller (CyteRa COM) and the message queue (MSMQ) that the
-        // events come through can't be had here: the test hands the sender the events. The tracker stand-in runs in the
+        // tracker does not take stays unsent. The message queue (MSMQ) that the events come through can't be had here:
+        // the test hands the sender the events. The tracker stand-in runs in the
         // sender's domain: Mono's service dispatcher leaves its threads a completed TransactionScope, which dies with it.
         [Fact]
         public void RemoteOrderTrackerSendsTheOrdersStartAndPackagingToTheNet2RetailOrderTracker()
@@ -241,6 +258,33 @@ namespace Velneto.Tests
                 }
                 Assert.Equal(new[] { "ORDER_STARTED 41", "PACKAGING_COMPLETE 41" }, tracker.Notifications);
             }), "RemoteN2ROrderTracker.exe.config");
+        }
+
+        // The remote Net2Retail order tracker's program (295, its README command over a copy of the kiosk's system base) starts:
+        // it follows the machine's flow controller (015's CalbelorFlowControllerClass, the stand-in) and starts its tracking
+        // thread, whose first read of its MSMQ queue (ProcessMSMQFlowNotifications, MessageQueue.Peek) needs the RabbitMQ
+        // broker of Mono's System.Messaging: with none here, that read ends the program.
+        [Fact]
+        public void RemoteOrderTrackerStartsAndStopsAtItsMessageQueueWithoutABroker()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RemoteN2ROrderTracker.exe") + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+                RedirectStandardOutput = true,
+            };
+            start.EnvironmentVariables["SYSTEMBASE"] = systemBase;
+            string output;
+            using (var program = Process.Start(start))
+            {
+                output = program.StandardOutput.ReadToEnd() + program.StandardError.ReadToEnd();
+                Assert.True(program.WaitForExit(60000));
+            }
+            Directory.Delete(systemBase, true);
+            Assert.DoesNotContain("ole32", output);
+            Assert.Contains("RemoteN2ROrderTracker.ProcessMSMQFlowNotifications", output);
+            Assert.Contains("amqp", output);
         }
 
         // The order status service (290 OrderStatusWindowsService, its queue worker): an order's status, the XML that
@@ -327,6 +371,71 @@ namespace Velneto.Tests
                 var order = (IRow)new BOFactory().GetBO("Order", orderId);
                 var id = orderId.ToString();
                 Assert.EndsWith(id.Length < 4 ? id.PadLeft(4, '0') : id.Substring(id.Length - 4), (string)order["orderNumber"]);
+            }));
+        }
+
+        // The flow controller (the kiosk's permanent service) runs a recipe's tasks in turn, a task that a worker of the tree
+        // does (sets/FlowController.xml Workers) through the worker wrapper: a task whose worker fails stops the order there:
+        // TaskFailed, no later task, no completion; the order stays in process, that task in error in the order status
+        // collection and the next one not started.
+        [Fact]
+        public void FlowStopsAnOrderInProcessAtATaskThatFails()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                Velneto.RetailPlatform.Config.Cfg.SetString(@"FlowController\Workers", "NoSuchMassage", "RpOrderMassagerWorker.RpOrderMassagerWorker, Velneto");
+                var recipe = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "config", "recipeFailing.xml");
+                File.WriteAllText(recipe, "<recipe><task name=\"MiscSetup\" /><task name=\"NoSuchMassage\" /><task name=\"PrintOrderRendition\" />" +
+                    "<controlLink source=\"MiscSetup\" target=\"NoSuchMassage\" /><controlLink source=\"NoSuchMassage\" target=\"PrintOrderRendition\" /></recipe>");
+                var flow = (CyteRa.CalbelorFlowControllerStandIn)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller");
+                var events = new System.Collections.Generic.List<string>();
+                flow.TaskComplete += (id, provider, task) => { lock (events) events.Add("complete " + task); };
+                flow.TaskFailed += (id, provider, task) => { lock (events) events.Add("failed " + task); };
+                flow.OrderCompleted += id => { lock (events) events.Add("order complete"); };
+                int orderId = Convert.ToInt32(NewOrder("1234"));
+
+                flow.StartOrderWithRecipe(orderId, false, recipe);
+
+                for (int wait = 0; wait < 100 && !events.Contains("failed NoSuchMassage"); wait++)
+                    Thread.Sleep(100);
+                Thread.Sleep(500);
+                lock (events) Assert.Equal(new[] { "complete MiscSetup", "failed NoSuchMassage" }, events);
+                Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(((IRow)new BOFactory().GetBO("Order", orderId))["status"]));
+                var entry = (EPXORDERSTATUSLib.IEpxOrderStatusEntry)((EPXORDERSTATUSLib.IEpxOrderStatusCollection)
+                    Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("EpxOrderStatus")).get_OrderStatusEntry(orderId);
+                Assert.Equal(new[] { EPXRECIPELib.EpxTaskState.eTaskCompleted, EPXRECIPELib.EpxTaskState.EpxTaskError, EPXRECIPELib.EpxTaskState.eTaskReady }.Select(state => (int)state),
+                    ((System.Collections.IEnumerable)entry.Tasks).Cast<EPXORDERSTATUSLib.EpxTaskInfoEntry>().Select(t => (int)(EPXRECIPELib.EpxTaskState)t.State));
+            }));
+        }
+
+        // An order started paused waits; order management's cancel (the order status collection's Cancel) tells
+        // OrderCancelling then OrderCancelled, records it cancelled in the DLX database and takes it out of the collection's
+        // running orders,
+        // and none of its tasks runs (the misc setup worker does not number it).
+        [Fact]
+        public void CancelledOrderLeavesTheFlowWithoutRunningItsTasks()
+        {
+            InKioskSystemBase(() => Run(() =>
+            {
+                var flow = (CyteRa.CalbelorFlowControllerStandIn)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller");
+                var collection = (EPXORDERSTATUSLib.IEpxOrderStatusCollection)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("EpxOrderStatus");
+                var events = new System.Collections.Generic.List<string>();
+                flow.OrderCancelling += id => { lock (events) events.Add("cancelling"); };
+                flow.OrderCancelled += (id, reason) => { lock (events) events.Add("cancelled"); };
+                flow.TaskQueued += (id, provider, task) => { lock (events) events.Add("queued " + task); };
+                int orderId = Convert.ToInt32(NewOrder(null));
+
+                flow.StartOrder(orderId, true);
+                Assert.NotNull(collection.get_OrderStatusEntry(orderId));
+                Thread.Sleep(1000);
+                collection.Cancel(orderId);
+                Thread.Sleep(1000);
+
+                lock (events) Assert.Equal(new[] { "cancelling", "cancelled" }, events);
+                Assert.Empty(((System.Collections.IEnumerable)collection).Cast<object>());
+                var order = (IRow)new BOFactory().GetBO("Order", orderId);
+                Assert.Equal((int)OrderStatus.CANCELLED, Convert.ToInt32(order["status"]));
+                Assert.True(order["orderNumber"] is DBNull || order["orderNumber"] == null);
             }));
         }
 
