@@ -72,8 +72,9 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(PrinterSetupMain));
         }
 
-        // The printer setup's calibration (185) prints the calibration target first: with no print server here the
-        // print does not start (DialogCalibrationDone's outcome 1) and the calibration returns to the printer setup.
+        // The printer setup's calibration (185) prints the calibration target first: with no printer here (its HOP printer
+        // device) the print's order can't be made, the printer is reported not ready and the calibration returns to the
+        // printer setup.
         static void PrinterCalibration()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -87,8 +88,6 @@ namespace Velneto.Tests
                         seen.Add(box.MessageDatabaseKey);
                         box.Close();
                     }
-                    foreach (var wait in Application.OpenForms.OfType<Velneto.PM.Views.Calibration.DialogCalibrationWait>().ToArray())
-                        wait.Close();
                 };
                 answerer.Start();
 
@@ -96,7 +95,7 @@ namespace Velneto.Tests
                 ((ILaunchUIP)((Control)SetupTests.ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton").Controller).LaunchUIP();
                 ((FormSetupPrinterMainController)Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView).Controller).doCalibration();
                 Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView);
-                Assert.Contains("DialogCalibrationDone.Result1", seen);
+                Assert.Contains("PrinterSetup.MessageCalPrinterNotReady", seen);
             }
         }
 

@@ -223,8 +223,7 @@ namespace Velneto.PM.Views.Calibration
                     waitingDelegate _startWaiting = new waitingDelegate(StartWaiting);
                     IAsyncResult _iAsyncResult = this.BeginInvoke(_startWaiting);
                     _logger.LogInfo("Start calibration print.");
-
-                    this.EndInvoke(_iAsyncResult);
+                    // no EndInvoke: under Mono it waits on the UI thread for the call posted to that same thread, forever
                 }
 
             }
