@@ -1,8 +1,8 @@
 // Stand-in for the maker's order status COM server (EPXORDERSTATUSLib, permanent service "EpxOrderStatus"): the orders that
 // the machine's flow controller (CyteRa.CalbelorFlowControllerStandIn) runs, each with its recipe's tasks and their states,
 // as this program hears them from the flow controller's events (the machine's flow events folder); asked for another order
-// of the DLX database, it answers that order's status without tasks. Every collection object
-// of the program is the same collection; its Pause, Resume, Cancel and Delete go to the flow controller. It tells its
+// of the DLX database, it answers that order's status without tasks. Every collection object of the program is the same
+// collection; its Pause, Resume, Cancel and Delete go to the flow controller. It tells its
 // listeners (OnNewOrder, OnOrderUpdated, OnOrderDeleted) of each change, and the generic status events (OnGenericStatusEvent:
 // here only the workflow manager's async-complete of a work message), on the thread that heard it.
 using System;
@@ -23,7 +23,7 @@ namespace EPXORDERSTATUSLib
 
         public EpxOrderStatusCollectionStandIn()
         {
-            new CyteRa.CalbelorFlowControllerStandIn();
+            new CyteRa.CalbelorFlowControllerStandIn();   // joins the machine's flow events
         }
 
         public event _IEpxOrderStatusCollectionEvents_OnNewOrderEventHandler OnNewOrder { add { lock (Entries) _onNewOrder += value; } remove { lock (Entries) _onNewOrder -= value; } }
