@@ -1,7 +1,7 @@
 // Stand-in for the maker's flow controller (CyteRa, permanent service "Flow Controller"; 015's COM class, see
 // CalbelorFlowControllerClass.cs), the one engine of the machine that runs each order's recipe through the lab's workers.
-// It is not rebuilt. Starting an order marks it in process (paused: paused) in the DLX database and runs its recipe on a
-// thread of this program, path after path (RecipeParser.PathsForRecipe), waiting while the order is paused: a task that
+// It is not rebuilt. Starting an order marks it in process in the DLX database and runs its recipe on a thread of this
+// program, path after path (RecipeParser.PathsForRecipe), waiting while its tasks are held (started paused, or paused): a task that
 // one of the tree's workers does (set FlowController, key Workers: task name = the worker component's type) runs through
 // the worker wrapper (298 RpWorkerWrapper.WorkerWrapper: InitComponent once, then DoTask), as the worker wrapper's server
 // does; a task no worker of the tree does (renditions, printing: engines and devices not here) completes at once. A
@@ -91,11 +91,10 @@ namespace CyteRa
             foreach (List<string> path in paths)
                 if (path.Count > 0)
                     firstTasks.Add(path[0]);
-            OrderStatus status = bStartPaused ? OrderStatus.PAUSED : OrderStatus.INPROCESS;
-            object[] order = Order(nOrderId, status, true);
+            object[] order = Order(nOrderId, OrderStatus.INPROCESS, true);
             if (order == null)
                 throw new ArgumentException("Order " + nOrderId + " is not in the DLX database.");
-            var started = new List<object> { "OrderStarted", nOrderId, (int)status, order[1], order[2] };
+            var started = new List<object> { "OrderStarted", nOrderId, (int)OrderStatus.INPROCESS, order[1], order[2] };
             foreach (string task in recipe.TasksInRecipe())
                 started.Add(task + "=" + (int)(!firstTasks.Contains(task) ? EpxTaskState.eTaskReady : bStartPaused ? EpxTaskState.eTaskPending : EpxTaskState.eTaskRunning));
             FlowEvents.Publish(started.ToArray());
@@ -191,7 +190,7 @@ namespace CyteRa
                     {
                         if (done.Contains(task))
                             continue;
-                        if (!WaitWhilePaused(orderId))
+                        if (!WaitWhileHeld(orderId))
                             return;
                         FlowEvents.Publish("TaskQueued", orderId, task);
                         bool success = DoTask(orderId, task);
@@ -200,7 +199,7 @@ namespace CyteRa
                             return;
                         done.Add(task);
                     }
-                if (WaitWhilePaused(orderId))
+                if (WaitWhileHeld(orderId))
                 {
                     Order(orderId, OrderStatus.COMPLETE, false);
                     FlowEvents.Publish("OrderCompleted", orderId);
@@ -212,17 +211,20 @@ namespace CyteRa
             }
         }
 
-        // False once the order is cancelled (or gone); waits while it is paused.
-        private static bool WaitWhilePaused(int orderId)
+        // False once the order has left the flow (cancelled); waits while its tasks are held (pending).
+        private static bool WaitWhileHeld(int orderId)
         {
             while (true)
             {
-                object[] order = Order(orderId, null, false);
-                if (order == null || Convert.ToInt32(order[0]) == (int)OrderStatus.CANCELLED)
+                IEpxOrderStatusEntry entry = EpxOrderStatusCollectionStandIn.Running(orderId);
+                if (entry == null)
                     return false;
-                if (Convert.ToInt32(order[0]) != (int)OrderStatus.PAUSED)
+                bool held = false;
+                foreach (EpxTaskInfoEntry task in (System.Collections.IEnumerable)entry.Tasks)
+                    held |= (EpxTaskState)task.State == EpxTaskState.eTaskPending;
+                if (!held)
                     return true;
-                Thread.Sleep(500);
+                Thread.Sleep(250);
             }
         }
 
@@ -253,9 +255,9 @@ namespace CyteRa
             }
         }
 
-        // The order's status, number and customer id in the DLX database (null when it is not there), after recording
-        // the status given (with its completion time once done), unless the order is cancelled or complete and not forced.
-        private static object[] Order(int orderId, OrderStatus? status, bool force)
+        // Records the order's status in the DLX database (with its completion time once done), unless the order is cancelled
+        // or complete and this is not forced; answers its status, number and customer id (null when it is not there).
+        private static object[] Order(int orderId, OrderStatus status, bool force)
         {
             var order = (IRow)new BOFactory().GetBO("Order", orderId, true);
             if (order == null)
@@ -263,9 +265,9 @@ namespace CyteRa
             try
             {
                 int current = order["status"] is DBNull ? 0 : Convert.ToInt32(order["status"]);
-                if (status.HasValue && (force || (current != (int)OrderStatus.CANCELLED && current != (int)OrderStatus.COMPLETE)))
+                if (force || (current != (int)OrderStatus.CANCELLED && current != (int)OrderStatus.COMPLETE))
                 {
-                    order["status"] = current = (int)status.Value;
+                    order["status"] = current = (int)status;
                     if (status == OrderStatus.COMPLETE || status == OrderStatus.CANCELLED)
                         order["completionTime"] = DateTime.Now;
                     order.Update();

@@ -44,7 +44,7 @@ namespace EPXORDERSTATUSLib
         /// </summary>
         public object get_OrderStatusEntry(int nOrderId)
         {
-            OrderStatusEntry running = Running(nOrderId);
+            IEpxOrderStatusEntry running = Running(nOrderId);
             if (running != null)
                 return running;
             var order = (IRow)new BOFactory().GetBO("Order", nOrderId, false);
@@ -61,7 +61,8 @@ namespace EPXORDERSTATUSLib
             }
         }
 
-        private static OrderStatusEntry Running(int nOrderId)
+        /// <summary>The entry of the order while the flow controller runs it, else null.</summary>
+        internal static IEpxOrderStatusEntry Running(int nOrderId)
         {
             lock (Entries) return Entries.Find(e => e.orderid == nOrderId);
         }

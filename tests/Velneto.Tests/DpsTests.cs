@@ -629,7 +629,12 @@ namespace Velneto.Tests
         static int StatusOnceRun(int orderId)
         {
             int status = (int)OrderStatus.INPROCESS;
-            Pump(() => (status = Convert.ToInt32(((IRow)new BOFactory().GetBO("Order", orderId, false))["status"])) != (int)OrderStatus.INPROCESS);
+            for (int wait = 0; wait < 600 && status == (int)OrderStatus.INPROCESS; wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+                status = Convert.ToInt32(((IRow)new BOFactory().GetBO("Order", orderId, false))["status"]);
+            }
             return status;
         }
 
@@ -1755,7 +1760,7 @@ namespace Velneto.Tests
         }
 
         // The print tower (PrintTowerStatusController, the active queue's controller on a print tower station): an order on the
-        // flow (started paused, so that it stays there) is on the tower with its prints tallied by the cabinet's parts (PrintTowerCabinets\<this machine>\Parts:
+        // flow (started paused: in process, its tasks held) is on the tower with its prints tallied by the cabinet's parts (PrintTowerCabinets\<this machine>\Parts:
         // a part's destinations and tasks): ordered and printed so far; once it leaves the order status collection it
         // leaves the tower.
         static void PrintTowerOrders()
