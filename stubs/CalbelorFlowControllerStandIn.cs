@@ -1,17 +1,18 @@
 // Stand-in for the maker's flow controller (CyteRa, permanent service "Flow Controller"; 015's COM class, see
 // CalbelorFlowControllerClass.cs), the one engine of the machine that runs each order's recipe through the lab's workers.
 // It is not rebuilt. Starting an order marks it in process in the DLX database and runs its recipe on a thread of this
-// program, path after path (RecipeParser.PathsForRecipe), waiting while its tasks are held (started paused, or paused): a task that
-// one of the tree's workers does (set FlowController, key Workers: task name = the worker component's type) runs through
-// the worker wrapper (298 RpWorkerWrapper.WorkerWrapper: InitComponent once, then DoTask), as the worker wrapper's server
-// does; a task no worker of the tree does (renditions, printing: engines and devices not here) completes at once. A
-// failed task stops the order (in process, the task in error); the last task done marks it complete. StartOrder runs the
-// recipe of the machine's orders (EnablerManager\Enablers DestinationRecipe, the recipe the enablers merge their
-// destinations' tasks into). Each event (order started, task queued, complete or failed, order completed, cancelling,
-// cancelled, paused, resumed; a work message's async completion) is a file in the machine's flow events folder (PathAccessor path flow-events: the kiosk's
-// flow/, which the station names too), which every program's flow controller reads four times a second: each flow
-// controller object of each program raises the events of every order of the machine, and each program's order status
-// collection (EPXORDERSTATUSLib.EpxOrderStatusCollectionStandIn) holds the orders running.
+// program, path after path (RecipeParser.PathsForRecipe), waiting while its tasks are held (started paused, or paused):
+// a task that one of the tree's workers does (set FlowController, key Workers: task name = the worker component's type)
+// runs through the worker wrapper (298 RpWorkerWrapper.WorkerWrapper: InitComponent once, then DoTask), as the worker
+// wrapper's server does; a task no worker of the tree does (renditions, printing: engines and devices not here) completes
+// at once. A failed task stops the order (in process, the task in error); the last task done marks it complete.
+// StartOrder runs the recipe of the machine's orders (EnablerManager\Enablers DestinationRecipe, the recipe the enablers
+// merge their destinations' tasks into). Each event (order started, task queued, complete or failed, order completed,
+// cancelling, cancelled, paused, resumed; a work message's async completion) is a file in the machine's flow events
+// folder (PathAccessor path flow-events: the kiosk's flow/, which the station names too), which every program's flow
+// controller reads four times a second: each flow controller object of each program raises the events of every order of
+// the machine, and each program's order status collection (EPXORDERSTATUSLib.EpxOrderStatusCollectionStandIn) holds the
+// orders running.
 using System;
 using System.Collections.Generic;
 using System.IO;
