@@ -72,8 +72,9 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(PrinterSetupMain));
         }
 
-        // The printer setup's calibration (185) prints the calibration target first: with no print server here the
-        // print does not start (DialogCalibrationDone's outcome 1) and the calibration returns to the printer setup.
+        // The printer setup's calibration (185) prints the calibration target first: with no printer here (its HOP printer
+        // device) the print's order can't be made, the printer is reported not ready and the calibration returns to the
+        // printer setup.
         static void PrinterCalibration()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -87,8 +88,6 @@ namespace Velneto.Tests
                         seen.Add(box.MessageDatabaseKey);
                         box.Close();
                     }
-                    foreach (var wait in Application.OpenForms.OfType<Velneto.PM.Views.Calibration.DialogCalibrationWait>().ToArray())
-                        wait.Close();
                 };
                 answerer.Start();
 
@@ -96,7 +95,7 @@ namespace Velneto.Tests
                 ((ILaunchUIP)((Control)SetupTests.ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton").Controller).LaunchUIP();
                 ((FormSetupPrinterMainController)Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView).Controller).doCalibration();
                 Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView);
-                Assert.Contains("DialogCalibrationDone.Result1", seen);
+                Assert.Contains("PrinterSetup.MessageCalPrinterNotReady", seen);
             }
         }
 
@@ -104,6 +103,41 @@ namespace Velneto.Tests
         public void PrinterCalibrationWhosePrintDoesNotStartReturnsToThePrinterSetup()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(PrinterCalibration));
+        }
+
+        // The printer setup's test print (087 FormSetupTestPrint with FormSetupTestPrintController): the wait for the print
+        // server to go idle ends (its work message's async-complete, from the order status collection); then the simple print
+        // service makes the test print's order, which fails here (the printer's logical name and test target come from its
+        // HOP printer device and its setup, none in the kiosk's devices), and the screen reports the failed print and returns
+        // to the printer setup.
+        static void PrinterTestPrint()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var seen = new System.Collections.Generic.List<string>();
+            using (var answerer = new Timer { Interval = 200 })
+            {
+                answerer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray())
+                    {
+                        seen.Add(box.MessageDatabaseKey);
+                        box.Close();
+                    }
+                };
+                answerer.Start();
+
+                TaskEndMonitor.TopLevelAction("MainMenuSetup");
+                ((ILaunchUIP)((Control)SetupTests.ActiveView).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupPrintersButton").Controller).LaunchUIP();
+                ((FormSetupPrinterMainController)Assert.IsType<FormSetupPrinterMain>(SetupTests.ActiveView).Controller).doTestPrint();
+                CheckoutTests.Pump(() => seen.Count > 0 && SetupTests.ActiveView is FormSetupPrinterMain);
+                Assert.Equal(new[] { "PrinterSetup.MessagePrintFail" }, seen);
+            }
+        }
+
+        [Fact]
+        public void PrinterTestPrintPassesThePrintServersWaitAndReportsItsResult()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(PrinterTestPrint));
         }
 
         // The DL2100 setup's network connection opens the network device screen (152) for the DL2100; its manual
