@@ -138,6 +138,16 @@ namespace Microsoft.ApplicationBlocks.UIProcess {
       base.Dispose(disposing);
     }
 
+    /// <summary>
+    /// A view made without its settings (no ViewSettings constructor, e.g. FormSetupMain, FormThanks) takes the
+    /// message key of its view's MessageTextKey attribute here, else its label shows the designer's "MessagE".
+    /// </summary>
+    public override void Initialize(TaskArgumentsHolder args, ViewSettings settings) {
+      base.Initialize(args, settings);
+      if (settings != null)
+        MessageTextKey = GetStringFromViewSettings(settings, "MessageTextKey", MessageTextKey);
+    }
+
     protected string GetStringFromViewSettings(ViewSettings viewSettings,
       string attrName, string defaultValue) {
       string val = viewSettings.Navigator.GetAttribute(attrName, "");
