@@ -249,14 +249,15 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		/// <summary>
 		/// The text the control shows: the text MediaSupport gives for its key in the current language,
 		/// or its own Text when it has no key. A TransparentLabel shows whichever of its Text and its key
-		/// was set last; another control shows its Text when TextUseParentText is set and it has one.
+		/// was set last; another control shows its Text only when TextUseParentText is set (with a key: and
+		/// it has one), so that a designer's default Text, such as a button's "imageButton1", does not show.
 		/// </summary>
 		public static string GetDrawText(Control control, ITextProperties properties)
 		{
 			string key = properties.TextDatabaseKey;
 			TransparentLabel label = control as TransparentLabel;
 			if (string.IsNullOrEmpty(key) && label != null) key = label.DatabaseKey;
-			if (string.IsNullOrEmpty(key)) return control.Text;
+			if (string.IsNullOrEmpty(key)) return label != null || properties.TextUseParentText ? control.Text : "";
 			if (label != null ? label.TextSetLast : (properties.TextUseParentText && !string.IsNullOrEmpty(control.Text)))
 			{
 				return control.Text;
