@@ -496,3 +496,11 @@ INSERT INTO [Messages] VALUES ('FormSetupCMS.Message', 'Content management.');
 INSERT INTO [Messages] VALUES ('FormInstallSoftware.Message', 'Install software from a disc or a USB drive.');
 INSERT INTO [Messages] VALUES ('FormSetupNetworkDevice.Message', 'The network printers of the kiosk.');
 INSERT INTO [Messages] VALUES ('FormSetupManualNetworkDevice.Message', 'Enter the address of a network printer.');
+-- Issue 49 item 7: the Prints path's no-pictures message and its Check media button (FormProgressCheckForImages:
+-- the progress context CHECKFORIMAGES of ControllerCheckForImages, .Failure.<error>), and the check's progress texts.
+INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.MessageTextKey', 'Looking for your pictures...');
+INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.ProgressTextKey', 'Please wait while the kiosk looks for your pictures.');
+INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure', 'Your pictures could not be read.');
+INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoImagesFound', 'No pictures were found on your media.');
+INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoMediaFound', 'No media was found. Insert your memory card or USB stick.');
+INSERT INTO [Messages] VALUES ('Common.CheckMedia', 'Check media');

@@ -62,6 +62,7 @@ namespace Velneto.PM.Views.Output.CD
             this.allButton.Location = new Point(60, 180);
             this.allButton.Name = "allButton";
             this.allButton.Size = new Size(280, 120);
+            this.allButton.DatabaseKey = "FormAddCDtoOrder.ChoiceButton";
             this.allButton.TextDatabaseKey = "FormAddCDtoOrder.AllImages";
             this.allButton.Click += new EventHandler(this.allButton_Click);
             //
@@ -70,6 +71,7 @@ namespace Velneto.PM.Views.Output.CD
             this.selectedButton.Location = new Point(370, 180);
             this.selectedButton.Name = "selectedButton";
             this.selectedButton.Size = new Size(280, 120);
+            this.selectedButton.DatabaseKey = "FormAddCDtoOrder.ChoiceButton";
             this.selectedButton.TextDatabaseKey = "FormAddCDtoOrder.SelectedImages";
             this.selectedButton.Click += new EventHandler(this.selectedButton_Click);
             //
@@ -78,6 +80,7 @@ namespace Velneto.PM.Views.Output.CD
             this.cancelButton.Location = new Point(680, 180);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Size = new Size(280, 120);
+            this.cancelButton.DatabaseKey = "FormAddCDtoOrder.ChoiceButton";
             this.cancelButton.TextDatabaseKey = "FormAddCDtoOrder.NoThanks";
             this.cancelButton.Click += new EventHandler(this.cancelButton_Click);
             //
@@ -86,6 +89,7 @@ namespace Velneto.PM.Views.Output.CD
             this.indexButton.Location = new Point(60, 340);
             this.indexButton.Name = "indexButton";
             this.indexButton.Size = new Size(60, 60);
+            this.indexButton.DatabaseKey = "Common.CheckBox";
             this.indexButton.Visible = false;
             //
             // indexLabel
