@@ -318,6 +318,7 @@ namespace Velneto.Tests
                 return ActiveView().ViewName == "checkoutThanks";
             });
             Assert.Contains("checkoutCopyProgress", views);
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
             var sources = mike.GetSources("source-collection0");
             Assert.Equal(2, sources.Length);
             Assert.All(sources, source => Assert.True(File.Exists(source.Source.CopiedFileName)));

@@ -71,6 +71,8 @@ namespace Velneto.Tests
             summary.AddCDPressed();
 
             Assert.Equal("orderSummaryAddCD", ActiveView().ViewName);
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its buttons have a graphic, so their labels show
+            Assert.Equal("FormAddCDtoOrder.ChoiceButton", ((Velneto.RetailPlatform.Gui.WinForm.ImageButton)((Control)ActiveView()).Controls["allButton"]).DatabaseKey);
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(((Control)ActiveView()).Controls["allButton"], new object[] { EventArgs.Empty });
 

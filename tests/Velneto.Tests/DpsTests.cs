@@ -135,6 +135,7 @@ namespace Velneto.Tests
             ((ILaunchUIP)button.Controller).LaunchUIP();
 
             var screen = Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormDPrintSetup>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             Assert.False(screen.Controls.Find("btnDateNo", true).Single().Enabled);
             Click(screen.Controls.Find("btnEnableDPrints", true).Single());
             Click(screen.Controls.Find("btnDateNo", true).Single());
@@ -182,6 +183,7 @@ namespace Velneto.Tests
             ((ILaunchUIP)button.Controller).LaunchUIP();
 
             var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormServiceLevelSetup>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             var save = screen.Controls.Find("btnSave", true).Single();
             Assert.False(save.Enabled);
             ((Velneto.RetailPlatform.Gui.WinForm.NumberSpinControl)screen.Controls.Find("spnCtrlMinutesMin", true).Single()).Value = 20;
@@ -548,6 +550,7 @@ namespace Velneto.Tests
             var startup = Assert.IsType<Velneto.DPS.Main.FormStartupServicesXL>(ActiveView);
             var failure = startup.Controls.Find("lblServiceFailure", true).Single();
             Pump(() => failure.Visible);
+            GuiControlsTests.AssertScreenKeysResolve(startup);
             Click(failure);
             Click(failure);
 
@@ -556,11 +559,13 @@ namespace Velneto.Tests
             var orders = (Control)ActiveView;
             foreach (var tab in new[] { "btnEnterOrder", "btnPreview", "btnManageOrders", "btnAlarms", "btnDevices", "btnAdmin" })
                 Assert.True(orders.Controls.Find(tab, true).Single().Visible, tab);
+            GuiControlsTests.AssertScreenKeysResolve(orders);
 
             Click(orders.Controls.Find("btnAlarms", true).Single());
             var alarms = Assert.IsType<FormManageAlarms>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(alarms);
             Click(alarms.Controls.Find("btnAdmin", true).Single());
-            Assert.IsType<FormSetupMain>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(Assert.IsType<FormSetupMain>(ActiveView));
         }
 
         [Fact]
@@ -640,6 +645,7 @@ namespace Velneto.Tests
             Assert.Equal(orderId.ToString(), preview.FormTitle);
             Application.DoEvents();
             Assert.Equal(2, preview.TotalNumImages);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
 
             Click(screen.Controls.Find("btnSaveOrder", true).Single());
             var saved = (IRow)new BOFactory().GetBO("Order", orderId, false);
@@ -672,6 +678,7 @@ namespace Velneto.Tests
             }
             Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
             var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrderXL>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
             enter.InputSource = InputSource.FilmDrop;
             enter.LastName = "Smith";
@@ -693,6 +700,7 @@ namespace Velneto.Tests
             Click(screen.Controls.Find("btnManageOrders", true).Single());
             var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
             var listed = active.Controls.OfType<DPSOrderListItemCtrl>().Single(row => row.Visible);
+            GuiControlsTests.AssertScreenKeysResolve(active);
             var numbered = (IRow)new BOFactory().GetBO("Order", orderId, false);
             Assert.False(string.IsNullOrEmpty(listed.OrderNumber));
             Assert.Equal(listed.OrderNumber, ((string)numbered["orderNumber"]).Trim());
@@ -1062,6 +1070,7 @@ namespace Velneto.Tests
             Click(((Control)ActiveView).Controls.Find("btnCompleteQ", true).Single());
             var completed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
             Assert.Equal(new[] { "D-1" }, ListedOrders(completed));
+            GuiControlsTests.AssertScreenKeysResolve(completed);
             Click(completed.dpsOrderListItemCtrl1.btnDetails);
 
             var details = Assert.IsType<Velneto.DPS.Preview2.FormOrderDetails2>(ActiveView);
@@ -1074,6 +1083,7 @@ namespace Velneto.Tests
             }
             Assert.Equal("Order D-1", controller.FormTitle);
             Assert.True(paintError == null, paintError);
+            GuiControlsTests.AssertScreenKeysResolve(details);
             Click(details.Controls.Find("btnSaveOrder", true).Single());
             Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
         }

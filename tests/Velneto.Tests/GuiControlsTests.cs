@@ -13,6 +13,35 @@ namespace Velneto.Tests
 {
     public class GuiControlsTests
     {
+        // Each graphics and text key that a shown screen's controls ask for is in the shipped media databases (issue 48):
+        // a button's graphic (its up state, button database), a panel's or image box's graphic (graphics database), and
+        // the text of a text key ("Form.Control") that its control shows; a key missing from them shows the 50x50
+        // "missing" mark or the raw key. A shown label without a key shows no designer's placeholder ("MessagE").
+        internal static void AssertScreenKeysResolve(Control screen)
+        {
+            var missing = new System.Collections.Generic.List<string>();
+            AddMissingKeys(screen, missing);
+            Assert.True(missing.Count == 0, screen.GetType().Name + " shows graphics or texts that are not shipped: " + string.Join(", ", missing.Distinct()));
+        }
+
+        static void AddMissingKeys(Control control, System.Collections.Generic.List<string> missing)
+        {
+            var media = MediaSupport.Instance;
+            string graphic = control is ImageButton ? ((ImageButton)control).DatabaseKey
+                : control is BorderPanel ? ((BorderPanel)control).DatabaseKey : control is ImageBox ? ((ImageBox)control).DatabaseKey : null;
+            if (!string.IsNullOrEmpty(graphic) && (control is ImageButton ? media.GetButtonPath(graphic, ButtonGraphicType.Up) == "" : !media.IsValidBitmap(graphic)))
+                missing.Add(control.Name + " graphic " + graphic);
+            var text = control as ITextProperties;
+            string key = text == null ? null : !string.IsNullOrEmpty(text.TextDatabaseKey) ? text.TextDatabaseKey
+                : control is TransparentLabel ? ((TransparentLabel)control).DatabaseKey : null;
+            if (key != null && key.Contains(".") && !key.Contains(" ") && GuiUtils.GetDrawText(control, text) == key && media.GetTextStringDef(key, null) == null)
+                missing.Add(control.Name + " text " + key);
+            if (text != null && control.Visible && System.Text.RegularExpressions.Regex.IsMatch(GuiUtils.GetDrawText(control, text) ?? "", @"^(MessagE|imageButton\d*|label\d*|transparentLabel\d*)$"))
+                missing.Add(control.Name + " shows its designer's text " + GuiUtils.GetDrawText(control, text));
+            foreach (Control child in control.Controls)
+                AddMissingKeys(child, missing);
+        }
+
         private static readonly Color FormColor = Color.FromArgb(255, 10, 120, 200);
 
         private static Bitmap Snapshot(Control control)

@@ -136,6 +136,7 @@ namespace Velneto.Tests
 
                 Pump(() => ActiveViewName() == "mainMenu");
                 Assert.Equal(taskId, ActiveView().Controller.State.TaskId);
+                GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
             }));
         }
 
@@ -171,6 +172,7 @@ namespace Velneto.Tests
                 var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
                 menu.MenuButtonPressed(menu.ButtonTag(0));
                 Assert.Equal("printsInput", ActiveViewName());
+                GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
                 var inputs = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
                 inputs.MenuButtonPressed(inputs.ButtonTag(0));
                 Pump(() => ActiveViewName() != "printsCheckForImages");
@@ -188,6 +190,7 @@ namespace Velneto.Tests
                 Pump(() => cache.GetImage(0, out first) && cache.GetImage(1, out second));
                 Assert.True(first.Width > 0 && second.Height > 0);
                 var view = (Velneto.PM.Views.Preview.FormBatchSelectTN6)ActiveView();
+                GuiControlsTests.AssertScreenKeysResolve(view);
                 var cell = view.Controls.Find("imageCell0", true)[0];   // sized by its regular background: holds the picture
                 Assert.True(cell.ClientRectangle.Contains(cell.Controls.Find("imaViewer", false)[0].Bounds));
                 var selectAll = (Control)typeof(Velneto.PM.Views.Preview.FormBatchSelectTN6)
@@ -205,6 +208,7 @@ namespace Velneto.Tests
                 Assert.Equal("4x6 Print", summary.GetLineItemName(0));
                 Assert.Equal(2, summary.GetLineItemQuantity(0));
                 Assert.Equal("$0.78", summary.TotalAmountFormatted);   // two prints of the shipped price (DLX Price 4x6Print: 39)
+                GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
             }));
         }
 

@@ -152,8 +152,10 @@ namespace Velneto.Tests
 
             Assert.Equal(new[] { "mainMenu: Enter the setup password", "mainMenu: Wrong password, try again" }, asked);
             var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(menu);
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupVolumeButton").Controller).LaunchUIP();
             var volume = Assert.IsType<FormSetupVolumeXL>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(volume);
             ((FormSetupVolume.IController)volume.Controller).SetButtonVolume(40);
             volume.HandleAction();
             var file = new XmlDocument();

@@ -242,7 +242,7 @@ namespace Velneto.Tests
         // From the kiosk's start, the main menu shows the Prints item of the shipped menu settings; it starts the Prints
         // task with its application controller in a customer session that holds MIKE, at the input select screen (menu
         // PrintsInput), whose Previous ends the task back at the main menu's top menu; its memory card/USB item leads to
-        // the screen that looks for the pictures of the folder capture device.
+        // the screen that looks for the pictures of the folder capture device, which has none and says so.
         [Fact]
         public void PrintsItemOfTheMainMenuStartsThePrintsTaskAtItsFirstScreen()
         {
@@ -289,6 +289,25 @@ namespace Velneto.Tests
                 Assert.Equal("Prints", ActiveView().Controller.State["application-name"]);
                 var session = Velneto.PM.Common.Session.SessionManager.Instance.GetTaskSession(printsTask);
                 Assert.IsType<Velneto.PM.MIKEObjects.MIKE>(session.GetBusinessObject("mike"));
+
+                // the folder holds no pictures: the screen says so, its message and Check media button in their texts
+                string shown = null;
+                using (var answerer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    answerer.Tick += (s, e) =>
+                    {
+                        foreach (Form box in Application.OpenForms)
+                            if (box is KioskMessageBox && box.Visible && shown == null)
+                            {
+                                try { GuiControlsTests.AssertScreenKeysResolve(box); shown = "resolved"; }
+                                catch (Exception x) { shown = x.Message; }
+                                box.BeginInvoke(new MethodInvoker(box.Close));
+                            }
+                    };
+                    answerer.Start();
+                    Pump(() => shown != null);
+                }
+                Assert.True(shown == "resolved", shown);
             }));
         }
     }
