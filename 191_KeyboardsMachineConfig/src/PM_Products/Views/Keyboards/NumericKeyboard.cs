@@ -95,13 +95,16 @@ namespace Velneto.PM.Views.Keyboards
 					order[i] == KEY_ID.KEY_BACK ? "" : ((int)order[i]).ToString(),
 					new Point(left + (i % 3) * (KeySize + KeyGap), top + (i / 3) * (KeySize + KeyGap)));
 				key.Tag = order[i];
+				if (order[i] == KEY_ID.KEY_BACK) key.TextDatabaseKey = "Keyboard.Back";   // its graphic names no key here
 				key.Click += new EventHandler(key_Click);
 			}
 			ImageButton ok = NewButton("Keyboard.OK", "", new Point(left + 2 * (KeySize + KeyGap), top + 3 * (KeySize + KeyGap)));
 			ok.Name = "okButton";
+			ok.TextDatabaseKey = "Common.OK";
 			ok.Click += new EventHandler(okButton_Click);
 			ImageButton cancel = NewButton("Keyboard.Cancel", "", new Point(left + KeySize + KeyGap, top + 4 * (KeySize + KeyGap)));
 			cancel.Name = "cancelButton";
+			cancel.TextDatabaseKey = "Common.Cancel";
 			cancel.Click += new EventHandler(cancelButton_Click);
 
 			ClientSize = new Size(padWidth + 2 * left, top + 5 * (KeySize + KeyGap) + 20);
