@@ -17,6 +17,8 @@ INSERT INTO [Messages] VALUES ('CommonAdminForm.SetupPlatform10', '{system-base}
 INSERT INTO [Messages] VALUES ('CommonAdminForm.SetupPlatform6', '{system-base}\graphics\Placeholder\Panel-458x352.png');
 INSERT INTO [Messages] VALUES ('CommonAdminForm.SetupPlatform7', '{system-base}\graphics\Placeholder\Panel-600x300.png');
 INSERT INTO [Messages] VALUES ('CommonAdminForm.SetupPlatform8', '{system-base}\graphics\Placeholder\Panel-458x172.png');
+INSERT INTO [Messages] VALUES ('CommonForm.btnScrollTracker', '{system-base}\graphics\Placeholder\Knob-33x63.png');
+INSERT INTO [Messages] VALUES ('CommonForm.btnScrollTrackerBig', '{system-base}\graphics\Placeholder\Knob-34x55.png');
 INSERT INTO [Messages] VALUES ('CommonForm.scrollBar', '{system-base}\graphics\Placeholder\Panel-38x403.png');
 INSERT INTO [Messages] VALUES ('CommonForm.scrollBoxBackground', '{system-base}\graphics\Placeholder\Panel-810x537.png');
 INSERT INTO [Messages] VALUES ('CommonForm.scrollBoxLine', '{system-base}\graphics\Placeholder\Blank-2x210.png');
