@@ -31,6 +31,10 @@ namespace Velneto.Tests
                 : control is BorderPanel ? ((BorderPanel)control).DatabaseKey : control is ImageBox ? ((ImageBox)control).DatabaseKey : null;
             if (!string.IsNullOrEmpty(graphic) && (control is ImageButton ? media.GetButtonPath(graphic, ButtonGraphicType.Up) == "" : !media.IsValidBitmap(graphic)))
                 missing.Add(control.Name + " graphic " + graphic);
+            var slider = control as KioskTrackBar;   // a scroll bar's or slider's bar and knob
+            foreach (string part in slider == null ? new string[0] : new[] { slider.BarKey, slider.KnobKey })
+                if (!string.IsNullOrEmpty(part) && !media.IsValidBitmap(part))
+                    missing.Add(control.Name + " graphic " + part);
             var text = control as ITextProperties;
             string key = text == null ? null : !string.IsNullOrEmpty(text.TextDatabaseKey) ? text.TextDatabaseKey
                 : control is TransparentLabel ? ((TransparentLabel)control).DatabaseKey : null;
