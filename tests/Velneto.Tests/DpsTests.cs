@@ -136,6 +136,7 @@ namespace Velneto.Tests
             ((ILaunchUIP)button.Controller).LaunchUIP();
 
             var screen = Assert.IsType<Velneto.DPS.Admin.PrintProductsSetup.FormDPrintSetup>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             Assert.False(screen.Controls.Find("btnDateNo", true).Single().Enabled);
             Click(screen.Controls.Find("btnEnableDPrints", true).Single());
             Click(screen.Controls.Find("btnDateNo", true).Single());
@@ -183,6 +184,7 @@ namespace Velneto.Tests
             ((ILaunchUIP)button.Controller).LaunchUIP();
 
             var screen = Assert.IsType<Velneto.DPS.Admin.LabManager.FormServiceLevelSetup>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             var save = screen.Controls.Find("btnSave", true).Single();
             Assert.False(save.Enabled);
             ((Velneto.RetailPlatform.Gui.WinForm.NumberSpinControl)screen.Controls.Find("spnCtrlMinutesMin", true).Single()).Value = 20;
@@ -639,6 +641,7 @@ namespace Velneto.Tests
             var startup = Assert.IsType<Velneto.DPS.Main.FormStartupServicesXL>(ActiveView);
             var failure = startup.Controls.Find("lblServiceFailure", true).Single();
             Pump(() => failure.Visible);
+            GuiControlsTests.AssertScreenKeysResolve(startup);
             Click(failure);
             Click(failure);
 
@@ -647,11 +650,13 @@ namespace Velneto.Tests
             var orders = (Control)ActiveView;
             foreach (var tab in new[] { "btnEnterOrder", "btnPreview", "btnManageOrders", "btnAlarms", "btnDevices", "btnAdmin" })
                 Assert.True(orders.Controls.Find(tab, true).Single().Visible, tab);
+            GuiControlsTests.AssertScreenKeysResolve(orders);
 
             Click(orders.Controls.Find("btnAlarms", true).Single());
             var alarms = Assert.IsType<FormManageAlarms>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(alarms);
             Click(alarms.Controls.Find("btnAdmin", true).Single());
-            Assert.IsType<FormSetupMain>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(Assert.IsType<FormSetupMain>(ActiveView));
         }
 
         [Fact]
@@ -787,6 +792,7 @@ namespace Velneto.Tests
                 Color pixel = grey.GetPixel(grey.Width * 3 / 4, grey.Height / 2);   // lime, grey now
                 Assert.True(pixel.R == pixel.G && pixel.G == pixel.B && pixel.G > 100 && pixel.G < 200, pixel.ToString());
             }
+            GuiControlsTests.AssertScreenKeysResolve(screen);
 
             Click(screen.Controls.Find("btnSaveOrder", true).Single());
             var saved = (IRow)new BOFactory().GetBO("Order", orderId, false);
@@ -842,6 +848,7 @@ namespace Velneto.Tests
             }
             Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
             var screen = Assert.IsType<Velneto.DPS.EnterOrder.FormEnterOrderXL>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)screen.Controller;
             enter.InputSource = InputSource.FilmDrop;
             enter.LastName = "Smith";
@@ -863,6 +870,7 @@ namespace Velneto.Tests
             Click(screen.Controls.Find("btnManageOrders", true).Single());
             var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
             Assert.Empty(ListedOrders(active));
+            GuiControlsTests.AssertScreenKeysResolve(active);
             Click(active.Controls.Find("btnCompleteQ", true).Single());
             var numbered = (IRow)new BOFactory().GetBO("Order", orderId, false);
             Assert.False(string.IsNullOrEmpty((string)numbered["orderNumber"]));
@@ -1277,6 +1285,7 @@ namespace Velneto.Tests
             Click(((Control)ActiveView).Controls.Find("btnCompleteQ", true).Single());
             var completed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
             Assert.Equal(new[] { "D-1" }, ListedOrders(completed));
+            GuiControlsTests.AssertScreenKeysResolve(completed);
             Click(completed.dpsOrderListItemCtrl1.btnDetails);
 
             var details = Assert.IsType<Velneto.DPS.Preview2.FormOrderDetails2>(ActiveView);
@@ -1289,6 +1298,7 @@ namespace Velneto.Tests
             }
             Assert.Equal("Order D-1", controller.FormTitle);
             Assert.True(paintError == null, paintError);
+            GuiControlsTests.AssertScreenKeysResolve(details);
             Click(details.Controls.Find("btnSaveOrder", true).Single());
             Assert.IsType<FormManageCompletedOrdersXL>(ActiveView);
         }
