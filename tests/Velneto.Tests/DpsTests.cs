@@ -869,8 +869,8 @@ namespace Velneto.Tests
 
             Click(screen.Controls.Find("btnManageOrders", true).Single());
             var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
-            Assert.Empty(ListedOrders(active));
             GuiControlsTests.AssertScreenKeysResolve(active);
+            Pump(() => ListedOrders(active).Length == 0);
             Click(active.Controls.Find("btnCompleteQ", true).Single());
             var numbered = (IRow)new BOFactory().GetBO("Order", orderId, false);
             Assert.False(string.IsNullOrEmpty((string)numbered["orderNumber"]));
@@ -1152,8 +1152,8 @@ namespace Velneto.Tests
         // print sizes, the customer's name; Start searches the station's file capture device (the folder reader over
         // {file-import-local-path}: "select_digital_input", view searchDigitalInput), the clerk selects all its pictures
         // (selectImages, LargeImageSetForm) and Save captures them into the order (digitalCapture); back at enter order the
-        // order is saved with its customer and a print of the picture in each size, started on the flow controller; the
-        // Manage Orders tab lists it in the active queue.
+        // order is saved with its customer and a print of the picture in each size, started on the flow controller, which runs it
+        // to its end; the Manage Orders tab's completed queue lists it.
         static void DigitalOrderEntered()
         {
             var input = PathAccessor.Qualify("{file-import-local-path}");
@@ -1190,12 +1190,14 @@ namespace Velneto.Tests
             var prints = printsOfTheOrder();
             Assert.Equal(sizes.OrderBy(size => size), prints.Select(row => (string)row["productIdentifier"]).OrderBy(size => size));
             Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
-            Assert.Equal((int)OrderStatus.INPROCESS, Convert.ToInt32(order["status"]));
             order.Dispose();
+            Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
 
             Click(screen.Controls.Find("btnManageOrders", true).Single());
             var active = Assert.IsType<FormManageActiveOrders>(ActiveView);
-            var listed = active.Controls.OfType<DPSOrderListItemCtrl>().Single(row => row.Visible);
+            Pump(() => ListedOrders(active).Length == 0);
+            Click(active.Controls.Find("btnCompleteQ", true).Single());
+            var listed = Assert.IsType<FormManageCompletedOrdersXL>(ActiveView).Controls.OfType<DPSOrderListItemCtrl>().Single(row => row.Visible);
             Assert.Contains(listed.Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>(), label => label.Text.Contains("Smith"));
         }
 
