@@ -793,3 +793,8 @@ INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure', 'Your pictures could no
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoImagesFound', 'No pictures were found on your media.');
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoMediaFound', 'No media was found. Insert your memory card or USB stick.');
 INSERT INTO [Messages] VALUES ('Common.CheckMedia', 'Check media');
+-- Issue 49: the main menu items that setup's user modes turn on (MenuManager GUI TextKey); the setup user modes screen's
+-- instructions (its view's MessageTextKey)
+INSERT INTO [Messages] VALUES ('MainMenu.GreetingCards', 'Greeting Cards');
+INSERT INTO [Messages] VALUES ('MainMenu.IDPhotos', 'ID Photos');
+INSERT INTO [Messages] VALUES ('FormUserModeSettings.Message', 'Choose a user mode and a category, turn its settings on or off, then touch Save.');

@@ -209,3 +209,5 @@ INSERT INTO [Messages] VALUES ('TN8ImageCellXL.UnselectedIcon', '{system-base}\g
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.VideoGlyphMedium', '{system-base}\graphics\Placeholder\Blank-87x74.png');
 INSERT INTO [Messages] VALUES ('TrackBarCen.VerticalBackground', '{system-base}\graphics\Placeholder\Panel-55x138.png');
 INSERT INTO [Messages] VALUES ('VertScroll.Indicator', '{system-base}\graphics\Placeholder\Panel-42x42.png');
+-- Issue 49: the setup user modes screen's mode and category fields (FormUserModeSettings2 UsermodeBkr, SettingsBkr)
+INSERT INTO [Messages] VALUES ('Pricing.FieldMedBNotSelected', '{system-base}\graphics\Placeholder\Field-218x43.png');
