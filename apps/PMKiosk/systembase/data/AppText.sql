@@ -613,7 +613,7 @@ INSERT INTO [Messages] VALUES ('Common.Return', 'Return');
 INSERT INTO [Messages] VALUES ('Common.To', 'to');
 INSERT INTO [Messages] VALUES ('CreateAtHomeProductUnavailable.Message', 'This product is not available.');
 INSERT INTO [Messages] VALUES ('CreateOrderError.ErrorProcessingPricing', 'Your order could not be priced.');
-INSERT INTO [Messages] VALUES ('Dialog.Edit.BackupMessage', 'Keep the changes you made?');
+INSERT INTO [Messages] VALUES ('Dialog.Edit.BackupMessage', 'Go back and drop the changes you made?');
 INSERT INTO [Messages] VALUES ('Dialog.UpdatePriceMsg', 'The prices have changed.');
 INSERT INTO [Messages] VALUES ('DialogAutoShutdownStartupXL.AM', 'AM');
 INSERT INTO [Messages] VALUES ('DialogAutoShutdownStartupXL.PM', 'PM');
@@ -798,3 +798,9 @@ INSERT INTO [Messages] VALUES ('Common.CheckMedia', 'Check media');
 INSERT INTO [Messages] VALUES ('MainMenu.GreetingCards', 'Greeting Cards');
 INSERT INTO [Messages] VALUES ('MainMenu.IDPhotos', 'ID Photos');
 INSERT INTO [Messages] VALUES ('FormUserModeSettings.Message', 'Choose a user mode and a category, turn its settings on or off, then touch Save.');
+-- Issue 49: setup's manage borders (its filters' first entry) and show/hide borders (a border's number of sizes in its set)
+INSERT INTO [Messages] VALUES ('FormManageBorders.AllLanguages', 'All languages');
+INSERT INTO [Messages] VALUES ('FormManageBorders.AllCategories', 'All categories');
+INSERT INTO [Messages] VALUES ('FormManageBorders.AllCollections', 'All collections');
+INSERT INTO [Messages] VALUES ('FormManageBorders.AllApplications', 'All applications');
+INSERT INTO [Messages] VALUES ('FormSelectPhotoBookStyle.RotatingNumInSet', '{0} in the set');

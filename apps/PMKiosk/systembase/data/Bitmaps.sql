@@ -211,3 +211,10 @@ INSERT INTO [Messages] VALUES ('TrackBarCen.VerticalBackground', '{system-base}\
 INSERT INTO [Messages] VALUES ('VertScroll.Indicator', '{system-base}\graphics\Placeholder\Panel-42x42.png');
 -- Issue 49: the setup user modes screen's mode and category fields (FormUserModeSettings2 UsermodeBkr, SettingsBkr)
 INSERT INTO [Messages] VALUES ('Pricing.FieldMedBNotSelected', '{system-base}\graphics\Placeholder\Field-218x43.png');
+-- Issue 49: the show/hide borders screen's cells (SelectBordersFormBase: TN6ImageCell.ExpandedBackground + the cell's
+-- number, six a page), as the first
+INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground2', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground3', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground4', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground5', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground6', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
