@@ -700,6 +700,45 @@ namespace Velneto.Tests
             Assert.IsType<FormSetupMain>(ActiveView);
         }
 
+        // The setup menu's Previous leaves setup, as its Start Over does (it had no navigate value: UIPException).
+        static void SetupMenuPrevious()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var menu = Assert.IsType<FormSetupMain>(ActiveView);
+            var taskId = menu.Controller.State.TaskId;
+            menu.HandlePrevious();
+            Assert.False(KioskFormViewManager.IsTaskContainerInFront(taskId));
+        }
+
+        [Fact]
+        public void SetupMenusPreviousLeavesSetup()
+        {
+            InFreshDomain(() => Run(SetupMenuPrevious));
+        }
+
+        // The load settings screen lists the groups of the folder the settings search copied the medium into (its
+        // WorkingDir, c:\temp\work\LoadSettings qualified: on Linux a folder c:/temp/work/LoadSettings).
+        static void LoadSettingsGroups()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            string copied = PathAccessor.Qualify(@"c:\temp\work\LoadSettings");
+            try
+            {
+                Assert.Null(Velneto.PM.SaveLoadSettings.SaveLoadSettingsMgr.Instance.SaveSettings(copied, new[] { "KioskMenus" }));
+                var load = new FormGenericSaveLoadSetupInfoController(null) { vs = UIPConfiguration.Config.GetViewSettings("setupLoadSettings") };
+                load.EnteringForm();
+                Assert.Equal(new[] { "KioskMenus" }, load.GetAvailableSettingsGroups());
+            }
+            finally { Directory.Delete(copied, true); }
+        }
+
+        [Fact]
+        public void LoadSettingsListsTheGroupsTheSearchCopied()
+        {
+            InFreshDomain(() => Run(LoadSettingsGroups));
+        }
+
         [Fact]
         public void LoadSettingsWithoutASettingsCdReturnsToTheSetupMenu()
         {
@@ -790,7 +829,15 @@ namespace Velneto.Tests
             Assert.Equal("application", modes.Category);
             Assert.Contains(modes.Options, o => o.DatabaseKey == "UM_GREETING_CARDS_APP_ENABLED");
             Assert.All(modes.Options, o => Assert.False(o.Enabled));
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             Toggle(screen, "UM_WPCD_PICTURE_CD_OUTPUT_ENABLED");
+            // a box turned on shows its HIGHLIGHTED face, the checked one (Buttons.sql), off its UP face
+            var box = (Velneto.RetailPlatform.Gui.WinForm.ImageToggleButton)screen.Controls.Find("UM_WPCD_PICTURE_CD_OUTPUT_ENABLED", true).Single();
+            Assert.True(box.Checked);
+            var media = Velneto.RetailPlatform.Media.MediaSupport.Instance;
+            Assert.Contains("CheckBox", media.GetButtonPath(box.DatabaseKey, Velneto.RetailPlatform.Media.ButtonGraphicType.Hilighted));
+            Assert.NotEqual(media.GetButtonPath(box.DatabaseKey, Velneto.RetailPlatform.Media.ButtonGraphicType.Up),
+                media.GetButtonPath(box.DatabaseKey, Velneto.RetailPlatform.Media.ButtonGraphicType.Hilighted));
             KioskScreensTests.Click(screen.Controls.Find("downSettingsButton", true).Single());
             Assert.Equal("image_edit", modes.Category);
             Toggle(screen, "UM_EDIT_ZOOMCROP_ENABLED");

@@ -66,6 +66,7 @@ namespace Velneto.PM.Views.Setup
                 }
             }
             else load_dir = defaultLoadDir;
+            load_dir = Velneto.RetailPlatform.Config.PathAccessor.Qualify(load_dir);   // where the settings search copied them
         }
         #endregion Constructor
 

@@ -804,3 +804,8 @@ INSERT INTO [Messages] VALUES ('FormManageBorders.AllCategories', 'All categorie
 INSERT INTO [Messages] VALUES ('FormManageBorders.AllCollections', 'All collections');
 INSERT INTO [Messages] VALUES ('FormManageBorders.AllApplications', 'All applications');
 INSERT INTO [Messages] VALUES ('FormSelectPhotoBookStyle.RotatingNumInSet', '{0} in the set');
+-- Issue 49: setup's load settings: its instructions, action and progress, and a settings medium with no group to load
+INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.NoneAvailableLoad', 'The settings medium holds no settings to load.');
+INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadMessage', 'Choose the settings to load, then touch Load.');
+INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadActionLabel', 'Load');
+INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadProgress', 'Loading the settings, please wait...');

@@ -606,7 +606,10 @@ namespace Velneto.PM.GUIComponents
             // If catastrophe occurs and no acceptable view manager is present, return.
             IKpkViewManager vm = Navigator.ViewManager as IKpkViewManager;
             if (vm == null)
+            {
+                (Navigator.ViewManager as KioskFormViewManager)?.ConfigureContainerGuiElements();   // in a classic container
                 return;
+            }
                         
             // Get the container for the test workflow.
             IKpkFormContainer fc = vm.GetFormContainer(TaskId) as IKpkFormContainer;
