@@ -793,3 +793,8 @@ INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure', 'Your pictures could no
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoImagesFound', 'No pictures were found on your media.');
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoMediaFound', 'No media was found. Insert your memory card or USB stick.');
 INSERT INTO [Messages] VALUES ('Common.CheckMedia', 'Check media');
+-- Issue 46: the timeout dialog (KioskFormBase/KioskFormBaseXL HandleTimeout, TOD_*) that a screen left idle shows;
+-- its second button starts over.
+INSERT INTO [Messages] VALUES ('TOD_MESSAGE', 'Do you need more time? Touch Continue to keep going.');
+INSERT INTO [Messages] VALUES ('TOD_CONTINUE', 'Continue');
+INSERT INTO [Messages] VALUES ('TOD_CANCEL_JOB', 'Start Over');
