@@ -332,16 +332,19 @@ namespace Velneto.Tests
         }
 
         // The thanks screen's Previous, once the order is placed, ends the task as its action does: back to the main
-        // menu. Every graph of uip.xml with the thanks screen leads its Previous where its action goes.
+        // menu, the customer's session completed (the order is not cancelled). Every graph of uip.xml with the thanks screen leads its Previous where its action goes.
         static void ThanksPreviousEndsTheTask()
         {
             var summary = PrintsOrderSummaryOfTwoPictures();
             summary.HandleAction();
             Pump(() => ActiveView().ViewName == "checkoutThanks");
+            var session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            int orderId = (int)((Hashtable)session.GetBusinessObject("session-state"))["CURRENTORDERID"];
 
             ((KioskFormBase)ActiveView()).HandlePrevious();
 
             Pump(() => ActiveView().ViewName == "mainMenu");
+            Assert.NotEqual((int)OrderStatus.CANCELLED, Convert.ToInt32(((IRow)new BOFactory().GetBO("Order", orderId))["status"]));
             var uip = new System.Xml.XmlDocument();
             uip.Load(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             var graphs = uip.SelectNodes("//navigationGraph[node/@view='checkoutThanks']/@name").Cast<System.Xml.XmlNode>().Select(n => n.Value).ToArray();
