@@ -7,5 +7,12 @@ namespace Velneto.PM.GUIComponents
 	/// </summary>
 	public class OrderInformationFields : OrderInformationFieldsXL
 	{
+		/// <summary>
+		/// The XL fields' layout (421x175) at the classic screens' size (276x128).
+		/// </summary>
+		public OrderInformationFields()
+		{
+			Scale(new System.Drawing.SizeF(276f / 421f, 128f / 175f));
+		}
 	}
 }
