@@ -798,3 +798,10 @@ INSERT INTO [Messages] VALUES ('Common.CheckMedia', 'Check media');
 INSERT INTO [Messages] VALUES ('TOD_MESSAGE', 'Do you need more time? Touch Continue to keep going.');
 INSERT INTO [Messages] VALUES ('TOD_CONTINUE', 'Continue');
 INSERT INTO [Messages] VALUES ('TOD_CANCEL_JOB', 'Start Over');
+-- Issue 46: the order state of a row of setup's order management queues (106 OmOrderInfo's status text).
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusActive', 'Active');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusPaused', 'Paused');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusComplete', 'Complete');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusCanceled', 'Cancelled');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusPending', 'Pending');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusError', 'Error');
