@@ -8,7 +8,7 @@ INSERT INTO [Messages] VALUES ('FormStartupServices.ErrorInstructions', 'Some se
 INSERT INTO [Messages] VALUES ('FormStartupServices.ServiceStatus', 'Service status');
 INSERT INTO [Messages] VALUES ('FormStartupServices.ServiceFailureMessage', 'These services did not start:');
 INSERT INTO [Messages] VALUES ('FormStartupServices.Continue', 'Continue');
-INSERT INTO [Messages] VALUES ('FormStartupServices.SaveDiagLabel', 'Save diagnostics');
+INSERT INTO [Messages] VALUES ('FormStartupServices.SaveDiagLabel', 'Save logs');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.Message', 'Checking the kiosk...');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.DoneMessage', 'The kiosk checks are done.');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.NoContinueDoneMessage', 'The kiosk checks are done.');
