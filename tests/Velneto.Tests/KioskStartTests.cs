@@ -193,6 +193,8 @@ namespace Velneto.Tests
                 GuiControlsTests.AssertScreenKeysResolve(view);
                 var cell = view.Controls.Find("imageCell0", true)[0];   // sized by its regular background: holds the picture
                 Assert.True(cell.ClientRectangle.Contains(cell.Controls.Find("imaViewer", false)[0].Bounds));
+                var fields = view.Controls.Find("orderFields", true)[0];   // the XL order fields at the classic 276x128
+                Assert.True(fields.ClientRectangle.Contains(fields.Controls.Find("fieldTotalPictures", false)[0].Bounds));
                 var selectAll = (Control)typeof(Velneto.PM.Views.Preview.FormBatchSelectTN6)
                     .GetField("buttonSelectAll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selectAll, new object[] { EventArgs.Empty });
