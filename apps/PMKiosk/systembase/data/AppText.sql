@@ -8,7 +8,7 @@ INSERT INTO [Messages] VALUES ('FormStartupServices.ErrorInstructions', 'Some se
 INSERT INTO [Messages] VALUES ('FormStartupServices.ServiceStatus', 'Service status');
 INSERT INTO [Messages] VALUES ('FormStartupServices.ServiceFailureMessage', 'These services did not start:');
 INSERT INTO [Messages] VALUES ('FormStartupServices.Continue', 'Continue');
-INSERT INTO [Messages] VALUES ('FormStartupServices.SaveDiagLabel', 'Save diagnostics');
+INSERT INTO [Messages] VALUES ('FormStartupServices.SaveDiagLabel', 'Save logs');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.Message', 'Checking the kiosk...');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.DoneMessage', 'The kiosk checks are done.');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.NoContinueDoneMessage', 'The kiosk checks are done.');
@@ -809,3 +809,15 @@ INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.NoneAvailableLoad',
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadMessage', 'Choose the settings to load, then touch Load.');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadActionLabel', 'Load');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadProgress', 'Loading the settings, please wait...');
+-- Issue 46: the timeout dialog (KioskFormBase/KioskFormBaseXL HandleTimeout, TOD_*) that a screen left idle shows;
+-- its second button starts over.
+INSERT INTO [Messages] VALUES ('TOD_MESSAGE', 'Do you need more time? Touch Continue to keep going.');
+INSERT INTO [Messages] VALUES ('TOD_CONTINUE', 'Continue');
+INSERT INTO [Messages] VALUES ('TOD_CANCEL_JOB', 'Start Over');
+-- Issue 46: the order state of a row of setup's order management queues (106 OmOrderInfo's status text).
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusActive', 'Active');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusPaused', 'Paused');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusComplete', 'Complete');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusCanceled', 'Cancelled');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusPending', 'Pending');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusError', 'Error');
