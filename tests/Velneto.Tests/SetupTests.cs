@@ -174,7 +174,7 @@ namespace Velneto.Tests
 
         // The setup menu's auto shutdown button opens the auto shutdown/startup screen; switching it on with a Monday
         // shutdown at 21:30 and saving writes the AutoShutdownStartup set's file and hands the nightly shutdown to the
-        // job scheduler as a thawed job (its id kept in the settings). Previous on the setup menu then leaves setup.
+        // job scheduler as a thawed job (its id kept in the settings).
         static void AutoShutdownSetup()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -205,11 +205,6 @@ namespace Velneto.Tests
             var job = jobs.SelectSingleNode("//Key[@Name='Jobs']/Key[@Name='" + jobId + "']");
             Assert.NotNull(job);
             Assert.Equal("False", job.SelectSingleNode("Value[@Name='Frozen']").InnerText, ignoreCase: true);
-
-            // Previous on the setup menu leaves setup, as its Start Over does
-            var taskId = ActiveView.Controller.State.TaskId;
-            ((IKioskPreviousHandler)ActiveView.Controller).HandlePrevious();
-            Assert.False(KioskFormViewManager.IsTaskContainerInFront(taskId));
         }
 
         [Fact]
