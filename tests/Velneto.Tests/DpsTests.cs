@@ -723,38 +723,24 @@ namespace Velneto.Tests
         }
 
         // Preview (graph DPSPreviewOrder, as the task manager starts it): an order of the DLX database that asks for a
-        // preview, two prints of a picture each as the kiosk orders them, is loaded into the preview screen with its
-        // pictures (the order's copies); a rotate and a crop (the crop screen, "crop", whose Save returns) show in the
-        // first print, black and white in the second; Save writes the copies back and releases the order (it no longer
-        // asks for a preview), and the screen waits for the next one.
+        // preview, two prints of a picture each as the kiosk orders them, held on the flow (started paused), is loaded
+        // into the preview screen with its pictures (the order's copies); a rotate and a crop (the crop screen, "crop",
+        // whose Save returns) show in the first print, black and white in the second; Save writes the copies and the edits
+        // back (the edit-op rows of the picture's rendition and the product's image node) and releases the order (it no
+        // longer asks for a preview, and the flow runs it to its end), and the screen waits for the next one: an order
+        // that asks for a preview now is picked up.
         static void PreviewTask()
         {
             Application.DoEvents();   // WinForms' X11 driver starts on this thread, not on the render thread
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
-            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
-            foreach (var colour in new[] { Color.Red, Color.Lime })
-            {
-                var source = new Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource(NewPicture(colour));
-                source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
-                var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local");
-                Assert.True(print.AddInput(new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits(new Velneto.RetailPlatform.Imaging.ImageObjects.ImageEdits(source))));
-                Assert.True(cart.AddProduct(print));
-            }
-            object key;
-            int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
-            var order = (IRow)new BOFactory().GetBO("Order", orderId, true);
-            order["previewRequired"] = true;
-            order.Update();
+            int orderId = OrderAskingForAPreview(Color.Red, Color.Lime);
+            ((CyteRa.ICalbelorFlowController)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("Flow Controller"))
+                .StartOrderWithRecipe(orderId, true, Path.Combine(PathAccessor.Qualify("{config}"), "recipe.xml"));
 
             UIPManager.StartNavigationTask("DPSPreviewOrder", new SessionTask(null));
             var screen = Assert.IsType<Velneto.DPS.Preview2.FormPreviewOrder2>(ActiveView);
             var preview = (Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2)screen.Controller;
-            for (int wait = 0; wait < 400 && preview.FormTitle != orderId.ToString(); wait++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(50);
-            }
-            Assert.Equal(orderId.ToString(), preview.FormTitle);
+            WaitForPreview(preview, orderId);
             Application.DoEvents();
             Assert.Equal(2, preview.TotalNumImages);
             int first = Enumerable.Range(0, 2).Single(i =>
@@ -798,6 +784,49 @@ namespace Velneto.Tests
             var saved = (IRow)new BOFactory().GetBO("Order", orderId, false);
             Assert.False(Convert.ToBoolean(saved["previewRequired"]));
             Assert.Equal(" ", preview.FormTitle);
+            Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
+            IRow[] prints = ((IRowCollection)saved.GetChild("ProductCollection")).FindRows("", "productId");   // red, lime
+            Func<IRow, string, string> editOps = (row, owner) => string.Join(",", ((IRowCollection)(owner == null ? row
+                : new BOFactory().GetBO(owner, row["InputBOId"], false) as IRow).GetChild("EditOpsOnImageCollection")).FindRows("", "editOpsOnImageId").Select(op => op["edittype"]));
+            IRow redNode = ((IRowCollection)prints[0].GetChild("ProductInputCollection")).FindRows("", "sequenceNumber").Single();
+            IRow limeNode = ((IRowCollection)prints[1].GetChild("ProductInputCollection")).FindRows("", "sequenceNumber").Single();
+            Assert.Contains("Crop", editOps(redNode, null).Split(','));   // the print's crop (and its turn to fit the picture)
+            Assert.Equal("Rotate", editOps(redNode, "ImageRendition"));
+            Assert.Equal("BlackAndWhite", editOps(limeNode, "ImageRendition"));
+
+            int next = OrderAskingForAPreview(Color.Blue);
+            WaitForPreview(preview, next);
+        }
+
+        // An order of the DLX database asking for a preview: a 4x6 print of a picture of each colour, as the kiosk orders them.
+        static int OrderAskingForAPreview(params Color[] colours)
+        {
+            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+            foreach (var colour in colours)
+            {
+                var source = new Velneto.RetailPlatform.Imaging.ImageObjects.FileImageSource(NewPicture(colour));
+                source.MediaObj = new Velneto.RetailPlatform.Input.InputMedia();
+                var print = new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local");
+                Assert.True(print.AddInput(new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits(new Velneto.RetailPlatform.Imaging.ImageObjects.ImageEdits(source))));
+                Assert.True(cart.AddProduct(print));
+            }
+            object key;
+            int orderId = cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key));
+            var order = (IRow)new BOFactory().GetBO("Order", orderId, true);
+            order["previewRequired"] = true;
+            order.Update();
+            return orderId;
+        }
+
+        // The preview screen, waiting, shows the order within its polls (DPSPreview PollSeconds, 5).
+        static void WaitForPreview(Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2 preview, int orderId)
+        {
+            for (int wait = 0; wait < 400 && preview.FormTitle != orderId.ToString(); wait++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal(orderId.ToString(), preview.FormTitle);
         }
 
         // A picture whose left half is white and right half the colour given.

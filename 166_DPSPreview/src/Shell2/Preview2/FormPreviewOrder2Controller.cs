@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
 
+using EPXORDERSTATUSLib;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Logging;
+using Velneto.RetailPlatform.PermanentServices;
 using Velneto.RetailPlatform.ShoppingCart;
+using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 namespace Velneto.DPS.Preview2
 {
@@ -153,6 +156,10 @@ namespace Velneto.DPS.Preview2
 				try
 				{
 					PreviewProductImageConverter.UpdateShoppingCartFromPreviewProducts(cart, _previewLists, true);
+					IBOFactory factory = new BOFactory();
+					IBusinessObj order = (IBusinessObj)factory.GetBO("Order", cart.OrderID, true);
+					var pictures = new List<ImageEdits>();
+					var inputs = new Dictionary<IRow, int>();
 					foreach (List<PreviewProductImage> list in _previewLists)
 						foreach (PreviewProductImage prod in list)
 						{
@@ -161,6 +168,21 @@ namespace Velneto.DPS.Preview2
 							{
 								product["numberOfCopies"] = prod.ProductInfoRecord.NumberOfCopies;
 								product.Update();
+								// its edits, as the conversion records them: the product's on its image node, the picture's
+								// (once a picture) on the node's rendition
+								IRow[] nodes = ((IRowCollection)product.GetChild("ProductInputCollection")).FindRows("InputBOName='ImageRendition'", "sequenceNumber");
+								int input;
+								inputs.TryGetValue(product, out input);
+								inputs[product] = input + 1;
+								if (prod.Image != null && input < nodes.Length)
+								{
+									WriteEdits(order, prod.Image, nodes[input]);
+									if (!pictures.Contains(prod.Edits))
+									{
+										pictures.Add(prod.Edits);
+										WriteEdits(order, prod.Edits, (IRow)factory.GetBO("ImageRendition", nodes[input]["InputBOId"], true));
+									}
+								}
 							}
 						}
 				}
@@ -169,9 +191,32 @@ namespace Velneto.DPS.Preview2
 					_log2.LogErr("Saving the previewed order {0} failed. {1}", _orderid, e.ToString());
 				}
 				SetOrderFields(cart.OrderID, false, null);
+				// an order the flow holds for its preview (paused, or started paused: a task pending) goes on
+				IEpxOrderStatusEntry entry = OrderStatusCollection.get_OrderStatusEntry(cart.OrderID) as IEpxOrderStatusEntry;
+				bool held = entry != null && (int)entry.Status == (int)OrderStatus.PAUSED;
+				if (entry != null)
+					foreach (EpxTaskInfoEntry task in (System.Collections.IEnumerable)entry.Tasks)
+						held |= (EPXRECIPELib.EpxTaskState)task.State == EPXRECIPELib.EpxTaskState.eTaskPending;
+				if (held)
+					OrderStatusCollection.Resume(cart.OrderID);
 			}
 			EndPreview(false);
 			base.SaveClicked();
+		}
+
+		/// <summary>The edit-op rows of the edits the clerk applied (each edit helper's AddObjectToOrder), under the row given.</summary>
+		private static void WriteEdits(IBusinessObj order, BaseImageEditor editor, IRow row)
+		{
+			foreach (string name in editor.GetEditNames())
+			{
+				IConvertObject edit = editor.GetEdit(name) as IConvertObject;
+				if (edit == null)
+					continue;
+				ConversionErrorType err;
+				edit.DumpCachedBOReferences(false);
+				edit.AddObjectToOrder(order, (IBusinessObj)row, null, out err);
+			}
+			row.Update(true);
 		}
 
 		/// <summary>Delete: the order is cancelled.</summary>
@@ -179,7 +224,10 @@ namespace Velneto.DPS.Preview2
 		{
 			IShoppingCart cart = _cart;
 			if (cart != null)
+			{
 				SetOrderFields(cart.OrderID, false, OrderStatus.CANCELLED);
+				OrderStatusCollection.Cancel(cart.OrderID);   // it leaves the flow
+			}
 			EndPreview(true);
 			base.CancelClicked();
 		}
@@ -201,6 +249,11 @@ namespace Velneto.DPS.Preview2
 			}
 			if (deleted && OrderDeleted != null)
 				OrderDeleted();
+		}
+
+		private static IEpxOrderStatusCollection OrderStatusCollection
+		{
+			get { return (IEpxOrderStatusCollection)PermanentServices.GetService("EpxOrderStatus"); }
 		}
 
 		private void SetOrderFields(int orderId, bool previewRequired, OrderStatus? status)

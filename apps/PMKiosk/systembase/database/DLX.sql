@@ -218,7 +218,8 @@ CREATE TABLE [EditOpsOnImage] (
   [ownerId] int,
   [sequenceNumber] int,
   [operation] nvarchar(255) COLLATE NOCASE,
-  [parameters] ntext COLLATE NOCASE
+  [parameters] ntext COLLATE NOCASE,
+  [edittype] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [BackPrintLine] (
   [backPrintLineId] integer PRIMARY KEY AUTOINCREMENT,
