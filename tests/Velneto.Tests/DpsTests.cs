@@ -755,7 +755,7 @@ namespace Velneto.Tests
                 Assert.Equal(Color.White.ToArgb(), picture.GetPixel(picture.Width / 4, picture.Height / 2).ToArgb());
             }
 
-            preview.ImageSelected(first, false, false);
+            TouchPicture(screen, first);
             preview.RotateRightClicked();
             using (var turned = Thumbnail(preview, first))   // a quarter turn clockwise: white on top
             {
@@ -771,7 +771,7 @@ namespace Velneto.Tests
             using (var cropped = Thumbnail(preview, first))   // the bottom half: red only
                 Assert.Equal(Color.Red.ToArgb(), cropped.GetPixel(cropped.Width / 2, cropped.Height / 8).ToArgb());
 
-            preview.ImageSelected(second, false, false);
+            TouchPicture(screen, second);
             preview.BandWClicked();
             using (var grey = Thumbnail(preview, second))
             {
@@ -796,6 +796,12 @@ namespace Velneto.Tests
 
             int next = OrderAskingForAPreview(Color.Blue);
             WaitForPreview(preview, next);
+        }
+
+        // The clerk touches a picture's thumbnail (its cell's viewer): it is the one selected.
+        static void TouchPicture(Control screen, int index)
+        {
+            Click(screen.Controls.Find("imaViewer", true).Single(c => c.Parent is Velneto.DPS.Preview2.LabImageCell && ((Velneto.DPS.Preview2.LabImageCell)c.Parent).CellIndex == index));
         }
 
         // An order of the DLX database asking for a preview: a 4x6 print of a picture of each colour, as the kiosk orders them.

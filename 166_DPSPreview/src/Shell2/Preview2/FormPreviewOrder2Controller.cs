@@ -142,6 +142,12 @@ namespace Velneto.DPS.Preview2
 			SetupPricing(IsNet2Retail);
 		}
 
+		/// <summary>Each picture of the order can be picked (touched) for its edits.</summary>
+		public override bool GetSelectable(int index)
+		{
+			return true;
+		}
+
 		public override string FormTitle
 		{
 			get { return _cart == null ? " " : _orderid; }
