@@ -326,8 +326,29 @@ namespace Velneto.RetailPlatform.ShoppingCart
             else
             {
                 mCustomerAttributes[name] = value;
+                if (mOrderID >= 0)
+                {
+                    WriteCustomerAttribute(name, value);
+                }
             }
             return true;
+        }
+
+        // Once the cart is its order (the kiosk's checkout asks the customer information after the conversion), the
+        // order's customer takes the attribute too.
+        private void WriteCustomerAttribute(string name, object value)
+        {
+            IRow order = new BOFactory().GetBO("Order", mOrderID, true) as IRow;
+            if (order == null)
+            {
+                return;
+            }
+            IRow customer;
+            try { customer = (IRow)order.GetChild("Customer"); }
+            catch (Exception) { customer = (IRow)order.AddChild("Customer"); }
+            SetFields(customer, new Hashtable { { name, value } });
+            order.Update(true);
+            order.Dispose();
         }
 
         public void AddCustomerAddress(IRpAddress address)

@@ -461,7 +461,9 @@ CREATE TABLE [ServiceLevel] (
   [Destination] nvarchar(255) COLLATE NOCASE,
   [UIName] nvarchar(255) COLLATE NOCASE,
   [SortValue] int,
-  [IsEnabled] bit DEFAULT 1
+  [IsEnabled] bit DEFAULT 1,
+  [NeedsCustomerInfo] bit DEFAULT 0,
+  [ShowProgressForm] bit DEFAULT 0
 );
 CREATE TABLE [ProductBundle] (
   [productBundleId] integer PRIMARY KEY AUTOINCREMENT,

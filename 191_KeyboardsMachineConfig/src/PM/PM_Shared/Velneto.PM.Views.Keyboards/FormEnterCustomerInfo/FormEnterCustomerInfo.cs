@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Media;
@@ -37,6 +38,9 @@ namespace Velneto.PM.Views.Keyboards
 			void LaunchHelpForm();
 			bool GetCustInfoPrivNoteEnabled();
 			void LaunchPrivacyNoticeForm();
+			string NotifyEmail { get; set; }
+			string NotifyGetPhone();
+			void NotifySetPhone(string phone);
 		}
 
 		private const int LineHeight = 44;
@@ -72,6 +76,7 @@ namespace Velneto.PM.Views.Keyboards
 		private void BuildLines()
 		{
 			SuspendLayout();
+			int first = Controls.Count;
 			int top = 120;
 			for (int i = 0; i < MyController.GetNumOfItems(); i++)
 			{
@@ -123,6 +128,9 @@ namespace Velneto.PM.Views.Keyboards
 			_keyboard.Location = new Point(60, top + LineHeight + 20);
 			_keyboard.Keystroke += new KeyboardControlEvent(Keyboard_Keystroke);
 			Controls.Add((Control)_keyboard);
+			// the lines, buttons and keyboard go over the form's background, which was added before them
+			foreach (Control added in Controls.Cast<Control>().Skip(first).ToArray())
+				added.BringToFront();
 			ResumeLayout(false);
 
 			if (_itemFields.Count > 0)
@@ -218,6 +226,12 @@ namespace Velneto.PM.Views.Keyboards
 			_errorLabel.Text = "";
 			if (MyController.SaveItemsValue())
 			{
+				// the customer is told about the order where the store asks it: by e-mail, else by text message
+				IController2 notify = MyController as IController2;
+				if (notify != null && !string.IsNullOrEmpty(notify.NotifyEmail))
+					notify.NotifyEmail = notify.NotifyEmail;
+				else if (notify != null && !string.IsNullOrEmpty(notify.NotifyGetPhone()))
+					notify.NotifySetPhone(notify.NotifyGetPhone());
 				Navigator.Navigate("continue");
 			}
 		}
