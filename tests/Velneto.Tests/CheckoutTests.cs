@@ -395,6 +395,55 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(PlacedOrderRunsOnTheFlowAndKeepsItsPictures));
         }
 
+        // A customer who gives an e-mail address at checkout is told by e-mail when the order is done: where the order's
+        // destination asks for the customer (DLX FulfilledLocation of Local, its MediaType and its ServiceLevel's
+        // NeedsCustomerInfo, set here) the customer information screen follows the order's making with its lines over its
+        // background; its Done, where the store tells the customer by e-mail (CustomerInfo Email notify and
+        // UM_SEND_STATUS_TO_CUSTOMER_ENABLED, set here), writes the customer, notificationFieldName email, into the
+        // order, where OMS reads it.
+        static void CustomerInfoEmailReachesTheOrder()
+        {
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(PathAccessor.Qualify("{sql-server-data}"), "DLX.db")))
+            {
+                db.Open();
+                using (var command = db.CreateCommand())
+                {
+                    command.CommandText = "INSERT INTO [FulfilledLocation]([destination],[serviceLevel],[slotWhereFulfilled]) VALUES ('Local',0,1);" +
+                        "INSERT INTO [ProductDestinationProperty]([Destination],[PropertyName],[PropertyValue]) VALUES ('Local','MediaType','thermal');" +
+                        "INSERT INTO [ServiceLevel]([ServiceLevel],[Destination],[UIName],[NeedsCustomerInfo]) VALUES ('0','Local','Instant',1);";
+                    command.ExecuteNonQuery();
+                }
+            }
+            Cfg.SetBool(@"CustomerInfoValues\CustomerInfo\Email", "notify", true);
+            new UserModeSettings.UserModeSetting("UM_SEND_STATUS_TO_CUSTOMER_ENABLED").SetEnabled(UserModeSettings.Setup.GetCurrentUserMode(), true);
+
+            PrintsOrderSummaryOfTwoPictures().HandleAction();
+            Pump(() => ActiveView().ViewName == "checkoutCustomerInfo");
+            var view = (Control)ActiveView();
+            var fields = view.Controls.OfType<TextBox>().OrderBy(f => f.Top).ToArray();
+            Assert.Equal(4, fields.Length);
+            foreach (var field in fields)
+                Assert.All(view.Controls.Cast<Control>().Where(c => c != field && c.Bounds.Contains(field.Bounds)),
+                    cover => Assert.True(view.Controls.GetChildIndex(field) < view.Controls.GetChildIndex(cover)));
+            fields[0].Text = "Ann";
+            fields[1].Text = "Lee";
+            fields[2].Text = "5551234567";
+            fields[3].Text = "ann.lee@example.com";
+            int orderId = (int)((Hashtable)SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId).GetBusinessObject("session-state"))["CURRENTORDERID"];
+            ((KioskFormBase)view).HandleAction();
+
+            Pump(() => ActiveView().ViewName == "checkoutThanks");
+            var customer = (IRow)((IRow)new BOFactory().GetBO("Order", orderId)).GetChild("Customer");
+            Assert.Equal("email", customer["notificationFieldName"]);
+            Assert.Equal("ann.lee@example.com", ((string)customer["email"]).ToLowerInvariant());
+        }
+
+        [Fact]
+        public void CustomerInfoEmailAtCheckoutReachesTheOrderForItsCompletionEmail()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(CustomerInfoEmailReachesTheOrder));
+        }
+
         // An empty order is refused: the thumbnail screen's Continue with no print selected shows the no-pictures warning
         // (its shipped text) and, once it is closed, stays at the thumbnail screen with nothing in the customer's cart.
         static void ContinueWithNothingSelectedIsRefused()
