@@ -821,3 +821,6 @@ INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusComplete', 'Complete'
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusCanceled', 'Cancelled');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusPending', 'Pending');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusError', 'Error');
+-- Issue 47: checkout's customer information, a line not valid (FormEnterCustomerInfoController errorDialogMsgDataBaseKey)
+INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.Invalid', 'Please check this entry.');
+INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.TelephoneInvalid', 'Please enter a phone number with its area code.');
