@@ -54,6 +54,7 @@ namespace Velneto.DPS.ManageOrders
 			btnDetails = new ImageButton();
 			btnDetails.Name = "btnDetails";
 			btnDetails.TextDatabaseKey = "FormManageOrders.btnDetails";
+			btnDetails.DatabaseKey = "FormManageOrders.btnDetails";
 			btnDetails.Bounds = new Rectangle(860, 4, 76, 36);
 			btnDetails.Click += delegate(object sender, EventArgs e) { if (OnDetailButtonClick != null) OnDetailButtonClick(this, e); };
 			btnScroll = new ImageButton();
