@@ -12,7 +12,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 	public delegate void ValueChangedEventHandler(object sender, EventArgs e);
 
 	/// <summary>
-	/// A touch number spinner: an edit box (graphic EditBoxImageKey) showing Value between an up and a down
+	/// A touch number spinner: an edit box (graphic EditBoxImageKey) showing Value beside an up button over a down
 	/// button (graphics UpButtonImageKey, DownButtonImageKey) that step the value by StepValue within Min..Max.
 	/// Unless ReadOnly, digits typed go into the value (at most MaxLength of them).
 	/// </summary>
@@ -130,10 +130,10 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 		private void LayoutParts()
 		{
-			int side = Height;
-			_downButton.Bounds = new Rectangle(0, 0, side, side);
-			_upButton.Bounds = new Rectangle(Math.Max(side, Width - side), 0, side, side);
-			_editBox.Bounds = new Rectangle(side, 0, Math.Max(0, Width - 2 * side), Height);
+			int side = Height / 2;
+			_upButton.Bounds = new Rectangle(Math.Max(0, Width - side), 0, side, side);
+			_downButton.Bounds = new Rectangle(_upButton.Left, side, side, side);
+			_editBox.Bounds = new Rectangle(0, 0, _upButton.Left, Height);
 			_valueLabel.Bounds = new Rectangle(0, 0, _editBox.Width, _editBox.Height);
 		}
 

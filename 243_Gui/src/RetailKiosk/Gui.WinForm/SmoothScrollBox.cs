@@ -2779,6 +2779,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             switch (_scrollbartype)
             {
                 case ScrollBarType.Standard:
+                case ScrollBarType.Overlay:
                     btnScrollDown.Visible = true;
                     btnScrollUp.Visible = true;
                     if (_smoothScrollBox.ScrollingDirection == ScrollDirection.Vertical)
@@ -2918,6 +2919,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                     }
                     break;
                 case ScrollBarType.None:
+                case ScrollBarType.Overlay: // the buttons of Standard over the whole list
                     _smoothScrollBox.Location = new Point(_bordersize, _bordersize);
                     _smoothScrollBox.Size = new Size(Size.Width - 2 * _bordersize, Size.Height - 2 * _bordersize);
                     break;
