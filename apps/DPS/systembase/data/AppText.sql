@@ -580,3 +580,34 @@ INSERT INTO [Messages] VALUES ('Navigate.Done', 'Done');
 INSERT INTO [Messages] VALUES ('Navigate.Exit', 'Exit');
 INSERT INTO [Messages] VALUES ('Navigate.Previous', 'Previous');
 INSERT INTO [Messages] VALUES ('Navigate.StartOver', 'Start Over');
+-- Issue 48: the XL message box's buttons (Enter Order's Start asks to confirm), the XL container's Previous (a classic
+-- view's, e.g. the setup menu's) and the Alarms tab's texts of the
+-- receipt printer's alarms (ReceiptErrorAlarmMapper, ReceiptPrinterDeviceBase; ALARMTEXT.SHORT/LONG.NUMBER, the
+-- answer RESPONSE.OK).
+INSERT INTO [Messages] VALUES ('DialogXL.Button.No', 'No');
+INSERT INTO [Messages] VALUES ('DialogXL.Button.Yes', 'Yes');
+INSERT INTO [Messages] VALUES ('DialogXL.Button.OK', 'OK');
+INSERT INTO [Messages] VALUES ('Common.Previous', 'Previous');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-51', 'Receipt printer error');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-51', 'The receipt printer reported an error. Check the printer, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-52', 'Receipt printer not answering');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-52', 'The receipt printer could not be reached. Check that it is on and its cable is connected, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-53', 'Receipt printer cutter error');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-53', 'The receipt printer''s cutter is jammed. Clear the paper from the cutter, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-55', 'Receipt printer head open');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-55', 'The receipt printer''s head is open. Close it, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-56', 'Receipt printer out of paper');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-56', 'The receipt printer is out of paper. Load a new roll, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-57', 'Receipt printer timed out');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-57', 'The receipt printer did not finish the receipt in time. Check the printer, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-9', 'Receipt not printed');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-9', 'The receipt could not be printed. Check the receipt printer, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-91', 'Receipt paper low');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-91', 'The receipt printer''s paper is running low. Load a new roll soon.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-92', 'Receipt not taken');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-92', 'A receipt is still in the receipt printer''s presenter. Take it out.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-54', 'Receipt printer offline');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-54', 'The receipt printer is offline. Check that it is on and ready, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.SHORT.11-58', 'Receipt paper jam');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.LONG.11-58', 'The receipt paper is jammed. Clear the jam, then clear the alarm.');
+INSERT INTO [Messages] VALUES ('ALARMTEXT.RESPONSE.OK', 'OK');
