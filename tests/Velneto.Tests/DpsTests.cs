@@ -568,7 +568,10 @@ namespace Velneto.Tests
                 Pump(() => ListedAlarms(screen).Length > 0);
                 Assert.Equal(new[] { "11-56 ReceiptPrinter" }, ListedAlarms(screen));
 
-                ((IEpxAlarm)new EpxSystemAlarmCollectionClass().get_Alarm(1)).Clear();
+                // the clerk picks the alarm and its answer, the device's "OK" choice
+                Click(AlarmItems(screen).Single());
+                Assert.Equal("ALARMTEXT.RESPONSE.OK", ((Velneto.RetailPlatform.Gui.WinForm.TransparentLabel)screen.Controls.Find("AlarmResponseLabel1", true).Single()).TextDatabaseKey);
+                Click(screen.Controls.Find("AlarmResponseButton1", true).Single());
                 Assert.Empty(ListedAlarms(screen));
                 kiosk.DoCallBack(KioskHoldsNoAlarm);
             }
@@ -598,15 +601,19 @@ namespace Velneto.Tests
 
         static string[] ListedAlarms(Control screen)
         {
-            var found = new System.Collections.Generic.List<string>();
+            return AlarmItems(screen).Select(item => item.Code + " " + item.Device).ToArray();
+        }
+
+        static System.Collections.Generic.IEnumerable<DPSAlarmItem> AlarmItems(Control screen)
+        {
             foreach (Control child in screen.Controls)
             {
                 var item = child as DPSAlarmItem;
                 if (item != null && !item.IsDisposed)
-                    found.Add(item.Code + " " + item.Device);
-                found.AddRange(ListedAlarms(child));
+                    yield return item;
+                foreach (DPSAlarmItem inner in AlarmItems(child))
+                    yield return inner;
             }
-            return found.ToArray();
         }
 
         // The station's start (Session\Startup MainTask, the task manager): once its view is shown, the task manager
@@ -633,7 +640,7 @@ namespace Velneto.Tests
         // screen lists the failure, and touching its failure message twice goes on: the start-up task ends and the main task
         // (the task manager) starts the station's tasks and shows manage orders with the tab bar. The Alarms tab
         // (FormDPSBaseController.SwitchTasks) brings the alarms screen to the front; the Admin tab starts the admin task at
-        // the setup menu.
+        // the setup menu, whose Previous ends it; the tabs go on switching.
         static void StationProgramStart()
         {
             Guid startupTask = Velneto.DPS.Station.Program.Start();
@@ -656,7 +663,14 @@ namespace Velneto.Tests
             var alarms = Assert.IsType<FormManageAlarms>(ActiveView);
             GuiControlsTests.AssertScreenKeysResolve(alarms);
             Click(alarms.Controls.Find("btnAdmin", true).Single());
-            GuiControlsTests.AssertScreenKeysResolve(Assert.IsType<FormSetupMain>(ActiveView));
+            var admin = Assert.IsType<FormSetupMain>(ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(admin);
+            // the XL container's Previous, its only navigation button, ends the admin task
+            Click(admin.TopLevelControl.Controls.Find("previousButton", true).Single());
+            Pump(() => !(ActiveView is FormSetupMain));
+            // and the tabs still switch: the admin task shares their session
+            Click(((Control)ActiveView).Controls.Find("btnEnterOrder", true).Single());
+            Assert.Equal("enterOrder", ActiveView.ViewName);
         }
 
         [Fact]

@@ -135,10 +135,12 @@ namespace Velneto.RetailPlatform.AlarmHelper
             get { lock (_alarms) return _alarms.Count; }
         }
 
-        // the alarm's bags: its name/value pairs and the number of its choices
+        // the alarm's bags: its name/value pairs, the number of its choices and each choice (choice0...)
         private static void SetBags(EpxAlarmClass alarm, string[] choices, string[] names, object[] values)
         {
             alarm.set_value("choicecount", choices == null ? 0 : choices.Length);
+            for (int i = 0; choices != null && i < choices.Length; i++)
+                alarm.set_value("choice" + i, choices[i]);
             for (int i = 0; names != null && values != null && i < names.Length && i < values.Length; i++)
                 alarm.set_value(names[i], values[i]);
         }

@@ -1175,7 +1175,8 @@ namespace Velneto.DPS.Alarms
 			{
 			}
 
-			ClearAlarmReceived(_currentlyselectedalarm.Alarm);
+			if (_currentlyselectedalarm != null) // the alarm server here tells its listeners of the clear at once: the row has gone already
+				ClearAlarmReceived(_currentlyselectedalarm.Alarm);
 		}
         #endregion
         #region Language
