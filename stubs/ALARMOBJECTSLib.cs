@@ -187,8 +187,8 @@ namespace ALARMOBJECTSLib
         internal static void OnCleared(IEpxAlarm alarm)
         {
             lock (sync) { active.Remove(alarm); Store((EpxAlarmClass)alarm, false); }
-            var handler = Cleared;
-            if (handler != null) handler(alarm);
+            var handler = Cleared;   // told once the clear has returned, from another thread, as the server's own process tells it
+            if (handler != null) System.Threading.ThreadPool.QueueUserWorkItem(state => handler(alarm));
         }
 
         // the alarm server's file; null without the path

@@ -338,6 +338,7 @@ namespace Velneto.Tests
                 alarm.Clear();
 
                 Assert.Equal(0, sysAlarms.Count);
+                Assert.True(SpinWait.SpinUntil(() => cleared.Count > 0, 10000));   // the clear is told from another thread
                 Assert.Same(alarm, cleared.Single());
             }));
         }
@@ -383,7 +384,7 @@ namespace Velneto.Tests
 
                 Assert.Equal(new[] { "Printer1" }, new AlarmPrinterFatalHelper().Load());
                 ((IEpxAlarm)new EpxSystemAlarmCollectionClass().get_Alarm(1)).Clear();
-                Assert.Empty(new AlarmPrinterFatalHelper().Load());
+                Assert.True(SpinWait.SpinUntil(() => new AlarmPrinterFatalHelper().Load().Count == 0, 10000));   // told from another thread
             }));
         }
     }

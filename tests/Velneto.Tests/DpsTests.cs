@@ -550,7 +550,7 @@ namespace Velneto.Tests
             Assert.Equal(new[] { "11-51 Printer1" }, ListedAlarms(screen));
 
             ((IEpxAlarm)alarm).Clear();
-            Assert.Empty(ListedAlarms(screen));
+            Pump(() => ListedAlarms(screen).Length == 0);   // the alarm server tells its clear from another thread
         }
 
         // Alarms of the machine: an alarm the kiosk's receipt printer raises (through its alarm helper, in another process: an

@@ -534,7 +534,7 @@ namespace Velneto.Tests
                         key = k;
                 Assert.Equal("PP1", monitor.AlarmSourcename((ALARMOBJECTSLib.IEpxAlarm)monitor.AlarmList[key]));
                 jam.Clear();
-                Assert.False(monitor.AnyPrinterErrors);
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => !monitor.AnyPrinterErrors, 10000));   // told from another thread
                 Assert.Single(monitor.AlarmList.Keys);
             }));
         }

@@ -1175,8 +1175,7 @@ namespace Velneto.DPS.Alarms
 			{
 			}
 
-			if (_currentlyselectedalarm != null) // the alarm server here tells its listeners of the clear at once: the row has gone already
-				ClearAlarmReceived(_currentlyselectedalarm.Alarm);
+			ClearAlarmReceived(_currentlyselectedalarm.Alarm);
 		}
         #endregion
         #region Language
