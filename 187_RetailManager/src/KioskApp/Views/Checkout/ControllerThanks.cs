@@ -143,13 +143,10 @@ namespace Velneto.PM.Views.Checkout
             return result;
         }
 
-        // The order is placed: leaving the thanks screen completes the customer's session (EndTask); a start over, time-out,
-        // Previous or action end (the graphs' printsEnd) abandons it (SessionCancelled), which cancels the order and deletes its pictures.
+        // The order is placed: leaving the thanks screen completes the customer's session (EndTask; its Previous and action
+        // too, uip.xml checkoutThanksEnd); the base's start over and time-out abandon it (EndStartOver, EndTimeout: SessionCancelled),
+        // which cancels the order and deletes its pictures.
         public override bool HandleStartOver() { EndTask(TaskEndOptions.EndTask); return true; }
-
-        public override void HandlePrevious() { EndTask(TaskEndOptions.EndTask); }
-
-        public override void HandleAction() { EndTask(TaskEndOptions.EndTask); }
 
         public override void HandleTimeout() { EndTask(TaskEndOptions.EndTask); }
 
