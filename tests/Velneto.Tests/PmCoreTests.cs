@@ -185,7 +185,8 @@ namespace Velneto.Tests
         }
 
         // The Enablers group saves each listed enabler's on/off through EnablerHelperImportExport; loaded into a fresh
-        // system base (without the group's Cfg EnabledList file), an enabler saved on is enabled again.
+        // system base (without the group's Cfg EnabledList file), an enabler saved on is enabled again; a load of the
+        // personality only leaves it off (the machine's enablers have no PersonalityType).
         [Fact]
         public void SaveLoadSettingsMgrLoadsTheEnablersOnOffIntoAFreshSystemBase()
         {
@@ -201,6 +202,7 @@ namespace Velneto.Tests
                 File.Delete(Path.Combine(save, "Enablers", "EnabledList.xml"));
                 InFreshDomain(() => Run(() =>
                 {
+                    Assert.Null(SaveLoadSettingsMgr.Instance.LoadSettings(Environment.GetEnvironmentVariable("PMCORE_SAVE"), new[] { "Enablers" }, true));
                     Assert.False(EnablerManager.IsDeviceEnabled("Lab"));
                     Assert.Null(SaveLoadSettingsMgr.Instance.LoadSettings(Environment.GetEnvironmentVariable("PMCORE_SAVE"), new[] { "Enablers" }, false));
                     Assert.True(EnablerManager.IsDeviceEnabled("Lab"));

@@ -718,7 +718,8 @@ namespace Velneto.Tests
         }
 
         // The load settings screen lists the groups of the folder the settings search copied the medium into (its
-        // WorkingDir, c:\temp\work\LoadSettings qualified: on Linux a folder c:/temp/work/LoadSettings).
+        // WorkingDir, c:\temp\work\LoadSettings qualified: on Linux a folder c:/temp/work/LoadSettings), and its Load,
+        // as the screen starts it (the personality only), writes the group's settings back.
         static void LoadSettingsGroups()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -726,9 +727,13 @@ namespace Velneto.Tests
             try
             {
                 Assert.Null(Velneto.PM.SaveLoadSettings.SaveLoadSettingsMgr.Instance.SaveSettings(copied, new[] { "KioskMenus" }));
+                Cfg.SetString(@"MenuManager\Menus", "PrintsInput", "PrintsCardUSB");
                 var load = new FormGenericSaveLoadSetupInfoController(null) { vs = UIPConfiguration.Config.GetViewSettings("setupLoadSettings") };
                 load.EnteringForm();
                 Assert.Equal(new[] { "KioskMenus" }, load.GetAvailableSettingsGroups());
+                Assert.True(load.ShowLoadPersonalityButton());
+                Assert.Null(load.SaveSettings(new[] { true }, true));
+                Assert.Equal("PrintsCardUSB,PrintsWireless", Cfg.GetString(@"MenuManager\Menus", "PrintsInput", null));
             }
             finally { Directory.Delete(copied, true); }
         }

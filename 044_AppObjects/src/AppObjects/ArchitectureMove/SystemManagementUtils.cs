@@ -7,7 +7,8 @@ namespace Velneto.PM.AppObjects
 {
     /// <summary>
     /// Turns the kiosk off as the operator chose. It first leaves {config}\OrderlyShutdown.txt,
-    /// which tells the next start-up that this one ended in order, then ends the application.
+    /// which tells the next start-up that this one ended in order, then ends the application once the
+    /// caller's own event has run (its screen goes on to its next view first).
     /// Turning off or restarting the PC itself is left to the machine.
     /// </summary>
     public class SystemManagementUtils
@@ -24,7 +25,9 @@ namespace Velneto.PM.AppObjects
             {
                 log.LogErr("ShutDown: cannot write OrderlyShutdown.txt: {0}", e.Message);
             }
-            Application.Exit();
+            System.Threading.SynchronizationContext context = System.Threading.SynchronizationContext.Current;
+            if (context != null) context.Post(delegate { Application.Exit(); }, null);
+            else Application.Exit();
         }
     }
 }

@@ -66,7 +66,7 @@ namespace Velneto.PM.Views.Setup
                 }
             }
             else load_dir = defaultLoadDir;
-            load_dir = Velneto.RetailPlatform.Config.PathAccessor.Qualify(load_dir);   // where the settings search copied them
+            load_dir = Path.GetFullPath(Velneto.RetailPlatform.Config.PathAccessor.Qualify(load_dir));   // where the settings search copied them (whole: XmlDocument reads a relative "c:/..." as a drive)
         }
         #endregion Constructor
 
