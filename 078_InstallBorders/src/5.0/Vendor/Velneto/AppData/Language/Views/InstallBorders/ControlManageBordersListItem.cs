@@ -37,6 +37,7 @@ namespace Velneto.PM.Views.InstallBorders
             label.Size = new Size(width, 60);
             label.TextAlign = ContentAlignment.MiddleLeft;
             label.AutoEllipsis = true;
+            label.Font = new Font("Arial", 11.75F, FontStyle.Bold); // the screen's labels' font (not the form's tiny default)
             label.BackColor = Color.Transparent;
             label.Click += delegate(object sender, EventArgs e) { OnClick(e); };
             Controls.Add(label);
@@ -78,7 +79,8 @@ namespace Velneto.PM.Views.InstallBorders
             set { _productSize.Text = value; }
         }
 
-        /// <summary>True when the row is selected: it shows in the foreground colour with the text in the background's.</summary>
+        /// <summary>True when the row is selected: it shows in the foreground colour with the text in black. An unselected
+        /// row shows the form's light background, its text dark grey as the screen's other labels.</summary>
         public bool Hilighted
         {
             get { return _hilighted; }
@@ -88,7 +90,7 @@ namespace Velneto.PM.Views.InstallBorders
                 foreach (Control column in Controls)
                 {
                     column.BackColor = value ? ForeColor : Color.Transparent;
-                    column.ForeColor = value ? Color.Black : ForeColor;
+                    column.ForeColor = value ? Color.Black : Color.FromArgb(72, 72, 72);
                 }
             }
         }
