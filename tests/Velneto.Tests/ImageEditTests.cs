@@ -291,6 +291,15 @@ namespace Velneto.Tests
             KioskScreensTests.Click(((Control)ActiveView()).Controls.Find(button, true)[0]);
         }
 
+        // Each shown cell of the thumbnail screen draws its picture.
+        static bool EveryCellShowsItsPicture()
+        {
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            var cells = all((Control)ActiveView()).OfType<Velneto.PM.GUIComponents.TN6ImageCell>().Where(c => c.Visible).ToList();
+            return cells.Count > 0 && cells.All(c => c.PictureVisible);
+        }
+
         static void EditFromThumbnails()
         {
             Application.DoEvents();
@@ -375,12 +384,13 @@ namespace Velneto.Tests
         // Zoom & crop and colour switched on (UserModeRuntime, as setup's user modes screen saves them): the custom
         // selection offers zoom & crop and more edits; the crop screen loads the picture and its steps (sets/CropConfig.xml),
         // its Zoom In is enabled and with Move Right crops the print; the edit screen offers only the edits switched on
-        // (vibrancy has no user mode).
+        // (vibrancy has no user mode). Back at the thumbnails every cell shows its picture again (the other one's from the cache).
         static void CropByTheCropScreensButtons()
         {
             Cfg.SetBool(@"UserModeRuntime\Settings\Standard", "UM_EDIT_ZOOMCROP_ENABLED", true);
             Cfg.SetBool(@"UserModeRuntime\Settings\Standard", "UM_EDIT_COLOR_ENABLED", true);
             var thumbnails = CheckoutTests.PrintsThumbnailsOfTwoPictures();
+            KioskScreensTests.Pump(EveryCellShowsItsPicture);
             Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
             var custom = (Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller;
             Assert.True(custom.ShowZoomCropButton);
@@ -396,6 +406,7 @@ namespace Velneto.Tests
             Assert.Equal(new[] { "editColorButton", "editVibrancyButton" }, offered.OrderBy(n => n));
             Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
             Show("printsSelectTN6", custom.HandlePrevious);
+            KioskScreensTests.Pump(EveryCellShowsItsPicture);
 
             var batch = (Velneto.PM.Views.Preview.BatchInformation)ActiveView().Controller.State["batch-information"];
             var saved = (IEditImage)batch.GetProductItem(0, 0).ItemDataSupplier;

@@ -10,7 +10,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
     /// <summary>
     /// Renders thumbnails of the renderables a supplier hands out, on a thread of its own, a window of pages
     /// at a time: the current page first, then the pages ahead, then the pages behind. Each thumbnail is
-    /// announced by <see cref="OnImageReady"/> as it is rendered; thumbnails that fall out of the window are dropped.
+    /// announced by <see cref="OnImageReady"/> as it is rendered, and those of the current page already cached again
+    /// when caching starts or the page changes; thumbnails that fall out of the window are dropped.
     /// </summary>
     public class ThumbnailCache : IThumbnailCache
     {
@@ -58,6 +59,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         private bool mActive;
         private bool mRendering;
         private bool mDisposed;
+        private bool mAnnounce;
 
         /// <summary>Raised when the cache becomes active.</summary>
         public event EventHandler OnBecomingActive;
@@ -178,6 +180,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {
                 if (mDisposed) throw new ObjectDisposedException("ThumbnailCache");
                 mCaching = true;
+                mAnnounce = true;
                 if (mThread == null)
                 {
                     mThread = new Thread(CacheThread);
@@ -218,6 +221,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 int index = -1;
                 bool goIdle = false;
                 IRenderable renderable = null;
+                List<KeyValuePair<int, Image>> shown = null;
                 lock (mLock)
                 {
                     while (true)
@@ -229,6 +233,15 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                             return;
                         }
                         TrimToWindow();
+                        if (mAnnounce)
+                        {
+                            // the page shown again: its thumbnails already cached are announced too
+                            mAnnounce = false;
+                            shown = new List<KeyValuePair<int, Image>>();
+                            foreach (KeyValuePair<int, Image> cached in mImages)
+                                if (cached.Key >= WindowStart && cached.Key < WindowStart + mPageSize) shown.Add(cached);
+                            break;
+                        }
                         foreach (int i in WindowOrder())
                         {
                             if (!mImages.ContainsKey(i)) { index = i; break; }
@@ -239,11 +252,16 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         if (mActive) { goIdle = true; break; }
                         Monitor.Wait(mLock);
                     }
-                    if (!goIdle)
+                    if (!goIdle && shown == null)
                     {
                         mRendering = true;
                         renderable = mSupplier == null ? null : mSupplier.GetRenderableImage(index);
                     }
+                }
+                if (shown != null)
+                {
+                    foreach (KeyValuePair<int, Image> cached in shown) RaiseImageReady(cached.Key, cached.Value);
+                    continue;
                 }
                 if (goIdle)
                 {
@@ -340,6 +358,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         throw new ArgumentOutOfRangeException("value", value, "ThumbnailCache.CurrentPage is outside the pages of the supplier");
                     mPageMode = true;
                     mCurrPage = value;
+                    mAnnounce = true;
                     Monitor.PulseAll(mLock);
                 }
             }
