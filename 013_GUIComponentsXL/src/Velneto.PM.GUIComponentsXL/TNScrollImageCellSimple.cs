@@ -20,5 +20,19 @@ namespace Velneto.PM.GUIComponents
             get { return RegularBackgroundDatabaseKey; }
             set { RegularBackgroundDatabaseKey = value; }
         }
+
+        /// <summary>The picture viewer fills the scroller's small cell (the XL cell lays it out for 180x203).</summary>
+        protected override void OnSizeChanged(System.EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            imaViewer.Bounds = ClientRectangle;
+        }
+
+        /// <summary>A press on the cell's picture or background is the cell's own MouseDown too: the panels drag from it.</summary>
+        public TNScrollImageCellSimple()
+        {
+            foreach (System.Windows.Forms.Control part in Controls)
+                part.MouseDown += (sender, e) => OnMouseDown(e);
+        }
     }
 }

@@ -502,8 +502,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         _dragWindow.Image = ( (TNScrollImageCellSimple)sender ).Picture;
 
-        Point cursor = new Point ();
-        GetCursorPos ( ref cursor );
+        Point cursor = Cursor.Position; // user32's GetCursorPos is no library under Mono
 
         _dragWindow.Location = new Point ( cursor.X - ( _dragWindow.Image.Width / 2 ),
                                cursor.Y - ( _dragWindow.Image.Height / 2 ) );

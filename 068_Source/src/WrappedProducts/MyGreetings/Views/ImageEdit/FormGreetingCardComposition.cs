@@ -194,7 +194,7 @@ namespace Velneto.PM.Views.ImageEdit
                     InitialDisplayImageIndex = 0; // Don't need this initial position value anymore      
 
                     _morePicturesPanel = new FormMorePicturesPanel(this, MyController.CurrentProductItems, replacePosition);
-                    _morePicturesPanel.Owner = this;
+                    _morePicturesPanel.Owner = (Form)TopLevelControl; // the view's container (under Mono a child view as owner leaves the panel below it)
                     _morePicturesPanel.setTitle = _media.GetTextString("MyGreetings.YourPhoto");
                 }
 
@@ -338,7 +338,7 @@ namespace Velneto.PM.Views.ImageEdit
             if (_morePicturesPanel == null)
             {
                 _morePicturesPanel = new FormMorePicturesPanel(this, MyController.CurrentProductItems, replacePosition);
-                _morePicturesPanel.Owner = this;
+                _morePicturesPanel.Owner = (Form)TopLevelControl;
                 _morePicturesPanel.setTitle = _media.GetTextString("MyGreetings.YourPhoto");
             }
         }
@@ -815,7 +815,7 @@ namespace Velneto.PM.Views.ImageEdit
                     InitialDisplayImageIndex = 0; // Don't need this initial position value anymore      
 
                     _morePicturesPanel = new FormMorePicturesPanel(this, MyController.CurrentProductItems, replacePosition);
-                    _morePicturesPanel.Owner = this;
+                    _morePicturesPanel.Owner = (Form)TopLevelControl;
                     _morePicturesPanel.setTitle = _media.GetTextString("MyGreetings.YourPhoto");
                 }
 
