@@ -21,7 +21,8 @@ namespace Velneto.Tests
     // finds the shipped design of the 5x7 folded card (DLX.sql ContentInfo GC5x7FoldedBirthday, its assets under
     // content\Photo Greeting Card): its theme, then the theme's design, chosen on the designs screen, is the card of the
     // composition (MIKE's GreetingCardProductInstance built from the design's card content), still without a picture, its
-    // one picture hole counted; its preview renders, and a picture dropped onto it goes into the hole and shows there.
+    // one picture hole counted; its preview renders, and a picture dragged onto it from the more pictures panel goes into
+    // the hole and shows there.
     [Collection("SystemBase")]
     public class GreetingCardTests
     {
@@ -159,7 +160,19 @@ namespace Velneto.Tests
                 Pump(() => Application.OpenForms.OfType<FormMorePicturesPanel>().Any(p => p.Visible) || messages > 0);
                 Assert.Equal(0, messages);
                 Assert.Equal(0, redPixels());
-                composition.AddNewPictureToPageLargePreview(0, editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2)));
+                // the panel is owned by the screen's window (the kiosk's container: owned by the child view, it lay under
+                // the screen), its cell shows the whole picture, and a press on the picture drags it, let go on the preview
+                var panel = Application.OpenForms.OfType<FormMorePicturesPanel>().Single(p => p.Visible);
+                Assert.Same(composition.TopLevelControl, panel.Owner);
+                var thumb = (Velneto.PM.GUIComponents.TNScrollImageCellSimple)panel.Controls.Find("imageCell0", true).Single();
+                var viewer = (Control)typeof(Velneto.PM.GUIComponents.TN32ImageCellXL).GetField("imaViewer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(thumb);
+                Pump(() => thumb.Picture != null);
+                Assert.True(thumb.ClientRectangle.Contains(viewer.Bounds), viewer.Bounds.ToString());
+                Cursor.Position = viewer.PointToScreen(new Point(viewer.Width / 2, viewer.Height / 2));
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
+                var drag = Application.OpenForms.OfType<Velneto.PM.GUIComponents.DragWindow>().Single();
+                Cursor.Position = editor.PointToScreen(new Point(editor.Width / 2, editor.Height / 2));
+                typeof(Velneto.PM.GUIComponents.DragWindow).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(drag, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
                 Assert.Equal(1, card.NumberOfItemsInProduct);
                 Pump(() => redPixels() > 0 || messages > 0);
                 Assert.Equal(0, messages);
