@@ -276,11 +276,11 @@ namespace Velneto.PM.Views.Output
             // Yearly Archive CD properties for display on screen
             string[] substParams1 = MyController.GetArchiveCDSizeStr();
 
-            CustomInstrLabel.DatabaseKey = MediaSupport.Instance.GetTextStringSubst(
+            CustomInstrLabel.TextDatabaseKey = MediaSupport.Instance.GetTextStringSubst(
                     "FormSelectMakeCDOptions.CustomDescription",
                     substParams);
 
-            ArchiveInstrLabel.DatabaseKey = MediaSupport.Instance.GetTextStringSubst(
+            ArchiveInstrLabel.TextDatabaseKey = MediaSupport.Instance.GetTextStringSubst(
                     "FormSelectMakeCDOptions.ArchiveDescription",
                     substParams1);
 
