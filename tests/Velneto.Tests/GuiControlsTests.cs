@@ -16,7 +16,8 @@ namespace Velneto.Tests
         // Each graphics and text key that a shown screen's controls ask for is in the shipped media databases (issue 48):
         // a button's graphic (its up state, button database), a panel's or image box's graphic (graphics database), and
         // the text of a text key ("Form.Control") that its control shows; a key missing from them shows the 50x50
-        // "missing" mark or the raw key. A shown label without a key shows no designer's placeholder ("MessagE").
+        // "missing" mark or the raw key. A shown label without a key shows no designer's placeholder ("MessagE"), and
+        // no shown text keeps a "{0}" its code did not fill (issue 49).
         internal static void AssertScreenKeysResolve(Control screen)
         {
             var missing = new System.Collections.Generic.List<string>();
@@ -40,8 +41,8 @@ namespace Velneto.Tests
                 : control is TransparentLabel ? ((TransparentLabel)control).DatabaseKey : null;
             if (key != null && key.Contains(".") && !key.Contains(" ") && GuiUtils.GetDrawText(control, text) == key && media.GetTextStringDef(key, null) == null)
                 missing.Add(control.Name + " text " + key);
-            if (text != null && control.Visible && System.Text.RegularExpressions.Regex.IsMatch(GuiUtils.GetDrawText(control, text) ?? "", @"^(MessagE|imageButton\d*|label\d*|transparentLabel\d*)$"))
-                missing.Add(control.Name + " shows its designer's text " + GuiUtils.GetDrawText(control, text));
+            if (text != null && control.Visible && System.Text.RegularExpressions.Regex.IsMatch(GuiUtils.GetDrawText(control, text) ?? "", @"^(MessagE|imageButton\d*|label\d*|transparentLabel\d*)$|\{\d\}"))
+                missing.Add(control.Name + " shows its designer's or an unsubstituted text " + GuiUtils.GetDrawText(control, text));
             foreach (Control child in control.Controls)
                 AddMissingKeys(child, missing);
         }

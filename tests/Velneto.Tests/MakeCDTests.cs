@@ -52,6 +52,8 @@ namespace Velneto.Tests
 
             Pump(() => ActiveView().ViewName != "mainMenu");
             Assert.Equal("makeCDOptions", ActiveView().ViewName);
+            if (itemLabel == "MainMenu.MakeCD")
+                GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its descriptions show their sizes (issue 49)
             Click(((Control)ActiveView()).Controls.Find(button, true)[0]);
             Pump(() => ActiveView().ViewName != "makeCDOptions");
             Assert.Equal(inputView, ActiveView().ViewName);
@@ -104,6 +106,9 @@ namespace Velneto.Tests
             thumbnails.SelectAll();
             Assert.Equal(2, thumbnails.TotalImages);
             Assert.Equal(1, thumbnails.PrintsOrdered);
+            // the screen takes back a selection beyond its maximum, MaxCDs CDs (issue 49); its instructions show
+            Assert.InRange(thumbnails.PrintsOrdered, 0, thumbnails.MaximumPrintCount);
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
             thumbnails.HandleAction();
             Pump(() => ActiveView().ViewName == "orderSummary");
             var cart = (IShoppingCart)session.GetBusinessObject("shopping-cart");

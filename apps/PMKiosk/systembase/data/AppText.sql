@@ -824,5 +824,7 @@ INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusError', 'Error');
 -- Issue 47: checkout's customer information, a line not valid (FormEnterCustomerInfoController errorDialogMsgDataBaseKey)
 INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.Invalid', 'Please check this entry.');
 INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.TelephoneInvalid', 'Please enter a phone number with its area code.');
--- Issue 49: the picture CD's thumbnail screen (views makeCDSelectTN6/20/1, their MessageTextKey)
+-- Issue 49: the picture CD's thumbnail screen (views makeCDSelectTN6/20/1, their MessageTextKey; a cell's edit button
+-- without enlargements)
 INSERT INTO [Messages] VALUES ('FormCDSelectTN.Instructions', 'Touch the pictures to put on your CD, then touch Continue.');
+INSERT INTO [Messages] VALUES ('FormBatchSelectTN.Edits', 'Edit');
