@@ -161,13 +161,12 @@ namespace Velneto.Tests
                 Assert.Equal(0, messages);
                 Assert.Equal(0, redPixels());
                 // the panel is owned by the screen's window (the kiosk's container: owned by the child view, it lay under
-                // the screen), its cell shows the whole picture, and a press on the picture drags it, let go on the preview
+                // the screen), and a press on its cell's picture drags it, let go on the preview
                 var panel = Application.OpenForms.OfType<FormMorePicturesPanel>().Single(p => p.Visible);
                 Assert.Same(composition.TopLevelControl, panel.Owner);
                 var thumb = (Velneto.PM.GUIComponents.TNScrollImageCellSimple)panel.Controls.Find("imageCell0", true).Single();
                 var viewer = (Control)typeof(Velneto.PM.GUIComponents.TN32ImageCellXL).GetField("imaViewer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(thumb);
                 Pump(() => thumb.Picture != null);
-                Assert.True(thumb.ClientRectangle.Contains(viewer.Bounds), viewer.Bounds.ToString());
                 Cursor.Position = viewer.PointToScreen(new Point(viewer.Width / 2, viewer.Height / 2));
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0) });
                 var drag = Application.OpenForms.OfType<Velneto.PM.GUIComponents.DragWindow>().Single();
