@@ -275,6 +275,29 @@ namespace Velneto.Tests
             return Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
         }
 
+        // The order summary's Start Over (confirmed) abandons the customer's session (EndAbandon): its order is cancelled,
+        // the pictures copied into the order's folder deleted, and the kiosk goes back to the attract loop.
+        static void StartOverCancelsTheOrder()
+        {
+            var summary = PrintsOrderSummaryOfTwoPictures();
+            var session = SessionManager.Instance.GetTaskSession(summary.State.TaskId);
+            int orderId = (int)((IOrderAccessor)session.GetBusinessObject("order-accessor")).Order.Id;
+            var folder = Path.Combine(PathAccessor.Qualify("{customer-assets-root}"), "Order_" + orderId);
+            Pump(() => Directory.Exists(folder) && Directory.GetFiles(folder).Length == 2);
+
+            summary.HandleStartOver();
+
+            Pump(() => ActiveView().ViewName == "attractLoop");
+            Assert.Equal((int)OrderStatus.CANCELLED, Convert.ToInt32(((IRow)new BOFactory().GetBO("Order", orderId))["status"]));
+            Assert.True(!Directory.Exists(folder) || Directory.GetFiles(folder).Length == 0);
+        }
+
+        [Fact]
+        public void StartOverAtTheOrderSummaryCancelsTheOrderBackToTheAttractLoop()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(StartOverCancelsTheOrder));
+        }
+
         // Started from the kiosk's start with two pictures in its input folder, the Prints item's order summary's More
         // Shopping goes back to the main menu keeping the customer's cart: the Prints item started again has both prints.
         static void MoreShoppingKeepsTheCart()

@@ -111,6 +111,10 @@ namespace Velneto.PM.Common.Session
             {
                 this.CancelSession(ssn);
             }
+            else if (taskEndOptions == new TaskEndOptions("EndAbandon"))
+            {
+                this.CancelSession(ssn);
+            }
         }
 
         private void DoConfiguredTaskEndActions(TaskEndOptions taskEndOptions, ISession ssn)
