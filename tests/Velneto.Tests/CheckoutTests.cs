@@ -71,8 +71,9 @@ namespace Velneto.Tests
         }
 
         // The order summary's checkout (Place Order) of a cart of two prints: the session's order in the kiosk's database
-        // gets both prints with their copies, CURRENTORDERID names it, the receipt printer (its port: a file here) prints
-        // the receipt of both lines and the number of items, and the checkout reaches the thanks screen.
+        // gets both prints with their copies and, from MIKE's conversion, their revenue; CURRENTORDERID names it, the receipt
+        // printer (its port: a file here) prints the receipt of both lines and the number of items, and the checkout reaches
+        // the thanks screen.
         static void CheckoutMakesTheOrderOfTheCartAndShowsTheThanks()
         {
             System.Windows.Forms.Application.DoEvents();
@@ -98,6 +99,7 @@ namespace Velneto.Tests
             var products = ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId)).GetChild("ProductCollection")).FindRows("", "productId");
             Assert.Equal(new[] { "4x6", "5x7" }, products.Select(p => (string)p["productIdentifier"]));
             Assert.Equal(new[] { 2, 1 }, products.Select(p => (int)p["numberOfCopies"]));
+            Assert.Equal(new[] { 0.78m, 1.99m }, products.Select(p => p["revenue"] is DBNull ? -1m : Convert.ToDecimal(p["revenue"])));
             var deadline = DateTime.Now.AddSeconds(60);
             while (state.CurrentView != "checkoutThanks" && DateTime.Now < deadline)
             {

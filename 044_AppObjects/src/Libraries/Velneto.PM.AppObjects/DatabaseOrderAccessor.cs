@@ -7,8 +7,9 @@ namespace Velneto.RetailPlatform.Pricing
 
     /// <summary>
     /// Gives the pricing calculator an order kept in the database: the business-object Order's products (read through
-    /// a BOFactory), with the copies the stage asks for (those fulfilled once the order is fulfilled, else those
-    /// ordered), filtered by a list of product identifiers (ordered or fulfilled) or by collection filters, and its charges;
+    /// a BOFactory), with the copies the stage asks for (at the fulfilled stage those fulfilled once a copy of the order
+    /// is, else, as at checkout's conversion, those ordered), filtered by a list of product identifiers (ordered or
+    /// fulfilled) or by collection filters, and its charges;
     /// to the lab's task time calculators, the order's attributes and products (IOrderAccessor). The pricing calculator
     /// writes back the revenue of each product and charge (IOrderPricingRWAccessor: their revenue fields, in hundredths).
     /// </summary>
@@ -71,12 +72,14 @@ namespace Velneto.RetailPlatform.Pricing
             {
                 if (productFilter != null)
                     productFilter(products);
-                foreach (IRow row in products.GetRows(true) ?? new IRow[0])
+                IRow[] rows = products.GetRows(true) ?? new IRow[0];
+                bool fulfilled = mProductStage == eProductStage.Fulfilled && Array.Exists(rows, row => Number(row, "numberFulfilled") > 0);
+                foreach (IRow row in rows)
                 {
                     mProductAccessors.Add(new ProductAccessor { ProductIdentifier = Text(row, "productIdentifier"), Destination = Text(row, "destination") });
                     if (Number(row, "numberFulfilled") < Number(row, "numberOfCopies"))
                         AllProductsAreFulfilled = false;
-                    int copies = Number(row, mProductStage == eProductStage.Fulfilled ? "numberFulfilled" : "numberOfCopies");
+                    int copies = Number(row, fulfilled ? "numberFulfilled" : "numberOfCopies");
                     if (copies > 0 && productGetsPriced(row))
                         AddProduct(Text(row, "productIdentifier"), Text(row, "destination"), Number(row, "serviceLevel"), Number(row, "productId"), copies);
                 }
