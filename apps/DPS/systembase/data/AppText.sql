@@ -33,6 +33,7 @@ INSERT INTO [Messages] VALUES ('Setup.Localization.lblTitle', 'Languages');
 INSERT INTO [Messages] VALUES ('LangSelection.lblLanguageTitle', 'Languages');
 INSERT INTO [Messages] VALUES ('LangSelection.lblPrimaryLanguage', 'Primary language');
 INSERT INTO [Messages] VALUES ('LangSelection.lblSecondaryLanguage', 'Second language');
+INSERT INTO [Messages] VALUES ('ICE_LANGUAGE_NONE', 'None');
 INSERT INTO [Messages] VALUES ('MeasurementSelection.lblTitle', 'Measurements');
 INSERT INTO [Messages] VALUES ('MeasurementSelection.lblEnglish', 'Inches');
 INSERT INTO [Messages] VALUES ('MeasurementSelection.lblMetric', 'Metric');
@@ -182,6 +183,7 @@ INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreName', 'Store name');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreAddress', 'Address');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StoreCity', 'City');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.StorePhone', 'Phone');
+INSERT INTO [Messages] VALUES ('Validate.GeneralError', 'Please fill in each required field (*) correctly.');
 -- the standard order setup (FormStandardOrderSetup) and the order management setup (FormSetupOrderManagement)
 INSERT INTO [Messages] VALUES ('LabManager.FormStandardOrder.lblTitle', 'Standard Order');
 INSERT INTO [Messages] VALUES ('LabManager.FormStandardOrder.lblAvgTime', 'Average order time (minutes)');

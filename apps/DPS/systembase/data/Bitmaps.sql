@@ -122,6 +122,7 @@ INSERT INTO [Messages] VALUES ('ImageCell20.DeselectedRejectedBackground', '{sys
 INSERT INTO [Messages] VALUES ('ImageCell20.SelectedAcceptedBackground', '{system-base}\graphics\Placeholder\Cell-125x150.png');
 INSERT INTO [Messages] VALUES ('ImageCell20.SelectedRejectedBackground', '{system-base}\graphics\Placeholder\Cell-125x150.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.Background', '{system-base}\graphics\Placeholder\Screen-1024x768.png');
+INSERT INTO [Messages] VALUES ('KioskFormBase.background', '{system-base}\graphics\Placeholder\Screen-1024x768.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-313x568.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.Instructions', '{system-base}\graphics\Placeholder\Panel-909x84.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.VelnetoLogo', '{system-base}\graphics\Placeholder\Blank-115x36.png');

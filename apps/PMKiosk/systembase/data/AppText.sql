@@ -25,6 +25,7 @@ INSERT INTO [Messages] VALUES ('FormHealthChecks.Drive', 'Drive');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.Capacity', 'Capacity');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.Physical', 'Physical');
 INSERT INTO [Messages] VALUES ('FormHealthChecks.Virtual', 'Virtual');
+INSERT INTO [Messages] VALUES ('FormHealthChecks.NameSuffix.Host', '(host)');
 INSERT INTO [Messages] VALUES ('Common.Red', 'Red');
 INSERT INTO [Messages] VALUES ('Common.Green', 'Green');
 INSERT INTO [Messages] VALUES ('Common.Blue', 'Blue');
@@ -289,6 +290,8 @@ INSERT INTO [Messages] VALUES ('WebApp.Host.Zoom', 'Zoom');
 INSERT INTO [Messages] VALUES ('WebApp.Host.ShowKeyboard', 'Show keyboard');
 INSERT INTO [Messages] VALUES ('FormKioskMainMenu.KKC', 'Kiosk key card');
 INSERT INTO [Messages] VALUES ('FormKioskMainMenu.CurrentOrderTitle', 'Your order');
+INSERT INTO [Messages] VALUES ('FormKioskMainMenu.CurrentOrderTextSingle', '{0} item, {1}');
+INSERT INTO [Messages] VALUES ('FormKioskMainMenu.CurrentOrderTextMultiple', '{0} items, {1}');
 INSERT INTO [Messages] VALUES ('FormKioskMainMenu.AdditionalProducts', 'More products');
 INSERT INTO [Messages] VALUES ('FormKioskMenu.Message', 'Touch a product to begin.');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol1Label', 'Order');
@@ -437,6 +440,7 @@ INSERT INTO [Messages] VALUES ('FormSetupLanguage.MeasurementSystem', 'Measureme
 INSERT INTO [Messages] VALUES ('FormSetupLanguage.Language', 'Language');
 INSERT INTO [Messages] VALUES ('FormSetupLanguage.Primary', 'Primary');
 INSERT INTO [Messages] VALUES ('FormSetupLanguage.Secondary', 'Secondary');
+INSERT INTO [Messages] VALUES ('ICE_LANGUAGE_NONE', 'None');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadPersonalityOnly', 'Load the personality only');
 INSERT INTO [Messages] VALUES ('SelectBordersFormBase.DiskSpaceUsageLabel', 'Disk space used');
 INSERT INTO [Messages] VALUES ('FormManageBorders.SortCollection', 'Collection');
@@ -506,6 +510,10 @@ INSERT INTO [Messages] VALUES ('FormSetupThermalOptions.LaterServiceLevel', 'Lat
 INSERT INTO [Messages] VALUES ('FormSetupThermalOptions.OneHourServiceLevel', 'One hour');
 INSERT INTO [Messages] VALUES ('FormSetupThermalOptions.ImmediateServiceLevel', 'Immediate');
 INSERT INTO [Messages] VALUES ('FormSetupThermalOptions.ServiceLevelType', 'Service level');
+INSERT INTO [Messages] VALUES ('labelWhiteBorder', 'White border');
+INSERT INTO [Messages] VALUES ('labelBorderYes', 'Yes: every print gets a white border');
+INSERT INTO [Messages] VALUES ('labelBorderNo', 'No: prints have no border');
+INSERT INTO [Messages] VALUES ('labelBorderAsk', 'Ask: the customer chooses');
 INSERT INTO [Messages] VALUES ('FormSetupActivityLog.Message', 'Activity report');
 INSERT INTO [Messages] VALUES ('FormSetupVolume.TestLabel', 'Test');
 INSERT INTO [Messages] VALUES ('FormSetupVolume.ButtonVolumeLabel', 'Button click volume');
@@ -589,6 +597,7 @@ INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.CountryCode', 'Country cod
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.Knumber', 'Kiosk number');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfo.Message', 'Enter the store''s information. The fields marked * are required.');
 INSERT INTO [Messages] VALUES ('FormSetupRetailerInfoXL.ScreenTitle', 'Retailer Information');
+INSERT INTO [Messages] VALUES ('Validate.GeneralError', 'Please fill in each required field (*) correctly.');
 INSERT INTO [Messages] VALUES ('Retailer.RequiredCharacter', ' *');
 INSERT INTO [Messages] VALUES ('Navigate.Save', 'Save');
 INSERT INTO [Messages] VALUES ('Navigate.Action.Done', 'Done');
@@ -797,6 +806,23 @@ INSERT INTO [Messages] VALUES ('Common.CheckMedia', 'Check media');
 -- instructions (its view's MessageTextKey)
 INSERT INTO [Messages] VALUES ('MainMenu.GreetingCards', 'Greeting Cards');
 INSERT INTO [Messages] VALUES ('MainMenu.IDPhotos', 'ID Photos');
+-- Issue 54: the greeting card's theme and design screen (FormCreativesGreetings, its tabs' names: MyGreetingsPrivate UIName,
+-- the all-designs tab ALL_TAB) and composition (FormGreetingCardComposition, its more pictures panel); the ID photo sheet
+-- (FormBatchSelectThumbMulti) and its zoom & crop (FormPhotoIDZoomCrop)
+INSERT INTO [Messages] VALUES ('FormCreativesGreetings.CatTheme.Message', 'Touch a theme for your card.');
+INSERT INTO [Messages] VALUES ('FormCreativesGreetings.Design.Message', 'Touch the design of your card.');
+INSERT INTO [Messages] VALUES ('CreativesGreetings.Occasions', 'Occasions');
+INSERT INTO [Messages] VALUES ('CreativesGreetings.Designs', 'Designs');
+INSERT INTO [Messages] VALUES ('ALL_TAB', 'All');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.Message', 'Touch a side of the card to work on it, then touch Done.');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.MessageMorePictures', 'Drag a picture onto the card.');
+INSERT INTO [Messages] VALUES ('MyGreetings.YourPhoto', 'Your pictures');
+INSERT INTO [Messages] VALUES ('MyGreetings.YourText', 'Your text');
+INSERT INTO [Messages] VALUES ('MyGreetings.PhotosNeeded', 'Please put a picture into each picture space of the card.');
+INSERT INTO [Messages] VALUES ('Edit.EditPhoto', 'Edit picture');
+INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.SheetInfo', 'Sheet {0} of {1}: {2}');
+INSERT INTO [Messages] VALUES ('FormPhotoIDZoomCrop.Message', 'Move and size the box so that the face fills its guide lines.');
+INSERT INTO [Messages] VALUES ('FormPhotoIDZoopCrop.LowResWarning', 'This picture may be too small for a sharp ID photo.');
 INSERT INTO [Messages] VALUES ('FormUserModeSettings.Message', 'Choose a user mode and a category, turn its settings on or off, then touch Save.');
 -- Issue 49: setup's manage borders (its filters' first entry) and show/hide borders (a border's number of sizes in its set)
 INSERT INTO [Messages] VALUES ('FormManageBorders.AllLanguages', 'All languages');

@@ -13,6 +13,11 @@ INSERT INTO [Messages] VALUES ('Photobook.PageScrollerBackground', '{system-base
 -- warning glyph (a picture too small for its print) 17x16. The screen places each cell (ImageCellLocation) while the cell
 -- still has TN8ImageCellXL's own keys, so TN8ImageCellXL.RegularBackground gives the places the regular background's size
 INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground1', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground2', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground3', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground4', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground5', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground6', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground1', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.UnselectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.SelectedIcon', '{system-base}\graphics\TN6ImageCell\SelectedIcon.png');
@@ -138,6 +143,7 @@ INSERT INTO [Messages] VALUES ('IMAGECELLTINY_UNSELECTED_BACKGROUND3', '{system-
 INSERT INTO [Messages] VALUES ('IMAGECELLTINY_UNSELECTED_BACKGROUND4', '{system-base}\graphics\Placeholder\Cell-96x111.png');
 INSERT INTO [Messages] VALUES ('IMAGECELLTINY_UNSELECTED_BACKGROUND5', '{system-base}\graphics\Placeholder\Cell-96x111.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.Background', '{system-base}\graphics\Placeholder\Screen-1024x768.png');
+INSERT INTO [Messages] VALUES ('KioskFormBase.background', '{system-base}\graphics\Placeholder\Screen-1024x768.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-313x568.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.Instructions', '{system-base}\graphics\Placeholder\Panel-909x84.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.VelnetoLogo', '{system-base}\graphics\Placeholder\Blank-115x36.png');
@@ -154,6 +160,17 @@ INSERT INTO [Messages] VALUES ('OmJobGroup.OutputIcon.Lab', '{system-base}\graph
 INSERT INTO [Messages] VALUES ('OmJobGroup.OutputIcon.Thermal', '{system-base}\graphics\Placeholder\Panel-20x20.png');
 INSERT INTO [Messages] VALUES ('OmJobGroup.OutputIcon.USB', '{system-base}\graphics\Placeholder\Panel-20x20.png');
 INSERT INTO [Messages] VALUES ('OmJobGroup1.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup1.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup2.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup2.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup3.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup3.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup4.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup4.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup5.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup5.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup6.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup6.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
 INSERT INTO [Messages] VALUES ('OmJobGroupXL.CompletedOrderPrivate', '{system-base}\graphics\Placeholder\Panel-98x98.png');
 INSERT INTO [Messages] VALUES ('OrderManagement.ConsumerInfo', '{system-base}\graphics\Placeholder\Panel-573x394.png');
 INSERT INTO [Messages] VALUES ('OrderManagement.ConsumerInfoLarge', '{system-base}\graphics\Placeholder\Panel-573x394.png');
@@ -206,6 +223,7 @@ INSERT INTO [Messages] VALUES ('TN32ImageCellXL.VideoGlyphSmall', '{system-base}
 INSERT INTO [Messages] VALUES ('TN6ImageCell.QuantityFieldBackground', '{system-base}\graphics\Placeholder\Cell-53x26.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.RedWarningGlyph', '{system-base}\graphics\Placeholder\Blank-20x18.png');
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.UnselectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
+INSERT INTO [Messages] VALUES ('TN8ImageCellXL.UnSelectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.VideoGlyphMedium', '{system-base}\graphics\Placeholder\Blank-87x74.png');
 INSERT INTO [Messages] VALUES ('TrackBarCen.VerticalBackground', '{system-base}\graphics\Placeholder\Panel-55x138.png');
 INSERT INTO [Messages] VALUES ('VertScroll.Indicator', '{system-base}\graphics\Placeholder\Panel-42x42.png');
