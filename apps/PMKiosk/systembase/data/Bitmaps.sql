@@ -27,6 +27,7 @@ INSERT INTO [Messages] VALUES ('TN8ImageCellXL.RegularBackground', '{system-base
 -- of the size the screen lays out (its designer size), in graphics/Placeholder: Panel-, Field-, Cell-, Knob-, Screen-,
 -- Dialog- and Blank- (transparent) WxH.png; one file serves every key of its kind and size.
 INSERT INTO [Messages] VALUES ('BorderCell.BackGroundImage', '{system-base}\graphics\Placeholder\Cell-214x342.png');
+INSERT INTO [Messages] VALUES ('Common.PleaseWait', '{system-base}\graphics\Placeholder\Blank-196x196.png');
 INSERT INTO [Messages] VALUES ('Common.AmountBox', '{system-base}\graphics\Placeholder\Field-98x22.png');
 INSERT INTO [Messages] VALUES ('Common.ArrowBar', '{system-base}\graphics\Placeholder\Blank-818x66.png');
 INSERT INTO [Messages] VALUES ('Common.DividerLine', '{system-base}\graphics\Placeholder\Blank-321x3.png');
@@ -75,6 +76,8 @@ INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.ViewerBackround', '{syste
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.4ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-312x277.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarBackground', '{system-base}\graphics\Placeholder\Panel-640x64.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarKnob', '{system-base}\graphics\Placeholder\Knob-44x64.png');
+INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.HorizontalLine', '{system-base}\graphics\Placeholder\Blank-290x3.png');
+INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.SheetBackground', '{system-base}\graphics\Placeholder\Panel-227x146.png');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.EditNavigationExtra', '{system-base}\graphics\Placeholder\Panel-137x682.png');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.LandscapeTrackbar', '{system-base}\graphics\Placeholder\Panel-795x44.png');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.VertTrackKnob', '{system-base}\graphics\Placeholder\Knob-44x44.png');
@@ -85,6 +88,11 @@ INSERT INTO [Messages] VALUES ('FormEditAddText.KeyboardBack', '{system-base}\gr
 INSERT INTO [Messages] VALUES ('FormEditAddText.NavPanelShort', '{system-base}\graphics\Placeholder\Panel-137x294.png');
 INSERT INTO [Messages] VALUES ('FormEditPetEye.Crosshair', '{system-base}\graphics\Placeholder\Blank-64x64.png');
 INSERT INTO [Messages] VALUES ('FormEditRedEye.CorrectionLevelBox', '{system-base}\graphics\Placeholder\Field-63x22.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.BackPlatform', '{system-base}\graphics\Placeholder\Panel-690x682.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.BackPlatformNoTab', '{system-base}\graphics\Placeholder\Panel-690x682.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.TabSelected', '{system-base}\graphics\Placeholder\Panel-151x71.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.TabUnSelected', '{system-base}\graphics\Placeholder\Panel-151x71.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.ThumbPlatform2', '{system-base}\graphics\Placeholder\Cell-214x272.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.ButtonPanel', '{system-base}\graphics\Placeholder\Panel-320x520.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.DividerLine', '{system-base}\graphics\Placeholder\Blank-247x2.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.LargeViewerBackground', '{system-base}\graphics\Placeholder\Panel-702x679.png');
