@@ -828,6 +828,7 @@ INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.MessageMorePictures',
 INSERT INTO [Messages] VALUES ('MyGreetings.YourPhoto', 'Your pictures');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.ChangeInput', 'Pictures from elsewhere');
 INSERT INTO [Messages] VALUES ('MyGreetings.YourText', 'Your text');
+INSERT INTO [Messages] VALUES ('MyGreetings.CouldNotDisplayCard', 'Your card could not be shown. Please choose another design.');
 INSERT INTO [Messages] VALUES ('MyGreetings.PhotosNeeded', 'Please put a picture into each picture space of the card.');
 INSERT INTO [Messages] VALUES ('Edit.EditPhoto', 'Edit picture');
 INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.SheetInfo', 'Sheet {0} of {1}: {2}');

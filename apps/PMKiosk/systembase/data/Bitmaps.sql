@@ -73,6 +73,7 @@ INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.QuantityBackground', '{sy
 INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.QuantityPlatform', '{system-base}\graphics\Placeholder\Panel-195x117.png');
 INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.UpsellButtonHighlight', '{system-base}\graphics\Placeholder\Blank-108x109.png');
 INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.ViewerBackround', '{system-base}\graphics\Placeholder\Panel-697x574.png');
+INSERT INTO [Messages] VALUES ('EditPanel.ScrollerBackground', '{system-base}\graphics\Placeholder\Panel-302x446.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.4ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-312x277.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarBackground', '{system-base}\graphics\Placeholder\Panel-640x64.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarKnob', '{system-base}\graphics\Placeholder\Knob-44x64.png');
@@ -93,6 +94,9 @@ INSERT INTO [Messages] VALUES ('FormCreatives.BackPlatformNoTab', '{system-base}
 INSERT INTO [Messages] VALUES ('FormCreatives.TabSelected', '{system-base}\graphics\Placeholder\Panel-151x71.png');
 INSERT INTO [Messages] VALUES ('FormCreatives.TabUnSelected', '{system-base}\graphics\Placeholder\Panel-151x71.png');
 INSERT INTO [Messages] VALUES ('FormCreatives.ThumbPlatform2', '{system-base}\graphics\Placeholder\Cell-214x272.png');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.LandscapeBack', '{system-base}\graphics\Placeholder\Panel-644x468.png');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.LandscapeInsideBack', '{system-base}\graphics\Placeholder\Panel-644x468.png');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.LandscapeInsideFront', '{system-base}\graphics\Placeholder\Panel-644x468.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.ButtonPanel', '{system-base}\graphics\Placeholder\Panel-320x520.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.DividerLine', '{system-base}\graphics\Placeholder\Blank-247x2.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.LargeViewerBackground', '{system-base}\graphics\Placeholder\Panel-702x679.png');
@@ -228,6 +232,7 @@ INSERT INTO [Messages] VALUES ('TN20ImageCell.RegularBackground8', '{system-base
 INSERT INTO [Messages] VALUES ('TN20ImageCell.RegularBackground9', '{system-base}\graphics\Placeholder\Cell-180x203.png');
 INSERT INTO [Messages] VALUES ('TN32ImageCellXL.RegularBackground', '{system-base}\graphics\Placeholder\Cell-180x203.png');
 INSERT INTO [Messages] VALUES ('TN32ImageCellXL.VideoGlyphSmall', '{system-base}\graphics\Placeholder\Blank-66x56.png');
+INSERT INTO [Messages] VALUES ('TN32ImageCellXL.WarningGlyph', '{system-base}\graphics\Placeholder\Blank-20x18.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.QuantityFieldBackground', '{system-base}\graphics\Placeholder\Cell-53x26.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.RedWarningGlyph', '{system-base}\graphics\Placeholder\Blank-20x18.png');
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.UnselectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
