@@ -13,6 +13,11 @@ INSERT INTO [Messages] VALUES ('Photobook.PageScrollerBackground', '{system-base
 -- warning glyph (a picture too small for its print) 17x16. The screen places each cell (ImageCellLocation) while the cell
 -- still has TN8ImageCellXL's own keys, so TN8ImageCellXL.RegularBackground gives the places the regular background's size
 INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground1', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground2', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground3', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground4', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground5', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
+INSERT INTO [Messages] VALUES ('TN6ImageCell.RegularBackground6', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground1', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.UnselectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.SelectedIcon', '{system-base}\graphics\TN6ImageCell\SelectedIcon.png');
@@ -22,6 +27,7 @@ INSERT INTO [Messages] VALUES ('TN8ImageCellXL.RegularBackground', '{system-base
 -- of the size the screen lays out (its designer size), in graphics/Placeholder: Panel-, Field-, Cell-, Knob-, Screen-,
 -- Dialog- and Blank- (transparent) WxH.png; one file serves every key of its kind and size.
 INSERT INTO [Messages] VALUES ('BorderCell.BackGroundImage', '{system-base}\graphics\Placeholder\Cell-214x342.png');
+INSERT INTO [Messages] VALUES ('Common.PleaseWait', '{system-base}\graphics\Placeholder\Blank-196x196.png');
 INSERT INTO [Messages] VALUES ('Common.AmountBox', '{system-base}\graphics\Placeholder\Field-98x22.png');
 INSERT INTO [Messages] VALUES ('Common.ArrowBar', '{system-base}\graphics\Placeholder\Blank-818x66.png');
 INSERT INTO [Messages] VALUES ('Common.DividerLine', '{system-base}\graphics\Placeholder\Blank-321x3.png');
@@ -67,9 +73,12 @@ INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.QuantityBackground', '{sy
 INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.QuantityPlatform', '{system-base}\graphics\Placeholder\Panel-195x117.png');
 INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.UpsellButtonHighlight', '{system-base}\graphics\Placeholder\Blank-108x109.png');
 INSERT INTO [Messages] VALUES ('FormBatchCustomSelect2.ViewerBackround', '{system-base}\graphics\Placeholder\Panel-697x574.png');
+INSERT INTO [Messages] VALUES ('EditPanel.ScrollerBackground', '{system-base}\graphics\Placeholder\Panel-302x446.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.4ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-312x277.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarBackground', '{system-base}\graphics\Placeholder\Panel-640x64.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarKnob', '{system-base}\graphics\Placeholder\Knob-44x64.png');
+INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.HorizontalLine', '{system-base}\graphics\Placeholder\Blank-290x3.png');
+INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.SheetBackground', '{system-base}\graphics\Placeholder\Panel-227x146.png');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.EditNavigationExtra', '{system-base}\graphics\Placeholder\Panel-137x682.png');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.LandscapeTrackbar', '{system-base}\graphics\Placeholder\Panel-795x44.png');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.VertTrackKnob', '{system-base}\graphics\Placeholder\Knob-44x44.png');
@@ -80,6 +89,14 @@ INSERT INTO [Messages] VALUES ('FormEditAddText.KeyboardBack', '{system-base}\gr
 INSERT INTO [Messages] VALUES ('FormEditAddText.NavPanelShort', '{system-base}\graphics\Placeholder\Panel-137x294.png');
 INSERT INTO [Messages] VALUES ('FormEditPetEye.Crosshair', '{system-base}\graphics\Placeholder\Blank-64x64.png');
 INSERT INTO [Messages] VALUES ('FormEditRedEye.CorrectionLevelBox', '{system-base}\graphics\Placeholder\Field-63x22.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.BackPlatform', '{system-base}\graphics\Placeholder\Panel-690x682.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.BackPlatformNoTab', '{system-base}\graphics\Placeholder\Panel-690x682.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.TabSelected', '{system-base}\graphics\Placeholder\Panel-151x71.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.TabUnSelected', '{system-base}\graphics\Placeholder\Panel-151x71.png');
+INSERT INTO [Messages] VALUES ('FormCreatives.ThumbPlatform2', '{system-base}\graphics\Placeholder\Cell-214x272.png');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.LandscapeBack', '{system-base}\graphics\Placeholder\Panel-644x468.png');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.LandscapeInsideBack', '{system-base}\graphics\Placeholder\Panel-644x468.png');
+INSERT INTO [Messages] VALUES ('FormMyGreetingsComposition.LandscapeInsideFront', '{system-base}\graphics\Placeholder\Panel-644x468.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.ButtonPanel', '{system-base}\graphics\Placeholder\Panel-320x520.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.DividerLine', '{system-base}\graphics\Placeholder\Blank-247x2.png');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.LargeViewerBackground', '{system-base}\graphics\Placeholder\Panel-702x679.png');
@@ -138,6 +155,7 @@ INSERT INTO [Messages] VALUES ('IMAGECELLTINY_UNSELECTED_BACKGROUND3', '{system-
 INSERT INTO [Messages] VALUES ('IMAGECELLTINY_UNSELECTED_BACKGROUND4', '{system-base}\graphics\Placeholder\Cell-96x111.png');
 INSERT INTO [Messages] VALUES ('IMAGECELLTINY_UNSELECTED_BACKGROUND5', '{system-base}\graphics\Placeholder\Cell-96x111.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.Background', '{system-base}\graphics\Placeholder\Screen-1024x768.png');
+INSERT INTO [Messages] VALUES ('KioskFormBase.background', '{system-base}\graphics\Placeholder\Screen-1024x768.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-313x568.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.Instructions', '{system-base}\graphics\Placeholder\Panel-909x84.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.VelnetoLogo', '{system-base}\graphics\Placeholder\Blank-115x36.png');
@@ -154,6 +172,17 @@ INSERT INTO [Messages] VALUES ('OmJobGroup.OutputIcon.Lab', '{system-base}\graph
 INSERT INTO [Messages] VALUES ('OmJobGroup.OutputIcon.Thermal', '{system-base}\graphics\Placeholder\Panel-20x20.png');
 INSERT INTO [Messages] VALUES ('OmJobGroup.OutputIcon.USB', '{system-base}\graphics\Placeholder\Panel-20x20.png');
 INSERT INTO [Messages] VALUES ('OmJobGroup1.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup1.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup2.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup2.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup3.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup3.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup4.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup4.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup5.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup5.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup6.Background.NotSelected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
+INSERT INTO [Messages] VALUES ('OmJobGroup6.Background.Selected', '{system-base}\graphics\Placeholder\Panel-1222x111.png');
 INSERT INTO [Messages] VALUES ('OmJobGroupXL.CompletedOrderPrivate', '{system-base}\graphics\Placeholder\Panel-98x98.png');
 INSERT INTO [Messages] VALUES ('OrderManagement.ConsumerInfo', '{system-base}\graphics\Placeholder\Panel-573x394.png');
 INSERT INTO [Messages] VALUES ('OrderManagement.ConsumerInfoLarge', '{system-base}\graphics\Placeholder\Panel-573x394.png');
@@ -203,9 +232,11 @@ INSERT INTO [Messages] VALUES ('TN20ImageCell.RegularBackground8', '{system-base
 INSERT INTO [Messages] VALUES ('TN20ImageCell.RegularBackground9', '{system-base}\graphics\Placeholder\Cell-180x203.png');
 INSERT INTO [Messages] VALUES ('TN32ImageCellXL.RegularBackground', '{system-base}\graphics\Placeholder\Cell-180x203.png');
 INSERT INTO [Messages] VALUES ('TN32ImageCellXL.VideoGlyphSmall', '{system-base}\graphics\Placeholder\Blank-66x56.png');
+INSERT INTO [Messages] VALUES ('TN32ImageCellXL.WarningGlyph', '{system-base}\graphics\Placeholder\Blank-20x18.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.QuantityFieldBackground', '{system-base}\graphics\Placeholder\Cell-53x26.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.RedWarningGlyph', '{system-base}\graphics\Placeholder\Blank-20x18.png');
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.UnselectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
+INSERT INTO [Messages] VALUES ('TN8ImageCellXL.UnSelectedIcon', '{system-base}\graphics\TN6ImageCell\UnselectedIcon.png');
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.VideoGlyphMedium', '{system-base}\graphics\Placeholder\Blank-87x74.png');
 INSERT INTO [Messages] VALUES ('TrackBarCen.VerticalBackground', '{system-base}\graphics\Placeholder\Panel-55x138.png');
 INSERT INTO [Messages] VALUES ('VertScroll.Indicator', '{system-base}\graphics\Placeholder\Panel-42x42.png');
