@@ -934,7 +934,8 @@ namespace Velneto.Tests
 
         // The XL enter-order screen (view enterOrder, FormEnterOrderXL) as the clerk uses it: Digital chooses the input
         // source; each print product offered gets a quantity adjuster, whose Up adds a print to the order (its quantity box
-        // and the ordered products list show it); the last name typed goes to the order.
+        // in its text colour, Text.Value, not the field's white, and the ordered products list show it); the last name typed goes
+        // to the order.
         static void EnterOrderScreen()
         {
             var screen = ShowEnterOrder();
@@ -945,7 +946,9 @@ namespace Velneto.Tests
             var up = FindAll<Velneto.RetailPlatform.Gui.WinForm.ImageButton>(screen).Single(button => (button.Tag as string) == "up:" + product);
             Click(up);
             Assert.Equal(1, enter.GetProductQuantity(product));
-            Assert.Equal("1", FindAll<Velneto.RetailPlatform.Gui.WinForm.TextField>(screen).Single(field => (field.Tag as string) == "quantity:" + product).Text);
+            var quantity = FindAll<Velneto.RetailPlatform.Gui.WinForm.TextField>(screen).Single(field => (field.Tag as string) == "quantity:" + product);
+            Assert.Equal("1", quantity.Text);
+            Assert.NotEqual(quantity.ForeColor.ToArgb(), Velneto.RetailPlatform.Media.MediaSupport.Instance.GetColor(quantity.TextColorKey, quantity.ForeColor).ToArgb());   // not white on white
             Assert.Contains(product, enter.OrderedProductIDList);
             var listed = FindAll<Velneto.RetailPlatform.Gui.WinForm.SmoothScrollBox>(screen).Single(box => box.Name == "OrderedProductList_SmoothScrollBox");
             Assert.Contains(FindAll<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>(listed), label => label.Text == "1");
@@ -1198,11 +1201,13 @@ namespace Velneto.Tests
 
         // Enter order, a digital order as the clerk enters it from the station's start (Program.Start, which starts its
         // devices; the start-up screen's failure touched twice), the Enter Order tab (graph DPSEnterOrder): Digital, two
-        // print sizes, the customer's name; Start searches the station's file capture device (the folder reader over
+        // print sizes, the customer's name and phone; Start searches the station's file capture device (the folder reader over
         // {file-import-local-path}: "select_digital_input", view searchDigitalInput), the clerk selects all its pictures
-        // (selectImages, LargeImageSetForm) and Save captures them into the order (digitalCapture); back at enter order the
-        // order is saved with its customer and a print of the picture in each size, started on the flow controller, which runs it
-        // to its end; the Manage Orders tab's completed queue lists it.
+        // (selectImages, LargeImageSetForm) and Save captures them into the order (digitalCapture: the picture copied into the
+        // machine's customer folder, the kiosk's); back at enter order the order is saved with its customer (phone1) and a print
+        // of the picture in each size, started on the flow controller, which runs it to its end; it asks for its preview (on for
+        // Digital) once its pictures are in: the Preview tab shows it with them, and Save releases it; the Manage Orders tab's
+        // completed queue lists it.
         static void DigitalOrderEntered()
         {
             var input = PathAccessor.Qualify("{file-import-local-path}");
@@ -1223,8 +1228,11 @@ namespace Velneto.Tests
             foreach (var size in sizes)
                 enter.SetProductQuantity(size, 1);
             screen.Controls.Find("txtLastName", true).Single().Text = "Smith";
+            screen.Controls.Find("txtPhone1", true).Single().Text = "5551234";
             Assert.True(enter.Start());
             Pump(() => ActiveView is Velneto.DPS.Preview2.LargeImageSetForm);
+            var started = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "").Single();
+            Assert.True(started["previewRequired"] is DBNull || !Convert.ToBoolean(started["previewRequired"]));   // no preview before its pictures
             var pictures = (Control)ActiveView;
             Click(pictures.Controls.Find("btnSelectAll", true).Single());
             Click(pictures.Controls.Find("btnSave", true).Single());
@@ -1239,8 +1247,19 @@ namespace Velneto.Tests
             var prints = printsOfTheOrder();
             Assert.Equal(sizes.OrderBy(size => size), prints.Select(row => (string)row["productIdentifier"]).OrderBy(size => size));
             Assert.Equal("Smith", ((IRow)order.GetChild("Customer"))["lastName"]);
+            Assert.Equal("5551234", ((IRow)order.GetChild("Customer"))["phone1"]);
             order.Dispose();
             Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
+            var customerFolder = Path.Combine(PathAccessor.Qualify("{system-base}"), "..", "..", "PMKiosk", "systembase", "customer");   // the machine's
+            Assert.Single(Directory.GetFiles(Path.Combine(customerFolder, "Order_" + orderId)));
+
+            // the preview takes the order with its captured picture (a print of each size); Save releases it
+            Click(screen.Controls.Find("btnPreview", true).Single());
+            var preview = (Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2)Assert.IsType<Velneto.DPS.Preview2.FormPreviewOrder2>(ActiveView).Controller;
+            WaitForPreview(preview, orderId);
+            Assert.Equal(2, preview.TotalNumImages);
+            Click(((Control)ActiveView).Controls.Find("btnSaveOrder", true).Single());
+            Assert.False(Convert.ToBoolean(((IRow)new BOFactory().GetBO("Order", orderId, false))["previewRequired"]));
 
             Click(screen.Controls.Find("btnManageOrders", true).Single());
             var active = Assert.IsType<FormManageActiveOrders>(ActiveView);

@@ -2278,7 +2278,6 @@ namespace Velneto.DPS.EnterOrder
                 }
                 IRow row = (IRow)boOrder;
                 row[orderAttribPriority] = eoPickupOptions.SelectedPriority;
-                row[orderAttribPreview] = OrderSettingsHelper.GetPreview(m_eInputSource);
 
                 // Handle changing the att just for emailing receipt
                 bool bSendEmailReceiptByArchiveCD = false;

@@ -137,6 +137,7 @@ INSERT INTO [Messages] VALUES ('FormEnterOrder.lblPremiumPlus', 'Premium plus');
 INSERT INTO [Messages] VALUES ('FormEnterOrder.lblProducts', 'Products');
 INSERT INTO [Messages] VALUES ('FormEnterOrder.lblProject', 'Project');
 INSERT INTO [Messages] VALUES ('FormEnterOrder.Message', 'Enter the order');
+INSERT INTO [Messages] VALUES ('Text.Value', '0,0,0');
 INSERT INTO [Messages] VALUES ('FormPreviewOrder.lblOrderSummary', 'Order summary');
 INSERT INTO [Messages] VALUES ('ICE_BTN_PREVIOUS', 'Previous');
 INSERT INTO [Messages] VALUES ('ICE_BTN_STARTOVER', 'Start Over');

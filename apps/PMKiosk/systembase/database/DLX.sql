@@ -80,7 +80,7 @@ CREATE TABLE [Customer] (
   [firstName] nvarchar(255) COLLATE NOCASE,
   [middleInitial] nvarchar(255) COLLATE NOCASE,
   [lastName] nvarchar(255) COLLATE NOCASE,
-  [phone] nvarchar(255) COLLATE NOCASE,
+  [phone1] nvarchar(255) COLLATE NOCASE,
   [email] nvarchar(255) COLLATE NOCASE,
   [address1] nvarchar(255) COLLATE NOCASE,
   [address2] nvarchar(255) COLLATE NOCASE,
