@@ -15,13 +15,14 @@ namespace Velneto.Tests
     // ID photos (issue 19) in graph IDPhotos of the shipped uip.xml, with the menu item on (UM_PHOTO_ID_APP2_ENABLED) and
     // the Local destination enabled (the DLX names no enabled destination): the sheet of the shipped ID photo product (DLX
     // "PhotoID 6@2x2", six 2x2 holes in its CTS layout) takes a picture, whose edit button opens the ID photo zoom & crop
-    // with the picture and the crop box of the sheet's hole; Done returns to the sheet.
+    // with the picture and the crop box of the sheet's hole; Done returns to the sheet; its Continue leads to checkout.
     [Collection("SystemBase")]
     public class IDPhotoTests
     {
         static IView ActiveView() { return KioskFormViewManager.FrontmostContainer.GetActiveView(); }
 
-        static void PictureOnTheSheetOpensTheZoomAndCropOfItsHole()
+        // From the kiosk's start to the ID photo sheet, with one picture in the input folder.
+        static FormIDPhotoSelectTN6Controller TheSheet()
         {
             Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_PHOTO_ID_APP2_ENABLED", true);
             // the kiosk's own printer destination enabled, as a kiosk with its printer set up has it: the application's
@@ -50,7 +51,12 @@ namespace Velneto.Tests
             KioskScreensTests.Pump(() => ActiveView().ViewName != "idPhotoInput" && ActiveView().ViewName != "idPhotoCheckForImages");
             Assert.Equal("idPhotoSelect", ActiveView().ViewName);
 
-            var sheet = Assert.IsType<FormIDPhotoSelectTN6Controller>(ActiveView().Controller);
+            return Assert.IsType<FormIDPhotoSelectTN6Controller>(ActiveView().Controller);
+        }
+
+        static void PictureOnTheSheetOpensTheZoomAndCropOfItsHole()
+        {
+            var sheet = TheSheet();
             Assert.Equal("PhotoID 6@2x2", sheet.DefaultProductID);
             sheet.AddThumbnailToSheet(0);
             sheet.EditThumbnailClicked(0);
@@ -70,6 +76,32 @@ namespace Velneto.Tests
         public void APictureOnTheIDPhotoSheetOpensTheZoomAndCropWithTheCropBoxOfItsHole()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(PictureOnTheSheetOpensTheZoomAndCropOfItsHole));
+        }
+
+        // The sheet shows its instructions; its Continue ("action") leads to the order summary with the sheet and its
+        // price (DLX 7.99), whose Place Order goes through checkout to the thanks screen.
+        static void SheetContinueLeadsToTheOrderSummaryAndCheckout()
+        {
+            var sheet = TheSheet();
+            Assert.Equal("Touch a picture to put it on your ID photo sheet, then touch Continue.",
+                Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(((KioskFormBase)ActiveView()).MessageTextKey));
+            sheet.AddThumbnailToSheet(0);
+
+            sheet.HandleAction();
+
+            KioskScreensTests.Pump(() => ActiveView().ViewName != "idPhotoSelect");
+            Assert.Equal("orderSummary", ActiveView().ViewName);
+            var summary = Assert.IsType<Velneto.PM.Views.OrderSummary.FormOrderSummaryController>(ActiveView().Controller);
+            Assert.Equal(1, summary.LineItemCount);
+            Assert.Contains("7.99", summary.GetLineItemAmountFormatted(0));
+            summary.HandleAction();
+            KioskScreensTests.Pump(() => ActiveView().ViewName == "checkoutThanks");
+        }
+
+        [Fact]
+        public void TheIDPhotoSheetsContinueLeadsToTheOrderSummaryWithItsPriceAndToCheckout()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(SheetContinueLeadsToTheOrderSummaryAndCheckout));
         }
     }
 }

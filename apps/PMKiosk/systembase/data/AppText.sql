@@ -564,6 +564,7 @@ INSERT INTO [Messages] VALUES ('Service.TimeSync', 'Time synchronization');
 INSERT INTO [Messages] VALUES ('FormKioskMenu.InputMessage', 'Touch where your pictures are.');
 INSERT INTO [Messages] VALUES ('FormSetupMain.Message', 'Touch a button to change a setting.');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.Message', 'Touch the pictures you want to print.');
+INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.Message', 'Touch a picture to put it on your ID photo sheet, then touch Continue.');
 INSERT INTO [Messages] VALUES ('FormReviewOrderItems.Message', 'Review the pictures of your order.');
 INSERT INTO [Messages] VALUES ('FormThanks.Message', 'Thank you! Take your receipt to the counter.');
 INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.Message', 'Enter your name and phone number.');
