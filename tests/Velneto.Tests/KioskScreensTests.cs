@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
@@ -132,17 +133,23 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(ExtractVideoLeadsToTheVideoFramesAndBack));
         }
 
-        // The main menu's language selection (LanguageSelectionClicked: "languageSelection", shown with
-        // UM_LANGUAGE_SCREEN_ENABLED) leads to the language screen (FormChooseLanguage); a language chosen there leads back.
+        // The main menu's language button (its left button, shown with UM_LANGUAGE_SCREEN_ENABLED though no second
+        // language is set: LanguageSelectionClicked, "languageSelection") leads to the language screen (FormChooseLanguage);
+        // a language chosen there leads back.
         static void LanguageSelectionLeadsToTheLanguageScreenAndBack()
         {
-            var menu = MainMenu();
+            MainMenu();
             Velneto.RetailPlatform.Config.Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", "UM_LANGUAGE_SCREEN_ENABLED", true);
+            var menu = (KioskFormBase)ActiveView();
+            Assert.True(menu.PreviousVisible);
 
-            menu.LanguageSelectionClicked();
+            menu.HandlePrevious();
 
             Assert.Equal("languageSelection", ActiveView().ViewName);
             Assert.IsType<Velneto.PM.Views.MainScreen.FormChooseLanguage>(ActiveView());
+            var names = ((Control)ActiveView()).Controls.OfType<Velneto.RetailPlatform.Gui.WinForm.TransparentLabel>()
+                .Select(label => Velneto.RetailPlatform.Gui.WinForm.GuiUtils.GetDrawText(label, label));
+            Assert.Contains("English - US", names);    // each language's button is named
             var languages = Assert.IsType<Velneto.PM.Views.MainScreen.FormChooseLanguageController>(ActiveView().Controller);
             languages.LanguageSelected(Velneto.RetailPlatform.Media.Languages.Primary);
             Pump(() => ActiveView().ViewName != "languageSelection");

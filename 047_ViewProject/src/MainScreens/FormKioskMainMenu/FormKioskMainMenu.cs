@@ -748,6 +748,7 @@ namespace Velneto.PM.Views.MainScreen
 				if (!IsDisposed && Controller != null && Controller.State != null && Controller.State.CurrentView == ViewName)
 				{
 					KioskViewActivated();
+					ConfigureContainerGuiElements();
 				}
 			}));
 		}
@@ -850,7 +851,7 @@ namespace Velneto.PM.Views.MainScreen
 		{
 			get
 			{
-				if (_leftButtonMode.Equals("language"))
+				if (_leftButtonMode.Equals("language") && !MyController.ShowLanguageSelectionButton())
 				{
 					return MyController.LanguageButtonLabelKey;
 				}
@@ -865,7 +866,7 @@ namespace Velneto.PM.Views.MainScreen
 			{
 				if (_leftButtonMode.Equals("language"))
 				{
-					return MyController.LanguageVisible;
+					return MyController.LanguageVisible || MyController.ShowLanguageSelectionButton();
 				}
 
 				return base.PreviousVisible;
@@ -901,7 +902,12 @@ namespace Velneto.PM.Views.MainScreen
 		public override void HandlePrevious()
 		{
 			// Left Button is config'd for Language Selection instead of Previous
-			if (_leftButtonMode.Equals("language"))
+			if (_leftButtonMode.Equals("language") && MyController.ShowLanguageSelectionButton())
+			{
+				// Language selection screen
+				MyController.LanguageSelectionClicked();
+			}
+			else if (_leftButtonMode.Equals("language"))
 			{
 				// Change the Language
 				MyController.LanguageClicked();

@@ -184,10 +184,10 @@ namespace Velneto.PM.Views.MainScreen
 				}
 				else
 				{
-                    button.DatabaseKey = _langs[langIndex].ButtonGraphicKey;
-                    label.DatabaseKey = _langs[langIndex].DatabaseKey;
 					// do this so it will refresh
                     label.Text = "langBtn";
+                    button.DatabaseKey = _langs[langIndex].ButtonGraphicKey;
+                    label.DatabaseKey = _langs[langIndex].DatabaseKey;
 					//
 					button.Visible = true;
 					label.Visible = true;
