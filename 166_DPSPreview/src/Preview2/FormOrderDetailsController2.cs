@@ -326,7 +326,7 @@ namespace Velneto.DPS.Preview2
             try
             {
                 // Get the frames
-                IRowCollection ISCollection = (IRowCollection)_BOOrder.GetChild("ImageSourceCollection");
+                IRowCollection ISCollection = (IRowCollection)_BOOrder.GetChild("SourceCollection");
                 IRow[] ISRows = ISCollection.GetRows(true);
                 _BOFrames = new List<IRow>();
                 for (int i = 0; i < ISRows.Length; i++) // should be 1 for each frame
