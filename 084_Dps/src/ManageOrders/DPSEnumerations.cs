@@ -12,7 +12,7 @@ namespace Velneto.DPS.ManageOrders
         // the forms name their task (the tab they show as active) in other spellings
         EnterOrder = DPSEnterOrder, UserLogOn = DPSEnterOrder, Normal = DPSEnterOrder, MakeoverOrder = DPSEnterOrder,
         PicturePackage = DPSEnterOrder, None = NoTask, Unknown = NoTask,
-        ManageOrders = DPSManageOrders, ViewList = DPSPreviewOrder, Task2 = DPSPreviewOrder, makeover = DPSPreviewOrder,
+        ManageOrders = DPSManageOrders, ViewList = DPSManageOrders, Task2 = DPSPreviewOrder, makeover = DPSPreviewOrder,
         Orders = DPSManageOrders, ENTERORDER = DPSEnterOrder, PREVIEW = DPSPreviewOrder, Alarms = DPSManageAlarms,
         MANAGEALARMS = DPSManageAlarms, SETUP = DPSAdmin,
         // the simple mode's tasks (168 FormSimpleBase)

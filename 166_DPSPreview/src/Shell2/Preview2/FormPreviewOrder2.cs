@@ -31,7 +31,7 @@ namespace Velneto.DPS.Preview2
             this.timer1.Tick += new EventHandler(this.timer1_Tick);
             this.timer1.Interval = 250;
 
-            this.m_task = DPSTask.ManageOrders;
+            this.m_task = DPSTask.DPSPreviewOrder;
             
             _log = new LoggingHelper("FormPreviewOrder2");
 
