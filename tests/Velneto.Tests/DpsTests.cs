@@ -454,7 +454,9 @@ namespace Velneto.Tests
         // One flow controller for the machine: an order that the kiosk (another program: a domain over the kiosk's system base
         // beside the station's) starts paused on its flow controller (permanent service "Flow Controller") is listed in the
         // station's active queue; released there (the order status collection's Resume), the kiosk's flow runs its recipe
-        // (the misc setup worker, the print) to the end, the order leaves the active queue and the completed queue lists it.
+        // (the misc setup worker, the print) to the end, the order leaves the active queue and, marked by the misc setup
+        // worker as waiting (MiscSetupWorker PickedUpTime, the station's LMSetup EnableReadyForPickup), is listed ready for
+        // pickup; picked up there (PickUpStatus and PickedUpTime), the completed queue lists it.
         static void KioskOrderInTheStationsQueues()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -478,7 +480,15 @@ namespace Velneto.Tests
                 ((EPXORDERSTATUSLib.IEpxOrderStatusCollection)Velneto.RetailPlatform.PermanentServices.PermanentServices.GetService("EpxOrderStatus")).Resume(orderId);
                 Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
                 Pump(() => ListedOrders(active).Length == 0);
-                Click(active.Controls.Find("btnCompleteQ", true).Single());
+                Click(active.Controls.Find("btnPickupQ", true).Single());
+                var pickup = Assert.IsType<FormManagePickupOrdersXL>(ActiveView);
+                Assert.Equal(new[] { "K-1" }, ListedOrders(pickup));
+                Click(pickup.dpsOrderListItemCtrl1);
+                Click(pickup.Controls.Find("btnPickup", true).Single());
+                var pickedUp = (IRow)new BOFactory().GetBO("Order", orderId, false);
+                Assert.Equal((int)PickUpStatus.PICKED_UP, Convert.ToInt32(pickedUp["PickUpStatus"]));
+                Assert.IsType<DateTime>(pickedUp["PickedUpTime"]);
+                Click(pickup.Controls.Find("btnCompleteQ", true).Single());
                 Assert.Equal(new[] { "K-1" }, ListedOrders(Assert.IsType<FormManageCompletedOrdersXL>(ActiveView)));
             }
             finally
@@ -756,6 +766,7 @@ namespace Velneto.Tests
             var preview = (Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2)screen.Controller;
             WaitForPreview(preview, orderId);
             Application.DoEvents();
+            Assert.True(TabLit(screen, "btnPreview"));
             Assert.Equal(2, preview.TotalNumImages);
             int first = Enumerable.Range(0, 2).Single(i =>
             {
@@ -810,6 +821,12 @@ namespace Velneto.Tests
 
             int next = OrderAskingForAPreview(Color.Blue);
             WaitForPreview(preview, next);
+        }
+
+        // Whether the classic tab bar (FormDPSBase) lights the tab (a tab showing an error or warning mark is renamed).
+        static bool TabLit(Control view, string tab)
+        {
+            return ((Velneto.RetailPlatform.Gui.WinForm.ImageButton)typeof(FormDPSBase).GetField(tab, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view)).Hilighted;
         }
 
         // The clerk touches a picture's thumbnail (its cell's viewer): it is the one selected.
@@ -1312,17 +1329,16 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(PrintScanOrder));
         }
 
-        // Manage orders, completed queue: the Details button of a listed order shows the order details (graph
-        // DPSManageOrders, "details"), which load that order and paint (their order list box's background is the
+        // Manage orders, completed queue: the Details button of a listed order (a print of a picture) shows the order details
+        // (graph DPSManageOrders, "details"), which load that order with its picture (the frames of the order's
+        // SourceCollection) and paint (their order list box's background is the
         // graphic of FormOrderEntry.orderSummaryScrollbox; without it, SmoothScrollBox's layout left its slider
-        // painting a disposed bitmap and the paint threw); Save returns to the completed queue.
+        // painting a disposed bitmap and the paint threw), the Manage Orders tab lit; Save returns to the completed queue.
         static void OrderDetails()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
-            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
-            Assert.True(cart.AddProduct(new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4x6", "Local")));
-            object key;
-            var order = (IRow)new BOFactory().GetBO("Order", cart.ConvertToOrderSynchronously(new BOFactory().CreateBO("Order", out key)), true);
+            var order = (IRow)new BOFactory().GetBO("Order", OrderAskingForAPreview(Color.Red), true);
+            order["previewRequired"] = false;
             order["status"] = (int)OrderStatus.COMPLETE;
             order["orderNumber"] = "D-1";
             order.Update();
@@ -1348,6 +1364,8 @@ namespace Velneto.Tests
                 System.Threading.Thread.Sleep(50);
             }
             Assert.Equal("Order D-1", controller.FormTitle);
+            Assert.Equal(1, controller.TotalNumProducts);   // the order's picture (its source's frame)
+            Assert.True(TabLit(details, "btnManageOrders"));
             Assert.True(paintError == null, paintError);
             GuiControlsTests.AssertScreenKeysResolve(details);
             Click(details.Controls.Find("btnSaveOrder", true).Single());
