@@ -1,8 +1,9 @@
-// Stand-in for System.Data.OleDb (the Jet/Access provider, which Mono lacks): hands each statement to SQLite through Mono.Data.Sqlite; the .mdb named in "Data Source=" is a SQLite file.
+// Stand-in for System.Data.OleDb (the Jet/Access provider, which Mono lacks): hands each statement to SQLite through Mono.Data.Sqlite; the .mdb named in "Data Source=" is a SQLite file; Jet's Mid function and SELECT TOP are added to it.
 using System.Collections;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.IO;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
@@ -10,6 +11,8 @@ namespace System.Data.OleDb
     public sealed class OleDbConnection : IDisposable
     {
         private SqliteConnection _sqlite;
+
+        static OleDbConnection() { SqliteFunction.RegisterFunction(typeof(JetMid)); }
 
         public OleDbConnection() { }
         public OleDbConnection(string connectionString) { ConnectionString = connectionString; }
@@ -113,6 +116,20 @@ namespace System.Data.OleDb
         }
     }
 
+    /// <summary>Jet's Mid(text, start[, length]): the part of the text from the 1-based start, which SQLite lacks.</summary>
+    [SqliteFunction(Name = "Mid", Arguments = -1, FuncType = FunctionType.Scalar)]
+    internal sealed class JetMid : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            if (args[0] == null || args[0] is DBNull)
+                return DBNull.Value;
+            string text = Convert.ToString(args[0]);
+            int start = Math.Min(Convert.ToInt32(args[1]) - 1, text.Length);
+            return args.Length > 2 ? text.Substring(start, Math.Min(Convert.ToInt32(args[2]), text.Length - start)) : text.Substring(start);
+        }
+    }
+
     public static class OleDbSchemaGuid
     {
         public static readonly Guid Tables = new Guid("c8b52229-5cf3-11ce-ade5-00aa0044773d");
@@ -152,6 +169,9 @@ namespace System.Data.OleDb
     {
         private readonly OleDbParameterCollection _parameters = new OleDbParameterCollection();
 
+        /// <summary>Jet's "SELECT TOP n ..." is SQLite's "SELECT ... LIMIT n".</summary>
+        private static readonly Regex TopToLimit = new Regex(@"^\s*SELECT\s+TOP\s+(\d+)\s+(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
         public OleDbCommand() { }
         public OleDbCommand(string cmdText) { CommandText = cmdText; }
         public OleDbCommand(string cmdText, OleDbConnection connection) { CommandText = cmdText; Connection = connection; }
@@ -164,7 +184,7 @@ namespace System.Data.OleDb
         {
             if (Connection == null)
                 throw new InvalidOperationException("ExecuteReader: Connection property has not been initialized.");
-            SqliteCommand cmd = new SqliteCommand(CommandText, Connection.Sqlite);
+            SqliteCommand cmd = new SqliteCommand(TopToLimit.Replace(CommandText, "SELECT $2 LIMIT $1"), Connection.Sqlite);
             foreach (OleDbParameter p in _parameters)
                 cmd.Parameters.Add(new SqliteParameter { Value = p.Value ?? DBNull.Value });
             return cmd;

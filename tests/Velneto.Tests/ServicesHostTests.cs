@@ -1158,6 +1158,60 @@ namespace Velneto.Tests
             finally { Directory.Delete(systemBase, true); }
         }
 
+        // A border CD's files as the border install reads them (078 BorderCDAccessor): Borders.txt naming the CD, the
+        // creatives' catalogue (VelnetoCreatives.mdb) and their texts (VelnetoText.mdb), SQLite files as the OleDb
+        // stand-in reads Access databases, and the border's folder (its CTS spec and thumbnail).
+        internal static string MakeBorderCd(string cd)
+        {
+            var border = Path.Combine(cd, "Borders", "Seasons", "4PSummer");
+            Directory.CreateDirectory(border);
+            File.WriteAllText(Path.Combine(cd, "Borders.txt"), "[BorderCD]\r\nSummer Borders\r\n");
+            foreach (var db in new[] {
+                "VelnetoCreatives.mdb|CREATE TABLE [Creative Catalog] ([Creative ID], [Language], [Owner App], [Installer App], " +
+                    "[Minimum Aspect Ratio], [Maximum Aspect Ratio], [Enabled], [Creative Type], [Creative Name], [Category Name], " +
+                    "[Sort Order], [Link to Creative Folder]); INSERT INTO [Creative Catalog] VALUES ('4PSummer', 'all', 'Prints', " +
+                    "'Prints', '1.4', '1.6', 'True', '28', 'Summer', 'Seasons', '1', 'D:\\Borders\\Seasons\\4PSummer')",
+                "VelnetoText.mdb|CREATE TABLE [Messages] ([Message Description], [English - US]); INSERT INTO [Messages] VALUES ('Summer', 'Summer sun')" })
+                using (var connection = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(cd, db.Split('|')[0])))
+                {
+                    connection.Open();
+                    using (var cmd = connection.CreateCommand())
+                    {
+                        cmd.CommandText = db.Split('|')[1];
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            File.WriteAllText(Path.Combine(border, "4PSummer.xml"), "<CTSFile Label=\"4PSummer\"><Canvas Label=\"Page\" Width=\"6\" Height=\"4\">" +
+                "<Layer Label=\"Layer0\" Width=\"5\" Height=\"3\" /></Canvas></CTSFile>");
+            using (var thumbnail = new System.Drawing.Bitmap(60, 40))
+                thumbnail.Save(Path.Combine(border, "4PSummer.101"), System.Drawing.Imaging.ImageFormat.Png);
+            return cd;
+        }
+
+        // InstallPromoBorders installs the borders of a border CD's folder (-i FOLDER, verbose, no manifest): each creative
+        // product of the promotion (ProductInfo, UsageUIName the promotion) and its folder under the kiosk's borders;
+        // -hide then hides it and -d deletes it and its folder.
+        [Fact]
+        public void InstallPromoBordersInstallsTheBordersOfABorderCdFolder()
+        {
+            var systemBase = CopyOfKioskSystemBase();
+            var installed = Path.Combine(systemBase, "content", "borders", "Seasons", "4PSummer");
+            string output;
+            try
+            {
+                Assert.Equal(0, RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SUMMER", "-i",
+                    MakeBorderCd(Path.Combine(systemBase, "bordercd")), "-v", "-nomanifest"));
+                Assert.Equal("4PSummer:0", BorderRows(systemBase));
+                Assert.True(File.Exists(Path.Combine(installed, "4PSummer.xml")));
+                RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SUMMER", "-hide");
+                Assert.Equal("4PSummer:1", BorderRows(systemBase));
+                RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SUMMER", "-d", "-v", "-nomanifest");
+                Assert.Equal("", BorderRows(systemBase));
+                Assert.False(Directory.Exists(installed));
+            }
+            finally { Directory.Delete(systemBase, true); }
+        }
+
         // DVDmusicSave backs up the categories of the DVDMUSIC category group, and the group itself, for an upgrade.
         [Fact]
         public void DVDmusicSaveBacksUpTheCategoriesOfTheDvdMusicGroup()

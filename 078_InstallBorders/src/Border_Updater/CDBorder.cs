@@ -729,7 +729,7 @@ namespace Velneto.PM.Views.InstallBorders
             double newPageHeight;
             try
             {
-                mDestDir = BorderDestination + "\\" + bi.CategoryName + bi.LinktoCreativeFolder.Substring(bi.LinktoCreativeFolder.LastIndexOf("\\")) + "\\";
+                mDestDir = BorderDestination + Path.DirectorySeparatorChar + bi.CategoryName + bi.LinktoCreativeFolder.Substring(bi.LinktoCreativeFolder.LastIndexOf(Path.DirectorySeparatorChar)) + Path.DirectorySeparatorChar;
                 _DestDir = new DirectoryInfo(mDestDir);
                 if (!_DestDir.Exists)
                 {
@@ -782,7 +782,7 @@ namespace Velneto.PM.Views.InstallBorders
                 String XMLFile = null;
                 try
                 {
-                    XMLFile =  mDestDir + bi.LinktoCreativeFolder.Substring(bi.LinktoCreativeFolder.LastIndexOf("\\") + 1).ToString() + ".xml";
+                    XMLFile =  mDestDir + bi.LinktoCreativeFolder.Substring(bi.LinktoCreativeFolder.LastIndexOf(Path.DirectorySeparatorChar) + 1).ToString() + ".xml";
                     Boolean isWallet = AdjustBorderXML.Instance.IsWalletBorder(XMLFile);
                     if (isWallet == true)
                         AdjustBorderXML.Instance.AdjustWallet(XMLFile);
@@ -2251,8 +2251,8 @@ namespace Velneto.PM.Views.InstallBorders
             }
 
             string GetLinkToXML = null;
-            GetLinkToXML = pathString + "\\" +
-                           _CurrentBorder.CategoryName + _CurrentBorder.LinktoCreativeFolder.Substring(_CurrentBorder.LinktoCreativeFolder.LastIndexOf("\\")) + _CurrentBorder.LinktoCreativeFolder.Substring(_CurrentBorder.LinktoCreativeFolder.LastIndexOf("\\")) + ".xml";
+            GetLinkToXML = pathString + Path.DirectorySeparatorChar +
+                           _CurrentBorder.CategoryName + _CurrentBorder.LinktoCreativeFolder.Substring(_CurrentBorder.LinktoCreativeFolder.LastIndexOf(Path.DirectorySeparatorChar)) + _CurrentBorder.LinktoCreativeFolder.Substring(_CurrentBorder.LinktoCreativeFolder.LastIndexOf(Path.DirectorySeparatorChar)) + ".xml";
             _CurrentBorder.SpecFileName = GetLinkToXML;
             return GetBorderItem;
         }

@@ -25,8 +25,8 @@ namespace Velneto.PM.Views.InstallBorders
             _borderCollection = borders;
         }
 
-        /// <summary>The folder of the kiosk's product files that the borders' product XML files link into.</summary>
-        public static string getPathString() { return Path("ProductPath", @"{content-root}\products"); }
+        /// <summary>The folder the borders' product XML files (SpecFileName) link into: the one they are installed into.</summary>
+        public static string getPathString() { return Path("ProductPath", @"{content-root}\borders"); }
 
         /// <summary>The folder the borders' creatives are installed into.</summary>
         public static string getBorderDestination() { return Path("BorderDestination", @"{content-root}\borders"); }
@@ -34,16 +34,16 @@ namespace Velneto.PM.Views.InstallBorders
         /// <summary>The kiosk's text database that border names and descriptions are added to.</summary>
         public static string getTextDBFile() { return Path("TextDBFile", "{apptext-database}"); }
 
-        // the files on a border CD (relative to its root)
-        public static string getBorderCDFile() { return Cfg.GetString(SettingsKey, "BorderCDFileKey", @"\Borders.txt"); }
+        // the files on a border CD (relative to its root; '\' is this machine's separator, as in the paths above)
+        public static string getBorderCDFile() { return Path("BorderCDFileKey", @"\Borders.txt"); }
         public static string getBorderCDFileID() { return Cfg.GetString(SettingsKey, "BorderCDFileID", "[BorderCD]"); }
         public static string getBorderContentFileID() { return Cfg.GetString(SettingsKey, "BorderContentFileID", "[Content]"); }
-        public static string getBorderThermalCDDbFile() { return Cfg.GetString(SettingsKey, "ThermalCDDbFile", @"\VelnetoCreatives.mdb"); }
-        public static string getBorderThermalCDTextDbFile() { return Cfg.GetString(SettingsKey, "ThermalCDTextDbFile", @"\VelnetoText.mdb"); }
-        public static string getBorderDLSCDDbFile() { return Cfg.GetString(SettingsKey, "DLSCDDbFile", @"\DLSCreatives.mdb"); }
-        public static string getBorderDLSCDTextDbFile() { return Cfg.GetString(SettingsKey, "DLSCDTextDbFile", @"\DLSText.mdb"); }
-        public static string getBorderContentDBFile() { return Cfg.GetString(SettingsKey, "ContentDbFile", @"\Content.mdb"); }
-        public static string getBorderContentDeleteFile() { return Cfg.GetString(SettingsKey, "ContentDeleteFile", @"\Content.dlt"); }
+        public static string getBorderThermalCDDbFile() { return Path("ThermalCDDbFile", @"\VelnetoCreatives.mdb"); }
+        public static string getBorderThermalCDTextDbFile() { return Path("ThermalCDTextDbFile", @"\VelnetoText.mdb"); }
+        public static string getBorderDLSCDDbFile() { return Path("DLSCDDbFile", @"\DLSCreatives.mdb"); }
+        public static string getBorderDLSCDTextDbFile() { return Path("DLSCDTextDbFile", @"\DLSText.mdb"); }
+        public static string getBorderContentDBFile() { return Path("ContentDbFile", @"\Content.mdb"); }
+        public static string getBorderContentDeleteFile() { return Path("ContentDeleteFile", @"\Content.dlt"); }
 
         // how much of the drive the installed borders may take: a percentage of it, at most so many gigabytes
         public static int getBorderPercentOfDrive() { return Cfg.GetInt(SettingsKey, "PercentOfDrive", getBorderDefaultPercentOfDrive()); }

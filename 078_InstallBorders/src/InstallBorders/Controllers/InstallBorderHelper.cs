@@ -90,16 +90,16 @@ namespace Velneto.PM.Views.InstallBorders
 
 		public bool CheckFiles(string path)
 		{            
-			if (path.Substring(path.Length - 1,1) != "\\") 
+			if (path.Substring(path.Length - 1,1) != Path.DirectorySeparatorChar.ToString()) 
 			{
-				m_Path = path + "\\";
+				m_Path = path + Path.DirectorySeparatorChar;
 			}
 			else
 			{
 				m_Path = path;
 			}
 
-			int k = path.LastIndexOf("\\");
+			int k = path.LastIndexOf(Path.DirectorySeparatorChar);
 
 			if (k == -1)
 			{

@@ -666,7 +666,7 @@ namespace Velneto.PM.Views.InstallBorders
                                 bdSub.CategoryName = drSub["Category Name"].ToString();
                                 bdSub.SortOrder = drSub["Sort Order"].ToString();
                                 bdSub.LinktoCreativeFolder = drSub["Link to Creative Folder"].ToString();
-                                bdSub.LinktoCreativeFolder = mdbFile.Substring(0, mdbFile.LastIndexOf("\\")) + bdSub.LinktoCreativeFolder.Substring(2, bdSub.LinktoCreativeFolder.Length - 2);
+                                bdSub.LinktoCreativeFolder = (mdbFile.Substring(0, mdbFile.LastIndexOf(Path.DirectorySeparatorChar)) + bdSub.LinktoCreativeFolder.Substring(2, bdSub.LinktoCreativeFolder.Length - 2)).Replace('\\', Path.DirectorySeparatorChar);
                                 #region New
                                 try
                                 {
@@ -742,7 +742,7 @@ namespace Velneto.PM.Views.InstallBorders
                                             }
 
                                             //Preview path
-                                            SeperatorIndex = bdSub.LinktoCreativeFolder.LastIndexOf("\\");
+                                            SeperatorIndex = bdSub.LinktoCreativeFolder.LastIndexOf(Path.DirectorySeparatorChar);
                                             if (SeperatorIndex <= 0)
                                             {
                                                 SeperatorIndex = bdSub.LinktoCreativeFolder.Length;

@@ -437,9 +437,9 @@ namespace InstallPromoBorders
             DBpath = myCDAccessor.FindBorderDriveLetter();
             }
 
-            if (DBpath != null && DBpath.EndsWith(@"\") == false)
+            if (DBpath != null && DBpath.EndsWith(Path.DirectorySeparatorChar.ToString()) == false)
             {
-                DBpath += @"\";
+                DBpath += Path.DirectorySeparatorChar;
             }
 
             string mdbFile = DBpath + BorderCDDbFile;

@@ -379,7 +379,7 @@ CREATE TABLE [ProductInfo] (
   [PriceableItemId] nvarchar(255) COLLATE NOCASE,
   [IsVelnetoInstalled] bit DEFAULT 1,
   [ProductUsage] nvarchar(255) COLLATE NOCASE,
-  [ProductFamily] nvarchar(255) COLLATE NOCASE,
+  [ProductFamily] int,
   [IsVirtual] bit DEFAULT 0,
   [BOFactoryID] nvarchar(255) COLLATE NOCASE,
   [ExternalProductName] nvarchar(255) COLLATE NOCASE,
@@ -399,6 +399,7 @@ CREATE TABLE [ProductInfo] (
   [ConsumerTextHoleCount] int,
   [ImageCount] int,
   [Resolution] int,
+  [ExportFileFormat] nvarchar(255) COLLATE NOCASE,
   [AspectRatio] nvarchar(255) COLLATE NOCASE,
   [Format] nvarchar(255) COLLATE NOCASE,
   [MaxPrintWidth] float,
@@ -442,6 +443,7 @@ CREATE TABLE [CategoryToProductXRef] (
   [CategoryName] nvarchar(255) COLLATE NOCASE,
   [ProductIdentifier] nvarchar(255) COLLATE NOCASE,
   [SortValue] int,
+  [IsVelnetoInstalled] bit DEFAULT 1,
   [NavigationPath] nvarchar(255) COLLATE NOCASE
 );
 CREATE TABLE [Category] (
@@ -451,6 +453,7 @@ CREATE TABLE [Category] (
   [SortValue] int,
   [IsHidden] bit DEFAULT 0,
   [IsEnabled] bit DEFAULT 1,
+  [IsVelnetoInstalled] bit DEFAULT 1,
   [Language] nvarchar(255) COLLATE NOCASE,
   [ParentCategoryName] nvarchar(255) COLLATE NOCASE,
   [contentPath] nvarchar(255) COLLATE NOCASE,
@@ -540,7 +543,8 @@ CREATE TABLE [OutgoingProductMap] (
 CREATE TABLE [VirtualToRepresentedProductXRef] (
   [virtualToRepresentedProductXRefId] integer PRIMARY KEY AUTOINCREMENT,
   [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
-  [RepresentedProductIdentifier] nvarchar(255) COLLATE NOCASE
+  [RepresentedProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [IsVelnetoInstalled] bit DEFAULT 1
 );
 -- Creative (CreativeCollection): the creative products as the borders' code reads them (078 CDBorder, 085 BorderModule,
 -- 112 ProductSupportMgr): each product that a virtual product represents, its ProductInfo row with the virtual product
@@ -562,6 +566,7 @@ CREATE TABLE [VirtualCreative] (
 CREATE TABLE [VirtualCreativeProperties] (
   [virtualCreativePropertiesId] integer PRIMARY KEY AUTOINCREMENT,
   [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
+  [BorderCDName] nvarchar(255) COLLATE NOCASE,
   [Name] nvarchar(255) COLLATE NOCASE,
   [Value] ntext COLLATE NOCASE
 );
