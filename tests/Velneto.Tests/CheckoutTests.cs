@@ -238,6 +238,12 @@ namespace Velneto.Tests
             Pump(() => ActiveView().ViewName != "startupServices" || ActiveView().Controller.State.Contains("StartupServicesLaunchDone"));
             if (ActiveView().ViewName == "startupServices")
                 ((KioskFormBase)ActiveView()).HandleStartOver();
+            TouchTheAttractLoop();
+        }
+
+        // the attract loop touched once its process runs (a test's domain does not unload while it runs): the main menu
+        static void TouchTheAttractLoop()
+        {
             Pump(() =>
             {
                 if (ActiveView().ViewName == "attractLoop" && AttractLoopMonitor.AttractLoopRunning)
@@ -277,8 +283,8 @@ namespace Velneto.Tests
             return Assert.IsType<FormOrderSummaryController>(ActiveView().Controller);
         }
 
-        // The order summary's Start Over (confirmed) abandons the customer's session (EndAbandon): its order is cancelled,
-        // the pictures copied into the order's folder deleted, and the kiosk goes back to the attract loop.
+        // The order summary's Start Over (confirmed) abandons the customer's session (EndAbandon): the kiosk goes back to the
+        // attract loop (touched: the main menu), the order cancelled and the pictures copied into its folder deleted.
         static void StartOverCancelsTheOrder()
         {
             var summary = PrintsOrderSummaryOfTwoPictures();
@@ -290,6 +296,7 @@ namespace Velneto.Tests
             summary.HandleStartOver();
 
             Pump(() => ActiveView().ViewName == "attractLoop");
+            TouchTheAttractLoop();
             Assert.Equal((int)OrderStatus.CANCELLED, Convert.ToInt32(((IRow)new BOFactory().GetBO("Order", orderId))["status"]));
             Assert.True(!Directory.Exists(folder) || Directory.GetFiles(folder).Length == 0);
         }
