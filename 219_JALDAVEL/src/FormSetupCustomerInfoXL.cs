@@ -158,7 +158,7 @@ namespace Velneto.PM.Views.Thermal
 			enabledLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Button_Black;
 			enabledLabel.ForeColor = System.Drawing.Color.White;
 			enabledLabel.IdentifierForControl = null;
-			enabledLabel.Location = new System.Drawing.Point(493, 123);
+			enabledLabel.Location = new System.Drawing.Point(43, 115);
 			enabledLabel.Name = "enabledLabel";
 			enabledLabel.Size = new System.Drawing.Size(144, 32);
 			enabledLabel.StaticContentControl = true;
@@ -182,7 +182,7 @@ namespace Velneto.PM.Views.Thermal
 			infoLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Button_Black;
 			infoLabel.ForeColor = System.Drawing.Color.White;
 			infoLabel.IdentifierForControl = null;
-			infoLabel.Location = new System.Drawing.Point(668, 123);
+			infoLabel.Location = new System.Drawing.Point(218, 115);
 			infoLabel.Name = "infoLabel";
 			infoLabel.Size = new System.Drawing.Size(280, 33);
 			infoLabel.StaticContentControl = true;
@@ -206,7 +206,7 @@ namespace Velneto.PM.Views.Thermal
 			requiredLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Button_Black;
 			requiredLabel.ForeColor = System.Drawing.Color.White;
 			requiredLabel.IdentifierForControl = null;
-			requiredLabel.Location = new System.Drawing.Point(986, 123);
+			requiredLabel.Location = new System.Drawing.Point(536, 115);
 			requiredLabel.Name = "requiredLabel";
 			requiredLabel.Size = new System.Drawing.Size(144, 33);
 			requiredLabel.StaticContentControl = true;
@@ -230,7 +230,7 @@ namespace Velneto.PM.Views.Thermal
 			firstNameEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			firstNameEnabledButton.Hilighted = false;
 			firstNameEnabledButton.IdentifierForControl = null;
-			firstNameEnabledButton.Location = new System.Drawing.Point(494, 175);
+			firstNameEnabledButton.Location = new System.Drawing.Point(44, 160);
 			firstNameEnabledButton.Name = "firstNameEnabledButton";
 			firstNameEnabledButton.SecureLogging = false;
 			firstNameEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -256,7 +256,7 @@ namespace Velneto.PM.Views.Thermal
 			firstNameLabel.ForeColor = System.Drawing.Color.White;
 			firstNameLabel.IdentifierForControl = null;
 			firstNameLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			firstNameLabel.Location = new System.Drawing.Point(652, 181);
+			firstNameLabel.Location = new System.Drawing.Point(202, 166);
 			firstNameLabel.Name = "firstNameLabel";
 			firstNameLabel.Size = new System.Drawing.Size(313, 40);
 			firstNameLabel.StaticContentControl = true;
@@ -280,7 +280,7 @@ namespace Velneto.PM.Views.Thermal
 			firstNameRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			firstNameRequiredButton.Hilighted = false;
 			firstNameRequiredButton.IdentifierForControl = null;
-			firstNameRequiredButton.Location = new System.Drawing.Point(1070, 175);
+			firstNameRequiredButton.Location = new System.Drawing.Point(620, 160);
 			firstNameRequiredButton.Name = "firstNameRequiredButton";
 			firstNameRequiredButton.SecureLogging = false;
 			firstNameRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -305,7 +305,7 @@ namespace Velneto.PM.Views.Thermal
 			lastNameEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			lastNameEnabledButton.Hilighted = false;
 			lastNameEnabledButton.IdentifierForControl = null;
-			lastNameEnabledButton.Location = new System.Drawing.Point(494, 256);
+			lastNameEnabledButton.Location = new System.Drawing.Point(44, 215);
 			lastNameEnabledButton.Name = "lastNameEnabledButton";
 			lastNameEnabledButton.SecureLogging = false;
 			lastNameEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -331,7 +331,7 @@ namespace Velneto.PM.Views.Thermal
 			lastNameLabel.ForeColor = System.Drawing.Color.White;
 			lastNameLabel.IdentifierForControl = null;
 			lastNameLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			lastNameLabel.Location = new System.Drawing.Point(652, 262);
+			lastNameLabel.Location = new System.Drawing.Point(202, 221);
 			lastNameLabel.Name = "lastNameLabel";
 			lastNameLabel.Size = new System.Drawing.Size(313, 40);
 			lastNameLabel.StaticContentControl = true;
@@ -355,7 +355,7 @@ namespace Velneto.PM.Views.Thermal
 			lastNameRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			lastNameRequiredButton.Hilighted = false;
 			lastNameRequiredButton.IdentifierForControl = null;
-			lastNameRequiredButton.Location = new System.Drawing.Point(1070, 256);
+			lastNameRequiredButton.Location = new System.Drawing.Point(620, 215);
 			lastNameRequiredButton.Name = "lastNameRequiredButton";
 			lastNameRequiredButton.SecureLogging = false;
 			lastNameRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -380,7 +380,7 @@ namespace Velneto.PM.Views.Thermal
 			streetAdd1EnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			streetAdd1EnabledButton.Hilighted = false;
 			streetAdd1EnabledButton.IdentifierForControl = null;
-			streetAdd1EnabledButton.Location = new System.Drawing.Point(494, 337);
+			streetAdd1EnabledButton.Location = new System.Drawing.Point(44, 270);
 			streetAdd1EnabledButton.Name = "streetAdd1EnabledButton";
 			streetAdd1EnabledButton.SecureLogging = false;
 			streetAdd1EnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -406,7 +406,7 @@ namespace Velneto.PM.Views.Thermal
 			streetAdd1Label.ForeColor = System.Drawing.Color.White;
 			streetAdd1Label.IdentifierForControl = null;
 			streetAdd1Label.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			streetAdd1Label.Location = new System.Drawing.Point(652, 343);
+			streetAdd1Label.Location = new System.Drawing.Point(202, 276);
 			streetAdd1Label.Name = "streetAdd1Label";
 			streetAdd1Label.Size = new System.Drawing.Size(313, 40);
 			streetAdd1Label.StaticContentControl = true;
@@ -430,7 +430,7 @@ namespace Velneto.PM.Views.Thermal
 			streetAdd1RequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			streetAdd1RequiredButton.Hilighted = false;
 			streetAdd1RequiredButton.IdentifierForControl = null;
-			streetAdd1RequiredButton.Location = new System.Drawing.Point(1070, 337);
+			streetAdd1RequiredButton.Location = new System.Drawing.Point(620, 270);
 			streetAdd1RequiredButton.Name = "streetAdd1RequiredButton";
 			streetAdd1RequiredButton.SecureLogging = false;
 			streetAdd1RequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -455,7 +455,7 @@ namespace Velneto.PM.Views.Thermal
 			streetAdd2EnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			streetAdd2EnabledButton.Hilighted = false;
 			streetAdd2EnabledButton.IdentifierForControl = null;
-			streetAdd2EnabledButton.Location = new System.Drawing.Point(494, 418);
+			streetAdd2EnabledButton.Location = new System.Drawing.Point(44, 325);
 			streetAdd2EnabledButton.Name = "streetAdd2EnabledButton";
 			streetAdd2EnabledButton.SecureLogging = false;
 			streetAdd2EnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -481,7 +481,7 @@ namespace Velneto.PM.Views.Thermal
 			streetAdd2Label.ForeColor = System.Drawing.Color.White;
 			streetAdd2Label.IdentifierForControl = null;
 			streetAdd2Label.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			streetAdd2Label.Location = new System.Drawing.Point(652, 424);
+			streetAdd2Label.Location = new System.Drawing.Point(202, 331);
 			streetAdd2Label.Name = "streetAdd2Label";
 			streetAdd2Label.Size = new System.Drawing.Size(313, 40);
 			streetAdd2Label.StaticContentControl = true;
@@ -505,7 +505,7 @@ namespace Velneto.PM.Views.Thermal
 			streetAdd2RequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			streetAdd2RequiredButton.Hilighted = false;
 			streetAdd2RequiredButton.IdentifierForControl = null;
-			streetAdd2RequiredButton.Location = new System.Drawing.Point(1070, 418);
+			streetAdd2RequiredButton.Location = new System.Drawing.Point(620, 325);
 			streetAdd2RequiredButton.Name = "streetAdd2RequiredButton";
 			streetAdd2RequiredButton.SecureLogging = false;
 			streetAdd2RequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -530,7 +530,7 @@ namespace Velneto.PM.Views.Thermal
 			cityEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			cityEnabledButton.Hilighted = false;
 			cityEnabledButton.IdentifierForControl = null;
-			cityEnabledButton.Location = new System.Drawing.Point(494, 499);
+			cityEnabledButton.Location = new System.Drawing.Point(44, 380);
 			cityEnabledButton.Name = "cityEnabledButton";
 			cityEnabledButton.SecureLogging = false;
 			cityEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -556,7 +556,7 @@ namespace Velneto.PM.Views.Thermal
 			cityLabel.ForeColor = System.Drawing.Color.White;
 			cityLabel.IdentifierForControl = null;
 			cityLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			cityLabel.Location = new System.Drawing.Point(652, 505);
+			cityLabel.Location = new System.Drawing.Point(202, 386);
 			cityLabel.Name = "cityLabel";
 			cityLabel.Size = new System.Drawing.Size(313, 40);
 			cityLabel.StaticContentControl = true;
@@ -580,7 +580,7 @@ namespace Velneto.PM.Views.Thermal
 			cityRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			cityRequiredButton.Hilighted = false;
 			cityRequiredButton.IdentifierForControl = null;
-			cityRequiredButton.Location = new System.Drawing.Point(1070, 499);
+			cityRequiredButton.Location = new System.Drawing.Point(620, 380);
 			cityRequiredButton.Name = "cityRequiredButton";
 			cityRequiredButton.SecureLogging = false;
 			cityRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -605,7 +605,7 @@ namespace Velneto.PM.Views.Thermal
 			stateEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			stateEnabledButton.Hilighted = false;
 			stateEnabledButton.IdentifierForControl = null;
-			stateEnabledButton.Location = new System.Drawing.Point(494, 580);
+			stateEnabledButton.Location = new System.Drawing.Point(44, 435);
 			stateEnabledButton.Name = "stateEnabledButton";
 			stateEnabledButton.SecureLogging = false;
 			stateEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -631,7 +631,7 @@ namespace Velneto.PM.Views.Thermal
 			stateLabel.ForeColor = System.Drawing.Color.White;
 			stateLabel.IdentifierForControl = null;
 			stateLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			stateLabel.Location = new System.Drawing.Point(652, 586);
+			stateLabel.Location = new System.Drawing.Point(202, 441);
 			stateLabel.Name = "stateLabel";
 			stateLabel.Size = new System.Drawing.Size(313, 40);
 			stateLabel.StaticContentControl = true;
@@ -655,7 +655,7 @@ namespace Velneto.PM.Views.Thermal
 			stateRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			stateRequiredButton.Hilighted = false;
 			stateRequiredButton.IdentifierForControl = null;
-			stateRequiredButton.Location = new System.Drawing.Point(1070, 580);
+			stateRequiredButton.Location = new System.Drawing.Point(620, 435);
 			stateRequiredButton.Name = "stateRequiredButton";
 			stateRequiredButton.SecureLogging = false;
 			stateRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -680,7 +680,7 @@ namespace Velneto.PM.Views.Thermal
 			zipEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			zipEnabledButton.Hilighted = false;
 			zipEnabledButton.IdentifierForControl = null;
-			zipEnabledButton.Location = new System.Drawing.Point(494, 661);
+			zipEnabledButton.Location = new System.Drawing.Point(44, 490);
 			zipEnabledButton.Name = "zipEnabledButton";
 			zipEnabledButton.SecureLogging = false;
 			zipEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -706,7 +706,7 @@ namespace Velneto.PM.Views.Thermal
 			zipLabel.ForeColor = System.Drawing.Color.White;
 			zipLabel.IdentifierForControl = null;
 			zipLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			zipLabel.Location = new System.Drawing.Point(652, 667);
+			zipLabel.Location = new System.Drawing.Point(202, 496);
 			zipLabel.Name = "zipLabel";
 			zipLabel.Size = new System.Drawing.Size(313, 40);
 			zipLabel.StaticContentControl = true;
@@ -730,7 +730,7 @@ namespace Velneto.PM.Views.Thermal
 			zipRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			zipRequiredButton.Hilighted = false;
 			zipRequiredButton.IdentifierForControl = null;
-			zipRequiredButton.Location = new System.Drawing.Point(1070, 661);
+			zipRequiredButton.Location = new System.Drawing.Point(620, 490);
 			zipRequiredButton.Name = "zipRequiredButton";
 			zipRequiredButton.SecureLogging = false;
 			zipRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -755,7 +755,7 @@ namespace Velneto.PM.Views.Thermal
 			emailEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			emailEnabledButton.Hilighted = false;
 			emailEnabledButton.IdentifierForControl = null;
-			emailEnabledButton.Location = new System.Drawing.Point(494, 742);
+			emailEnabledButton.Location = new System.Drawing.Point(44, 545);
 			emailEnabledButton.Name = "emailEnabledButton";
 			emailEnabledButton.SecureLogging = false;
 			emailEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -781,7 +781,7 @@ namespace Velneto.PM.Views.Thermal
 			emailLabel.ForeColor = System.Drawing.Color.White;
 			emailLabel.IdentifierForControl = null;
 			emailLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			emailLabel.Location = new System.Drawing.Point(652, 748);
+			emailLabel.Location = new System.Drawing.Point(202, 551);
 			emailLabel.Name = "emailLabel";
 			emailLabel.Size = new System.Drawing.Size(313, 40);
 			emailLabel.StaticContentControl = true;
@@ -805,7 +805,7 @@ namespace Velneto.PM.Views.Thermal
 			emailRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			emailRequiredButton.Hilighted = false;
 			emailRequiredButton.IdentifierForControl = null;
-			emailRequiredButton.Location = new System.Drawing.Point(1070, 742);
+			emailRequiredButton.Location = new System.Drawing.Point(620, 545);
 			emailRequiredButton.Name = "emailRequiredButton";
 			emailRequiredButton.SecureLogging = false;
 			emailRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -830,7 +830,7 @@ namespace Velneto.PM.Views.Thermal
 			privNoteEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			privNoteEnabledButton.Hilighted = false;
 			privNoteEnabledButton.IdentifierForControl = null;
-			privNoteEnabledButton.Location = new System.Drawing.Point(494, 990);
+			privNoteEnabledButton.Location = new System.Drawing.Point(44, 710);
 			privNoteEnabledButton.Name = "privNoteEnabledButton";
 			privNoteEnabledButton.SecureLogging = false;
 			privNoteEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -855,7 +855,7 @@ namespace Velneto.PM.Views.Thermal
 			privNoteLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			privNoteLabel.ForeColor = System.Drawing.Color.White;
 			privNoteLabel.IdentifierForControl = null;
-			privNoteLabel.Location = new System.Drawing.Point(652, 995);
+			privNoteLabel.Location = new System.Drawing.Point(202, 716);
 			privNoteLabel.Name = "privNoteLabel";
 			privNoteLabel.Size = new System.Drawing.Size(284, 43);
 			privNoteLabel.StaticContentControl = true;
@@ -879,7 +879,7 @@ namespace Velneto.PM.Views.Thermal
 			phoneEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			phoneEnabledButton.Hilighted = false;
 			phoneEnabledButton.IdentifierForControl = null;
-			phoneEnabledButton.Location = new System.Drawing.Point(494, 823);
+			phoneEnabledButton.Location = new System.Drawing.Point(44, 600);
 			phoneEnabledButton.Name = "phoneEnabledButton";
 			phoneEnabledButton.SecureLogging = false;
 			phoneEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -905,7 +905,7 @@ namespace Velneto.PM.Views.Thermal
 			phoneLabel.ForeColor = System.Drawing.Color.White;
 			phoneLabel.IdentifierForControl = null;
 			phoneLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			phoneLabel.Location = new System.Drawing.Point(652, 829);
+			phoneLabel.Location = new System.Drawing.Point(202, 606);
 			phoneLabel.Name = "phoneLabel";
 			phoneLabel.Size = new System.Drawing.Size(313, 40);
 			phoneLabel.StaticContentControl = true;
@@ -929,7 +929,7 @@ namespace Velneto.PM.Views.Thermal
 			phoneRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			phoneRequiredButton.Hilighted = false;
 			phoneRequiredButton.IdentifierForControl = null;
-			phoneRequiredButton.Location = new System.Drawing.Point(1070, 823);
+			phoneRequiredButton.Location = new System.Drawing.Point(620, 600);
 			phoneRequiredButton.Name = "phoneRequiredButton";
 			phoneRequiredButton.SecureLogging = false;
 			phoneRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -954,7 +954,7 @@ namespace Velneto.PM.Views.Thermal
 			notifyLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.BlackText;
 			notifyLabel.ForeColor = System.Drawing.Color.White;
 			notifyLabel.IdentifierForControl = null;
-			notifyLabel.Location = new System.Drawing.Point(1174, 88);
+			notifyLabel.Location = new System.Drawing.Point(770, 262);
 			notifyLabel.Name = "notifyLabel";
 			notifyLabel.Size = new System.Drawing.Size(215, 67);
 			notifyLabel.StaticContentControl = true;
@@ -978,7 +978,7 @@ namespace Velneto.PM.Views.Thermal
 			mobilePhoneNotifyButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			mobilePhoneNotifyButton.Hilighted = false;
 			mobilePhoneNotifyButton.IdentifierForControl = null;
-			mobilePhoneNotifyButton.Location = new System.Drawing.Point(1258, 896);
+			mobilePhoneNotifyButton.Location = new System.Drawing.Point(808, 655);
 			mobilePhoneNotifyButton.Name = "mobilePhoneNotifyButton";
 			mobilePhoneNotifyButton.SecureLogging = false;
 			mobilePhoneNotifyButton.Size = new System.Drawing.Size(55, 55);
@@ -1003,7 +1003,7 @@ namespace Velneto.PM.Views.Thermal
 			mobilePhoneRequiredButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			mobilePhoneRequiredButton.Hilighted = false;
 			mobilePhoneRequiredButton.IdentifierForControl = null;
-			mobilePhoneRequiredButton.Location = new System.Drawing.Point(1070, 896);
+			mobilePhoneRequiredButton.Location = new System.Drawing.Point(620, 655);
 			mobilePhoneRequiredButton.Name = "mobilePhoneRequiredButton";
 			mobilePhoneRequiredButton.SecureLogging = false;
 			mobilePhoneRequiredButton.Size = new System.Drawing.Size(55, 55);
@@ -1029,7 +1029,7 @@ namespace Velneto.PM.Views.Thermal
 			mobilePhoneLabel.ForeColor = System.Drawing.Color.White;
 			mobilePhoneLabel.IdentifierForControl = null;
 			mobilePhoneLabel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			mobilePhoneLabel.Location = new System.Drawing.Point(652, 902);
+			mobilePhoneLabel.Location = new System.Drawing.Point(202, 661);
 			mobilePhoneLabel.Name = "mobilePhoneLabel";
 			mobilePhoneLabel.Size = new System.Drawing.Size(313, 40);
 			mobilePhoneLabel.StaticContentControl = true;
@@ -1053,7 +1053,7 @@ namespace Velneto.PM.Views.Thermal
 			mobilePhoneEnabledButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			mobilePhoneEnabledButton.Hilighted = false;
 			mobilePhoneEnabledButton.IdentifierForControl = null;
-			mobilePhoneEnabledButton.Location = new System.Drawing.Point(494, 896);
+			mobilePhoneEnabledButton.Location = new System.Drawing.Point(44, 655);
 			mobilePhoneEnabledButton.Name = "mobilePhoneEnabledButton";
 			mobilePhoneEnabledButton.SecureLogging = false;
 			mobilePhoneEnabledButton.Size = new System.Drawing.Size(55, 55);
@@ -1078,7 +1078,7 @@ namespace Velneto.PM.Views.Thermal
 			emailNotifyButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.MainButton;
 			emailNotifyButton.Hilighted = false;
 			emailNotifyButton.IdentifierForControl = null;
-			emailNotifyButton.Location = new System.Drawing.Point(1258, 748);
+			emailNotifyButton.Location = new System.Drawing.Point(808, 545);
 			emailNotifyButton.Name = "emailNotifyButton";
 			emailNotifyButton.SecureLogging = false;
 			emailNotifyButton.Size = new System.Drawing.Size(55, 55);

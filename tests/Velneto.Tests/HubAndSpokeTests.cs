@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.TaskEndManagement;
 using Velneto.PM.Views.HubAndSpoke;
-using Velneto.PM.Views.HubAndSpokeXL;
 using Velneto.PM.Views.Setup;
 using Velneto.RetailPlatform.Config;
 using Xunit;
@@ -15,13 +14,15 @@ namespace Velneto.Tests
     [Collection("SystemBase")]
     public class HubAndSpokeTests
     {
-        static FormHubAndSpokeSetupXL OpenFromSetupMenu()
+        static FormHubAndSpokeSetup OpenFromSetupMenu()
         {
             var menu = Assert.IsType<FormSetupMain>(SetupTests.ActiveView);
             var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupHubAndSpokeButton");
             Assert.True(button.CanLaunchUIP());
             ((ILaunchUIP)button.Controller).LaunchUIP();
-            return Assert.IsType<FormHubAndSpokeSetupXL>(SetupTests.ActiveView);
+            var screen = Assert.IsType<FormHubAndSpokeSetup>(SetupTests.ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
+            return screen;
         }
 
         // The setup menu's hub and spoke button opens the screen (no hub set, hub printing off); Previous returns to the

@@ -24,7 +24,8 @@ namespace Velneto.Tests
             var button = menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupRetailerInfoButton");
             ((ILaunchUIP)button.Controller).LaunchUIP();
 
-            var screen = Assert.IsType<FormSetupRetailerInfoXL>(SetupTests.ActiveView);
+            var screen = Assert.IsType<FormSetupRetailerInfo>(SetupTests.ActiveView);
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             var storeName = FindControl<System.Windows.Forms.TextBox>(screen, "data0");
             Assert.Equal("Velneto Photo Store", storeName.Text);
             storeName.Text = "Corner Photo";

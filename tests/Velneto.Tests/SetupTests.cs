@@ -399,8 +399,8 @@ namespace Velneto.Tests
         }
 
         // The setup menu's Order Management button opens the order management main screen; its active queue lists an
-        // order being printed in the database; once the database has it completed, the completed queue lists it, and
-        // its Delete takes it out of the queue and marks it purged in the database.
+        // order being printed in the database, and its Previous returns to order management; once the database has it
+        // completed, the completed queue lists it, and its Delete takes it out of the queue and marks it purged in the database.
         static void OrderQueues()
         {
             int id = PlaceOrder("OM-Q1", OrderStatus.INPROCESS, "Thermal");
@@ -413,13 +413,15 @@ namespace Velneto.Tests
 
             var main = Assert.IsType<FormOmMainXL>(ActiveView);
             ((FormOmMain.IController)main.Controller).ActiveQueueButtonPressed();
-            var activeView = Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView);
+            var activeView = Assert.IsType<FormOmOrderQueueBase>(ActiveView);
             var active = (FormOmOrderQueueBase.IController)activeView.Controller;
             int idx = IndexOfOrder(active, id);
             Assert.True(idx >= 0);
             Assert.Equal("OM-Q1", active.GetOrderNumber(idx));
             Assert.Equal("FormOmOrderQueueBase.StatusActive", active.GetOrderStatusTag(idx));
-            ((KioskFormController)activeView.Controller).HandlePrevious();
+            GuiControlsTests.AssertScreenKeysResolve(activeView);
+            // the queue's Previous (the navigation panel's Start Over place, issue 54) returns to order management
+            activeView.HandleStartOver();
             Assert.IsType<FormOmMainXL>(ActiveView);
 
             var completed = new ManualResetEvent(false);
@@ -431,7 +433,7 @@ namespace Velneto.Tests
             Assert.True(completed.WaitOne(15000));
 
             ((FormOmMain.IController)ActiveView.Controller).CompletedQueueButtonPressed();
-            var done = (FormOmOrderQueueBase.IController)Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller;
+            var done = (FormOmOrderQueueBase.IController)Assert.IsType<FormOmOrderQueueBase>(ActiveView).Controller;
             Assert.IsType<FormOmCompletedOrdersController>(done);
             idx = IndexOfOrder(done, id);
             Assert.True(idx >= 0);
@@ -455,7 +457,7 @@ namespace Velneto.Tests
 
             var main = Assert.IsType<FormOmMainXL>(ActiveView);
             ((FormOmMain.IController)main.Controller).UploadQueueButtonPressed();
-            var queue = Assert.IsType<FormOmUploadQueueController>(Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller);
+            var queue = Assert.IsType<FormOmUploadQueueController>(Assert.IsType<FormOmOrderQueueBase>(ActiveView).Controller);
             Assert.Equal(0, queue.GetOrderCount());
             queue.HandlePrevious();
             Assert.IsType<FormOmMainXL>(ActiveView);
@@ -507,7 +509,7 @@ namespace Velneto.Tests
             Assert.Equal(ProductTally.ProductType.Label, lab.ProductType);
 
             done.ShowOrderDetails(idx, new ArrayList { idx });
-            var components = (FormOmOrderQueueBase.IController)Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller;
+            var components = (FormOmOrderQueueBase.IController)Assert.IsType<FormOmOrderQueueBase>(ActiveView).Controller;
             Assert.IsType<FormOmCompletedComponentsController>(components);
             Assert.Equal(2, components.GetOrderCount());
             Assert.True(components.AnyThermalProducts(0));
@@ -519,7 +521,7 @@ namespace Velneto.Tests
             OmOrderMonitor.Instance.MonitorFulfillment += newId => remade = newId;
             components.TaskButtonPressed((int)EnumOmTaskButtons.Release, new ArrayList { 1 });
             Assert.True(remade > id);
-            Assert.IsType<FormOmActiveOrdersController>(Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller);
+            Assert.IsType<FormOmActiveOrdersController>(Assert.IsType<FormOmOrderQueueBase>(ActiveView).Controller);
             var products = ((IRowCollection)((IRow)new BOFactory().GetBO("Order", remade)).GetChild("ProductCollection")).GetRows(true);
             Assert.Single(products);
             Assert.Equal("Lab", products[0]["destination"]);
@@ -548,7 +550,7 @@ namespace Velneto.Tests
             OmOrderMonitor.Instance.MonitorFulfillment += newId => remade = newId;
             Assert.True(details.RemakeOrder(false));
             Assert.True(remade > id);
-            Assert.IsType<FormOmActiveOrdersController>(Assert.IsType<FormOmOrderQueueBaseXL>(ActiveView).Controller);
+            Assert.IsType<FormOmActiveOrdersController>(Assert.IsType<FormOmOrderQueueBase>(ActiveView).Controller);
         }
 
         [Fact]
@@ -888,6 +890,67 @@ namespace Velneto.Tests
         public void InputSourcesScreenSavesItsSettingsForEveryMode()
         {
             InFreshDomain(() => Run(InputSourcesSetup));
+        }
+
+        // A control's bounds in the coordinates of one of its parents.
+        static System.Drawing.Rectangle BoundsIn(System.Windows.Forms.Control control, System.Windows.Forms.Control parent)
+        {
+            var bounds = control.Bounds;
+            for (var p = control.Parent; p != parent; p = p.Parent)
+                bounds.Offset(p.Location);
+            return bounds;
+        }
+
+        // The buttons, fields and sliders of a screen as the kiosk's 1024x768 container shows it: each lies on the
+        // screen, clear of the container's navigation panel (issue 54).
+        static void AssertControlsReachable(System.Windows.Forms.Control screen, System.Collections.Generic.List<string> cut)
+        {
+            var container = KioskFormViewManager.FrontmostContainer;
+            var panel = BoundsIn(container.Controls.Find("_navPanel", true).Single(), container);
+            var stack = new System.Collections.Generic.Stack<System.Windows.Forms.Control>(screen.Controls.Cast<System.Windows.Forms.Control>());
+            while (stack.Count > 0)
+            {
+                var control = stack.Pop();
+                if (!(control is System.Windows.Forms.ButtonBase || control is System.Windows.Forms.TextBoxBase || control is Velneto.RetailPlatform.Gui.WinForm.KioskTrackBar))
+                {
+                    foreach (System.Windows.Forms.Control child in control.Controls)
+                        stack.Push(child);
+                    continue;
+                }
+                var bounds = BoundsIn(control, screen);
+                if (bounds.Width > 0 && (!new System.Drawing.Rectangle(0, 0, 1024, 768).Contains(bounds) || bounds.IntersectsWith(panel)))
+                    cut.Add(screen.GetType().Name + "." + control.Name + " " + bounds);
+            }
+        }
+
+        // Each setup screen the setup menu opens (the Setup graph's views) and the order management queue and load
+        // settings screens lay every button, field and slider on the 1024x768 screen, clear of the navigation panel.
+        static void SetupScreensAt1024x768()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var cut = new System.Collections.Generic.List<string>();
+            foreach (var name in new[] { "setupAutoShutdownStartupButton", "setupThermalCustomerInfoButton", "setupInputSourcesButton",
+                "setupDateTimeButton", "setupVolumeButton", "setupPasswordsButton", "setupHubAndSpokeButton", "setupRetailerInfoButton" })
+            {
+                var menu = Assert.IsType<FormSetupMain>(ActiveView);
+                ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == name).Controller).LaunchUIP();
+                AssertControlsReachable((System.Windows.Forms.Control)ActiveView, cut);
+                ((ControllerBase)ActiveView.Controller).Navigator.Navigate("previous");
+            }
+            var main = Assert.IsType<FormSetupMain>(ActiveView);
+            ((ILaunchUIP)main.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderManagementButton").Controller).LaunchUIP();
+            ((FormOmMain.IController)ActiveView.Controller).ActiveQueueButtonPressed();
+            AssertControlsReachable((System.Windows.Forms.Control)ActiveView, cut);
+            var load = UIPConfiguration.Config.GetViewSettings("setupLoadSettings");
+            AssertControlsReachable((System.Windows.Forms.Control)Activator.CreateInstance(typeof(FormSetupMain).Assembly.GetType(load.Type), load), cut);
+            Assert.True(cut.Count == 0, "Cut or under the navigation panel: " + string.Join(", ", cut));
+        }
+
+        [Fact]
+        public void SetupScreensLayTheirControlsWithinTheKiosksScreen()
+        {
+            InFreshDomain(() => Run(SetupScreensAt1024x768));
         }
     }
 }

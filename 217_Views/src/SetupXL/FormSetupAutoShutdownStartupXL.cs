@@ -581,10 +581,10 @@ namespace Velneto.PM.Views.Setup
             this._autoShutdownOnToggleButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Menus;
             this._autoShutdownOnToggleButton.Hilighted = true;
             this._autoShutdownOnToggleButton.IdentifierForControl = null;
-            this._autoShutdownOnToggleButton.Location = new System.Drawing.Point( 50, 130 );
+            this._autoShutdownOnToggleButton.Location = new System.Drawing.Point( 50, 100 );
             this._autoShutdownOnToggleButton.Name = "_autoShutdownOnToggleButton";
             this._autoShutdownOnToggleButton.SecureLogging = false;
-            this._autoShutdownOnToggleButton.Size = new System.Drawing.Size( 1000, 70 );
+            this._autoShutdownOnToggleButton.Size = new System.Drawing.Size( 660, 70 );
             this._autoShutdownOnToggleButton.StaticContentControl = true;
             this._autoShutdownOnToggleButton.TabIndex = 2;
             this._autoShutdownOnToggleButton.Text = "_autoStartupOffToggleButton";
@@ -607,7 +607,7 @@ namespace Velneto.PM.Views.Setup
             this._dayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Standard;
             this._dayLabel.ForeColor = System.Drawing.Color.White;
             this._dayLabel.IdentifierForControl = null;
-            this._dayLabel.Location = new System.Drawing.Point( 110, 200 );
+            this._dayLabel.Location = new System.Drawing.Point( 110, 170 );
             this._dayLabel.Name = "_dayLabel";
             this._dayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._dayLabel.StaticContentControl = true;
@@ -631,7 +631,7 @@ namespace Velneto.PM.Views.Setup
             this._autoStartupLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Standard;
             this._autoStartupLabel.ForeColor = System.Drawing.Color.White;
             this._autoStartupLabel.IdentifierForControl = null;
-            this._autoStartupLabel.Location = new System.Drawing.Point( 330, 200 );
+            this._autoStartupLabel.Location = new System.Drawing.Point( 330, 170 );
             this._autoStartupLabel.Name = "_autoStartupLabel";
             this._autoStartupLabel.Size = new System.Drawing.Size( 200, 70 );
             this._autoStartupLabel.StaticContentControl = true;
@@ -655,7 +655,7 @@ namespace Velneto.PM.Views.Setup
             this._autoShutdownLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Standard;
             this._autoShutdownLabel.ForeColor = System.Drawing.Color.White;
             this._autoShutdownLabel.IdentifierForControl = null;
-            this._autoShutdownLabel.Location = new System.Drawing.Point( 570, 200 );
+            this._autoShutdownLabel.Location = new System.Drawing.Point( 570, 170 );
             this._autoShutdownLabel.Name = "_autoShutdownLabel";
             this._autoShutdownLabel.Size = new System.Drawing.Size( 200, 70 );
             this._autoShutdownLabel.StaticContentControl = true;
@@ -679,7 +679,7 @@ namespace Velneto.PM.Views.Setup
             this._sundayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._sundayLabel.ForeColor = System.Drawing.Color.White;
             this._sundayLabel.IdentifierForControl = null;
-            this._sundayLabel.Location = new System.Drawing.Point( 110, 305 );
+            this._sundayLabel.Location = new System.Drawing.Point( 110, 258 );
             this._sundayLabel.Name = "_sundayLabel";
             this._sundayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._sundayLabel.StaticContentControl = true;
@@ -705,7 +705,7 @@ namespace Velneto.PM.Views.Setup
             this._sundayStartupField.CaretWidth = 2;
             this._sundayStartupField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._sundayStartupField.ForeColor = System.Drawing.Color.White;
-            this._sundayStartupField.Location = new System.Drawing.Point( 330, 320 );
+            this._sundayStartupField.Location = new System.Drawing.Point( 330, 273 );
             this._sundayStartupField.Name = "_sundayStartupField";
             this._sundayStartupField.Size = new System.Drawing.Size( 120, 40 );
             this._sundayStartupField.SpaceWidth = 6;
@@ -729,7 +729,7 @@ namespace Velneto.PM.Views.Setup
             this._sundayShutdownField.CaretWidth = 2;
             this._sundayShutdownField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._sundayShutdownField.ForeColor = System.Drawing.Color.White;
-            this._sundayShutdownField.Location = new System.Drawing.Point( 570, 320 );
+            this._sundayShutdownField.Location = new System.Drawing.Point( 570, 273 );
             this._sundayShutdownField.Name = "_sundayShutdownField";
             this._sundayShutdownField.Size = new System.Drawing.Size( 120, 40 );
             this._sundayShutdownField.SpaceWidth = 6;
@@ -753,7 +753,7 @@ namespace Velneto.PM.Views.Setup
             this._sundayButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._sundayButton.Hilighted = false;
             this._sundayButton.IdentifierForControl = null;
-            this._sundayButton.Location = new System.Drawing.Point( 750, 295 );
+            this._sundayButton.Location = new System.Drawing.Point( 750, 257 );
             this._sundayButton.Name = "_sundayButton";
             this._sundayButton.SecureLogging = false;
             this._sundayButton.Size = new System.Drawing.Size( 79, 79 );
@@ -779,7 +779,7 @@ namespace Velneto.PM.Views.Setup
             this._mondayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._mondayLabel.ForeColor = System.Drawing.Color.White;
             this._mondayLabel.IdentifierForControl = null;
-            this._mondayLabel.Location = new System.Drawing.Point( 110, 395 );
+            this._mondayLabel.Location = new System.Drawing.Point( 110, 330 );
             this._mondayLabel.Name = "_mondayLabel";
             this._mondayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._mondayLabel.StaticContentControl = true;
@@ -805,7 +805,7 @@ namespace Velneto.PM.Views.Setup
             this._mondayStartupField.CaretWidth = 2;
             this._mondayStartupField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._mondayStartupField.ForeColor = System.Drawing.Color.White;
-            this._mondayStartupField.Location = new System.Drawing.Point( 330, 410 );
+            this._mondayStartupField.Location = new System.Drawing.Point( 330, 345 );
             this._mondayStartupField.Name = "_mondayStartupField";
             this._mondayStartupField.Size = new System.Drawing.Size( 120, 40 );
             this._mondayStartupField.SpaceWidth = 6;
@@ -829,7 +829,7 @@ namespace Velneto.PM.Views.Setup
             this._mondayShutdownField.CaretWidth = 2;
             this._mondayShutdownField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._mondayShutdownField.ForeColor = System.Drawing.Color.White;
-            this._mondayShutdownField.Location = new System.Drawing.Point( 570, 410 );
+            this._mondayShutdownField.Location = new System.Drawing.Point( 570, 345 );
             this._mondayShutdownField.Name = "_mondayShutdownField";
             this._mondayShutdownField.Size = new System.Drawing.Size( 120, 40 );
             this._mondayShutdownField.SpaceWidth = 6;
@@ -853,7 +853,7 @@ namespace Velneto.PM.Views.Setup
             this._mondayButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._mondayButton.Hilighted = false;
             this._mondayButton.IdentifierForControl = null;
-            this._mondayButton.Location = new System.Drawing.Point( 750, 385 );
+            this._mondayButton.Location = new System.Drawing.Point( 750, 329 );
             this._mondayButton.Name = "_mondayButton";
             this._mondayButton.SecureLogging = false;
             this._mondayButton.Size = new System.Drawing.Size( 79, 79 );
@@ -879,7 +879,7 @@ namespace Velneto.PM.Views.Setup
             this._tuesdayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._tuesdayLabel.ForeColor = System.Drawing.Color.White;
             this._tuesdayLabel.IdentifierForControl = null;
-            this._tuesdayLabel.Location = new System.Drawing.Point( 110, 485 );
+            this._tuesdayLabel.Location = new System.Drawing.Point( 110, 402 );
             this._tuesdayLabel.Name = "_tuesdayLabel";
             this._tuesdayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._tuesdayLabel.StaticContentControl = true;
@@ -905,7 +905,7 @@ namespace Velneto.PM.Views.Setup
             this._tuesdayStartupField.CaretWidth = 2;
             this._tuesdayStartupField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._tuesdayStartupField.ForeColor = System.Drawing.Color.White;
-            this._tuesdayStartupField.Location = new System.Drawing.Point( 330, 500 );
+            this._tuesdayStartupField.Location = new System.Drawing.Point( 330, 417 );
             this._tuesdayStartupField.Name = "_tuesdayStartupField";
             this._tuesdayStartupField.Size = new System.Drawing.Size( 120, 40 );
             this._tuesdayStartupField.SpaceWidth = 6;
@@ -929,7 +929,7 @@ namespace Velneto.PM.Views.Setup
             this._tuesdayShutdownField.CaretWidth = 2;
             this._tuesdayShutdownField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._tuesdayShutdownField.ForeColor = System.Drawing.Color.White;
-            this._tuesdayShutdownField.Location = new System.Drawing.Point( 570, 500 );
+            this._tuesdayShutdownField.Location = new System.Drawing.Point( 570, 417 );
             this._tuesdayShutdownField.Name = "_tuesdayShutdownField";
             this._tuesdayShutdownField.Size = new System.Drawing.Size( 120, 40 );
             this._tuesdayShutdownField.SpaceWidth = 6;
@@ -953,7 +953,7 @@ namespace Velneto.PM.Views.Setup
             this._tuesdayButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._tuesdayButton.Hilighted = false;
             this._tuesdayButton.IdentifierForControl = null;
-            this._tuesdayButton.Location = new System.Drawing.Point( 750, 475 );
+            this._tuesdayButton.Location = new System.Drawing.Point( 750, 401 );
             this._tuesdayButton.Name = "_tuesdayButton";
             this._tuesdayButton.SecureLogging = false;
             this._tuesdayButton.Size = new System.Drawing.Size( 79, 79 );
@@ -979,7 +979,7 @@ namespace Velneto.PM.Views.Setup
             this._wednesdayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._wednesdayLabel.ForeColor = System.Drawing.Color.White;
             this._wednesdayLabel.IdentifierForControl = null;
-            this._wednesdayLabel.Location = new System.Drawing.Point( 110, 575 );
+            this._wednesdayLabel.Location = new System.Drawing.Point( 110, 474 );
             this._wednesdayLabel.Name = "_wednesdayLabel";
             this._wednesdayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._wednesdayLabel.StaticContentControl = true;
@@ -1005,7 +1005,7 @@ namespace Velneto.PM.Views.Setup
             this._wednesdayStartupField.CaretWidth = 2;
             this._wednesdayStartupField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._wednesdayStartupField.ForeColor = System.Drawing.Color.White;
-            this._wednesdayStartupField.Location = new System.Drawing.Point( 330, 590 );
+            this._wednesdayStartupField.Location = new System.Drawing.Point( 330, 489 );
             this._wednesdayStartupField.Name = "_wednesdayStartupField";
             this._wednesdayStartupField.Size = new System.Drawing.Size( 120, 40 );
             this._wednesdayStartupField.SpaceWidth = 6;
@@ -1029,7 +1029,7 @@ namespace Velneto.PM.Views.Setup
             this._wednesdayShutdownField.CaretWidth = 2;
             this._wednesdayShutdownField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._wednesdayShutdownField.ForeColor = System.Drawing.Color.White;
-            this._wednesdayShutdownField.Location = new System.Drawing.Point( 570, 590 );
+            this._wednesdayShutdownField.Location = new System.Drawing.Point( 570, 489 );
             this._wednesdayShutdownField.Name = "_wednesdayShutdownField";
             this._wednesdayShutdownField.Size = new System.Drawing.Size( 120, 40 );
             this._wednesdayShutdownField.SpaceWidth = 6;
@@ -1053,7 +1053,7 @@ namespace Velneto.PM.Views.Setup
             this._wednesdayButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._wednesdayButton.Hilighted = false;
             this._wednesdayButton.IdentifierForControl = null;
-            this._wednesdayButton.Location = new System.Drawing.Point( 750, 565 );
+            this._wednesdayButton.Location = new System.Drawing.Point( 750, 473 );
             this._wednesdayButton.Name = "_wednesdayButton";
             this._wednesdayButton.SecureLogging = false;
             this._wednesdayButton.Size = new System.Drawing.Size( 79, 79 );
@@ -1079,7 +1079,7 @@ namespace Velneto.PM.Views.Setup
             this._thursdayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._thursdayLabel.ForeColor = System.Drawing.Color.White;
             this._thursdayLabel.IdentifierForControl = null;
-            this._thursdayLabel.Location = new System.Drawing.Point( 110, 665 );
+            this._thursdayLabel.Location = new System.Drawing.Point( 110, 546 );
             this._thursdayLabel.Name = "_thursdayLabel";
             this._thursdayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._thursdayLabel.StaticContentControl = true;
@@ -1105,7 +1105,7 @@ namespace Velneto.PM.Views.Setup
             this._thursdayStartupField.CaretWidth = 2;
             this._thursdayStartupField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._thursdayStartupField.ForeColor = System.Drawing.Color.White;
-            this._thursdayStartupField.Location = new System.Drawing.Point( 330, 680 );
+            this._thursdayStartupField.Location = new System.Drawing.Point( 330, 561 );
             this._thursdayStartupField.Name = "_thursdayStartupField";
             this._thursdayStartupField.Size = new System.Drawing.Size( 120, 40 );
             this._thursdayStartupField.SpaceWidth = 6;
@@ -1129,7 +1129,7 @@ namespace Velneto.PM.Views.Setup
             this._thursdayShutdownField.CaretWidth = 2;
             this._thursdayShutdownField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._thursdayShutdownField.ForeColor = System.Drawing.Color.White;
-            this._thursdayShutdownField.Location = new System.Drawing.Point( 570, 680 );
+            this._thursdayShutdownField.Location = new System.Drawing.Point( 570, 561 );
             this._thursdayShutdownField.Name = "_thursdayShutdownField";
             this._thursdayShutdownField.Size = new System.Drawing.Size( 120, 40 );
             this._thursdayShutdownField.SpaceWidth = 6;
@@ -1153,7 +1153,7 @@ namespace Velneto.PM.Views.Setup
             this._thursdayButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._thursdayButton.Hilighted = false;
             this._thursdayButton.IdentifierForControl = null;
-            this._thursdayButton.Location = new System.Drawing.Point( 750, 655 );
+            this._thursdayButton.Location = new System.Drawing.Point( 750, 545 );
             this._thursdayButton.Name = "_thursdayButton";
             this._thursdayButton.SecureLogging = false;
             this._thursdayButton.Size = new System.Drawing.Size( 79, 79 );
@@ -1179,7 +1179,7 @@ namespace Velneto.PM.Views.Setup
             this._fridayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._fridayLabel.ForeColor = System.Drawing.Color.White;
             this._fridayLabel.IdentifierForControl = null;
-            this._fridayLabel.Location = new System.Drawing.Point( 110, 755 );
+            this._fridayLabel.Location = new System.Drawing.Point( 110, 618 );
             this._fridayLabel.Name = "_fridayLabel";
             this._fridayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._fridayLabel.StaticContentControl = true;
@@ -1205,7 +1205,7 @@ namespace Velneto.PM.Views.Setup
             this._fridayStartupField.CaretWidth = 2;
             this._fridayStartupField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._fridayStartupField.ForeColor = System.Drawing.Color.White;
-            this._fridayStartupField.Location = new System.Drawing.Point( 330, 770 );
+            this._fridayStartupField.Location = new System.Drawing.Point( 330, 633 );
             this._fridayStartupField.Name = "_fridayStartupField";
             this._fridayStartupField.Size = new System.Drawing.Size( 120, 40 );
             this._fridayStartupField.SpaceWidth = 6;
@@ -1229,7 +1229,7 @@ namespace Velneto.PM.Views.Setup
             this._fridayShutdownField.CaretWidth = 2;
             this._fridayShutdownField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._fridayShutdownField.ForeColor = System.Drawing.Color.White;
-            this._fridayShutdownField.Location = new System.Drawing.Point( 570, 770 );
+            this._fridayShutdownField.Location = new System.Drawing.Point( 570, 633 );
             this._fridayShutdownField.Name = "_fridayShutdownField";
             this._fridayShutdownField.Size = new System.Drawing.Size( 120, 40 );
             this._fridayShutdownField.SpaceWidth = 6;
@@ -1253,7 +1253,7 @@ namespace Velneto.PM.Views.Setup
             this._fridayButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._fridayButton.Hilighted = false;
             this._fridayButton.IdentifierForControl = null;
-            this._fridayButton.Location = new System.Drawing.Point( 750, 745 );
+            this._fridayButton.Location = new System.Drawing.Point( 750, 617 );
             this._fridayButton.Name = "_fridayButton";
             this._fridayButton.SecureLogging = false;
             this._fridayButton.Size = new System.Drawing.Size( 79, 79 );
@@ -1279,7 +1279,7 @@ namespace Velneto.PM.Views.Setup
             this._saturdayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._saturdayLabel.ForeColor = System.Drawing.Color.White;
             this._saturdayLabel.IdentifierForControl = null;
-            this._saturdayLabel.Location = new System.Drawing.Point( 110, 845 );
+            this._saturdayLabel.Location = new System.Drawing.Point( 110, 690 );
             this._saturdayLabel.Name = "_saturdayLabel";
             this._saturdayLabel.Size = new System.Drawing.Size( 200, 70 );
             this._saturdayLabel.StaticContentControl = true;
@@ -1305,7 +1305,7 @@ namespace Velneto.PM.Views.Setup
             this._saturdayStartupField.CaretWidth = 2;
             this._saturdayStartupField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._saturdayStartupField.ForeColor = System.Drawing.Color.White;
-            this._saturdayStartupField.Location = new System.Drawing.Point( 330, 860 );
+            this._saturdayStartupField.Location = new System.Drawing.Point( 330, 705 );
             this._saturdayStartupField.Name = "_saturdayStartupField";
             this._saturdayStartupField.Size = new System.Drawing.Size( 120, 40 );
             this._saturdayStartupField.SpaceWidth = 6;
@@ -1329,7 +1329,7 @@ namespace Velneto.PM.Views.Setup
             this._saturdayShutdownField.CaretWidth = 2;
             this._saturdayShutdownField.DatabaseKey = "Setup.TextFieldSmallUp";
             this._saturdayShutdownField.ForeColor = System.Drawing.Color.White;
-            this._saturdayShutdownField.Location = new System.Drawing.Point( 570, 860 );
+            this._saturdayShutdownField.Location = new System.Drawing.Point( 570, 705 );
             this._saturdayShutdownField.Name = "_saturdayShutdownField";
             this._saturdayShutdownField.Size = new System.Drawing.Size( 120, 40 );
             this._saturdayShutdownField.SpaceWidth = 6;
@@ -1353,7 +1353,7 @@ namespace Velneto.PM.Views.Setup
             this._saturdayButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._saturdayButton.Hilighted = false;
             this._saturdayButton.IdentifierForControl = null;
-            this._saturdayButton.Location = new System.Drawing.Point( 750, 835 );
+            this._saturdayButton.Location = new System.Drawing.Point( 750, 689 );
             this._saturdayButton.Name = "_saturdayButton";
             this._saturdayButton.SecureLogging = false;
             this._saturdayButton.Size = new System.Drawing.Size( 79, 79 );
@@ -1379,9 +1379,9 @@ namespace Velneto.PM.Views.Setup
             this._clockLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Standard;
             this._clockLabel.ForeColor = System.Drawing.Color.White;
             this._clockLabel.IdentifierForControl = null;
-            this._clockLabel.Location = new System.Drawing.Point( 1160, 200 );
+            this._clockLabel.Location = new System.Drawing.Point( 850, 270 );
             this._clockLabel.Name = "_clockLabel";
-            this._clockLabel.Size = new System.Drawing.Size( 200, 70 );
+            this._clockLabel.Size = new System.Drawing.Size( 170, 50 );
             this._clockLabel.StaticContentControl = true;
             this._clockLabel.TabIndex = 27;
             this._clockLabel.Text = "Clock";
@@ -1403,7 +1403,7 @@ namespace Velneto.PM.Views.Setup
             this._twelveHourButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Buttons;
             this._twelveHourButton.Hilighted = false;
             this._twelveHourButton.IdentifierForControl = null;
-            this._twelveHourButton.Location = new System.Drawing.Point( 1160, 310 );
+            this._twelveHourButton.Location = new System.Drawing.Point( 850, 330 );
             this._twelveHourButton.Name = "_twelveHourButton";
             this._twelveHourButton.SecureLogging = false;
             this._twelveHourButton.Size = new System.Drawing.Size( 62, 62 );
@@ -1427,9 +1427,9 @@ namespace Velneto.PM.Views.Setup
             this._twelveHourLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._twelveHourLabel.ForeColor = System.Drawing.Color.White;
             this._twelveHourLabel.IdentifierForControl = null;
-            this._twelveHourLabel.Location = new System.Drawing.Point( 1240, 310 );
+            this._twelveHourLabel.Location = new System.Drawing.Point( 920, 330 );
             this._twelveHourLabel.Name = "_twelveHourLabel";
-            this._twelveHourLabel.Size = new System.Drawing.Size( 200, 62 );
+            this._twelveHourLabel.Size = new System.Drawing.Size( 100, 62 );
             this._twelveHourLabel.StaticContentControl = true;
             this._twelveHourLabel.TabIndex = 31;
             this._twelveHourLabel.Text = "12 Hour";
@@ -1451,7 +1451,7 @@ namespace Velneto.PM.Views.Setup
             this._twentyFourHourButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Buttons;
             this._twentyFourHourButton.Hilighted = false;
             this._twentyFourHourButton.IdentifierForControl = null;
-            this._twentyFourHourButton.Location = new System.Drawing.Point( 1160, 400 );
+            this._twentyFourHourButton.Location = new System.Drawing.Point( 850, 410 );
             this._twentyFourHourButton.Name = "_twentyFourHourButton";
             this._twentyFourHourButton.SecureLogging = false;
             this._twentyFourHourButton.Size = new System.Drawing.Size( 62, 62 );
@@ -1475,9 +1475,9 @@ namespace Velneto.PM.Views.Setup
             this._twentyFourHourLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Section;
             this._twentyFourHourLabel.ForeColor = System.Drawing.Color.White;
             this._twentyFourHourLabel.IdentifierForControl = null;
-            this._twentyFourHourLabel.Location = new System.Drawing.Point( 1240, 400 );
+            this._twentyFourHourLabel.Location = new System.Drawing.Point( 920, 410 );
             this._twentyFourHourLabel.Name = "_twentyFourHourLabel";
-            this._twentyFourHourLabel.Size = new System.Drawing.Size( 200, 62 );
+            this._twentyFourHourLabel.Size = new System.Drawing.Size( 100, 62 );
             this._twentyFourHourLabel.StaticContentControl = true;
             this._twentyFourHourLabel.TabIndex = 31;
             this._twentyFourHourLabel.Text = "24 Hour";
@@ -1502,10 +1502,10 @@ namespace Velneto.PM.Views.Setup
             this._enableSleepMode.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Menus;
             this._enableSleepMode.Hilighted = true;
             this._enableSleepMode.IdentifierForControl = null;
-            this._enableSleepMode.Location = new System.Drawing.Point( 50, 950 );
+            this._enableSleepMode.Location = new System.Drawing.Point( 850, 490 );
             this._enableSleepMode.Name = "_enableSleepMode";
             this._enableSleepMode.SecureLogging = false;
-            this._enableSleepMode.Size = new System.Drawing.Size( 1000, 70 );
+            this._enableSleepMode.Size = new System.Drawing.Size( 170, 70 );
             this._enableSleepMode.StaticContentControl = true;
             this._enableSleepMode.TabIndex = 30;
             this._enableSleepMode.Text = "_enableOutputOnly";

@@ -122,7 +122,7 @@ namespace Velneto.PM.Views.Setup
 			this.buttonVolumeLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Label;
 			this.buttonVolumeLabel.ForeColor = System.Drawing.Color.White;
 			this.buttonVolumeLabel.IdentifierForControl = null;
-			this.buttonVolumeLabel.Location = new System.Drawing.Point(15, 144);
+			this.buttonVolumeLabel.Location = new System.Drawing.Point(15, 284);
 			this.buttonVolumeLabel.Name = "buttonVolumeLabel";
 			this.buttonVolumeLabel.Size = new System.Drawing.Size(148, 120);
 			this.buttonVolumeLabel.StaticContentControl = true;
@@ -146,7 +146,7 @@ namespace Velneto.PM.Views.Setup
 			this.masterVolumeLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Label;
 			this.masterVolumeLabel.ForeColor = System.Drawing.Color.White;
 			this.masterVolumeLabel.IdentifierForControl = null;
-			this.masterVolumeLabel.Location = new System.Drawing.Point(15, 284);
+			this.masterVolumeLabel.Location = new System.Drawing.Point(15, 424);
 			this.masterVolumeLabel.Name = "masterVolumeLabel";
 			this.masterVolumeLabel.Size = new System.Drawing.Size(148, 120);
 			this.masterVolumeLabel.StaticContentControl = true;
@@ -171,7 +171,7 @@ namespace Velneto.PM.Views.Setup
 			this.masterVolTracker.IdentifierForControl = null;
 			this.masterVolTracker.KnobKey = "FormSetupVolume.VolScrub";
 			this.masterVolTracker.LocalizedCoordsLanguage = "";
-			this.masterVolTracker.Location = new System.Drawing.Point(167, 312);
+			this.masterVolTracker.Location = new System.Drawing.Point(167, 452);
 			this.masterVolTracker.Maximum = 100;
 			this.masterVolTracker.Minimum = 0;
 			this.masterVolTracker.Name = "masterVolTracker";
@@ -192,13 +192,13 @@ namespace Velneto.PM.Views.Setup
 			this.buttonTracker.IdentifierForControl = null;
 			this.buttonTracker.KnobKey = "FormSetupVolume.VolScrub";
 			this.buttonTracker.LocalizedCoordsLanguage = "";
-			this.buttonTracker.Location = new System.Drawing.Point(167, 172);
+			this.buttonTracker.Location = new System.Drawing.Point(167, 312);
 			this.buttonTracker.Maximum = 100;
 			this.buttonTracker.Minimum = 0;
 			this.buttonTracker.Name = "buttonTracker";
 			this.buttonTracker.PositionTextBackgroundVisible = true;
 			this.buttonTracker.PositionTextBorderVisible = true;
-			this.buttonTracker.Size = new System.Drawing.Size(710, 64);
+			this.buttonTracker.Size = new System.Drawing.Size(680, 64);
 			this.buttonTracker.StaticContentControl = true;
 			this.buttonTracker.TabIndex = 9;
 			this.buttonTracker.Value = 100;
@@ -213,7 +213,7 @@ namespace Velneto.PM.Views.Setup
 			this.btnClickTestButton.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Label;
 			this.btnClickTestButton.Hilighted = false;
 			this.btnClickTestButton.IdentifierForControl = null;
-			this.btnClickTestButton.Location = new System.Drawing.Point(893, 162);
+			this.btnClickTestButton.Location = new System.Drawing.Point(860, 302);
 			this.btnClickTestButton.Name = "btnClickTestButton";
 			this.btnClickTestButton.SecureLogging = false;
 			this.btnClickTestButton.Size = new System.Drawing.Size(150, 132);

@@ -127,9 +127,9 @@ namespace Velneto.PM.Views.Setup
 			this.currentSetupPasswordLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.currentSetupPasswordLabel.ForeColor = Color.White;
 			this.currentSetupPasswordLabel.IdentifierForControl = null;
-			this.currentSetupPasswordLabel.Location = new Point(469, 226);
+			this.currentSetupPasswordLabel.Location = new Point(86, 226);
 			this.currentSetupPasswordLabel.Name = "currentSetupPasswordLabel";
-			this.currentSetupPasswordLabel.Size = new Size(444, 28);
+			this.currentSetupPasswordLabel.Size = new Size(374, 28);
 			this.currentSetupPasswordLabel.StaticContentControl = true;
 			this.currentSetupPasswordLabel.TabIndex = 3;
 			this.currentSetupPasswordLabel.Text = "Current Password";
@@ -151,9 +151,9 @@ namespace Velneto.PM.Views.Setup
 			this.currentPrintPasswordLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.currentPrintPasswordLabel.ForeColor = Color.White;
 			this.currentPrintPasswordLabel.IdentifierForControl = null;
-			this.currentPrintPasswordLabel.Location = new Point(469, 503);
+			this.currentPrintPasswordLabel.Location = new Point(86, 503);
 			this.currentPrintPasswordLabel.Name = "currentPrintPasswordLabel";
-			this.currentPrintPasswordLabel.Size = new Size(444, 28);
+			this.currentPrintPasswordLabel.Size = new Size(374, 28);
 			this.currentPrintPasswordLabel.StaticContentControl = true;
 			this.currentPrintPasswordLabel.TabIndex = 3;
 			this.currentPrintPasswordLabel.Text = "Current Password";
@@ -174,7 +174,7 @@ namespace Velneto.PM.Views.Setup
 			this.keyboardButton.FontCategory = TextCategory.Device_Button;
 			this.keyboardButton.Hilighted = false;
 			this.keyboardButton.IdentifierForControl = null;
-			this.keyboardButton.Location = new Point(727, 260);
+			this.keyboardButton.Location = new Point(344, 260);
 			this.keyboardButton.Name = "keyboardButton";
 			this.keyboardButton.SecureLogging = false;
 			this.keyboardButton.Size = new Size(79, 79);
@@ -199,7 +199,7 @@ namespace Velneto.PM.Views.Setup
 			this.keyboardButton2.FontCategory = TextCategory.Device_Button;
 			this.keyboardButton2.Hilighted = false;
 			this.keyboardButton2.IdentifierForControl = null;
-			this.keyboardButton2.Location = new Point(727, 538);
+			this.keyboardButton2.Location = new Point(344, 538);
 			this.keyboardButton2.Name = "keyboardButton2";
 			this.keyboardButton2.SecureLogging = false;
 			this.keyboardButton2.Size = new Size(79, 79);
@@ -221,7 +221,7 @@ namespace Velneto.PM.Views.Setup
 			// currentSetupPassword
 			// 
 			this.currentSetupPassword.Font = new Font("Arial Unicode MS", 18F, FontStyle.Bold);
-			this.currentSetupPassword.Location = new Point(473, 275);
+			this.currentSetupPassword.Location = new Point(90, 275);
 			this.currentSetupPassword.Name = "currentSetupPassword";
 			this.currentSetupPassword.Size = new Size(138, 40);
 			this.currentSetupPassword.TabIndex = 7;
@@ -231,7 +231,7 @@ namespace Velneto.PM.Views.Setup
 			// currentPrintPassword
 			// 
 			this.currentPrintPassword.Font = new Font("Arial Unicode MS", 18F, FontStyle.Bold);
-			this.currentPrintPassword.Location = new Point(473, 553);
+			this.currentPrintPassword.Location = new Point(90, 553);
 			this.currentPrintPassword.Name = "currentPrintPassword";
 			this.currentPrintPassword.Size = new Size(138, 40);
 			this.currentPrintPassword.TabIndex = 7;
@@ -240,9 +240,9 @@ namespace Velneto.PM.Views.Setup
 			// borderPanel1
 			// 
 			this.borderPanel1.DatabaseKey = "Setup.HorizontalLine";
-			this.borderPanel1.Location = new Point(379, 371);
+			this.borderPanel1.Location = new Point(20, 371);
 			this.borderPanel1.Name = "borderPanel1";
-			this.borderPanel1.Size = new Size(649, 3);
+			this.borderPanel1.Size = new Size(440, 3);
 			this.borderPanel1.TabIndex = 9;
 			// 
 			// enableSetupPasswordBtnLabel
@@ -254,10 +254,10 @@ namespace Velneto.PM.Views.Setup
 			this.enableSetupPasswordBtnLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.enableSetupPasswordBtnLabel.Hilighted = false;
 			this.enableSetupPasswordBtnLabel.IdentifierForControl = null;
-			this.enableSetupPasswordBtnLabel.Location = new Point(403, 145);
+			this.enableSetupPasswordBtnLabel.Location = new Point(20, 145);
 			this.enableSetupPasswordBtnLabel.Name = "enableSetupPasswordBtnLabel";
 			this.enableSetupPasswordBtnLabel.SecureLogging = false;
-			this.enableSetupPasswordBtnLabel.Size = new Size(578, 65);
+			this.enableSetupPasswordBtnLabel.Size = new Size(440, 65);
 			this.enableSetupPasswordBtnLabel.StaticContentControl = true;
 			this.enableSetupPasswordBtnLabel.TabIndex = 85;
 			this.enableSetupPasswordBtnLabel.Text = "setting1TogBtn";
@@ -283,10 +283,10 @@ namespace Velneto.PM.Views.Setup
 			this.enablePrintPasswordBtnLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.enablePrintPasswordBtnLabel.Hilighted = false;
 			this.enablePrintPasswordBtnLabel.IdentifierForControl = null;
-			this.enablePrintPasswordBtnLabel.Location = new Point(403, 412);
+			this.enablePrintPasswordBtnLabel.Location = new Point(20, 412);
 			this.enablePrintPasswordBtnLabel.Name = "enablePrintPasswordBtnLabel";
 			this.enablePrintPasswordBtnLabel.SecureLogging = false;
-			this.enablePrintPasswordBtnLabel.Size = new Size(578, 65);
+			this.enablePrintPasswordBtnLabel.Size = new Size(440, 65);
 			this.enablePrintPasswordBtnLabel.StaticContentControl = true;
 			this.enablePrintPasswordBtnLabel.TabIndex = 86;
 			this.enablePrintPasswordBtnLabel.Text = "setting1TogBtn";
@@ -312,10 +312,10 @@ namespace Velneto.PM.Views.Setup
 			this.printKioskBtnLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.printKioskBtnLabel.Hilighted = false;
 			this.printKioskBtnLabel.IdentifierForControl = null;
-			this.printKioskBtnLabel.Location = new Point(482, 682);
+			this.printKioskBtnLabel.Location = new Point(480, 400);
 			this.printKioskBtnLabel.Name = "printKioskBtnLabel";
 			this.printKioskBtnLabel.SecureLogging = false;
-			this.printKioskBtnLabel.Size = new Size(578, 65);
+			this.printKioskBtnLabel.Size = new Size(530, 65);
 			this.printKioskBtnLabel.StaticContentControl = true;
 			this.printKioskBtnLabel.TabIndex = 87;
 			this.printKioskBtnLabel.Text = "setting1TogBtn";
@@ -341,10 +341,10 @@ namespace Velneto.PM.Views.Setup
 			this.printLabBtnLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.printLabBtnLabel.Hilighted = false;
 			this.printLabBtnLabel.IdentifierForControl = null;
-			this.printLabBtnLabel.Location = new Point(482, 782);
+			this.printLabBtnLabel.Location = new Point(480, 480);
 			this.printLabBtnLabel.Name = "printLabBtnLabel";
 			this.printLabBtnLabel.SecureLogging = false;
-			this.printLabBtnLabel.Size = new Size(578, 65);
+			this.printLabBtnLabel.Size = new Size(530, 65);
 			this.printLabBtnLabel.StaticContentControl = true;
 			this.printLabBtnLabel.TabIndex = 88;
 			this.printLabBtnLabel.Text = "setting1TogBtn";
@@ -370,10 +370,10 @@ namespace Velneto.PM.Views.Setup
 			this.printQueueMgrBtnLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.printQueueMgrBtnLabel.Hilighted = false;
 			this.printQueueMgrBtnLabel.IdentifierForControl = null;
-			this.printQueueMgrBtnLabel.Location = new Point(482, 883);
+			this.printQueueMgrBtnLabel.Location = new Point(480, 560);
 			this.printQueueMgrBtnLabel.Name = "printQueueMgrBtnLabel";
 			this.printQueueMgrBtnLabel.SecureLogging = false;
-			this.printQueueMgrBtnLabel.Size = new Size(578, 65);
+			this.printQueueMgrBtnLabel.Size = new Size(530, 65);
 			this.printQueueMgrBtnLabel.StaticContentControl = true;
 			this.printQueueMgrBtnLabel.TabIndex = 89;
 			this.printQueueMgrBtnLabel.Text = "setting1TogBtn";
@@ -399,10 +399,10 @@ namespace Velneto.PM.Views.Setup
 			this.printThresholdBySLBtnLabel.FontCategory = TextCategory.Kiosk_UI;
 			this.printThresholdBySLBtnLabel.Hilighted = false;
 			this.printThresholdBySLBtnLabel.IdentifierForControl = null;
-			this.printThresholdBySLBtnLabel.Location = new Point(482, 979);
+			this.printThresholdBySLBtnLabel.Location = new Point(480, 640);
 			this.printThresholdBySLBtnLabel.Name = "printThresholdBySLBtnLabel";
 			this.printThresholdBySLBtnLabel.SecureLogging = false;
-			this.printThresholdBySLBtnLabel.Size = new Size(578, 65);
+			this.printThresholdBySLBtnLabel.Size = new Size(530, 65);
 			this.printThresholdBySLBtnLabel.StaticContentControl = true;
 			this.printThresholdBySLBtnLabel.TabIndex = 90;
 			this.printThresholdBySLBtnLabel.Text = "setting1TogBtn";

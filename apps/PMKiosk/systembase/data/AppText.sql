@@ -301,8 +301,13 @@ INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.TaskListButton2Label', 'Hol
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.TaskListButton3Label', 'Timed release');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.TaskListButton4Label', 'Delete');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.TaskListHeading', 'Tasks');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.Message', 'Touch orders to select them, then a task.');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.OrderRange', 'Orders {0} to {1} of {2}');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.OrdersSelected', '{0} selected');
 INSERT INTO [Messages] VALUES ('Common.DeselectAll', 'Deselect all');
 INSERT INTO [Messages] VALUES ('Common.SelectAll', 'Select all');
+INSERT INTO [Messages] VALUES ('Common.PreviousPage', 'Previous');
+INSERT INTO [Messages] VALUES ('Common.NextPage', 'Next');
 INSERT INTO [Messages] VALUES ('FormOmOrderDetails.PrintsCompleted', 'Prints completed');
 INSERT INTO [Messages] VALUES ('FormOmCompletedOrders.ResendButtonLabel', 'Resend');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.ChangeLayout', 'Change layout');
@@ -784,6 +789,11 @@ INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.HubSetup', 'Hub setup');
 INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.HubValidateRequired', 'Check the hub first.');
 INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.LocalStoreAudit', 'This store''s audit');
 INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.ValidatedHubInfo', 'The hub is checked.');
+INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.CONNECTION_FAILURE', 'The hub could not be reached.');
+INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.INVALID_RETAILER_ID', 'Enter the hub''s retailer ID.');
+INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.UNRECOGNIZED_RETAILER_ID', 'The hub retailer ID is not known.');
+INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.INVALID_STORE_ID', 'Enter the hub''s store ID.');
+INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.UNRECOGNIZED_STORE_ID', 'The hub store ID is not known.');
 INSERT INTO [Messages] VALUES ('Setup.VerifyPrevious', 'Go back without saving?');
 -- Issue 49 item 7: the Prints path's no-pictures message and its Check media button (FormProgressCheckForImages:
 -- the progress context CHECKFORIMAGES of ControllerCheckForImages, .Failure.<error>), and the check's progress texts.

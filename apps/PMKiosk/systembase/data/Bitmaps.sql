@@ -167,6 +167,8 @@ INSERT INTO [Messages] VALUES ('OrderManagement.VendorInfo', '{system-base}\grap
 INSERT INTO [Messages] VALUES ('Pricing.FieldMedNotSelected', '{system-base}\graphics\Placeholder\Field-218x43.png');
 INSERT INTO [Messages] VALUES ('Pricing.LayoutPanel2', '{system-base}\graphics\Placeholder\Panel-660x274.png');
 INSERT INTO [Messages] VALUES ('Setup.4ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-312x277.png');
+INSERT INTO [Messages] VALUES ('Setup.5ColumnTitles', '{system-base}\graphics\Placeholder\Panel-786x52.png');
+INSERT INTO [Messages] VALUES ('Setup.6ButtonThinPlatform', '{system-base}\graphics\Placeholder\Panel-204x441.png');
 INSERT INTO [Messages] VALUES ('Setup.HorizontalLine', '{system-base}\graphics\Placeholder\Blank-360x3.png');
 INSERT INTO [Messages] VALUES ('Setup.LongTextField.DarkGray', '{system-base}\graphics\Placeholder\Panel-470x41.png');
 INSERT INTO [Messages] VALUES ('Setup.OneButtonPlatform2', '{system-base}\graphics\Placeholder\Panel-320x310.png');

@@ -182,7 +182,7 @@ namespace Velneto.PM.Views.HubAndSpoke
 			this.validateLabel.DatabaseKey = "Setup.HubAndSpoke.HubValidate";
 			this.validateLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.validateLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ParentMessageText;
-			this.validateLabel.ForeColor = System.Drawing.Color.Transparent;
+			this.validateLabel.ForeColor = System.Drawing.Color.White;
 			this.validateLabel.IdentifierForControl = null;
 			this.validateLabel.Location = new System.Drawing.Point(546, 324);
 			this.validateLabel.Name = "validateLabel";
@@ -202,11 +202,11 @@ namespace Velneto.PM.Views.HubAndSpoke
 			// 
 			// label1
 			// 
-			this.label1.BackColor = System.Drawing.SystemColors.ControlLightLight;
+			this.label1.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.label1.DatabaseKey = "Setup.HubAndSpoke.HubStoreID";
 			this.label1.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.label1.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ParentMessageText;
-			this.label1.ForeColor = System.Drawing.Color.Transparent;
+			this.label1.ForeColor = System.Drawing.Color.White;
 			this.label1.IdentifierForControl = null;
 			this.label1.Location = new System.Drawing.Point(52, 304);
 			this.label1.Name = "label1";
@@ -231,7 +231,7 @@ namespace Velneto.PM.Views.HubAndSpoke
 			this.label0.DatabaseKey = "Setup.HubAndSpoke.HubRetailerID";
 			this.label0.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.label0.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ParentMessageText;
-			this.label0.ForeColor = System.Drawing.Color.Transparent;
+			this.label0.ForeColor = System.Drawing.Color.White;
 			this.label0.IdentifierForControl = null;
 			this.label0.Location = new System.Drawing.Point(52, 200);
 			this.label0.Name = "label0";
@@ -397,7 +397,7 @@ namespace Velneto.PM.Views.HubAndSpoke
 			// 
 			// localStoreInfoTitleLabel
 			// 
-			this.localStoreInfoTitleLabel.BackColor = System.Drawing.SystemColors.ControlLightLight;
+			this.localStoreInfoTitleLabel.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.localStoreInfoTitleLabel.DatabaseKey = "Setup.HubAndSpoke.LocalStoreInfo";
 			this.localStoreInfoTitleLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.localStoreInfoTitleLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ParentMessageText;
@@ -426,7 +426,7 @@ namespace Velneto.PM.Views.HubAndSpoke
 			this.localStoreInfoLabel.DatabaseKey = "";
 			this.localStoreInfoLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.localStoreInfoLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ParentMessageTextReversed;
-			this.localStoreInfoLabel.ForeColor = System.Drawing.Color.Transparent;
+			this.localStoreInfoLabel.ForeColor = System.Drawing.Color.White;
 			this.localStoreInfoLabel.IdentifierForControl = null;
 			this.localStoreInfoLabel.Location = new System.Drawing.Point(378, 457);
 			this.localStoreInfoLabel.Name = "localStoreInfoLabel";
@@ -446,7 +446,7 @@ namespace Velneto.PM.Views.HubAndSpoke
 			// 
 			// hubStoreInfoTitleLabel
 			// 
-			this.hubStoreInfoTitleLabel.BackColor = System.Drawing.SystemColors.ControlLightLight;
+			this.hubStoreInfoTitleLabel.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.hubStoreInfoTitleLabel.DatabaseKey = "Setup.HubAndSpoke.HubStoreInfo";
 			this.hubStoreInfoTitleLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.hubStoreInfoTitleLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ParentMessageText;
@@ -471,7 +471,7 @@ namespace Velneto.PM.Views.HubAndSpoke
 			// 
 			// hubStoreInfoLabel
 			// 
-			this.hubStoreInfoLabel.BackColor = System.Drawing.SystemColors.ControlLightLight;
+			this.hubStoreInfoLabel.BackColor = System.Drawing.SystemColors.ControlLight;
 			this.hubStoreInfoLabel.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.hubStoreInfoLabel.DatabaseKey = "";
 			this.hubStoreInfoLabel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));

@@ -597,9 +597,9 @@ namespace Velneto.PM.Views.Setup
             // pagingPanel
             // 
             this.pagingPanel.DatabaseKey = "Setup.ShortArrowBar";
-            this.pagingPanel.Location = new System.Drawing.Point(15, 856);
+            this.pagingPanel.Location = new System.Drawing.Point(15, 700);
             this.pagingPanel.Name = "pagingPanel";
-            this.pagingPanel.Size = new System.Drawing.Size(898, 68);
+            this.pagingPanel.Size = new System.Drawing.Size(690, 60);
             this.pagingPanel.TabIndex = 2;
             this.pagingPanel.TabStop = false;
             // 
@@ -610,7 +610,7 @@ namespace Velneto.PM.Views.Setup
             this.noneAvailLabel.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(0));
             this.noneAvailLabel.ForeColor = System.Drawing.Color.Black;
             this.noneAvailLabel.IdentifierForControl = null;
-            this.noneAvailLabel.Location = new System.Drawing.Point(479, 423);
+            this.noneAvailLabel.Location = new System.Drawing.Point(160, 300);
             this.noneAvailLabel.Name = "noneAvailLabel";
             this.noneAvailLabel.Size = new System.Drawing.Size(400, 100);
             this.noneAvailLabel.StaticContentControl = true;
@@ -636,10 +636,10 @@ namespace Velneto.PM.Views.Setup
             this.setting1TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting1TogBtn.Hilighted = true;
             this.setting1TogBtn.IdentifierForControl = null;
-            this.setting1TogBtn.Location = new System.Drawing.Point(284, 179);
+            this.setting1TogBtn.Location = new System.Drawing.Point(20, 100);
             this.setting1TogBtn.Name = "setting1TogBtn";
             this.setting1TogBtn.SecureLogging = false;
-            this.setting1TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting1TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting1TogBtn.StaticContentControl = true;
             this.setting1TogBtn.TabIndex = 84;
             this.setting1TogBtn.Text = "setting1TogBtn";
@@ -665,10 +665,10 @@ namespace Velneto.PM.Views.Setup
             this.setting2TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting2TogBtn.Hilighted = true;
             this.setting2TogBtn.IdentifierForControl = null;
-            this.setting2TogBtn.Location = new System.Drawing.Point(284, 280);
+            this.setting2TogBtn.Location = new System.Drawing.Point(20, 175);
             this.setting2TogBtn.Name = "setting2TogBtn";
             this.setting2TogBtn.SecureLogging = false;
-            this.setting2TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting2TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting2TogBtn.StaticContentControl = true;
             this.setting2TogBtn.TabIndex = 84;
             this.setting2TogBtn.Text = "setting2TogBtn";
@@ -694,10 +694,10 @@ namespace Velneto.PM.Views.Setup
             this.setting3TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting3TogBtn.Hilighted = true;
             this.setting3TogBtn.IdentifierForControl = null;
-            this.setting3TogBtn.Location = new System.Drawing.Point(284, 381);
+            this.setting3TogBtn.Location = new System.Drawing.Point(20, 250);
             this.setting3TogBtn.Name = "setting3TogBtn";
             this.setting3TogBtn.SecureLogging = false;
-            this.setting3TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting3TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting3TogBtn.StaticContentControl = true;
             this.setting3TogBtn.TabIndex = 84;
             this.setting3TogBtn.Text = "setting3TogBtn";
@@ -723,10 +723,10 @@ namespace Velneto.PM.Views.Setup
             this.setting4TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting4TogBtn.Hilighted = true;
             this.setting4TogBtn.IdentifierForControl = null;
-            this.setting4TogBtn.Location = new System.Drawing.Point(284, 482);
+            this.setting4TogBtn.Location = new System.Drawing.Point(20, 325);
             this.setting4TogBtn.Name = "setting4TogBtn";
             this.setting4TogBtn.SecureLogging = false;
-            this.setting4TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting4TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting4TogBtn.StaticContentControl = true;
             this.setting4TogBtn.TabIndex = 84;
             this.setting4TogBtn.Text = "setting4TogBtn";
@@ -752,10 +752,10 @@ namespace Velneto.PM.Views.Setup
             this.setting5TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting5TogBtn.Hilighted = true;
             this.setting5TogBtn.IdentifierForControl = null;
-            this.setting5TogBtn.Location = new System.Drawing.Point(284, 583);
+            this.setting5TogBtn.Location = new System.Drawing.Point(20, 400);
             this.setting5TogBtn.Name = "setting5TogBtn";
             this.setting5TogBtn.SecureLogging = false;
-            this.setting5TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting5TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting5TogBtn.StaticContentControl = true;
             this.setting5TogBtn.TabIndex = 84;
             this.setting5TogBtn.Text = "setting5TogBtn";
@@ -781,10 +781,10 @@ namespace Velneto.PM.Views.Setup
             this.setting6TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting6TogBtn.Hilighted = true;
             this.setting6TogBtn.IdentifierForControl = null;
-            this.setting6TogBtn.Location = new System.Drawing.Point(284, 684);
+            this.setting6TogBtn.Location = new System.Drawing.Point(20, 475);
             this.setting6TogBtn.Name = "setting6TogBtn";
             this.setting6TogBtn.SecureLogging = false;
-            this.setting6TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting6TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting6TogBtn.StaticContentControl = true;
             this.setting6TogBtn.TabIndex = 84;
             this.setting6TogBtn.Text = "setting6TogBtn";
@@ -810,10 +810,10 @@ namespace Velneto.PM.Views.Setup
             this.setting7TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting7TogBtn.Hilighted = true;
             this.setting7TogBtn.IdentifierForControl = null;
-            this.setting7TogBtn.Location = new System.Drawing.Point(284, 785);
+            this.setting7TogBtn.Location = new System.Drawing.Point(20, 550);
             this.setting7TogBtn.Name = "setting7TogBtn";
             this.setting7TogBtn.SecureLogging = false;
-            this.setting7TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting7TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting7TogBtn.StaticContentControl = true;
             this.setting7TogBtn.TabIndex = 84;
             this.setting7TogBtn.Text = "setting7TogBtn";
@@ -839,10 +839,10 @@ namespace Velneto.PM.Views.Setup
             this.setting8TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting8TogBtn.Hilighted = true;
             this.setting8TogBtn.IdentifierForControl = null;
-            this.setting8TogBtn.Location = new System.Drawing.Point(737, 179);
+            this.setting8TogBtn.Location = new System.Drawing.Point(370, 100);
             this.setting8TogBtn.Name = "setting8TogBtn";
             this.setting8TogBtn.SecureLogging = false;
-            this.setting8TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting8TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting8TogBtn.StaticContentControl = true;
             this.setting8TogBtn.TabIndex = 84;
             this.setting8TogBtn.Text = "setting8TogBtn";
@@ -868,10 +868,10 @@ namespace Velneto.PM.Views.Setup
             this.setting9TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting9TogBtn.Hilighted = true;
             this.setting9TogBtn.IdentifierForControl = null;
-            this.setting9TogBtn.Location = new System.Drawing.Point(737, 280);
+            this.setting9TogBtn.Location = new System.Drawing.Point(370, 175);
             this.setting9TogBtn.Name = "setting9TogBtn";
             this.setting9TogBtn.SecureLogging = false;
-            this.setting9TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting9TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting9TogBtn.StaticContentControl = true;
             this.setting9TogBtn.TabIndex = 84;
             this.setting9TogBtn.Text = "setting9TogBtn";
@@ -897,10 +897,10 @@ namespace Velneto.PM.Views.Setup
             this.setting10TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting10TogBtn.Hilighted = true;
             this.setting10TogBtn.IdentifierForControl = null;
-            this.setting10TogBtn.Location = new System.Drawing.Point(737, 381);
+            this.setting10TogBtn.Location = new System.Drawing.Point(370, 250);
             this.setting10TogBtn.Name = "setting10TogBtn";
             this.setting10TogBtn.SecureLogging = false;
-            this.setting10TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting10TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting10TogBtn.StaticContentControl = true;
             this.setting10TogBtn.TabIndex = 84;
             this.setting10TogBtn.Text = "setting10TogBtn";
@@ -926,10 +926,10 @@ namespace Velneto.PM.Views.Setup
             this.setting11TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting11TogBtn.Hilighted = true;
             this.setting11TogBtn.IdentifierForControl = null;
-            this.setting11TogBtn.Location = new System.Drawing.Point(737, 482);
+            this.setting11TogBtn.Location = new System.Drawing.Point(370, 325);
             this.setting11TogBtn.Name = "setting11TogBtn";
             this.setting11TogBtn.SecureLogging = false;
-            this.setting11TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting11TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting11TogBtn.StaticContentControl = true;
             this.setting11TogBtn.TabIndex = 84;
             this.setting11TogBtn.Text = "setting11TogBtn";
@@ -955,10 +955,10 @@ namespace Velneto.PM.Views.Setup
             this.setting12TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting12TogBtn.Hilighted = true;
             this.setting12TogBtn.IdentifierForControl = null;
-            this.setting12TogBtn.Location = new System.Drawing.Point(737, 583);
+            this.setting12TogBtn.Location = new System.Drawing.Point(370, 400);
             this.setting12TogBtn.Name = "setting12TogBtn";
             this.setting12TogBtn.SecureLogging = false;
-            this.setting12TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting12TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting12TogBtn.StaticContentControl = true;
             this.setting12TogBtn.TabIndex = 84;
             this.setting12TogBtn.Text = "setting12TogBtn";
@@ -984,10 +984,10 @@ namespace Velneto.PM.Views.Setup
             this.setting13TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting13TogBtn.Hilighted = true;
             this.setting13TogBtn.IdentifierForControl = null;
-            this.setting13TogBtn.Location = new System.Drawing.Point(737, 684);
+            this.setting13TogBtn.Location = new System.Drawing.Point(370, 475);
             this.setting13TogBtn.Name = "setting13TogBtn";
             this.setting13TogBtn.SecureLogging = false;
-            this.setting13TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting13TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting13TogBtn.StaticContentControl = true;
             this.setting13TogBtn.TabIndex = 84;
             this.setting13TogBtn.Text = "setting13TogBtn";
@@ -1013,10 +1013,10 @@ namespace Velneto.PM.Views.Setup
             this.setting14TogBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.setting14TogBtn.Hilighted = true;
             this.setting14TogBtn.IdentifierForControl = null;
-            this.setting14TogBtn.Location = new System.Drawing.Point(737, 785);
+            this.setting14TogBtn.Location = new System.Drawing.Point(370, 550);
             this.setting14TogBtn.Name = "setting14TogBtn";
             this.setting14TogBtn.SecureLogging = false;
-            this.setting14TogBtn.Size = new System.Drawing.Size(396, 65);
+            this.setting14TogBtn.Size = new System.Drawing.Size(340, 65);
             this.setting14TogBtn.StaticContentControl = true;
             this.setting14TogBtn.TabIndex = 84;
             this.setting14TogBtn.Text = "setting14TogBtn";
@@ -1041,7 +1041,7 @@ namespace Velneto.PM.Views.Setup
             this.selectAllBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(11));
             this.selectAllBtn.Hilighted = false;
             this.selectAllBtn.IdentifierForControl = null;
-            this.selectAllBtn.Location = new System.Drawing.Point(1518, 318);
+            this.selectAllBtn.Location = new System.Drawing.Point(730, 270);
             this.selectAllBtn.Name = "selectAllBtn";
             this.selectAllBtn.SecureLogging = false;
             this.selectAllBtn.Size = new System.Drawing.Size(150, 150);
@@ -1069,7 +1069,7 @@ namespace Velneto.PM.Views.Setup
             this.deselectAllBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(11));
             this.deselectAllBtn.Hilighted = false;
             this.deselectAllBtn.IdentifierForControl = null;
-            this.deselectAllBtn.Location = new System.Drawing.Point(1745, 318);
+            this.deselectAllBtn.Location = new System.Drawing.Point(730, 430);
             this.deselectAllBtn.Name = "deselectAllBtn";
             this.deselectAllBtn.SecureLogging = false;
             this.deselectAllBtn.Size = new System.Drawing.Size(150, 150);
@@ -1098,7 +1098,7 @@ namespace Velneto.PM.Views.Setup
             this.personalityBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(1));
             this.personalityBtn.Hilighted = true;
             this.personalityBtn.IdentifierForControl = null;
-            this.personalityBtn.Location = new System.Drawing.Point(1499, 722);
+            this.personalityBtn.Location = new System.Drawing.Point(20, 630);
             this.personalityBtn.Name = "personalityBtn";
             this.personalityBtn.SecureLogging = false;
             this.personalityBtn.Size = new System.Drawing.Size(396, 65);
@@ -1125,7 +1125,7 @@ namespace Velneto.PM.Views.Setup
             this.previousBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(12));
             this.previousBtn.Hilighted = false;
             this.previousBtn.IdentifierForControl = null;
-            this.previousBtn.Location = new System.Drawing.Point(287, 925);
+            this.previousBtn.Location = new System.Drawing.Point(25, 702);
             this.previousBtn.Name = "previousBtn";
             this.previousBtn.SecureLogging = false;
             this.previousBtn.Size = new System.Drawing.Size(76, 56);
@@ -1150,7 +1150,7 @@ namespace Velneto.PM.Views.Setup
             this.nextBtn.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(12));
             this.nextBtn.Hilighted = false;
             this.nextBtn.IdentifierForControl = null;
-            this.nextBtn.Location = new System.Drawing.Point(1069, 925);
+            this.nextBtn.Location = new System.Drawing.Point(615, 702);
             this.nextBtn.Name = "nextBtn";
             this.nextBtn.SecureLogging = false;
             this.nextBtn.Size = new System.Drawing.Size(76, 56);
@@ -1175,7 +1175,7 @@ namespace Velneto.PM.Views.Setup
             this.pageInfoLabel.FontCategory = ((Velneto.RetailPlatform.Media.TextCategory)(3));
             this.pageInfoLabel.ForeColor = System.Drawing.Color.White;
             this.pageInfoLabel.IdentifierForControl = null;
-            this.pageInfoLabel.Location = new System.Drawing.Point(647, 940);
+            this.pageInfoLabel.Location = new System.Drawing.Point(260, 717);
             this.pageInfoLabel.Name = "pageInfoLabel";
             this.pageInfoLabel.Size = new System.Drawing.Size(185, 24);
             this.pageInfoLabel.StaticContentControl = true;

@@ -169,7 +169,7 @@ namespace Velneto.PM.Views.Setup
             this.monthDown.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ButtonWhiteMedium;
             this.monthDown.Hilighted = false;
             this.monthDown.IdentifierForControl = null;
-            this.monthDown.Location = new System.Drawing.Point(391, 268);
+            this.monthDown.Location = new System.Drawing.Point(328, 268);
             this.monthDown.Name = "monthDown";
             this.monthDown.SecureLogging = false;
             this.monthDown.Size = new System.Drawing.Size(55, 46);
@@ -197,7 +197,7 @@ namespace Velneto.PM.Views.Setup
             this.monthUp.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ButtonWhiteMedium;
             this.monthUp.Hilighted = false;
             this.monthUp.IdentifierForControl = null;
-            this.monthUp.Location = new System.Drawing.Point(391, 177);
+            this.monthUp.Location = new System.Drawing.Point(328, 177);
             this.monthUp.Name = "monthUp";
             this.monthUp.SecureLogging = false;
             this.monthUp.Size = new System.Drawing.Size(55, 46);
@@ -225,7 +225,7 @@ namespace Velneto.PM.Views.Setup
             this.dayDown.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ButtonWhiteMedium;
             this.dayDown.Hilighted = false;
             this.dayDown.IdentifierForControl = null;
-            this.dayDown.Location = new System.Drawing.Point(673, 268);
+            this.dayDown.Location = new System.Drawing.Point(548, 268);
             this.dayDown.Name = "dayDown";
             this.dayDown.SecureLogging = false;
             this.dayDown.Size = new System.Drawing.Size(55, 46);
@@ -253,7 +253,7 @@ namespace Velneto.PM.Views.Setup
             this.dayUp.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ButtonWhiteMedium;
             this.dayUp.Hilighted = false;
             this.dayUp.IdentifierForControl = null;
-            this.dayUp.Location = new System.Drawing.Point(673, 177);
+            this.dayUp.Location = new System.Drawing.Point(548, 177);
             this.dayUp.Name = "dayUp";
             this.dayUp.SecureLogging = false;
             this.dayUp.Size = new System.Drawing.Size(55, 46);
@@ -407,7 +407,7 @@ namespace Velneto.PM.Views.Setup
             // 
             this.monthField.DatabaseKey = "Setup.TextFieldSmallUp";
             this.monthField.ForeColor = System.Drawing.Color.White;
-            this.monthField.Location = new System.Drawing.Point(379, 222);
+            this.monthField.Location = new System.Drawing.Point(316, 222);
             this.monthField.Name = "monthField";
             this.monthField.Size = new System.Drawing.Size(79, 43);
             this.monthField.TabIndex = 31;
@@ -425,7 +425,7 @@ namespace Velneto.PM.Views.Setup
             // 
             this.dayField.DatabaseKey = "Setup.TextFieldSmallUp";
             this.dayField.ForeColor = System.Drawing.Color.White;
-            this.dayField.Location = new System.Drawing.Point(661, 222);
+            this.dayField.Location = new System.Drawing.Point(536, 222);
             this.dayField.Name = "dayField";
             this.dayField.Size = new System.Drawing.Size(79, 43);
             this.dayField.TabIndex = 32;
@@ -506,7 +506,7 @@ namespace Velneto.PM.Views.Setup
             this.monthLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.InfoPageText;
             this.monthLabel.ForeColor = System.Drawing.Color.White;
             this.monthLabel.IdentifierForControl = null;
-            this.monthLabel.Location = new System.Drawing.Point(314, 142);
+            this.monthLabel.Location = new System.Drawing.Point(251, 142);
             this.monthLabel.Name = "monthLabel";
             this.monthLabel.Size = new System.Drawing.Size(203, 26);
             this.monthLabel.StaticContentControl = true;
@@ -530,7 +530,7 @@ namespace Velneto.PM.Views.Setup
             this.dayLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.InfoPageText;
             this.dayLabel.ForeColor = System.Drawing.Color.White;
             this.dayLabel.IdentifierForControl = null;
-            this.dayLabel.Location = new System.Drawing.Point(596, 142);
+            this.dayLabel.Location = new System.Drawing.Point(471, 142);
             this.dayLabel.Name = "dayLabel";
             this.dayLabel.Size = new System.Drawing.Size(203, 26);
             this.dayLabel.StaticContentControl = true;

@@ -883,7 +883,7 @@ namespace Velneto.PM.Views.OrderManagement
 			this._selectAll_button.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ButtonText;
 			this._selectAll_button.Hilighted = false;
 			this._selectAll_button.IdentifierForControl = null;
-			this._selectAll_button.Location = new System.Drawing.Point(832, 256);
+			this._selectAll_button.Location = new System.Drawing.Point(832, 258);
 			this._selectAll_button.Name = "_selectAll_button";
 			this._selectAll_button.Size = new System.Drawing.Size(79, 79);
 			this._selectAll_button.StaticContentControl = true;
@@ -906,7 +906,7 @@ namespace Velneto.PM.Views.OrderManagement
 			this._deselectAll_Button.FontCategory = Velneto.RetailPlatform.Media.TextCategory.ButtonText;
 			this._deselectAll_Button.Hilighted = false;
 			this._deselectAll_Button.IdentifierForControl = null;
-			this._deselectAll_Button.Location = new System.Drawing.Point(936, 256);
+			this._deselectAll_Button.Location = new System.Drawing.Point(936, 258);
 			this._deselectAll_Button.Name = "_deselectAll_Button";
 			this._deselectAll_Button.Size = new System.Drawing.Size(79, 79);
 			this._deselectAll_Button.StaticContentControl = true;
