@@ -77,6 +77,7 @@ INSERT INTO [Messages] VALUES ('EditPanel.ScrollerBackground', '{system-base}\gr
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.4ButtonPlatform', '{system-base}\graphics\Placeholder\Panel-312x277.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarBackground', '{system-base}\graphics\Placeholder\Panel-640x64.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.TrackbarKnob', '{system-base}\graphics\Placeholder\Knob-44x64.png');
+INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.blank_layout', '{system-base}\graphics\Placeholder\Cell-195x130.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.HorizontalLine', '{system-base}\graphics\Placeholder\Blank-290x3.png');
 INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.SheetBackground', '{system-base}\graphics\Placeholder\Panel-227x146.png');
 INSERT INTO [Messages] VALUES ('FormBorderComposition.EditNavigationExtra', '{system-base}\graphics\Placeholder\Panel-137x682.png');
