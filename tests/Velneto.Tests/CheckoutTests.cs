@@ -284,6 +284,7 @@ namespace Velneto.Tests
             summary.MoreShoppingPressed();
 
             Pump(() => ActiveView().ViewName == "mainMenu");
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its "Your order" of the cart (issue 54)
             var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             menu.MenuButtonPressed(menu.ButtonTag(0));
             ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);

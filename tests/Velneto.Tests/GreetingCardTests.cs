@@ -121,6 +121,7 @@ namespace Velneto.Tests
                 // the product's themes (groups of GROUP2), then the theme's designs
                 Pump(() => creatives.GetCurrentState() == FormCreativesGreetingsController.GreetingsState.TAB_CONTENT && cell.PictureVisible, shown);
                 Assert.Equal("Birthday", creatives.GetCreativeID(0, 0));
+                GuiControlsTests.AssertScreenKeysResolve(designs);
                 Click(cell);
                 Pump(() => creatives.GetCurrentState() == FormCreativesGreetingsController.GreetingsState.DETAIL_CONTENT
                     && creatives.GetCreativeID(0, 0) == "Happy Birthday" && cell.PictureVisible, shown);
@@ -163,6 +164,8 @@ namespace Velneto.Tests
                 // the panel is owned by the screen's window (the kiosk's container: owned by the child view, it lay under
                 // the screen), and a press on its cell's picture drags it, let go on the preview
                 var panel = Application.OpenForms.OfType<FormMorePicturesPanel>().Single(p => p.Visible);
+                GuiControlsTests.AssertScreenKeysResolve(composition);
+                GuiControlsTests.AssertScreenKeysResolve(panel);
                 Assert.Same(composition.TopLevelControl, panel.Owner);
                 var thumb = (Velneto.PM.GUIComponents.TNScrollImageCellSimple)panel.Controls.Find("imageCell0", true).Single();
                 var viewer = (Control)typeof(Velneto.PM.GUIComponents.TN32ImageCellXL).GetField("imaViewer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(thumb);

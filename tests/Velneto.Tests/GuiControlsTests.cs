@@ -17,11 +17,13 @@ namespace Velneto.Tests
         // a button's graphic (its up state, button database), a panel's or image box's graphic (graphics database), and
         // the text of a text key ("Form.Control") that its control shows; a key missing from them shows the 50x50
         // "missing" mark or the raw key. A shown label without a key shows no designer's placeholder ("MessagE"), and
-        // no shown text keeps a "{0}" its code did not fill (issue 49).
+        // no shown text keeps a "{0}" its code did not fill (issue 49), nor a key inside it (issue 54).
         internal static void AssertScreenKeysResolve(Control screen)
         {
             var missing = new System.Collections.Generic.List<string>();
             AddMissingKeys(screen, missing);
+            foreach (var box in (screen.TopLevelControl ?? screen).Controls.OfType<ImageBox>())   // the kiosk container's background (issue 54)
+                AddMissingKeys(box, missing);
             Assert.True(missing.Count == 0, screen.GetType().Name + " shows graphics or texts that are not shipped: " + string.Join(", ", missing.Distinct()));
         }
 
@@ -39,8 +41,12 @@ namespace Velneto.Tests
             var text = control as ITextProperties;
             string key = text == null ? null : !string.IsNullOrEmpty(text.TextDatabaseKey) ? text.TextDatabaseKey
                 : control is TransparentLabel ? ((TransparentLabel)control).DatabaseKey : null;
-            if (key != null && key.Contains(".") && !key.Contains(" ") && GuiUtils.GetDrawText(control, text) == key && media.GetTextStringDef(key, null) == null)
+            if (key != null && (key.Contains(".") && !key.Contains(" ") || control.Visible && System.Text.RegularExpressions.Regex.IsMatch(key, @"^([a-z]+[A-Z]\w*|[A-Z]+(_[A-Z]+)+)$"))
+                && GuiUtils.GetDrawText(control, text) == key && media.GetTextStringDef(key, null) == null)
                 missing.Add(control.Name + " text " + key);
+            foreach (System.Text.RegularExpressions.Match raw in System.Text.RegularExpressions.Regex.Matches(text != null && control.Visible ? GuiUtils.GetDrawText(control, text) ?? "" : "", @"\b[A-Z]\w*(\.[A-Z]\w*)+\b|\b[A-Z]+(_[A-Z]+)+\b"))
+                if (media.GetTextStringDef(raw.Value, null) == null)   // a key inside a shown text ("VM FormHealthChecks.NameSuffix.Host")
+                    missing.Add(control.Name + " shows the key " + raw.Value);
             if (text != null && control.Visible && System.Text.RegularExpressions.Regex.IsMatch(GuiUtils.GetDrawText(control, text) ?? "", @"^(MessagE|imageButton\d*|label\d*|transparentLabel\d*)$|\{\d\}"))
                 missing.Add(control.Name + " shows its designer's or an unsubstituted text " + GuiUtils.GetDrawText(control, text));
             foreach (Control child in control.Controls)

@@ -53,6 +53,7 @@ namespace Velneto.Tests
             var sheet = Assert.IsType<FormIDPhotoSelectTN6Controller>(ActiveView().Controller);
             Assert.Equal("PhotoID 6@2x2", sheet.DefaultProductID);
             sheet.AddThumbnailToSheet(0);
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
             sheet.EditThumbnailClicked(0);
             KioskScreensTests.Pump(() => ActiveView().ViewName != "idPhotoSelect");
             Assert.Equal("idPhotoZoomCrop", ActiveView().ViewName);
@@ -60,6 +61,7 @@ namespace Velneto.Tests
             Assert.Equal(new Size(200, 200), (Size)crop.State["crop-size"]);    // the 2x2 inch hole, in hundredths of an inch
             Assert.Equal(1.0, crop.HoleAspect);
             Assert.NotNull(((GuidelineImageViewer)((Control)ActiveView()).Controls.Find("axImxViewer", true)[0]).Image);
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
 
             crop.HandleAction();
             KioskScreensTests.Pump(() => ActiveView().ViewName != "idPhotoZoomCrop");

@@ -126,6 +126,9 @@ namespace Velneto.Tests
 
                 Pump(() => ActiveViewName() != "startupServices");
                 Assert.Equal("healthChecks", ActiveViewName());
+                var healthChecks = (Control)ActiveView();   // the computer's name and its host mode (issue 54)
+                Pump(() => healthChecks.Controls.Find("computerNameLabel", true)[0].Text != "");
+                GuiControlsTests.AssertScreenKeysResolve(healthChecks);
                 // the health checks go on by themselves when no device fails; the start-up alerts have nothing to say
                 Pump(() => ActiveViewName() == "attractLoop");
                 // the attract loop's process starts on a worker thread; a touch before it runs is not heard

@@ -46,14 +46,15 @@ namespace Velneto.Tests
             Application.DoEvents();
             Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", userMode, true);
             var menu = StartAtMainMenu();
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its CD item's button (issue 54)
             Assert.Equal(2, menu.TopMenuItemCount);
             Assert.Equal(itemLabel, menu.LabelDatabaseKey(1));
             menu.MenuButtonPressed(menu.ButtonTag(1));
 
             Pump(() => ActiveView().ViewName != "mainMenu");
             Assert.Equal("makeCDOptions", ActiveView().ViewName);
-            if (itemLabel == "MainMenu.MakeCD")
-                GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its descriptions show their sizes (issue 49)
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its descriptions show their sizes (issue 49)
+            Assert.True(((Control)ActiveView()).Controls.Find("CustomBtn", true)[0].Visible);   // the CD's settings allow chosen pictures (issue 54)
             Click(((Control)ActiveView()).Controls.Find(button, true)[0]);
             Pump(() => ActiveView().ViewName != "makeCDOptions");
             Assert.Equal(inputView, ActiveView().ViewName);

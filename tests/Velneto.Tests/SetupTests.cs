@@ -419,6 +419,9 @@ namespace Velneto.Tests
             Assert.True(idx >= 0);
             Assert.Equal("OM-Q1", active.GetOrderNumber(idx));
             Assert.Equal("FormOmOrderQueueBase.StatusActive", active.GetOrderStatusTag(idx));
+            typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(activeView.Controls.Find("_selectAll_button", true)[0], new object[] { EventArgs.Empty });   // its rows selected (issue 54)
+            GuiControlsTests.AssertScreenKeysResolve(activeView);
             ((KioskFormController)activeView.Controller).HandlePrevious();
             Assert.IsType<FormOmMainXL>(ActiveView);
 

@@ -27,6 +27,7 @@ namespace Velneto.Tests
 
             var screen = Assert.IsType<FormSetupThermalOptionsXL>(SetupTests.ActiveView);
             var controller = (FormSetupThermalOptions.IController)screen.Controller;
+            GuiControlsTests.AssertScreenKeysResolve(screen);
             Assert.False(controller.UseSeparatorPrint);
             controller.UseSeparatorPrint = true;
             screen.HandleAction();
