@@ -422,7 +422,6 @@ namespace Velneto.Tests
             typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
                 .Invoke(activeView.Controls.Find("_selectAll_button", true)[0], new object[] { EventArgs.Empty });   // its rows selected (issue 54)
             GuiControlsTests.AssertScreenKeysResolve(activeView);
-            GuiControlsTests.AssertScreenKeysResolve(activeView);
             // the queue's Previous (the navigation panel's Start Over place, issue 54) returns to order management
             activeView.HandleStartOver();
             Assert.IsType<FormOmMainXL>(ActiveView);
