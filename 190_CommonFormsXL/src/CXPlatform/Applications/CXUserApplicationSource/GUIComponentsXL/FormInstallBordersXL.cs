@@ -483,7 +483,7 @@ namespace Velneto.PM.Views.InstallBorders
             this.instalAllBtn.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Oriflamme17;
             this.instalAllBtn.Hilighted = false;
             this.instalAllBtn.IdentifierForControl = null;
-            this.instalAllBtn.Location = new System.Drawing.Point(1661, 328);
+            this.instalAllBtn.Location = new System.Drawing.Point(860, 259);
             this.instalAllBtn.Name = "instalAllBtn";
             this.instalAllBtn.SecureLogging = false;
             this.instalAllBtn.Size = new System.Drawing.Size(128, 128);
@@ -507,7 +507,7 @@ namespace Velneto.PM.Views.InstallBorders
             this.selectInstallBtn.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Oriflamme17;
             this.selectInstallBtn.Hilighted = false;
             this.selectInstallBtn.IdentifierForControl = null;
-            this.selectInstallBtn.Location = new System.Drawing.Point(1661, 546);
+            this.selectInstallBtn.Location = new System.Drawing.Point(860, 457);
             this.selectInstallBtn.Name = "selectInstallBtn";
             this.selectInstallBtn.SecureLogging = false;
             this.selectInstallBtn.Size = new System.Drawing.Size(128, 128);
@@ -532,7 +532,7 @@ namespace Velneto.PM.Views.InstallBorders
             this.installAllLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Zenith22;
             this.installAllLabel.ForeColor = System.Drawing.Color.White;
             this.installAllLabel.IdentifierForControl = null;
-            this.installAllLabel.Location = new System.Drawing.Point(1633, 461);
+            this.installAllLabel.Location = new System.Drawing.Point(832, 392);
             this.installAllLabel.Name = "installAllLabel";
             this.installAllLabel.Size = new System.Drawing.Size(184, 60);
             this.installAllLabel.StaticContentControl = true;
@@ -556,7 +556,7 @@ namespace Velneto.PM.Views.InstallBorders
             this.selectInstallLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Zenith22;
             this.selectInstallLabel.ForeColor = System.Drawing.Color.White;
             this.selectInstallLabel.IdentifierForControl = null;
-            this.selectInstallLabel.Location = new System.Drawing.Point(1633, 681);
+            this.selectInstallLabel.Location = new System.Drawing.Point(832, 592);
             this.selectInstallLabel.Name = "selectInstallLabel";
             this.selectInstallLabel.Size = new System.Drawing.Size(184, 60);
             this.selectInstallLabel.StaticContentControl = true;

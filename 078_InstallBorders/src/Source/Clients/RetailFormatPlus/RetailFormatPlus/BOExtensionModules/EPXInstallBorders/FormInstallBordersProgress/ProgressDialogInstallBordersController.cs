@@ -281,6 +281,8 @@ namespace Velneto.PM.Views.InstallBorders
 					{
 						myCDAccessor = new BorderCDAccessor();
 					}
+					System.Collections.ArrayList systemLanguages;	// the languages of the kiosk's text database, as InstallPromoBorders writes them
+					myCDAccessor.GetSupportedLanguage(textDBFile, out systemLanguages);
 					myCDAccessor.OpenDataBase(textDBFile);
 
 					//install selected border collections
@@ -291,7 +293,7 @@ namespace Velneto.PM.Views.InstallBorders
 							//install border
 							foreach(BorderItem mBorderItem in mBorderBase.SubBorders)
 							{
-								ret = myCDAccessor.AddBorderDesToDisk(textDBFile, mBorderItem.CreativeName, mBorderItem.LangMessage);
+								ret = myCDAccessor.AddBorderDesToDisk(textDBFile, mBorderItem.CreativeName, mBorderItem.LangMessage, systemLanguages, false);
 								if (!ret)
 								{
                                     mLog.LogEvent(EventSeverity.Error, "Install Border(" + mBorderBase.Name + ") Language messages failed!");
