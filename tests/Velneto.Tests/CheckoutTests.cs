@@ -284,6 +284,7 @@ namespace Velneto.Tests
             summary.MoreShoppingPressed();
 
             Pump(() => ActiveView().ViewName == "mainMenu");
+            Pump(() => ((Control)ActiveView()).Controls.Find("currentOrderIndicator", true)[0].Visible);   // shown again once the task ended
             GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its "Your order" of the cart (issue 54)
             var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             menu.MenuButtonPressed(menu.ButtonTag(0));

@@ -126,9 +126,16 @@ namespace Velneto.Tests
 
                 Pump(() => ActiveViewName() != "startupServices");
                 Assert.Equal("healthChecks", ActiveViewName());
-                var healthChecks = (Control)ActiveView();   // the computer's name and its host mode (issue 54)
-                Pump(() => healthChecks.Controls.Find("computerNameLabel", true)[0].Text != "");
-                GuiControlsTests.AssertScreenKeysResolve(healthChecks);
+                var healthChecks = (Control)ActiveView();   // the computer's name and its host mode, checked as it is shown (issue 54)
+                Exception keys = null;
+                bool shown = false;
+                healthChecks.Controls.Find("computerNameLabel", true)[0].TextChanged += (o, e) =>
+                {
+                    try { GuiControlsTests.AssertScreenKeysResolve(healthChecks); } catch (Exception x) { keys = x; }
+                    shown = true;
+                };
+                Pump(() => shown);
+                if (keys != null) throw keys;
                 // the health checks go on by themselves when no device fails; the start-up alerts have nothing to say
                 Pump(() => ActiveViewName() == "attractLoop");
                 // the attract loop's process starts on a worker thread; a touch before it runs is not heard
