@@ -882,7 +882,7 @@ namespace Velneto.Tests
         }
 
         // The preview's thumbnail of a product, as its cell renders it (the render thread).
-        static Bitmap Thumbnail(Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2 preview, int index)
+        static Bitmap Thumbnail(Velneto.DPS.Preview2.FormPreviewBase2.IPreviewBase2 preview, int index)
         {
             Image image;
             Assert.True(Velneto.RetailPlatform.Imaging.ImageObjects.RenderThread.Queue.AddAndWait(new Velneto.RetailPlatform.Imaging.ImageObjects.RenderRequest(
@@ -1350,7 +1350,7 @@ namespace Velneto.Tests
 
         // Manage orders, completed queue: the Details button of a listed order (a print of a picture) shows the order details
         // (graph DPSManageOrders, "details"), which load that order with its picture (the frames of the order's
-        // SourceCollection) and paint (their order list box's background is the
+        // SourceCollection, drawn from its image file) and paint (their order list box's background is the
         // graphic of FormOrderEntry.orderSummaryScrollbox; without it, SmoothScrollBox's layout left its slider
         // painting a disposed bitmap and the paint threw), the Manage Orders tab lit; Save returns to the completed queue.
         static void OrderDetails()
@@ -1384,6 +1384,8 @@ namespace Velneto.Tests
             }
             Assert.Equal("Order D-1", controller.FormTitle);
             Assert.Equal(1, controller.TotalNumProducts);   // the order's picture (its source's frame)
+            using (var picture = Thumbnail(controller, 0))   // drawn: left half white, right half red
+                Assert.Equal(Color.Red.ToArgb(), picture.GetPixel(picture.Width * 3 / 4, picture.Height / 2).ToArgb());
             Assert.True(TabLit(details, "btnManageOrders"));
             Assert.True(paintError == null, paintError);
             GuiControlsTests.AssertScreenKeysResolve(details);

@@ -535,7 +535,7 @@ namespace Velneto.DPS.Preview2
                 // Get image rendition collection; which has KPT produced image 
                 IRowCollection imagerenditioncollection = (IRowCollection)_BOFrame.GetChild("ImageRenditionCollection");
                 IRow[] imagerenditions = imagerenditioncollection.GetRows(true);
-                if (imagerenditions.Length != 0)
+                if (imagerenditions.Length != 0 && !(imagerenditions[0]["imagechain"] is string))
                 {
                     object chain = imagerenditions[0]["imagechain"];
                     productImageInfo._irenderable = new RenderableFrame(chain);
