@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.ImageEdit;
+using Velneto.RetailPlatform.BusinessObjects;
 using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.Gui.WinForm;
 using Velneto.RetailPlatform.Imaging.Common;
@@ -300,7 +301,8 @@ namespace Velneto.Tests
             return cells.Count > 0 && cells.All(c => c.PictureVisible);
         }
 
-        static void EditFromThumbnails()
+        // The kiosk started with the picture of four coloured quarters in its input: the Prints item's thumbnail screen.
+        static Velneto.PM.Views.Preview.FormBatchSelectTN6Controller ThumbnailsOfTheQuarters()
         {
             Application.DoEvents();
             var input = Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "input");
@@ -330,7 +332,12 @@ namespace Velneto.Tests
             inputs.MenuButtonPressed(inputs.ButtonTag(0));
             KioskScreensTests.Pump(() => ActiveView().ViewName != "printsCheckForImages");
             Assert.Equal("printsSelectTN6", ActiveView().ViewName);
-            var thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+            return (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+        }
+
+        static void EditFromThumbnails()
+        {
+            var thumbnails = ThumbnailsOfTheQuarters();
 
             Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
             var custom = (Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller;
@@ -379,6 +386,71 @@ namespace Velneto.Tests
         public void ACropAndAColourChangeFromTheThumbnailScreenShowInTheCartsPrintAndPreviousKeepsIt()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(EditFromThumbnails));
+        }
+
+        // Issue 54: with the edit user modes on (zoom & crop, sepia, brightness/contrast; vibrancy always), the edit
+        // screen's sepia (black and white), brightness/contrast (three steps brighter) and vibrancy (two steps) screens each
+        // open on the picture, cropped to its right half, and their Done keeps the change (their edit helpers:
+        // sets/Edits.xml); the print, grey, shows them; the placed order records each edit as the conversion
+        // writes edits: an EditOpsOnImage row (Edits\<edit> EditOpTag) of the print's image node (the crop) or of its
+        // picture's rendition (the colour edits).
+        static void EditScreensChangesReachThePlacedOrder()
+        {
+            foreach (var mode in new[] { "UM_EDIT_ZOOMCROP_ENABLED", "UM_EDIT_SEPIA_ENABLED", "UM_EDIT_BRITCONT_ENABLED" })
+                Cfg.SetBool(@"UserModeRuntime\Settings\Standard", mode, true);
+            var thumbnails = ThumbnailsOfTheQuarters();
+            Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
+            var custom = (Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller;
+            Show("editZoomCrop", () => custom.ZoomCropButtonPressed(0));
+            ((FormEditZoomCropController)ActiveView().Controller).RegionOfInterest = new Roi(0.5, 0.0, 0.5, 1.0);
+            Show("printsCustomSelect", ((KioskFormBase)ActiveView()).HandleAction);
+            Show("editScreen", () => custom.MoreEditsButtonPressed(0));
+            Action<string, string, Action> edit = (button, view, change) =>
+            {
+                var launcher = ((Control)ActiveView()).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == button);
+                Show(view, ((ILaunchUIP)launcher.Controller).LaunchUIP);
+                change();
+                Show("editScreen", () => Click("saveButton"));
+            };
+            edit("editSepiaButton", "editSepia", () => ((FormEditSepia.IController2)ActiveView().Controller).CurrentEffectIndex = 1);
+            edit("editBritContButton", "editBritCont", () => { for (int step = 0; step < 3; step++) Click("moreBright"); });
+            edit("editVibrancyButton", "editVibrancy", () => { Click("moreCorrection"); Click("moreCorrection"); });
+            Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
+            Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);
+
+            var batch = (Velneto.PM.Views.Preview.BatchInformation)ActiveView().Controller.State["batch-information"];
+            Image rendered;
+            Assert.True(RenderThread.Queue.AddAndWait(new RenderRequest("test", (IRenderable)batch.GetProductItem(0, 0).ItemDataSupplier, null, 40, ImageSize.eScreenRes, null), out rendered));
+            using (var print = (Bitmap)rendered)
+            {
+                foreach (var point in new[] { new Point(print.Width / 4, print.Height / 4), new Point(print.Width * 3 / 4, print.Height * 3 / 4) })
+                {
+                    Color pixel = print.GetPixel(point.X, point.Y);   // black and white
+                    Assert.True(pixel.R == pixel.G && pixel.G == pixel.B, pixel.ToString());
+                }
+            }
+
+            thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+            thumbnails.SelectAll();
+            thumbnails.HandleAction();
+            KioskScreensTests.Pump(() => ActiveView().ViewName != "printsSelectTN6");
+            Assert.IsType<Velneto.PM.Views.OrderSummary.FormOrderSummaryController>(ActiveView().Controller).HandleAction();
+            KioskScreensTests.Pump(() => ActiveView().ViewName == "checkoutThanks");
+            var session = Velneto.PM.Common.Session.SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            int orderId = (int)((System.Collections.Hashtable)session.GetBusinessObject("session-state"))["CURRENTORDERID"];
+            Func<IRow[]> prints = () => ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId)).GetChild("ProductCollection")).FindRows("", "productId");
+            KioskScreensTests.Pump(() => prints().Length > 0);
+            IRow node = ((IRowCollection)Assert.Single(prints()).GetChild("ProductInputCollection")).FindRows("", "sequenceNumber").Single();
+            Func<IRow, string[]> editOps = row => ((IRowCollection)row.GetChild("EditOpsOnImageCollection"))
+                .FindRows("", "editOpsOnImageId").Select(op => (string)op["edittype"]).OrderBy(tag => tag).ToArray();
+            Assert.Equal(new[] { "Crop" }, editOps(node));
+            Assert.Equal(new[] { "BlackAndWhite", "BrightContrast", "ColorRestore" }, editOps((IRow)new BOFactory().GetBO("ImageRendition", node["InputBOId"], false)));
+        }
+
+        [Fact]
+        public void EditScreensOpenOnThePictureAndThePlacedOrderCarriesTheirEditsWithTheCrop()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(EditScreensChangesReachThePlacedOrder));
         }
 
         // Zoom & crop and colour switched on (UserModeRuntime, as setup's user modes screen saves them): the custom

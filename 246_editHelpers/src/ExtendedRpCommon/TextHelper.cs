@@ -16,15 +16,58 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         /// <summary>Writing true keeps only the last piece of text (the one the screen edits) and drops the others.</summary>
         public static readonly string parmKeepLastPOT = "KeepLastPOT";
 
+        // The add text screen's caption size (TextConfig's Text Sizes): its index and the last one; the caption is drawn
+        // fitted to its region. The first size, font and colour are index 0.
+        private int mSizeIndex;
+        private int mMaxSizeIndex;
+
         public TextHelper()
             : base(EditNames.TextName)
         {
+            TextCharacteristicData sizes = new TextCharacteristicData();
+            mSizeIndex = sizes.DefaultSizeIndex;
+            mMaxSizeIndex = sizes.NumberOfSizes - 1;
         }
 
         public double MarginSizeLeft { get; set; }
         public double MarginSizeTop { get; set; }
         public double MarginSizeRight { get; set; }
         public double MarginSizeBottom { get; set; }
+
+        public override int ReadNamedIntParameter(string parmName)
+        {
+            if (parmName == ParameterNames.CurrentSizeIndex)
+                return mSizeIndex;
+            if (parmName == ParameterNames.MinSizeIndex || parmName == ParameterNames.MinFontIndex || parmName == ParameterNames.MinColorIndex)
+                return 0;
+            if (parmName == ParameterNames.MaxSizeIndex)
+                return mMaxSizeIndex;
+            return base.ReadNamedIntParameter(parmName);
+        }
+
+        public override void WriteNamedIntParameter(string parmName, int parmValue)
+        {
+            if (parmName == ParameterNames.CurrentSizeIndex)
+                mSizeIndex = Math.Max(0, Math.Min(mMaxSizeIndex, parmValue));
+            else
+                base.WriteNamedIntParameter(parmName, parmValue);
+        }
+
+        public override void IncrementParameter(string parmName)
+        {
+            if (parmName == ParameterNames.CurrentSizeIndex)
+                WriteNamedIntParameter(parmName, mSizeIndex + 1);
+            else
+                base.IncrementParameter(parmName);
+        }
+
+        public override void DecrementParameter(string parmName)
+        {
+            if (parmName == ParameterNames.CurrentSizeIndex)
+                WriteNamedIntParameter(parmName, mSizeIndex - 1);
+            else
+                base.DecrementParameter(parmName);
+        }
 
         public override bool ReadNamedBoolParameter(string parmName)
         {

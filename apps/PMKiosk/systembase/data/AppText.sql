@@ -280,6 +280,10 @@ INSERT INTO [Messages] VALUES ('FormEditPetEye.Message', 'Touch each pet eye to 
 INSERT INTO [Messages] VALUES ('FormEditRedEye.Message', 'Touch each red eye to correct it.');
 INSERT INTO [Messages] VALUES ('FormEditScreen.Message', 'Choose an edit for your picture.');
 INSERT INTO [Messages] VALUES ('FormEditSepia.Message', 'Give your picture a sepia or black and white look.');
+INSERT INTO [Messages] VALUES ('ColorEffect.None', 'None');
+INSERT INTO [Messages] VALUES ('ColorEffect.BlackAndWhite', 'Black and white');
+INSERT INTO [Messages] VALUES ('ColorEffect.Sepia', 'Sepia');
+INSERT INTO [Messages] VALUES ('Edit.NoEditApplied', 'No effect');
 INSERT INTO [Messages] VALUES ('Edit.RestoreLevel', 'Restore color');
 INSERT INTO [Messages] VALUES ('FormEditVibrancy.Message', 'Restore the colors of a faded picture.');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.RotateImage', 'Rotate picture');

@@ -58,6 +58,10 @@ INSERT INTO [Messages] VALUES ('Edit.RedEyeCloseUpPlatform', '{system-base}\grap
 INSERT INTO [Messages] VALUES ('Edit.RedEyeOriginalPlatform', '{system-base}\graphics\Placeholder\Panel-516x152.png');
 INSERT INTO [Messages] VALUES ('Edit.RedEyePicturePlatform', '{system-base}\graphics\Placeholder\Panel-536x539.png');
 INSERT INTO [Messages] VALUES ('Edit.RedEyeToolPlatform', '{system-base}\graphics\Placeholder\Panel-321x249.png');
+-- the sepia screen's effect cells (FormEditSepia MyImageCell, 127x134): regular, unselected and selected backgrounds
+INSERT INTO [Messages] VALUES ('TN20ImageCell.RegularBackground', '{system-base}\graphics\Placeholder\Cell-127x134.png');
+INSERT INTO [Messages] VALUES ('FormBorderComposition.ImageCellLandscapeBackground1', '{system-base}\graphics\Placeholder\Cell-127x134.png');
+INSERT INTO [Messages] VALUES ('Edit.SelectedCell', '{system-base}\graphics\Placeholder\Cell-127x134.png');
 INSERT INTO [Messages] VALUES ('Edit.TextBackground', '{system-base}\graphics\Placeholder\Panel-165x41.png');
 INSERT INTO [Messages] VALUES ('Edit.UpsellTextBackground', '{system-base}\graphics\Placeholder\Panel-193x180.png');
 INSERT INTO [Messages] VALUES ('EnlargementsDialog.EnlargementArrow', '{system-base}\graphics\Placeholder\Blank-99x58.png');

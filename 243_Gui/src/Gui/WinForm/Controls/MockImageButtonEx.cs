@@ -789,7 +789,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
         {
             get
             {
-                return this._textToRenderForButton;
+                // never null: Mono's WinForms gives the Text to the window it creates and fails on null
+                return this._textToRenderForButton ?? "";
             }
             set
             {
