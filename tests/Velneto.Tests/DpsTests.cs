@@ -1078,11 +1078,12 @@ namespace Velneto.Tests
             var graph = UIPConfiguration.Config.GetNavigationGraphSettings("DPSEnterOrder");
             Assert.Equal("scanFilm", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
             // the film order of a print asks for a preview (its order settings), so the flow starts it with the preview recipe
-            // (EnterOrder\Recipes WithPreview), which runs it to its end
+            // (EnterOrder\Recipes WithPreview), which runs it to its end; the order asks for its preview only once its pictures
+            // are captured (issue 55)
             var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
                 .Select(row => Convert.ToInt32(row["orderId"])).Single();
             var order = (IRow)new BOFactory().GetBO("Order", orderId, false);
-            Assert.True(Convert.ToBoolean(order["previewRequired"]));
+            Assert.True(order["previewRequired"] is DBNull || !Convert.ToBoolean(order["previewRequired"]));
             Assert.Equal((int)OrderStatus.COMPLETE, StatusOnceRun(orderId));
 
             var scan = (Velneto.DPS.EnterOrder.FormScanFilmController)controllerOf("scanFilm");
