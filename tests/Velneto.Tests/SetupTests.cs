@@ -606,6 +606,23 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(BorderSelection));
         }
 
+        // The install's progress dialogs (Install all's, the Select screen's reading of the CD) end with the progress
+        // of the controller that runs the install: its 100% sets their result, which closes them.
+        static void BorderProgressDialogsEnd()
+        {
+            foreach (var dialog in new ProgressDialogInstallBordersXL[] { new ProgressDialogInstallBordersXL(), new ProgressDialogGetCDBordersXL() })
+            {
+                ((ProgressDialogInstallBordersController)dialog.MyController).FireProgress(100);
+                Assert.Equal(System.Windows.Forms.DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void BorderInstallProgressDialogsEndAtTheInstallsEnd()
+        {
+            InFreshDomain(() => Run(BorderProgressDialogsEnd));
+        }
+
         // The setup menu's CMS button (208 CMSButtonController) is offered only with the CMS device enabler, off in the
         // shipped kiosk; launched, it opens the CMS screen, whose Previous returns to the setup menu.
         static void CmsSetup()

@@ -91,12 +91,14 @@ namespace Velneto.PM.Views.InstallBorders
 
         #region 实现接口IDialogProgressController
 		#region 属性MyController
+		protected IDialogProgressController xxController;
 		public override IDialogProgressController MyController
         {
             get
             {
                 //先实例化控制器
-                ProgressDialogInstallBordersController xxController = new ProgressDialogInstallBordersController(this);
+                if (xxController == null)	// one controller: the dialog listens to the one that runs the install
+                    xxController = new ProgressDialogInstallBordersController(this);
                 return xxController;
             }
         }

@@ -694,9 +694,9 @@ namespace Velneto.PM.Views.InstallBorders
         {
             get
             {
-                ProgressDialogInstallCDBordersController controller =
-                    new ProgressDialogInstallCDBordersController(this as IDialogProgress);
-                return controller;
+                if (xxController == null)
+                    xxController = new ProgressDialogInstallCDBordersController(this as IDialogProgress);
+                return xxController;
             }
         }
     }
@@ -721,9 +721,9 @@ namespace Velneto.PM.Views.InstallBorders
         {
             get
             {
-                ProgressDialogGetCDBordersController controller =
-                    new ProgressDialogGetCDBordersController(this as IDialogProgress);
-                return controller;
+                if (xxController == null)
+                    xxController = new ProgressDialogGetCDBordersController(this as IDialogProgress);
+                return xxController;
             }
         }
     }
