@@ -162,6 +162,36 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(LanguageSelectionLeadsToTheLanguageScreenAndBack));
         }
 
+        // Setup's language screen offers the languages whose texts the text database holds: its last secondary language
+        // saved, the main menu's language button (LanguageClicked) switches to it and the menu shows no raw key.
+        static void SecondaryLanguageSwitchesTheMainMenusTexts()
+        {
+            var menu = MainMenu();
+            Velneto.PM.TaskEndManagement.TaskEndMonitor.TopLevelAction("MainMenuSetup");
+            var setup = Assert.IsType<Velneto.PM.Views.Setup.FormSetupMain>(ActiveView());
+            ((ILaunchUIP)setup.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupLanguageButton").Controller).LaunchUIP();
+            var screen = Assert.IsType<Velneto.PM.Views.Setup.FormSetupLanguageXL>(ActiveView());
+            var secondary = ((Velneto.PM.Views.Setup.FormSetupLanguageController)screen.Controller).GetSecondaryLanguageList().Last().LanguageID;
+            var down = screen.Controls.Find("secondaryDown", true).Single();
+            while (down.Enabled)
+                Click(down);
+            screen.HandleAction();
+            ((IKioskStartOverHandler)ActiveView().Controller).HandleStartOver();
+            Pump(() => ActiveView().ViewName == "mainMenu");
+            Assert.Equal(secondary, Velneto.RetailPlatform.Media.Languages.Secondary);
+
+            menu.LanguageClicked();
+
+            Assert.Equal(secondary, Velneto.RetailPlatform.Media.Languages.Current);
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
+        }
+
+        [Fact]
+        public void SecondaryLanguageOfSetupsLanguageScreenSwitchesTheMainMenusTextsWithNoRawKey()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(SecondaryLanguageSwitchesTheMainMenusTexts));
+        }
+
         // The custom selection's enlargement upsell ("upsell", its picture in State image-to-upsell, as its Continue gives
         // it) leads to the upsell screen (FormEnlargementsDialog), whose Continue goes on to the thumbnail screen.
         static void UpsellLeadsToTheEnlargementsDialogAndOn()
