@@ -623,6 +623,20 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(BorderProgressDialogsEnd));
         }
 
+        // The shipped single kiosk (slot 0) is neither its group's host nor its DPS (sets/Multihead.xml: the code's slots
+        // 15 and 14), so Install all installs the border CD here instead of leading to the multi-head install.
+        static void SingleKioskInstallsBordersItself()
+        {
+            Assert.True(Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.IsSingleKiosk);
+            Assert.False(Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.IsHost || Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.IsDPS);
+        }
+
+        [Fact]
+        public void SingleKiosksInstallAllInstallsTheBordersHere()
+        {
+            InFreshDomain(() => Run(SingleKioskInstallsBordersItself));
+        }
+
         // The setup menu's CMS button (208 CMSButtonController) is offered only with the CMS device enabler, off in the
         // shipped kiosk; launched, it opens the CMS screen, whose Previous returns to the setup menu.
         static void CmsSetup()

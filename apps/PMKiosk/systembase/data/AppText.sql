@@ -572,6 +572,7 @@ INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke', 'Hub and Spoke');
 INSERT INTO [Messages] VALUES ('Setup.MediaCatNumber', 'Media Catalog Number');
 INSERT INTO [Messages] VALUES ('Setup.CMS', 'Content Management');
 INSERT INTO [Messages] VALUES ('Setup.InstallSoftware', 'Install Software');
+INSERT INTO [Messages] VALUES ('Setup.Install', 'Install');
 INSERT INTO [Messages] VALUES ('Setup.ManageBorders', 'Manage Borders');
 INSERT INTO [Messages] VALUES ('Setup.ShowHideBorders', 'Show/Hide Borders');
 INSERT INTO [Messages] VALUES ('Edit.Color', 'Color');
@@ -711,6 +712,7 @@ INSERT INTO [Messages] VALUES ('FormReviewOrderItems.NoItemsWarning', 'Your orde
 INSERT INTO [Messages] VALUES ('FormSelectBordersToDelete.SuccessMessage', 'The borders are deleted.');
 INSERT INTO [Messages] VALUES ('FormSelectBordersToInstall.Message', 'Select the borders to install.');
 INSERT INTO [Messages] VALUES ('FormSelectBordersToInstall.NoCurrentLangBordersOnCDDialog', 'The CD has no borders of the current language.');
+INSERT INTO [Messages] VALUES ('FormSelectBordersToInstall.SuccessMessage', 'The borders are installed.');
 INSERT INTO [Messages] VALUES ('FormSetupActivityRptInsertDiskCD.Message', 'Insert a blank CD.');
 INSERT INTO [Messages] VALUES ('FormSetupAutoShutdown.CannotSaveJob', 'The shutdown job could not be saved.');
 INSERT INTO [Messages] VALUES ('FormSetupCustomerInfo.Message', 'Choose the customer information asked for.');
