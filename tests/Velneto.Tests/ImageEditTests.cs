@@ -389,11 +389,11 @@ namespace Velneto.Tests
         }
 
         // Issue 54: with the edit user modes on (zoom & crop, sepia, brightness/contrast; vibrancy always), the edit
-        // screen's sepia (black and white), brightness/contrast (three steps brighter) and vibrancy (two steps) screens each
+        // screen's sepia (sepia), brightness/contrast (three steps brighter) and vibrancy (two steps) screens each
         // open on the picture, cropped to its right half, and their Done keeps the change (their edit helpers:
-        // sets/Edits.xml); the print, grey, shows them; the placed order records each edit as the conversion
-        // writes edits: an EditOpsOnImage row (Edits\<edit> EditOpTag) of the print's image node (the crop) or of its
-        // picture's rendition (the colour edits).
+        // sets/Edits.xml); the print, sepia-toned (the engine's tint node, sets/Transforms.xml SepiaConversion), shows
+        // them; the placed order records each edit as the conversion writes edits: an EditOpsOnImage row
+        // (Edits\<edit> EditOpTag) of the print's image node (the crop) or of its picture's rendition (the colour edits).
         static void EditScreensChangesReachThePlacedOrder()
         {
             foreach (var mode in new[] { "UM_EDIT_ZOOMCROP_ENABLED", "UM_EDIT_SEPIA_ENABLED", "UM_EDIT_BRITCONT_ENABLED" })
@@ -412,7 +412,7 @@ namespace Velneto.Tests
                 change();
                 Show("editScreen", () => Click("saveButton"));
             };
-            edit("editSepiaButton", "editSepia", () => ((FormEditSepia.IController2)ActiveView().Controller).CurrentEffectIndex = 1);
+            edit("editSepiaButton", "editSepia", () => ((FormEditSepia.IController2)ActiveView().Controller).CurrentEffectIndex = 2);
             edit("editBritContButton", "editBritCont", () => { for (int step = 0; step < 3; step++) Click("moreBright"); });
             edit("editVibrancyButton", "editVibrancy", () => { Click("moreCorrection"); Click("moreCorrection"); });
             Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
@@ -425,8 +425,8 @@ namespace Velneto.Tests
             {
                 foreach (var point in new[] { new Point(print.Width / 4, print.Height / 4), new Point(print.Width * 3 / 4, print.Height * 3 / 4) })
                 {
-                    Color pixel = print.GetPixel(point.X, point.Y);   // black and white
-                    Assert.True(pixel.R == pixel.G && pixel.G == pixel.B, pixel.ToString());
+                    Color pixel = print.GetPixel(point.X, point.Y);   // sepia: brown, red over green over blue
+                    Assert.True(pixel.R > pixel.G + 20 && pixel.G > pixel.B + 20, pixel.ToString());
                 }
             }
 
@@ -444,7 +444,7 @@ namespace Velneto.Tests
             Func<IRow, string[]> editOps = row => ((IRowCollection)row.GetChild("EditOpsOnImageCollection"))
                 .FindRows("", "editOpsOnImageId").Select(op => (string)op["edittype"]).OrderBy(tag => tag).ToArray();
             Assert.Equal(new[] { "Crop" }, editOps(node));
-            Assert.Equal(new[] { "BlackAndWhite", "BrightContrast", "ColorRestore" }, editOps((IRow)new BOFactory().GetBO("ImageRendition", node["InputBOId"], false)));
+            Assert.Equal(new[] { "BrightContrast", "ColorRestore", "Sepia" }, editOps((IRow)new BOFactory().GetBO("ImageRendition", node["InputBOId"], false)));
         }
 
         [Fact]
