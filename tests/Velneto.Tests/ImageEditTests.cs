@@ -396,7 +396,7 @@ namespace Velneto.Tests
         // picture's rendition (the colour edits).
         static void EditScreensChangesReachThePlacedOrder()
         {
-            foreach (var mode in new[] { "UM_EDIT_ZOOMCROP_ENABLED", "UM_EDIT_SEPIA_ENABLED", "UM_EDIT_BRITCONT_ENABLED" })
+            foreach (var mode in new[] { "UM_EDIT_ZOOMCROP_ENABLED", "UM_EDIT_SEPIA_ENABLED", "UM_EDIT_BRITCONT_ENABLED", "UM_EDIT_TEXT_ENABLED" })
                 Cfg.SetBool(@"UserModeRuntime\Settings\Standard", mode, true);
             var thumbnails = ThumbnailsOfTheQuarters();
             Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
@@ -430,6 +430,25 @@ namespace Velneto.Tests
                 }
             }
 
+            // add text: the keyboard's letters show in the text box and the caption, black, on the print
+            thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+            Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
+            Show("editScreen", () => ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).MoreEditsButtonPressed(0));
+            Func<Control, System.Collections.Generic.IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            edit("editAddTextButton", "editAddText", () =>
+            {
+                foreach (string letter in new[] { "h", "i" })
+                    KioskScreensTests.Click(all((Control)ActiveView()).OfType<Velneto.PM.Views.Keyboards.KeyButton>().First(key => key.Glyph == letter));
+                Assert.Equal("hi", all((Control)ActiveView()).OfType<Velneto.PM.Views.Keyboards.CompositionAwareTextBox>().Single().Text.TrimEnd());
+            });
+            Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
+            Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);
+            batch = (Velneto.PM.Views.Preview.BatchInformation)ActiveView().Controller.State["batch-information"];
+            Assert.True(RenderThread.Queue.AddAndWait(new RenderRequest("test", (IRenderable)batch.GetProductItem(0, 0).ItemDataSupplier, null, 200, ImageSize.eScreenRes, null), out rendered));
+            using (var print = (Bitmap)rendered)
+                Assert.True(Enumerable.Range(0, print.Width * print.Height).Count(i => print.GetPixel(i % print.Width, i / print.Width).GetBrightness() < 0.25f) > 200);
+
             thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
             thumbnails.SelectAll();
             thumbnails.HandleAction();
@@ -443,7 +462,7 @@ namespace Velneto.Tests
             IRow node = ((IRowCollection)Assert.Single(prints()).GetChild("ProductInputCollection")).FindRows("", "sequenceNumber").Single();
             Func<IRow, string[]> editOps = row => ((IRowCollection)row.GetChild("EditOpsOnImageCollection"))
                 .FindRows("", "editOpsOnImageId").Select(op => (string)op["edittype"]).OrderBy(tag => tag).ToArray();
-            Assert.Equal(new[] { "Crop" }, editOps(node));
+            Assert.Equal(new[] { "Crop", "Text" }, editOps(node));
             Assert.Equal(new[] { "BlackAndWhite", "BrightContrast", "ColorRestore" }, editOps((IRow)new BOFactory().GetBO("ImageRendition", node["InputBOId"], false)));
         }
 

@@ -2271,7 +2271,7 @@ namespace Velneto.PM.Views.ImageEdit
                     {
                         MyController.BackSpace(_field.Text, _field.Lines, out fieldLines, _field.SelectionStart, data);
                         _field.Text = "";
-                        _field.Lines = fieldLines;
+                        _field.Text = String.Join(Environment.NewLine, fieldLines);
                         _field.Invalidate();
 
                     }
@@ -2288,7 +2288,7 @@ namespace Velneto.PM.Views.ImageEdit
                         MyController.Key(_field.Text, _field.Lines, out fieldLines, _field.SelectionStart, keyEnterAccept.Visible, out moveCarat, data);
 
                         if (moveCarat != -1) { _field.SelectionStart = moveCarat; }
-                        _field.Lines = fieldLines;
+                        _field.Text = String.Join(Environment.NewLine, fieldLines);   // the lines as .NET's Lines joins them (an unused line, null, is empty; Mono's Lines throws on it)
 
                     }
                     catch (Exception eeeee)
@@ -2301,7 +2301,7 @@ namespace Velneto.PM.Views.ImageEdit
                     try
                     {
                         MyController.Space(_field.Text, _field.Lines, out fieldLines, _field.SelectionStart, data);
-                        _field.Lines = fieldLines;
+                        _field.Text = String.Join(Environment.NewLine, fieldLines);
                     }
                     catch (Exception ee)
                     {
