@@ -430,7 +430,8 @@ namespace Velneto.Tests
                 }
             }
 
-            // add text: the keyboard's letters show in the text box and the caption, black, on the print
+            // add text: every key of the keyboard lies on the kiosk's 1024x768 screen; the letters and space typed show
+            // in the text box and the caption, black, on the print
             thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
             Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
             Show("editScreen", () => ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).MoreEditsButtonPressed(0));
@@ -438,9 +439,12 @@ namespace Velneto.Tests
             all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
             edit("editAddTextButton", "editAddText", () =>
             {
-                foreach (string letter in new[] { "h", "i" })
-                    KioskScreensTests.Click(all((Control)ActiveView()).OfType<Velneto.PM.Views.Keyboards.KeyButton>().First(key => key.Glyph == letter));
-                Assert.Equal("hi", all((Control)ActiveView()).OfType<Velneto.PM.Views.Keyboards.CompositionAwareTextBox>().Single().Text.TrimEnd());
+                var keys = all((Control)ActiveView()).OfType<Velneto.PM.Views.Keyboards.KeyButton>().Where(key => key.Visible).ToArray();
+                Assert.All(keys, key => Assert.True(new Rectangle(0, 0, 1024, 768).Contains(
+                    key.TopLevelControl.RectangleToClient(key.RectangleToScreen(key.ClientRectangle))), key.Name));
+                foreach (string letter in new[] { "h", "i", " ", "y", "o" })
+                    KioskScreensTests.Click(letter == " " ? keys.Single(key => key.Name == "keySpaceBar") : keys.First(key => key.Glyph == letter));
+                Assert.Equal("hi yo", all((Control)ActiveView()).OfType<Velneto.PM.Views.Keyboards.CompositionAwareTextBox>().Single().Text.TrimEnd());
             });
             Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
             Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);

@@ -246,6 +246,7 @@ INSERT INTO [Messages] VALUES ('FormManifestSWAlert.UpdateManifest', 'Update the
 INSERT INTO [Messages] VALUES ('FormManifestSWAlert.RemindOneWeek', 'Remind me in a week');
 INSERT INTO [Messages] VALUES ('FormManifestSWAlert.RemindLater', 'Remind me later');
 INSERT INTO [Messages] VALUES ('Keyboard.Ext', 'Ext');
+INSERT INTO [Messages] VALUES ('Keyboard.Std', 'Std');
 INSERT INTO [Messages] VALUES ('Common.Cursor', 'Cursor');
 INSERT INTO [Messages] VALUES ('Common.Cancel', 'Cancel');
 INSERT INTO [Messages] VALUES ('Common.Done', 'Done');

@@ -6,6 +6,14 @@ namespace Velneto.PM.Views.Keyboards
 	/// </summary>
 	public class KeyboardControlBase : KeyboardControlBaseXL
 	{
+		/// <summary>
+		/// The XL keys' layout (1940x560 with its return key) at the classic screens' keyboard size: 1024x355,
+		/// under their text at (0, 413) of a 1024x768 screen.
+		/// </summary>
+		public KeyboardControlBase()
+		{
+			Scale(new System.Drawing.SizeF(1024f / 1940, 355f / 560));
+		}
 	}
 
 	/// <summary>
