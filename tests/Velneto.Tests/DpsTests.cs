@@ -380,10 +380,13 @@ namespace Velneto.Tests
         }
 
         // Manage orders, completed queue: the completed orders saved in the DLX database are listed with their order
-        // numbers; an order still in production and a completed order purged from the work in progress are not.
+        // numbers; an order still in production and a completed order purged from the work in progress are not. The
+        // one whose customer has a shipping address (CustomerAddress addressType 2) is read as shipped.
         static void CompletedQueue()
         {
-            SaveOrder("C-1", OrderStatus.COMPLETE);
+            var shipped = (IRow)new BOFactory().GetBO("Order", SaveOrder("C-1", OrderStatus.COMPLETE), true);
+            ((IRowCollection)((IRow)shipped.AddChild("Customer")).AddChild("CustomerAddressCollection")).AddRow()["addressType"] = 2;
+            shipped.Update(true);
             SaveOrder("C-2", OrderStatus.COMPLETE);
             SaveOrder("P-1", OrderStatus.INPROCESS);
             var purgedId = SaveOrder("C-3", OrderStatus.COMPLETE);
@@ -395,6 +398,7 @@ namespace Velneto.Tests
             orders.GetCompleteCollection();
 
             Assert.Equal(new[] { "C-1", "C-2" }, orders.Cast<DPSOrderInfo>().Select(o => o.OrderNumber).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "C-1" }, orders.Cast<DPSOrderInfo>().Where(o => o.HasShippingAddress).Select(o => o.OrderNumber).ToArray());
         }
 
         static string[] ListedOrders(Control view)

@@ -1093,7 +1093,8 @@ namespace Velneto.Tests
         }
 
         // Two promotions' borders as the border install writes them (078 CDBorder): each creative's ProductInfo row (the
-        // borders' product family, 28), its virtual product and its category; the SPRING promotion's has its folder.
+        // borders' product family, 28), its virtual product with its border CD's name and its category; the SPRING
+        // promotion's has its folder.
         internal static void AddBorders(string systemBase)
         {
             using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(systemBase, "database", "DLX.db")))
@@ -1105,12 +1106,13 @@ namespace Velneto.Tests
                         "[UsageUIName], [Language], [PageWidth], [PageHeight], [ImageHoleCount], [IsHidden], [IsVirtual]) VALUES " +
                         "('SpringBorder1', 'Spring', '{content-root}\\borders\\Spring\\SpringBorder1.cts', 'Prints', 28, 'SPRING', 'all', 6, 4, 1, 0, 0)," +
                         "('V_Spring', 'Spring', '{content-root}\\borders\\Spring\\SpringBorder1.cts', 'Prints', 28, 'SPRING', 'all', 6, 4, 1, 0, 1)," +
-                        "('WinterBorder1', 'Winter', '{content-root}\\borders\\Winter\\WinterBorder1.cts', 'Prints', 28, 'WINTER', 'all', 6, 4, 1, 0, 0);" +
+                        "('WinterBorder1', 'Winter', '{content-root}\\borders\\Winter\\WinterBorder1.cts', 'Prints', 28, 'WINTER', 'all', 6, 4, 1, 0, 0)," +
+                        "('V_Winter', 'Winter', '{content-root}\\borders\\Winter\\WinterBorder1.cts', 'Prints', 28, 'WINTER', 'all', 6, 4, 1, 0, 1);" +
                         "INSERT INTO [VirtualToRepresentedProductXRef] ([VirtualProductIdentifier], [RepresentedProductIdentifier]) VALUES " +
                         "('V_Spring', 'SpringBorder1'), ('V_Winter', 'WinterBorder1');" +
                         "INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES " +
                         "('Seasons', 'SpringBorder1', 1), ('Seasons', 'V_Spring', 1), ('Seasons', 'WinterBorder1', 2);" +
-                        "INSERT INTO [VirtualCreative] ([VirtualProductIdentifier], [UIName]) VALUES ('V_Spring', 'Spring'), ('V_Winter', 'Winter');";
+                        "INSERT INTO [VirtualCreativeProperties] ([VirtualProductIdentifier], [BorderCDName]) VALUES ('V_Spring', 'Spring Borders'), ('V_Winter', 'Winter Borders');";
                     cmd.ExecuteNonQuery();
                 }
             }
@@ -1189,8 +1191,8 @@ namespace Velneto.Tests
         }
 
         // InstallPromoBorders installs the borders of a border CD's folder (-i FOLDER, verbose, no manifest): each creative
-        // product of the promotion (ProductInfo, UsageUIName the promotion) and its folder under the kiosk's borders;
-        // -hide then hides it and -d deletes it and its folder.
+        // product of the promotion (ProductInfo, UsageUIName the promotion), its virtual product and its folder under the
+        // kiosk's borders; -hide then hides it and -d deletes it, its virtual product, their rows and its folder.
         [Fact]
         public void InstallPromoBordersInstallsTheBordersOfABorderCdFolder()
         {
@@ -1201,12 +1203,14 @@ namespace Velneto.Tests
             {
                 Assert.Equal(0, RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SUMMER", "-i",
                     MakeBorderCd(Path.Combine(systemBase, "bordercd")), "-v", "-nomanifest"));
-                Assert.Equal("4PSummer:0", BorderRows(systemBase));
+                Assert.Equal("4PSummer:0 virtual CV_PSummer", BorderRows(systemBase));
                 Assert.True(File.Exists(Path.Combine(installed, "4PSummer.xml")));
                 RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SUMMER", "-hide");
-                Assert.Equal("4PSummer:1", BorderRows(systemBase));
+                Assert.Equal("4PSummer:1 virtual CV_PSummer", BorderRows(systemBase));
                 RunProgram("InstallPromoBorders.exe", systemBase, systemBase, out output, "SUMMER", "-d", "-v", "-nomanifest");
                 Assert.Equal("", BorderRows(systemBase));
+                Assert.Empty(SearchStarterUpdaterTests.Sql(systemBase, "SELECT [ProductIdentifier] FROM [CategoryToProductXRef] WHERE [CategoryName] = 'Seasons' " +
+                    "UNION ALL SELECT [VirtualProductIdentifier] FROM [VirtualCreativeProperties] UNION ALL SELECT [VirtualProductIdentifier] FROM [VirtualToRepresentedProductXRef]"));
                 Assert.False(Directory.Exists(installed));
             }
             finally { Directory.Delete(systemBase, true); }

@@ -676,7 +676,7 @@ namespace Velneto.Tests
         }
 
         // The manage borders screen (078) lists the installed borders (the creative products of CreativeCollection; none
-        // shipped, two promotions' borders added here); its Done returns to the setup menu. The show/hide borders screen
+        // shipped, two promotions' borders added here) with their collection, the border CD's name; its Done returns to the setup menu. The show/hide borders screen
         // lists them too; its Save, nothing changed, returns there.
         static void ManageAndShowHideBorders()
         {
@@ -686,7 +686,9 @@ namespace Velneto.Tests
             var menu = Assert.IsType<FormSetupMain>(ActiveView);
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupManageBordersButton").Controller).LaunchUIP();
             var manage = Assert.IsType<FormManageBorders>(ActiveView);
-            Assert.Equal(2, ((FormManageBordersController)manage.Controller).ContentInstalledCount);
+            var managed = (FormManageBordersController)manage.Controller;
+            Assert.Equal(2, managed.ContentInstalledCount);
+            Assert.Equal(new[] { "Spring Borders", "Winter Borders" }, Enumerable.Range(0, 2).Select(i => managed.GetContentItem(i).Collection).OrderBy(c => c));
             manage.HandleAction();
             menu = Assert.IsType<FormSetupMain>(ActiveView);
 

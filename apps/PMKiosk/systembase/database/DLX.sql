@@ -97,7 +97,7 @@ CREATE TABLE [Customer] (
 CREATE TABLE [CustomerAddress] (
   [customerAddressId] integer PRIMARY KEY AUTOINCREMENT,
   [customerInfoId] int REFERENCES [Customer]([customerInfoId]) ON DELETE CASCADE DEFERRABLE INITIALLY DEFERRED,
-  [type] nvarchar(255) COLLATE NOCASE,
+  [addressType] int,
   [name] nvarchar(255) COLLATE NOCASE,
   [address1] nvarchar(255) COLLATE NOCASE,
   [address2] nvarchar(255) COLLATE NOCASE,
@@ -555,14 +555,12 @@ CREATE VIEW [Creative] AS SELECT p.[RecordID], p.[ProductIdentifier], p.[UIName]
 FROM [ProductInfo] p
 JOIN [VirtualToRepresentedProductXRef] v ON v.[RepresentedProductIdentifier] = p.[ProductIdentifier]
 JOIN [CategoryToProductXRef] c ON c.[ProductIdentifier] = p.[ProductIdentifier];
-CREATE TABLE [VirtualCreative] (
-  [virtualCreativeId] integer PRIMARY KEY AUTOINCREMENT,
-  [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
-  [UIName] nvarchar(255) COLLATE NOCASE,
-  [SpecFileName] nvarchar(255) COLLATE NOCASE,
-  [IsEnabled] bit DEFAULT 1,
-  [SortValue] int
-);
+-- VirtualCreative (VirtualCreativeCollection): the virtual products as the border install writes them (078 CDBorder),
+-- each its ProductInfo row with the border CD it came from (its VirtualCreativeProperties' BorderCDName).
+CREATE VIEW [VirtualCreative] AS SELECT p.[RecordID] AS [virtualCreativeId], p.[ProductIdentifier] AS [VirtualProductIdentifier],
+  p.[UIName], p.[SpecFileName], p.[IsEnabled], p.[SortValue], (SELECT MAX(v.[BorderCDName]) FROM [VirtualCreativeProperties] v
+  WHERE v.[VirtualProductIdentifier] = p.[ProductIdentifier]) AS [BorderCDName]
+FROM [ProductInfo] p WHERE p.[IsVirtual] = 1;
 CREATE TABLE [VirtualCreativeProperties] (
   [virtualCreativePropertiesId] integer PRIMARY KEY AUTOINCREMENT,
   [VirtualProductIdentifier] nvarchar(255) COLLATE NOCASE,
