@@ -1224,7 +1224,7 @@ namespace Velneto.Tests
         // (selectImages, LargeImageSetForm) and Save captures them into the order (digitalCapture: the picture copied into the
         // machine's customer folder, the kiosk's); back at enter order the order is saved with its customer (phone1) and a print
         // of the picture in each size, started on the flow controller, which runs it to its end; it asks for its preview (on for
-        // Digital) once its pictures are in: the Preview tab shows it with them, and Save releases it; the Manage Orders tab's
+        // Digital) once its pictures are in: the Preview tab shows it with them and its order summary a priced line a size, and Save releases it; the Manage Orders tab's
         // completed queue lists it.
         static void DigitalOrderEntered()
         {
@@ -1276,6 +1276,7 @@ namespace Velneto.Tests
             var preview = (Velneto.DPS.Preview2.FormPreviewOrder2.IPreviewOrder2)Assert.IsType<Velneto.DPS.Preview2.FormPreviewOrder2>(ActiveView).Controller;
             WaitForPreview(preview, orderId);
             Assert.Equal(2, preview.TotalNumImages);
+            Assert.All(sizes, size => Assert.Contains(preview.OrderSummary, line => line._displayName == size + " Print" && line._qty == 1 && line._price > 0));   // priced (DLX ProductDestination)
             Click(((Control)ActiveView).Controls.Find("btnSaveOrder", true).Single());
             Assert.False(Convert.ToBoolean(((IRow)new BOFactory().GetBO("Order", orderId, false))["previewRequired"]));
 
@@ -1353,7 +1354,8 @@ namespace Velneto.Tests
         // (graph DPSManageOrders, "details"), which load that order with its picture (the frames of the order's
         // SourceCollection, drawn from its image file) and paint (their order list box's background is the
         // graphic of FormOrderEntry.orderSummaryScrollbox; without it, SmoothScrollBox's layout left its slider
-        // painting a disposed bitmap and the paint threw), the Manage Orders tab lit; Save returns to the completed queue.
+        // painting a disposed bitmap and the paint threw), and its print's finishing instruction (the product's
+        // FinishingInstructionsCollection, a RowCollectionWithMandatoryFields), the Manage Orders tab lit; Save returns to the completed queue.
         static void OrderDetails()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
@@ -1362,6 +1364,10 @@ namespace Velneto.Tests
             order["status"] = (int)OrderStatus.COMPLETE;
             order["orderNumber"] = "D-1";
             order.Update();
+            var print = ((IRowCollection)order.GetChild("ProductCollection")).FindRows("", "productId").Single();
+            var instructions = (IRowCollectionWithMandatoryFields)print.GetChild("FinishingInstructionsCollection", true);   // as 229's ProductInserter writes them
+            instructions.AddRow(new[] { "localizedName", "localizedValue" }, new object[] { "Lamination", "Gloss" });
+            ((IBusinessObj)instructions).Update(true);
             string paintError = null;
             Application.ThreadException += (sender, e) => paintError = paintError ?? e.Exception.ToString();
 
@@ -1385,6 +1391,8 @@ namespace Velneto.Tests
             }
             Assert.Equal("Order D-1", controller.FormTitle);
             Assert.Equal(1, controller.TotalNumProducts);   // the order's picture (its source's frame)
+            Assert.Equal(1, controller.FinishInfoNumofProducts);   // its print's finishing instruction read
+            Assert.Equal("Lamination Gloss", controller.FinishInfoProductCategory(0, 0) + " " + controller.FinishInfoProductInstructs(0, 0));
             using (var picture = Thumbnail(controller, 0))   // drawn: left half white, right half red
                 Assert.Equal(Color.Red.ToArgb(), picture.GetPixel(picture.Width * 3 / 4, picture.Height / 2).ToArgb());
             Assert.True(TabLit(details, "btnManageOrders"));

@@ -175,7 +175,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
                     }
                     foreach (IRow row in rows.GetRows(false))
                     {
-                        string text = SafeGetString(row, "name", string.Empty) + ": " + SafeGetString(row, "value", string.Empty);
+                        string text = SafeGetString(row, "localizedName", string.Empty) + ": " + SafeGetString(row, "localizedValue", string.Empty);
                         if (!instructions.Contains(text))
                         {
                             instructions.Add(text);

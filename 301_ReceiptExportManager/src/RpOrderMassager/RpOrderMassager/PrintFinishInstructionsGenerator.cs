@@ -34,7 +34,7 @@ namespace RpOrderMassagerWorker
             }
             foreach (IRow product in ((IRowCollection)order.GetChild("ProductCollection")).FindRows("", "productId"))
             {
-                IRowCollection instructions = product.GetChild("FinishingInstructionsCollection") as IRowCollection;
+                IRowCollectionBase instructions = product.GetChild("FinishingInstructionsCollection") as IRowCollectionBase;
                 if (instructions != null && instructions.RowCount > 0)
                 {
                     TotalNumberOfFinishingPrints++;

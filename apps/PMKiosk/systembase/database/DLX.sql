@@ -314,8 +314,8 @@ CREATE TABLE [FinishingInstructions] (
   [finishingInstructionsId] integer PRIMARY KEY AUTOINCREMENT,
   [ownerBOName] nvarchar(255) COLLATE NOCASE,
   [ownerId] int,
-  [name] nvarchar(255) COLLATE NOCASE,
-  [value] ntext COLLATE NOCASE
+  [localizedName] nvarchar(255) COLLATE NOCASE,
+  [localizedValue] ntext COLLATE NOCASE
 );
 CREATE TABLE [ImageNode] (
   [imageNodeId] integer PRIMARY KEY AUTOINCREMENT,
@@ -882,6 +882,9 @@ INSERT INTO [Price] ([PriceableItemId], [MinQty], [SolePriceInUnits], [SolePrice
 INSERT INTO [CategoryToProductXRef] ([CategoryName], [ProductIdentifier], [SortValue]) VALUES ('ProdCat_Prints', '8x10', 3);
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (4, '4R', '4R Print', 'Print', '1', 'Product', 6, 4, 1, 4);
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [PageWidth], [PageHeight], [ImageHoleCount], [SortValue]) VALUES (5, '5R', '5R Print', 'Print', '1', 'Product', 7, 5, 1, 5);
+-- the station's film drop prints 4R and 5R (4x6 and 5x7 inch) go to the local printer at the 4x6 and 5x7 prints' prices
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('4R', 'Local', 'Instant', 'Glossy', 4, '4x6Print');
+INSERT INTO [ProductDestination] ([ProductId], [Destination], [ServiceLevel], [MediaSurface], [SortValue], [PriceableItemId]) VALUES ('5R', 'Local', 'Instant', 'Glossy', 5, '5x7Print');
 INSERT INTO [Category] ([CategoryName], [UIName], [SortValue]) VALUES ('ProdCat_Prints', 'Prints', 1);
 INSERT INTO [ServiceLevel] ([ServiceLevel], [Destination], [UIName], [SortValue]) VALUES ('Instant', 'Local', 'Instant', 1);
 INSERT INTO [ProductInfo] ([RecordID], [ProductIdentifier], [UIName], [ProductUsage], [ProductFamily], [BOFactoryID], [ImageHoleCount], [SortValue]) VALUES (6, 'PictureCD', 'Picture CD', 'CD', 'Discs', 'Product', 999, 6);
