@@ -123,6 +123,8 @@ namespace Velneto.Tests
             File.WriteAllText(passwords, File.ReadAllText(passwords).Replace("<Value Name=\"PwdDelay\">300</Value>", "<Value Name=\"PwdDelay\">0</Value>"));
             CheckoutTests.StartTheKioskToTheMainMenu();
             var main = Assert.IsType<Velneto.PM.Views.MainScreen.FormKioskMainMenu>(ActiveView);
+            // the main menu's third product (Greeting Cards with the user modes on) lies clear of the navigation panel (issue 58)
+            Assert.False(BoundsIn(main.Controls.Find("buttonLabel3", true).Single(), main).IntersectsWith(NavigationPanelBounds()));
             var pads = new System.Collections.Generic.List<Velneto.PM.Views.Keyboards.NumericKeyboard>();
             var asked = new System.Collections.Generic.List<string>();
             using (var answerer = new System.Windows.Forms.Timer { Interval = 200 })
@@ -588,6 +590,9 @@ namespace Velneto.Tests
             ((FormInstallBorders.IController)Assert.IsType<FormInstallBordersXL>(ActiveView).Controller).NavigateToSelectInstall();
 
             var selection = Assert.IsType<FormSelectBordersToInstallController>(Assert.IsType<FormSelectBordersToInstallXL>(ActiveView).Controller);
+            // its border cells (a cell's number at its top right) lie clear of the navigation panel (issue 58)
+            var selectView = (System.Windows.Forms.Control)ActiveView;
+            Assert.False(BoundsIn(selectView.Controls.Find("imageCell3", true).Single(), selectView).IntersectsWith(NavigationPanelBounds()));
             Assert.Equal(2, selection.BorderCount);
             Assert.False(selection.hasDataChanged());
             selection.SetProductQty(1, 1);
@@ -934,17 +939,22 @@ namespace Velneto.Tests
             return bounds;
         }
 
-        // The buttons, fields and sliders of a screen as the kiosk's 1024x768 container shows it: each lies on the
+        static System.Drawing.Rectangle NavigationPanelBounds()
+        {
+            var container = KioskFormViewManager.FrontmostContainer;
+            return BoundsIn(container.Controls.Find("_navPanel", true).Single(), container);
+        }
+
+        // The buttons, fields, lists and sliders of a screen as the kiosk's 1024x768 container shows it: each lies on the
         // screen, clear of the container's navigation panel (issue 54).
         static void AssertControlsReachable(System.Windows.Forms.Control screen, System.Collections.Generic.List<string> cut)
         {
-            var container = KioskFormViewManager.FrontmostContainer;
-            var panel = BoundsIn(container.Controls.Find("_navPanel", true).Single(), container);
+            var panel = NavigationPanelBounds();
             var stack = new System.Collections.Generic.Stack<System.Windows.Forms.Control>(screen.Controls.Cast<System.Windows.Forms.Control>());
             while (stack.Count > 0)
             {
                 var control = stack.Pop();
-                if (!(control is System.Windows.Forms.ButtonBase || control is System.Windows.Forms.TextBoxBase || control is Velneto.RetailPlatform.Gui.WinForm.KioskTrackBar))
+                if (!(control is System.Windows.Forms.ButtonBase || control is System.Windows.Forms.TextBoxBase || control is System.Windows.Forms.ListBox || control is Velneto.RetailPlatform.Gui.WinForm.KioskTrackBar))
                 {
                     foreach (System.Windows.Forms.Control child in control.Controls)
                         stack.Push(child);
@@ -957,14 +967,15 @@ namespace Velneto.Tests
         }
 
         // Each setup screen the setup menu opens (the Setup graph's views) and the order management queue and load
-        // settings screens lay every button, field and slider on the 1024x768 screen, clear of the navigation panel.
+        // settings screens lay every button, field, list and slider on the 1024x768 screen, clear of the navigation panel;
+        // the queue's row values lie under their own headers.
         static void SetupScreensAt1024x768()
         {
             UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
             TaskEndMonitor.TopLevelAction("MainMenuSetup");
             var cut = new System.Collections.Generic.List<string>();
             foreach (var name in new[] { "setupAutoShutdownStartupButton", "setupThermalCustomerInfoButton", "setupInputSourcesButton",
-                "setupDateTimeButton", "setupVolumeButton", "setupPasswordsButton", "setupHubAndSpokeButton", "setupRetailerInfoButton" })
+                "setupDateTimeButton", "setupVolumeButton", "setupPasswordsButton", "setupHubAndSpokeButton", "setupRetailerInfoButton", "setupViewActivityLogButton" })
             {
                 var menu = Assert.IsType<FormSetupMain>(ActiveView);
                 ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == name).Controller).LaunchUIP();
@@ -972,9 +983,20 @@ namespace Velneto.Tests
                 ((ControllerBase)ActiveView.Controller).Navigator.Navigate("previous");
             }
             var main = Assert.IsType<FormSetupMain>(ActiveView);
+            PlaceOrder("OM-S1", OrderStatus.INPROCESS, "Thermal");
             ((ILaunchUIP)main.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupOrderManagementButton").Controller).LaunchUIP();
             ((FormOmMain.IController)ActiveView.Controller).ActiveQueueButtonPressed();
-            AssertControlsReachable((System.Windows.Forms.Control)ActiveView, cut);
+            var queue = (System.Windows.Forms.Control)ActiveView;
+            AssertControlsReachable(queue, cut);
+            // the queue's row values lie under the headers of their own names, clear of the navigation panel (issue 58)
+            var headers = Enumerable.Range(1, 5).Select(i => (Velneto.RetailPlatform.Gui.WinForm.TransparentLabel)queue.Controls.Find("_queueListColumn" + i + "Label", true).Single()).ToArray();
+            foreach (var column in new[] { "_orderStatusLabel Status", "_orderDateLabel Time", "_orderOutputDetailsLabel Products" })
+            {
+                var value = BoundsIn(queue.Controls.Find("omJobGroupCtrl1", true).Single().Controls.Find(column.Split(' ')[0], true).Single(), queue);
+                var header = headers.Single(h => BoundsIn(h, queue).Left <= value.Left + value.Width / 2 && value.Left + value.Width / 2 <= BoundsIn(h, queue).Right);
+                Assert.Equal(column.Split(' ')[1], Velneto.RetailPlatform.Gui.WinForm.GuiUtils.GetDrawText(header, header));
+                Assert.False(value.IntersectsWith(NavigationPanelBounds()) || BoundsIn(header, queue).IntersectsWith(NavigationPanelBounds()), column);
+            }
             var load = UIPConfiguration.Config.GetViewSettings("setupLoadSettings");
             AssertControlsReachable((System.Windows.Forms.Control)Activator.CreateInstance(typeof(FormSetupMain).Assembly.GetType(load.Type), load), cut);
             Assert.True(cut.Count == 0, "Cut or under the navigation panel: " + string.Join(", ", cut));

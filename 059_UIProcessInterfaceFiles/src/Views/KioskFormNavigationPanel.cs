@@ -282,6 +282,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess.Views
 
         private bool m_actionVisible = true;
         private bool m_actionEnabled = true;
+        private int m_actionPlaceGiven = 0;
 
         public bool ActionVisible
         {
@@ -289,6 +290,12 @@ namespace Microsoft.ApplicationBlocks.UIProcess.Views
             set 
             {
                 actionLabel.Visible = actionButton.Visible = m_actionVisible = value;
+                // a hidden action's place is left to the screen under the panel, as the classic screens lay it out
+                int shift = (value ? 0 : previousButton.Left - actionButton.Left) - m_actionPlaceGiven;
+                m_actionPlaceGiven += shift;
+                Bounds = new Rectangle(Left + shift, Top, Width - shift, Height);
+                foreach (Control control in Controls)
+                    control.Left -= shift;
                 
                 SetPanelVisibility();
             }

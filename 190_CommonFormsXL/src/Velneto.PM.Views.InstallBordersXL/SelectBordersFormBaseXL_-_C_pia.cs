@@ -551,7 +551,7 @@ namespace Velneto.PM.Views.InstallBorders
 			this.imageCell6.FrameNumberLabel = "label";
 			this.imageCell6.IdentifierForControl = null;
 			this.imageCell6.LocalizedCoordsLanguage = "";
-			this.imageCell6.Location = new System.Drawing.Point(798, 517);
+			this.imageCell6.Location = new System.Drawing.Point(486, 424);
 			this.imageCell6.MaxProductQuantity = 999;
 			this.imageCell6.Name = "imageCell6";
 			this.imageCell6.ProdSelIconKey = "TN6ImageCell.SelectedIcon";
@@ -577,7 +577,7 @@ namespace Velneto.PM.Views.InstallBorders
 			this.imageCell5.FrameNumberLabel = "label";
 			this.imageCell5.IdentifierForControl = null;
 			this.imageCell5.LocalizedCoordsLanguage = "";
-			this.imageCell5.Location = new System.Drawing.Point(582, 517);
+			this.imageCell5.Location = new System.Drawing.Point(270, 424);
 			this.imageCell5.MaxProductQuantity = 999;
 			this.imageCell5.Name = "imageCell5";
 			this.imageCell5.ProdSelIconKey = "TN6ImageCell.SelectedIcon";
@@ -603,7 +603,7 @@ namespace Velneto.PM.Views.InstallBorders
 			this.imageCell4.FrameNumberLabel = "label";
 			this.imageCell4.IdentifierForControl = null;
 			this.imageCell4.LocalizedCoordsLanguage = "";
-			this.imageCell4.Location = new System.Drawing.Point(366, 517);
+			this.imageCell4.Location = new System.Drawing.Point(54, 424);
 			this.imageCell4.MaxProductQuantity = 999;
 			this.imageCell4.Name = "imageCell4";
 			this.imageCell4.ProdSelIconKey = "TN6ImageCell.SelectedIcon";
@@ -629,7 +629,7 @@ namespace Velneto.PM.Views.InstallBorders
 			this.imageCell3.FrameNumberLabel = "label";
 			this.imageCell3.IdentifierForControl = null;
 			this.imageCell3.LocalizedCoordsLanguage = "";
-			this.imageCell3.Location = new System.Drawing.Point(798, 174);
+			this.imageCell3.Location = new System.Drawing.Point(486, 82);
 			this.imageCell3.MaxProductQuantity = 999;
 			this.imageCell3.Name = "imageCell3";
 			this.imageCell3.ProdSelIconKey = "TN6ImageCell.SelectedIcon";
@@ -655,7 +655,7 @@ namespace Velneto.PM.Views.InstallBorders
 			this.imageCell2.FrameNumberLabel = "label";
 			this.imageCell2.IdentifierForControl = null;
 			this.imageCell2.LocalizedCoordsLanguage = "";
-			this.imageCell2.Location = new System.Drawing.Point(582, 174);
+			this.imageCell2.Location = new System.Drawing.Point(270, 82);
 			this.imageCell2.MaxProductQuantity = 999;
 			this.imageCell2.Name = "imageCell2";
 			this.imageCell2.ProdSelIconKey = "TN6ImageCell.SelectedIcon";
@@ -681,7 +681,7 @@ namespace Velneto.PM.Views.InstallBorders
 			this.imageCell1.FrameNumberLabel = "label";
 			this.imageCell1.IdentifierForControl = null;
 			this.imageCell1.LocalizedCoordsLanguage = "";
-			this.imageCell1.Location = new System.Drawing.Point(366, 174);
+			this.imageCell1.Location = new System.Drawing.Point(54, 82);
 			this.imageCell1.MaxProductQuantity = 999;
 			this.imageCell1.Name = "imageCell1";
 			this.imageCell1.ProdSelIconKey = "TN6ImageCell.SelectedIcon";

@@ -301,9 +301,9 @@ INSERT INTO [Messages] VALUES ('FormKioskMainMenu.AdditionalProducts', 'More pro
 INSERT INTO [Messages] VALUES ('FormKioskMenu.Message', 'Touch a product to begin.');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol1Label', 'Order');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol2Label', 'Customer');
-INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol3Label', 'Time');
-INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol4Label', 'Products');
-INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol5Label', 'Status');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol3Label', 'Status');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol4Label', 'Time');
+INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.QueueListCol5Label', 'Products');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.TaskListButton1Label', 'Release');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.TaskListButton2Label', 'Hold');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.TaskListButton3Label', 'Timed release');

@@ -63,7 +63,7 @@ namespace Velneto.PM.Views.Setup
             this.LogFilelistBox.ItemHeight = 16;
             this.LogFilelistBox.Location = new System.Drawing.Point(42, 187);
             this.LogFilelistBox.Name = "LogFilelistBox";
-            this.LogFilelistBox.Size = new System.Drawing.Size(1056, 756);
+            this.LogFilelistBox.Size = new System.Drawing.Size(660, 570);
             this.LogFilelistBox.TabIndex = 10;
             // 
             // RptLabel
@@ -73,7 +73,7 @@ namespace Velneto.PM.Views.Setup
             this.RptLabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.NumeralsSetup;
             this.RptLabel.ForeColor = System.Drawing.Color.White;
             this.RptLabel.IdentifierForControl = null;
-            this.RptLabel.Location = new System.Drawing.Point(208, 140);
+            this.RptLabel.Location = new System.Drawing.Point(42, 140);
             this.RptLabel.Name = "RptLabel";
             this.RptLabel.Size = new System.Drawing.Size(627, 35);
             this.RptLabel.StaticContentControl = true;
