@@ -68,11 +68,12 @@ namespace IMXDIWCREATIVETEXTCOMPOSEAGGLib
     public enum ImxTextJustification { }
     /// <summary>
     /// The creative text node (the text edit's TC_TextAnnotation): writes Caption, its lines split at "\n", in FontName
-    /// and the colour Red, Green, Blue (0-255), as large as fits its box, ComposedWidth x ComposedHeight (fractions of the
+    /// and the colour Red, Green, Blue (0-255), at its tramp data TextSize (a fraction of the picture's longer side) or, with
+    /// none, as large as fits its box, ComposedWidth x ComposedHeight (fractions of the
     /// picture) turned by RotationAngle and placed at XLocation, YLocation; a box filled BgFill* at BgFillOpacity (0-1)
     /// under it; Justification 2 right, 3 centred, else left (TextJustification's values, as TextHelper's preview).
     /// </summary>
-    public class ImxCreativeTextComposeAggClass : global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxCreativeTextComposeAgg, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxCreativeTextComposeAgg2, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxCreativeTextComposeAgg4, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditRotation, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditComposite, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditComposedPosition, global::IMXRESSELECTOPERATIONCTRLLib.IImxTransform, global::IMXCROPOPERATIONCTRLLib.IImxTransform, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform, global::ImxEngineStandIn.ImxGraph.IOperation
+    public class ImxCreativeTextComposeAggClass : global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxCreativeTextComposeAgg, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxCreativeTextComposeAgg2, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxCreativeTextComposeAgg4, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditRotation, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditComposite, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditComposedPosition, global::IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxTrampData, global::IMXRESSELECTOPERATIONCTRLLib.IImxTransform, global::IMXCROPOPERATIONCTRLLib.IImxTransform, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform, global::ImxEngineStandIn.ImxGraph.IOperation
     {
         public double Blue { get; set; }
         public string Caption { get; set; }
@@ -93,6 +94,11 @@ namespace IMXDIWCREATIVETEXTCOMPOSEAGGLib
         public double YLocation { get; set; }
         public double ReferenceAspectRatio { get; set; }
         public string ImageSource { get; set; }
+        private readonly System.Collections.Generic.Dictionary<string, object> mTrampData = new System.Collections.Generic.Dictionary<string, object>();
+        public void ContainsKey(string p0, ref bool trampDataFound) { trampDataFound = mTrampData.ContainsKey(p0); }
+        public void GetTrampData(string p0, out object roxTextBoxRP) { mTrampData.TryGetValue(p0, out roxTextBoxRP); }
+        public void GetTrampDataKeyNames(ref object tmp) { tmp = new System.Collections.Generic.List<string>(mTrampData.Keys).ToArray(); }
+        public void SetTrampData(string p0, dynamic mWidth) { mTrampData[p0] = mWidth; }
         public string ControlName() { return global::ImxEngineStandIn.ImxGraph.NameOf(this); }
         public double GetWidth(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, true); }
         public double GetHeight(int p0) { return global::ImxEngineStandIn.ImxGraph.SizeOf(this, false); }
@@ -127,7 +133,9 @@ namespace IMXDIWCREATIVETEXTCOMPOSEAGGLib
                 System.Drawing.SizeF size;
                 using (System.Drawing.Font measured = new System.Drawing.Font(FontName ?? "Arial", 100f, System.Drawing.GraphicsUnit.Pixel))
                     size = g.MeasureString(Caption, measured, System.Drawing.PointF.Empty, format);
-                float fitted = 100f * System.Math.Min(boxWidth / size.Width, boxHeight / size.Height);
+                object textSize;
+                float fitted = mTrampData.TryGetValue("TextSize", out textSize) && (double)textSize > 0.0 ? (float)((double)textSize * System.Math.Max(input.Width, input.Height))
+                    : 100f * System.Math.Min(boxWidth / size.Width, boxHeight / size.Height);
                 using (System.Drawing.Font font = new System.Drawing.Font(FontName ?? "Arial", System.Math.Max(1f, fitted), System.Drawing.GraphicsUnit.Pixel))
                     g.DrawString(Caption, font, brush, box, format);
             }

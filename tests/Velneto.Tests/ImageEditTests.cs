@@ -431,7 +431,7 @@ namespace Velneto.Tests
             }
 
             // add text: every key of the keyboard lies on the kiosk's 1024x768 screen; the letters and space typed show
-            // in the text box and the caption, black, on the print
+            // in the text box and the caption, black, on the print, at the size its Larger button sets
             thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
             Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
             Show("editScreen", () => ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).MoreEditsButtonPressed(0));
@@ -446,12 +446,18 @@ namespace Velneto.Tests
                     KioskScreensTests.Click(letter == " " ? keys.Single(key => key.Name == "keySpaceBar") : keys.First(key => key.Glyph == letter));
                 Assert.Equal("hi yo", all((Control)ActiveView()).OfType<Velneto.PM.Views.Keyboards.CompositionAwareTextBox>().Single().Text.TrimEnd());
             });
+            // Larger twice (TextConfig's Text Sizes, 0.06 to 0.08 of the picture's longer side): a bigger caption on the print
+            Func<int> captionPixels = () =>
+            {
+                Assert.True(RenderThread.Queue.AddAndWait(new RenderRequest("test", (IRenderable)batch.GetProductItem(0, 0).ItemDataSupplier, null, 400, ImageSize.eScreenRes, null), out rendered));
+                using (var print = (Bitmap)rendered)
+                    return Enumerable.Range(0, print.Width * print.Height).Count(i => print.GetPixel(i % print.Width, i / print.Width).GetBrightness() < 0.1f);
+            };
+            int caption = captionPixels();
+            edit("editAddTextButton", "editAddText", () => { Click("mBtnLarger"); Click("mBtnLarger"); });
+            Assert.True(caption > 50 && captionPixels() > caption * 3 / 2, caption.ToString());
             Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
             Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);
-            batch = (Velneto.PM.Views.Preview.BatchInformation)ActiveView().Controller.State["batch-information"];
-            Assert.True(RenderThread.Queue.AddAndWait(new RenderRequest("test", (IRenderable)batch.GetProductItem(0, 0).ItemDataSupplier, null, 200, ImageSize.eScreenRes, null), out rendered));
-            using (var print = (Bitmap)rendered)
-                Assert.True(Enumerable.Range(0, print.Width * print.Height).Count(i => print.GetPixel(i % print.Width, i / print.Width).GetBrightness() < 0.25f) > 200);
 
             thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
             thumbnails.SelectAll();

@@ -903,6 +903,12 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         private double              mLastImageWidth     = 1.0;      //Needed by CalculateHeight / Width and in GetTextAgg()
         private double              mLastImageHeight    = 1.0;
 
+        //The caption's size, a fraction of the picture's longer side; 0 fits it to its region
+        protected virtual double TextSize
+        {
+            get { return (0.0); }
+        }
+
         private PieceOfText2 CurrPieceOfText
         {
             get
@@ -2213,6 +2219,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 agg.Red                             = (double)color.R;
                 agg.Green                           = (double)color.G;
                 agg.Blue                            = (double)color.B;
+                ((IMXDIWCREATIVETEXTCOMPOSEAGGLib.IImxTrampData)agg).SetTrampData("TextSize", useROI ? TextSize : 0.0);
 
                 IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditRotation             rot  = (IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditRotation)agg;
                 rot.RotationAngle                   = pot.mRotationAngle;

@@ -17,16 +17,21 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public static readonly string parmKeepLastPOT = "KeepLastPOT";
 
         // The add text screen's caption size (TextConfig's Text Sizes): its index and the last one; the caption is drawn
-        // fitted to its region. The first size, font and colour are index 0.
+        // at that size, a fraction of the picture's longer side. The first size, font and colour are index 0.
         private int mSizeIndex;
         private int mMaxSizeIndex;
+        private TextCharacteristicData mSizes = new TextCharacteristicData();
 
         public TextHelper()
             : base(EditNames.TextName)
         {
-            TextCharacteristicData sizes = new TextCharacteristicData();
-            mSizeIndex = sizes.DefaultSizeIndex;
-            mMaxSizeIndex = sizes.NumberOfSizes - 1;
+            mSizeIndex = mSizes.DefaultSizeIndex;
+            mMaxSizeIndex = mSizes.NumberOfSizes - 1;
+        }
+
+        protected override double TextSize
+        {
+            get { return mSizes.TextSize(mSizeIndex); }
         }
 
         public double MarginSizeLeft { get; set; }
@@ -119,8 +124,8 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         }
 
         /// <summary>
-        /// Draws <paramref name="text"/> on <paramref name="bitmap"/> as the current piece of text would show it: its font and
-        /// color, sized to fill the region inside the margins, placed by its justification.
+        /// Draws <paramref name="text"/> on <paramref name="bitmap"/> as the current piece of text would show it: its font,
+        /// color and size, placed by its justification in the region inside the margins.
         /// </summary>
         public void PreviewString(string text, Bitmap bitmap)
         {
@@ -159,7 +164,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             return format;
         }
 
-        /// <summary>The font of the current piece of text at the size that makes <paramref name="text"/> fill the region.</summary>
+        /// <summary>The font of the current piece of text at its size on a picture of <paramref name="width"/> by <paramref name="height"/>.</summary>
         private Font FitFont(string text, double width, double height, out double xLoc, out double yLoc,
             out double minX, out double minY, out double maxX, out double maxY)
         {
@@ -168,19 +173,14 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             double top = (roi.YLoc + MarginSizeTop * roi.Height) * height;
             double right = (roi.XLoc + (1.0 - MarginSizeRight) * roi.Width) * width;
             double bottom = (roi.YLoc + (1.0 - MarginSizeBottom) * roi.Height) * height;
-            double regionWidth = Math.Max(1.0, right - left), regionHeight = Math.Max(1.0, bottom - top);
 
-            const float probeSize = 100f;
             Font font;
             SizeF size;
             using (Bitmap probe = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(probe))
             using (StringFormat format = Format())
             {
-                using (Font probeFont = NewFont(probeSize))
-                    size = g.MeasureString(text.Length == 0 ? " " : text, probeFont, PointF.Empty, format);
-                double scale = Math.Min(regionWidth / Math.Max(1f, size.Width), regionHeight / Math.Max(1f, size.Height));
-                font = NewFont((float)Math.Max(1.0, probeSize * scale));
+                font = NewFont((float)Math.Max(1.0, TextSize * Math.Max(width, height)));
                 size = g.MeasureString(text.Length == 0 ? " " : text, font, PointF.Empty, format);
             }
 
