@@ -156,6 +156,8 @@ namespace Velneto.Tests
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupVolumeButton").Controller).LaunchUIP();
             var volume = Assert.IsType<FormSetupVolumeXL>(ActiveView);
             GuiControlsTests.AssertScreenKeysResolve(volume);
+            Assert.True(File.Exists(Velneto.RetailPlatform.Media.MediaSupport.Instance.GetMultiMedia("FormSetupVolume.ButtonTest")));   // its Test's sound (issue 58)
+            ((System.Windows.Forms.Button)volume.Controls.Find("btnClickTestButton", true).Single()).PerformClick();
             ((FormSetupVolume.IController)volume.Controller).SetButtonVolume(40);
             volume.HandleAction();
             var file = new XmlDocument();
