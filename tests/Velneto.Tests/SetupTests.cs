@@ -216,17 +216,17 @@ namespace Velneto.Tests
         }
 
         // The setup menu's View Activity Log button opens the activity log screen, which writes the activity report
-        // of the order database (diags-root) and lists it: an order placed at the kiosk is in it with its product.
+        // of the order database (diags-root) and lists it: an order placed at the kiosk is in it with its product and its cost.
         static void ActivityLog()
         {
             var factory = new BOFactory();
             object orderId;
             var order = (IRow)factory.CreateBO("Order", out orderId);
             order["orderNumber"] = "ACT-1";
-            order["total"] = 3.5m;
             var product = ((IRowCollection)(order.GetChild("ProductCollection", false) ?? order.AddChild("ProductCollection"))).AddRow();
             product["productIdentifier"] = "4x6";
             product["quantity"] = 2;
+            product["revenue"] = 3.5m;   // what the conversion writes (issue 58): the order's total has no writer
             order.Update(true);
             order.Dispose();
 
@@ -239,7 +239,8 @@ namespace Velneto.Tests
 
             // the file the screen writes and lists (its name as the screen makes it)
             var report = File.ReadAllLines(Path.Combine(PathAccessor.GetPath("diags-root"), Velneto.PM.ActivityReport.ActivityReport.DefaultReportFileName));
-            Assert.Contains(report, line => line.StartsWith("ACT-1\t"));
+            Assert.Contains(report, line => line.StartsWith("ACT-1\t") && line.EndsWith("\t3.50"));
+            Assert.Contains(report, line => line.EndsWith("Total: 3.50"));
             Assert.Contains("4x6\t2", report);
         }
 

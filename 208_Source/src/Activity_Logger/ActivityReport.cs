@@ -38,19 +38,20 @@ namespace Velneto.PM.ActivityReport
                 SortedDictionary<string, int> quantities = new SortedDictionary<string, int>(StringComparer.OrdinalIgnoreCase);
                 foreach (IRow order in rows)
                 {
-                    decimal orderTotal = ToDecimal(order["total"]);
-                    total += orderTotal;
-                    lines.Add(string.Format(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t{3:0.00}",
-                        order["orderNumber"], order["created"], order["status"], orderTotal));
+                    decimal orderTotal = 0;
                     IRowCollection products = order.GetChild("ProductCollection", false) as IRowCollection;
                     foreach (IRow product in products == null ? new IRow[0] : products.GetRows(true))
                     {
+                        orderTotal += ToDecimal(product["revenue"]);   // the conversion writes each product's revenue, not the order's total
                         string id = Convert.ToString(product["productIdentifier"], CultureInfo.InvariantCulture);
                         int quantity = Convert.ToInt32(product["quantity"] is DBNull ? 1 : product["quantity"], CultureInfo.InvariantCulture);
                         int sum;
                         quantities.TryGetValue(id, out sum);
                         quantities[id] = sum + quantity;
                     }
+                    total += orderTotal;
+                    lines.Add(string.Format(CultureInfo.InvariantCulture, "{0}\t{1}\t{2}\t{3:0.00}",
+                        order["orderNumber"], order["created"], order["status"], orderTotal));
                 }
                 lines.Add(string.Format(CultureInfo.InvariantCulture, "Orders: {0}\tTotal: {1:0.00}", rows.Length, total));
                 foreach (KeyValuePair<string, int> pair in quantities)
