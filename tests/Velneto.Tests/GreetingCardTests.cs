@@ -155,8 +155,17 @@ namespace Velneto.Tests
                     }
                 };
                 int messages = 0;
+                string unresolved = null;
                 var closer = new System.Windows.Forms.Timer { Interval = 200 };
-                closer.Tick += (o, e) => { foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray()) { messages++; box.Close(); } };
+                closer.Tick += (o, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray())
+                    {
+                        messages++;
+                        try { GuiControlsTests.AssertScreenKeysResolve(box); } catch (Exception x) { unresolved = x.Message; }
+                        box.Close();
+                    }
+                };
                 closer.Start();
                 Pump(() => Application.OpenForms.OfType<FormMorePicturesPanel>().Any(p => p.Visible) || messages > 0);
                 Assert.Equal(0, messages);
@@ -166,6 +175,10 @@ namespace Velneto.Tests
                 var panel = Application.OpenForms.OfType<FormMorePicturesPanel>().Single(p => p.Visible);
                 GuiControlsTests.AssertScreenKeysResolve(composition);
                 GuiControlsTests.AssertScreenKeysResolve(panel);
+                composition.HandleAction();   // Done with the hole empty: the photos needed message, its OK's graphic (issue 58)
+                Assert.Equal(1, messages);
+                Assert.Null(unresolved);
+                messages = 0;
                 Assert.Same(composition.TopLevelControl, panel.Owner);
                 var thumb = (Velneto.PM.GUIComponents.TNScrollImageCellSimple)panel.Controls.Find("imageCell0", true).Single();
                 var viewer = (Control)typeof(Velneto.PM.GUIComponents.TN32ImageCellXL).GetField("imaViewer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(thumb);

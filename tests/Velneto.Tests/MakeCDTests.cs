@@ -237,5 +237,25 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(RetailerCDAllPicturesGoOntoTheStoreCD));
         }
+
+        // Its chosen pictures lead to the CD thumbnail screen with the store CD's instructions (issue 58: its key
+        // FormCDSelectTN_RetailerCD.Instructions was shown raw); the pictures selected go onto a RetailerCD.
+        static void RetailerCDChosenPicturesGoOntoTheStoreCD()
+        {
+            ISession session = ChooseCD("CustomBtn", "makeCDCustomInput", "UM_RETAILER_CD_OUTPUT_ENABLED", "RetailerCD.AppButtonLabel");
+            Pump(() => ActiveView().ViewName == "makeCDSelectTN6");
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
+            var thumbnails = (Velneto.PM.Views.Preview.FormCDSelectTN6Controller)ActiveView().Controller;
+            thumbnails.SelectAll();
+            thumbnails.HandleAction();
+            Pump(() => ActiveView().ViewName == "orderSummary");
+            Assert.Equal("RetailerCD", ((IShoppingCart)session.GetBusinessObject("shopping-cart"))[0].ProductTag);
+        }
+
+        [Fact]
+        public void MainMenuRetailerCDChosenPicturesGoOntoTheStoreCD()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(RetailerCDChosenPicturesGoOntoTheStoreCD));
+        }
     }
 }

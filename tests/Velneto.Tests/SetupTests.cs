@@ -615,6 +615,7 @@ namespace Velneto.Tests
         {
             foreach (var dialog in new ProgressDialogInstallBordersXL[] { new ProgressDialogInstallBordersXL(), new ProgressDialogGetCDBordersXL() })
             {
+                GuiControlsTests.AssertScreenKeysResolve(dialog);   // their background and cancel (issue 58)
                 ((ProgressDialogInstallBordersController)dialog.MyController).FireProgress(100);
                 Assert.Equal(System.Windows.Forms.DialogResult.OK, dialog.DialogResult);
             }
@@ -690,6 +691,16 @@ namespace Velneto.Tests
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupManageBordersButton").Controller).LaunchUIP();
             var manage = Assert.IsType<FormManageBorders>(ActiveView);
             Assert.Equal(2, ((FormManageBordersController)manage.Controller).ContentInstalledCount);
+            GuiControlsTests.AssertScreenKeysResolve(manage);
+            // the label above "All applications" shows its text (issue 58: it was drawn in its background's colour)
+            var label = manage.Controls.Find("lblFilterApplication", true).Single();
+            using (var drawn = new System.Drawing.Bitmap(label.Width, label.Height))
+            using (var behind = (System.Drawing.Bitmap)Velneto.RetailPlatform.Gui.WinForm.GuiUtils.GetBackground(label, true))
+            {
+                label.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, label.Width, label.Height));
+                Assert.True(Enumerable.Range(0, label.Width * label.Height).Any(i => Math.Abs(drawn.GetPixel(i % label.Width, i / label.Width).GetBrightness()
+                    - behind.GetPixel(i % label.Width, i / label.Width).GetBrightness()) > 0.3), "lblFilterApplication shows no text");
+            }
             manage.HandleAction();
             menu = Assert.IsType<FormSetupMain>(ActiveView);
 
@@ -729,6 +740,8 @@ namespace Velneto.Tests
                 dialog = System.Windows.Forms.Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
             }
             Assert.NotNull(dialog);
+            foreach (var part in new[] { "BackGroundBox", "cancelButton" })   // its background and cancel (issue 58)
+                GuiControlsTests.AssertScreenKeysResolve(dialog.Controls.Find(part, true).Single());
             for (int i = 0; i < 500 && !(ActiveView is FormSetupMain) && thrown == null; i++)
             {
                 System.Windows.Forms.Application.DoEvents();

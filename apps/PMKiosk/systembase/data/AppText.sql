@@ -883,4 +883,6 @@ INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.TelephoneInvalid', 'Please
 -- Issue 49: the picture CD's thumbnail screen (views makeCDSelectTN6/20/1, their MessageTextKey; a cell's edit button
 -- without enlargements)
 INSERT INTO [Messages] VALUES ('FormCDSelectTN.Instructions', 'Touch the pictures to put on your CD, then touch Continue.');
+-- Issue 58: the store CD's thumbnail screen (FormBatchSelectTN6 with the retailer CD: its key + _RetailerCD)
+INSERT INTO [Messages] VALUES ('FormCDSelectTN_RetailerCD.Instructions', 'Touch the pictures to put on the store CD, then touch Continue.');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.Edits', 'Edit');

@@ -38,6 +38,8 @@ INSERT INTO [Messages] VALUES ('Common.LongButtonPlatform', '{system-base}\graph
 INSERT INTO [Messages] VALUES ('Common.NavPanel', '{system-base}\graphics\Placeholder\Panel-1024x520.png');
 INSERT INTO [Messages] VALUES ('Common.OrderBoxLarge', '{system-base}\graphics\Placeholder\Field-134x27.png');
 INSERT INTO [Messages] VALUES ('Common.ProgressBackground', '{system-base}\graphics\Placeholder\Panel-666x417.png');
+-- Issue 58: the CD progress dialogs' background (DialogProgressXL BackGroundBox: Load Settings, Select Borders)
+INSERT INTO [Messages] VALUES ('Common.ProgressButtonBackground', '{system-base}\graphics\Placeholder\Panel-1330x452.png');
 INSERT INTO [Messages] VALUES ('Common.QuantityBackground', '{system-base}\graphics\Placeholder\Field-134x27.png');
 INSERT INTO [Messages] VALUES ('Common.SmallBlueReflection', '{system-base}\graphics\Placeholder\Blank-67x29.png');
 INSERT INTO [Messages] VALUES ('Common.SmallYellowReflection', '{system-base}\graphics\Placeholder\Blank-77x20.png');

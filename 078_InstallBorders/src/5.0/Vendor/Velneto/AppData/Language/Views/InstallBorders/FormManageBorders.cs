@@ -1019,7 +1019,7 @@ namespace Velneto.PM.Views.InstallBorders
             this.lblFilterApplication.DatabaseKey = "FormManageBorders.SortApplication";
             this.lblFilterApplication.Font = new System.Drawing.Font("Arial", 11.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.lblFilterApplication.FontCategory = TextCategory.Body;
-            this.lblFilterApplication.ForeColor = System.Drawing.SystemColors.Control;
+            this.lblFilterApplication.ForeColor = System.Drawing.Color.FromArgb(72, 72, 72);
             this.lblFilterApplication.IdentifierForControl = null;
             this.lblFilterApplication.Location = new System.Drawing.Point(360, 185);
             this.lblFilterApplication.Name = "lblFilterApplication";
