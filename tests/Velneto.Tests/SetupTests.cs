@@ -158,6 +158,8 @@ namespace Velneto.Tests
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupVolumeButton").Controller).LaunchUIP();
             var volume = Assert.IsType<FormSetupVolumeXL>(ActiveView);
             GuiControlsTests.AssertScreenKeysResolve(volume);
+            Assert.True(File.Exists(Velneto.RetailPlatform.Media.MediaSupport.Instance.GetMultiMedia("FormSetupVolume.ButtonTest")));   // its Test's sound (issue 58)
+            ((System.Windows.Forms.Button)volume.Controls.Find("btnClickTestButton", true).Single()).PerformClick();
             ((FormSetupVolume.IController)volume.Controller).SetButtonVolume(40);
             volume.HandleAction();
             var file = new XmlDocument();
@@ -216,17 +218,17 @@ namespace Velneto.Tests
         }
 
         // The setup menu's View Activity Log button opens the activity log screen, which writes the activity report
-        // of the order database (diags-root) and lists it: an order placed at the kiosk is in it with its product.
+        // of the order database (diags-root) and lists it: an order placed at the kiosk is in it with its product and its cost.
         static void ActivityLog()
         {
             var factory = new BOFactory();
             object orderId;
             var order = (IRow)factory.CreateBO("Order", out orderId);
             order["orderNumber"] = "ACT-1";
-            order["total"] = 3.5m;
             var product = ((IRowCollection)(order.GetChild("ProductCollection", false) ?? order.AddChild("ProductCollection"))).AddRow();
             product["productIdentifier"] = "4x6";
             product["quantity"] = 2;
+            product["revenue"] = 3.5m;   // what the conversion writes (issue 58): the order's total has no writer
             order.Update(true);
             order.Dispose();
 
@@ -239,7 +241,8 @@ namespace Velneto.Tests
 
             // the file the screen writes and lists (its name as the screen makes it)
             var report = File.ReadAllLines(Path.Combine(PathAccessor.GetPath("diags-root"), Velneto.PM.ActivityReport.ActivityReport.DefaultReportFileName));
-            Assert.Contains(report, line => line.StartsWith("ACT-1\t"));
+            Assert.Contains(report, line => line.StartsWith("ACT-1\t") && line.EndsWith("\t3.50"));
+            Assert.Contains(report, line => line.EndsWith("Total: 3.50"));
             Assert.Contains("4x6\t2", report);
         }
 
@@ -617,6 +620,7 @@ namespace Velneto.Tests
         {
             foreach (var dialog in new ProgressDialogInstallBordersXL[] { new ProgressDialogInstallBordersXL(), new ProgressDialogGetCDBordersXL() })
             {
+                GuiControlsTests.AssertScreenKeysResolve(dialog);   // their background and cancel (issue 58)
                 ((ProgressDialogInstallBordersController)dialog.MyController).FireProgress(100);
                 Assert.Equal(System.Windows.Forms.DialogResult.OK, dialog.DialogResult);
             }
@@ -694,6 +698,16 @@ namespace Velneto.Tests
             var managed = (FormManageBordersController)manage.Controller;
             Assert.Equal(2, managed.ContentInstalledCount);
             Assert.Equal(new[] { "Spring Borders", "Winter Borders" }, Enumerable.Range(0, 2).Select(i => managed.GetContentItem(i).Collection).OrderBy(c => c));
+            GuiControlsTests.AssertScreenKeysResolve(manage);
+            // the label above "All applications" shows its text (issue 58: it was drawn in its background's colour)
+            var label = manage.Controls.Find("lblFilterApplication", true).Single();
+            using (var drawn = new System.Drawing.Bitmap(label.Width, label.Height))
+            using (var behind = (System.Drawing.Bitmap)Velneto.RetailPlatform.Gui.WinForm.GuiUtils.GetBackground(label, true))
+            {
+                label.DrawToBitmap(drawn, new System.Drawing.Rectangle(0, 0, label.Width, label.Height));
+                Assert.True(Enumerable.Range(0, label.Width * label.Height).Any(i => Math.Abs(drawn.GetPixel(i % label.Width, i / label.Width).GetBrightness()
+                    - behind.GetPixel(i % label.Width, i / label.Width).GetBrightness()) > 0.3), "lblFilterApplication shows no text");
+            }
             manage.HandleAction();
             menu = Assert.IsType<FormSetupMain>(ActiveView);
 
@@ -733,6 +747,8 @@ namespace Velneto.Tests
                 dialog = System.Windows.Forms.Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
             }
             Assert.NotNull(dialog);
+            foreach (var part in new[] { "BackGroundBox", "cancelButton" })   // its background and cancel (issue 58)
+                GuiControlsTests.AssertScreenKeysResolve(dialog.Controls.Find(part, true).Single());
             for (int i = 0; i < 500 && !(ActiveView is FormSetupMain) && thrown == null; i++)
             {
                 System.Windows.Forms.Application.DoEvents();
