@@ -747,7 +747,7 @@ namespace Velneto.Tests
                 dialog = System.Windows.Forms.Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
             }
             Assert.NotNull(dialog);
-            foreach (var part in new[] { "BackGroundBox", "cancelButton" })   // its background and cancel (issue 58)
+            foreach (var part in new[] { "BackGroundBox", "cancelButton", "messageLabel" })   // its background, cancel and message (issue 58)
                 GuiControlsTests.AssertScreenKeysResolve(dialog.Controls.Find(part, true).Single());
             for (int i = 0; i < 500 && !(ActiveView is FormSetupMain) && thrown == null; i++)
             {

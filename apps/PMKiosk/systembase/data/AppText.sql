@@ -864,6 +864,7 @@ INSERT INTO [Messages] VALUES ('FormSelectPhotoBookStyle.RotatingNumInSet', '{0}
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.NoneAvailableLoad', 'The settings medium holds no settings to load.');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadMessage', 'Choose the settings to load, then touch Load.');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadActionLabel', 'Load');
+INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.FindSettingsGroups', 'Looking for settings...');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadProgress', 'Loading the settings, please wait...');
 -- Issue 46: the timeout dialog (KioskFormBase/KioskFormBaseXL HandleTimeout, TOD_*) that a screen left idle shows;
 -- its second button starts over.
