@@ -174,6 +174,9 @@ namespace Velneto.PM.Views.Keyboards
 			keySpaceBar = NewKey("keySpaceBar", "Keyboard.Space", new Rectangle(KeysLeft + 3 * KeyStep, KeysTop + 4 * KeyStep - 10, 6 * KeyStep, 80), keySpaceBar_click);
 			keyCancelButton = NewKey("keyCancelButton", "Keyboard.Cancel", new Rectangle(right + 80, KeysTop + 3 * KeyStep, 2 * KeySize, KeySize), keyCancelButton_click);
 			keyAltToggle.Visible = showAltGr;
+			keyBackSpace.TextDatabaseKey = "Keyboard.Back";   // their graphics name no key here
+			keyEnterButton.TextDatabaseKey = "Common.OK";
+			keyCancelButton.TextDatabaseKey = "Common.Cancel";
 
 			// the IME candidate keys, shown by the IME dialogs
 			keyMoreChoices = NewKey("keyMoreChoices", "Keyboard.MoreChoices", new Rectangle(1660, 10, 120, 54), keyMoreChoices_click);

@@ -247,6 +247,9 @@ INSERT INTO [Messages] VALUES ('FormManifestSWAlert.RemindOneWeek', 'Remind me i
 INSERT INTO [Messages] VALUES ('FormManifestSWAlert.RemindLater', 'Remind me later');
 INSERT INTO [Messages] VALUES ('Keyboard.Ext', 'Ext');
 INSERT INTO [Messages] VALUES ('Keyboard.Std', 'Std');
+INSERT INTO [Messages] VALUES ('Keyboard.CapsLock', 'All Caps');
+INSERT INTO [Messages] VALUES ('Keyboard.CapsUnLock', 'No Caps');
+INSERT INTO [Messages] VALUES ('Keyboard.PleaseEnterText', 'Please enter the text.');
 INSERT INTO [Messages] VALUES ('Common.Cursor', 'Cursor');
 INSERT INTO [Messages] VALUES ('Common.Cancel', 'Cancel');
 INSERT INTO [Messages] VALUES ('Common.Done', 'Done');

@@ -165,6 +165,8 @@ INSERT INTO [Messages] VALUES ('KioskFormBase.ButtonPlatform', '{system-base}\gr
 INSERT INTO [Messages] VALUES ('KioskFormBase.Instructions', '{system-base}\graphics\Placeholder\Panel-909x84.png');
 INSERT INTO [Messages] VALUES ('KioskFormBase.VelnetoLogo', '{system-base}\graphics\Placeholder\Blank-115x36.png');
 INSERT INTO [Messages] VALUES ('KioskFormNavigationPanel.Background', '{system-base}\graphics\Placeholder\Panel-306x170.png');
+INSERT INTO [Messages] VALUES ('Keyboard.Line', '{system-base}\graphics\Placeholder\Field-1400x54.png');
+INSERT INTO [Messages] VALUES ('Keyboard.LineActive', '{system-base}\graphics\Placeholder\Field-1400x54.png');
 INSERT INTO [Messages] VALUES ('LanguageIcon.IconMore', '{system-base}\graphics\Placeholder\Blank-24x16.png');
 INSERT INTO [Messages] VALUES ('NavigationPanel.DoneOnly', '{system-base}\graphics\Placeholder\Panel-137x170.png');
 INSERT INTO [Messages] VALUES ('OmJobGroup.OutputIcon.APEX', '{system-base}\graphics\Placeholder\Panel-20x20.png');
