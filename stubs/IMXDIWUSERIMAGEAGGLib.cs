@@ -32,7 +32,7 @@ namespace IMXDIWUSERIMAGEAGGLib
         int GetVertResolution(int p0, int p1);
     }
     /// <summary>The user image node: its picture is the region of interest (fractions of the width and height) of the picture coming in.</summary>
-    public class ImxUserImageAggClass : global::IMXDIWUSERIMAGEAGGLib.IImxUserImageAgg, global::IMXDIWUSERIMAGEAGGLib.IImxTransform, global::IMXCROPOPERATIONCTRLLib.IImxTransform, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform, global::ImxEngineStandIn.ImxGraph.IOperation
+    public class ImxUserImageAggClass : global::IMXDIWUSERIMAGEAGGLib.IImxUserImageAgg, global::IMXDIWUSERIMAGEAGGLib.IImxTransform, global::IMXCROPOPERATIONCTRLLib.IImxTransform, global::IMXTRANSFORMCOLLECTIONCTRLLib.IImxTransform, global::IMXNOPOPERATIONCTRLLib.IImxTransform, global::ImxEngineStandIn.ImxGraph.IOperation
     {
         public ImxUserImageAggClass() { SetRegionOfInterest(0.0, 0.0, 1.0, 1.0); }
         public string ImageSourceTag { get; set; }

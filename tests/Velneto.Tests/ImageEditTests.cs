@@ -476,6 +476,57 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(EditScreensChangesReachThePlacedOrder));
         }
 
+        // Issue 58: with the red eye user mode on, the edit screen's red eye screen opens on the picture; its reticle put on
+        // the red quarter's middle, More takes the red out there (the AREAV2 edit of sets/Edits.xml, its red-eye node
+        // AREAV2_RedEye of sets/Transforms.xml) on the screen and, after Done, on the print, whose red elsewhere stays;
+        // the placed order records the edit (an EditOpsOnImage row RedEye of the picture's rendition).
+        static void RedEyeTakesTheRedOutWhereTouched()
+        {
+            Cfg.SetBool(@"UserModeRuntime\Settings\Standard", "UM_EDIT_REDEYE_ENABLED", true);
+            var thumbnails = ThumbnailsOfTheQuarters();
+            Show("printsCustomSelect", () => thumbnails.EditThumbnailClicked(0));
+            Show("editScreen", () => ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).MoreEditsButtonPressed(0));
+            var launcher = ((Control)ActiveView()).Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "editRedEyeButton");
+            Show("editRedEye", ((ILaunchUIP)launcher.Controller).LaunchUIP);
+            var viewer = (ImaCropViewer)((Control)ActiveView()).Controls.Find("viewer", true)[0];
+            viewer.CropXNoRedraw = 0.25 - viewer.CropWidth / 2;
+            viewer.CropY = 0.25 - viewer.CropHeight / 2;
+            Click("makeCorrectionBtn");
+            using (var screen = new Bitmap(((FormEditRedEyeController)ActiveView().Controller).GetCachedImage()))
+                Assert.True(screen.GetPixel(screen.Width / 4, screen.Height / 4).R < 128, screen.GetPixel(screen.Width / 4, screen.Height / 4).ToString());
+            Show("editScreen", () => Click("saveButton"));
+            Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
+            Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);
+            var batch = (Velneto.PM.Views.Preview.BatchInformation)ActiveView().Controller.State["batch-information"];
+            Image rendered;
+            Assert.True(RenderThread.Queue.AddAndWait(new RenderRequest("test", (IRenderable)batch.GetProductItem(0, 0).ItemDataSupplier, null, 200, ImageSize.eScreenRes, null), out rendered));
+            using (var print = (Bitmap)rendered)
+            {
+                Assert.True(print.GetPixel(print.Width / 4, print.Height / 4).R < 128, print.GetPixel(print.Width / 4, print.Height / 4).ToString());
+                Assert.True(print.GetPixel(print.Width / 20, print.Height / 10).R > 200, print.GetPixel(print.Width / 20, print.Height / 10).ToString());
+            }
+
+            thumbnails = (Velneto.PM.Views.Preview.FormBatchSelectTN6Controller)ActiveView().Controller;
+            thumbnails.SelectAll();
+            thumbnails.HandleAction();
+            KioskScreensTests.Pump(() => ActiveView().ViewName != "printsSelectTN6");
+            Assert.IsType<Velneto.PM.Views.OrderSummary.FormOrderSummaryController>(ActiveView().Controller).HandleAction();
+            KioskScreensTests.Pump(() => ActiveView().ViewName == "checkoutThanks");
+            var session = Velneto.PM.Common.Session.SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            int orderId = (int)((System.Collections.Hashtable)session.GetBusinessObject("session-state"))["CURRENTORDERID"];
+            Func<IRow[]> prints = () => ((IRowCollection)((IRow)new BOFactory().GetBO("Order", orderId)).GetChild("ProductCollection")).FindRows("", "productId");
+            KioskScreensTests.Pump(() => prints().Length > 0);
+            IRow node = ((IRowCollection)Assert.Single(prints()).GetChild("ProductInputCollection")).FindRows("", "sequenceNumber").Single();
+            var rendition = (IRow)new BOFactory().GetBO("ImageRendition", node["InputBOId"], false);
+            Assert.Equal(new[] { "RedEye" }, ((IRowCollection)rendition.GetChild("EditOpsOnImageCollection")).FindRows("", "editOpsOnImageId").Select(op => (string)op["edittype"]));
+        }
+
+        [Fact]
+        public void RedEyeTakesTheRedOutWhereTheReticleIsAndThePlacedOrderRecordsIt()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(RedEyeTakesTheRedOutWhereTouched));
+        }
+
         // Zoom & crop and colour switched on (UserModeRuntime, as setup's user modes screen saves them): the custom
         // selection offers zoom & crop and more edits; the crop screen loads the picture and its steps (sets/CropConfig.xml),
         // its Zoom In is enabled and with Move Right crops the print; the edit screen offers only the edits switched on

@@ -79,7 +79,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             get { return mRedeyeTransformCollection; }
         }
 
-        /// <summary>Red-eye removal applies: accepted, or a default edit not rejected.</summary>
+        /// <summary>Red-eye removal applies: accepted, added to the picture's edits (the red eye screen's) or a default edit, not rejected.</summary>
         protected virtual bool ApplyingRedeyeRemoval
         {
             get
@@ -88,7 +88,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 {
                     return false;
                 }
-                return mExplicitlyAccepted || Cfg.GetBool(@"Edits\" + Name, "IsDefaultEdit", false);
+                return mExplicitlyAccepted || InChain || Cfg.GetBool(@"Edits\" + Name, "IsDefaultEdit", false);
             }
         }
 
