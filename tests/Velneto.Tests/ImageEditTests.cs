@@ -493,7 +493,8 @@ namespace Velneto.Tests
             viewer.CropY = 0.25 - viewer.CropHeight / 2;
             Click("makeCorrectionBtn");
             using (var screen = new Bitmap(((FormEditRedEyeController)ActiveView().Controller).GetCachedImage()))
-                Assert.True(screen.GetPixel(screen.Width / 4, screen.Height / 4).R < 128, screen.GetPixel(screen.Width / 4, screen.Height / 4).ToString());
+                foreach (var x in new[] { screen.Width / 4, screen.Width / 4 + screen.Width / 50 })
+                    Assert.True(screen.GetPixel(x, screen.Height / 4).R < 128 && screen.GetPixel(x, screen.Height / 4).G < 100, screen.GetPixel(x, screen.Height / 4).ToString());
             Show("editScreen", () => Click("saveButton"));
             Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
             Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);
