@@ -226,6 +226,10 @@ namespace BordersUpgradeSave
                 {
                     // make sure we have blank greeting
                     string destFile = BorderSaveDirectory + BorderSaveDatabase;
+                    if (!Directory.Exists(BorderSaveDirectory))
+                    {
+                        System.IO.Directory.CreateDirectory(BorderSaveDirectory);
+                    }
                     File.Copy(sourceFile, destFile, true);
                     // Remove read-only attribute set by File.Copy
                     File.SetAttributes(destFile, FileAttributes.Normal);
