@@ -119,7 +119,8 @@ namespace Velneto.PM.EnablerManagement
 		{
 			string sKeyStored = Path.Combine(EnablerConstants.enablerRegistryCS, EnablerManager.GetRegistryNameByEnabler(enablerName));
 
-			if (Cfg.KeyExists(sKeyStored) == true)
+			if (Cfg.KeyExists(sKeyStored) == true &&
+				Cfg.GetBool(sKeyStored, "Enabled", true) == false)
 				return true;
 			
 			return false;
