@@ -598,7 +598,7 @@ namespace Velneto.RetailPlatform.MelneLia
             UInt32 queryAPICode = VirtualWifiAdapter.WlanHostedNetworkQueryStatus(WLanHandle, out pWlanHostedNetworkStatus, IntPtr.Zero);
             if (queryAPICode == 0)
             {
-                IntPtr ptrWlanHostedNetworkStatus = new IntPtr(pWlanHostedNetworkStatus.ToInt32());
+                IntPtr ptrWlanHostedNetworkStatus = new IntPtr(pWlanHostedNetworkStatus.ToInt64());
                 hostedNetworkStatus = (WLAN_HOSTED_NETWORK_STATUS)Marshal.PtrToStructure(ptrWlanHostedNetworkStatus, typeof(WLAN_HOSTED_NETWORK_STATUS));
                 if (hostedNetworkStatus.dwNumberOfPeers > 0)
                 {
