@@ -155,6 +155,10 @@ namespace Velneto.PM.Views.Preview
                 _sources = new List<ISource>();
             }
             _sources.Clear();
+            if (null == sources)
+            {
+                return;
+            }
 
             Random rand = new Random(DateTime.Now.Millisecond);
             ISource aSource = null;
@@ -163,7 +167,7 @@ namespace Velneto.PM.Views.Preview
             for (int i = 0; i < total; i++)
             {
                 //Randomize
-                index = rand.Next(sources.Count - 1);
+                index = rand.Next(sources.Count);
                 aSource = sources[index];
                 if (aSource is IFileImageSource)
                 {
@@ -354,7 +358,7 @@ namespace Velneto.PM.Views.Preview
                 currentPiece = _board[row, col];
 
                 //choose a random spot
-                index = rand.Next(indexes.Count - 1);
+                index = rand.Next(indexes.Count);
                 int indexValue = indexes[index];
                 indexes.RemoveAt(index);
 
