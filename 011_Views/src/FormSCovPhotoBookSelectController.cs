@@ -129,7 +129,7 @@ namespace Velneto.PM.Views.Preview
                                            "aPI.WorkflowName=" + aPI.WorkflowName);
                             }
 
-                            if (aPI.Identifier.Equals(theID))
+                            if (aPI != null && aPI.Identifier.Equals(theID))
                             {
                                 _PhotoBookProductInstance = aPI;
                                 InitializeProperties(_defaultProductID, _PhotoBookProductInstance.ProductDestination);
@@ -193,6 +193,7 @@ namespace Velneto.PM.Views.Preview
                     pmsMsgBox.Dispose();
                     pmsMsgBox = null;
                     HandlePrevious(); //go back to internal or mylib
+                    return;
                 }
                 State["itembatch-information"] = _currentItemBatch;
                 State.Remove("context-image-index"); // just in case it's hanging around
