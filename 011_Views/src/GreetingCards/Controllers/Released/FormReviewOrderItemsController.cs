@@ -144,6 +144,19 @@ namespace Velneto.PM.Views.Preview
         public override void SetThumbnailQuantity(int index, int quantity)
         {
             _indexofInterest = index;
+            int copies = 1;
+            if (_products[index] is ICDProductInstance)
+            {
+                copies = ((ICDProductInstance)_products[index]).NumberOfCDsToBeCreated;
+            }
+            else if (_products[index] is IDVDProductInstance)
+            {
+                copies = ((IDVDProductInstance)_products[index]).NumberOfDVDsToBeCreated;
+            }
+            if (copies > 1)
+            {
+                quantity = quantity / copies;
+            }
             _products[index].Quantity = quantity;
         }
 
