@@ -214,7 +214,7 @@ namespace Velneto.PM.Views.Preview
 									"\r\naPI.NumberOfItemsInProduct=" + aPI.NumberOfItemsInProduct +
 									"\r\naPI.WorkflowName=" + aPI.WorkflowName );
 
-							if ( aPI.Identifier.Equals( theID ) )
+							if ( aPI != null && aPI.Identifier.Equals( theID ) )
 								_PhotoBookProductInstance = aPI;
 						}
 					}
@@ -267,7 +267,8 @@ namespace Velneto.PM.Views.Preview
 					messageBox.BackgroundDatabaseKey = "Dialog.Background.Alert";
 					messageBox.ShowDialog();
 
-					base.HandlePrevious();
+					HandlePrevious();
+					return;
 				}
 
 				State["itembatch-information"] = _currentItemBatch;
