@@ -32,6 +32,7 @@ namespace Velneto.PM.Views.Preview
 		private ViewSettings mViewSettings;
 		private string mContinueButtonKey;
 		private string mContinueLabelKey;
+		private string mMessageKey = null;
 
 		private System.Windows.Forms.Timer mAutoDismissTimer;
 		private int mAutoDismissSeconds;
@@ -313,6 +314,10 @@ namespace Velneto.PM.Views.Preview
 
 		private void SetupButtonsAndLabels()
 		{
+			favorite1Button.Click -= new EventHandler( button_Click );
+			favorite1Button.Click -= new EventHandler( showMeButton_Click );
+			favorite2Button.Click -= new EventHandler( button_Click );
+
 			favorite1Button.Hide();
 			favorite2Button.Hide();
 
@@ -455,9 +460,13 @@ namespace Velneto.PM.Views.Preview
 			MyController.EnteringForm();
 
 			string[] msgArgs = MyController.GetMessageArgs();
+			if ( mMessageKey == null )
+			{
+				mMessageKey = messageLabel.DatabaseKey;
+			}
 			if ( msgArgs != null && msgArgs.Length > 0 )
 			{
-				messageLabel.DatabaseKey = MediaSupport.Instance.GetTextStringSubst( messageLabel.DatabaseKey, msgArgs );
+				messageLabel.DatabaseKey = MediaSupport.Instance.GetTextStringSubst( mMessageKey, msgArgs );
 			}
 
 			SetupButtonsAndLabels();

@@ -70,6 +70,7 @@ namespace Velneto.PM.Views.Preview
         Microsoft.ApplicationBlocks.UIProcess.ViewSettings mViewSettings = null;
         private string mContinueButtonKey;
         private string mContinueLabelKey;
+        private string mMessageKey = null;
 
         private System.Windows.Forms.Timer mAutoDismissTimer = null;
         private int mAutoDismissSeconds = 0;
@@ -418,6 +419,10 @@ namespace Velneto.PM.Views.Preview
         /// </summary>
         void SetupButtonsAndLabels()
         {
+            favorite1Button.Click -= new EventHandler(button_Click);
+            favorite1Button.Click -= new EventHandler(showMeButton_Click);
+            favorite2Button.Click -= new EventHandler(button_Click);
+
             favorite1Label.Hide();
             favorite1Button.Hide();
 
@@ -564,10 +569,14 @@ namespace Velneto.PM.Views.Preview
         {
             MyController.EnteringForm();
             String[] args = MyController.GetMessageArgs();
+            if ( mMessageKey == null)
+            {
+                mMessageKey = messageLabel.DatabaseKey;
+            }
             if ( args != null && args.Length > 0)
             {
                 messageLabel.DatabaseKey = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextStringSubst( 
-                    messageLabel.DatabaseKey, args);
+                    mMessageKey, args);
             }
             SetupButtonsAndLabels();
 
