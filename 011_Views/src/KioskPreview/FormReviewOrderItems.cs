@@ -94,6 +94,7 @@ public class FormReviewOrderItems : FormBatchSelectTN20
 		UpdateYellowCard() ;
 		MyController.RefreshCartTotals() ;
 
+        _thumbsSelectable = true;
         try
         {
             if (MyController.getState().Contains("FormReviewOrderItems.NoSelectThumbs"))
