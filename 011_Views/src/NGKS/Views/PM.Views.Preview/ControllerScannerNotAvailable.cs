@@ -67,7 +67,14 @@ namespace Velneto.PM.Views.Preview
             ViewChange vc = ViewChange.Sustain;
             _scannerError = ScannerErrorCode.NONE;
 
-            switch (TheScanner.RequestLock())
+            IScannerClient scanner = TheScanner;
+            if (null == scanner)
+            {
+                _scannerError = ScannerErrorCode.NODEVICECLIENT;
+                return ViewChange.Invalidate;
+            }
+
+            switch (scanner.RequestLock())
             {
                 case ClientLockRequestResult.FAIL_LOCKEDTOOTHER:
                     vc = ViewChange.Invalidate;
