@@ -236,7 +236,7 @@ namespace Velneto.PM.Views.Preview
                 }
 
                 int iRot = (int)isource.Rotation;
-                iRot += 90;
+                iRot = (iRot + 90) % 360;
                 isource.Rotation = (ImageRotation)iRot;
                 isource.SetTrampAttribute("WebApp.Scanner.ImageRotation", (iRot <= 270) ? iRot : 0);                
                 return;
