@@ -100,7 +100,7 @@ namespace Velneto.PM.Views.Preview
 			// Assume the default product for the collage is set correctly
 			string defaultProdName = _state["default-product"].ToString();
 			string[] productCategories = new string[]{eCategory.CategoryPrint.ToString()}; // Print
-			string mType = _state["media-type"].ToString();
+			string mType = _state.Contains("media-type") ? _state["media-type"].ToString() : null;
 			string destination = null;
 			if (_state.Contains("btc-destination"))
 			{
