@@ -642,7 +642,7 @@ namespace Velneto.PM.Views.Preview
 			{
 				int printsOrdered = MyController.PrintsOrdered;
 				int max = MyController.MaximumPrintCount;
-				if(printsOrdered <= max) 
+				if(max == -1 || printsOrdered <= max) 
 				{
 					base.HandleAction();
 				}
@@ -680,10 +680,14 @@ namespace Velneto.PM.Views.Preview
 			}
 
 			string tmp = kb.GetPlainText();
-			int newPrintCount = Convert.ToInt32(tmp);
+			int newPrintCount;
+			if(!Int32.TryParse(tmp, out newPrintCount))
+			{
+				return;
+			}
 
 			int max = MyController.MaximumPrintCount;
-			if(newPrintCount > max)
+			if(max != -1 && newPrintCount > max)
 			{
 				KioskMessageBoxXL mb = new KioskMessageBoxXL();
 				mb.ButtonDatabaseKeys = "Dialog.Button.OK";
@@ -747,7 +751,7 @@ namespace Velneto.PM.Views.Preview
 			else
 				quantityDownBtn.Enabled = true;
 					
-			if ( _curQuantity + _copyInc > MyController.MaximumPrintCount )
+			if ( MyController.MaximumPrintCount != -1 && _curQuantity + _copyInc > MyController.MaximumPrintCount )
 				quantityUpBtn.Enabled = false;
 			else
 				quantityUpBtn.Enabled = true;

@@ -708,7 +708,7 @@ namespace Velneto.PM.Views.Preview
             int myOrderCount = MyController.PrintsOrdered;
             int myMaximum = MyController.MaximumPrintCount;
             
-            if (myOrderCount <= myMaximum)
+            if (myMaximum == -1 || myOrderCount <= myMaximum)
             {
                 base.HandleAction();
                 return;
@@ -748,9 +748,13 @@ namespace Velneto.PM.Views.Preview
             }
             String quantity = numKeyPad.GetPlainText();
 
-            int q = Convert.ToInt32(quantity);
+            int q;
+            if (!Int32.TryParse(quantity, out q))
+            {
+                return;
+            }
             int maximum = MyController.MaximumPrintCount;
-            if (q > maximum)
+            if (maximum != -1 && q > maximum)
             {
                 KioskMessageBox msg = new KioskMessageBox();
                 msg.ButtonDatabaseKeys = "Dialog.Button.OK";
@@ -818,7 +822,7 @@ namespace Velneto.PM.Views.Preview
                 quantityDownBtn.Enabled = true;
             }
 
-            if ((_curQuantity + _copyInc) > MyController.MaximumPrintCount)
+            if (MyController.MaximumPrintCount != -1 && (_curQuantity + _copyInc) > MyController.MaximumPrintCount)
             {
                 quantityUpBtn.Enabled = false;
             }
