@@ -1243,7 +1243,8 @@ namespace Velneto.PM.Views.Preview
 			{
 				if (value != null)
 				{
-					_pleaseWaitBox = new PleaseWaitDialog();
+					if (_pleaseWaitBox == null)
+						_pleaseWaitBox = new PleaseWaitDialog();
 					_pleaseWaitBox.SetLabelText(value);
 					_pleaseWaitBox.SetLabelFontCategory(TextCategory.Visible);
 					_pleaseWaitBox.Visible = true;
