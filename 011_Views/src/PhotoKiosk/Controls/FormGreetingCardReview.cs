@@ -237,7 +237,9 @@ namespace Velneto.PM.Views.Preview
                 // get the value
                 string str = kbd.GetPlainText();
 
-                int qty = string.IsNullOrEmpty(str) ? 0 : Convert.ToInt32(str);
+                int qty = 0;
+                if (!string.IsNullOrEmpty(str) && !int.TryParse(str, out qty))
+                    return;
 
                 // set the quantity -- explicitly validate it.
                 MyController.SetCardsOrdered(qty);

@@ -584,7 +584,9 @@ namespace Velneto.PM.Views.Preview
 			{
 				string strResult = keyboard.GetPlainText();
 
-				Int32 qty = string.IsNullOrEmpty(strResult) ? 0 : Convert.ToInt32(strResult);
+				Int32 qty = 0;
+				if (!string.IsNullOrEmpty(strResult) && !Int32.TryParse(strResult, out qty))
+					return;
 
 				MyController.SetCardsOrdered(qty);
 			}
