@@ -76,6 +76,10 @@ namespace Velneto.PM.Views.Preview
                                 break;
                             }
                         }
+                        if (i == collageProducts.Length)
+                        {
+                            _collageProductInstance = CreateAutoCollageProduct();
+                        }
                     }
                 }
                 else
