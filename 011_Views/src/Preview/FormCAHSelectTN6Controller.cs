@@ -138,6 +138,11 @@ namespace Velneto.PM.Views.Preview
                                         }
                                     }
 
+                                    if (validLocationsandSLs.Count == 0)
+                                    {
+                                        continue;
+                                    }
+
                                     //lets store the service levels in a tagged array
                                     int[] productService = new int[validLocationsandSLs.Count];
                                     String[] productServiceKeys = new String[validLocationsandSLs.Count];
