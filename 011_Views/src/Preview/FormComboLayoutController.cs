@@ -866,6 +866,12 @@ namespace Velneto.PM.Views.Preview
     /// </summary>
     private void CaculateTouchedHoleIndex( int iViewWidth, int iViewHeight, int iMouseX, int iMouseY )
     {
+      if ( 0 == _sizeProductImageSzie.Height )
+      {
+        _iFocusedHoleIndex = -1;
+        return;
+      }
+
       // here we re-caculate the hole rectangle old for mouse touching information
       int iImxViewLeftStartX = ( iViewWidth - _sizeProductImageSzie.Width ) / 2;
       int iImxViewTopStartY = ( iViewHeight - _sizeProductImageSzie.Height ) / 2;
