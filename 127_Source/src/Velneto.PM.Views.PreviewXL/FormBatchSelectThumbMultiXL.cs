@@ -865,11 +865,11 @@ namespace Velneto.PM.Views.Preview
                 this.orderFields.OrderTotal = this.MyController.OrderTotal;
 			
             if( this.orderFields.TotalPicturesVisible )
-                this.orderFields.TotalPictures = this.MyController2.NumberOfSelectableThumbnails.ToString();
+                this.orderFields.TotalPictures = (this.MyController2 != null ? this.MyController2.NumberOfSelectableThumbnails : this.MyController.NumberOfThumbnails).ToString();
 			
             if (this.orderFields.PrintsOrderedVisible)
                 this.orderFields.PrintsOrdered = this.MyController.PrintsOrdered.ToString();
-            string numberOfImages = this.MyController2.NumberOfSelectableThumbnails.ToString();
+            string numberOfImages = (this.MyController2 != null ? this.MyController2.NumberOfSelectableThumbnails : this.MyController.NumberOfThumbnails).ToString();
             this.buttonAddAll.Text = MediaSupport.Instance.GetTextStringSubst("FormBatchSelectTN.SelectAll", new string[] { numberOfImages });
             this.buttonRemoveAll.Text = MediaSupport.Instance.GetTextStringSubst("FormBatchSelectTN.DeselectAll", new string[] { numberOfImages });
             MaximumPrintCountCheck();
@@ -1029,7 +1029,7 @@ namespace Velneto.PM.Views.Preview
             cell.Picture = img;
             cell.PictureVisible = true;
             cell.Selectable = (img != null);
-            if (MyController2.IsVideoSource(cell.CellIndex))
+            if (MyController2 != null && MyController2.IsVideoSource(cell.CellIndex))
             {
                 cell.VideoTime = MyController2.VideoTime(cell.CellIndex);
             }
@@ -1312,6 +1312,7 @@ namespace Velneto.PM.Views.Preview
                     this.buttonRemoveAll.Enabled = false;
 
                 this.transparentLabelSheetInfo.Text = "";
+                return;
            }
            else
            {
@@ -1322,7 +1323,7 @@ namespace Velneto.PM.Views.Preview
                    this.buttonRemoveAll.Enabled = false;
                this.MyController.ShowSheet(index);
            }
-           string metricOrEnglishKey = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetMetricOrEnglishKey(this.MyController.GetThumbnailInfo(index));
+           string metricOrEnglishKey = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetMetricOrEnglishKey(this.MyController.GetSheetProductID(index));
            string productInfo = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextString(metricOrEnglishKey);
            string theText = MediaSupport.Instance.GetTextStringSubst("FormBatchSelectThumbMulti.SheetInfo", 
                new string[] {(index + 1).ToString(), this.MyController.GetNumberOfSheets().ToString(), productInfo});
@@ -1428,7 +1429,7 @@ namespace Velneto.PM.Views.Preview
         {
             get
             {
-                return this.Controller as FormBatchSelectThumbMulti.IController2;
+                return MyController as FormBatchSelectThumbMulti.IController2;
             }
         }
 

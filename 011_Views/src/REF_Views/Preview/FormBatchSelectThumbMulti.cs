@@ -333,7 +333,7 @@ namespace Velneto.PM.Views.Preview
 		{
 			get
 			{
-				return this.Controller as IController2;
+				return MyController as IController2;
 			}
 		}
 
@@ -910,7 +910,7 @@ namespace Velneto.PM.Views.Preview
 				ShowNoPrintsWarning();
 				return;
 			}
-			else if (printsOrdered <= max)
+			else if (max == -1 || printsOrdered <= max)
 			{
                 MyController.HandleAction(ContextIndex);
 				return;
@@ -1153,7 +1153,7 @@ namespace Velneto.PM.Views.Preview
 
 			if (orderFields.TotalPicturesVisible) 
             {
-				orderFields.TotalPictures = MyController2.NumberOfSelectableThumbnails.ToString();
+				orderFields.TotalPictures = (MyController2 != null ? MyController2.NumberOfSelectableThumbnails : MyController.NumberOfThumbnails).ToString();
             }
 
 			if (orderFields.PrintsOrderedVisible) 
@@ -1161,7 +1161,7 @@ namespace Velneto.PM.Views.Preview
 				orderFields.PrintsOrdered = MyController.PrintsOrdered.ToString();
             }
 
-            string thumbnailsSelectable = MyController2.NumberOfSelectableThumbnails.ToString();
+            string thumbnailsSelectable = (MyController2 != null ? MyController2.NumberOfSelectableThumbnails : MyController.NumberOfThumbnails).ToString();
             string[] subs = { thumbnailsSelectable };
 
 			labelSelectAll.Text = MediaSupport.Instance.GetTextStringSubst("FormBatchSelectTN.SelectAll", subs);
@@ -1441,7 +1441,7 @@ namespace Velneto.PM.Views.Preview
 			cell.Picture = img;
 			cell.PictureVisible = true;
 			cell.Selectable = (img != null);
-            if (MyController2.IsVideoSource(cell.CellIndex))
+            if (MyController2 != null && MyController2.IsVideoSource(cell.CellIndex))
                 cell.VideoTime = MyController2.VideoTime(cell.CellIndex);
 			if (img == null && cell.Quantity > 0)
 			{
@@ -1754,6 +1754,7 @@ namespace Velneto.PM.Views.Preview
                     buttonRemoveAll.Enabled = false;
                 }
 				transparentLabelSheetInfo.Text = "";
+				return;
 			}
 			else
 			{
@@ -1770,7 +1771,7 @@ namespace Velneto.PM.Views.Preview
 				MyController.ShowSheet(index);
 			}
 
-            string productKey = MediaSupport.Instance.GetMetricOrEnglishKey(MyController.GetThumbnailInfo(index));
+            string productKey = MediaSupport.Instance.GetMetricOrEnglishKey(MyController.GetSheetProductID(index));
 
             string[] substitutions = new string[3];
             substitutions[0] = (index + 1).ToString();
