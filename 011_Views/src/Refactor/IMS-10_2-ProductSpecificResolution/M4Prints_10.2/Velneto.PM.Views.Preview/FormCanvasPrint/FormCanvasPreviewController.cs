@@ -277,6 +277,7 @@ namespace Velneto.PM.Views.Preview
             catch (Exception e)
             {
                 _logger.LogErr("FormCanvasPreviewController - Trying to create the CTS file for the canvas wrap product" + e);
+                CTSFileNm = null;
             }
         }
 
@@ -364,6 +365,7 @@ namespace Velneto.PM.Views.Preview
             catch (Exception e)
             {
                 _logger.LogErr("FormCanvasPreviewController - Trying to create the CTS file for the canvas wrap product" + e);
+                CTSFileNm = null;
             }
         }
 
@@ -478,6 +480,7 @@ namespace Velneto.PM.Views.Preview
                         CTSFileNm = ctsfilepath + generateCTSName(canvasWidth, canvasHeight, "wrap");
                         fileName = CTSFileNm;
                         createCTSFileFulfillment(canvasWidth, canvasHeight, (mainHoleWidth - maxBorderSize), (mainHoleHeight - maxBorderSize), handleAction);
+                        fileName = CTSFileNm;
                     }
                     else
                     {
@@ -485,6 +488,7 @@ namespace Velneto.PM.Views.Preview
                         CTSFileNm = ctsfilepath + generateCTSName(canvasWidth, canvasHeight, "wrap");
                         fileName = CTSFileNm;
                         createCTSFilePreview((mainHoleWidth - maxBorderSize + 2.0 * wrapSize()), (mainHoleHeight - maxBorderSize + 2.0 * wrapSize()), (mainHoleWidth - maxBorderSize), (mainHoleHeight - maxBorderSize), handleAction);
+                        fileName = CTSFileNm;
                     }
 
                 }
@@ -660,7 +664,11 @@ namespace Velneto.PM.Views.Preview
 
             if ((CTSFileNm == null) || (CTSFileNm == ""))
             {
-                generateCanvasCTS();
+                if (generateCanvasCTS() == null)
+                {
+                    CTSFileNm = "";
+                    return;
+                }
                 SetCTSInProduct(this.CTSFileNm);
                 ((IAdditionalFilesForProduct)_currentProduct).AddAdditionalFileForProduct(this.CTSFileNm);
                 State["current-product-instance"] = _currentProduct;
