@@ -508,8 +508,11 @@ namespace Velneto.PM.Views.Preview
 											 FakeSourceCollectionName, appName);
 						}
 					}
-					base.State["context-image-selected"] 
-						= _mike.GetSources(FakeSourceCollectionName)[0];
+					if (_mike.NumberOfSources(FakeSourceCollectionName) > 0)
+					{
+						base.State["context-image-selected"] 
+							= _mike.GetSources(FakeSourceCollectionName)[0];
+					}
 				}//If -1 eq
 				else
 				{
