@@ -72,7 +72,7 @@ namespace Velneto.PM.Views.Preview
                 // if we have added some more number, we have to take care of them...
                 RandomSelect();
             }
-            else
+            else if (n < _Quantity)
             {
                 RandomDeSelect();
             }
