@@ -829,7 +829,8 @@ namespace Velneto.PM.Views.Preview
                 {
                     if (!_abortSelectAll)
                     {
-                        throw ex;
+                        Log.LogErr("Exception in DoSelectAll, exception = {0}", ex.ToString());
+                        _abortSelectAll = true;
                     }
                 }
 				if (_abortSelectAll)
