@@ -286,7 +286,7 @@ namespace Velneto.PM.Views.Preview
                 _theProductInstance[count++] = autoCorrectedProductItem;
 
                 // check for adding too many images to the collage product
-                if (count > MAX_IMAGES_AUTOCOLLAGE_PAGE)
+                if (count >= MAX_IMAGES_AUTOCOLLAGE_PAGE)
                 {
                     break;
                 }
