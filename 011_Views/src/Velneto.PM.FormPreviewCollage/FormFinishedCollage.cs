@@ -689,7 +689,7 @@ namespace Velneto.PM.Views.Preview
             int ordered = this.MyController.PrintsOrdered;
             int allowed = this.MyController.MaximumPrintCount;
 
-            if (ordered <= allowed)
+            if (allowed == -1 || ordered <= allowed)
             {
                 base.HandleAction();
             }
@@ -759,7 +759,7 @@ namespace Velneto.PM.Views.Preview
             else
                 this.quantityDownBtn.Enabled = true;
 
-            if (this.MyController.PrintsOrdered + this._copyInc > this.MyController.MaximumPrintCount)
+            if (this.MyController.MaximumPrintCount != -1 && this.MyController.PrintsOrdered + this._copyInc > this.MyController.MaximumPrintCount)
                 this.quantityUpBtn.Enabled = false;
             else
                 this.quantityUpBtn.Enabled = true;
@@ -876,7 +876,7 @@ namespace Velneto.PM.Views.Preview
                 int max = MyController.MaximumPrintCount;
                 
                 //did we exceed it!!
-                if (qty > max)
+                if (max != -1 && qty > max)
                 {
                     KioskMessageBox alert = new KioskMessageBox();
                     alert.ButtonDatabaseKeys = "Dialog.Button.OK";

@@ -478,7 +478,7 @@ namespace Velneto.PM.Views.Preview
 
             int count = MyController.PrintsOrdered;
             int maxCount = MyController.MaximumPrintCount;
-            if (count <= maxCount)
+            if (maxCount == -1 || count <= maxCount)
                 base.HandleAction();
             else
             {
@@ -538,7 +538,7 @@ namespace Velneto.PM.Views.Preview
             else
                 quantityDownBtn.Enabled = true;
 
-            if ((MyController.PrintsOrdered + _copyInc) > MyController.MaximumPrintCount)
+            if (MyController.MaximumPrintCount != -1 && (MyController.PrintsOrdered + _copyInc) > MyController.MaximumPrintCount)
                 quantityUpBtn.Enabled = false;
             else
                 quantityUpBtn.Enabled = true;
@@ -662,7 +662,7 @@ namespace Velneto.PM.Views.Preview
                     return;
 
                 int maximumPicCount = MyController.MaximumPrintCount;
-                if (newQuantity > maximumPicCount)
+                if (maximumPicCount != -1 && newQuantity > maximumPicCount)
                 {
                     KioskMessageBoxXL  messageboxcopies = new KioskMessageBoxXL();
                     messageboxcopies.ButtonDatabaseKeys = "Dialog.Button.OK";
