@@ -558,6 +558,7 @@ namespace Velneto.PM.Views.Preview
 
 		public override void SelectAll()
 		{
+			_selectionFailure = false;
 			for( int i = 0; i < _currentBatch.Count; i++ )
 			{
 				if( _currentBatch[i].Quantity == 0 )
