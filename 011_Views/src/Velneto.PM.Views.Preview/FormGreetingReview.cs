@@ -436,6 +436,9 @@ namespace Velneto.PM.Views.Preview
             catch (Exception ex)
             {
                 m_EventLogger.LogEvent(EventSeverity.Error, EventCategory.Undefined, ex.Message);
+                MyController.PreviewReady -= new PreviewReadyHandler(MyController_PreviewReady);
+                _reDrawing = false;
+                return;
             }
             PleaseWaitFlashTimer = null;
             PleaseWaitFlashTimer.Start();
@@ -537,7 +540,7 @@ namespace Velneto.PM.Views.Preview
 
             int printsOrdered = MyController.PrintsOrdered;
             int max = MyController.MaximumPrintCount;
-            if (printsOrdered <= max)
+            if (max == -1 || printsOrdered <= max)
             {
                 base.HandleAction();
             }
@@ -586,7 +589,7 @@ namespace Velneto.PM.Views.Preview
             // Compare MaximumPrintCount against the current numbered ordered including the incremental amount that will be applied 
             // when the more button is clicked.  If the num ordered with the incemental amount is greater than MaximumPrintCount 
             // we want to disable the more button
-            if (MyController.PrintsOrdered + _copyInc > MyController.MaximumPrintCount) // 3165
+            if (MyController.MaximumPrintCount != -1 && MyController.PrintsOrdered + _copyInc > MyController.MaximumPrintCount) // 3165
             {
                 quantityUpBtn.Enabled = false;
             }
@@ -783,7 +786,7 @@ namespace Velneto.PM.Views.Preview
 
             int maxSelectable = MyController.MaximumPrintCount;
 
-            if (quantityNumeric > maxSelectable)
+            if (maxSelectable != -1 && quantityNumeric > maxSelectable)
             {
                 KioskMessageBox printsExceededMsgBox = new KioskMessageBox();
                 printsExceededMsgBox.ButtonDatabaseKeys = "Dialog.Button.OK";

@@ -435,6 +435,9 @@ namespace Velneto.PM.Views.Preview
             catch (Exception ex)
             {
                 m_EventLogger.LogEvent(EventSeverity.Error, EventCategory.Undefined, ex.Message);
+                MyController.PreviewReady -= new FormGreetingReview.PreviewReadyHandler(MyController_PreviewReady);
+                _reDrawing = false;
+                return;
             }
 
             PleaseWaitFlashTimer = null;// make sure there is no timer already running
@@ -557,7 +560,7 @@ namespace Velneto.PM.Views.Preview
             int curQty = MyController.PrintsOrdered;
             int maxQty = MyController.MaximumPrintCount;
 
-            if (curQty <= maxQty)
+            if (maxQty == -1 || curQty <= maxQty)
             {
                 base.HandleAction();
             }
@@ -617,7 +620,7 @@ namespace Velneto.PM.Views.Preview
                 quantityDownBtn.Enabled = true;
             }
 
-            if (MyController.PrintsOrdered + _copyInc > MyController.MaximumPrintCount)
+            if (MyController.MaximumPrintCount != -1 && MyController.PrintsOrdered + _copyInc > MyController.MaximumPrintCount)
             {
                 quantityUpBtn.Enabled = false;
             }
@@ -845,7 +848,7 @@ namespace Velneto.PM.Views.Preview
             }
             // check the MaximumPrintCount
             int maxPrintCount = MyController.MaximumPrintCount;
-            if (tempInt > maxPrintCount)
+            if (maxPrintCount != -1 && tempInt > maxPrintCount)
             {
                 KioskMessageBoxXL smb = new KioskMessageBoxXL();
 
