@@ -620,7 +620,7 @@ namespace Velneto.PM.Views.Preview
                     IProductItem item = _items[index];
                     if (item != null)
                     {
-                        if (_itemQuantitiesHT.Contains(item.Identifier.ItemID))
+                        if (_itemQuantitiesHT != null)
                         {
                             _itemQuantitiesHT[item.Identifier.ItemID] = quantity;
                         }
@@ -767,6 +767,10 @@ namespace Velneto.PM.Views.Preview
                 _items = new IProductItem[oldItems.Length + newItems.Count];
                 Array.Copy(oldItems, _items, oldItems.Length);
                 newItems.CopyTo(_items, oldItems.Length);
+
+                int[] oldQuantities = _itemQuantities;
+                _itemQuantities = new int[_items.Length];
+                Array.Copy(oldQuantities, _itemQuantities, oldQuantities.Length);
             }
 
 			SelectedIndex = 0;
