@@ -132,8 +132,10 @@ namespace Velneto.PM.Views.Preview
                         // create new product items for the source items for this input source collection
                         IInputSource[] sources = MIKE.GetSources(_inputSourceCollectionName);
                         string destination = GetDestination(_mediaType, _defaultProduct);
-                        for (int i = listOfCollectionSources.Count; i < _numberOfSources; i++)
+                        for (int i = 0; i < sources.Length; i++)
                         {
+                            if (listOfCollectionSources.Contains(sources[i]))
+                                continue;
                             MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null,sources[i],_defaultProduct, destination , _applicationName, null);
                         }
                         _items = MIKE.GetItems(_inputSourceCollectionName, null, _applicationName);	

@@ -466,8 +466,10 @@ namespace Velneto.PM.Views.Preview
                     {
                         MIKE.IInputSource[] newSources = MIKE.GetSources(_inputSourceCollectionName);
                         string dest = GetDestination(_mediaType, _defaultProduct);
-                        for (int n = actualInputSources.Count; n < _numberOfSources; n++)
+                        for (int n = 0; n < newSources.Length; n++)
                         {
+                            if (actualInputSources.Contains(newSources[n]))
+                                continue;
                             MIKE.IProductItem item = MIKE.CreateItem((Velneto.PM.MIKEObjects.IProductItem)null, newSources[n],
                                 _defaultProduct, _mediaType, _applicationName, null);
                             MIKE.IProductInstance product = MIKE.CreateProduct(_defaultProduct, dest, _mediaType, _applicationName);
