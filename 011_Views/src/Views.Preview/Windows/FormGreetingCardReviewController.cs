@@ -621,14 +621,14 @@ namespace Velneto.PM.Views.Preview {
                     
                     IProductInstance pi = this.Mike.ConvertProductInstanceID(instanceID);
                     if (pi != null) {
-                        this._productInstance = pi as MultiPageProductInstance;
-                        if (this._productInstance == null) {
-                            this.LoggingHelper.LogErr("Product instance identified in State is not MultiPageProductInstance");
+                        this._gcpi = pi as IGreetingCardProductInstance;
+                        if (this._gcpi == null) {
+                            this.LoggingHelper.LogErr("Product instance identified in State is not IGreetingCardProductInstance");
                         }
                     }
                 }
 
-                if (this._productInstance == null) {
+                if (this._gcpi == null) {
                     // Since throttling, sometimes FormGreetingCardController gets in a bad productinstance situation -
                     // probably because it is really confused which GC is which. So here we re-question MIKE. Maybe
                     // perfectly fine when multiple pages already - in that case, I believe State["MyGreetings-prod-identifier"]
