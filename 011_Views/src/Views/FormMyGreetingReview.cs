@@ -201,7 +201,8 @@ namespace Velneto.PM.Views.Preview
             if (numericKeyboard.DialogResult == DialogResult.OK)
             {
                 string sNum = numericKeyboard.GetPlainText();
-                int num = string.IsNullOrEmpty(sNum) ? 0 : Convert.ToInt32(sNum);
+                int num = 0;
+                if (!string.IsNullOrEmpty(sNum) && !int.TryParse(sNum, out num)) return;
                 MyController.SetCardsOrdered(num);
             }
         }

@@ -223,7 +223,8 @@ namespace Velneto.PM.Views.Preview {
 			quantityNumericKeyboard.ShowDialog();
 			if (quantityNumericKeyboard.DialogResult == DialogResult.OK) {
 				string enteredText = quantityNumericKeyboard.GetPlainText();
-				int quantity = (string.IsNullOrEmpty(enteredText) ? 0 : System.Convert.ToInt32(enteredText));
+				int quantity = 0;
+				if (!string.IsNullOrEmpty(enteredText) && !int.TryParse(enteredText, out quantity)) return;
 
 				MyController.SetCardsOrdered(quantity);
 			}
