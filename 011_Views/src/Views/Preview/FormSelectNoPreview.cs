@@ -326,7 +326,7 @@ namespace Velneto.PM.Views.Preview
         {
             int prints = MyController.PrintsOrdered;
             int max = MyController.MaximumPrintCount;
-            if (prints > max)
+            if (-1 != max && prints > max)
             {
                 ShowPrintsExceededWarning(max);
                 return;
