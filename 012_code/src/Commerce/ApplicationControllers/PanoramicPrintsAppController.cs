@@ -65,7 +65,7 @@ namespace Velneto.PM.ApplicationControllers
                 //  types that should be enabled
                 string[] newDests = null;
 
-                if (media_type == null)
+                if (string.IsNullOrEmpty(media_type))
                     DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.MEDIA_TYPE_ANY, (int)MultiheadHelper.DPSSlot, out newDests);
                 else
                 {
