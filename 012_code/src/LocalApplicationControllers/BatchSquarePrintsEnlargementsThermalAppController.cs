@@ -128,7 +128,7 @@ namespace Velneto.PM.ApplicationControllers
 				case "BehindTheCounterThermal":
 					{
 						string[] destinations = null;
-						if (mediaType == null)
+						if (mediaType.Length == 0)
 						{
 							DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.thermal, MultiheadHelper.DPSSlot, out destinations);
 						}

@@ -74,7 +74,7 @@ namespace Velneto.PM.ApplicationControllers
 				mediaType = "";
 
 
-			string key = "prodcats:Enlargement:" + prodcat1 + ":" + mediaType;
+			string key = "prodcats:Enlargement:" + prodcat1 + ":" + mediaType + ":" + destination;
 
 			string destination_type = _settings["State\\Destination"];
 			if (destination_type == null)
@@ -122,9 +122,9 @@ namespace Velneto.PM.ApplicationControllers
 
 			if (destination != null)
 			{
-                if (destination.Equals("btc-thermal"))
+                if (destination.Equals("btc-thermal", StringComparison.OrdinalIgnoreCase))
 				{
-					if (mediaType == null)
+					if (mediaType.Length == 0)
 						DestinationMgr.Mgr.GetEnabledDestinationsForMediaType(eMediaType.Photo, (int)Velneto.RetailPlatform.MultiheadHelper.MultiheadHelper.DPSSlot, out destinations);
 					else
 					{
