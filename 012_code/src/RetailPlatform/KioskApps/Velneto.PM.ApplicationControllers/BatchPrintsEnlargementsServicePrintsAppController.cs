@@ -228,6 +228,10 @@ namespace Velneto.PM.ApplicationControllers
       {
         currentKey = _settings["State\\service-print"].ToString();
       }
+      if (currentKey.Length == 0)
+      {
+        return prodId;
+      }
       ServicePrintID key = (ServicePrintID)System.Enum.Parse(typeof(ServicePrintID), currentKey);
 
       if (servicePrintCol.Contains(key))
@@ -251,6 +255,10 @@ namespace Velneto.PM.ApplicationControllers
       if (_settings["State\\service-print"] != null)
       {
         currentKey = _settings["State\\service-print"].ToString();
+      }
+      if (currentKey.Length == 0)
+      {
+        return mediaType;
       }
       ServicePrintID key = (ServicePrintID)System.Enum.Parse(typeof(ServicePrintID), currentKey);
 
@@ -288,6 +296,10 @@ namespace Velneto.PM.ApplicationControllers
       if (_settings["State\\service-print"] != null)
       {
         currentKey = _settings["State\\service-print"].ToString();
+      }
+      if (currentKey.Length == 0)
+      {
+        return destinationType;
       }
       ServicePrintID key = (ServicePrintID)System.Enum.Parse(typeof(ServicePrintID), currentKey);
 
