@@ -1326,8 +1326,15 @@ namespace Velneto.PM.ApplicationControllers
                 }
 
                 string workflowServicePrint = _settings["State\\service-print"];
-                ServicePrintID workflowId = (ServicePrintID)Enum.Parse(typeof(ServicePrintID), workflowServicePrint);
-                ServicePrint workflowPrint = (ServicePrint)servicePrintCol[workflowId];
+                ServicePrint workflowPrint = null;
+                if (workflowServicePrint != null)
+                {
+                    ServicePrintID workflowId = (ServicePrintID)Enum.Parse(typeof(ServicePrintID), workflowServicePrint);
+                    if (servicePrintCol.Contains(workflowId))
+                    {
+                        workflowPrint = (ServicePrint)servicePrintCol[workflowId];
+                    }
+                }
 
                 switch (sessionImmediacy)
                 {
@@ -1335,14 +1342,15 @@ namespace Velneto.PM.ApplicationControllers
                     case "btc-thermal":
                     case "none":
                     case "":
-                        if (workflowPrint.MyServicePrintDestination == ServicePrintDestination.Kiosk ||
-                            workflowPrint.MyServicePrintDestination == ServicePrintDestination.BtcThermal)
+                        if (workflowPrint != null &&
+                            (workflowPrint.MyServicePrintDestination == ServicePrintDestination.Kiosk ||
+                             workflowPrint.MyServicePrintDestination == ServicePrintDestination.BtcThermal))
                         {
                             return true;
                         }
                         break;
                     case "btc-lab":
-                        if (workflowPrint.MyServicePrintDestination == ServicePrintDestination.BtcLab)
+                        if (workflowPrint != null && workflowPrint.MyServicePrintDestination == ServicePrintDestination.BtcLab)
                         {
                             return true;
                         }
