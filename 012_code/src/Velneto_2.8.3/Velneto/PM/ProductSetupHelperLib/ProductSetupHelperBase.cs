@@ -146,7 +146,13 @@ namespace Velneto.PM.ProductSetupHelpers
             if (instance.Quantity > 0)
             {
                 this.ApplyProductAttributes(instance);
-                this.ProductCreated(instance, itemRemoved);
+                IProductItem[] remainingItems = instance.GetProductItems();
+                if (remainingItems != null)
+                {
+                    foreach (IProductItem remainingItem in remainingItems)
+                        if (remainingItem != itemRemoved)
+                            this.ProductCreated(instance, remainingItem);
+                }
             }      
         }
 
@@ -909,7 +915,7 @@ namespace Velneto.PM.ProductSetupHelpers
 
                     ProductSupportMgr.Mgr.GetProductDestinations(partnerProdID, mt, out instanceFullyEnabledDestinations);
 
-                    Log.LogDebug("{0} available at {1}", partnerProdID, string.Join(",", instanceFullyEnabledDestinations));
+                    Log.LogDebug("{0} available at {1}", partnerProdID, instanceFullyEnabledDestinations == null ? "NULL" : string.Join(",", instanceFullyEnabledDestinations));
 
                     if (instanceFullyEnabledDestinations != null)
                     {
