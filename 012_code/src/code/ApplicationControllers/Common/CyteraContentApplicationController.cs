@@ -40,6 +40,8 @@ namespace Velneto.PM.ApplicationControllers
             }
             
             
+            prodCats.Clear();
+            prodIds.Clear();
             foreach (string s in menuItems)
             {
                 if (KioskMenuManager.Mgr.GetMenuItemAvailability(s) == Availability.Available)
