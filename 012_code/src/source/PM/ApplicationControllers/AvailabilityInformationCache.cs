@@ -441,7 +441,10 @@ namespace Velneto.PM.ApplicationControllers
                                     if (allSizes.IndexOf(testSize) >= 0)
                                     {
                                         count++;
-                                        break;  // appProductListSingle uses > 1, appProductListSingle1OrLess uses == 1, breaking early burns off 1
+                                        if (count > 1)
+                                        {
+                                            break;  // appProductListSingle uses > 1, appProductListSingle1OrLess uses == 1, stop once more than 1 is found
+                                        }
 
                                     }
                                 }
