@@ -218,7 +218,8 @@ namespace Velneto.PM.GUIComponents
                 if(optionDataIfEmptyDisableButtonIndex >= 0)
                 {
                     int index = WhichOptionHilightedIndex;
-                    if( (optionDataValues.Count > index)&&
+                    if( (optionDataValues != null) &&
+                        (optionDataValues.Count > index)&&
                         (optionDataValues[index].Length == 0) &&
                          (btn.Tag is int) &&
                          ((int)btn.Tag == optionDataIfEmptyDisableButtonIndex))
@@ -248,7 +249,7 @@ namespace Velneto.PM.GUIComponents
             this.option1_TogBtn.Hilighted = true;
             this.option2_TogBtn.Hilighted = false;
 
-            if(optionHelpMessages.Count > 0)
+            if((optionHelpMessages != null) && (optionHelpMessages.Count > 0))
             {
                 this.Message2DatabaseKey = optionHelpMessages[0];
             }
@@ -278,7 +279,7 @@ namespace Velneto.PM.GUIComponents
             this.option1_TogBtn.Hilighted = false;
             this.option2_TogBtn.Hilighted = true;
 
-            if (optionHelpMessages.Count > 1)
+            if ((optionHelpMessages != null) && (optionHelpMessages.Count > 1))
             {
                 this.Message2DatabaseKey = optionHelpMessages[1];
             }
