@@ -387,7 +387,7 @@ namespace Velneto.PM.GUIComponents
         {
             int total = _numPictures + _numVideos + _numAudio;
             int selected = _selectedPictures + _selectedVideos + _selectedAudios;
-            if ((selected == total && total > 0) || _selectedAudios > 0)
+            if ((selected == total && total > 0) || (_selectedAudios > 0 && _numPictures == 0 && _numVideos == 0))
             {
                 GroupSelected = true;
             }
