@@ -981,8 +981,10 @@ namespace Velneto.PM.GUIComponents
             set
             {
                 _videoMode = value;
-                imageBoxVideoGlyph.Visible = ((_videoMode == true) && (_showVideoGlyph == true) && (_pictureVisible == true));
-                transparentLabelVideoTime.Visible = ((_videoMode == true) && (_hideVideoTimeLabel == false));
+                imageBoxVideoGlyph.Visible = ((_videoMode == true) && (_showVideoGlyph == true) && (_pictureVisible == true) && (_expanded == false));
+                transparentLabelVideoTime.Visible = ((_videoMode == true) && (_hideVideoTimeLabel == false) && (_expanded == false));
+                if ((_expanded == true) && (_minimizedSelection == false))
+                    imageButtonExtractVideo.Visible = _videoMode;
 
                 imageBoxVideoGlyph.RefreshBackground();
                 transparentLabelVideoTime.RefreshBackground();
@@ -1033,7 +1035,7 @@ namespace Velneto.PM.GUIComponents
             set
             {
                 _showVideoGlyph = value;
-                imageBoxVideoGlyph.Visible = value;
+                imageBoxVideoGlyph.Visible = ((_videoMode == true) && (_showVideoGlyph == true) && (_pictureVisible == true) && (_expanded == false));
             }
         }
 
