@@ -156,8 +156,8 @@ namespace Velneto.PM.GUIComponents
             this.fieldPrintsRemaining.TabIndex = 3;
             this.fieldPrintsRemaining.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.fieldPrintsRemaining.TextAlignLocked = false;
-            this.fieldPrintsRemaining.TextColorKey = null;
-            this.fieldPrintsRemaining.TextDatabaseKey = "Common.Color.Blue";
+            this.fieldPrintsRemaining.TextColorKey = "Common.Color.Blue";
+            this.fieldPrintsRemaining.TextDatabaseKey = null;
             this.fieldPrintsRemaining.TextFontCategory = Velneto.RetailPlatform.Media.TextCategory.InformationalText;
             this.fieldPrintsRemaining.TextMargin = 5;
             this.fieldPrintsRemaining.TextOpacity = ((short)(255));
