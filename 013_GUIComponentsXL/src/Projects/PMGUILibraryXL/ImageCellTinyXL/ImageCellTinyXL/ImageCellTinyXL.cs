@@ -386,6 +386,7 @@ namespace Velneto.PM.GUIComponents
                 _productQty = value;
                 ValidateProdQtyRange();
                 UpdateProductNameDisplay();
+                OnProductQtyChanged();
             }
             get 
             {
@@ -440,7 +441,7 @@ namespace Velneto.PM.GUIComponents
             {
                 prodNameLabel.Text = _productQty.ToString();
             }
-            prodNameLabel.Visible = true;
+            prodNameLabel.Visible = _showProductName;
         }
         /// <summary>
         /// This function notifies the listeners that the product quantity has changed.
