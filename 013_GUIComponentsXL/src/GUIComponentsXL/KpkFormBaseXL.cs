@@ -388,7 +388,7 @@ namespace Velneto.PM.GUIComponents
         public void MediaDetected()
         {
             MediaFoundDelegate mrr = new MediaFoundDelegate(MediaFound);
-            MyForm.BeginInvoke(mrr);
+            BeginInvoke(mrr);
         }
 
         private void MediaFound()
@@ -397,13 +397,13 @@ namespace Velneto.PM.GUIComponents
             DisconnectEvents();
 
             MediaInsertedDelegate mrr = new MediaInsertedDelegate(MediaInserted);
-            MyForm.BeginInvoke(mrr);
+            BeginInvoke(mrr);
         }
 
         private void MediaInserted()
         {
             // if the user hasn't pushed anything and the form is visible
-            if (MyForm.Visible)
+            if (MyForm != null && MyForm.Visible)
             {
                 string masterPwd = string.Empty;
                 string currentDevice = DeviceManager.CurrentCaptureDevice;
