@@ -124,9 +124,9 @@ namespace Velneto.RetailPlatform.Solrerio
 				{
 					Cfg.SetString(CfgRootKey + "\\" + DeviceID, key, (string)propertyValue);
 				}
-				else if (propertyValue is double)
+				else if (propertyValue is double || propertyValue is int || propertyValue is decimal)
 				{
-					Cfg.SetDouble(CfgRootKey + "\\" + DeviceID, key, (double)propertyValue);
+					Cfg.SetDouble(CfgRootKey + "\\" + DeviceID, key, Convert.ToDouble(propertyValue));
 				}
 				else if (propertyValue is bool)
 				{
@@ -438,6 +438,7 @@ namespace Velneto.RetailPlatform.Solrerio
 
 					// Fetch the body, and update the last update value.  The LastUpdate is done here to rate limit the requests, in case of an exception.
 					_responseBody = client.DownloadString(Url);
+					Response = null;
 					LastUpdate = DateTime.Now;
 
 					ClearRbmAlert();
@@ -778,7 +779,7 @@ namespace Velneto.RetailPlatform.Solrerio
 				return rtn;
 			}
 
-			if (!(propertyValue is double) && !(propertyValue is int))
+			if (!(propertyValue is double) && !(propertyValue is int) && !(propertyValue is decimal))
 			{
 				throw (new InvalidCastException("Property '" + propertyName + "' does not have a numeric value. Value's string representation: '" + propertyValue.ToString() + "'."));
 			}
