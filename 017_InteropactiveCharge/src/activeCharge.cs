@@ -43,7 +43,7 @@ namespace activeCharge
     }
 
     [ComImport]
-    [Guid("2DB885BE-CF46-40EA-ACF0-D7C0C0C7EE05")]
+    [Guid("30E39D10-3B1B-427C-85D5-F7C85F72FF26")]
     [ComConversionLoss]
     public interface PccCcrdSetup : _PccCcrdSetup
     {
@@ -131,7 +131,7 @@ namespace activeCharge
     }
 
     [ComImport]
-    [Guid("2D81E220-6DD8-4DDC-B18F-871ED83BD9EB")]
+    [Guid("2FA394C6-ED06-44A7-87C5-F8105CDB485F")]
     [TypeLibType(TypeLibTypeFlags.FHidden)]
     [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     [ComVisible(false)]
