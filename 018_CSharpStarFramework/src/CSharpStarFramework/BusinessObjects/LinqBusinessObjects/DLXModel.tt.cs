@@ -269,6 +269,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
                         rootFolder = PathAccessor.Qualify(rootFolder, true);
                         if (Directory.Exists(rootFolder))
                         {
+                            // Commit the entity deletions before the files are removed from disk.
+                            dlx.SaveChanges();
                             MakeAllFilesWritable(rootFolder, null);
                             try
                             {
