@@ -19,7 +19,7 @@ namespace Velneto.PM.Views.FileSelection
         private readonly ObservableCollection<IFile> _files = new ObservableCollection<IFile>();
         private readonly ListBox _fileList;
         private readonly TextBlock _selectedCount;
-        private Thread _loader;
+        private volatile Thread _loader;
         private volatile bool _stopLoading;
 
         public FileSelector()
@@ -90,14 +90,21 @@ namespace Velneto.PM.Views.FileSelection
 
         private void LoadFiles(List<DriveInfo> drives, List<string> extensions)
         {
+            Thread self = Thread.CurrentThread;
             try
             {
                 foreach (DriveInfo drive in drives)
                 {
-                    if (!ListDrive(drive, extensions, () => _stopLoading, info =>
+                    if (!ListDrive(drive, extensions, () => _stopLoading || _loader != self, info =>
                         {
                             FileSelectFile file = new FileSelectFile(info, -1, -1);
-                            Dispatcher.BeginInvoke(new Action(() => _files.Add(file)));
+                            Dispatcher.BeginInvoke(new Action(() =>
+                            {
+                                if (_loader == self)
+                                {
+                                    _files.Add(file);
+                                }
+                            }));
                         }))
                     {
                         return;
