@@ -27,6 +27,8 @@ namespace Velneto.PM.Views.FileSelection
         private readonly TextBlock _folderStack;
         private object _data;
         private Thread _loader;
+        private Thread _stoppedLoader;
+        private int _generation;
         private volatile bool _stopLoading;
         private volatile bool _loaded;
 
@@ -60,6 +62,7 @@ namespace Velneto.PM.Views.FileSelection
         public override void BeginAddFileProvider(object data)
         {
             StopLoading();
+            _generation++;
             _files.Clear();
             _listed.Clear();
             _data = data;
@@ -73,6 +76,8 @@ namespace Velneto.PM.Views.FileSelection
             Thread loader = _loader;
             _stopLoading = true;
             _loader = null;
+            if (loader != null)
+                _stoppedLoader = loader;
             Thread waiter = new Thread(() =>
             {
                 if (loader != null)
@@ -101,6 +106,10 @@ namespace Velneto.PM.Views.FileSelection
                 return;
             }
             List<string> extensions = new List<string>(_fileExtensions);
+            Thread stopped = _stoppedLoader;
+            _stoppedLoader = null;
+            if (stopped != null && stopped != Thread.CurrentThread)
+                stopped.Join();
             _stopLoading = false;
             if (drive != null)
                 _loader = new Thread(() => LoadFiles(drive, extensions));
@@ -122,6 +131,7 @@ namespace Velneto.PM.Views.FileSelection
 
         private void LoadFiles(DriveInfo drive, List<string> extensions)
         {
+            int generation = _generation;
             try
             {
                 if (FileSelector.ListDrive(drive, extensions, () => _stopLoading, info =>
@@ -129,7 +139,7 @@ namespace Velneto.PM.Views.FileSelection
                         if (!_listed.Add(info.FullName))
                             return;
                         FileSelectFile file = new FileSelectFile(info, -1, -1);
-                        Dispatcher.BeginInvoke(new Action(() => _files.Add(file)));
+                        Dispatcher.BeginInvoke(new Action(() => { if (generation == _generation) _files.Add(file); }));
                     }))
                     _loaded = true;
             }
@@ -141,6 +151,7 @@ namespace Velneto.PM.Views.FileSelection
 
         private void LoadFiles(IprModel account)
         {
+            int generation = _generation;
             try
             {
                 foreach (IFile file in account.GetFiles())
@@ -149,7 +160,7 @@ namespace Velneto.PM.Views.FileSelection
                         return;
                     if (!_listed.Add(file.FullName))
                         continue;
-                    Dispatcher.BeginInvoke(new Action(() => _files.Add(file)));
+                    Dispatcher.BeginInvoke(new Action(() => { if (generation == _generation) _files.Add(file); }));
                 }
                 _loaded = true;
             }
