@@ -115,9 +115,10 @@ namespace Velneto.PM.Views.FileSelection
                         if (iprFile != null && iprFile.HighResolutionDownloadStatus == DownloadStatus.NotStarted)
                             _toFetch.Enqueue(iprFile);
                     }
+                    if (_toFetch.Count > 0)
+                        _cancel = false;
                     if (_toFetch.Count > 0 && _fetcher == null)
                     {
-                        _cancel = false;
                         _fetcher = new Thread(FetchFiles);
                         _fetcher.IsBackground = true;
                         _fetcher.Name = "IprModel";
