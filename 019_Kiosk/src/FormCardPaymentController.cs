@@ -112,11 +112,20 @@ namespace Velneto.PM.Views.WebApp
             ThreadPool.QueueUserWorkItem(
                 delegate
                 {
-                    _response = ((IWebAppSdkEventHandler)Sdk).GetCardPaymentData(NavigationArgs);
+                    ApiNavigationEventArgs args = NavigationArgs;
+                    if (args == null)
+                    {
+                        Log.LogErr("BeginCardPayment - State does not contain navigation arguments.");
+                        _response = new ApiResponse(new WebException("State does not contain navigation arguments.", WebExceptionStatus.UnknownError));
+                        RaiseCardPaymentData(_response, null);
+                        return;
+                    }
+
+                    _response = ((IWebAppSdkEventHandler)Sdk).GetCardPaymentData(args);
 
                     _paid = (_response.ExceptionStatus == WebExceptionStatus.Success);
 
-                    RaiseCardPaymentData(_response, Sdk.CreateRedirectURL(NavigationArgs.RequestUrl));
+                    RaiseCardPaymentData(_response, Sdk.CreateRedirectURL(args.RequestUrl));
                 });
         }
 

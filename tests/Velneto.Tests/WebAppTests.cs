@@ -111,6 +111,18 @@ namespace Velneto.Tests
                     Assert.Equal(payment.Item2, ((NameValueCollection)navigator.CurrentState["WebApp.RedirectParams"])["result"]);
                 }
             }
+
+            // A payment screen reached without the web app's navigation arguments is not paid and still leaves.
+            var bare = Navigator("card_payment", "http://localhost/pay");
+            bare.CurrentState.Remove("WebApp.ApiNavigationArgs");
+            var bareController = new FormCardPaymentController(bare);
+            var bareAnswered = new ManualResetEvent(false);
+            bareController.CardPaymentData += (sender, e) => bareAnswered.Set();
+            bareController.BeginCardPayment();
+            Assert.True(bareAnswered.WaitOne(20000));
+            bareController.NavigateWithPaymentCompleted();
+            Assert.Equal("PaymentCompleted", bare.Last);
+            Assert.Equal("not_paid", ((NameValueCollection)bare.CurrentState["WebApp.RedirectParams"])["result"]);
         }
 
         [Fact]
