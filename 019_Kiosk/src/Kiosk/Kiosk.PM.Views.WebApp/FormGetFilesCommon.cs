@@ -469,7 +469,7 @@ namespace Velneto.PM.Views.WebApp
                     this.SetCurrentDialog(dialog, true);
 
                     var userCanceledStatus = new UserCanceledStatus<bool>(false);
-                    System.Threading.ThreadPool.QueueUserWorkItem(notUsed3 =>
+                    dialog.Shown += (shownSender, shownArgs) => System.Threading.ThreadPool.QueueUserWorkItem(notUsed3 =>
                     {
                         Log.LogDebug("PrepareForUpload:ThreadPool - waiting for high res downloads to complete.");
 
@@ -478,7 +478,7 @@ namespace Velneto.PM.Views.WebApp
                         Log.LogDebug("PrepareForUpload:ThreadPool - high res downloads completed.");
 
                         //Note: need to close the dialog - without this call, it is difficult to close the dialog and could cause weird blank popup that needs to be force closed.
-                        this.ClearCurrentDialog();
+                        _form.InvokeOnMainThread(() => this.ClearCurrentDialog());
 
                     }, null);
 
