@@ -427,7 +427,7 @@ namespace Velneto.PM.Views.WebApp
 
 			StopDocumentLoadedTimer(sender, e);
 
-			if((_isNavigating == true) || (webAppHost == null))
+			if((_isNavigating == true) || (webAppHost == null) || (webAppHost.Browser == null))
 			{
 				Log.LogDebug("_documentLoadedTimer_Tick - exit.");
 				return;
