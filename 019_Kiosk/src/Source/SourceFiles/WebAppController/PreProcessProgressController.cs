@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
+using System.IO;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Common.Session;
 using Velneto.PM.AppObjects;
@@ -250,7 +251,7 @@ namespace Velneto.PM.Views.WebApp
                 Bitmap b = null;
                 try
                 {
-                    b = Image.FromFile(s.OriginalFileName) as Bitmap;
+                    b = Image.FromStream(new MemoryStream(File.ReadAllBytes(s.OriginalFileName))) as Bitmap;
                     b.RotateFlip(rft);
                     b.Save(s.OriginalFileName, b.RawFormat);
                 }
