@@ -37,7 +37,18 @@ namespace Velneto.PM.Views.WebApp
                 return ViewChange.None;
             }
 
-            System.Threading.Tasks.Task.Factory.StartNew(() => { DoTask(); }, TaskCreationOptions.LongRunning);
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
+            {
+                try
+                {
+                    DoTask();
+                }
+                catch (System.Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError(ex.ToString());
+                    ThinkAndNavigate(null, -1);
+                }
+            }, TaskCreationOptions.LongRunning);
 
             return ViewChange.Me;
         }
