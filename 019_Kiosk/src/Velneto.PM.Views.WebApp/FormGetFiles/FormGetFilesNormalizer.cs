@@ -32,6 +32,8 @@ namespace Velneto.PM.Views.WebApp
         bool _hasNavigated;
         int _lastProgressValue;
         bool _isFileUploadStopping;
+        EventHandler _maxFilesExceededHandler;
+        System.Collections.Specialized.NotifyCollectionChangedEventHandler _selectedFilesChangedHandler;
 
         DateTime _dialogShowTime = DateTime.MinValue;
 
@@ -77,7 +79,8 @@ namespace Velneto.PM.Views.WebApp
             }
 
 
-            formGetFiles.FileSelectorControl.MaxNumberOfFilesExceeded += (object sender, EventArgs args) =>
+            formGetFiles.FileSelectorControl.MaxNumberOfFilesExceeded -= _maxFilesExceededHandler;
+            _maxFilesExceededHandler = (object sender, EventArgs args) =>
                 {
                     var message = MediaSupport.Instance.GetTextStringSubst("FileSelection.MaxNumberOfFilesExceeded",
                         Convert.ToString(formGetFiles.FileSelectorControl.MaxNumberOfFiles));
@@ -86,8 +89,10 @@ namespace Velneto.PM.Views.WebApp
 
                     formGetFiles.ShowKioskMessageBox(msgBox);
                 };
+            formGetFiles.FileSelectorControl.MaxNumberOfFilesExceeded += _maxFilesExceededHandler;
 
-            formGetFiles.FileSelectorControl.SelectedFiles.CollectionChanged += (sender, args) =>
+            formGetFiles.FileSelectorControl.SelectedFiles.CollectionChanged -= _selectedFilesChangedHandler;
+            _selectedFilesChangedHandler = (sender, args) =>
                 {
                     switch (args.Action)
                     {
@@ -99,6 +104,7 @@ namespace Velneto.PM.Views.WebApp
                             break;
                     }
                 };
+            formGetFiles.FileSelectorControl.SelectedFiles.CollectionChanged += _selectedFilesChangedHandler;
             formGetFiles.BeginInvoke(new MethodInvoker(() =>
                 {
                     // The idea here is to wait until everything on the current thread has finished before attempting to
