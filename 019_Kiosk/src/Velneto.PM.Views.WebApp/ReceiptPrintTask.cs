@@ -116,6 +116,8 @@ namespace Velneto.PM.Views.WebApp
 
 		public void BeginPrinting(int startPageNumber)
 		{
+			_isEndRaised = false;
+			_lastErrorArgs = null;
 			ThreadPool.QueueUserWorkItem(delegate
 			{
 				// First set up the pages:
