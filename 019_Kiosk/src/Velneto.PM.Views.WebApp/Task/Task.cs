@@ -174,7 +174,7 @@ namespace Velneto.PM.Views.WebApp
         {
             RaiseTaskStarted();
 
-            bool result = true;
+            bool result = false;
             object error = null;
 
             try
