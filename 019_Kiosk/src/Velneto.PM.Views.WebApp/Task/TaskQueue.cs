@@ -46,7 +46,16 @@ namespace Velneto.PM.Views.WebApp
                 if (task == null)
                     _waitForTask.WaitOne();
                 else
-                    task.DoTask();
+                {
+                    try
+                    {
+                        task.DoTask();
+                    }
+                    catch (Exception ex)
+                    {
+                        System.Diagnostics.Trace.WriteLine(ex);
+                    }
+                }
             }
         }
         public static TaskQueue Queue
