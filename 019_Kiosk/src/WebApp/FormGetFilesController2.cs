@@ -758,7 +758,8 @@ namespace Velneto.PM.Views.WebApp
                         return new List<string>();
                     }
                     NameValueCollection parameters = HttpUtility.ParseQueryString(new UriBuilder(this.NavigationURL).Query);
-                    string[] c = parameters["extensions"].Split(new char[] { ',' });
+                    string extensions = parameters["extensions"];
+                    string[] c = (extensions != null) ? extensions.Split(new char[] { ',' }) : new string[0];
                     this._fileExtensions = new List<string>(c);
                 }
                 return this._fileExtensions;
