@@ -216,7 +216,8 @@ namespace Velneto.PM.Views.WebApp
                     }
 
                     UriBuilder urlB = new UriBuilder( NavigationURL );
-                    string[] exts = HttpUtility.ParseQueryString( urlB.Query )["extensions"].Split( ',' );
+                    string extParam = HttpUtility.ParseQueryString( urlB.Query )["extensions"];
+                    string[] exts = extParam != null ? extParam.Split( ',' ) : new string[0];
                     _fileExtensions = new List<string>( exts );
                 }
 
@@ -431,6 +432,8 @@ namespace Velneto.PM.Views.WebApp
         {
             ThreadPool.QueueUserWorkItem( ( object notUsed ) =>
             {
+              try
+              {
                 // Track the upload starting...
                 TrackEvent( _ANALYTICS_EVENT_CATEGORY_FILES, _ANALYTICS_EVENT_ACTION_UPLOAD, "Files selected", fileNames.Count );
 
@@ -446,6 +449,11 @@ namespace Velneto.PM.Views.WebApp
 
                 if ( filesFailed < fileNames.Count )
                     TrackEvent( _ANALYTICS_EVENT_CATEGORY_FILES, _ANALYTICS_EVENT_ACTION_UPLOAD, "Files uploaded", _responses.Where( r => r != null && r.ExceptionStatus == WebExceptionStatus.Success ).Count() );
+              }
+              catch ( Exception e )
+              {
+                  Log.LogErr( "BeginFileUpload - exception. " + e.ToString() );
+              }
             } );
         }
 
