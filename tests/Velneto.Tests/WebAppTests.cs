@@ -213,6 +213,30 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(GetFiles2));
         }
 
+        // A receipt whose data the web app does not give (the web app out of reach) is not printed: the print screen
+        // ends its printing and leaves for ReceiptPrintError with the result not_printed.
+        static void ReceiptWithoutData()
+        {
+            var navigator = Navigator("print_receipt", "http://localhost:" + FreePort() + "/receipt");
+            var controller = new FormPrintReceiptController(navigator);
+            var ended = false;
+            controller.EndPrinting += () => ended = true;
+
+            controller.ThinkAndNavigate();
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (navigator.Last == null && DateTime.Now < end)
+                Thread.Sleep(10);
+            Assert.Equal("ReceiptPrintError", navigator.Last);
+            Assert.True(ended);
+            Assert.Equal("not_printed", ((NameValueCollection)navigator.CurrentState["WebApp.RedirectParams"])["result"]);
+        }
+
+        [Fact]
+        public void ReceiptTheWebAppDoesNotGiveIsNotPrinted()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ReceiptWithoutData));
+        }
+
         // The kiosk marketplace (193, issue 17): with UM_KIOSK_MARKETPLACE_APP_ENABLED on, the main menu's WebApp item starts
         // graph WebApp at the marketplace's host screen; its session starts through the web app SDK (the client authenticates
         // at the web app on this machine, whose answer is the access token) and its browser shows the marketplace's page. The

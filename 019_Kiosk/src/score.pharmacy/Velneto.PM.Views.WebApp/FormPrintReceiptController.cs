@@ -189,6 +189,8 @@ namespace Velneto.PM.Views.WebApp
             if (ResponseStatus.OK != receiptData.ExceptionStatus)
             {
                 RaiseAlarm(ReceiptPrinterDeviceStatus.ServerError);
+                _receiptData = null;
+                Navigate("ReceiptPrintError", _PRINTING_FAIL);
                 return;
             }
 
