@@ -1410,9 +1410,10 @@ namespace Velneto.PM.SaveLoadSettings
       /// </summary>
       public void EmptyOutTempLocation()
       {
-         if (Directory.Exists(TemporaryLocation))
+         string tempPath = PathAccessor.Qualify(TemporaryLocation);
+         if (Directory.Exists(tempPath))
          {
-            Directory.Delete(TemporaryLocation, true);
+            Directory.Delete(tempPath, true);
          }
       }
 
