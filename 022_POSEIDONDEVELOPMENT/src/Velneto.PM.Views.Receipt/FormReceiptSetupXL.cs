@@ -666,6 +666,7 @@ namespace Velneto.PM.Views.Receipt
             onsiteCustomInfoBtn.Visible = this.MyController.CustomInfoOnsiteEnabled;
             setPrinterStateDependencies();
             
+            this.MyController.ReceiptError -= new ReceiptError_Handler(ReceiptError);
             this.MyController.ReceiptError += new ReceiptError_Handler(ReceiptError);
         }
 

@@ -958,6 +958,7 @@ namespace Velneto.PM.Views.Receipt
             this.onsiteCustomInfoBtn.Visible = MyController.CustomInfoOnsiteEnabled;
             this.onsiteCustomInfoLbl.Visible = MyController.CustomInfoOnsiteEnabled;
             setPrinterStateDependencies();
+            MyController.ReceiptError -= new ReceiptError_Handler(this.ReceiptError);
             MyController.ReceiptError += new ReceiptError_Handler(this.ReceiptError);
         }
         #endregion
