@@ -97,9 +97,15 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 				try
 				{
 					WebRequest request = WebRequest.Create(this.ImageFileName);
-					WebResponse response = request.GetResponse();
-					Stream stream = response.GetResponseStream();
-					bitmap = new Bitmap(stream);
+					using (WebResponse response = request.GetResponse())
+					using (Stream stream = response.GetResponseStream())
+					{
+						// the bitmap keeps its own copy of the data so the response can be closed
+						MemoryStream memoryStream = new MemoryStream();
+						stream.CopyTo(memoryStream);
+						memoryStream.Position = 0;
+						bitmap = new Bitmap(memoryStream);
+					}
 				}
 				catch (Exception e)
 				{
