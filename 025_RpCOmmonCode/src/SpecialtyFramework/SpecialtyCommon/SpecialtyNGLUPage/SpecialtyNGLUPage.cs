@@ -536,10 +536,11 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                     var holeDescriptor = new HoleDescriptorNGLU(hole.RotationAngle, hole.ClientSetTheRotationAngle, ((ISpecialtyPageNGLUHole)hole).NGLURegion.RegionID);
 
                     var convertedObj = holeDescriptor.ConvertToROXObject(order, relatedObj, sessionData, check, out err) as ROX.HoleDescriptor;
-                    if (err == ConversionErrorType.NoError)
+                    if (err != ConversionErrorType.NoError)
                     {
-                        holeDescriptroList.Add(convertedObj);
+                        return;
                     }
+                    holeDescriptroList.Add(convertedObj);
                 }
 
                 if (holeDescriptroList.Count > 0)
