@@ -1563,7 +1563,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 				{
 					fulfillmentOnlyPages = SpecializedCreatePartsForFulfillmentOnly();
 				}
-				for (int idxPart = 0; idxPart < Parts.Count; ++idxPart)
+				for (int idxPart = 0; idxPart <= Parts.Count; ++idxPart)
 				{
 					if (idxPart == IndexOfFirstSpecialBackPart && fulfillmentOnlyPages != null)
 					{
@@ -1576,7 +1576,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 							}
 						}
 					}
-					if (((ISpecialtyProductPartInternal)Parts[idxPart]).IsFulfilled)
+					if (idxPart < Parts.Count && ((ISpecialtyProductPartInternal)Parts[idxPart]).IsFulfilled)
 					{
 						((ISpecialtyProductPartInternal)Parts[idxPart]).AddObjectToOrder(order, relatedObject, check, out err);
 						if (err != ConversionErrorType.NoError)

@@ -73,5 +73,31 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(PicturesAddedToTheCollageAreLaidOutOnItsPage));
         }
+
+        // The collage's last picture taken out takes its page with it; a picture added after that is laid out alone on
+        // a new page.
+        static void LastPictureRemovedTakesThePage()
+        {
+            ISession session = SessionDAL.CreateSession(Guid.NewGuid());
+            var mike = (MIKE)session.GetBusinessObject("mike");
+            var collage = Assert.IsType<CollageProductInstance>(mike.CreateProduct("Collage", "Local", "Thermal", "Collage"));
+            mike.AddProduct(collage);
+            IProductItem[] items = Pictures(mike, "first", "second");
+
+            collage.AddProductItem(items[0]);
+            collage.RemoveProductItem(items[0]);
+            Assert.Null(collage.Collage.CollagePage);
+
+            collage.AddProductItem(items[1]);
+            var page = Assert.IsType<CollageNGLUPage>(collage.RenderProduct());
+            var inputs = page.Holes.Where(h => h.Input != null).Select(h => h.Input).ToList();
+            Assert.Equal(new[] { items[1].ItemDataSupplier as IProductCompoundInput }, inputs);
+        }
+
+        [Fact]
+        public void LastPictureTakenOutOfTheCollageTakesItsPage()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(LastPictureRemovedTakesThePage));
+        }
     }
 }

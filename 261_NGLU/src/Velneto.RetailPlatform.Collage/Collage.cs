@@ -129,6 +129,7 @@ namespace Velneto.RetailPlatform.Collage
                 // the last picture goes with its page
                 NGLULayoutSelector.DeletePage(0);
                 RemovePartFromProduct(0, page);
+                Parts.Remove(page);
             }
             else
             {
