@@ -1322,6 +1322,8 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                 {
                     if (hole.IsForAnImage
                         &&
+                        hole.Input != null
+                        &&
                         hole.Input.ProductInputImage != null)
                     {
                         ITextBoxRois[] tboxrois = hole.CaptionsNormalizedRois;
@@ -2270,7 +2272,10 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                     context.CustomerProjectConversionInstruction = CustomerProjectConversionInstructionEnum.GeneratedGrandChildrenAndSiblingsOnly;
                     foreach (IProductInputHole hole in this.Holes)
                     {
-                        ((IConvertToCustomerProject)hole.Input).AddObjectToCustomerProject(null, context);
+                        if (hole.Input != null)
+                        {
+                            ((IConvertToCustomerProject)hole.Input).AddObjectToCustomerProject(null, context);
+                        }
                     }
 
                     if (BackgroundUserImage != null)
@@ -2285,7 +2290,10 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 
                 foreach (IProductInputHole hole in this.Holes)
                 {
-                    ((IConvertToCustomerProject)hole.Input).AddObjectToCustomerProject(photoPageSegment, context);
+                    if (hole.Input != null)
+                    {
+                        ((IConvertToCustomerProject)hole.Input).AddObjectToCustomerProject(photoPageSegment, context);
+                    }
                 }
 
                 //by default, we apply the background user image to every page.
