@@ -1018,7 +1018,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         public Image GetImage(uint maxSize)
         {
             SetupProductInfoAndCreateCTSFileIfRequired(TypeOfCTSFileSetup.ForPreview);
-            return ProductInfo.GetImage(maxSize);
+            return RenderProductInfo(maxSize, maxSize, null);
         }
 
         public ITransform GetChain(string colorSpace, ImageSize res, string editExclusions)
