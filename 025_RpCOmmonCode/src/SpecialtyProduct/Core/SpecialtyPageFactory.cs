@@ -374,7 +374,8 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             bool bOriginalIsInBundle = origProductInfo.BundleIBelongTo != null;
             int compensatedNumParts = curNumParts - NumSpecialBackPages;
 
-            bool bPageShouldBeInTheBundle = (pageIndex < IndexOfFirstAdditionalPage || pageIndex >= compensatedNumParts) || partType == PartType.DuplexFiller; 
+            bool bPageShouldBeInTheBundle = (pageIndex < IndexOfFirstAdditionalPage || pageIndex >= compensatedNumParts) || partType == PartType.DuplexFiller
+                || partType == PartType.FulfillmentOnlyLast || partType == PartType.FulfillmentOnlySecondToLast; 
 
             // The page index and the ProductIdentifierOverride might dictate
             // that we need to create the wrong kind of page based on the ProductInfo's
