@@ -42,6 +42,8 @@ namespace Velneto.PM.Views.InstallModules
             set
             {
                 ISession taskSession = SessionManager.Instance.GetTaskSession(State.TaskId);
+                if (taskSession == null)
+                    taskSession = SessionDAL.CreateSession(State.TaskId);
                 Hashtable businessObject = (Hashtable)taskSession.GetBusinessObject("session-state");
 
                 if (businessObject != null)
@@ -74,6 +76,8 @@ namespace Velneto.PM.Views.InstallModules
             set
             {
                 ISession taskSession = SessionManager.Instance.GetTaskSession(State.TaskId);
+                if (taskSession == null)
+                    taskSession = SessionDAL.CreateSession(State.TaskId);
                 Hashtable businessObject = (Hashtable)taskSession.GetBusinessObject("session-state");
 
                 if (businessObject != null)
