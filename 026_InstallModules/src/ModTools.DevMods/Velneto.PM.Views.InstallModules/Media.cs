@@ -68,7 +68,10 @@ namespace Velneto.PM.Views.InstallModules
             {
                 _media = value;
                 this.DetermineInstallMediaName();
-                _mediaReadOnlyPropertyModified = false;
+                if (!String.Equals(_media, _mediaReadOnlyDrive))
+                {
+                    _mediaReadOnlyPropertyModified = false;
+                }
             }
         }
         private string DetermineDriveLetter(string location)
