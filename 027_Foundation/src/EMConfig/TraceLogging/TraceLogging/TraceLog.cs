@@ -77,7 +77,6 @@ namespace Velneto.RetailPlatform.Instrumentation
 			this.traceLog_Pump.IsBackground = true;
             dispatchMethod = this.Dispatch;
 			this.traceLog_Pump.ExceptionOccurred += new ExceptionDelegate(this.ExceptionOccurred);
-			this.loggingLevel = MsgPrio.VERBOSE;
 
             fileOut = this.TraceFileSupplier.StartFile();
 
@@ -104,14 +103,15 @@ namespace Velneto.RetailPlatform.Instrumentation
 			if (m_on)
 			{
 				this.disposed = true;
-				this.traceLog_Pump.Dispose();
+				if (this.traceLog_Pump != null)
+					this.traceLog_Pump.Dispose();
 				m_on = false;
 			}
 		}
 
 		public void Stop()
 		{
-			if (m_on)
+			if (m_on && fileOut != null)
 			{
 				WriteLogTrailer(fileOut);
 				fileOut.Close();
@@ -126,7 +126,8 @@ namespace Velneto.RetailPlatform.Instrumentation
 			if (!this.disposed)
 			{
 				this.disposed = true;
-				this.traceLog_Pump.Dispose();
+				if (this.traceLog_Pump != null)
+					this.traceLog_Pump.Dispose();
 			}
 		}
 
