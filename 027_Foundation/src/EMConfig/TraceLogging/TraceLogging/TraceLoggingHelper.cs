@@ -289,11 +289,21 @@ namespace Velneto.RetailPlatform.Instrumentation
 
         public void BeginCapture(StringBuilder sb)
         {
+            if (_innerLoggingHelper != null)
+            {
+                _innerLoggingHelper.BeginCapture(sb);
+                return;
+            }
             _fileLog.BeginCapture(sb);
         }
 
         public void BeginCapture(StringBuilder sb, bool capturePriority, bool captureDateTime)
         {
+            if (_innerLoggingHelper != null)
+            {
+                _innerLoggingHelper.BeginCapture(sb, capturePriority, captureDateTime);
+                return;
+            }
             _fileLog.BeginCapture(sb, capturePriority, captureDateTime);
         }
 
@@ -315,6 +325,10 @@ namespace Velneto.RetailPlatform.Instrumentation
 
         public StringBuilder EndCapture()
         {
+            if (_innerLoggingHelper != null)
+            {
+                return _innerLoggingHelper.EndCapture();
+            }
             return _fileLog.EndCapture();
         }
 
