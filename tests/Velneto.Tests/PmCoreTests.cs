@@ -237,6 +237,24 @@ namespace Velneto.Tests
             }));
         }
 
+        // Loading the saved prices leaves the backup as it was saved: its SaveSettingsVersion stays, so a second load
+        // of the same backup reads the version it was saved with.
+        [Fact]
+        public void SaveLoadSettingsMgrLoadingThePricesKeepsTheBackupsVersion()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                string save = Path.Combine(SystemBase, "save");
+                Assert.Null(SaveLoadSettingsMgr.Instance.SaveSettings(save, new[] { "Pricing" }));
+                string prices = Directory.GetFiles(save, "Prices.xml", SearchOption.AllDirectories)[0];
+
+                Assert.Null(SaveLoadSettingsMgr.Instance.LoadSettings(save, new[] { "Pricing" }, false));
+                var backup = new XmlDocument();
+                backup.Load(prices);
+                Assert.Equal("1.0", backup.DocumentElement.SelectSingleNode("SaveSettingsVersion").InnerText);
+            }));
+        }
+
         // EnablerManager answers from the shipped EnablerManager settings: the thermal printer is enabled and the lab is
         // not (nor its category), the Prints application (thermal printer) is and the DL2100 setup (its driver) is not;
         // enabling an enabler that is not in the settings gives a fatal error.

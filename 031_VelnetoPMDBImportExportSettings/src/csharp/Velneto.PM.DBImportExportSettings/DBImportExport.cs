@@ -85,6 +85,14 @@ namespace Velneto.PM.SaveLoadSettings
             {
                 _log.LogWarn("Exception Thrown while trying to Import " + setting.Name + " " + err.Message);
             }
+            if (tempVersion != null)
+            {
+                // Put the version back so the backup file stays intact
+                XmlDocument restoredFile = new XmlDocument();
+                restoredFile.Load(filename);
+                restoredFile.DocumentElement.AppendChild(CreateNode(restoredFile, "SaveSettingsVersion", tempVersion.InnerText));
+                restoredFile.Save(filename);
+            }
             return null;
         }
 
@@ -369,6 +377,9 @@ namespace Velneto.PM.SaveLoadSettings
 
             try
             {
+                if (System.IO.File.Exists(outputFilename))
+                    System.IO.File.Delete(outputFilename);
+
                 // get the machine name
                 string host = System.Net.Dns.GetHostName();
                 dataSet = GetTable(host, settingToBeSaved.Collection, filter);
@@ -478,7 +489,7 @@ namespace Velneto.PM.SaveLoadSettings
             return success;
         }
 
-        public new virtual void OverrideSettings(string filename, SettingType setting, ref MergeBODataSpec spec)
+        public override void OverrideSettings(string filename, SettingType setting, ref MergeBODataSpec spec)
         {
             spec.m_mergeMissingRows = true;
         }
@@ -573,13 +584,14 @@ namespace Velneto.PM.SaveLoadSettings
             productDestinationPropertyCollection = (IRowCollection)ifactory.GetBO("ProductDestinationPropertyCollection", true);
                         
             string directory = Path.GetDirectoryName(filename);
-            StreamReader sr = File.OpenText(Path.Combine(directory,possibleGateDestinationsFilename));
+            string gateDestinationsPath = Path.Combine(directory,possibleGateDestinationsFilename);
+            StreamReader sr = File.Exists(gateDestinationsPath) ? File.OpenText(gateDestinationsPath) : null;
 
             _log.LogInfo("Importing Print Gate Settings... Getting the system into a pristine state");
 
             //go through and add all the disable gates back in
-            string possibleGateDestinations = sr.ReadLine();
-            string[] possibleGateDestinationsArray = possibleGateDestinations.Split(',');
+            string possibleGateDestinations = (sr != null) ? sr.ReadLine() : null;
+            string[] possibleGateDestinationsArray = (possibleGateDestinations != null) ? possibleGateDestinations.Split(',') : new string[0];
 
             StringBuilder deleteQuery = new StringBuilder("(");
             for (int i = 0; i < possibleGateDestinationsArray.Length; i++)
@@ -594,7 +606,7 @@ namespace Velneto.PM.SaveLoadSettings
             } 
             deleteQuery.Append("') and PropertyName='TaskSuffix' and PropertyValue='Gate'");
 
-            IRow[] rowsToDelete = productDestinationPropertyCollection.GetRows(true, deleteQuery.ToString());
+            IRow[] rowsToDelete = (possibleGateDestinationsArray.Length > 0) ? productDestinationPropertyCollection.GetRows(true, deleteQuery.ToString()) : new IRow[0];
             Array.ForEach(rowsToDelete, row => productDestinationPropertyCollection.DeleteRow(row));
             productDestinationPropertyCollection.Update();
             _log.LogInfo("Removed rows for possible destinations in ProductDestinationProperty");
