@@ -110,8 +110,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
 
 			Regex propertyRegex = new Regex(
 				// For matching number arguments
-				@"(\w+)\s*([=<>]+)(\s)*(\d)+\b(?!(AND|OR)\b)" + "|" // column name, comparison, optional spaces, number
-				+ @"\[(\w+)\]\s*([=<>]+)(\s)*(\d)+\b(?!(AND|OR)\b)" + "|" // [column name], comparison, optional spaces, number
+				@"(\w+)\s*([=<>]+)(\s)*(\d)+\b(?!\.\d)(?!(AND|OR)\b)" + "|" // column name, comparison, optional spaces, number
+				+ @"\[(\w+)\]\s*([=<>]+)(\s)*(\d)+\b(?!\.\d)(?!(AND|OR)\b)" + "|" // [column name], comparison, optional spaces, number
 
 				// For matching single quoted string arguments
 				+ @"(\w+)\s*(([=<>])+)(((?!\b(\s)*(AND|OR)\b).)+)'" + "|" // column name, =, single space, quoted string of any characters that doesn't contain a  '
@@ -128,7 +128,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 					if (arg.Length > 1 && arg.StartsWith("'") && arg.EndsWith("'"))
 					{
 						// This is quoted string arg so cast it directly.
-						argValue = arg.Substring(1, arg.Length - 2);
+						argValue = arg.Substring(1, arg.Length - 2).Replace("''", "'");
 					}
 					else
 					{
@@ -194,18 +194,19 @@ namespace Velneto.RetailPlatform.BusinessObjects
 				string nextSort = sorts[i].Trim();
 				if (nextSort.Length != 0)
 				{
+					string direction = nextSort.Substring(nextSort.LastIndexOf(' ') + 1);
 					// Sort has no ASC/DESC
-					if (!nextSort.Contains("ASC") && !nextSort.Contains("DESC"))
+					if (!direction.Equals("ASC", StringComparison.OrdinalIgnoreCase) && !direction.Equals("DESC", StringComparison.OrdinalIgnoreCase))
 					{
 						nextReplacement = nextSort + " DESC";
 					}
-					else if (nextSort.Contains("ASC"))
+					else if (direction.Equals("ASC", StringComparison.OrdinalIgnoreCase))
 					{
-						nextReplacement = nextSort.Replace("ASC", "DESC");
+						nextReplacement = nextSort.Substring(0, nextSort.Length - 3) + "DESC";
 					}
-					else if (nextSort.Contains("DESC"))
+					else if (direction.Equals("DESC", StringComparison.OrdinalIgnoreCase))
 					{
-						nextReplacement = nextSort.Replace("DESC", "ASC");
+						nextReplacement = nextSort.Substring(0, nextSort.Length - 4) + "ASC";
 					}
 					returnValue += returnValue.Length > 0 ? ", " : "";
 					returnValue += nextReplacement;
