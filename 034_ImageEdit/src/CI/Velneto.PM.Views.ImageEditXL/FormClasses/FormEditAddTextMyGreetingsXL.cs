@@ -1043,7 +1043,7 @@ namespace Velneto.PM.Views.ImageEdit
 								MyController.Caption = (SelectedLayer(editor) as ILayeredText).TextCaption.ToString();
 							}
 
-							if (((layeredObject.ClientObj as MGCHelper.NodeInfo).textAttributes.SuggestedText).ToString() != null)
+							if ((layeredObject.ClientObj as MGCHelper.NodeInfo).textAttributes.SuggestedText != null)
 							{
 								var suggestedLines = Regex.Split((layeredObject.ClientObj as MGCHelper.NodeInfo).textAttributes.SuggestedText.ToString(), "\n");
 								if (suggestedLines.Length >= _maxLines)

@@ -1220,7 +1220,7 @@ namespace Velneto.PM.Views.ImageEdit
                             {
                                 MyController.Caption = ((IBaseLayeredText)SelectedLayer(imaCompositionEditor1)).TextCaption.ToString();
                             }
-                            if (((MGCHelper.NodeInfo)lo.ClientObj).textAttributes.SuggestedText.ToString() != null)
+                            if (((MGCHelper.NodeInfo)lo.ClientObj).textAttributes.SuggestedText != null)
                             {
                                 string[] sMping = Regex.Split(((MGCHelper.NodeInfo)lo.ClientObj).textAttributes.SuggestedText.ToString(), "\n");
                                 if (sMping.Length >= _maxLines)
