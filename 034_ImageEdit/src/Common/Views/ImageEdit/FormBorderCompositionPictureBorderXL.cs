@@ -2170,6 +2170,10 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 _logger.LogErr("Exception in AnyButtonClicked {0}", e.ToString());
             }
+            finally
+            {
+                _rendering = false;
+            }
         }
 
         public bool editPanelClosed
