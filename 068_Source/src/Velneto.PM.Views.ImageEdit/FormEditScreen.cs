@@ -230,7 +230,7 @@ namespace Velneto.PM.Views.ImageEdit
 	    protected override void nextButton_click(object source, System.EventArgs e)
 	    {
 	        _indexOfFirstButton += MaxButtonsPerPage;
-            if (_indexOfFirstButton > NumButtonsDisplay)
+            if (_indexOfFirstButton >= NumButtonsDisplay)
 	            _indexOfFirstButton = 0;
 
             SetStateLabel();
@@ -273,6 +273,9 @@ namespace Velneto.PM.Views.ImageEdit
 				dialog.Dispose();
 				dialog = null;
 				this.HandlePrevious();
+				this.ViewBusy = false;
+				this._permissionToNavigate = true;
+				return;
 			}
 			this._indexOfFirstButton = 0;
 

@@ -235,7 +235,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 
 
-            if (_indexOfFirstButton > NumButtonsDisplay)
+            if (_indexOfFirstButton >= NumButtonsDisplay)
             {
                 _indexOfFirstButton = 0;
             }
@@ -291,6 +291,9 @@ namespace Velneto.PM.Views.ImageEdit
                 dlg.Dispose();
                 dlg = null;
                 HandlePrevious();
+                ViewBusy = false;
+                _permissionToNavigate = true;
+                return;
             }
 
             _indexOfFirstButton = 0;
