@@ -120,6 +120,7 @@ namespace Velneto.PM.Views.ImageEdit
                             index = 0;
                         _clipboardViewers[index].Tag = pair.Value;
                         _clipboardViewers[index].PreRenderedImageSource = _controller2.GetImageForId(pair.Value);
+                        _numberImagesInClipboard++;
                     }
                     foreach (Velneto.RetailPlatform.Gui.WinForm.ImaViewer viewers in _clipboardViewers)
                     {
@@ -199,7 +200,7 @@ namespace Velneto.PM.Views.ImageEdit
                 for (int i = 0; i < this.panelButtons.Length; i++)
                 {
                     panelButtons[i].DatabaseKey = _buttonDatabaseNames[i].ToString();
-                    panelLabels[i].TextDatabaseKey = _buttonLabelNames[i].ToString();
+                    ((ImageButtonWithLabel)panelButtons[i]).TextDatabaseKey = _buttonLabelNames[i].ToString();
                 }
             }
             catch(Exception e)
@@ -768,6 +769,17 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else if (isOverClipboardCell(screenDropPoint, out viewerToAddTo) && insertImageIntoClipboard(item, viewerToAddTo))
             {
+                if (!item.Equals(viewerToAddTo.Tag))
+                {
+                    foreach (ImaViewer view in _clipboardViewers)
+                    {
+                        if (item.Equals(view.Tag))
+                        {
+                            viewerToAddTo = view;
+                            break;
+                        }
+                    }
+                }
                 selectClipboardImage(viewerToAddTo, ViewerBackground(viewerToAddTo));
                 return true;
             }
