@@ -779,7 +779,7 @@ namespace Velneto.PM.Views.ImageEdit
                             double h = MyController.CurrentCreative.Height;
                             Roi r = MyController.CurrentCreative.ImageHoleRoi(i);
                             FloatingImageLayer fil = new FloatingImageLayer((IImageDataSupplier)prodInfo[i], w / h, r.Width, r.Height);
-                            currentEditor.AddLayer(MyController.GetImageInActiveHole(), fil);
+                            currentEditor.AddLayer(prodInfo.GetHoleContentImage(i, (uint)Math.Max(currentEditor.Width, currentEditor.Height)), fil);
                         }
                     }
 

@@ -167,7 +167,7 @@ namespace Velneto.PM.Views.ImageEdit
                         Roi r = MyController.CurrentCreative.ImageHoleRoi(i);
                         FloatingImageLayer fil = new FloatingImageLayer((IImageDataSupplier)prodInfo[i],
                                                                          w / h, r.Width, r.Height);
-                        currentEditor.AddLayer(MyController.GetImageInActiveHole(), fil );
+                        currentEditor.AddLayer(prodInfo.GetHoleContentImage(i, (uint)Math.Max(currentEditor.Width, currentEditor.Height)), fil );
                     }
                 }
 
