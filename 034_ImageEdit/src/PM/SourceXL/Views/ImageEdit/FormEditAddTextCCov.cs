@@ -1372,7 +1372,7 @@ namespace Velneto.PM.Views.ImageEdit
 							else
 								MyController.Caption = ((ILayeredText)SelectedLayer(editor)).TextCaption.ToString();
 			
-							if(((TextNodeContainer)layeredObject.ClientObj).textAttributes.SuggestedText.ToString() != null)
+							if(((TextNodeContainer)layeredObject.ClientObj).textAttributes.SuggestedText != null)
 							{
 								string[] lines = Regex.Split(((TextNodeContainer)layeredObject.ClientObj).textAttributes.SuggestedText.ToString(), "\n");   
 								if(lines.Length >= _maxLines)
