@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Windows.Forms;
 
 using EPXCROPCALCULATORLib;
@@ -337,6 +338,8 @@ namespace Velneto.PM.Views.ImageEdit
 			catch(Exception ex)
 			{
 				_rendering = false;
+				Cursor.Current = Cursors.Default;
+				MyPleaseWaitDialog = null;
 				LoggingHelper m_EventLogger = new LoggingHelper("FormManualFaceSelectXL");
                 m_EventLogger.LogErr("Exception occurred in KioskViewActivated() : {0}.", ex.ToString());
 
@@ -417,7 +420,7 @@ namespace Velneto.PM.Views.ImageEdit
             _yEye1 = 0.0;
             _xEye2 = 0.0; // x of second eye
             _yEye2 = 0.0; // y of second eye
-            SetCropReticle(_xEye1, _yEye1, Double.Parse(mReticleWidths[mReticleWidthIndex]));
+            SetCropReticle(_xEye1, _yEye1, Double.Parse(mReticleWidths[mReticleWidthIndex], CultureInfo.InvariantCulture));
             undoFace.Enabled = false;
         }
 
@@ -451,7 +454,8 @@ namespace Velneto.PM.Views.ImageEdit
 
                 if (InvokeRequired)
                 {
-                    this.Invoke(new EventHandler(viewer_EventError), new object[] { sender, e });
+                    this.Invoke(new EventHandler(viewer_ImageChanged), new object[] { sender, e });
+                    return;
                 }
             if (_drawASM)
                 this.MyController.DrawASM(viewer);
@@ -501,7 +505,7 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 this._xEye1 = 0;
                 this._yEye1 = 0;
-                SetCropReticle(_xEye1, _yEye1, Double.Parse(mReticleWidths[mReticleWidthIndex]));
+                SetCropReticle(_xEye1, _yEye1, Double.Parse(mReticleWidths[mReticleWidthIndex], CultureInfo.InvariantCulture));
 
 
             }
@@ -668,7 +672,7 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 _xEye1 = e.X / (double)viewer.Width;
                 _yEye1 = e.Y / (double)viewer.Height;
-                SetCropReticle(_xEye1, _yEye1, Double.Parse(mReticleWidths[mReticleWidthIndex]));
+                SetCropReticle(_xEye1, _yEye1, Double.Parse(mReticleWidths[mReticleWidthIndex], CultureInfo.InvariantCulture));
                 DisplayInactiveEye();
                 undoFace.Enabled = true;
                 MessageTextKey = "FormManualFaceSelect.NextEye";

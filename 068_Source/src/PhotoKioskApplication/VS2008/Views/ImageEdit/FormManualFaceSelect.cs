@@ -12,6 +12,7 @@ namespace Velneto.PM.Views.ImageEdit
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Globalization;
     using System.Windows.Forms;
 
     public class FormManualFaceSelect : 
@@ -482,6 +483,8 @@ namespace Velneto.PM.Views.ImageEdit
             catch (Exception exception)
             {
                 this._rendering = false;
+                Cursor.Current = Cursors.Default;
+                this.MyPleaseWaitDialog = null;
                 LoggingHelper helper = new LoggingHelper("FormManualFaceSelect");
                 helper.LogErr("Exception occurred in KioskViewActivated() : {0}.", new object[] { exception.ToString() });
                 KioskMessageBox box = new KioskMessageBox();
@@ -529,7 +532,7 @@ namespace Velneto.PM.Views.ImageEdit
             this._yEye1 = 0.0;
             this._xEye2 = 0.0;
             this._yEye2 = 0.0;
-            this.SetCropReticle(this._xEye1, this._yEye1, double.Parse(this.mReticleWidths[this.mReticleWidthIndex]));
+            this.SetCropReticle(this._xEye1, this._yEye1, double.Parse(this.mReticleWidths[this.mReticleWidthIndex], CultureInfo.InvariantCulture));
             this.undoFace.Enabled = false;
         }
 
@@ -561,7 +564,8 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 if (base.InvokeRequired)
                 {
-                    base.Invoke(new EventHandler(this.viewer_EventError), new object[] { sender, e });
+                    base.Invoke(new EventHandler(this.viewer_ImageChanged), new object[] { sender, e });
+                    return;
                 }
                 if (this._drawASM)
                 {
@@ -605,7 +609,7 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 this._xEye1 = 0.0;
                 this._yEye1 = 0.0;
-                this.SetCropReticle(this._xEye1, this._yEye1, double.Parse(this.mReticleWidths[this.mReticleWidthIndex]));
+                this.SetCropReticle(this._xEye1, this._yEye1, double.Parse(this.mReticleWidths[this.mReticleWidthIndex], CultureInfo.InvariantCulture));
             }
             this.undoFace.Enabled = false;
             base.MessageTextKey = "FormManualFaceSelect.Message";
@@ -745,7 +749,7 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 this._xEye1 = ((double) e.X) / ((double) this.viewer.Width);
                 this._yEye1 = ((double) e.Y) / ((double) this.viewer.Height);
-                this.SetCropReticle(this._xEye1, this._yEye1, double.Parse(this.mReticleWidths[this.mReticleWidthIndex]));
+                this.SetCropReticle(this._xEye1, this._yEye1, double.Parse(this.mReticleWidths[this.mReticleWidthIndex], CultureInfo.InvariantCulture));
                 this.DisplayInactiveEye();
                 this.undoFace.Enabled = true;
                 base.MessageTextKey = "FormManualFaceSelect.NextEye";
