@@ -90,7 +90,7 @@ namespace Velneto.PM.Views.ImageEdit
                 if (!CompositionEditor.Visible)
                     CompositionEditor.Visible = true;
 
-                int holeIndex = (this.SelectedInputIndex >= 0) ? this.SelectedInputIndex : (CurrentCardFace.Holes.Count > 0) ? 0 : -1;		// Select the first hole to start
+                int holeIndex = (this.SelectedInputIndex >= 0) ? this.SelectedInputIndex : ((CurrentCardFace != null) && (CurrentCardFace.Holes.Count > 0)) ? 0 : -1;		// Select the first hole to start
                 this.OnHoleSelected(holeIndex);
 
                 UpdateForm();
