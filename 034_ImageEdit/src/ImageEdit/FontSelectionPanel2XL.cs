@@ -38,7 +38,7 @@ namespace Velneto.PM.Views.ImageEdit
 			}
 			else
 			{
-				string[] substrings = Regex.Split(theText, "\n");
+				string[] substrings = Regex.Split(theText, "\r?\n");
 				int i = 0;
 				for(i = 0; i < substrings.Length ; i ++)
 				{
@@ -91,7 +91,7 @@ namespace Velneto.PM.Views.ImageEdit
 			}
 			else
 			{
-				string[] substrings = Regex.Split(theText, "\n");
+				string[] substrings = Regex.Split(theText, "\r?\n");
 				int i = 0;
 				for(i = 0; i < substrings.Length ; i ++)
 				{

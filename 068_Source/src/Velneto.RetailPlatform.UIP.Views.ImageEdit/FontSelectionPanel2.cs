@@ -88,7 +88,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else
             {
-                var subStrings = Regex.Split(theText, "\n");
+                var subStrings = Regex.Split(theText, "\r?\n");
 
                 for (charCount = 0; charCount < subStrings.Length; charCount++)
                 {
@@ -132,7 +132,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else
             {
-                var subStrings = Regex.Split(theText, "\n");
+                var subStrings = Regex.Split(theText, "\r?\n");
 
                 for (charCount = 0; charCount < subStrings.Length; charCount++)
                 {

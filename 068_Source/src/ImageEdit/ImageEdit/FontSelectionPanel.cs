@@ -38,7 +38,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else
             {
-                string[] lineSeperator = System.Text.RegularExpressions.Regex.Split(theText, "\n");
+                string[] lineSeperator = System.Text.RegularExpressions.Regex.Split(theText, "\r?\n");
                 for (int index = 0; index < lineSeperator.Length; ++index)
                 {
                     if (lineSeperator[index].Length > 0)

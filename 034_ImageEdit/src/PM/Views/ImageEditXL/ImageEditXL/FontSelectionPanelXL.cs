@@ -47,7 +47,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else
             {
-                split = Regex.Split(theText, "\n");
+                split = Regex.Split(theText, "\r?\n");
                 for (i = 0; i < split.Length; i++)
                 {
                     if (split[i].Length > 0)
