@@ -542,6 +542,12 @@ namespace Velneto.PM.Views.ImageEdit
         public Control GetControl(Int32 controlnum)
         {
             PictureBox box = new PictureBox();
+            if (controlnum >= colors.Count)
+            {
+                box.Size = new System.Drawing.Size(65, 65);
+                box.TabStop = false;
+                return box;
+            }
             box.BackColor = Color.FromArgb(colors[controlnum][0],colors[controlnum][1],colors[controlnum][2]);
             box.BorderStyle = BorderStyle.FixedSingle;
             box.Location = new System.Drawing.Point(96, 150);
