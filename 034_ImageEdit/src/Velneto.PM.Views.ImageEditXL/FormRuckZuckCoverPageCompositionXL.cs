@@ -1381,9 +1381,7 @@ namespace Velneto.PM.Views.ImageEdit
 		}
 		public void WasLetGo(DragWindow dw)
 		{
-			if (!FormActive)
-				return;
-			if (!addingPicture)
+			if (FormActive && !addingPicture)
 			{
 				if (pagePreviewComposition.Bounds.Contains(PointToClient(_dropPosition)))
 				{

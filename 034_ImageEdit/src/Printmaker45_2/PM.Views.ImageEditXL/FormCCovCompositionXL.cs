@@ -2195,10 +2195,12 @@ namespace Velneto.PM.Views.ImageEdit
         {
             if (!this.FormActive)
             {
+                ReleaseDragWindows(dw);
                 return;
             }
             if (this.pagePreviewComposition.SelectedLayerIndex !=0)
             {
+                ReleaseDragWindows(dw);
                 return;
             }
 
@@ -2300,6 +2302,20 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 dw.Dispose();
                 dw = null;
+            }
+        }
+
+        private void ReleaseDragWindows(DragWindow dw)
+        {
+            if (_dragWindow != null)
+            {
+                _dragWindow.Dispose();
+                _dragWindow = null;
+            }
+
+            if (dw != null)
+            {
+                dw.Dispose();
             }
         }
 

@@ -1537,10 +1537,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         public void WasLetGo(DragWindow dw)
         {
-            if (!FormActive)
-                return;
-
-            if (!addingPicture)
+            if (FormActive && !addingPicture)
             {
 
                 if (pagePreviewComposition.Bounds.Contains(this.PointToClient(_dropPosition)))
