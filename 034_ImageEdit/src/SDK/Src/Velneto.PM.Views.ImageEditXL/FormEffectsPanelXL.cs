@@ -36,6 +36,8 @@ namespace Velneto.PM.Views.ImageEdit
             ApplyToBook.Visible = _showApplyToPageBook;
             ApplyToPage.Visible = _showApplyToPageBook;
             this.Location = new Point(Screen.PrimaryScreen.Bounds.Width - this.Width, 81);
+            this.setupEffects();
+            this.setupSmoothScroller();
             this.setTitle = "EditPanel.Effects";
         }
 
@@ -85,7 +87,7 @@ namespace Velneto.PM.Views.ImageEdit
         public void UpdateButtons()
         {
             // Update the effects to whats in the _effects table
-            for (int rownum = 0; rownum <= smoothScrollBox1.NumberOfRows; ++rownum)
+            for (int rownum = 0; rownum < smoothScrollBox1.NumberOfRows; ++rownum)
             {
                 List<Control> controlList = smoothScrollBox1.GetControlsInRow(rownum);
                 ImageToggleButton effectButton = (ImageToggleButton)controlList[0];

@@ -52,6 +52,8 @@ namespace Velneto.PM.Views.ImageEdit
             applyToPageLbl.Visible = _showApplyToPageBook;
             applyToBookLbl.Visible = _showApplyToPageBook;
             this.Location = new Point(System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - this.Width, 81);
+            setupEffects();
+            setupSmoothScroller();
             this.setTitle = "EditPanel.Effects";
         }
         private LoggingHelper _logger;
@@ -77,7 +79,7 @@ namespace Velneto.PM.Views.ImageEdit
         }
         public void UpdateButtons() 
         {
-            for (int x = 0; x <= smoothScrollBox1.NumberOfRows; x++)
+            for (int x = 0; x < smoothScrollBox1.NumberOfRows; x++)
             {
                 List<Control> controls = smoothScrollBox1.GetControlsInRow(x);
                 ((ImageToggleButton)controls[0]).Checked = Effects[controls[0].Tag.ToString()];
