@@ -305,6 +305,7 @@ namespace Velneto.PM.Views.ImageEdit
             smoothScroller.ClickEvent -= new ClickEventHandler(smoothScroller_ClickEvent);
             smoothScroller.Click -= new EventHandler(smoothScroller_Click);
             resetButton.Click -= resetButton_Click;
+            MyController2.ThumbnailReady -= new FormEditSepia.ThumbNailReadyHandler(MyController2_ThumbnailReady);
         }
 
         public override void HandleAction()

@@ -609,6 +609,7 @@ namespace Velneto.PM.Views.ImageEdit
             saveButton.Click -= new EventHandler(this.saveButton_Click);
             this.smoothScroller.ClickEvent -= new ClickEventHandler(this.smoothScroller_ClickEvent);
             resetButton.Click -= new EventHandler(this.resetButton_Click);
+            MyController2.ThumbnailReady -= new ThumbNailReadyHandler(MyController2_ThumbnailReady);
         }
 
         public override void HandleAction()
