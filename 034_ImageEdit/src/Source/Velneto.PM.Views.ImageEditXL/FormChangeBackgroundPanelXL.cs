@@ -478,6 +478,7 @@ namespace Velneto.PM.Views.ImageEdit
 			}
 			catch (Exception ex)
 			{
+				addingPicture = false;
 				_logger.LogErr("FormEditPagePanel: Error making the drag window for Top Left Image!" + ex + ex.StackTrace);
 			}
 		}

@@ -494,6 +494,7 @@ namespace Velneto.PM.Views.ImageEdit
 			}
 			catch( System.Exception ex )
 			{
+				addingPicture = false;
 				this._logger.LogErr( "FormEditPagePanel: Error making the drag window for Top Left Image!" + ex + ex.StackTrace );
 			}
 		}
