@@ -927,6 +927,7 @@ namespace Velneto.PM.Views.ImageEdit
 
             // get the index of the current layout data before we call the function
             int currIndex = MyController.GetCurrentLayoutIndex(_currentPreviewPage);
+            string oldTitle = MyController.GetCurrentLayoutTitle(_currentPreviewPage);
 
             // Now let's do it...
             MyController.MakePictureSmaller(_currentPreviewPage, currIndex, oldPicInfo);
@@ -960,6 +961,7 @@ namespace Velneto.PM.Views.ImageEdit
                 ArrayList arr1 = new ArrayList();
                 arr1.Add(_currentPreviewPage);
                 arr1.Add(currIndex);     // current one            
+                arr1.Add(oldTitle);      // layout before the change
                 undoInfo = arr1;
                 _undoStack.Push(new UndoStackInfo(UndoAction.MakeSmaller, undoInfo));
             }
@@ -1019,6 +1021,13 @@ namespace Velneto.PM.Views.ImageEdit
                 case UndoAction.MakeBigger:
                     currentPage = (int)undoInfo._undoInfo[0];
                     string title = (string)undoInfo._undoInfo[1];
+                    MyController.GetSpecificLayout(currentPage, title);
+                    MyController.GetPreviewPage(_currentPreviewPage);
+                    break;
+
+                case UndoAction.MakeSmaller:
+                    currentPage = (int)undoInfo._undoInfo[0];
+                    title = (string)undoInfo._undoInfo[2];
                     MyController.GetSpecificLayout(currentPage, title);
                     MyController.GetPreviewPage(_currentPreviewPage);
                     break;

@@ -1386,6 +1386,7 @@ namespace Velneto.PM.Views.ImageEdit
 		{
 			PictureInfo goSmall = this.pagePreviewComposition.GetLayerTag(this._selectedLayerIndex) as PictureInfo;
 			int prevLayoutIndex = this.MyController.GetCurrentLayoutIndex(this._currentPreviewPage);
+			string prevTitle = this.MyController.GetCurrentLayoutTitle(this._currentPreviewPage);
 			this.MyController.MakePictureSmaller(this._currentPreviewPage, prevLayoutIndex, goSmall);
 			int newLayoutIndex = this.MyController.GetCurrentLayoutIndex(this._currentPreviewPage);
 			this.MyController.GetPreviewPage(this._currentPreviewPage);
@@ -1398,7 +1399,7 @@ namespace Velneto.PM.Views.ImageEdit
 			}
 			else
 			{
-				undoInfo = new ArrayList{this._currentPreviewPage, prevLayoutIndex};
+				undoInfo = new ArrayList{this._currentPreviewPage, prevLayoutIndex, prevTitle};
 				this._undoStack.Push(new UndoStackInfo(UndoAction.MakeSmaller, undoInfo));
 			}
 
@@ -1447,6 +1448,11 @@ namespace Velneto.PM.Views.ImageEdit
 					int biggerPageIndex = (int) undo._undoInfo[0];
 					string prevTitle = (string) undo._undoInfo[1];
 					this.MyController.GetSpecificLayout(biggerPageIndex, prevTitle);
+					this.MyController.GetPreviewPage(this._currentPreviewPage);
+					break;
+
+				case UndoAction.MakeSmaller:
+					this.MyController.GetSpecificLayout((int) undo._undoInfo[0], (string) undo._undoInfo[2]);
 					this.MyController.GetPreviewPage(this._currentPreviewPage);
 					break;
 			}
