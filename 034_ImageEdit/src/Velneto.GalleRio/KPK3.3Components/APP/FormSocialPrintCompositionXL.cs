@@ -307,7 +307,7 @@ namespace Velneto.PM.Views.ImageEdit {
                 lock (_renderLock)
                 {
                     //First check if there is an empty image hole in the preview - if there is, then we will use the next available image hole
-                    if (MyController.GetMyNumberOfPicturesOnCurrentPage() <= MyController.FixedImageHolesOnCurrentPage)
+                    if (MyController.GetMyNumberOfPicturesOnCurrentPage() < MyController.FixedImageHolesOnCurrentPage)
                     {
                         MyController.AddPictureToPage(imageIndex);
                         this.BeginInvoke(new MethodInvoker(RenderPreview));

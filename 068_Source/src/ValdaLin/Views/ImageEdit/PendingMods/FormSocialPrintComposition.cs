@@ -303,7 +303,7 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 lock (_renderLock)
                 {
-                    if (MyController.GetMyNumberOfPicturesOnCurrentPage() <= MyController.FixedImageHolesOnCurrentPage)
+                    if (MyController.GetMyNumberOfPicturesOnCurrentPage() < MyController.FixedImageHolesOnCurrentPage)
                     {
                         // just add the picture to the next open hole
                         MyController.AddPictureToPage(imageIndex);
