@@ -731,7 +731,10 @@ namespace Velneto.PM.Views.ImageEdit
             _isChangingProduct = true;
 
             if (!MyController.PreviousProduct())
+            {
+                _isChangingProduct = false;
                 return;
+            }
 
             MyController.NeedPreviewImage();
             UpdateProductNavigationGUI();
@@ -757,7 +760,10 @@ namespace Velneto.PM.Views.ImageEdit
             _isChangingProduct = true;
 
             if (!MyController.NextProduct())
+            {
+                _isChangingProduct = false;
                 return;
+            }
 
             MyController.NeedPreviewImage();
             UpdateProductNavigationGUI();
