@@ -1055,6 +1055,7 @@ namespace Velneto.PM.Views.ImageEdit
 										   "PetEyeEditButton", "RedEyeEditButton", "SepiaEditButton", "BritContEditButton", "VibrancyEditButton", "ColorAdjustEditButton" };
 				foreach (string button in buttons)
 					btns.Add(button);
+				DisposeEditPanels();
 				_editPicturePanel = new FormEditPicturePanelXL(this, btns);
 				_isEditPanelClosed = false;
 

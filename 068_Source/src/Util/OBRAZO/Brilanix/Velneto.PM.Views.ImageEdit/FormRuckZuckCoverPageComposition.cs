@@ -1223,6 +1223,7 @@ namespace Velneto.PM.Views.ImageEdit
 				{
 					validTools.Add(buttonTags[i]);
 				}
+				DisposeEditPanels();
 				_editPicturePanel = new FormEditPicturePanel(this, validTools);
 				editPanelClosed = false;
 
