@@ -105,7 +105,7 @@ namespace Velneto.PM.Views.ImageEdit
 						if (activeHoleIsEmpty)
 						{
 							border = img;
-							if (this._emptyHoleBmp != null)
+							if (this._emptyHoleBmp == null)
 							{
 								this._emptyHoleBmp = new Bitmap(10, 10);
 							}
