@@ -454,7 +454,13 @@ namespace Velneto.Tests
                     return Enumerable.Range(0, print.Width * print.Height).Count(i => print.GetPixel(i % print.Width, i / print.Width).GetBrightness() < 0.1f);
             };
             int caption = captionPixels();
-            edit("editAddTextButton", "editAddText", () => { Click("mBtnLarger"); Click("mBtnLarger"); });
+            // at the largest size (the last of the Text Sizes) Larger is disabled (issue 62)
+            edit("editAddTextButton", "editAddText", () =>
+            {
+                Click("mBtnLarger");
+                Click("mBtnLarger");
+                Assert.False(((Control)ActiveView()).Controls.Find("mBtnLarger", true)[0].Enabled);
+            });
             Assert.True(caption > 50 && captionPixels() > caption * 3 / 2, caption.ToString());
             Show("printsCustomSelect", ((FormEditScreenController)ActiveView().Controller).HandlePrevious);
             Show("printsSelectTN6", ((Velneto.PM.Views.Selection.FormBatchCustomSelect2Controller)ActiveView().Controller).HandlePrevious);

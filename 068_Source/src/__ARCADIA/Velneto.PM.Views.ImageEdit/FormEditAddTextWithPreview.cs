@@ -1403,6 +1403,7 @@ namespace Velneto.PM.Views.ImageEdit
                 MyController.IncrementSize();
                 _changesMade = true;
                 RenderImage();
+                UpdateSizeButtons();
             }
             catch (Exception ee)
             {
@@ -1423,6 +1424,7 @@ namespace Velneto.PM.Views.ImageEdit
                 MyController.DecrementSize();
                 _changesMade = true;
                 RenderImage();
+                UpdateSizeButtons();
             }
             catch (Exception ee)
             {

@@ -2005,6 +2005,7 @@ namespace Velneto.PM.Views.ImageEdit
                 this.MyController.IncrementSize();
                 _changesMade = true;
                 RenderImage();
+                UpdateSizeButtons();
             }
             catch (Exception excep)
             {
@@ -2026,6 +2027,7 @@ namespace Velneto.PM.Views.ImageEdit
                 this.MyController.DecrementSize();
                 _changesMade = true;
                 RenderImage();
+                UpdateSizeButtons();
             }
             catch (Exception excep)
             {
