@@ -604,6 +604,7 @@ namespace Velneto.PM.Views.ImageEdit
             int currentLayoutIndex = MyController.CurrentLayoutIndex;
             if (!MyController.PreviousProduct())
             {
+                _isChangingProduct = false;
                 return;
             }
             if (currentLayoutIndex != MyController.CurrentLayoutIndex)
@@ -627,6 +628,7 @@ namespace Velneto.PM.Views.ImageEdit
             int currentLayoutIndex = MyController.CurrentLayoutIndex;
             if (!MyController.NextProduct())
             {
+                _isChangingProduct = false;
                 return;
             }
             if (currentLayoutIndex != MyController.CurrentLayoutIndex)

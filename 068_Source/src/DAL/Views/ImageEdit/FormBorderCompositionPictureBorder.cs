@@ -1225,7 +1225,10 @@ namespace Velneto.PM.Views.ImageEdit
 
 			bool productChanged = MyController.PreviousProduct();
 			if (productChanged == false)
+			{
+				_isChangingProduct = false;
 				return;
+			}
 			using( Graphics g = this.CreateGraphics() )
 			{
 				this.PositionPleaseWaitLabel(g, 0);
@@ -1247,7 +1250,10 @@ namespace Velneto.PM.Views.ImageEdit
 
 			bool productChanged = MyController.NextProduct();
 			if (productChanged == false)
+			{
+				_isChangingProduct = false;
 				return;
+			}
 			using( Graphics g = this.CreateGraphics() )
 			{
 				this.PositionPleaseWaitLabel(g, 0);

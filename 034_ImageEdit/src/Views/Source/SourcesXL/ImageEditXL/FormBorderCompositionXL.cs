@@ -910,8 +910,8 @@ namespace Velneto.PM.Views.ImageEdit
                 }
                 MyController.NeedPreviewImageWithActiveHole(maxPreviewImageDimension);
                 UpdateProductNavigationGUI();
-                _isChangingProduct = false;
             }
+            _isChangingProduct = false;
         }
         private void nextProductButton_Click(object sender, System.EventArgs e)
         {
@@ -960,8 +960,8 @@ namespace Velneto.PM.Views.ImageEdit
                 }
                 MyController.NeedPreviewImageWithActiveHole(maxPreviewImageDimension);
                 UpdateProductNavigationGUI();
-                _isChangingProduct = false;
             }
+            _isChangingProduct = false;
         }
         private void imaViewer_MouseUp(object sender, MouseEventArgs e)
         {
@@ -1047,6 +1047,10 @@ namespace Velneto.PM.Views.ImageEdit
             previewComposition.SizeHandleDimension = 25;
             previewComposition.TabIndex = 90;
             previewComposition.ZoomFactor = 1.05F;
+            previewComposition.LayerChanged -= new Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.LayerChangedEvent(this.previewComposition_LayerChanged);
+            previewComposition.MouseDown -= new System.Windows.Forms.MouseEventHandler(this.imaViewer_MouseDown);
+            previewComposition.MouseMove -= new System.Windows.Forms.MouseEventHandler(this.imaViewer_MouseMove);
+            previewComposition.MouseUp -= new System.Windows.Forms.MouseEventHandler(this.imaViewer_MouseUp);
             previewComposition.LayerChanged += new Velneto.RetailPlatform.Gui.WinForm.ImaCompositionEditor.LayerChangedEvent(this.previewComposition_LayerChanged);
             previewComposition.MouseDown += new System.Windows.Forms.MouseEventHandler(this.imaViewer_MouseDown);
             previewComposition.MouseMove += new System.Windows.Forms.MouseEventHandler(this.imaViewer_MouseMove);
@@ -1535,14 +1539,17 @@ namespace Velneto.PM.Views.ImageEdit
         }
         private void UnHookAllEventHandlers()
         {
-            MyController.ThumbnailReady -= new FormBorderComposition.ThumbNailReadyHandler(MyController_ThumbnailReady);
-            MyController.PreviewReady -= new FormBorderComposition.PreviewReadyHandler(MyController_PreviewReady);
-            MyController.PreviewStart -= new FormBorderComposition.PreviewStartHandler(MyController_PreviewStart);
-            MyController.EditingDoneEvent -= new FormBorderComposition.EditingDoneHandler(MyController_EditingDone);
+            if (MyController != null)
+            {
+                MyController.ThumbnailReady -= new FormBorderComposition.ThumbNailReadyHandler(MyController_ThumbnailReady);
+                MyController.PreviewReady -= new FormBorderComposition.PreviewReadyHandler(MyController_PreviewReady);
+                MyController.PreviewStart -= new FormBorderComposition.PreviewStartHandler(MyController_PreviewStart);
+                MyController.EditingDoneEvent -= new FormBorderComposition.EditingDoneHandler(MyController_EditingDone);
 
-            MyController.NavigatingToEditEvent -= new FormBorderComposition.NavigatingToEditHandler(MyController_NavigatingToEditEvent);
-            MyController.BackgroundReady -= new FormBorderComposition.BackgroundReadyHandler(MyController_BackgroundReady);
-            MyController.ImageReady -= new FormBorderComposition.ImageReadyHandler(MyController_ImageReady);
+                MyController.NavigatingToEditEvent -= new FormBorderComposition.NavigatingToEditHandler(MyController_NavigatingToEditEvent);
+                MyController.BackgroundReady -= new FormBorderComposition.BackgroundReadyHandler(MyController_BackgroundReady);
+                MyController.ImageReady -= new FormBorderComposition.ImageReadyHandler(MyController_ImageReady);
+            }
             smoothScrollBox1.ScrollEvent -= new ScrollEventHandler(smoothScrollBox1_ScrollEvent);
             try
             {

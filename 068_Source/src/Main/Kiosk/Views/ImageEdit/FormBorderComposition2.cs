@@ -650,6 +650,7 @@ namespace Velneto.PM.Views.ImageEdit
 
             if (!MyController.PreviousProduct())
             {
+                _isChangingProduct = false;
                 return;
             }
 
@@ -685,6 +686,7 @@ namespace Velneto.PM.Views.ImageEdit
 
             if (!MyController.NextProduct())
             {
+                _isChangingProduct = false;
                 return;
             }
 
