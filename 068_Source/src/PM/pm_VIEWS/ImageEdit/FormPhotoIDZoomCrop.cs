@@ -563,6 +563,7 @@ namespace Velneto.PM.Views.ImageEdit
         ///
         private void SetPreviewerImage()
         {
+            m_bBadImage = false;
             try
             {
             // get largest viewing dimension

@@ -465,6 +465,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         private void SetPreviewerImage()
         {
+            this.m_bBadImage = false;
             try
             {
                 int minSize = (axImxViewer.Width > axImxViewer.Height) ? axImxViewer.Width : axImxViewer.Height;
