@@ -419,6 +419,7 @@ namespace Velneto.PM.Views.ImageEdit
         public override void KioskViewActivated()
         {
             _rendering = false;
+            _renderFailed = false;
             _changesMade = false;
             redeyeView.ImaCropViewer = null;
 
@@ -636,7 +637,10 @@ namespace Velneto.PM.Views.ImageEdit
         {
             if (MyController == null) return; // NoCrash
             if (InvokeRequired)
-                this.Invoke(new EventHandler(viewer_EventError), new object[] { sender, e });
+            {
+                this.Invoke(new EventHandler(viewer_ImageChanged), new object[] { sender, e });
+                return;
+            }
 
             SetZoomInOutButtonStates();
             SetButtonStates(true);

@@ -811,6 +811,7 @@ namespace Velneto.PM.Views.ImageEdit
         public override void KioskViewActivated()
         {
             _rendering = false;
+            _renderFailed = false;
             _changesMade = false;
 
             // Prevent drawing while setting controller state
@@ -1056,7 +1057,8 @@ namespace Velneto.PM.Views.ImageEdit
 
             if (InvokeRequired)
             {
-                Invoke(new EventHandler(viewer_EventError), new object[]{sender, e});
+                Invoke(new EventHandler(viewer_ImageChanged), new object[]{sender, e});
+                return;
             }
 
             SetZoomInOutButtonStates();
