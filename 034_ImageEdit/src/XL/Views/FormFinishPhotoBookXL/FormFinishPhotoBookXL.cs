@@ -145,6 +145,7 @@ namespace Velneto.PM.Views.ImageEdit
         {
             if (this._forceStartOver)
             {
+                this._currentPreviewPage = 0;
                 this.RemoveEventHandlers();
                 return true;
             }
@@ -154,6 +155,7 @@ namespace Velneto.PM.Views.ImageEdit
                 continueStartOver = base.VerifyStartOver();
                 if (continueStartOver)
                 {
+                    this._currentPreviewPage = 0;
                     this.RemoveEventHandlers();
                 }
             }

@@ -581,6 +581,7 @@ namespace Velneto.PM.Views.ImageEdit
         {
             if (_forceStartOver)
             {
+                _currentPreviewPage = 0;
                 this.RemoveEventHandlers();
                 return true;
             }
@@ -591,6 +592,7 @@ namespace Velneto.PM.Views.ImageEdit
                 result = base.VerifyStartOver();
                 if (result)
                 {
+                    _currentPreviewPage = 0;
                     this.RemoveEventHandlers();
                 }
             }
