@@ -283,6 +283,7 @@ namespace Velneto.PM.Views.ImageEdit
                         }
                         this._clipboardViewers[index].Tag = pair.Value;
                         this._clipboardViewers[index].PreRenderedImageSource = this._controller2.GetImageForId(pair.Value);
+                        this._numberImagesInClipboard++;
                     }
                     foreach (ImaViewer viewer in this._clipboardViewers)
                     {
@@ -798,6 +799,8 @@ namespace Velneto.PM.Views.ImageEdit
             ImaViewer viewer = new ImaViewer();
             if (!this.isClipboardFull() && (this.isOverClipboardCell(screenDropPoint, out viewer) && this.insertImageIntoClipboard(item, viewer)))
             {
+                if (!item.Equals(viewer.Tag))
+                    viewer = Array.Find(this._clipboardViewers, v => item.Equals(v.Tag));
                 this.selectClipboardImage(viewer, this.ViewerBackground(viewer));
                 return true;
             }

@@ -101,6 +101,7 @@ namespace Velneto.PM.Views.ImageEdit
                     {
                         _clipboardViewers[clipboardImages[Image]].Tag = Image;
                         _clipboardViewers[clipboardImages[Image]].PreRenderedImageSource = Image._picture;
+                        _numberImagesInClipboard++;
                     }
                     foreach (ImaViewer viewer in _clipboardViewers)
                     {
@@ -420,6 +421,7 @@ namespace Velneto.PM.Views.ImageEdit
             this.clipboardImageTopRight.Name = "clipboardImageTopRight";
             this.clipboardImageTopRight.Size = new System.Drawing.Size(129, 129);
             this.clipboardImageTopRight.TabIndex = 112;
+            this.clipboardImageTopRight.MouseDown += new System.Windows.Forms.MouseEventHandler(this.clipboardImageTopRight_MouseDown);
             // 
             // clipboardImageBottomLeft Setup
             // 
@@ -430,6 +432,7 @@ namespace Velneto.PM.Views.ImageEdit
             this.clipboardImageBottomLeft.Name = "clipboardImageBottomLeft";
             this.clipboardImageBottomLeft.Size = new System.Drawing.Size(129, 129);
             this.clipboardImageBottomLeft.TabIndex = 111;
+            this.clipboardImageBottomLeft.MouseDown += new System.Windows.Forms.MouseEventHandler(this.clipboardImageBottomLeft_MouseDown);
             // 
             // clipboardImageTopLeft Setup
             // 
@@ -440,6 +443,7 @@ namespace Velneto.PM.Views.ImageEdit
             this.clipboardImageTopLeft.Name = "clipboardImageTopLeft";
             this.clipboardImageTopLeft.Size = new System.Drawing.Size(129, 129);
             this.clipboardImageTopLeft.TabIndex = 110;
+            this.clipboardImageTopLeft.MouseDown += new System.Windows.Forms.MouseEventHandler(this.clipboardImageTopLeft_MouseDown);
             // 
             // clipboardImageTopLeftBackground
             // 
@@ -700,6 +704,17 @@ namespace Velneto.PM.Views.ImageEdit
 
             if ((isOverClipboardCell(screenDropPoint, out whatCell)) && (insertImageIntoClipboard(item, whatCell)))
             {
+                if (whatCell.Tag != (object)item)
+                {
+                    foreach (ImaViewer clipViewer in _clipboardViewers)
+                    {
+                        if (clipViewer.Tag == (object)item)
+                        {
+                            whatCell = clipViewer;
+                            break;
+                        }
+                    }
+                }
                 selectClipboardImage(whatCell, ViewerBackground(whatCell));
                 return true;
             }

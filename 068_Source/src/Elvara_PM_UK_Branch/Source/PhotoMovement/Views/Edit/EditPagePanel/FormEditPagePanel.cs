@@ -148,6 +148,7 @@ namespace Velneto.PM.Views.ImageEdit
                     {
                         _clipboardViewers[clipboardImages[key]].Tag = key;
                         _clipboardViewers[clipboardImages[key]].PreRenderedImageSource = key._picture;
+                        _numberImagesInClipboard++;
 
                     }
 
@@ -892,6 +893,8 @@ namespace Velneto.PM.Views.ImageEdit
 
             if (isOverClipboardCell( screenDropPoint, out viewerDroppedOn ) && insertImageIntoClipboard( item, viewerDroppedOn ))
             {
+                if (viewerDroppedOn.Tag != (object)item)
+                    viewerDroppedOn = Array.Find( _clipboardViewers, v => v.Tag == (object)item );
                 selectClipboardImage( viewerDroppedOn, ViewerBackground( viewerDroppedOn ) );
 
                 return true;
