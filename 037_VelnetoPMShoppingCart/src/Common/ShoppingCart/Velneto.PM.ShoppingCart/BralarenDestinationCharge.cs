@@ -74,8 +74,7 @@ namespace Velneto.PM.ShoppingCart
                 {
                     if (chargeCollection.FindCharge(_chargeTag, _chargeDestinationTag) < 0)
                     {
-                        if (_charge == null)
-                            _charge = new Charge(_chargeTag, _chargeDestinationTag, 1);
+                        _charge = new Charge(_chargeTag, _chargeDestinationTag, 1);
 
                         chargeCollection.AddCharge(_charge);
                     }
