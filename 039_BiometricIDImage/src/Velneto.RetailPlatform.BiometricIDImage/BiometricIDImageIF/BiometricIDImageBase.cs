@@ -47,6 +47,10 @@ namespace Velneto.RetailPlatform.BiometricIDImage
                 {
                     mCountryCode = value;
                     mSpec = null;
+                    mProductSpec = null;
+                    mBundleGroupId = null;
+                    mSheetProductIdentifier = null;
+                    mCertificateProductIdentifier = null;
                     AnalysisStatus = BiometricIDErrorType.AnalysisResultsUnknown;
                     Dirty = true;
                 }
@@ -67,6 +71,10 @@ namespace Velneto.RetailPlatform.BiometricIDImage
                 {
                     mDocumentType = value;
                     mSpec = null;
+                    mProductSpec = null;
+                    mBundleGroupId = null;
+                    mSheetProductIdentifier = null;
+                    mCertificateProductIdentifier = null;
                     AnalysisStatus = BiometricIDErrorType.AnalysisResultsUnknown;
                     Dirty = true;
                 }
