@@ -3,6 +3,7 @@ namespace Velneto.DPS.LabelPrinter
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Globalization;
 
     public class CreateBillableItemCode128 : CreateBillableItemBase
     {
@@ -54,14 +55,14 @@ namespace Velneto.DPS.LabelPrinter
                 {
                     priceToUse = upcb.priceToUse;
                 }
-                if (priceToUse.ToString().Split('.').Length == 2)
+                if (priceToUse.ToString(CultureInfo.InvariantCulture).Split('.').Length == 2)
                 {
-                    string[] costArray = (priceToUse * 100).ToString().Split('.');
+                    string[] costArray = (priceToUse * 100).ToString(CultureInfo.InvariantCulture).Split('.');
                     costBarcode = costArray[0].PadLeft(4, '0');
                 }
                 else
                 {
-                    costBarcode = (priceToUse * 100).ToString().PadLeft(4, '0');
+                    costBarcode = (priceToUse * 100).ToString(CultureInfo.InvariantCulture).PadLeft(4, '0');
                 }
                 WriteTrace("barcodePrice " + costBarcode, Velneto.RetailPlatform.Instrumentation.MsgPrio.Debug3);
                 if ((upcb.serviceLevel == 1 && upcb.service == FulfilledOn.KIOSK_ONLY) || upcb.barcode == "")
