@@ -83,6 +83,7 @@ namespace Velneto.DPS.LabelPrinter
                             continue;
 
                         labelCount = 0;
+                        LinesInBody = headerCapital + maxLabel1;
                         int billablesCounter = 0;
                         int itemCount = 0;
                         billablesN2R = null;
