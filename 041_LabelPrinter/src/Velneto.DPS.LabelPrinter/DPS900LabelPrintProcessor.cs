@@ -343,7 +343,7 @@ namespace Velneto.DPS.LabelPrinter
 
             if (text.Length > maxWidth)     // a crash will happen with a critical error on the DPS 900 printer
             {                                // see item 32 comments in PR for details
-               text = text.Remove(maxWidth + 1, text.Length - (maxWidth) - 1);
+               text = text.Remove(maxWidth, text.Length - (maxWidth));
             }
 
             ostream += "\"";
