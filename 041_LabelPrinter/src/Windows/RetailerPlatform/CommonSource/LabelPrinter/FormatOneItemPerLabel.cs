@@ -63,7 +63,7 @@ namespace Velneto.DPS.LabelPrinter
                         {
                             int totalLines = 0;
                             bi.itemNameList = refBundle.Lmh.LineWrapSplitWord(bi.itemNameList[0], maxLineWidth, refBundle.MaxTrackWidth, 4);
-                            totalLines = (bi.barcode == "") ? bi.itemNameList.Count : bi.itemNameList.Count + 2;
+                            totalLines = bi.itemNameList.Count;
                             
                             //Add a barcode line for the item
                             if (bi.barcode != "")
@@ -200,6 +200,12 @@ namespace Velneto.DPS.LabelPrinter
                                 BillingItems.Remove(popupRef);
                             }
                             catch { };
+
+                            if (LinkedBillableItem == null)
+                            {
+                                result.Add(NewBillableItem);
+                                continue;
+                            }
 
                             WriteTrace("... attached " + LinkedBillableItem.refName, MsgPrio.DEBUG_DISPLAY);
 
