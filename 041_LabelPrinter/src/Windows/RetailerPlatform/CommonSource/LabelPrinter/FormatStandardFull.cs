@@ -68,6 +68,7 @@ namespace Velneto.DPS.LabelPrinter
                         if (printBillables.Count == 0)
                             continue; //Probably don't need to print any labels for this loop for the split receipt
 
+                        LinesInBody = headerCapital + maxLabel1;
                         int labelsInThisSet = 0;
                         int billablesCounter = 0;
                         int lineCounter;
