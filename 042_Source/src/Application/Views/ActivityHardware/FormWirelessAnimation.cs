@@ -35,7 +35,7 @@ namespace Velneto.PM.Views.Instructions
 			}
 			else
 			{
-				ctrlsuffix = "CASHEW";
+				ctrlsuffix = "_CASHEW";
 			}
 
 			BluetoothDeviceSettings bds = new BluetoothDeviceSettings();

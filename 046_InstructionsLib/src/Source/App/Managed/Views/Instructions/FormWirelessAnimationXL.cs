@@ -31,7 +31,7 @@ namespace Velneto.PM.Views.Instructions
 			else if (AppObjects.Sysver.IsIggy)
 				suffix = "_IGGY";
 			else
-				suffix = "CASHEW";
+				suffix = "_CASHEW";
 
 			AppObjects.BluetoothDeviceSettings BTSetting = new AppObjects.BluetoothDeviceSettings();
 		    BluetoothDeviceLabelTextField.Text = new string[] {BTSetting.BluetoothDeviceName}[0];
