@@ -1,5 +1,7 @@
 using System;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.PM.Views.Instructions;
 using Velneto.RetailPlatform.Config;
@@ -47,6 +49,21 @@ namespace Velneto.Tests
         public void ScanTakesADocumentAtTheConfiguredPageSize()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ScanAtPageSize));
+        }
+
+        // The page size is read as written (8.27X11.69) on a kiosk whose decimal separator is a comma.
+        static void ScanAtPageSizeUnderCommaDecimals()
+        {
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try { ScanAtPageSize(); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
+        public void ScanTakesTheConfiguredPageSizeWhereTheDecimalSeparatorIsAComma()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ScanAtPageSizeUnderCommaDecimals));
         }
     }
 }

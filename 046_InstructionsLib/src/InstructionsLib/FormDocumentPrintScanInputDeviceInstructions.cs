@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Microsoft.ApplicationBlocks.UIProcess;
 using Velneto.RetailPlatform.Config;
 using Velneto.MITETEC.Helpers;
@@ -94,8 +95,8 @@ namespace Velneto.PM.Views.Instructions
                     _EventLogger.LogErr("SetScanProperties - invalid fixed size scan '{0}'.", size);
                     return;
                 }
-                float width = float.Parse(size.Substring(0, idx));
-                float height = float.Parse(size.Substring(idx+1));
+                float width = float.Parse(size.Substring(0, idx), CultureInfo.InvariantCulture);
+                float height = float.Parse(size.Substring(idx+1), CultureInfo.InvariantCulture);
                 State.Add("ScanWidth", width);
                 State.Add("ScanHeight", height);
             }

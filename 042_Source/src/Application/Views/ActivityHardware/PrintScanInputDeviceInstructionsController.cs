@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Collections;
 using Microsoft.ApplicationBlocks.UIProcess;
 
@@ -197,8 +198,8 @@ namespace Velneto.PM.Views.Instructions
 					return;
 				}
 
-                float width = float.Parse(sizeStr.Substring(0, j));
-                float height = float.Parse(sizeStr.Substring(j + 1));
+                float width = float.Parse(sizeStr.Substring(0, j), CultureInfo.InvariantCulture);
+                float height = float.Parse(sizeStr.Substring(j + 1), CultureInfo.InvariantCulture);
 
 				State.Add("ScanWidth", width);
 				State.Add("ScanHeight", height);
