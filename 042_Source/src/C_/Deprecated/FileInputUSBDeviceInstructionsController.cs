@@ -45,6 +45,11 @@ namespace Velneto.PM.Views.Instructions
 
 		public override void HandleAction()
 		{
+			if (_usbInputDevice == null || _ptpInputDevice == null)
+			{
+				SendMediaNotAvailable(NoFlashDriveDBKey);
+				return;
+			}
 			Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode _usbInputDeviceCode =
 				_usbInputDevice.IsDeviceAvailable(false);
 			Velneto.RetailPlatform.FileCaptureDevice.ThumbDriveAvailabilityCode _ptpInputDeviceCode =
