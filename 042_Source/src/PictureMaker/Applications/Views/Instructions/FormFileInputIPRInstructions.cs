@@ -513,6 +513,13 @@ namespace Velneto.PM.Views.Instructions
 					textBoxPassword.Text = string.Empty;
 					textBoxPassword.Focus();
                 	break;
+
+				case HandleActionCode.UserNameMaxTries:
+					DisplayAlertDlg("FormFileInputIPRInstructions.AuthenticationError");
+					textBoxPassword.Text = string.Empty;
+					textBoxUsername.Focus();
+					textBoxUsername.SelectAll();
+					break;
                 default:
                 	throw new Exception("Unknown HandleActionCode value encountered: " + code.ToString());
             }
