@@ -76,7 +76,7 @@ namespace Velneto.PM.Views.Instructions
             int i = 0;
             int iTryLimit = 3;
 
-            while (results != PTPDeviceAvailabilityCode.DEVICE_AVAILABLE && i < iTryLimit)
+            while (_ptpInputDevice != null && results != PTPDeviceAvailabilityCode.DEVICE_AVAILABLE && i < iTryLimit)
             {
                 //Increment retry count.
                 i++;
