@@ -247,6 +247,7 @@ namespace Velneto.PM.Views.Instructions
 			{
 				if (_locationOffsetsByFrame == null)
 				{
+					ScrollingComplete();
 					return;
 				}
 
@@ -268,6 +269,7 @@ namespace Velneto.PM.Views.Instructions
 			{
 				if (_locationOffsetsByFrame == null)
 				{
+					ScrollingComplete();
 					return;
 				}
 

@@ -199,7 +199,7 @@ namespace Velneto.PM.Views.Instructions
 
          private void DoPageUp(object notUsed)
          {
-            if (null == _locationOffsetsByFrame) { return; }
+            if (null == _locationOffsetsByFrame) { ScrollingComplete(); return; }
             if (0 < _locationOffsetsByFrame.Count)
             {
                int nextPixelMove = (int)Math.Round(_locationOffsetsByFrame.Dequeue());
@@ -214,7 +214,7 @@ namespace Velneto.PM.Views.Instructions
 
          private void DoPageDown(object notUsed)
          {
-            if (null == _locationOffsetsByFrame) { return; }
+            if (null == _locationOffsetsByFrame) { ScrollingComplete(); return; }
             if (0 < _locationOffsetsByFrame.Count)
             {
                int nextPixelMove = (int)Math.Round(_locationOffsetsByFrame.Dequeue());
@@ -261,6 +261,7 @@ namespace Velneto.PM.Views.Instructions
          #region Public Methods
          public void PageUp()
          {
+            if (null != _timer) { _timer.Stop(); }
             CreateOffsetsQueue(true);
 
             // 2. launch the loop and ongoing Timer.Tick
@@ -275,6 +276,7 @@ namespace Velneto.PM.Views.Instructions
          {
             // 1. after the successful call to start scrolling PageDown, spin up an Offsets queue or List that will describe
             // - the exact # of pixels, by offsets, that the browser will move to complete the scrolling.
+            if (null != _timer) { _timer.Stop(); }
             CreateOffsetsQueue(false);
             
             // 2. launch the loop and ongoing Timer.Tick
