@@ -103,6 +103,17 @@ namespace Velneto.PM.Views.Instructions
 		{
 			base.ClientVanished();
 			_logger.LogWarn("NumberOfClients has gone back to zero. Navigating Previous.");
+			_waitThread = null;
+			DoTheNavigatePrevious(this, EventArgs.Empty);
+		}
+
+		private void DoTheNavigatePrevious(object sender, EventArgs e)
+		{
+			if (UIPManager.InvokeRequired())
+			{
+				UIPManager.InvokeControl.Invoke(new EventHandler(DoTheNavigatePrevious), new object[] { sender, e });
+				return;
+			}
 			Navigate("previous");
 		}
 	}
