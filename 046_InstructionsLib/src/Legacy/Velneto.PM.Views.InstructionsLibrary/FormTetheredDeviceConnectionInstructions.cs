@@ -476,7 +476,7 @@ namespace Velneto.PM.Views.Instructions
 
             // Special case if we arrive on the device screen without a chosen device but the session context says that there is a device
             // that has been choosen.  If this were to happen we treat the device context as the current device and go!
-            if (deviceName == "" && (sessionStateTable.ContainsKey("last-selected-capture-device")))
+            if (string.IsNullOrEmpty(deviceName) && (sessionStateTable.ContainsKey("last-selected-capture-device")))
             {
                 deviceName = (string)sessionStateTable["last-selected-capture-device"];
                 sessionStateTable["current-capture-device"] = deviceName;

@@ -286,7 +286,7 @@ namespace Velneto.PM.Views.ImageEdit
                 try
                 {
                     deviceName = (string)SessionState["current-capture-device"];
-                    if (deviceName == "" && SessionState.ContainsKey("last-selected-capture-device"))
+                    if (string.IsNullOrEmpty(deviceName) && SessionState.ContainsKey("last-selected-capture-device"))
                     {
                         deviceName = (string)SessionState["last-selected-capture-device"];
                         SessionState["current-capture-device"] = deviceName;

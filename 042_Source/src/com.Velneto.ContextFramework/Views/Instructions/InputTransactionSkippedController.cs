@@ -128,7 +128,7 @@ namespace Velneto.PM.Views.Instructions
 
             string strDeviceName = (string)sessionState["current-capture-device"];
             
-            if (strDeviceName == "" && sessionState.ContainsKey("last-selected-capture-device"))
+            if (string.IsNullOrEmpty(strDeviceName) && sessionState.ContainsKey("last-selected-capture-device"))
             {
                 strDeviceName = (string)sessionState["last-selected-capture-device"];
                 sessionState["current-capture-device"] = strDeviceName;

@@ -204,7 +204,7 @@ namespace Velneto.PM.Views.Selection
                     ISession session = SessionManager.Instance.GetTaskSession(State.TaskId);
                     Hashtable info = (Hashtable)session.GetBusinessObject("session-state");
                     currDevID = (string)info["current-capture-device"];
-                    if (currDevID == "" && info.ContainsKey("last-selected-capture-device"))
+                    if (string.IsNullOrEmpty(currDevID) && info.ContainsKey("last-selected-capture-device"))
                     {
                         currDevID = (string)info["last-selected-capture-device"];
                         info["current-capture-device"] = currDevID;

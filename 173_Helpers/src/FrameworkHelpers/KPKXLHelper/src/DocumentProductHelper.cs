@@ -127,7 +127,7 @@ namespace Velneto.MITETEC.Helpers
                 ISession taskSession = SessionManager.Instance.GetTaskSession(state.TaskId);
                 Hashtable sessionState = (Hashtable)taskSession.GetBusinessObject("session-state");
                 deviceIdentifier = (string)sessionState["current-capture-device"];
-                if (("" == deviceIdentifier) && sessionState.ContainsKey("last-selected-capture-device"))
+                if (string.IsNullOrEmpty(deviceIdentifier) && sessionState.ContainsKey("last-selected-capture-device"))
                 {
                     deviceIdentifier = (string)sessionState["last-selected-capture-device"];
                     //reset it

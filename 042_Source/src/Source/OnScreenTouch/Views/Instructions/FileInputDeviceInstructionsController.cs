@@ -162,7 +162,7 @@ namespace Velneto.PM.Views.Instructions
 			string currentPath = (string)state["current-capture-device"];
 
 			// If the current value is not set, see if we were in capturemode and set it
-			if(currentPath == "" && state.ContainsKey("last-selected-capture-device"))
+			if(string.IsNullOrEmpty(currentPath) && state.ContainsKey("last-selected-capture-device"))
 			{
 				currentPath = (string)state["last-selected-capture-device"];
 				state["current-capture-device"] = currentPath;

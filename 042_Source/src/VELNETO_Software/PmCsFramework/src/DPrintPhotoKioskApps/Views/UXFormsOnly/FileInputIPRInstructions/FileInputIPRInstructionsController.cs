@@ -65,7 +65,7 @@ namespace Velneto.PM.Views.Instructions
                     ISession session = SessionManager.Instance.GetTaskSession(State.TaskId);
                     Hashtable sessionState = (Hashtable)session.GetBusinessObject("session-state");
                     result = (string)sessionState["current-capture-device"];
-                    if (result == "" && sessionState.ContainsKey("last-selected-capture-device"))
+                    if (string.IsNullOrEmpty(result) && sessionState.ContainsKey("last-selected-capture-device"))
                     {
                         result = (string)sessionState["last-selected-capture-device"];
                         sessionState["current-capture-device"] = result;
