@@ -313,6 +313,27 @@ namespace Velneto.PM.Views.Instructions
                 RaiseScanEnd(false, false);
             }
         }
+
+        /// <summary>
+        /// Stops the warmup progress and scan start timers
+        /// </summary>
+        private void StopScanTimers()
+        {
+            lock (_progressLock)
+            {
+                _sendWarmupEndedEvent = false;
+                if (null != _waitScanStart)
+                {
+                    _waitScanStart.Dispose();
+                    _waitScanStart = null;
+                }
+                if (null != _warmupProgress)
+                {
+                    _warmupProgress.Dispose();
+                    _warmupProgress = null;
+                }
+            }
+        }
         #endregion
 
         /// <summary>
@@ -336,12 +357,14 @@ namespace Velneto.PM.Views.Instructions
 
                     // Scan has been cancelled
                     case CheckForSourcesEventArgs.CheckForSourcesEventType.Cancelled:
+                        StopScanTimers();
                         RaiseScanEnd(false, false);
                         base.PrintScanInputDeviceController_CheckForImagesEvent(sender, e);
                         break;
 
                     // Scan is complete
                     case CheckForSourcesEventArgs.CheckForSourcesEventType.Complete:
+                        StopScanTimers();
                         RaiseScanEnd(true, 1 == scanEvent._dNumberOfImages);
                         base.PrintScanInputDeviceController_CheckForImagesEvent(sender, e);
                         break;
