@@ -127,7 +127,8 @@ namespace Velneto.PM.Views.Instructions
                 string text = _mm.GetTextStringSubst(
                     "FileInputDeviceInstructions.BatchScannerInstructions",
                     new string[] { maxPictures.ToString() });
-                InstructionsLabel.TextDatabaseKey = text;
+                InstructionsLabel.TextDatabaseKey = null;
+                InstructionsLabel.Text = text;
             }
 
             if (MyController.ShowDamagedPrintWarning)

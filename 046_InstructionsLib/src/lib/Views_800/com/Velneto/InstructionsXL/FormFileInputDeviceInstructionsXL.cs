@@ -568,7 +568,8 @@ namespace Velneto.PM.Views.Instructions
 				SetupPictureCD pictureCD = new SetupPictureCD();
 				int batchSize = pictureCD.MaxCDs * pictureCD.MaxPictures;
 				string maxText = _mm.GetTextStringSubst("FileInputDeviceInstructions.BatchScannerInstructions", new string[1] { batchSize.ToString() });
-				this.InstructionsLabel.TextDatabaseKey = maxText;
+				this.InstructionsLabel.TextDatabaseKey = null;
+				this.InstructionsLabel.Text = maxText;
 
 			}
 			// Display Damaged Print warning
