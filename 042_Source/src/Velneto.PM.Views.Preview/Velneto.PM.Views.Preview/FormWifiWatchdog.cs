@@ -73,6 +73,21 @@ namespace Velneto.PM.Views.Instructions
 
         static void _wifi_PhoneResumedFetchingCommands(object sender, EventArgs e)
         {
+            if (UIPManager.InvokeRequired())
+            {
+                if (UIPManager.InvokeControl == null)
+                {
+                    Logger.LogErr("_wifi_PhoneResumedFetchingCommands: UIPManager.InvokeControl is null!!");
+
+                    return;
+                }
+
+                UIPManager.InvokeControl.BeginInvoke(
+                    new EventHandler(_wifi_PhoneResumedFetchingCommands), new object[] { null, EventArgs.Empty });
+
+                return;
+            }
+
             if (_stoppedFetchingDialog != null)
             {
                 _stoppedFetchingDialog.ButtonPressed = 0;
