@@ -62,7 +62,7 @@ namespace Velneto.PM.Views.Instructions
                         deviceIdentifier = (string)sessionState[@"current-capture-device"];
                     }
 
-                    if (deviceIdentifier == @"" && null != sessionState && sessionState.ContainsKey(@"last-selected-capture-device"))
+                    if (string.IsNullOrEmpty(deviceIdentifier) && null != sessionState && sessionState.ContainsKey(@"last-selected-capture-device"))
                     {
                         deviceIdentifier = (string)sessionState[@"last-selected-capture-device"];
                         sessionState[@"current-capture-device"] = deviceIdentifier;
