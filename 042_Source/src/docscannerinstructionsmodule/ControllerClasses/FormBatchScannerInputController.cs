@@ -408,7 +408,7 @@ namespace Velneto.PM.Views.Instructions
 				IInputSource[] InputSrcs = _mike.GetSources(_sessionstate["current-input-source-collection"].ToString());
 				foreach (IInputSource iSrc in InputSrcs)
 				{
-					if ((bool)iSrc.ClientData["selectedHint"])
+					if (iSrc.ClientData.Contains("selectedHint") && (bool)iSrc.ClientData["selectedHint"])
 					{
 						State["context-image-selected"] = iSrc;
 
@@ -810,7 +810,7 @@ namespace Velneto.PM.Views.Instructions
 			if (_lastSourceIndex == -1)
 				return;
 
-			for (int i = _lastSourceIndex; i >= _firstSourceIndex; i--)
+			for (int i = _firstSourceIndex; i <= _lastSourceIndex; i++)
 			{
 				// create new
 				ISource[] iscsources = new ISource[1];
