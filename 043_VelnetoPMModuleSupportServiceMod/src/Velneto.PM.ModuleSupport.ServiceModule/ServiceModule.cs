@@ -213,6 +213,8 @@ namespace Velneto.PM.ModuleSupport.ServiceModule
 				MyLogger.LogDebug("InternalExpire - exception during base processing, message = " + ex);
 				// ignore the exception as we always want to expire
 			}
+
+			bReboot = (bReboot ? true : computerNeedsToReboot);
 		}
 
 		private bool CreateValue(RegistryKey regKey)
