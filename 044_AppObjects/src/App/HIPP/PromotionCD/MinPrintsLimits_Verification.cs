@@ -196,7 +196,7 @@ namespace Velneto.PM.AppObjects
             
             string filter = productInfoCollection.BuildFilterWithPageDimensions(test);
 
-            if (string.IsNullOrWhiteSpace(filter) && test.Count > 0)
+            if (!string.IsNullOrWhiteSpace(filter) && test.Count > 0)
             {
                 filter += " and productfamily='1'";
             }
