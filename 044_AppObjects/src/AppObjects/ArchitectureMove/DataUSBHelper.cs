@@ -158,6 +158,10 @@ namespace Velneto.RetailPlatform.DataHelper
                 {
                     File.Copy(file.FullName, Path.Combine(drive, file.Name), true);
                 }
+                foreach (DirectoryInfo sub in new DirectoryInfo(mSourceFolder).GetDirectories())
+                {
+                    CopyDir(sub, Path.Combine(drive, sub.Name));
+                }
                 bSuccess = true;
             }
             catch (Exception excp)
@@ -170,6 +174,19 @@ namespace Velneto.RetailPlatform.DataHelper
             if (done != null)
             {
                 done(this, EventArgs.Empty);
+            }
+        }
+
+        private void CopyDir(DirectoryInfo src, string dest)
+        {
+            Directory.CreateDirectory(dest);
+            foreach (FileInfo file in src.GetFiles())
+            {
+                File.Copy(file.FullName, Path.Combine(dest, file.Name), true);
+            }
+            foreach (DirectoryInfo sub in src.GetDirectories())
+            {
+                CopyDir(sub, Path.Combine(dest, sub.Name));
             }
         }
 
