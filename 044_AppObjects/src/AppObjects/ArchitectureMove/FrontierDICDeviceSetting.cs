@@ -131,6 +131,8 @@ namespace Velneto.PM.AppObjects
             {
                 // get the root node's names so we can be version-agnostic here
                 string[] subKeyNames = Cfg.GetSubKeyNames(FrontierDICDeviceSetting.FrontierDICSettingsValuesKey);
+                // keep the caller's selected key name while definitions are being read
+                string savedKeyName = _currentKeyName;
                 // temporary dynamic collection to store and sort items
                 ArrayList a = new ArrayList();
                 FrontierDICSettingsDefinition definition;
@@ -158,6 +160,7 @@ namespace Velneto.PM.AppObjects
                         }
                     }
                 }
+                _currentKeyName = savedKeyName;
                 FrontierDICSettingsDefinition[] sortedArray = new FrontierDICSettingsDefinition[a.Count];
                 a.CopyTo(sortedArray);
                 return sortedArray;
