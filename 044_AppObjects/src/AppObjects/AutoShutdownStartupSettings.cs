@@ -122,7 +122,7 @@ namespace Velneto.PM.AppObjects
             if (!new SystemModelHelper().IsModelCompatible(new string[] { "WakeUpOnAlarm" }))
                 return false;
             DateTime now = DateTime.Now;
-            DateTime startup = new DateTime(now.Year, now.Month, now.Day, StartupHour, StartupMinute, 0);
+            DateTime startup = new DateTime(now.Year, now.Month, now.Day, GetStartupHourForDay(now.DayOfWeek), GetStartupMinuteForDay(now.DayOfWeek), 0);
             if (startup <= now)
                 startup = startup.AddDays(1);
             startup = startup.Date.AddHours(GetStartupHourForDay(startup.DayOfWeek)).AddMinutes(GetStartupMinuteForDay(startup.DayOfWeek));
