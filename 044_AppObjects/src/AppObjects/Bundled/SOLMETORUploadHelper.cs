@@ -220,7 +220,7 @@ namespace Velneto.PM.AppObjects
                 webRequest.Method = "POST";
                 webRequest.ContentType = "application/json";
 
-                ASCIIEncoding encoder = new ASCIIEncoding();
+                UTF8Encoding encoder = new UTF8Encoding(false);
                 byte[] byteArray = encoder.GetBytes(requestString);
                 webRequest.ContentLength = byteArray.Length;
 
