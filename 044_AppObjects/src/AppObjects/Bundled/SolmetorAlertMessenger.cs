@@ -187,10 +187,10 @@ namespace Velneto.PM.AppObjects
                     // note the "status" byte return after header sometimes
                     // note the ContentType is required when registering for SRCS, but not for regular kiosk msgs
 
-                    ServicePointManager.ServerCertificateValidationCallback = ValidateServerCertificate;
                     HttpWebRequest httpRequest = null;
                     Uri _uri = new Uri((suffix != null) ? uri + suffix : uri);
                     httpRequest = System.Net.WebRequest.Create(_uri) as HttpWebRequest;
+                    httpRequest.ServerCertificateValidationCallback = ValidateServerCertificate;
 
                     httpRequest.Accept = "application/json";
                     // NOT true:: "Status Code: 406, StatusDescription: Not Acceptable." Setting ContentLength = 0 fixed it.
