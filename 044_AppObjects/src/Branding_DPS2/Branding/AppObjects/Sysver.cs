@@ -205,6 +205,9 @@ namespace Velneto.PM.AppObjects
                             } 
                         }
                     }
+                } catch (System.IO.FileNotFoundException) {
+                } catch (System.IO.DirectoryNotFoundException) {
+                } catch (ArgumentException) {
                 } catch (Exception e) {
                     throw new Exception("Failed reading SystemSummary.txt", e);
                 }
