@@ -71,6 +71,10 @@ namespace Velneto.PM.AppObjects
         public UpsellInfo SelectedUpsell()
         {
             string upsellName = Cfg.GetString(UpsellConfigSet, USSelectedUpsell);
+            if (mBundles == null) {
+                mBundles = new ProductBundleSettings().LoadProductBundles();
+            }
+            mSelectedUpsellName = upsellName;
             return LoadUpsellByName(upsellName);
         }
 
