@@ -58,7 +58,12 @@ namespace Velneto.PM.AppObjects
         {
             bool rtrn = false;
 
-            rtrn = ApplyProfile(ProfileData[CurrentlySelectedProfileName].FolderPath);
+            CustomOutputProfileInfo selectedProfile;
+            string selectedName = CurrentlySelectedProfileName;
+            if (selectedName != null && ProfileData.TryGetValue(selectedName, out selectedProfile))
+            {
+                rtrn = ApplyProfile(selectedProfile.FolderPath);
+            }
 
             if (rtrn && Cfg.KeyExists(CFG_TASHA_SC_KEY) &&
                 Cfg.ValueExists(CFG_TASHA_SC_KEY, CFG_TASHA_SC_VAL))
