@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Velneto.RetailPlatform.Logging;
 using System.Xml;
+using System.Globalization;
 
 namespace PdfProcessorLib
 {
@@ -140,7 +141,7 @@ namespace PdfProcessorLib
 
             return ProcessAsyncHelper.RunAsync(processInfo, 
                 timeoutInS * 1000, // millsec
-                this,
+                eventHandler ?? this,
                 privateData);
         }
 
@@ -202,8 +203,8 @@ namespace PdfProcessorLib
                                 var widthAttribute = pageInfoNode.Attributes.GetNamedItem("Width_1_72_Inch");
                                 var heightAttribute = pageInfoNode.Attributes.GetNamedItem("Height_1_72_Inch");
                                 if (widthAttribute != null && heightAttribute != null &&
-                                    double.TryParse(widthAttribute.Value, out pageDimension.width_1_72_Inch) &&
-                                    double.TryParse(heightAttribute.Value, out pageDimension.height_1_72_Inch))
+                                    double.TryParse(widthAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out pageDimension.width_1_72_Inch) &&
+                                    double.TryParse(heightAttribute.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out pageDimension.height_1_72_Inch))
                                 {
                                     queryPdfInfoResult.pageDimensions.Add(pageDimension);
                                 }
@@ -270,6 +271,20 @@ namespace PdfProcessorLib
                                     rasterizePdfResult.filesWritten.Add(nameAttribute.Value);
                                 }
                             }
+                        }
+                    }
+                    else
+                    {
+                        rasterizePdfResult.errorCode = -1;
+                        rasterizePdfResult.errorCodeDescription = "No error code present";
+                        var errorNode = resultNode.SelectSingleNode("Error");
+                        var errorCode = errorNode != null ? errorNode.Attributes.GetNamedItem("Code") : null;
+                        int code;
+                        if (errorCode != null && int.TryParse(errorCode.Value, out code))
+                        {
+                            rasterizePdfResult.errorCode = code;
+                            var errorDescription = errorNode.Attributes.GetNamedItem("Description");
+                            rasterizePdfResult.errorCodeDescription = errorDescription != null ? errorDescription.Value : null;
                         }
                     }
                 }
