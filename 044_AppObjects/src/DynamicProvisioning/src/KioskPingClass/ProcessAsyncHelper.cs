@@ -84,7 +84,7 @@ namespace PdfProcessorLib
                         }
                         else
                         {
-                            stdOutBuilder.Append(e.Data);
+                            stdOutBuilder.AppendLine(e.Data);
                         }
                     };
 
@@ -105,7 +105,7 @@ namespace PdfProcessorLib
                         }
                         else
                         {
-                            stdErrBuilder.Append(e.Data);
+                            stdErrBuilder.AppendLine(e.Data);
                         }
                     };
 
@@ -115,7 +115,8 @@ namespace PdfProcessorLib
                 // Start the process
                 if (!process.Start())
                 {
-                    result.ExitCode = process.ExitCode;
+                    // No process is associated with this component, so there is no exit code to read.
+                    result.ExitCode = null;
 
                     return result;
                 }
