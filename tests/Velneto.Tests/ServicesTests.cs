@@ -587,6 +587,11 @@ namespace Velneto.Tests
                 Assert.False(helper.IsRoyaltyBased("P1"));
                 Assert.False(helper.IsRoyaltyBased(""));
                 Assert.Equal(asked + 1, service.Received.Count);
+                // an ID the service has no information of yet is asked again, and its royalty counts once known
+                service.Replies["GetContentInfo"] = "<GetContentInfoResponse xmlns=\"http://tempuri.org/\" />";
+                Assert.False(helper.IsRoyaltyBased("N1"));
+                service.Replies["GetContentInfo"] = ContentReply("GetContentInfo", new ContentSvc.ContentInfo { Id = "N1", Usage = "Cards", BearsRoyalty = true });
+                Assert.True(helper.IsRoyaltyBased("N1"));
             }
         }
 

@@ -41,6 +41,8 @@ namespace Velneto.PM.AppObjects
             try
             {
                 var info = new ContentAccess().GetContentInfo(royaltyBasedLookupID);
+                if (info == null)
+                    return false;
                 bool royaltyBased = info != null && info.BearsRoyalty;
                 lock (_known)
                 {
