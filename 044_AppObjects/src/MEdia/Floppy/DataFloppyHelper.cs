@@ -336,10 +336,12 @@ namespace Velneto.PM.AppObjects
                     DirectoryInfo dir = new DirectoryInfo(mSourceFolder);
                      if (dir.Exists)
                         {
-                            FileInfo[] allFiles = dir.GetFiles();
+                            FileInfo[] allFiles = dir.GetFiles("*", SearchOption.AllDirectories);
                             foreach (FileInfo file in allFiles)
                             {
-                                File.Copy(file.FullName, drive + @"\" + file.Name, true);
+                                string target = drive + @"\" + file.FullName.Substring(dir.FullName.Length).TrimStart('\\');
+                                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                                File.Copy(file.FullName, target, true);
                                 sourceCopySuccess = true;
                             }
                         }
