@@ -522,12 +522,12 @@ namespace Velneto.PM.AppObjects
         {
             Dictionary<string, GraphicDownloadData> returnList = new Dictionary<string, GraphicDownloadData>();
 
-            if (!string.IsNullOrWhiteSpace(category.ID) && !string.IsNullOrWhiteSpace(category.ImageURL))
+            if (category != null)
             {
                 try
                 {
                     // default image - only if not yet exist
-                    string localFilePath = GetApplicationBitmapFilePath(category.ID);
+                    string localFilePath = !string.IsNullOrWhiteSpace(category.ID) && !string.IsNullOrWhiteSpace(category.ImageURL) ? GetApplicationBitmapFilePath(category.ID) : null;
 
                     // can't download graphic when the directory doesn't exist
                     if (!string.IsNullOrWhiteSpace(localFilePath))
