@@ -570,6 +570,8 @@ namespace Velneto.PM.AppObjects
         {
             int startDate = getIntDate(CheckedPromotion.PromoStartDate);
             int endDate = getIntDate(CheckedPromotion.PromoEndDate);
+            if (CheckedPromotion.PromoEndDate.Equals("*"))
+                endDate = int.MaxValue;
             int todayDate = getCurrentDate();
 
             if (IsValidIntDate(startDate, endDate, todayDate))
@@ -589,19 +591,26 @@ namespace Velneto.PM.AppObjects
             else if (thisPromotion.PromoEnabled && !thisPromotion.PromoActive
                 && CanActivate(thisPromotion))
             {
-                RunACommand(thisPromotion.PromoActivateCmd);
-                DateTime tempDate = DateTime.Now;
-                String activatedDate = tempDate.ToString("yyyyMMddHHmmss");
-                thisPromotion.PromoActivatedDate = activatedDate;
+                bool activated = true;
+                if (thisPromotion.PromoActivateCmd != null && thisPromotion.PromoActivateCmd != "")
+                    activated = RunACommand(thisPromotion.PromoActivateCmd);
+                if (activated)
+                {
+                    DateTime tempDate = DateTime.Now;
+                    String activatedDate = tempDate.ToString("yyyyMMddHHmmss");
+                    thisPromotion.PromoActivatedDate = activatedDate;
+                }
             }
             else if (!thisPromotion.PromoEnabled && thisPromotion.PromoActive)
             {
-                RunACommand(thisPromotion.PromoDeactivateCmd);
+                if (thisPromotion.PromoDeactivateCmd != null && thisPromotion.PromoDeactivateCmd != "")
+                    RunACommand(thisPromotion.PromoDeactivateCmd);
                 thisPromotion.PromoActivatedDate = "INACTIVE";
             }
             else if (thisPromotion.PromoActive && !CanActivate(thisPromotion))
             {
-                RunACommand(thisPromotion.PromoExpireCmd);
+                if (thisPromotion.PromoExpireCmd != null && thisPromotion.PromoExpireCmd != "")
+                    RunACommand(thisPromotion.PromoExpireCmd);
                 thisPromotion.PromoActivatedDate = "INACTIVE";
             }
 
