@@ -36,7 +36,8 @@ namespace Velneto.PM.AppObjects
 				if (_currentPriority == null)
 				{
 		    		// Get the priority definition if there is not a currently specified priority
-					_currentPriority = new PriorityDefinition(_currentPriority.DatabaseKey);
+					PriorityDefinition[] available = PriorityAvailable;
+					_currentPriority = (available.Length > 0) ? available[0] : new PriorityDefinition(string.Empty);
 				}
 
 				return _currentPriority.DatabaseKey;
