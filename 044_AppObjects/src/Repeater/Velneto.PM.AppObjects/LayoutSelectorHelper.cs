@@ -296,13 +296,9 @@ namespace Velneto.PM.AppObjects
     {
       bool rc = false;
 
-      if( _productEditsAL != null )
-      {
-        _productEditsAL.Clear( );
-        _productEditsAL = null;
-      }
+      if( _productEditsAL == null )
+        _productEditsAL = new ArrayList( productEdits.Length );
 
-      _productEditsAL = new ArrayList( productEdits.Length );
       for( int i = 0; i < productEdits.Length; ++i )
         _productEditsAL.Add( productEdits[ i ] );
 
@@ -312,7 +308,7 @@ namespace Velneto.PM.AppObjects
         case LayoutMode.AUTO:
           _sources      = GetISourceArray( );
           _productEdits = GetProductEditsArray( );
-          rc = _NGLULayout.AddImageToPage( sources, _productEdits, pageIndex );
+          rc = _NGLULayout.AddImageToPage( sources, productEdits, pageIndex );
           break;
       }
 
@@ -738,9 +734,9 @@ namespace Velneto.PM.AppObjects
 
             DeletePage( pageIndex );
             _AUTOLayout.GrowRegion = Convert.ToInt32( regionID );
-            BuildNGLULayouts( );
+            string newPageTitle = BuildNGLULayouts( );
             AddPage2( );
-            rc = _NGLULayout.MakeImageBigger( sources, pageIndex, IsLeftMargin, pageTitle, "" );
+            rc = _NGLULayout.MakeImageBigger( sources, pageIndex, IsLeftMargin, newPageTitle, "" );
             int n = 0;
             while( n < 10 )
             {
@@ -748,7 +744,7 @@ namespace Velneto.PM.AppObjects
               if( !_NGLULayout.CanMakeImageBigger( sources, pageIndex, IsLeftMargin ) )
                 break;
 
-              rc = _NGLULayout.MakeImageBigger( sources, pageIndex, IsLeftMargin, pageTitle, "" );
+              rc = _NGLULayout.MakeImageBigger( sources, pageIndex, IsLeftMargin, newPageTitle, "" );
             }
           }
           break;
