@@ -86,7 +86,8 @@ namespace Velneto.Tests
                 File.WriteAllText(Path.Combine(SystemBase, "config", "sets", "TLogSettingsValues.xml"),
                     "<Configuration><Value Name=\"FileDir\">" + folder + "</Value></Configuration>");
 
-                Assert.True(new TLogHelper().WriteCurrent(new State()));
+                // a bare state has no order to log: the file is made, but the write reports its failure
+                Assert.False(new TLogHelper().WriteCurrent(new State()));
                 Assert.Equal(new[] { Path.Combine(folder, "TLogWIP.csv") }, Directory.GetFiles(folder));
                 Assert.True(TLogHelper.existTLogFile());
                 new TLogHelper().Remove();

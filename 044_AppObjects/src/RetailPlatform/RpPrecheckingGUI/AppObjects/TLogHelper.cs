@@ -129,6 +129,7 @@ namespace Velneto.PM.AppObjects
             catch (Exception e)
             {
                 _logger.LogInfo("exception writing TLog " + e.ToString());
+                result = false;
             }
 
 
