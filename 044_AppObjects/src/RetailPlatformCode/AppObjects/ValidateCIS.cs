@@ -111,6 +111,7 @@ namespace Velneto.PM.AppObjects
                                 {
                                 }
                                 Logger.LogErr("ValidateCIS ({0}): Fulfillment Server - FAILED: {1}", logMsg, msg);
+                                good = false;
 
                             }
                         }
