@@ -79,9 +79,10 @@ namespace Velneto.PM.AppObjects
 			try
 			{
 				FileInfo fInfo = new FileInfo(theName);
-				StreamReader inStream = fInfo.OpenText();
-
-				inStream.Read(buff,0,BuffSize);
+				using (StreamReader inStream = fInfo.OpenText())
+				{
+					inStream.Read(buff,0,BuffSize);
+				}
 
 				theLine = new string(buff);
 
