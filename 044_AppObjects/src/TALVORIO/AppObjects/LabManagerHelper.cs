@@ -406,13 +406,13 @@ namespace Velneto.PM.AppObjects
                             {
                                 baseprice = pricelineitem.amount / (decimal)pricelineitem.quantity;
                                 if (hasAddonProducts)
-                                    addOnbaseprice = addOnpricelineitem.amount / (decimal)addOnpricelineitem.quantity;
+                                    addOnbaseprice = (addOnpricelineitem.quantity > 0) ? addOnpricelineitem.amount / (decimal)addOnpricelineitem.quantity : addOnpricelineitem.amount;
                             }
                             else
                             {
                                 baseprice = pricelineitem.amount;
                                 if (hasAddonProducts)
-                                    addOnbaseprice = addOnpricelineitem.amount / (decimal)addOnpricelineitem.quantity;
+                                    addOnbaseprice = (addOnpricelineitem.quantity > 0) ? addOnpricelineitem.amount / (decimal)addOnpricelineitem.quantity : addOnpricelineitem.amount;
                             }
                             m_EventLogger.LogDebug("GetExpectedOrderCompletionTime Price: {0}", baseprice.ToString());
                             if (sc[i] != null)
