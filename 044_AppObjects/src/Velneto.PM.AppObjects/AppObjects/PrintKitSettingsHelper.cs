@@ -35,6 +35,8 @@ namespace Velneto.PM.AppObjects
                 {
                     string groupPath = Path.Combine(PRINT_KIT_SETTINGS_KEY, group);
                     string alarmString = Cfg.GetString(groupPath, "AlarmCodesCsv", null);
+                    if (alarmString == null)
+                        continue;
                     var alarmList = alarmString.Split(',').Select(m => m.Trim()).ToList();
                     if (alarmList.Contains(alarmNumber))
                     {
