@@ -39,7 +39,8 @@ namespace Velneto.PM.AppObjects
                     catch(Exception exc)
                     {
                         _log.LogErr("Exception occurred while getting an order number from the print tower. {0}",exc.ToString());
-                        _isPrintTowerPresent = false;
+                        _isPrintTowerPresent = null;
+                        return false;
                     }
                 }
                 else
