@@ -337,6 +337,7 @@ namespace Velneto.PM.AppObjects
                 {
                     cardDipReal = new Thread(new ThreadStart(CardDipRealThread));
                     cardDipReal.Name = "CardDipper Thread";
+                    cardDipReal.IsBackground = true;
                     cardDipReal.ApartmentState = ApartmentState.STA;
                     cardDipReal.Start();
                     _logger.LogInfo("Starting thread " + cardDipReal);
@@ -529,7 +530,9 @@ namespace Velneto.PM.AppObjects
                         executeResult = theCardReader.ReadSmartCard();
                         if (executeResult != ResultErrorCodes.SUCCESS)
                             break;                             
-                        string dump = (theCardReader.GemCardDump).Substring(0, 8); //the first 8 digit is manufacture ID
+                        string dump = theCardReader.GemCardDump ?? "";
+                        if (dump.Length > 8)
+                            dump = dump.Substring(0, 8); //the first 8 digit is manufacture ID
                         string cardRID = getRetailerID(GetKYCSmallFlag()).ToString();
                         if (dump.Length >= 8 && m_RID.Length >= 8)
                         {
