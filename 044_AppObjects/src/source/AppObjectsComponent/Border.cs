@@ -794,6 +794,7 @@ namespace Velneto.PM.AppObjects
 		private int rmStoreIDMaxLgth;
 
 		private string settingsGroupsToSave;
+		private bool settingsPending;
 
         public RemoteMgrSetupSettings() 
 		{
@@ -811,43 +812,51 @@ namespace Velneto.PM.AppObjects
 		}
 		public string getServerName()
 		{
-			// read from registry and set accordingly
-			rmServerName = Cfg.GetString( rmSettingsValuesKey, serverNameValueString, "" );
+			// read from registry and set accordingly, unless edits are pending
+			if( !settingsPending )
+				rmServerName = Cfg.GetString( rmSettingsValuesKey, serverNameValueString, "" );
 			return (rmServerName);
 		}
 		public void setServerName(string sName)
 		{
 			rmServerName = sName;
+			settingsPending = true;
 		}
 		public string getPortNum()
 		{
-			// read from registry and set accordingly
-			rmPortNum = Cfg.GetString( rmSettingsValuesKey, portNumValueString, "" );
+			// read from registry and set accordingly, unless edits are pending
+			if( !settingsPending )
+				rmPortNum = Cfg.GetString( rmSettingsValuesKey, portNumValueString, "" );
 			return (rmPortNum);
 		}
 		public void setPortNum(string pNum)
 		{
 			rmPortNum = pNum;
+			settingsPending = true;
 		}
 		public string getBannerName()
 		{
-			// read from registry and set accordingly
-			rmBannerName = Cfg.GetString( rmSettingsValuesKey, bannerNameValueString, "" );
+			// read from registry and set accordingly, unless edits are pending
+			if( !settingsPending )
+				rmBannerName = Cfg.GetString( rmSettingsValuesKey, bannerNameValueString, "" );
 			return (rmBannerName);
 		}
 		public void setBannerName(string bName)
 		{
 			rmBannerName = bName;
+			settingsPending = true;
 		}
 		public string getStoreID()
 		{
-			// read from registry and set accordingly
-			rmStoreID = Cfg.GetString( rmSettingsValuesKey, storeIDValueString, "" );
+			// read from registry and set accordingly, unless edits are pending
+			if( !settingsPending )
+				rmStoreID = Cfg.GetString( rmSettingsValuesKey, storeIDValueString, "" );
 			return (rmStoreID);
 		}
 		public void setStoreID(string storeID)
 		{
 			rmStoreID = storeID;
+			settingsPending = true;
 		}
 
 		// hostname max length
@@ -879,6 +888,7 @@ namespace Velneto.PM.AppObjects
 			Cfg.SetString( rmSettingsValuesKey, portNumValueString, rmPortNum);
 			Cfg.SetString( rmSettingsValuesKey, bannerNameValueString, rmBannerName);
 			Cfg.SetString( rmSettingsValuesKey, storeIDValueString, rmStoreID);
+			settingsPending = false;
 
 			// Write to file
 			if( settingsGroupsToSave.Length > 0 )
