@@ -128,6 +128,23 @@ namespace Velneto.Tests
             }));
         }
 
+        // A destination's hold requirements (HoldPrintsForDestinationPrivate, handled by the gate and hold setups): a bad
+        // TaskSuffix entry is logged and skipped, also while no CommonGateHelperClass was ever made.
+        [Fact]
+        public void HoldRequirementWithABadTaskSuffixIsLoggedAndSkipped()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var master = Path.Combine(SystemBase, "config", "master.xml");
+                File.WriteAllText(master, File.ReadAllText(master).Replace("</MasterConfig>",
+                    "<ConfigSetDef Name=\"HoldPrintsForDestinationPrivate\" SetType=\"Xml\" Location=\"{config}\\sets\\HoldPrintsForDestinationPrivate.xml\" Access=\"Full\" /></MasterConfig>"));
+                File.WriteAllText(Path.Combine(SystemBase, "config", "sets", "HoldPrintsForDestinationPrivate.xml"),
+                    "<Configuration><Key Name=\"Lab\"><Value Name=\"TaskSuffix\">Add</Value></Key></Configuration>");
+
+                CommonGateHelperClass.HandleAdditionalRequirements("Lab");
+            }));
+        }
+
         // A setting saved by CfgImportExport holds its key and sub keys; loading the file back restores the values
         // changed since, and with the DeleteKey option removes what was added since.
         [Fact]

@@ -19,7 +19,7 @@ namespace Velneto.PM.SaveLoadSettings
         static private Velneto.RetailPlatform.BusinessObjects.IRowCollection sharedDeviceTable = null;
         static private Velneto.RetailPlatform.BusinessObjects.IRowCollection productDestinationPropertyCollection = null;
 
-        static LoggingHelper _log = null;
+        static LoggingHelper _log = new LoggingHelper("CommonHelperClass");
 
         public CommonGateHelperClass()
         {
