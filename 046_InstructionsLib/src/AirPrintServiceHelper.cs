@@ -25,8 +25,9 @@ namespace Velneto.PM.Views.Instructions
                 if (_service.Status == ServiceControllerStatus.Running)
                 {
                     _logger.LogWarn("APSH service already running - stop/start to make sure mode is correct.");
-                    string retstr = Stop();
+                    string retstr = Stop(timeoutMs * 10);
                     _logger.LogInfo("APSH Stop resulted in: \"" + retstr + "\"");
+                    rv = retstr;
                 }
                 if (_service.Status == ServiceControllerStatus.Stopped)
                 {
