@@ -36,7 +36,7 @@ namespace Velneto.PM.Views.Instructions
             // imageAnimationBG
             // 
             this.imageAnimationBG.DatabaseKey = "FormPrintScannerInstructions.VideoOutline";
-            this.imageAnimationBG.Location = new System.Drawing.Point(31, 17);
+            this.imageAnimationBG.Location = new System.Drawing.Point(419, 41);
             this.imageAnimationBG.Name = "imageAnimationBG";
             this.imageAnimationBG.Size = new System.Drawing.Size(590, 353);
             this.imageAnimationBG.TabIndex = 1;
