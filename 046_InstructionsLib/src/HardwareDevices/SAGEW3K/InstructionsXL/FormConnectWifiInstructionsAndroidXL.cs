@@ -495,7 +495,7 @@ namespace Velneto.PM.Views.Instructions
                         }
                         catch (Exception exception)
                         {
-                            _logger.LogErrAndThrow(exception, "EvenMoreKioskViewActivated wait thread: {0}", exception.ToString());
+                            _logger.LogErr("EvenMoreKioskViewActivated wait thread: {0}", exception.ToString());
                         }
                     });
                 t.Start();
