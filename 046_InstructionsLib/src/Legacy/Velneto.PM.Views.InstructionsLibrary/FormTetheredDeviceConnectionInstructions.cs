@@ -568,6 +568,7 @@ namespace Velneto.PM.Views.Instructions
                 {
                     _mediaDetection.StopMediaDetection();
                     _mediaDetection.StartMediaDetection((String)null, "PTPDEVICE");
+                    (_mediaDetection as IMediaDetectEvents).MediaDetectedEvent -= new MediaDetectedEventHandler(events_MediaDetectedEvent);
                     (_mediaDetection as IMediaDetectEvents).MediaDetectedEvent += new MediaDetectedEventHandler(events_MediaDetectedEvent);
                 }
                 _tetheredInputDevice.FinishedConnection -= _CompletedConnection;
