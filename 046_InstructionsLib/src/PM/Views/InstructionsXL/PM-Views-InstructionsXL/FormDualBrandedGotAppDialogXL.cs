@@ -90,7 +90,7 @@ namespace Velneto.PM.Views.Instructions
         }
         private void SetupForm()
         {
-            haveAppText.TextDatabaseKey = _mm.GetTextStringSubst(haveAppText.TextDatabaseKey, new string[] { _mm.GetTextString(MyController.GetBrandedKey() + ".WifiAppName") });
+            haveAppText.TextDatabaseKey = _mm.GetTextStringSubst("FormDualBrandedGotAppDialogXL.HaveApp", new string[] { _mm.GetTextString(MyController.GetBrandedKey() + ".WifiAppName") });
             SetupFirstApp();
             SetupSecondApp();
         }
@@ -98,7 +98,7 @@ namespace Velneto.PM.Views.Instructions
         {
           
                 //Set the messaging
-                downloadAppOneText.TextDatabaseKey = _mm.GetTextStringSubst(downloadAppOneText.TextDatabaseKey, new string[] { _mm.GetTextString(firstAppKey + ".WifiAppName") });
+                downloadAppOneText.TextDatabaseKey = _mm.GetTextStringSubst("FormDualBrandedGotAppDialogXL.DownloadApp", new string[] { _mm.GetTextString(firstAppKey + ".WifiAppName") });
                 appOneDescription.TextDatabaseKey = _mm.GetTextString(firstAppKey + ".FormDualBrandedGotAppDialogXL.AppDescription");
 
                 //setup the app icon
@@ -116,7 +116,7 @@ namespace Velneto.PM.Views.Instructions
         {
            
                 //Set the messaging
-                downloadAppTwoText.TextDatabaseKey = _mm.GetTextStringSubst(downloadAppTwoText.TextDatabaseKey, new string[] { _mm.GetTextString(secondAppKey + ".WifiAppName") });
+                downloadAppTwoText.TextDatabaseKey = _mm.GetTextStringSubst("FormDualBrandedGotAppDialogXL.DownloadApp", new string[] { _mm.GetTextString(secondAppKey + ".WifiAppName") });
                 appTwoDescription.TextDatabaseKey = _mm.GetTextString(secondAppKey + ".FormDualBrandedGotAppDialogXL.AppDescription");
 
                 //setup the app icon
