@@ -713,7 +713,7 @@ namespace Velneto.PM.Views.Instructions
 
                 ArrayList controls = new ArrayList();
                 
-                if (lastRows.Count < MaxThumbsPerLine)
+                if (lastRows != null && lastRows.Count < MaxThumbsPerLine)
                 {
                     foreach (Control x in lastRows)
                     {
@@ -1020,6 +1020,7 @@ namespace Velneto.PM.Views.Instructions
         private void UnhookEvents()
         {
             Cleanup();
+            PrepareToNavigate();
             MyController.FileXferDone -= new filexfer_Done_Handler(MyController_FileXferDone);
             MyController.LeavingForm();
             if (this._workerThread != null && this._workerThread.IsAlive)

@@ -588,7 +588,7 @@ namespace Velneto.PM.Views.Instructions
                 instructionCell.Visible = true;
                 GenerateImage(instructionCell, newOne);
                 ArrayList lineOfStuff = new ArrayList();
-                if (ctls.Count < MaxThumbsPerLine)
+                if (ctls != null && ctls.Count < MaxThumbsPerLine)
                 {
                     foreach (var ctrl in ctls)
                     {

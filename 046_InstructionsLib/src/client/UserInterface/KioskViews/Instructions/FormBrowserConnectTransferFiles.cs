@@ -488,7 +488,7 @@ namespace Velneto.PM.Views.Instructions
                     imageControl.Visible = true;
                     GenerateImage(imageControl, newOne);
                     ArrayList list = new ArrayList();
-                    if (controls.Count < MaxThumbsPerLine)
+                    if (controls != null && controls.Count < MaxThumbsPerLine)
                     {
                         foreach (Control control in controls)
                         {
