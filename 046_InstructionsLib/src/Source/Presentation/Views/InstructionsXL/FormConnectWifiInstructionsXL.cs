@@ -696,7 +696,7 @@ namespace Velneto.PM.Views.Instructions
                     }
                     catch (Exception ex)
                     {
-                        _logger.LogErrAndThrow(ex, "EvenMoreKioskViewActivated wait thread: {0}", ex.ToString());
+                        _logger.LogErr("EvenMoreKioskViewActivated wait thread: {0}", ex.ToString());
                     }
                 });
 
