@@ -96,6 +96,8 @@ namespace Velneto.PM.Views.Instructions
                 _watcher = null;
             }
 
+            if (_listener != null)
+            {
             _listener.ippServerSaidHello -= LogServerSaidHello;
             _listener.ippServerStartedJob -= LogServerStartedJob;
             _listener.ippServerJobPing -= LogServerJobPing;
@@ -106,6 +108,7 @@ namespace Velneto.PM.Views.Instructions
             _listener.ippServerStartedRendering -= LogServerStartedRendering;
             _listener.ippServerRenderedImage -= LogServerRenderedImage;
             _listener.ippServerFinishedRendering -= LogServerFinishedRendering;
+            }
 
         }
 
@@ -121,6 +124,14 @@ namespace Velneto.PM.Views.Instructions
             String pdfFilename = e.FullPath;
             if (!fileXferedlist.Contains(pdfFilename))
             {
+                try
+                {
+                    using (File.Open(pdfFilename, FileMode.Open, FileAccess.Read, FileShare.None)) { }
+                }
+                catch (IOException)
+                {
+                    return;
+                }
                 fileXferedlist.Add(pdfFilename);
                 RaiseFileXferDone(pdfFilename);
             }
@@ -278,7 +289,7 @@ namespace Velneto.PM.Views.Instructions
             {
                 WifiDevice.NumberOfClientsChanged+= new EventHandler(WifiDevice_NumberOfClientsChanged);
             }
-            else
+            else if (WifiDevice != null)
             {
                 WifiDevice.NumberOfClientsChanged -= new EventHandler(WifiDevice_NumberOfClientsChanged);
             }
