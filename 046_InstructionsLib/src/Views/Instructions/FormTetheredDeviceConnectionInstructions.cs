@@ -749,6 +749,8 @@ namespace Velneto.PM.Views.Instructions
                 _timeoutEnabled = true;
             }
                 
+            msgDlg.ShowDialog();
+
             ShowAllAssets();
             this.Activate();
         }
