@@ -70,17 +70,18 @@ namespace Velneto.PM.Views.Instructions
     public virtual void EnteringForm()
     {
       _actionHandled = false;
-      Navigate("continue");
 
       if (State["IN_DOCUMENT_SERVICE"] != null && (bool)State["IN_DOCUMENT_SERVICE"])
       {
         State.Remove("IN_DOCUMENT_SERVICE");
         HandlePrevious();
+        return;
       }
       else if (DocumentForm())
       {
         SetStateValue("IN_DOCUMENT_SERVICE", true);
         NavigateToNextView("Android");
+        return;
       }
 
       if (State.Contains("PTP_AUTODETECT") && State.Contains("MANUFACTURER_CHOICE"))
