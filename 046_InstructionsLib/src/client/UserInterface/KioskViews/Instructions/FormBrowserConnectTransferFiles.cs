@@ -979,6 +979,7 @@ namespace Velneto.PM.Views.Instructions
                 picsFileList_SmoothScrollBox.PauseLayoutRedrawing = false;
                 picsFileList_SmoothScrollBox.RemoveAllRows(true);
                 picsReceivedData.Text = "";
+                qrCode.Image = null;
                 _speLaunchQRCode?.Dispose();
                 _speLaunchQRCode = null;
                 _totCnt = 0;
