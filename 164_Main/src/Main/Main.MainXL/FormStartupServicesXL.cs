@@ -335,6 +335,8 @@ namespace Velneto.DPS.Main
             ShowEULA(false);
             
             // Subscribe to Controller events
+            MyController.ServicesListChanged -= new System.EventHandler(MyController_ServicesListChanged);
+            MyController.ServicesLaunchDone -= new System.EventHandler(MyController_ServiceLaunchDone);
             MyController.ServicesListChanged += new System.EventHandler(MyController_ServicesListChanged);
             MyController.ServicesLaunchDone += new System.EventHandler(MyController_ServiceLaunchDone);
             

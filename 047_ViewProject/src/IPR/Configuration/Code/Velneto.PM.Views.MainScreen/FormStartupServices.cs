@@ -319,6 +319,9 @@ namespace Velneto.PM.Views.MainScreen
                 ShowProgress(true);
                 ShowResults(false);
 
+				this.MyController.ServicesListChanged -= new ServicesListChangedHandler(MyController_ServicesListChanged);
+				this.MyController.ServicesLaunchDone -= new System.EventHandler(MyController_ServiceLaunchDone);
+				this.MyController.ServicesModuleDone -= new System.EventHandler(MyController_ServicesModuleDone);
 				this.MyController.ServicesListChanged += new ServicesListChangedHandler(MyController_ServicesListChanged);
 				this.MyController.ServicesLaunchDone += new System.EventHandler(MyController_ServiceLaunchDone);
 				this.MyController.ServicesModuleDone += new System.EventHandler(MyController_ServicesModuleDone);

@@ -319,6 +319,9 @@ namespace Velneto.PM.Views.MainScreen
                 ShowResults(false);
 
                 // set the change handler
+                MyController.ServicesListChanged -= new ServicesListChangedHandler(MyController_ServicesListChanged);
+                MyController.ServicesLaunchDone -= new EventHandler(MyController_ServiceLaunchDone);
+                MyController.ServicesModuleDone -= new EventHandler(MyController_ServicesModuleDone);
                 MyController.ServicesListChanged += new ServicesListChangedHandler(MyController_ServicesListChanged);
                 MyController.ServicesLaunchDone += new EventHandler(MyController_ServiceLaunchDone);
                 MyController.ServicesModuleDone += new EventHandler(MyController_ServicesModuleDone);
