@@ -928,6 +928,15 @@ namespace Velneto.PM.Views.MainScreen
 		{
 			_labels[index].Visible = show;
 			_images[index].Visible = show;
+			_descriptionTitle[index].Visible = show;
+			if (!show)
+			{
+				for (int i = 0; i < 5; i++)
+				{
+					_description[index*5 + i].Visible = false;
+					_descriptionBullets[index*5 + i].Visible = false;
+				}
+			}
 		}
 		#endregion
 
