@@ -82,7 +82,7 @@ namespace Velneto.PM.TaskEndManagement
             {
                 KioskFormContainer container = form as KioskFormContainer;
                 if (container != null && HasNavigateValue(container, navigateValue)
-                    && (target == null || container == KioskFormViewManager.FrontmostContainer))
+                    && (target == null || target != KioskFormViewManager.FrontmostContainer))
                     target = container;
             }
             if (target == null)
