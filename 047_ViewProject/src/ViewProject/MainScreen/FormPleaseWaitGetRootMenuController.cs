@@ -32,14 +32,16 @@ namespace Velneto.PM.Views.MainScreen
                 DestinationMgr.Mgr.KeepCache = true;
 
                 KioskMenuManager.Mgr.MakeMenu(KioskMenuManager.Mgr.RootMenu);
-
-                //allow updates again and update the database now
-                DestinationMgr.Mgr.KeepCache = false;
             }
             catch (Exception ex)
             {
 				LoggingHelper logger = new LoggingHelper("GetRootMenu");
                 logger.LogErr("Exception thrown calling KioskMenuManager.Mgr.MakeMenu(root): " + ex.ToString());
+            }
+            finally
+            {
+                //allow updates again and update the database now
+                DestinationMgr.Mgr.KeepCache = false;
             }
 		}
   

@@ -52,8 +52,14 @@ namespace Velneto.PM.Views.MainScreen
 			
 			_menuStack.Clear();
 			DestinationMgr.Mgr.KeepCache = true;
-			_currentMenu = KioskMenuManager.Mgr.MakeMenu(KioskMenuManager.Mgr.RootMenu);
-			DestinationMgr.Mgr.KeepCache = false;
+			try
+			{
+				_currentMenu = KioskMenuManager.Mgr.MakeMenu(KioskMenuManager.Mgr.RootMenu);
+			}
+			finally
+			{
+				DestinationMgr.Mgr.KeepCache = false;
+			}
 			return true;
 		}
 
