@@ -555,7 +555,7 @@ namespace Velneto.PM.Views.MainScreen
 
 		private void DisplayMenu()
 		{
-			int sizeGraph = _ButtonGraphics.Length;
+			int sizeGraph = (_ButtonGraphics == null) ? 0 : _ButtonGraphics.Length;
 			for (int ii = 0; ii < 4; ii++)
 			{
 				if (ii < sizeGraph)
@@ -571,7 +571,7 @@ namespace Velneto.PM.Views.MainScreen
 		private void SetupMenuButton(int index)
 		{
 			_buttons[index].DatabaseKey = _ButtonGraphics[index];
-			_labels[index].TextDatabaseKey = _ButtonLabels[index];
+			_labels[index].TextDatabaseKey = (_ButtonLabels != null && index < _ButtonLabels.Length) ? _ButtonLabels[index] : null;
 			_images[index].DatabaseKey =  _ButtonGraphics[index];
 			_buttons[index].Tag = index;
 			_images[index].Tag = index;

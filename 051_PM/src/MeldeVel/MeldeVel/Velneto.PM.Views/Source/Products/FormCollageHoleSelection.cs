@@ -539,7 +539,7 @@ namespace Velneto.PM.Views.Products
 		#region Private Method
 		private void DisplayMenu()
 		{
-			int count = _ButtonGraphics.Length;
+			int count = (_ButtonGraphics == null) ? 0 : _ButtonGraphics.Length;
 			int index;
 			// Display the buttons that we need
 			for (index = 0; index < 4; index++)
@@ -588,7 +588,7 @@ namespace Velneto.PM.Views.Products
 		{
 
 			_buttons[index].DatabaseKey = _ButtonGraphics[index];
-			_labels[index].TextDatabaseKey = _ButtonLabels[index];
+			_labels[index].TextDatabaseKey = (_ButtonLabels != null && index < _ButtonLabels.Length) ? _ButtonLabels[index] : null;
 			_images[index].DatabaseKey = _ButtonGraphics[index];
 			_buttons[index].Tag = index;
 			_images[index].Tag = index;

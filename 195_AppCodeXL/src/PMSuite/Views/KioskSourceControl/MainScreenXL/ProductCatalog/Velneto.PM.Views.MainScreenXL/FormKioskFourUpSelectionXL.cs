@@ -419,7 +419,7 @@ namespace Velneto.PM.Views.MainScreen
 		}
 
 		private void DisplayMenu()
-		{	int count = _ButtonGraphics.Length;
+		{	int count = (_ButtonGraphics == null) ? 0 : _ButtonGraphics.Length;
 		    for (int i = 0; i < 4; i++)
 		    {
 		        if (i < count)
@@ -434,7 +434,7 @@ namespace Velneto.PM.Views.MainScreen
 		}
 		
 		private void SetupMenuButton(int index)
-		{    _labels[index].TextDatabaseKey = _ButtonLabels[index];
+		{    _labels[index].TextDatabaseKey = (_ButtonLabels != null && index < _ButtonLabels.Length) ? _ButtonLabels[index] : null;
 			 _images[index].DatabaseKey = _ButtonGraphics[index];
 			 _images[index].Tag = index;
 			 _labels[index].Tag = index;
