@@ -45,7 +45,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
                 return null;
             }
 
-            string key = productIdentifier + ":" + serviceLevel.ToString();
+            string key = productIdentifier + ":" + serviceLevel.ToString() + ":" + mediaSurface.ToString();
 
             if (mDestinations.ContainsKey(key)) {
                 return mDestinations[key];
