@@ -96,8 +96,8 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
         public void Rotate(int angle)
         {
             mRotation += angle;
-            if (mRotation > 270)
-                mRotation %= 360;
+            if (mRotation > 270 || mRotation < 0)
+                mRotation = ((mRotation % 360) + 360) % 360;
         }
 
         //-----------------------------------------------------------------------
