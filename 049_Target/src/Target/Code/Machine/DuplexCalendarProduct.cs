@@ -47,7 +47,7 @@ namespace Velneto.RetailPlatform.ISIOrderConverter
                 // one different (place holder) asset IDs that indicate
                 // a place-holder last asset)
                 //
-                if (mAssets.Count > 0 && !mAssets[0].IsPlaceHolder && ((mAssets.Count % 2) == 0))
+                if (mAssets.Count > 0 && !mAssets[mAssets.Count - 1].IsPlaceHolder && ((mAssets.Count % 2) == 0))
                 {
                     // We do this by rotating the page 180 degrees.
                     mAssets[mAssets.Count - 1].Rotate(180);
