@@ -395,7 +395,7 @@ namespace Velneto.PM.Views.Products
 		{
 			get
 			{
-				return 12;
+				return (_adjustedProductList != null && _adjustedProductList.Count < 12) ? _adjustedProductList.Count : 12;
 			}
 		}
 
@@ -406,8 +406,10 @@ namespace Velneto.PM.Views.Products
 		/// <returns></returns>
 		public virtual bool ButtonVisible(int index)
 		{	
+			if ( index >= _adjustedProductList.Count )
+				return false;
 			ProductSelectionItem productItem = _adjustedProductList.Item(index);
-			return productItem.Enabled;
+			return productItem != null && productItem.Enabled;
 		}
 
 		public bool ScanNowVisible
