@@ -589,7 +589,10 @@ namespace Velneto.PM.Views.Products
                 finally
                 {
                     _productItem = null;
+                    mImage = null;
                     _createdItem = false;
+                    State.Remove("item-to-edit");
+                    State.Remove("image-to-edit");
                 }
             }
             else
