@@ -26,6 +26,7 @@ namespace Velneto.PM.Views.Products
     /// </summary>
     protected override void Dispose(bool disposing)
     {
+      base.Dispose(disposing);
     } // Dispose
 
     #endregion
