@@ -888,6 +888,7 @@ namespace Velneto.PM.Views.Products {
 			MyController.EnteringForm();
 
 			buttonCount = MyController.ButtonCount;
+			indexOfFirstButton = 0;
 			if(numberOfButtons >= buttonCount) {
 				m_PageWrappingEnabled = false;
 			} else {
