@@ -41,6 +41,7 @@ namespace Velneto.PM.Views.Products
         }
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
 
         /// <summary>
