@@ -185,7 +185,7 @@ namespace Velneto.PM.Views.Products
                 }
             }
 
-            string _TempStr = item.ProductID;
+            string _TempStr = (null != item) ? item.ProductID : "";
 
             //Find the product in the list that is currently selected by scanning the barcodecode and identifying the product
             int itemsoundsindex = -1;            
@@ -198,7 +198,7 @@ namespace Velneto.PM.Views.Products
 
                 State["CURRENTPRODUCTID"] = _CurrentProductID;
                 State["Creative-ProductID"] = _Creative_ProductID;
-                _logger.LogInfo("item.ProductID - " + item.ProductID);
+                _logger.LogInfo("item.ProductID - " + ((null != item) ? item.ProductID : ""));
 
                 String _appCurProdId = (String)State["CURRENTPRODUCTID"];
                 State["default-product"] = State["CURRENTPRODUCTID"];
