@@ -464,6 +464,9 @@ namespace Velneto.PM.Views.Products
             if (MyController.MoreAttributes(MyController.ProductListName(_selectProductIndex)))
             {
                 MyController.SaveSelectedProductOnStack();
+                _selectProductIndex = 0;
+                _productPageIndex = 0;
+                UpdatePageControls();
                 ChangePage(0);
             }
             else
@@ -479,6 +482,7 @@ namespace Velneto.PM.Views.Products
                 MyController.RemoveSelectedProductOnStack();
                 _selectProductIndex = MyController.ProductIndex;
                 _productPageIndex = _selectProductIndex / _products.Length;
+                UpdatePageControls();
                 ChangePage(_productPageIndex);
             }
             else
@@ -614,6 +618,20 @@ namespace Velneto.PM.Views.Products
                 }
                 return numOfPages;
             }
+        }
+
+        private void UpdatePageControls()
+        {
+            bool multiplePages = NumberOfPages > 1;
+            if (multiplePages)
+            {
+                _trackBar.Minimum = 0;
+                _trackBar.Maximum = NumberOfPages - 1;
+                _trackBar.Value = _productPageIndex;
+            }
+            _trackBar.Visible = multiplePages;
+            buttonPageNext.Visible = multiplePages;
+            buttonPagePrevious.Visible = multiplePages;
         }
 
         private bool SelectedProductOnPage()
