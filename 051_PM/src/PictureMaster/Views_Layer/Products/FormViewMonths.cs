@@ -1470,7 +1470,7 @@ namespace Velneto.PM.Views.Products
 					for (int i = 0; i < ImageCellCount; i++)
 					{
 						c = _imageCells[i];
-						if (c.Visible && _imageCellSelections[c.CellIndex].DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
+						if (c.Visible && _imageCellSelections[i].DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
 						{
 							newSelections.Add(c.CellIndex);
 						}
@@ -1582,13 +1582,14 @@ namespace Velneto.PM.Views.Products
 			if (_modePreviewSelectMulti)
 			{
 				// toggle selection state
-				if (_imageCellSelections[cell.CellIndex].DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
+				int cellIndexOnPage = cell.CellIndex - (_page * ImageCellCount);
+				if (_imageCellSelections[cellIndexOnPage].DatabaseKey.Equals("TN6ImageCell.SelectedIcon"))
 				{
-					_imageCellSelections[cell.CellIndex].DatabaseKey = "TN6ImageCell.UnselectedIcon";
+					_imageCellSelections[cellIndexOnPage].DatabaseKey = "TN6ImageCell.UnselectedIcon";
 				}
 				else
 				{
-					_imageCellSelections[cell.CellIndex].DatabaseKey = "TN6ImageCell.SelectedIcon";
+					_imageCellSelections[cellIndexOnPage].DatabaseKey = "TN6ImageCell.SelectedIcon";
 				}
 			}
 			else
@@ -1711,23 +1712,23 @@ namespace Velneto.PM.Views.Products
 
 					if (_modePreviewSelectMulti)
 					{
-						_imageCellSelections[thisCell.CellIndex].Visible = true;
+						_imageCellSelections[i].Visible = true;
 
 						ArrayList RetainSelections = MyController.CreativeSetSelectionList;
 						if (RetainSelections != null)
 						{
 							if (RetainSelections.Contains(thisCell.CellIndex))
 							{
-								_imageCellSelections[thisCell.CellIndex].DatabaseKey = "TN6ImageCell.SelectedIcon";
+								_imageCellSelections[i].DatabaseKey = "TN6ImageCell.SelectedIcon";
 							}
 							else
 							{
-								_imageCellSelections[thisCell.CellIndex].DatabaseKey = "TN6ImageCell.UnselectedIcon";
+								_imageCellSelections[i].DatabaseKey = "TN6ImageCell.UnselectedIcon";
 							}
 						}
 						else
 						{
-							_imageCellSelections[thisCell.CellIndex].DatabaseKey = "TN6ImageCell.SelectedIcon";
+							_imageCellSelections[i].DatabaseKey = "TN6ImageCell.SelectedIcon";
 						}
 					}
 				}
