@@ -157,7 +157,7 @@ namespace Velneto.PM.Views.Products
 
         public String LabelDatabaseKey(int index)
         {
-            if (_Navigations != null && MenuItemCount >= index && _ButtonLabels != null)
+            if (_Navigations != null && MenuItemCount > index && _ButtonLabels != null && _ButtonLabels.Length > index)
             {
                 return _ButtonLabels[index];
             }
@@ -166,7 +166,7 @@ namespace Velneto.PM.Views.Products
 
         public String ButtonDatabaseKey(int index)
         {
-            if (_Navigations != null && MenuItemCount >= index)
+            if (_Navigations != null && MenuItemCount > index && _ButtonGraphics != null)
             {
                 return _ButtonGraphics[index];
             }
@@ -175,7 +175,7 @@ namespace Velneto.PM.Views.Products
 
         public String ImageDatabaseKey(int index)
         {
-            if (_Navigations != null && MenuItemCount >= index)
+            if (_Navigations != null && MenuItemCount > index && _ButtonGraphics != null)
             {
                 return _ButtonGraphics[index];
             }
