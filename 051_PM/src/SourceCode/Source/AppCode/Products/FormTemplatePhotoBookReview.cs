@@ -815,7 +815,8 @@ namespace Velneto.PM.Views.Products
                     _maxQty = 99;
                 else
                 {
-                    _maxQty = (_maxQty - MyController.PrintsOrdered) / MyController.NumberOfCreatives(0);
+                    int creatives = MyController.NumberOfCreatives(0);
+                    _maxQty = creatives > 0 ? (_maxQty - MyController.PrintsOrdered) / creatives : 1;
                     if (_maxQty <= 0) _maxQty = 1;
                 }
 
