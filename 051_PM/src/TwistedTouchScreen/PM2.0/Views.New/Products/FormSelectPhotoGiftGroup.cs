@@ -985,7 +985,7 @@ namespace Velneto.PM.Views.Products
 
         private void productGroup_Click(object sender, EventArgs e)
         {
-            MyController.SetSelectMember(_activeTabIndex, _productGroups[((ProductGroup)sender).ProductGroupIndex].GroupNameKey);
+            MyController.SetSelectMember(_activeTabIndex, _currentGroupList[((ProductGroup)sender).ProductGroupIndex]);
         }
 
         private string _trackBar_PositionTextNeeded(object sender, int position)
