@@ -248,6 +248,7 @@ namespace Velneto.PM.Views.Products
                 if (isDuplex())
                 {
                     _baseYear = 0;
+                    _numMonths = 0;
                     for (int ix = 0; ix < productSelectionList.Count; ix++)
                     {
                         int sortorder = productSelectionList.Item(ix).SortOrder;
