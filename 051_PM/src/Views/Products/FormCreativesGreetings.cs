@@ -918,7 +918,7 @@ namespace Velneto.PM.Views.Products
                 SetUpTabs();
 
                 //select the first tab after "more" is selected.
-                ActivateTab(0);
+                ActivateTab(_currentTabPage * numUsableButtons);
                 MyController.GetTabData();
                 return;
             }
@@ -1089,15 +1089,16 @@ namespace Velneto.PM.Views.Products
             {
                 SetCurrentActiveTab(index);
 
-                if (_tabIndex >= 0)
+                if (_selectedTabButton >= 0)
                 {
-                    _tabs[_tabIndex].SelectedMode = false;
+                    _tabs[_selectedTabButton].SelectedMode = false;
                 }
                 int quotient;
                 int remainder;
                 quotient = Math.DivRem(index, numUsableButtons, out remainder);
-                _tabIndex = remainder;
-                _tabs[_tabIndex].SelectedMode = true;
+                _selectedTabButton = remainder;
+                _tabIndex = index;
+                _tabs[_selectedTabButton].SelectedMode = true;
 
                 if (MyController.IsDetailScreen())
                 {
@@ -1374,6 +1375,7 @@ namespace Velneto.PM.Views.Products
         private int ImageCellCount = 6;
         private int _TabCount;
         private int _tabIndex = -1;
+        private int _selectedTabButton = -1;
         #endregion
 
         #region private data members for a pretty display
