@@ -1463,11 +1463,13 @@ namespace Velneto.PM.Views.Products
         // It cannot MODIFY the cache, but all other ops are converted to main UI thread operations
         private void OnImageReady(int pageIndex, int imageIndexWithinPage, int imageIndexOverall, Image img)
         {
+            ThumbnailCache cache = mCurrCache;
+            if (cache == null) return;
             if (img != null)
             {
-                mCurrCache.Reserve(img); // parameter ensures image will survive while we are inside this routine.
+                cache.Reserve(img); // parameter ensures image will survive while we are inside this routine.
             }
-            HandleOnImageReady(mCurrCache, imageIndexOverall, img);
+            HandleOnImageReady(cache, imageIndexOverall, img);
         }
 
         // This is called on the main UI thread.  There is no need to lock or be thread safe.
