@@ -33,7 +33,7 @@ namespace Velneto.PM.WPF.Views.ProductsXL
             animationTimer.Stop();
 
             // Retailing07 [Bug-16995: Left hand clicking on buttons/screen to immediately restart.]
-            System.Windows.Input.Mouse.OverrideCursor = System.Windows.Input.Cursors.Arrow;
+            System.Windows.Input.Mouse.OverrideCursor = null;
 
             animationTimer.Tick -= HandleAnimationTick;
         }
