@@ -27,10 +27,16 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 
 		private IMediaSupport _mm = MediaSupport.Instance;
 
+		private bool _previousVisible = true;
+		private bool _startOverVisible = true;
+
 		public KioskFormButtons()
 		{
 			// This call is required by the Win Form Designer.
 			InitializeComponent();
+
+			this.previousLabel.DatabaseKey = "ICE_BTN_PREVIOUS";
+			this.startOverLabel.DatabaseKey = "ICE_BTN_STARTOVER";
 
 			// InitializeComponent sets both buttons visible by default, so next
 			// we'll check whether panel visiblity is appropriate.
@@ -162,7 +168,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			}
 			set 
 			{ 
-				this.previousLabel.Visible = this.previousButton.Visible = value; 
+				this.previousLabel.Visible = this.previousButton.Visible = _previousVisible = value; 
 				this.SetPanelVisibility();
 			}
 		}
@@ -172,7 +178,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 		/// </summary>
 		private void SetPanelVisibility()
 		{
-			this.Visible = this.PreviousVisible || this.StartOverVisible;
+			this.Visible = _previousVisible || _startOverVisible;
 		}
 
 		public bool StartOverVisible
@@ -183,7 +189,7 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			}
 			set 
 			{ 
-				this.startOverLabel.Visible = this.startOverButton.Visible = value; 
+				this.startOverLabel.Visible = this.startOverButton.Visible = _startOverVisible = value; 
 				this.SetPanelVisibility();
 			}
 		}
