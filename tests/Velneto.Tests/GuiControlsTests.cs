@@ -167,6 +167,22 @@ namespace Velneto.Tests
             }
         }
 
+        // A message box whose view settings lack the key and colour attributes takes the defaults, the "error" message
+        // in white (the settings give "" for a missing attribute).
+        [Fact]
+        public void MessageBoxWithoutKeyAttributesTakesTheDefaults()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<view name=\"messageBox\" type=\"Microsoft.ApplicationBlocks.UIProcess.KioskMessageBox\" />");
+            using (var box = new KioskMessageBox())
+            {
+                box.Initialize(null, new ViewSettings(doc.DocumentElement));
+                Assert.Equal("error", box.MessageDatabaseKey);
+                Assert.Equal("small yellow", box.ButtonDatabaseKeys);
+                Assert.Equal(Color.White, box.TextColor);
+            }
+        }
+
         [Fact]
         public void NumericKeyboardTakesTheTappedDigitsAndOkClosesWithTheValidatedText()
         {

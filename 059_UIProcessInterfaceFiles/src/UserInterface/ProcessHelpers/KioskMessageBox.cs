@@ -83,20 +83,20 @@ namespace Microsoft.ApplicationBlocks.UIProcess
 			base.Initialize(args, settings);
 			
 			ButtonDatabaseKeys = settings.Navigator.GetAttribute( "ButtonDatabaseKeys", "" );
-			if( ButtonDatabaseKeys == null )
+			if( string.IsNullOrEmpty(ButtonDatabaseKeys) )
 				ButtonDatabaseKeys = "small yellow";
 			
 			LabelDatabaseKeys = settings.Navigator.GetAttribute( "LabelDatabaseKeys", "" );
-			if( LabelDatabaseKeys == null )
+			if( string.IsNullOrEmpty(LabelDatabaseKeys) )
 				LabelDatabaseKeys = "okay";
 
 			MessageDatabaseKey = settings.Navigator.GetAttribute( "MessageDatabaseKey", "" );
-			if( MessageDatabaseKey == null )
+			if( string.IsNullOrEmpty(MessageDatabaseKey) )
 				MessageDatabaseKey = "error";
 			
 			// address Base workflow limitations
 			string label = settings.Navigator.GetAttribute("TextColor", "");
-			if( label == null )
+			if( string.IsNullOrEmpty(label) )
 				_textColor = System.Drawing.Color.White;
 			else
 				_textColor = System.Drawing.Color.FromName(label);
