@@ -191,7 +191,7 @@ namespace Velneto.PM.Views.HubAndSpoke
                 flashViewer.StopPlay();
             }
 
-            base.HandleAction();
+            base.HandlePrevious();
         }
 
         public override bool HandleStartOver()

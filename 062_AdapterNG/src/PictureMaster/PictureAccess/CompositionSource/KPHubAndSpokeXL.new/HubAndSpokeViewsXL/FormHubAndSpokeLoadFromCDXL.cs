@@ -136,7 +136,7 @@ namespace Velneto.PM.Views.HubAndSpokeXL {
         public override void HandlePrevious() {
             if (flashViewer != null)
                 flashViewer.StopPlay();
-            base.HandleAction();
+            base.HandlePrevious();
         }
 
         public override bool HandleStartOver() {
