@@ -554,6 +554,50 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ContentAccessorGetsContentAndItsCreatives));
         }
 
+        // A creative's image hole on a kiosk whose culture writes decimals with a comma: the layout's dot decimals read as
+        // written, and the hole's attributes are made when first asked for.
+        static void CreativeReadsItsImageHoleUnderACommaCulture()
+        {
+            var dir = (string)AppDomain.CurrentDomain.GetData("base");
+            var config = Path.Combine(dir, "config");
+            File.WriteAllText(Path.Combine(config, "pathaccessor.xml"),
+                "<PathAccessor>\n  <Path Name=\"config\">{system-base}\\config</Path>\n</PathAccessor>\n");
+            File.WriteAllText(Path.Combine(config, "master.xml"),
+                "<MasterConfig>\n" +
+                "  <ConfigTypeDef Name=\"Xml\" Assembly=\"" + Velneto.Location + "\" Class=\"Velneto.RetailPlatform.Config.XmlDocConfigSet\" />\n" +
+                "  <ConfigSetDef Name=\"ContentAccessor\" SetType=\"Xml\" Location=\"{config}\\ContentAccessor.xml\" Access=\"Full\" />\n" +
+                "</MasterConfig>\n");
+            File.WriteAllText(Path.Combine(config, "ContentAccessor.xml"), "<Configuration />\n");
+            var cts = Path.Combine(dir, "photo.cts");
+            File.WriteAllText(cts,
+                "<CTSFile><Canvas Label=\"card\" Width=\"1000\" Height=\"500\">" +
+                "<Layer Label=\"photo\" XOffset=\"100.5\" YOffset=\"50\" Width=\"500\" Height=\"250\">" +
+                "<Image Label=\"photo\"><ImageSource Label=\"hole\" /></Image></Layer></Canvas></CTSFile>");
+
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var creative = new ContentAccess.Creative(new ContentSvc.AssetGroup { AssetInfos = new[] {
+                    new ContentSvc.AssetInfo { Type = ContentSvc.AssetType.LAYOUT, Description = "FrontFlatCard", URL = new Uri(cts).AbsoluteUri } } },
+                    ContentAccess.CreativeResolution.SCREEN, Path.Combine(dir, "local"), null);
+                Assert.Equal(1, creative.NumFixedImageHoles);
+                var hole = creative.ImageHoleAttrs(0);
+                Assert.Equal(0.1005, hole.RegionOfInterest.XLoc, 6);
+                Assert.Equal(0.5, hole.RegionOfInterest.Height, 6);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void CreativeReadsItsImageHoleWithDotDecimalsUnderACommaCulture()
+        {
+            InFreshDomain(() => Run(CreativeReadsItsImageHoleUnderACommaCulture));
+        }
+
         // Royalty-based content (the greeting card, canvas and panel reviews): the content service's information of the
         // content's lookup ID says whether it bears a royalty; an answer is kept, a failed call counts as no royalty
         // and is asked again.

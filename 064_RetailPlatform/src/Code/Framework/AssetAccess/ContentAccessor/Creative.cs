@@ -140,6 +140,8 @@ namespace Velneto.RetailPlatform.ContentAccessor
 
 		public IImageHoleAttrs ImageHoleAttrs(int index)
 		{
+			if (mImageHoleAttrs[index] == null)
+				mImageHoleAttrs[index] = new ImageHoleAttrs(mCanvas, mImageHoleLayers[index]);
 			return mImageHoleAttrs[index];
 		}
 
