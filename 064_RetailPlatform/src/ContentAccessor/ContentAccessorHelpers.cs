@@ -497,7 +497,9 @@ namespace Velneto.RetailPlatform.ContentAccessor
       {
         using (FileStream fileStream = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.Read))
         {
-          bm = System.Drawing.Image.FromStream(fileStream);
+          // the image keeps reading from its stream, so give it an in-memory copy that outlives the file stream
+          byte[] imageBytes = new BinaryReader(fileStream).ReadBytes((int)fileStream.Length);
+          bm = System.Drawing.Image.FromStream(new MemoryStream(imageBytes));
         }
       }
       catch (Exception ex)
