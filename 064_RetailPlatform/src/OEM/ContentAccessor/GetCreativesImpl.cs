@@ -167,17 +167,17 @@ namespace Velneto.RetailPlatform.ContentAccessor
 
         public int Compare(object x, object y)
         {
-            // We cannot accept null values for x nor for y.
+            // Null values for x or y are ordered after all creatives.
             var crX = x as ICreative;
+            var crY = y as ICreative;
             if (null == crX)
             {
-                return 0;
+                return null == crY ? 0 : 1;
             }
 
-            var crY = y as ICreative;
             if (null == crY)
             {
-                return 0;
+                return -1;
             }
 
             return crX.Type.CompareTo(crY.Type);
