@@ -2,6 +2,7 @@ using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.ImageObjects;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using System;
+using System.Globalization;
 
 namespace Velneto.RetailPlatform.ContentAccessor
 {
@@ -10,25 +11,25 @@ namespace Velneto.RetailPlatform.ContentAccessor
         public TextHoleAttrs(Canvas canvas, Layer textHole, string languageCultureExtension)
         {
             TextLayerLocalizer.Localize(textHole, languageCultureExtension, true);
-            var w = double.Parse(canvas.Width);
-            var h = double.Parse(canvas.Height);
-            var x = double.Parse(textHole.XOffset);
-            var y = double.Parse(textHole.YOffset);
-            var wRoi = double.Parse(textHole.Width);
-            var hRoi = double.Parse(textHole.Height);
+            var w = double.Parse(canvas.Width, CultureInfo.InvariantCulture);
+            var h = double.Parse(canvas.Height, CultureInfo.InvariantCulture);
+            var x = double.Parse(textHole.XOffset, CultureInfo.InvariantCulture);
+            var y = double.Parse(textHole.YOffset, CultureInfo.InvariantCulture);
+            var wRoi = double.Parse(textHole.Width, CultureInfo.InvariantCulture);
+            var hRoi = double.Parse(textHole.Height, CultureInfo.InvariantCulture);
             mRoi = new Roi(x / w, y / h, wRoi / w, hRoi / h);
 
             var text = textHole.Item as Text;
             if (text != null)
             {
                 Font = text.Font;
-                FontSize = double.Parse(text.FontSize);
-                MaxFontSize = double.Parse(text.MaxFontSize);
-                MinFontSize = double.Parse(text.MinFontSize);
+                FontSize = double.Parse(text.FontSize, CultureInfo.InvariantCulture);
+                MaxFontSize = double.Parse(text.MaxFontSize, CultureInfo.InvariantCulture);
+                MinFontSize = double.Parse(text.MinFontSize, CultureInfo.InvariantCulture);
                 var textFillColor = text.TextFillColor.Split(',');
-                mFontColor[0] = double.Parse(textFillColor[0]);
-                mFontColor[1] = double.Parse(textFillColor[1]);
-                mFontColor[2] = double.Parse(textFillColor[2]);
+                mFontColor[0] = double.Parse(textFillColor[0], CultureInfo.InvariantCulture);
+                mFontColor[1] = double.Parse(textFillColor[1], CultureInfo.InvariantCulture);
+                mFontColor[2] = double.Parse(textFillColor[2], CultureInfo.InvariantCulture);
                 switch (text.Justification)
                 {
                     case Imaging.Common.CTS.TextJustification.LEFT:
