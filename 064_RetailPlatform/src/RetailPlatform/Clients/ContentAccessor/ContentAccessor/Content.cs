@@ -165,7 +165,7 @@ namespace Velneto.RetailPlatform.ContentAccessor
                 {
                     string pathToResource = Cfg.GetString("ContentAccessor", "PlaceholderGlyph");
                     img = MyMediaSupport.GetBitmap(pathToResource);
-                    img = new Bitmap(img);
+                    img = (img != null) ? new Bitmap(img) : null;
                 }
             }
             bool deleted = false;
