@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Globalization;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Logging;
@@ -41,8 +42,8 @@ namespace Velneto.RetailPlatform.ContentAccessor
 			mCtsFile = ReadCTSFile(SpecFileName);
 			mCanvas = mCtsFile.Canvas[0];
 
-			Width = Double.Parse(mCanvas.Width);
-			Height = Double.Parse(mCanvas.Height);
+			Width = Double.Parse(mCanvas.Width, CultureInfo.InvariantCulture);
+			Height = Double.Parse(mCanvas.Height, CultureInfo.InvariantCulture);
 			NumFixedImageHoles = CountImageHoles(mCanvas);
 			NumImageHoles = NumFixedImageHoles;
 
@@ -154,14 +155,14 @@ namespace Velneto.RetailPlatform.ContentAccessor
 
 			// floatingIndex is the index for the new floating image hole -- make it
 			// 			match the other floating image holes:
-			double width = Double.Parse(mCanvas.Width);
-			double height = Double.Parse(mCanvas.Height);
+			double width = Double.Parse(mCanvas.Width, CultureInfo.InvariantCulture);
+			double height = Double.Parse(mCanvas.Height, CultureInfo.InvariantCulture);
 			Layer layer = new Layer();
 			layer.Label = "FloatingLayer" + floatingIndex;
-			layer.Width = (roi.Width * width).ToString();
-			layer.Height = (roi.Height * height).ToString();
-			layer.XOffset = (roi.XLoc * width).ToString();
-			layer.YOffset = (roi.YLoc * height).ToString();
+			layer.Width = (roi.Width * width).ToString(CultureInfo.InvariantCulture);
+			layer.Height = (roi.Height * height).ToString(CultureInfo.InvariantCulture);
+			layer.XOffset = (roi.XLoc * width).ToString(CultureInfo.InvariantCulture);
+			layer.YOffset = (roi.YLoc * height).ToString(CultureInfo.InvariantCulture);
 			layer.Item = new Image();
 			((Image)(layer.Item)).Label = "FloatingImage" + floatingIndex;
 			((Image)(layer.Item)).ImageSource = new ImageSource();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Velneto.RetailPlatform.Imaging.Common;
 using Velneto.RetailPlatform.Imaging.Common.CTS;
 
@@ -72,12 +73,12 @@ namespace Velneto.RetailPlatform.ContentAccessor
         }
         internal ImageHoleAttrs(Canvas canvas, Layer imageHole)
         {
-            double canvasWidth = double.Parse(canvas.Width);
-            double canvasHeight = double.Parse(canvas.Height);
-            double layerX = double.Parse(imageHole.XOffset);
-            double layerY = double.Parse(imageHole.YOffset);
-            double layerWidth = double.Parse(imageHole.Width);
-            double layerHeight = double.Parse(imageHole.Height);
+            double canvasWidth = double.Parse(canvas.Width, CultureInfo.InvariantCulture);
+            double canvasHeight = double.Parse(canvas.Height, CultureInfo.InvariantCulture);
+            double layerX = double.Parse(imageHole.XOffset, CultureInfo.InvariantCulture);
+            double layerY = double.Parse(imageHole.YOffset, CultureInfo.InvariantCulture);
+            double layerWidth = double.Parse(imageHole.Width, CultureInfo.InvariantCulture);
+            double layerHeight = double.Parse(imageHole.Height, CultureInfo.InvariantCulture);
             // assume the image hole fills the FULL extent of its border
             mRoi = new Roi(layerX / canvasWidth, layerY / canvasHeight, layerWidth / canvasWidth, layerHeight / canvasHeight);
         }
