@@ -40,6 +40,8 @@ namespace Velneto.RetailPlatform.MultiheadHelper
         protected object _importLockObject = new object();
         protected bool _cancelFileThread = false;
         protected bool _importCancelFileThread = false;
+        private volatile bool _exportFileFailed = false;
+        private volatile bool _importFileFailed = false;
 
         /// <summary>
         /// private
@@ -85,6 +87,8 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                 if (IsExportRequired(boId))
                 {
                     DateTime timeBeforeExport = DateTime.Now;
+                    _extFileRefs.Clear();
+                    _exportFileFailed = false;
 
                     CreateExportList(boId);
                     _fileStack = new ConcurrentQueue<string>();
@@ -99,7 +103,7 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                                 string line;
                                 while ((line = sr.ReadLine()) != null)
                                 {
-                                    string[] parts = line.Split(',');
+                                    string[] parts = new string[] { line.Substring(0, line.LastIndexOf(',')), line.Substring(line.LastIndexOf(',') + 1) };
 
                                     // part[1] is either 0 = don't encrypt and copy file over  or 1 = encrypt file
                                     if (Convert.ToInt32(parts[1]) == 0)
@@ -141,7 +145,15 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                     }
 
                     _cancelFileThread = true;
+                    foreach (Thread exportThread in fileThreadList)
+                    {
+                        exportThread.Join();
+                    }
                     StopFileThread(fileThreadList);
+                    if (_exportFileFailed)
+                    {
+                        throw new IOException("One or more export files could not be encrypted");
+                    }
                     fileThreadList.Clear();
                     _fileStack = null;
                     AddToFileRefTable(boId);
@@ -251,8 +263,8 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                                 string exclusionListLine;
                                 while ((exclusionListLine = exclusionListReader.ReadLine()) != null)
                                 {
-                                    string[] manifestParts = manifestLine.Split(',');
-                                    string[] exclusionListParts = exclusionListLine.Split(',');
+                                    string[] exclusionListParts = new string[] { exclusionListLine.Substring(0, exclusionListLine.LastIndexOf(',')), exclusionListLine.Substring(exclusionListLine.LastIndexOf(',') + 1) };
+                                    string[] manifestParts = manifestLine.StartsWith(exclusionListParts[0] + ",") ? new string[] { exclusionListParts[0], manifestLine.Substring(exclusionListParts[0].Length + 1) } : manifestLine.Split(',');
 
                                     // if manifest matches up exclusion list and excluded flag is 0 (not encrypted) then just copy over
                                     if (manifestParts[0].Equals(exclusionListParts[0]) && Convert.ToInt32(exclusionListParts[1]) == 0)
@@ -274,6 +286,7 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                 }
 
                 _importCancelFileThread = false;
+                _importFileFailed = false;
                 List<Thread> importThreadList = new List<Thread>();
 
                 // Start the thread pool
@@ -293,7 +306,15 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                 }
 
                 _importCancelFileThread = true;
+                foreach (Thread importThread in importThreadList)
+                {
+                    importThread.Join();
+                }
                 StopFileThread(importThreadList);
+                if (_importFileFailed)
+                {
+                    throw new IOException("One or more imported files could not be decrypted");
+                }
                 importThreadList.Clear();
                 _importFileStack = null;
 
@@ -475,7 +496,10 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                     while ((line = sr.ReadLine()) != null)
                     {
                         string[] parts = line.Split(',');
-                        this.DecryptFileUsingAes(parts[1], parts[0]);
+                        if (!this.DecryptFileUsingAes(parts[1], parts[0]))
+                        {
+                            throw new IOException("Scan data file could not be decrypted: " + parts[1]);
+                        }
                         importedScanDataFilePath = parts[0];
 
                         // Delete the encrypted scan data file
@@ -1207,10 +1231,13 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                     {
                         _logger.LogDebug("FileExportThread processing line {0}", workLine);
 
-                        string[] parts = workLine.Split(',');
+                        string[] parts = new string[] { workLine.Substring(0, workLine.LastIndexOf(',')), workLine.Substring(workLine.LastIndexOf(',') + 1) };
 
                         //write the file
-                        EncryptFileUsingAes(parts[0], parts[1]);
+                        if (!EncryptFileUsingAes(parts[0], parts[1]))
+                        {
+                            _exportFileFailed = true;
+                        }
                     }
                 }
             }
@@ -1245,10 +1272,13 @@ namespace Velneto.RetailPlatform.MultiheadHelper
                     {
                         _logger.LogDebug("FileImportThread processing line {0}", workLine);
 
-                        string[] parts = workLine.Split(',');
+                        string[] parts = new string[] { workLine.Substring(0, workLine.LastIndexOf(',')), workLine.Substring(workLine.LastIndexOf(',') + 1) };
 
                         //write the file
-                        DecryptFileUsingAes(parts[1], parts[0]);
+                        if (!DecryptFileUsingAes(parts[1], parts[0]))
+                        {
+                            _importFileFailed = true;
+                        }
                     }
                 }
             }
