@@ -2827,7 +2827,7 @@ namespace Velneto.PM.Views.ImageEdit
             userImages[i]     = GetRedXImage(hole);
             imageAreCached[i] = false;
 
-            if (hole.CachedImage == null)
+            if (userImages[i] == null)
             {
               RaisePreviewReadyEvent(null);
               return;
