@@ -597,6 +597,10 @@ namespace Velneto.PM.Views.ImageEdit
                 {
                     newFontSize = MyController.ApplicationMaxFontSize;
                 }
+                if (newFontSize > MaxFontSize)
+                {
+                    newFontSize = MaxFontSize;
+                }
                 layerTextBox.FontPointSize = newFontSize;
 
                 if (!layerTextBox.UseFixedTextSize)
