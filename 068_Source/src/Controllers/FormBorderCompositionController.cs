@@ -2068,6 +2068,7 @@ namespace Velneto.PM.Views.ImageEdit
 				_userImageFullResW = this.State["fbc-userImageFullResW"] as int[];
 				_userImageFullResH = this.State["fbc-userImageFullResH"] as int[];
 				_maxSize = this.State["fbc-maxSize"] as uint[];
+				_imageHoleRegion = this.State["fbc-imageHoleRegion"] as Roi[];
 
 				//add the cover sheet onto the file if necessary
 				if (_useCoverSheet && !_coverSheetAdded)

@@ -2472,6 +2472,7 @@ namespace Velneto.PM.Views.ImageEdit
 				this._userImageFullResW = this.State[ "fbc-userImageFullResW" ] as int[];
 				this._userImageFullResH = this.State[ "fbc-userImageFullResH" ] as int[];
 				this._maxSize = this.State[ "fbc-maxSize" ] as uint[];
+				this._imageHoleRegion = this.State[ "fbc-imageHoleRegion" ] as Roi[];
 
 				if ( this._useCoverSheet && !this._coverSheetAdded )
 				{

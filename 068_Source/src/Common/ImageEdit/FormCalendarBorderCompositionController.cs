@@ -537,6 +537,8 @@ namespace Velneto.PM.Views.ImageEdit
 
                 _maxSize = State["fbc-maxSize"] as uint[];
 
+                _imageHoleRegion = State["fbc-imageHoleRegion"] as Roi[];
+
                 //***********************
                 // we insert a cover sheet at the beginning.
                 if (_useCoverSheet && !_coverSheetAdded)
