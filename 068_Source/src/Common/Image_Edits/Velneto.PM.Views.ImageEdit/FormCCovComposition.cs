@@ -114,6 +114,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
 
         #region interface delegates
