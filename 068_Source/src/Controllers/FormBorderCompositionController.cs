@@ -641,7 +641,7 @@ namespace Velneto.PM.Views.ImageEdit
 
 				int origRotation = rotateHelper.ReadNamedIntParameter(ParameterNames.Rotation);
 				int origMinRotation = rotateHelper.ReadNamedIntParameter(ParameterNames.MinRotation);
-				int rotate2 = origRotation -  minRotation;
+				int rotate2 = origRotation -  origMinRotation;
 				editImage.EndEdit(false);
 
 				int angle = rotate1 - rotate2;
@@ -1204,7 +1204,17 @@ namespace Velneto.PM.Views.ImageEdit
 				if (_product[curIndex] != null)
 				{
 					IProductItem[] items = CurrentProduct.GetProductItems();
+					IProductItem oldItem = CurrentProduct[0];
 					CurrentProduct[0] = null;
+					if (oldItem != null)
+					{
+						object oldIdentifier = oldItem.ClientData["OriginalProductItemIdentifier"];
+						if (oldIdentifier != null && _productItemTally.ContainsKey(oldIdentifier))
+						{
+							_productItemTally[oldIdentifier] = (int) _productItemTally[oldIdentifier] - 1;
+						}
+						_mike.DeleteItem(oldItem);
+					}
 				}
 				else
 				{
@@ -1378,7 +1388,7 @@ namespace Velneto.PM.Views.ImageEdit
 				return false;
 			}
 
-			if (_product[this.CurrentProductIndex][this.ActiveImageHole] != null)
+			if (_product[this.CurrentProductIndex] != null && _product[this.CurrentProductIndex][this.ActiveImageHole] != null)
 			{
 				IEditImage editImage = _product[this.CurrentProductIndex][this.ActiveImageHole].GetItemDataSupplier(ActiveImageHole) as IEditImage;
 				ProductEdits p = editImage as ProductEdits;
@@ -1399,7 +1409,7 @@ namespace Velneto.PM.Views.ImageEdit
 				return false;
 			}
 
-			if (_product[this.CurrentProductIndex][this.ActiveImageHole] != null)
+			if (_product[this.CurrentProductIndex] != null && _product[this.CurrentProductIndex][this.ActiveImageHole] != null)
 			{
 				IEditImage editImage = _product[this.CurrentProductIndex][this.ActiveImageHole].GetItemDataSupplier(ActiveImageHole) as IEditImage;
 				ProductEdits p = editImage as ProductEdits;
@@ -3294,10 +3304,10 @@ namespace Velneto.PM.Views.ImageEdit
 			if (this._product[productIndex] == null ||
 				this._product[productIndex][this._activeImageHole] == null)
 			{			
-				IRenderable ir = GetActiveRenderable(productIndex);
+				IRenderable ir = GetProductRenderable(productIndex);
 				RenderRequest req =
 					new RenderRequest("FormBorderCompositionController::BorderImage",
-						GetRenderable(productIndex), null, _maxSize[productIndex], KImg.Common.ImageSize.Default);
+						ir, null, _maxSize[productIndex], KImg.Common.ImageSize.Default);
 
 				Image result = null;
 				RenderThread.Queue.AddAndWait(req, out result);

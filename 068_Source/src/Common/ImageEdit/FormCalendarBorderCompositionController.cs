@@ -1196,8 +1196,8 @@ namespace Velneto.PM.Views.ImageEdit
             // see if there is a forced edit - if not, try to use the default capability.
             if (_product[productIndex] == null || _product[productIndex][_activeImageHole] == null)
             {
-                IRenderable _current = GetActiveRenderable(productIndex);
-                RenderRequest picture = new RenderRequest("FormCalendarBorderCompositionController::BorderImage", GetRenderable(productIndex),
+                IRenderable _current = GetProductRenderable(productIndex);
+                RenderRequest picture = new RenderRequest("FormCalendarBorderCompositionController::BorderImage", _current,
                                                     null, _maxSize[productIndex], ImageSize.Full);
                 Image render = null;
                 RenderThread.Queue.AddAndWait(picture, out render);
