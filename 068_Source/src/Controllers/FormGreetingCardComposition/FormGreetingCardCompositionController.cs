@@ -1299,6 +1299,10 @@ namespace Velneto.PM.Views.ImageEdit
                 CurrentProduct.RenderProduct(), null, (uint)maxDimension);
             request.InputRes = ImageSize.Preview;
             RenderThread.Queue.AddAndWait(request, out image);
+            if (image != null)
+            {
+                image.Dispose();
+            }
         }
 
         /// <summary>
@@ -1973,7 +1977,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
         
             IProductInstance prod = _mike.CreateProduct(_productIdentifier, ProductDestination, _mediaType, _appName, Servicetype, _contentInfo);
-            State["GreetingCard-Product-Instance-Identifier"] = prod.Identifier.InstanceID;
+            State["GreetingCard-Product-Instance-Identifier"] = prod.Identifier;
             _gcpi = prod as IGreetingCardProductInstance;
 
             _gcpi.CreativeContentCategory = _creativeContentCategory;
