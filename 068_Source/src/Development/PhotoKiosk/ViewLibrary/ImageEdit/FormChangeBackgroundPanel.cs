@@ -465,7 +465,7 @@ namespace Velneto.PM.Views.ImageEdit
 		
 		private void _TNScrollImageCellSimple_MouseDown( object sender, MouseEventArgs e )
 		{
-			if (((TNScrollImageCellSimple)sender).Tag == null || addingPicture) 
+			if (((TNScrollImageCellSimple)sender).Tag == null || ((TNScrollImageCellSimple)sender).Picture == null || addingPicture) 
 				return;
 
 			try
@@ -509,7 +509,7 @@ namespace Velneto.PM.Views.ImageEdit
                     if (_creativeList != null)
                         _controller.ApplyBackgroundToLargePreview(Int32.Parse(((TNScrollImageCellSimple)sender).Tag.ToString()));
                     else
-                        _controller.ApplyBackgroundToLargePreview(Int32.Parse(((TNScrollImageCellSimple)sender).Tag.ToString()));
+                        _controller.ApplyGraphicBackgroundToLargePreview(Int32.Parse(((TNScrollImageCellSimple)sender).Tag.ToString()));
                 }
                 else
                 {
