@@ -181,10 +181,12 @@ namespace Velneto.PM.Views.ImageEdit
 				req.OnRenderDone -= new RenderRequest.RenderDoneHandler( PreviewRenderDone );
 
 			Image img = renderInfo.RenderedImage;
+			IEditFormHelper helper = _helper;
 
 			if ( renderInfo.Status == RenderRequest.RenderState.done ) 
 			{
-				_numDefects = _helper.ReadNamedIntParameter( AutomaticRedeyeHelperBase.parmNumDefectsFound );
+				if ( helper != null )
+					_numDefects = helper.ReadNamedIntParameter( AutomaticRedeyeHelperBase.parmNumDefectsFound );
 			} 
 			else
 			{
