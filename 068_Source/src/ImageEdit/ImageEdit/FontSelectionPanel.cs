@@ -41,7 +41,7 @@ namespace Velneto.PM.Views.ImageEdit
                 string[] lineSeperator = System.Text.RegularExpressions.Regex.Split(theText, "\r?\n");
                 for (int index = 0; index < lineSeperator.Length; ++index)
                 {
-                    if (lineSeperator[index].Length > 0)
+                    if (lineSeperator[index].TrimEnd('\r').Length > 0)
                     {
                         theText = lineSeperator[index];
                         break;
@@ -212,9 +212,9 @@ namespace Velneto.PM.Views.ImageEdit
 
             int fontIndex = Convert.ToInt32(result);
 
-            for (int i = 0; i <= _textPanelController.MaxFontNum; i++)
+            for (int i = 0; i < _fontButtons.Length && _fontButtons[i] != null; i++)
             {
-                if (i == fontIndex)
+                if (i + _textPanelController.MinFontNum == fontIndex)
                 {
                     _fontButtons[i].Checked = true;
                     _selectedFontIndex = fontIndex;
@@ -239,9 +239,9 @@ namespace Velneto.PM.Views.ImageEdit
 
             int fontIndex = Convert.ToInt32(result);
 
-            for (int i = 0; i <= _textPanelController.MaxFontNum; i++)
+            for (int i = 0; i < _fontButtons.Length && _fontButtons[i] != null; i++)
             {
-                if (i == fontIndex)
+                if (i + _textPanelController.MinFontNum == fontIndex)
                 {
                     _fontButtons[i].Checked = true;
                     _selectedFontIndex = fontIndex;

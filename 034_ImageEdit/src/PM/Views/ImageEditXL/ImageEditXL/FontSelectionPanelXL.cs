@@ -256,9 +256,9 @@ namespace Velneto.PM.Views.ImageEdit
 
             int fontIndex = System.Convert.ToInt32( tag );
 
-            for (int i = 0; i <= _textPanelController.MaxFontNum; i++ )
+            for (int i = 0; i < _fontButtons.Length && _fontButtons[ i ] != null; i++ )
             {
-                if ( i == fontIndex )
+                if ( i + _textPanelController.MinFontNum == fontIndex )
                 {
                     _fontButtons[ i ].Checked = true;
                     _selectedFontIndex = fontIndex;
@@ -286,9 +286,9 @@ namespace Velneto.PM.Views.ImageEdit
 
             int fontIndex = System.Convert.ToInt32( tag );
 
-            for (int i = 0; i <= _textPanelController.MaxFontNum; i++ )
+            for (int i = 0; i < _fontButtons.Length && _fontButtons[ i ] != null; i++ )
             {
-                if ( i == fontIndex )
+                if ( i + _textPanelController.MinFontNum == fontIndex )
                 {
                     _fontButtons[ i ].Checked = true;
                     _selectedFontIndex = fontIndex;
