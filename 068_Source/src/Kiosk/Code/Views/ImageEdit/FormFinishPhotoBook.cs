@@ -659,6 +659,10 @@ namespace Velneto.PM.Views.ImageEdit
             }
 
             List<System.Windows.Forms.Control> row = this.smoothScroller.GetControlsInRow(rowNumber);
+            if (row == null || row.Count == 0)
+            {
+                return;
+            }
             if (row[0] is GUIComponents.PhotoBookPagePreview)
             {
                 GUIComponents.PhotoBookPagePreview bkPreview = row[0] as GUIComponents.PhotoBookPagePreview;
