@@ -192,6 +192,13 @@ namespace Velneto.Tests
                 Pump(() => redPixels() > 0 || messages > 0);
                 Assert.Equal(0, messages);
                 closer.Stop();
+
+                // the hole's rectangle is centred on the preview: a preview 200 by 100 larger moves it by half of that
+                controller.PreviewSize = new Size(1000, 1000);
+                var hole = controller.GetHoleRectangle(0);
+                controller.PreviewSize = new Size(1200, 1100);
+                var moved = controller.GetHoleRectangle(0);
+                Assert.Equal(new Point(hole.X + 100, hole.Y + 50), moved.Location);
             }
             finally
             {

@@ -1633,7 +1633,7 @@ namespace Velneto.PM.Views.ImageEdit
             get
             {
                 IProductItem[] items = GetMyProductItems(true);
-                if (items[ActiveContentHole] != null)
+                if (ActiveContentHole >= 0 && ActiveContentHole < items.Length && items[ActiveContentHole] != null)
                 {
                     return items[ActiveContentHole].Identifier;
                 }
@@ -1763,8 +1763,8 @@ namespace Velneto.PM.Views.ImageEdit
                 roi.Width = (int)(dwidth * ((ISpecialtyProductPart)MyGreetingCard.GetFace(faceIndex)).Width);
                 roi.Height = (int)(dheight * ((ISpecialtyProductPart)MyGreetingCard.GetFace(faceIndex)).Height);
 
-                roi.X = roi.X + _previewSize.Width - (int)(((ISpecialtyProductPart)MyGreetingCard.GetFace(faceIndex)).Width / 2);
-                roi.Y = roi.Y + _previewSize.Height - (int)(((ISpecialtyProductPart)MyGreetingCard.GetFace(faceIndex)).Height / 2);
+                roi.X = roi.X + (_previewSize.Width - (int)((ISpecialtyProductPart)MyGreetingCard.GetFace(faceIndex)).Width) / 2;
+                roi.Y = roi.Y + (_previewSize.Height - (int)((ISpecialtyProductPart)MyGreetingCard.GetFace(faceIndex)).Height) / 2;
             }
 
             return roi;

@@ -1995,7 +1995,9 @@ namespace Velneto.PM.Views.ImageEdit
             get
             {
                 IProductItem[] items = GetMyProductItems(true);
-                if (items[this.ActiveContentHole] != null)
+                if (this.ActiveContentHole >= 0 &&
+                    this.ActiveContentHole < items.Length &&
+                    items[this.ActiveContentHole] != null)
                 {
                     return items[this.ActiveContentHole].Identifier;
                 }
@@ -2155,8 +2157,8 @@ namespace Velneto.PM.Views.ImageEdit
                 retVal.Y = (int)(yRoi * this.MyGreetingCard.GetFace(faceIndex).Height);
                 retVal.Width = (int)(wRoi * this.MyGreetingCard.GetFace(faceIndex).Width);
                 retVal.Height = (int)(hRoi * this.MyGreetingCard.GetFace(faceIndex).Height);
-                retVal.X += (this._previewSize.Width - (int)(this.MyGreetingCard.GetFace(faceIndex).Width) / 2);
-                retVal.Y += (this._previewSize.Height - (int)(this.MyGreetingCard.GetFace(faceIndex).Height) / 2);
+                retVal.X += ((this._previewSize.Width - (int)(this.MyGreetingCard.GetFace(faceIndex).Width)) / 2);
+                retVal.Y += ((this._previewSize.Height - (int)(this.MyGreetingCard.GetFace(faceIndex).Height)) / 2);
             }
             return retVal;
         }
