@@ -224,7 +224,6 @@ namespace Velneto.PM.Views.ImageEdit
 
         public override void okButton_Click(object sender, System.EventArgs e)
         {
-            Visible = false;
             timer1.Enabled = false;
             timer2.Enabled = true;
             timer2.Start();
