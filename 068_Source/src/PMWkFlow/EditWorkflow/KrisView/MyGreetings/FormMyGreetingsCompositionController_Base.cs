@@ -295,10 +295,10 @@ namespace Velneto.PM.Views.ImageEdit
 			IProductInstance[] products = _mike.GetProducts(_productIdentifier, State["application-name"].ToString());
 			if (State.Contains("MyGreetings-prod-identifier"))
 			{
-				ProductInstanceIdentifier prodIdentifier = State["MyGreetings-prod-identifier"] as ProductInstanceIdentifier;
+				object prodIdentifier = State["MyGreetings-prod-identifier"];
 				foreach (IProductInstance product in products)
 				{
-					if (product.Identifier.Equals(prodIdentifier))
+					if (product.Identifier.InstanceID.Equals(prodIdentifier))
 					{
 						SetProductInstance(product);
 						break;
@@ -1015,7 +1015,7 @@ namespace Velneto.PM.Views.ImageEdit
 			{
 				RectangleF roi = new RectangleF(0, 0, 1, 1);
 
-                if (CardUsage == Usage.FlatDuplexCard && CreativeForCurrentPage.FloatingImageHoleAreas.Length > 0 && CurrentPage == 1)
+                if (CardUsage == Usage.FlatDuplexCard && CreativeForCurrentPage.FloatingImageHoleAreas != null && CreativeForCurrentPage.FloatingImageHoleAreas.Length > 0 && CurrentPage == 1)
                 {
                     roi.Height = .9f;
                 }
@@ -1670,8 +1670,8 @@ namespace Velneto.PM.Views.ImageEdit
 			imgR.Height = (int)(normalH * _creatives[page].Height);
 
 			//get the empty rect in preview space
-			imgR.X += _previewSize.Width - (int)_creatives[page].Width / 2;
-			imgR.Y += _previewSize.Height - (int)_creatives[page].Height / 2;
+			imgR.X += (_previewSize.Width - (int)_creatives[page].Width) / 2;
+			imgR.Y += (_previewSize.Height - (int)_creatives[page].Height) / 2;
 
 			return imgR;
 		}
@@ -1681,7 +1681,7 @@ namespace Velneto.PM.Views.ImageEdit
 		private IRenderable GetRenderable(int holeIndex)
 		{
 			IProductItem[] tmpPIA = null;
-			tmpPIA = GetMyProductItems();
+			tmpPIA = GetMyProductItems(true);
 			return tmpPIA[holeIndex].RenderProductItem();
 		}
 
@@ -2609,6 +2609,10 @@ namespace Velneto.PM.Views.ImageEdit
                 //if we have no layers to populate, then just continue.
                 localLC = pieceLCH != null ? pieceLCH.LayeredComposite : null;
                 currProd.EndEdit(true);
+                if (localLC == null)
+                {
+                    continue;
+                }
                 //need to get the current page and get all the text boxes
                 //to sort the layer order, i it is not try again.
                 CreativePageInfo thePage = _pages[CurrentPage];
@@ -2700,6 +2704,10 @@ namespace Velneto.PM.Views.ImageEdit
                 //if we have no layers to populate, then just continue.
                 localLC = pieceLCH != null ? pieceLCH.LayeredComposite : null;
                 currProd.EndEdit(true);
+                if (localLC == null)
+                {
+                    continue;
+                }
                 CreativePageInfo thePage = _pages[CurrentPage];
 
                 for (int layers = 0; layers < localLC.LayeredObjectCount; layers++)
