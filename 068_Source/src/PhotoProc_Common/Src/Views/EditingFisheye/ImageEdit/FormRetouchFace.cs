@@ -862,6 +862,11 @@ namespace Velneto.PM.Views.ImageEdit
                 else
                 {
 
+                    if (_pleaseWaitBox != null)
+                    {
+                        _pleaseWaitBox.Visible = false;
+                        _pleaseWaitBox.Dispose();
+                    }
                     _pleaseWaitBox = new Velneto.PM.CommonForms.PleaseWaitDialog();
                     _pleaseWaitBox.SetLabelText(value);
                     _pleaseWaitBox.SetLabelFontCategory(TextCategory.ScreenTitleText);
