@@ -332,11 +332,11 @@ namespace Velneto.PM.Views.ImageEdit
             IProductInstance[] prods = _mike.GetProducts(_productIdentifier, State["application-name"].ToString());
             if (State.Contains("MyGreetings-prod-identifier"))
             {
-                ProductInstanceIdentifier prodIdentifier = State["MyGreetings-prod-identifier"] as ProductInstanceIdentifier;
+                object prodIdentifier = State["MyGreetings-prod-identifier"];
                 for (int i = 0; i < prods.Length; i++)
                 {
                     IProductInstance prod = prods[i];
-                    if (prod.Identifier.Equals(prodIdentifier))
+                    if (prod.Identifier.InstanceID.Equals(prodIdentifier))
                     {
                         SetProductInstance(prod);
                         break;
@@ -1231,8 +1231,8 @@ namespace Velneto.PM.Views.ImageEdit
         private Rectangle GetHoleRectangle(int page, int holeIndex)
         {
             Roi roi = ( ( IGreetingCardFace )_greetingCardObj.GetFace(page)).Holes[holeIndex].InputNonNormalizedRoi;
-            int x = (int)(roi.XLoc + (_previewSize.Width - (int)_greetingCardObj.GetFace(page).Width / 2));
-            int y = (int)(roi.YLoc + (_previewSize.Height - (int)_greetingCardObj.GetFace(page).Height / 2));
+            int x = (int)(roi.XLoc + (_previewSize.Width - (int)_greetingCardObj.GetFace(page).Width) / 2);
+            int y = (int)(roi.YLoc + (_previewSize.Height - (int)_greetingCardObj.GetFace(page).Height) / 2);
             int width = (int)roi.Width;
             int height = (int)roi.Height;
             return new Rectangle(x, y, width, height);
@@ -1378,6 +1378,7 @@ namespace Velneto.PM.Views.ImageEdit
       
 		private void LoadGreetingCard() {
 			_logger.LogInfo("LoadGreetingCard - Entering");
+			bool loaded = false;
 			try {
 				// using the _greetingCardObj that we last selected...this should be well in sync
                 if (_greetingCardObj.CardContent.Faces.Count != GetNumPages())
@@ -1506,15 +1507,20 @@ namespace Velneto.PM.Views.ImageEdit
                     }
                 }
                 PrepGreetingCard();//this is where we need to add text
+                loaded = true;
 			}
             catch (Exception exception)
             {
                 _logger.LogErr("LoadGreetingCard - Failed to load creatives" + exception);
+                throw;
             }
             finally
             {
+                if (loaded)
+                {
 				State["CARD-CONTENT-LOADED"] = true;
                 FireCreativesLoaded();
+                }
             }
 		}
 
