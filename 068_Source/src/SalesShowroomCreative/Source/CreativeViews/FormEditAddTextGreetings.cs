@@ -876,6 +876,11 @@ namespace Velneto.PM.Views.ImageEdit
                     newBestFitSize = MyController.ApplicationMaxFontSize;
                 }
 
+                if (newBestFitSize > maxFontAllowed && newBestFitSize != null)
+                {
+                    newBestFitSize = maxFontAllowed;
+                }
+
                 layeredTextBoxProperties.FontPointSize = newBestFitSize;
                 if (!layeredTextBoxProperties.UseFixedTextSize)
                 {
