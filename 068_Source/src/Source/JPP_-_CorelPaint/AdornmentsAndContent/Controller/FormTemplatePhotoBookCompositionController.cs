@@ -1136,6 +1136,7 @@ namespace Velneto.PM.Views.ImageEdit
                 return;
 			}
 
+			this._asyncQueueThreadEndEvent.Reset();
 			this._asyncJobQueueThread = new Thread(new ThreadStart(this.RenderQueueProc));
 			this._asyncJobQueueThread.ApartmentState = ApartmentState.STA;
 			this._asyncJobQueueThread.IsBackground = true;
@@ -1686,7 +1687,7 @@ namespace Velneto.PM.Views.ImageEdit
 			_creativeList = State["product-selection-list"] as ProductSelectionList;
 
 
-			if (_baseProductIdentifier.CompareTo("Collage4x6")!=0 || _baseProductIdentifier.CompareTo("Collage5x7")!=0 || _baseProductIdentifier.CompareTo("Collage6x8")!=0 || _baseProductIdentifier.CompareTo("Collage8x10")!=0)
+			if (_baseProductIdentifier.CompareTo("Collage4x6")!=0 && _baseProductIdentifier.CompareTo("Collage5x7")!=0 && _baseProductIdentifier.CompareTo("Collage6x8")!=0 && _baseProductIdentifier.CompareTo("Collage8x10")!=0)
 			{
 				string firstMonth = State["CALENDARFIRSTMONTH"] as string;
 				int firstMonthNumber = -1;
@@ -2017,6 +2018,7 @@ namespace Velneto.PM.Views.ImageEdit
 				// We delete the _product[] and recreate them, we want to preserve the images however.
 				IProductInstance old_product = CurrentProduct;
 				ProductInfo.ProductDefinition old_product_definition = CurrentProductDefinition;
+				this._borderSizeArray = null;
 				CreateProducts();
 				for (int i = 0; i < old_product_definition.ImageHoleCount; i++)
 				{
