@@ -197,7 +197,7 @@ namespace Velneto.PM.Views.ImageEdit
                 {
                     mCropRoi = new Roi();
                 }
-                mOriginalCropRoi = mCropRoi;
+                mOriginalCropRoi = new Roi(mCropRoi);
             }
             catch (Exception ex)
             {
