@@ -1357,7 +1357,8 @@ namespace Velneto.PM.Views.ImageEdit
             try
             {
                 int p = 0;
-                MyController.ActiveImageROI = previewComposition.GetLayerContentRoi(MyController.ActiveImageHole, ref p);
+                MyController.ActiveImageROI = previewComposition.GetLayerContentRoi(0, ref p);
+                MyController.CommitBorderProductCrop();
             }
             catch (Exception) { }
 
@@ -1393,7 +1394,7 @@ namespace Velneto.PM.Views.ImageEdit
             try
             {
                 int p = 0;
-                MyController.ActiveImageROI = previewComposition.GetLayerContentRoi(MyController.ActiveImageHole, ref p);
+                MyController.ActiveImageROI = previewComposition.GetLayerContentRoi(0, ref p);
                 MyController.CommitBorderProductCrop();
             }
             catch (Exception) { }

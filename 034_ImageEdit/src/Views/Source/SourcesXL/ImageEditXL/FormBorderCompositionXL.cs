@@ -889,8 +889,8 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 referenceHoleIndex = 0;
                 MyController.ActiveImageROI = previewComposition.GetLayerContentRoi(
-                    MyController.ActiveImageHole, ref referenceHoleIndex);
-
+                    0, ref referenceHoleIndex);
+                MyController.CommitBorderProductCrop();
             }
             catch (Exception ex)
             {
@@ -938,7 +938,7 @@ namespace Velneto.PM.Views.ImageEdit
             try
             {
                 referenceHoleIndex = 0;
-                MyController.ActiveImageROI = previewComposition.GetLayerContentRoi(MyController.ActiveImageHole,
+                MyController.ActiveImageROI = previewComposition.GetLayerContentRoi(0,
                     ref referenceHoleIndex);
                 MyController.CommitBorderProductCrop();
             }
