@@ -684,7 +684,7 @@ namespace Velneto.PM.Views.ImageEdit
                 }
 
                 float? maxFontSizeForHeight = (h.MaxFontSizeForHeight < ltb.FontPointSizeMax) ?
-                                              ltb.FontPointSizeMax : h.MaxFontSizeForHeight; // in pixel, determined by KCMS
+                                              h.MaxFontSizeForHeight : ltb.FontPointSizeMax; // in pixel, determined by KCMS
                 maxFontSizeForHeight = (float)Math.Floor((double)maxFontSizeForHeight);      // Round down cuz we are converting from pixel to point 
 
                 if (maxFontSizeForHeight > MyController.ApplicationMaxFontSize)

@@ -1085,7 +1085,7 @@ namespace Velneto.PM.Views.ImageEdit
                     return false;
                 }
                 float? desiredFontLargestForHole = textBox.MaxFontSizeForHeight < layeredTextBoxProperties.FontPointSizeMax ?
-                    layeredTextBoxProperties.FontPointSizeMax : textBox.MaxFontSizeForHeight;
+                    textBox.MaxFontSizeForHeight : layeredTextBoxProperties.FontPointSizeMax;
                 desiredFontLargestForHole = (float)Math.Floor(desiredFontLargestForHole.Value); //even though the text box class returns max fitting font size, sometime those fonts are not fitting, so achoring back to integer values
 
                 if (desiredFontLargestForHole > MyController.ApplicationMaxFontSize && desiredFontLargestForHole != null)

@@ -102,7 +102,7 @@ namespace Velneto.PM.Views.ImageEdit
 
                 maxfontsize 
                     = ( inputTb.MaxFontSizeForHeight < (float)layer.FontPointSizeMax ) 
-                    ? ( layer.FontPointSizeMax ) : inputTb.MaxFontSizeForHeight ;
+                    ? inputTb.MaxFontSizeForHeight : ( layer.FontPointSizeMax ) ;
                 maxfontsize = (float)Math.Floor ( (double)maxfontsize );
                 if ( maxfontsize > MyController.ApplicationMaxFontSize )
                 {
