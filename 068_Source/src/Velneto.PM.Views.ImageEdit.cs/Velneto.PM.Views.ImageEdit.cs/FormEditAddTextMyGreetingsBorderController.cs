@@ -28,7 +28,7 @@ namespace Velneto.PM.Views.ImageEdit
         {
             get
             {
-                Velneto.RetailPlatform.ShoppingCart.IProductInfo9 prodInfo = CurrentProductLocal.RenderProduct() as Velneto.RetailPlatform.ShoppingCart.IProductInfo9;
+                Velneto.RetailPlatform.ShoppingCart.IProductInfo9 prodInfo = CurrentProductLocal == null ? null : CurrentProductLocal.RenderProduct() as Velneto.RetailPlatform.ShoppingCart.IProductInfo9;
 
                 // Hack to fix R2.1 final release
                 if (_prodInstance == null)
