@@ -228,6 +228,12 @@ namespace Velneto.Tests
             text.EnteringForm();
             Assert.True(text.StartNewTextEdit);
             text.BeginEditing();
+            // the caption size goes to either end of its range and back from there
+            int size = text.CurrentSizeNum;
+            text.CurrentSizeNum = text.MaxSizeNum;
+            text.CurrentSizeNum = text.MinSizeNum;
+            Assert.Equal(text.MinSizeNum, text.CurrentSizeNum);
+            text.CurrentSizeNum = size;
             text.Caption = "Happy Birthday";
             text.HandleAction();
             Assert.Equal("editScreen", graph.GetNode("editAddText").GetNavigateToView(navigator.Last));

@@ -304,7 +304,7 @@ namespace Velneto.PM.Views.ImageEdit
                 int current = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.CurrentSizeIndex);
                 int maxSize = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MaxSizeIndex);
                 int minSize = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MinSizeIndex);
-                if (current < maxSize && current > minSize)
+                if (value <= maxSize && value >= minSize)
                     ((IEditFormHelper)mHelper).WriteNamedIntParameter(ParameterNames.CurrentSizeIndex, value);
                 else
                     throw new ArgumentOutOfRangeException("value", value, "The value is out of range for available font size indices.");
