@@ -541,7 +541,8 @@ namespace Velneto.PM.Views.ImageEdit
                 }
 
                 // Update the progress bar with the percent complete value
-                progressBar.Value = percentComplete;
+                if (percentComplete >= 0)
+                    progressBar.Value = percentComplete;
             }
         }
 

@@ -1022,8 +1022,8 @@ namespace Velneto.PM.Views.ImageEdit
 					progressBar.Show();
 
 				Update();
+				progressBar.Value = percentComplete;
 			}
-			progressBar.Value = percentComplete;
 		}
 
 		// event for when the layout process is complete
