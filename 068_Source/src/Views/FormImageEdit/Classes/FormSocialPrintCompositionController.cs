@@ -1036,6 +1036,11 @@ namespace Velneto.PM.Views.ImageEdit
         {
             CreativePageInfo creativePageInfo = _pages[CurrentProductIndex];
 
+            if (prodItem == null)
+            {
+                _logger.LogErr("FormMyGreetingComposition: Mike had a problem creating the product item, bailing out of AddPictureToPage");
+                return;
+            }
             ISource[] sources = new ISource[] { prodItem.InputSource.Source };
             string parentDescription = "";
             if (CurrentCreative.NumFixedImageHoles == 1 && sources[0] is IIPRSource)
@@ -1069,7 +1074,7 @@ namespace Velneto.PM.Views.ImageEdit
             _productItemTally[identifier] = instanceCount;
             #endregion Increment Tally
 
-            RectangleF imageRect = creativePageInfo.FixedImageNodes[ActiveImageHole].imageAttributes.Location;
+            RectangleF imageRect = creativePageInfo.FixedImageNodes[holeIndex].imageAttributes.Location;
 
             IImageDataSupplier2 ids2 = sources[0] as IImageDataSupplier2;
             double width = ids2.WidthPixels;
@@ -1516,12 +1521,19 @@ namespace Velneto.PM.Views.ImageEdit
                         _currentLayoutIndex = LayoutDataCollection.Count;
                     }
                     LayoutDataCollection.Add(layoutData);
-                    _numLayouts++;
                 }
+                _numLayouts++;
                 // once every glyph is in, load the design information
                 if (_numLayouts == data.NumItems)
                 {
-                    GetThemeForLayout(true);
+                    if (LayoutDataCollection.Count == 0)
+                    {
+                        FireNoBordersLoaded();
+                    }
+                    else
+                    {
+                        GetThemeForLayout(true);
+                    }
                 }
             }
         }
@@ -2813,7 +2825,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         public Rectangle GetHoleRectangle(int holeIndex)
         {
-            return GetHoleRectangle(CurrentProductIndex,holeIndex);
+            return GetHoleRectangle(0,holeIndex);
         }
 
 
