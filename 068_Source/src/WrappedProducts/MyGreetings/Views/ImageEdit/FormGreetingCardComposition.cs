@@ -730,7 +730,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         public override void HandleTimeout()
         {
-            if (ViewBusy)
+            if (!ViewBusy)
             {
                 base.HandleTimeout();
             }
