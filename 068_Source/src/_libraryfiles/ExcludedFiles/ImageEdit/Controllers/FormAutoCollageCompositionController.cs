@@ -576,12 +576,15 @@ namespace Velneto.PM.Views.ImageEdit
 			else
 			{
 				// remove existing additional files for product
+				if (_currentProduct != null)
+				{
 				string[] currentAdditionalFiles = 
 					((IAdditionalFilesForProduct)_currentProduct).GetAdditionalFilesForProduct();
 				
 				for (int i = 0; i < currentAdditionalFiles.Length; i++)
 				{
 					((IAdditionalFilesForProduct)_currentProduct).RemoveAdditionalFileForProduct(currentAdditionalFiles[i]);
+				}
 				}
 			}
 
@@ -1666,10 +1669,18 @@ namespace Velneto.PM.Views.ImageEdit
 		/// </summary>
 		protected void RequestPage(int pageIndex, PageInfo pageInfo, string renderType)
 		{
-			if (pageInfo.NumberPicturesRendered(_renderedImages) == pageInfo._pictures.Count &&
-				pageInfo.BackgroundRendered)
+			bool pageRendered;
+			lock (_renderLock)
 			{
-				pageInfo.UpdatePictureReferences(_renderedImages);
+				pageRendered = pageInfo.NumberPicturesRendered(_renderedImages) == pageInfo._pictures.Count &&
+					pageInfo.BackgroundRendered;
+			}
+			if (pageRendered)
+			{
+				lock (_renderLock)
+				{
+					pageInfo.UpdatePictureReferences(_renderedImages);
+				}
 				
 				if (renderType == PREVIEW_SUFFIX)
 				{
@@ -1700,7 +1711,12 @@ namespace Velneto.PM.Views.ImageEdit
 					
 					for (int i=0;i<pageInfo._pictures.Count;i++)
 					{
-						if (!pageInfo.IsPictureRendered(i, _renderedImages))
+						bool pictureRendered;
+						lock (_renderLock)
+						{
+							pictureRendered = pageInfo.IsPictureRendered(i, _renderedImages);
+						}
+						if (!pictureRendered)
 						{
 							IProductItem pItem = _mike.ConvertProductItemID
 								(pageInfo._pictures[i].TheProductItemIdentifier);
@@ -2091,12 +2107,16 @@ namespace Velneto.PM.Views.ImageEdit
 
 		private void RemoveRenderedImage(string identifierKey)
 		{
-			Image image = _renderedImages[identifierKey];
-			if (image != null)
+			lock (_renderLock)
 			{
-				image.Dispose();
+				Image image;
+				_renderedImages.TryGetValue(identifierKey, out image);
+				if (image != null)
+				{
+					image.Dispose();
+				}
+				_renderedImages.Remove(identifierKey);
 			}
-			_renderedImages.Remove(identifierKey);
 		}
         
 		private void NavigateToEdit(int pageIndex, PictureInfo pictureInfo, string editNavigation)
