@@ -1201,7 +1201,7 @@ namespace Velneto.RetailPlatform.Gui.Web
         {
             var kvp = MyWebView.GetBoundObjects().FirstOrDefault(x => x.Key.Equals(JsSdkObjectName));
 
-            return kvp;
+            return kvp.Value;
         }
 
         /// <summary>
