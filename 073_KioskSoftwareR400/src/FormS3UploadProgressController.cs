@@ -553,8 +553,8 @@ namespace Velneto.PM.Views.WebApp
             if (cd1.DriveType == DriveType.CDRom)
             {
               string result = "";
-              mciSendStringA("open " + cd1.Name + ": type CDaudio alias drive" + cd1.Name, result, 0, 0);
-              mciSendStringA("set drive" + drive + " door open", result, 0, 0);
+              mciSendStringA("open " + cd1.Name.Substring(0, 1) + ": type CDaudio alias drive" + cd1.Name.Substring(0, 1), result, 0, 0);
+              mciSendStringA("set drive" + cd1.Name.Substring(0, 1) + " door open", result, 0, 0);
               break;
             }
           }
