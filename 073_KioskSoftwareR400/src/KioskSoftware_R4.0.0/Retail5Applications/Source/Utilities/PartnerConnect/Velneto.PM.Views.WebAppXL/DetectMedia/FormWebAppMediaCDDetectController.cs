@@ -378,8 +378,8 @@ namespace Velneto.PM.Views.WebApp
                             if (drive.IsReady == true)
                             {
                                 string buffer = "";
-                                mciSendStringA("open " + drive.Name + ": type CDaudio alias drive" + drive.Name, buffer, 0, 0);               
-                                mciSendStringA("set drive" + d + " door open", buffer, 0, 0);
+                                mciSendStringA("open " + drive.Name.Substring(0, 1) + ": type CDaudio alias drive" + drive.Name.Substring(0, 1), buffer, 0, 0);               
+                                mciSendStringA("set drive" + drive.Name.Substring(0, 1) + " door open", buffer, 0, 0);
                                 break;
                             }
                             else
