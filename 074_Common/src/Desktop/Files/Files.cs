@@ -226,7 +226,8 @@ namespace Velneto.RetailPlatform.WebApp
 
                 Logger.ApiRequest(Logger.LogLevel.Debug, "/get_files", "POST", uploadUrl, sb.ToString());
 
-                callback.Invoke(fileBytesSent.Sum(), sumFileLengths, response);
+                if (callback != null)
+                    callback.Invoke(fileBytesSent.Sum(), sumFileLengths, response);
             }
 
         }
