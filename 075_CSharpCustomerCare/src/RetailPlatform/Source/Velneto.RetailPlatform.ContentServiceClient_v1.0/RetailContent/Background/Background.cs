@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 using Velneto.RetailPlatform.ShoppingCart.Conversion;
 
 
@@ -304,7 +305,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             result.FontName = txtAttributes.FontName;
             try
             {
-                result.FontPointSize = (String.IsNullOrEmpty(txtAttributes.FontSize)) ? null : new float?(float.Parse(txtAttributes.FontSize));
+                result.FontPointSize = (String.IsNullOrEmpty(txtAttributes.FontSize)) ? null : new float?(float.Parse(txtAttributes.FontSize, CultureInfo.InvariantCulture));
             }
             catch (Exception)
             {
@@ -317,7 +318,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             result.TextColor = ConvertColorStr(txtAttributes.TextFillColor);
             try
             {
-                result.TextOpacity = (String.IsNullOrEmpty(txtAttributes.TextFillColorOpacity)) ? null : new double?(Convert.ToDouble(txtAttributes.TextFillColorOpacity));
+                result.TextOpacity = (String.IsNullOrEmpty(txtAttributes.TextFillColorOpacity)) ? null : new double?(Convert.ToDouble(txtAttributes.TextFillColorOpacity, CultureInfo.InvariantCulture));
             }
             catch (Exception)
             {
@@ -329,7 +330,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
             result.Background = result.Background.SetTextBoxFillColor(ConvertColorStr(txtAttributes.TextBGFillColor));
             try
             {
-                result.Background = result.Background.SetTextBoxFillOpacity((String.IsNullOrEmpty(txtAttributes.TextBGFillColorOpacity)) ? null : new double?(Convert.ToDouble(txtAttributes.TextBGFillColorOpacity)));
+                result.Background = result.Background.SetTextBoxFillOpacity((String.IsNullOrEmpty(txtAttributes.TextBGFillColorOpacity)) ? null : new double?(Convert.ToDouble(txtAttributes.TextBGFillColorOpacity, CultureInfo.InvariantCulture)));
             }
             catch (Exception)
             {
@@ -489,7 +490,7 @@ namespace Velneto.RetailPlatform.ContentServiceClient
         {
             object res = DoConvertToROXObject(order, relatedObj, sessionData, check, out err);
             if (ConversionErrorType.NONE == err)
-                return DoConvertToROXObject(order, relatedObj, sessionData, check, out err);
+                return res;
             return res;
         }
 
