@@ -212,7 +212,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
 		//
 		// dependency: TextMargin
 		//
-		public static readonly DependencyProperty TextMarginProperty = DependencyProperty.Register("TextMargin", typeof(Thickness), typeof(RpButtonSI), new UIPropertyMetadata(null));
+		public static readonly DependencyProperty TextMarginProperty = DependencyProperty.Register("TextMargin", typeof(Thickness), typeof(RpButtonSI), new UIPropertyMetadata(new Thickness()));
 		public Thickness TextMargin
 		{
 			get { return (Thickness)GetValue(TextMarginProperty); }
@@ -248,7 +248,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
         //
         // dependency: TextWeight
         //
-        public static readonly DependencyProperty TextWeightProperty = DependencyProperty.Register("TextWeight", typeof(FontWeight), typeof(RpButtonSI), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty TextWeightProperty = DependencyProperty.Register("TextWeight", typeof(FontWeight), typeof(RpButtonSI), new UIPropertyMetadata(FontWeights.Normal));
         public FontWeight TextWeight
         {
             get { return (FontWeight)GetValue(TextWeightProperty); }
@@ -257,7 +257,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
         //
         // dependency: TextStyle
         //
-        public static readonly DependencyProperty TextStyleProperty = DependencyProperty.Register("TextStyle", typeof(FontStyle), typeof(RpButtonSI), new UIPropertyMetadata(null));
+        public static readonly DependencyProperty TextStyleProperty = DependencyProperty.Register("TextStyle", typeof(FontStyle), typeof(RpButtonSI), new UIPropertyMetadata(FontStyles.Normal));
         public FontStyle TextStyle
         {
             get { return (FontStyle)GetValue(TextStyleProperty); }
@@ -536,8 +536,8 @@ namespace Velneto.RetailPlatform.Gui.WPF
 				{
 					RepeatInterval = 1;
 				}
-				_repeatTimer.Interval = TimeSpan.FromMilliseconds(RepeatInterval);
 			}
+			_repeatTimer.Interval = TimeSpan.FromMilliseconds(RepeatInterval);
 			OnClick();
 		}
 
