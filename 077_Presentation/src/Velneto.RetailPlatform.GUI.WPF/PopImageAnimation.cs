@@ -44,6 +44,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
                                          };
 
             Storyboard.SetTargetName(fadeIn, targetControlName);
+            Storyboard.SetTargetName(sizeUp, targetControlName);
             Storyboard.SetTargetProperty(fadeIn, new PropertyPath(UIElement.OpacityProperty));
             Storyboard.SetTargetProperty(sizeUp, new PropertyPath(FrameworkElement.WidthProperty));
 
@@ -78,6 +79,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
                                                FillBehavior = FillBehavior.Stop
                                            };
             Storyboard.SetTargetName(fadeOut, targetControlName);
+            Storyboard.SetTargetName(sizeDown, targetControlName);
             Storyboard.SetTargetProperty(fadeOut, new PropertyPath(UIElement.OpacityProperty));
             Storyboard.SetTargetProperty(sizeDown, new PropertyPath(FrameworkElement.WidthProperty));
 
