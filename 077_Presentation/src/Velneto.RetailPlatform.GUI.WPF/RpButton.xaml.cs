@@ -129,7 +129,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
             }
 
             // Hold off the next tick for our repeat interval.
-            TimeSpan nextInterval = TimeSpan.FromMilliseconds(_REPEAT_INTERVAL);
+            TimeSpan nextInterval = TimeSpan.FromSeconds(_REPEAT_INTERVAL);
             if (_repeatTimer.Interval != nextInterval)
             {
                 _repeatTimer.Interval = nextInterval;
@@ -144,6 +144,13 @@ namespace Velneto.RetailPlatform.Gui.WPF
         ///</summary>
         protected override void OnMouseDown(MouseButtonEventArgs e)
         {
+            if (_repeatTimer != null)
+            {
+                _repeatTimer.Stop();
+                _repeatTimer.Tick -= new EventHandler(_repeatTimer_Tick);
+                _repeatTimer = null;
+            }
+
             // Create to service repeats.
             if (RpIsRepeatButton)
             {
