@@ -261,7 +261,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
             get { return _internalRenderSize; }
             set
             {
-                _internalRenderSize = 1000;
+                _internalRenderSize = value;
                 this._currentImage = CreateCurrentImage(_internalRenderSize, _internalRenderSize);
                 this._renderer.SetRenderSize(_internalRenderSize, _internalRenderSize);
 
@@ -575,7 +575,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
             Point controlPoint = this.ImageContainer.PointFromScreen(screenPoint);
             System.Drawing.Point pt = ImageContainerPointToRenderingPoint(controlPoint);
 
-            return (this._model.GetLayersAtPoint(pt, false, false, this.LayerHitTestMode));
+            return (this._model.GetLayersAtPoint(pt, includeNonSelectable, includeInvisible, this.LayerHitTestMode));
         }
 
         public Rectangle? GetLayerScreenBoundingBox(int index)
