@@ -47,7 +47,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
 
         public bool CanExecute(object parameter)
         {
-            bool result = false;
+            bool result = _canExecute == null;
 
             try
             {
