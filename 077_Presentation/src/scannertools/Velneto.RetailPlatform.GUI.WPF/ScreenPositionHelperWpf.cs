@@ -23,8 +23,9 @@ namespace Velneto.RetailPlatform.Gui.WPF
                 && allScreens != null
                 && (allScreens.Length > 1 && screenIndex > -1 && screenIndex < allScreens.Length))
             {
-                form.Left = allScreens[screenIndex].Bounds.Left;
-                form.Top = allScreens[screenIndex].Bounds.Top;
+                double scale = GetDipScale();
+                form.Left = allScreens[screenIndex].Bounds.Left * scale;
+                form.Top = allScreens[screenIndex].Bounds.Top * scale;
 
                 flag = true;
             }
@@ -49,12 +50,24 @@ namespace Velneto.RetailPlatform.Gui.WPF
             {
                 var targetScreen = screens[screenIndex].WorkingArea;
 
-                window.Left = Math.Max(targetScreen.X, targetScreen.X + ((targetScreen.Width - window.Width) / 2));
-                window.Top = Math.Max(targetScreen.Y, targetScreen.Y + ((targetScreen.Height - window.Height) / 2));
+                double scale = GetDipScale();
+                double width = double.IsNaN(window.Width) ? window.ActualWidth : window.Width;
+                double height = double.IsNaN(window.Height) ? window.ActualHeight : window.Height;
+
+                window.Left = Math.Max(targetScreen.X * scale, targetScreen.X * scale + ((targetScreen.Width * scale - width) / 2));
+                window.Top = Math.Max(targetScreen.Y * scale, targetScreen.Y * scale + ((targetScreen.Height * scale - height) / 2));
 
                 flag = true;
             }
             return flag;
+        }
+
+        private static double GetDipScale()
+        {
+            using (var g = System.Drawing.Graphics.FromHwnd(IntPtr.Zero))
+            {
+                return 96.0 / g.DpiX;
+            }
         }
 
     }
