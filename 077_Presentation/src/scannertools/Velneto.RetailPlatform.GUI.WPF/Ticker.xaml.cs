@@ -24,7 +24,7 @@ namespace Velneto.RetailPlatform.Gui.WPF
         }
 
         public static readonly DependencyProperty ItemsProperty =
-            DependencyProperty.Register("Items", typeof(ObservableCollection<object>), typeof(Ticker), new PropertyMetadata(new ObservableCollection<object>(), ItemsChanged));
+            DependencyProperty.Register("Items", typeof(ObservableCollection<object>), typeof(Ticker), new PropertyMetadata(null, ItemsChanged));
 
         public ObservableCollection<object> Items
         {
@@ -61,21 +61,25 @@ namespace Velneto.RetailPlatform.Gui.WPF
         public Ticker()
         {
             this.InitializeComponent();
+            this.Items = new ObservableCollection<object>();
             this.Loaded += this.Ticker_Loaded;
             this.Unloaded += this.Ticker_Unloaded;
         }
 
         private void Ticker_Loaded(object sender, RoutedEventArgs e)
         {
+            if (this.Items != null)
+            {
+                this.Items.CollectionChanged -= this.Items_CollectionChanged;
+                this.Items.CollectionChanged += this.Items_CollectionChanged;
+            }
+
             this.AppendCurrentList();
             this.BeginScrollingIfNecessary();
         }
 
         private void Ticker_Unloaded(object sender, RoutedEventArgs e)
         {
-            this.Loaded -= this.Ticker_Loaded;
-            this.Unloaded -= this.Ticker_Unloaded;
-
             if (this.Items != null)
             {
                 this.Items.CollectionChanged -= this.Items_CollectionChanged;
