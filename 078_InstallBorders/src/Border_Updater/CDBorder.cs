@@ -560,7 +560,8 @@ namespace Velneto.PM.Views.InstallBorders
                 SendDeleteBorderFilesEvent(BorderFilesEventArgs.BorderFilesEventType.BorderFilesComplete, 0, 0, ex.ToString(), BorderFilesEventArgs.BorderFilesEventCompletionStatus.Failed);
                 result = false;
             }
-            SendDeleteBorderFilesEvent(BorderFilesEventArgs.BorderFilesEventType.BorderFilesComplete, 0, 0, "", BorderFilesEventArgs.BorderFilesEventCompletionStatus.CompletedSuccessfully);
+            if (result)
+                SendDeleteBorderFilesEvent(BorderFilesEventArgs.BorderFilesEventType.BorderFilesComplete, 0, 0, "", BorderFilesEventArgs.BorderFilesEventCompletionStatus.CompletedSuccessfully);
             return result;
         }
 
@@ -1011,7 +1012,8 @@ namespace Velneto.PM.Views.InstallBorders
                 SendDeleteBorderFilesEvent(BorderFilesEventArgs.BorderFilesEventType.BorderFilesComplete, 0, 0, ex.ToString(), BorderFilesEventArgs.BorderFilesEventCompletionStatus.Failed);
                 result = false;
             }
-            SendDeleteBorderFilesEvent(BorderFilesEventArgs.BorderFilesEventType.BorderFilesComplete, 0, 0, "", BorderFilesEventArgs.BorderFilesEventCompletionStatus.CompletedSuccessfully);
+            if (result)
+                SendDeleteBorderFilesEvent(BorderFilesEventArgs.BorderFilesEventType.BorderFilesComplete, 0, 0, "", BorderFilesEventArgs.BorderFilesEventCompletionStatus.CompletedSuccessfully);
             return result;
         }
 
