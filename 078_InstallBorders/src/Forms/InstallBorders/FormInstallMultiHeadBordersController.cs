@@ -534,7 +534,7 @@ namespace Velneto.PM.Views.InstallBorders
         catch (Exception ex)
         {
             _logger.LogErr(ex.ToString());
-            retVal = false;
+            retVal = true;
         }
         return retVal;
     }
@@ -575,6 +575,7 @@ namespace Velneto.PM.Views.InstallBorders
         catch (Exception ex)
         {
             _logger.LogErr("AnyActiveOrdersOnHost: {0}",ex.ToString());
+            hasOpenOrders = true;
         }
         finally
         {
@@ -609,6 +610,11 @@ namespace Velneto.PM.Views.InstallBorders
         if (wait)
         {
           p.WaitForExit();
+          if (p.ExitCode != 0)
+          {
+            bSuccess = false;
+            _logger.LogErr(string.Format("CreateLocalProcess exit code [{0}]", p.ExitCode));
+          }
         }
       }
       catch (Exception ex)
