@@ -67,6 +67,11 @@ namespace Velneto.PM.Views.InstallBorders
 
 		public bool CheckCanInstall(int checkType)
 		{
+			if (availselectedProductSizeBytes == 0)
+			{
+				mDiskUsagePercentage = 100;
+				return false;
+			}
 			if (checkType == 0)
 			{
 				mDiskUsagePercentage = (int)(((long)(100 * (currentProductDiskUsageBytes + selectedProductSizeBytes)) / availselectedProductSizeBytes));
@@ -297,7 +302,7 @@ namespace Velneto.PM.Views.InstallBorders
 			int maximumSizeInGig = 0;
 			int defaultMaximumSizeInGig = 0;
 
-			int defaultPercentOfDrive = 0;
+			int defaultPercentOfDrive = 10;
 
 			string sysDrive = PathAccessor.GetPath("system-base");
 
@@ -335,6 +340,7 @@ namespace Velneto.PM.Views.InstallBorders
 				{
 					defaultPercentOfDrive = BorderInstanceObject.getBorderDefaultPercentOfDrive();
 					defaultMaximumSizeInGig = BorderInstanceObject.getBorderDefaultMaxSizeInGig();
+					maximumSizeInGig = defaultMaximumSizeInGig;
 				}
 				catch (Exception e)
 				{
