@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using System.Text;
+using System.Globalization;
 using Velneto.RetailPlatform.Logging;
 
 namespace Velneto.PM.Views.InstallBorders
@@ -44,7 +45,8 @@ namespace Velneto.PM.Views.InstallBorders
 			PageWidth = 0;
 			PageHeight = 0;
 
-			bool result = CheckFiles(sourcePath); 
+			bool requiredFilesFound = CheckFiles(sourcePath); 
+			bool result;
 
 			if (!ModifyXMLFile(m_Path + m_Name + ".xml")) 
 			{
@@ -64,7 +66,7 @@ namespace Velneto.PM.Views.InstallBorders
 				PageHeight = ProductInfo_PageHeight;
 			}
 
-			return result;
+			return result && requiredFilesFound;
 		}
 
 		/// <summary>
@@ -99,15 +101,16 @@ namespace Velneto.PM.Views.InstallBorders
 				m_Path = path;
 			}
 
-			int k = path.LastIndexOf(Path.DirectorySeparatorChar);
+			string trimmedPath = path.TrimEnd(Path.DirectorySeparatorChar);
+			int k = trimmedPath.LastIndexOf(Path.DirectorySeparatorChar);
 
 			if (k == -1)
 			{
-				m_Name = path;					
+				m_Name = trimmedPath;					
 			}
 			else
 			{
-				m_Name = path.Substring(k+1);
+				m_Name = trimmedPath.Substring(k+1);
 			}
 
 			if (!RequiredFileExists(m_Path + m_Name + ".101")) //创意框架图    
@@ -127,8 +130,8 @@ namespace Velneto.PM.Views.InstallBorders
 
 			try
 			{
-				sw = new StreamWriter(m_TargetPath + m_Name + ".xml",false,Encoding.ASCII);
-				sr = new StreamReader(path,Encoding.ASCII);
+				sw = new StreamWriter(m_TargetPath + m_Name + ".xml",false,Encoding.UTF8);
+				sr = new StreamReader(path,Encoding.UTF8);
 
 				while (sr.Peek() > -1)
 				{
@@ -186,8 +189,8 @@ namespace Velneto.PM.Views.InstallBorders
 					{
 						node = nodeLst [i];
 
-						ProductInfo_PageWidth = System.Convert.ToDouble(node.Attributes["Width"].Value);
-						ProductInfo_PageHeight = System.Convert.ToDouble(node.Attributes["Height"].Value);
+						ProductInfo_PageWidth = System.Convert.ToDouble(node.Attributes["Width"].Value, CultureInfo.InvariantCulture);
+						ProductInfo_PageHeight = System.Convert.ToDouble(node.Attributes["Height"].Value, CultureInfo.InvariantCulture);
 					}
 					///////////////////////////////
 					//get window size from layer tag
@@ -201,8 +204,8 @@ namespace Velneto.PM.Views.InstallBorders
 
 						if (node.Attributes["Label"].Value.ToString().Equals("Layer0"))
 						{
-							ProductInfo_MainHoleWidth = System.Convert.ToDouble(node.Attributes["Width"].Value);
-							ProductInfo_MainHoleHeight = System.Convert.ToDouble(node.Attributes["Height"].Value);
+							ProductInfo_MainHoleWidth = System.Convert.ToDouble(node.Attributes["Width"].Value, CultureInfo.InvariantCulture);
+							ProductInfo_MainHoleHeight = System.Convert.ToDouble(node.Attributes["Height"].Value, CultureInfo.InvariantCulture);
 						}
 					}
 					
