@@ -106,11 +106,15 @@ namespace Velneto.PM.Views.InstallBorders
 				textReader.XmlResolver = null;
 				reader = textReader;
 
-				while (reader.Read())
+				while (!reader.EOF)
 				{
-					if (reader.Name.Equals("Identifier"))
+					if (reader.NodeType == XmlNodeType.Element && reader.Name.Equals("Identifier"))
 					{
 						deleteList.Add(reader.ReadInnerXml());
+					}
+					else
+					{
+						reader.Read();
 					}
 				}
 
