@@ -873,6 +873,7 @@ namespace Velneto.PM.Views.InstallBorders
                     if (sLine.ToUpper().Equals(BorderCDFileID.ToUpper()))
                     {
                         sLinet = sR.ReadLine();
+                        break;
                     }
                     else
                     {
