@@ -96,6 +96,14 @@ namespace Velneto.PM.Views.InstallBorders
 			{
 				//This Supports Only SWF OR SPL CAP's
 
+				if (flashViewer != null)
+				{
+					flashViewer.StopPlay();
+					this.Controls.Remove(flashViewer);
+					flashViewer.Dispose();
+					flashViewer = null;
+				}
+
 				flashViewer = new AxShockwaveFlashObjects.AxShockwaveFlash();
 				((System.ComponentModel.ISupportInitialize)(this.flashViewer)).BeginInit();
 				this.SuspendLayout();

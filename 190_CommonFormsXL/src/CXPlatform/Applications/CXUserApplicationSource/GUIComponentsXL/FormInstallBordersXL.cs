@@ -114,6 +114,14 @@ namespace Velneto.PM.Views.InstallBorders
             }
 			if(sFlashSwfPath.IndexOf(".swf")>0||sFlashSwfPath.IndexOf(".SWF")>0)
 			{
+				if (flashViewer != null)
+				{
+					flashViewer.StopPlay();
+					this.Controls.Remove(flashViewer);
+					flashViewer.Dispose();
+					flashViewer = null;
+				}
+
 				this.flashViewer = new AxShockwaveFlashObjects.AxShockwaveFlash();
 				((System.ComponentModel.ISupportInitialize)(this.flashViewer)).BeginInit();
 				this.SuspendLayout();
