@@ -340,10 +340,14 @@ namespace Velneto.PM.Views.InstallBorders
             //Need to resort the list
             SortCollection();
 
-            //Need to select all the items to be deleted - the collection may change bigger
+            //Need to select again the items to be deleted - the collection may change bigger
+            bool allSelected = _SelectedContentList.TrueForAll(delegate(MyGreetingsContentInfo kept) { return kept.Selected; });
             for (int i = 0; i < _SortedContentList.Count; i++)
             {
-                _SortedContentList[i].Selected = true;
+                if (i < _SelectedContentList.Count ? _SelectedContentList[i].Selected : allSelected)
+                {
+                    _SortedContentList[i].Selected = true;
+                }
             }
 
             DeleteAllSelectedBorders();
@@ -705,7 +709,6 @@ namespace Velneto.PM.Views.InstallBorders
                 UIPManager.InvokeControl.BeginInvoke(new Action<string, object, ContentAccessorError, IContentGroupCollection>(GetGroupsCB), cookie, ClientData, err, collection);
                 return;
             }
-            _ContentCollection = null;
             _GroupCollection = null;
 
             _GroupCollection = collection;
@@ -714,11 +717,19 @@ namespace Velneto.PM.Views.InstallBorders
 
             if (collection == null)
             {
+                if (waitFor.Count == 0)
+                {
+                    GreetingsGroupDataReady();
+                }
                 return;
             }
 
             if (collection.Count == 0)
             {
+                if (waitFor.Count == 0)
+                {
+                    GreetingsGroupDataReady();
+                }
                 return;
             }
             else
