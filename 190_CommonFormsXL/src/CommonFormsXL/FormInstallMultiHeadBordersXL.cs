@@ -97,20 +97,23 @@ namespace Velneto.PM.Views.InstallBorders
             // Finish up
             if (currentStep > max_step)
             {
-                MyController.MessageReady -= MyController_MessageReady;
+                BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate
+                {
+                    MyController.MessageReady -= MyController_MessageReady;
 
-                dlg = new KioskMessageBoxXL();
-                dlg.TopMost = true;
-                dlg.TextColor = System.Drawing.Color.White;
-                dlg.LabelDatabaseKeys = "Common.OK";
-                dlg.ButtonDatabaseKeys = "Common.SmallDone";
-                dlg.MessageDatabaseKey = "FormInstallBorders.InstallAllBordersFinished";
-                dlg.BackgroundDatabaseKey = "Dialog.Background.Alert";
-                dlg.AutoDismissSeconds = 60;
-                dlg.ShowDialog();
-                dlg = null;
+                    dlg = new KioskMessageBoxXL();
+                    dlg.TopMost = true;
+                    dlg.TextColor = System.Drawing.Color.White;
+                    dlg.LabelDatabaseKeys = "Common.OK";
+                    dlg.ButtonDatabaseKeys = "Common.SmallDone";
+                    dlg.MessageDatabaseKey = "FormInstallBorders.InstallAllBordersFinished";
+                    dlg.BackgroundDatabaseKey = "Dialog.Background.Alert";
+                    dlg.AutoDismissSeconds = 60;
+                    dlg.ShowDialog();
+                    dlg = null;
 
-                MyController.NavigateContinue();
+                    MyController.NavigateContinue();
+                }));
             }
         }
 

@@ -534,21 +534,24 @@ namespace Velneto.PM.Views.InstallBorders
 
             if (currentStep > max_step)
             {
-                // Do completed message
-                MyController.MessageReady -= new InstallMultiHeadBordersMessageReadyHandler(MyController_MessageReady);
-                dlg = new KioskMessageBox();
-                dlg.TopMost = true;
-                dlg.TextColor = System.Drawing.Color.White;
-                dlg.LabelDatabaseKeys = "Common.OK";
-                dlg.ButtonDatabaseKeys = "Common.SmallDone";
-                dlg.MessageDatabaseKey = "FormInstallBorders.InstallAllBordersFinished";
-                dlg.BackgroundDatabaseKey = "Dialog.Background.Alert";
-                dlg.AutoDismissSeconds = 60;
-                dlg.ShowDialog();
-                dlg = null;
+                BeginInvoke(new MethodInvoker(delegate
+                {
+                    // Do completed message
+                    MyController.MessageReady -= new InstallMultiHeadBordersMessageReadyHandler(MyController_MessageReady);
+                    dlg = new KioskMessageBox();
+                    dlg.TopMost = true;
+                    dlg.TextColor = System.Drawing.Color.White;
+                    dlg.LabelDatabaseKeys = "Common.OK";
+                    dlg.ButtonDatabaseKeys = "Common.SmallDone";
+                    dlg.MessageDatabaseKey = "FormInstallBorders.InstallAllBordersFinished";
+                    dlg.BackgroundDatabaseKey = "Dialog.Background.Alert";
+                    dlg.AutoDismissSeconds = 60;
+                    dlg.ShowDialog();
+                    dlg = null;
 
-                // Might as well do auto continue ...
-                MyController.NavigateContinue();
+                    // Might as well do auto continue ...
+                    MyController.NavigateContinue();
+                }));
             }
         }
 
