@@ -30,5 +30,22 @@ namespace Velneto.Tests
             Assert.Equal("kiosk value", ConfigUtil.DecryptString(secret, "pw", salt));
             Assert.Null(ConfigUtil.DecryptString("zz-not-hex", "pw", salt));
         }
+
+        [Fact]
+        public void SavingEncryptedWithoutAPasswordFailsAndLeavesTheFile()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            File.WriteAllText(path, "<Configuration />");
+            try
+            {
+                var doc = ConfigUtil.CreateEmptyConfigDocument();
+                Assert.False(doc.SaveToFile(path, new XmlWriterSettings(), null, "encrypt"));
+                Assert.Equal("<Configuration />", File.ReadAllText(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

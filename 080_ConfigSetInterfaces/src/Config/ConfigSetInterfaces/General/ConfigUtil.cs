@@ -112,6 +112,8 @@ namespace Velneto.RetailPlatform.Config
                     didEncryption = true;
 					var passwordEnc = EncryptString(fileContent, optionP1, p2);
 					var passwordPwdEnc = EncryptString(optionP1, p0, p2);
+					if (passwordEnc == null || passwordPwdEnc == null)
+						throw new Exception("Encryption of XmlDocument failed. Did not write to " + filename);
 					fileContent = passwordPwdEnc + Environment.NewLine + passwordEnc;
 				}
 				if (File.Exists(filename)) {
@@ -184,8 +186,11 @@ namespace Velneto.RetailPlatform.Config
 			MemoryStream decrypted_stream = null;
 			Stream decrypted_input = null;
 			try {
+				byte[] plain = System.Text.Encoding.Default.GetBytes(str);
+				if (System.Text.Encoding.Default.GetString(plain) != str)
+					plain = System.Text.Encoding.UTF8.GetBytes(str);	// text outside the ANSI code page
 				using (var encrypted_stream = decrypted_stream = new MemoryStream()) {
-					using (Stream encrypted_input = decrypted_input = new MemoryStream(System.Text.Encoding.Default.GetBytes(str))) {
+					using (Stream encrypted_input = decrypted_input = new MemoryStream(plain)) {
 						using (SymmetricAlgorithm crypt = System.Security.Cryptography.SymmetricAlgorithm.Create("Rijndael")) {
 							crypt.Key = GetEncryptionKey(password, 256);
 							crypt.IV = salt;
@@ -242,7 +247,14 @@ namespace Velneto.RetailPlatform.Config
 				var junk = e.Message;
 				return null;
 			}
-			return System.Text.Encoding.Default.GetString(decrypted_stream.ToArray());
+			var plain = decrypted_stream.ToArray();
+			try {
+				var text = new System.Text.UTF8Encoding(false, true).GetString(plain);
+				if (System.Text.Encoding.Default.GetString(System.Text.Encoding.Default.GetBytes(text)) != text)
+					return text;	// EncryptString wrote UTF-8 only for text outside the ANSI code page
+			} catch (ArgumentException) {
+			}
+			return System.Text.Encoding.Default.GetString(plain);
 		}
 
 		private static byte[] GetEncryptionKey(string password, int bits)
