@@ -407,7 +407,8 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         {
             get
             {
-                return Decimal.Parse(Cfg.GetString(mCfgKey, SharedModuleStatics.CFG_NAME_VERSION_NUM, SharedModuleStatics.MODULE_DATA_DEFAULT_VERSION_NUMBER_STR));
+                string versionNumber = Cfg.GetString(mCfgKey, SharedModuleStatics.CFG_NAME_VERSION_NUM, SharedModuleStatics.MODULE_DATA_DEFAULT_VERSION_NUMBER_STR);
+                return versionNumber == SharedModuleStatics.MODULE_DATA_DEFAULT_VERSION_NUMBER_STR ? SharedModuleStatics.MODULE_DATA_DEFAULT_VERSION_NUMBER : Decimal.Parse(versionNumber);
             }
 
             set

@@ -116,7 +116,7 @@ namespace Velneto.RetailPlatform.ModuleMgmt
         public static readonly string MODULE_LOG_STR = "(UIName = \"{0}\", MID = \"{1}\", UniqueID = \"{2}\", VersionNumber = \"{3}\", ModuleType = \"{4}\")";
         public static readonly string MODULE_DATA_DEFAULT_MID = "Default_MID";
         public static readonly string MODULE_DATA_DEFAULT_VERSION_NUMBER_STR = "0.0";
-        public static readonly decimal MODULE_DATA_DEFAULT_VERSION_NUMBER = decimal.Parse("0.0");
+        public static readonly decimal MODULE_DATA_DEFAULT_VERSION_NUMBER = decimal.Parse("0.0", System.Globalization.CultureInfo.InvariantCulture);
         public static readonly string MODULE_DATA_DEFAULT_UINAME = "Default_UIName";
         public static readonly string MODULE_DATA_DEFAULT_RETAILER = "";
         public static readonly string MODULE_DATA_DEFAULT_INSTALL_MEDIA_NAME = "";
