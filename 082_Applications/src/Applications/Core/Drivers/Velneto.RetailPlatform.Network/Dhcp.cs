@@ -86,6 +86,7 @@ namespace Velneto.RetailPlatform.Network
 					}
 					while (ret == WIN32_81 && endRange <= StaticIPLastOctetEnd);
 
+					if (ret != 0) { LogErr( "EnableStatic returned {0}", ret); }
 					if (ret == 0)
 					{
 						ret = (uint)mo.InvokeMethod(
@@ -96,6 +97,7 @@ namespace Velneto.RetailPlatform.Network
 								new UInt16[] {(UInt16)GatewayCostMetric}
 							}
 							);
+						if (ret != 0) { LogErr( "SetGateways returned {0}", ret); }
 					}
 				}
 				else 
