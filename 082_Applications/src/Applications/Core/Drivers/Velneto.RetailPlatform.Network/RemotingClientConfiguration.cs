@@ -135,9 +135,23 @@ namespace Velneto.RetailPlatform.Network
 							remoteServerEndpoint = regexEndpoint.Match(xmlAttribute.Value).Value.Trim('/');
 						}
 
+						XmlElement wellknownElement = xmlAttribute.OwnerElement;
+						bool settingsChanged = !wellknownElement.GetAttribute("type").Equals(_remoteObjectType);
+						wellknownElement.SetAttribute("type", _remoteObjectType);
+
+						XmlElement channelElement = (XmlElement)remotingConfigDocument.DocumentElement.SelectSingleNode(@"/configuration/system.runtime.remoting/application/channels/channel");
+						if (channelElement != null)
+						{
+							settingsChanged |= !channelElement.GetAttribute("name").Equals(ChannelName) ||
+								!channelElement.GetAttribute("timeout").Equals(TimeoutMilliseconds.ToString());
+							channelElement.SetAttribute("name", ChannelName);
+							channelElement.SetAttribute("timeout", TimeoutMilliseconds.ToString());
+						}
+
 						if (!remoteServerPort.Equals(_remoteServerPort) ||
 							!remoteServerName.Equals(_remoteServerName) ||
-							!remoteServerEndpoint.Equals(_remoteServerEndpoint))
+							!remoteServerEndpoint.Equals(_remoteServerEndpoint) ||
+							settingsChanged)
 						{
 							xmlAttribute.Value = string.Format("tcp://{0}:{1}/{2}",_remoteServerName,_remoteServerPort,_remoteServerEndpoint);
 
