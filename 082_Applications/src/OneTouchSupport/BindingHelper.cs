@@ -216,6 +216,8 @@ namespace Velneto.RetailPlatform.Network
                 // get lock, to start the binding process.
                 if (bindingInstance.GetLock(_lockTimeoutInMs, "BindingHelper.FileAndPrinterSharing"))
                 {
+                    try
+                    {
                     // get the interface.
                     string interfaceName = IPHelper.FindNetworkInterface(false).Name;
 
@@ -233,7 +235,11 @@ namespace Velneto.RetailPlatform.Network
 
                     // apply the changes.
                     Apply();
-                    bindingInstance.ReleaseLock();
+                    }
+                    finally
+                    {
+                        bindingInstance.ReleaseLock();
+                    }
                 }
                 else
                 {
