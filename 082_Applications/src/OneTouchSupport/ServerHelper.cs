@@ -25,7 +25,7 @@ namespace Velneto.RetailPlatform.Remoting
         {
             try
             {
-                if (_channel == null)
+                if (_channel == null || ChannelServices.GetChannel("tcp" + port) == null)
                 {
                     IDictionary properties = new Hashtable();
                     properties["port"] = port;
