@@ -109,6 +109,7 @@ namespace Velneto.RetailPlatform.Network
 			Int32 i = 0;
 			Int32 count = 0;
 
+			Header.Checksum = 0;
 			hdr = this.ToUInt16Array();
 			if (null == hdr)
 				throw new Exception("Unable to create UInt16 array.  Please check packet properties.");
@@ -122,7 +123,7 @@ namespace Velneto.RetailPlatform.Network
 				count--;
 			}
 
-			count = payload.Length;
+			count = 0;	// the IP header checksum covers only the header
 			i = 0;
 			while (count > 0)
 			{
