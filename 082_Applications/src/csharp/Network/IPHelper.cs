@@ -313,7 +313,7 @@ namespace Velneto.RetailPlatform.Network
 		{
             NetworkInterface ni = FindNetworkInterface();
 			//get the network properties for the best NIC
-			return ni.GetIPProperties();
+			return ni == null ? null : ni.GetIPProperties();
 		}
 
 		/// <summary>
@@ -323,7 +323,7 @@ namespace Velneto.RetailPlatform.Network
 		public static bool GetConnected()
 		{
             NetworkInterface bestNic = FindNetworkInterface();
-			return bestNic.OperationalStatus == OperationalStatus.Up;
+			return bestNic != null && bestNic.OperationalStatus == OperationalStatus.Up;
 		}
 
 		/// <summary>
@@ -358,7 +358,8 @@ namespace Velneto.RetailPlatform.Network
 		/// <returns>true if DHCP is enabled</returns>
 		public static bool GetDhcpEnabled()
 		{
-			return FindIPProperties().GetIPv4Properties().IsDhcpEnabled;
+			IPInterfaceProperties props = FindIPProperties();
+			return props != null && props.GetIPv4Properties().IsDhcpEnabled;
 		}
 
 		/// <summary>
@@ -367,7 +368,8 @@ namespace Velneto.RetailPlatform.Network
 		/// <returns>string representing the DNS domain</returns>
 		public static string GetDNSDomain()
 		{
-			return FindIPProperties().DnsSuffix;
+			IPInterfaceProperties props = FindIPProperties();
+			return props == null ? "" : props.DnsSuffix;
 		}
 
 		/// <summary>
@@ -385,7 +387,9 @@ namespace Velneto.RetailPlatform.Network
 		/// <returns>an array of strings</returns>
 		public static string[]  GetDNSServers()
 		{
-			IPAddressCollection ips = FindIPProperties().DnsAddresses;
+			IPInterfaceProperties props = FindIPProperties();
+			if (props == null) return new string[0];
+			IPAddressCollection ips = props.DnsAddresses;
 			string[] servers = new string[ips.Count];
 			for(int i=0; i<ips.Count; i++) {
 				servers[i] = ips[i].ToString();
@@ -400,7 +404,8 @@ namespace Velneto.RetailPlatform.Network
 		public static string GetGateway()
 		{
 			string gateway = "";
-			GatewayIPAddressInformationCollection gaddrs = FindIPProperties().GatewayAddresses;
+			IPInterfaceProperties props = FindIPProperties();
+			GatewayIPAddressInformationCollection gaddrs = props == null ? null : props.GatewayAddresses;
 			if (gaddrs != null && 0 < gaddrs.Count)
 				gateway = gaddrs[0].Address.ToString();
 			return gateway;
@@ -413,7 +418,8 @@ namespace Velneto.RetailPlatform.Network
 		public static string GetIP()
 		{
 			string ip = "";
-			UnicastIPAddressInformationCollection uaddrs = FindIPProperties().UnicastAddresses;
+			IPInterfaceProperties props = FindIPProperties();
+			UnicastIPAddressInformationCollection uaddrs = props == null ? null : props.UnicastAddresses;
 			if (uaddrs != null && 0 < uaddrs.Count)
 				ip = uaddrs[uaddrs.Count - 1].Address.ToString();
 			return ip;
@@ -435,7 +441,8 @@ namespace Velneto.RetailPlatform.Network
 		public static string GetSubnet()
 		{
 			string subnetMask = "";
-			UnicastIPAddressInformationCollection uaddrs = FindIPProperties().UnicastAddresses;
+			IPInterfaceProperties props = FindIPProperties();
+			UnicastIPAddressInformationCollection uaddrs = props == null ? null : props.UnicastAddresses;
 			if (uaddrs != null && 0 < uaddrs.Count)
 				subnetMask = uaddrs[uaddrs.Count - 1].IPv4Mask.ToString();
 			return subnetMask;
@@ -465,6 +472,8 @@ namespace Velneto.RetailPlatform.Network
 		public static ManagementObject GetNetworkAdapterConfiguration()
 		{
 			ManagementObject mo = GetNetworkAdapter();
+			if (null == mo)
+				return null;
 			string desc = (string)mo["Description"];
 			string deviceId = (string)mo["DeviceID"];
 			ManagementObject adapConfig = new ManagementObject(
@@ -734,6 +743,11 @@ namespace Velneto.RetailPlatform.Network
 		public static void ObtainDNSFromDHCP()
 		{
 			ManagementObject adapterConfig = GetNetworkAdapterConfiguration();
+			if (null == adapterConfig)
+			{
+				Logger.LogErr("ObtainDNSFromDHCP: no network adapter found");
+				return;
+			}
 			uint result = (uint)adapterConfig.InvokeMethod("SetDNSServerSearchOrder", null);
 			if (0 == result)
 			{
@@ -796,7 +810,8 @@ namespace Velneto.RetailPlatform.Network
 		public static bool IsDuplicateIPAddress()
 		{
 			bool duplicate = false;
-			UnicastIPAddressInformationCollection uaddrs = FindIPProperties().UnicastAddresses;
+			IPInterfaceProperties props = FindIPProperties();
+			UnicastIPAddressInformationCollection uaddrs = props == null ? null : props.UnicastAddresses;
 			if (uaddrs != null && 0 < uaddrs.Count)
 				duplicate = (uaddrs[uaddrs.Count - 1].DuplicateAddressDetectionState
 					== DuplicateAddressDetectionState.Duplicate);
