@@ -895,7 +895,7 @@ namespace Velneto.DPS.ManageOrders
                                 }
                             }
                         } catch (System.Exception e) {
-                            m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", info.OrderNumber, e.ToString());
+                            m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", (info != null ? (object)info.OrderNumber : i + m_nFirstItem), e.ToString());
                         }
                         m_arrListItems[i].Visible = true;
                     }

@@ -1896,7 +1896,7 @@ namespace Velneto.DPS.ManageOrders
                         }
                         catch(Exception exc)
                         {
-                            m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", div.OrderNumber, exc.ToString());
+                            m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", (div != null ? (object)div.OrderNumber : nItem + m_nFirstItem), exc.ToString());
                         }
                     }
                 }

@@ -2369,7 +2369,7 @@ namespace Velneto.DPS.ManageOrders
 						catch (Exception ex)
 						{
 							m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}",
-								info.OrderNumber, ex.ToString());
+								(info != null ? (object)info.OrderNumber : i + m_nFirstItem), ex.ToString());
 						}
 					}
 				}

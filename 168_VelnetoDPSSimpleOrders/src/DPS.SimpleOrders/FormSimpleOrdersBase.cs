@@ -1846,7 +1846,7 @@ namespace Velneto.DPS.SimpleOrders
                         }
                         catch (Exception ex)
                         {
-                            _log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", infoOrder.OrderNumber, ex.ToString());
+                            _log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", (infoOrder != null ? (object)infoOrder.OrderNumber : nDisplayIndex + _nFirstItem), ex.ToString());
                             continue;
                         }
                     }

@@ -2395,7 +2395,7 @@ namespace Velneto.DPS.ManageOrders
 						}
 						catch (Exception e)
 						{
-							m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}",order.OrderNumber, e.ToString());
+							m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}",(order != null ? (object)order.OrderNumber : m_nFirstItem + i), e.ToString());
 						}
 					}
 				}

@@ -784,7 +784,7 @@ Continue_Outer_Loop:
 					}
 					catch (Exception e)
 					{
-						_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", order.OrderNumber, e.ToString());
+						_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", (order != null ? (object)order.OrderNumber : i + _nFirstItem), e.ToString());
 					}
 				}
 			}

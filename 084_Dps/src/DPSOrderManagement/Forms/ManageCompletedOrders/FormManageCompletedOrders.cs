@@ -900,7 +900,7 @@ namespace Velneto.DPS.ManageOrders
                   catch (Exception exc)
                   {
                      m_log.LogErr("An error occurred while getting the data for an order list item, " +
-                                   " order id = {0}. {1}", orderInfo.OrderNumber, exc.ToString());
+                                   " order id = {0}. {1}", (orderInfo != null ? (object)orderInfo.OrderNumber : i + m_nFirstItem), exc.ToString());
                   }
 
                   // Show the order.

@@ -950,7 +950,7 @@ namespace Velneto.DPS.ManageOrders
 					    }
 					    catch (Exception e)
 					    {
-                            m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", info.OrderNumber, e.ToString());
+                            m_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", (info != null ? (object)info.OrderNumber : nIndex + m_nFirstItem), e.ToString());
 					    }
 					    m_arrListItems[nIndex].Visible = true;
 					}

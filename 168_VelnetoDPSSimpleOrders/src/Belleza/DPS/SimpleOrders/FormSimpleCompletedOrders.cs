@@ -584,7 +584,7 @@ namespace Velneto.DPS.SimpleOrders
 						}
 						catch(Exception ex)
 						{
-							_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", info.OrderNumber, ex.ToString());
+							_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", (info != null ? (object)info.OrderNumber : i + _nFirstItem), ex.ToString());
 						}
 					}
 				}

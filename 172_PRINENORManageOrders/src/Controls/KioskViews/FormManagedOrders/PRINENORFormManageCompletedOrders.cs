@@ -274,7 +274,7 @@ namespace Velneto.PRINENOR.ManageOrders
 						catch (Exception exc)
 						{
 							_log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", 
-								orderInfo.OrderNumber, exc.ToString());
+								(orderInfo != null ? (object)orderInfo.OrderNumber : nItem + _nFirstItem), exc.ToString());
 						}
 					}
 					

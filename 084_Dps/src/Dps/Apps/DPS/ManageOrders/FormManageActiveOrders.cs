@@ -2349,7 +2349,7 @@ namespace Velneto.DPS.ManageOrders
 						}
 						catch ( Exception ex )
 						{
-							m_log.LogErr( "An error occurred while getting the data for an order list item,  order id = {0}. {1}", order.OrderNumber, ex.ToString() );
+							m_log.LogErr( "An error occurred while getting the data for an order list item,  order id = {0}. {1}", (order != null ? (object)order.OrderNumber : i + m_nFirstItem), ex.ToString() );
 						}
 					}
 				}

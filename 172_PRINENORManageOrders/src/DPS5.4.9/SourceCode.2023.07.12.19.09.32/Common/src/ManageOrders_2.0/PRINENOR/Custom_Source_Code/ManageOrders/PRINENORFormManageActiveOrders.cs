@@ -456,7 +456,7 @@ namespace Velneto.PRINENOR.ManageOrders
             {
               this._log.LogErr("An error occurred while getting the data for an order list item,  order id = {0}. {1}", new object[2]
               {
-                (object) orderInfo.OrderNumber,
+                (object) (orderInfo != null ? (object) orderInfo.OrderNumber : index1 + this._nFirstItem),
                 (object) ex.ToString()
               });
             }
