@@ -76,7 +76,7 @@ namespace Velneto.DPS.ManageOrders
 
                         // and associate map the printer info
                         string printerName;
-                        if (task_map.ContainsKey(prod.Destination))
+                        if (prod.Destination != null && task_map.ContainsKey(prod.Destination))
                         {
                             printerName = task_map[prod.Destination].PrinterName;
                         }
@@ -251,7 +251,7 @@ namespace Velneto.DPS.ManageOrders
             {
                 time = cachedTimes_[cachedKey];
             }
-            else if (times_.ContainsKey(dest))
+            else if (dest != null && times_.ContainsKey(dest))
             {
                 SortedList<float, int> list = times_[dest];
                 time = list.First(kvp => kvp.Key >= printLength).Value; // assume kvp there is always valid
