@@ -302,6 +302,7 @@ namespace Velneto.DPS.ManageOrders
 
 				// Check current time, to see if we're past pickup time (red light)
 				DateTime presentTime = DateTime.Now;
+				m_currentStatus = DPSExceptionStatus.OrderOK;
 				if( presentTime > m_dtPickupTime )
 				{
 					m_currentStatus = DPSExceptionStatus.OrderError;
@@ -687,7 +688,10 @@ namespace Velneto.DPS.ManageOrders
 					{
 						m_log.LogErr("An error occurred while moving the order status tasks iterator for order ID = {0}. Resetting and trying again.\nException: {1}", m_nOrderID, ex.ToString() );
 						i = 0;
+						taskList.Clear();
+						bComplete = true;
 						myEnumerator.Reset();
+						bLoop = true;
 						continue;
 					}
 
