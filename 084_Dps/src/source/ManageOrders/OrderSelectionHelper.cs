@@ -209,8 +209,11 @@ namespace Velneto.DPS.ManageOrders
                     return;
                 }
 
-                m_orders[nOrder].IsSelected = false;
-                m_nSelected--;
+                if (m_orders[nOrder].IsSelected)
+                {
+                    m_orders[nOrder].IsSelected = false;
+                    m_nSelected--;
+                }
 
                 if (m_nStartRange == nOrder)
                 {
