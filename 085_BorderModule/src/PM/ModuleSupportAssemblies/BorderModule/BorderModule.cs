@@ -284,7 +284,7 @@ namespace Velneto.PM.ModuleSupport.BorderModule
                 borderModuleItemsToBeExpired.Clear();
 
                 string mid = ModuleData.MID;
-                string mUIName = ModuleData.UIName;
+                string mUIName = string.IsNullOrWhiteSpace(ModuleData.InstallMediaName) ? ModuleData.UIName : ModuleData.InstallMediaName;
                 string moduleFolderIAmIn = ModuleData.QualifiedFolderIAmIn;
 
                 if (base.TryExpire(out bReboot))
@@ -322,7 +322,7 @@ namespace Velneto.PM.ModuleSupport.BorderModule
                 borderModuleItemsToBeExpired.Clear();
 
                 string mid = ModuleData.MID;
-                string mUIName = ModuleData.UIName;
+                string mUIName = string.IsNullOrWhiteSpace(ModuleData.InstallMediaName) ? ModuleData.UIName : ModuleData.InstallMediaName;
                 string moduleFolderIAmIn = ModuleData.QualifiedFolderIAmIn;
 
                 base.Expire(out bReboot);
@@ -369,6 +369,10 @@ namespace Velneto.PM.ModuleSupport.BorderModule
                 if (firstInstallation)
                 {
                     List<string> itemsThatExistOnSystem = GetItemsThatExistOnSystemChunck();
+                    if (itemsThatExistOnSystem == null)
+                    {
+                        return base.ModuleItemsToBeExpired();
+                    }
 
                     _logger.LogInfo(String.Format("ModuleItemsToBeExpired: There are " + ModuleData.ModuleItems.Count + " ModuleData items and " + itemsThatExistOnSystem.Count + " in CreativeCollection"));
                     if (itemsThatExistOnSystem.Count < ModuleData.ModuleItems.Count)
@@ -425,7 +429,7 @@ namespace Velneto.PM.ModuleSupport.BorderModule
                 borderModuleItemsToBeExpired.Clear();
 
                 string mid = ModuleData.MID;
-                string mUIName = ModuleData.UIName;
+                string mUIName = string.IsNullOrWhiteSpace(ModuleData.InstallMediaName) ? ModuleData.UIName : ModuleData.InstallMediaName;
                 string moduleFolderIAmIn = ModuleData.QualifiedFolderIAmIn;
 
                 // First run any expire scripts, because to run it afterwords we would have to 
@@ -785,6 +789,7 @@ namespace Velneto.PM.ModuleSupport.BorderModule
             catch (System.Exception exc)
             {
                 _logger.LogErr("BorderModule: GetItemsThatExistOnSystemChunck exception :" + exc.ToString());
+                return null;
             }
             _logger.LogInfo("BorderModule: List of actual borders on system = =" + allItems.Count);
             return allItems;
@@ -825,6 +830,7 @@ namespace Velneto.PM.ModuleSupport.BorderModule
             catch (System.Exception exc)
             {
                 _logger.LogErr("BorderModule: GetItemsThatExistOnSystemFromList :exception=" + exc.ToString());
+                throw;
             }
             _logger.LogInfo("BorderModule: sublist of actual borders on system =" + ret.Count);
             return ret;
