@@ -73,9 +73,16 @@ namespace Velneto.DPS.Alarms
                     string fullAlertClass = Cfg.GetString(alertConfigPath, @"AlertInfoType");
                     if (fullAlertClass != null)
                     {
-                        Type alertType = Type.GetType(fullAlertClass);
-                        IAlertInfo alertInfo = (IAlertInfo)Activator.CreateInstance(alertType, new object[] { alertConfigPath });
-                        _lstAlerts.Add(alertInfo);
+                        try
+                        {
+                            Type alertType = Type.GetType(fullAlertClass);
+                            IAlertInfo alertInfo = (IAlertInfo)Activator.CreateInstance(alertType, new object[] { alertConfigPath });
+                            _lstAlerts.Add(alertInfo);
+                        }
+                        catch (Exception ex)
+                        {
+                            _log.LogErr("Exception occurred while loading alert {0}. {1}", keyName, ex.ToString());
+                        }
                     }
                     else
                     {
