@@ -1040,7 +1040,12 @@ namespace Velneto.DPS.Alarms
 
 					while (height > 260)
 					{
-						currentlongdesc = currentlongdesc.Substring(0, currentlongdesc.LastIndexOf('.'));
+						int cut = currentlongdesc.LastIndexOf('.');
+						if (cut <= 0)
+						{
+							cut = currentlongdesc.Length - 1;
+						}
+						currentlongdesc = currentlongdesc.Substring(0, cut);
 						newlength.Text = currentlongdesc;
 						height = (int)GuiUtils.MeasureText(graphics, newlength).Height;
 					}

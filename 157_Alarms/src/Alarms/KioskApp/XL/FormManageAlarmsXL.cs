@@ -1161,7 +1161,12 @@ namespace Velneto.DPS.Alarms
                     int iTextHeight = (int)GuiUtils.MeasureText(g, tl).Height;
                     while (iTextHeight > 260)
                     {
-                        aLine = aLine.Substring(0, aLine.LastIndexOf('.'));
+                        int cut = aLine.LastIndexOf('.');
+                        if (cut <= 0)
+                        {
+                            cut = aLine.Length - 1;
+                        }
+                        aLine = aLine.Substring(0, cut);
                         tl.Text = aLine;
                         iTextHeight = (int)GuiUtils.MeasureText(g, tl).Height;
                     }
