@@ -1655,7 +1655,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             double angle = 0;
             if (textCenterY != imageCenterY)
             {
-                angle = Math.Atan((textCenterX - imageCenterX) / (textCenterY - imageCenterY));
+                angle = Math.Atan2(textCenterX - imageCenterX, textCenterY - imageCenterY);
             }
             else if (textBoxRoi.XLoc > imageRoi.XLoc)
             {
