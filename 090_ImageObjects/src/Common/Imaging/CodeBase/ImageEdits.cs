@@ -791,6 +791,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     BeginEdit(mOnRampEditsName, false);
                     RemoveEdit(mOnRampEditsName);
                     EndEdit(true);
+                    DeleteEdit(mOnRampEditsName);
                 }
                 source.OnRampEnhanceModeOverride = value;
                 SetupOnRampEdits();
@@ -1734,7 +1735,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             mCachePrecedence = 0;
             mROXLabel = null;
             if (null != mScreenResCache)
-                mScreenResCache.Release();
+                ReleaseCachedData();
 
 
             //  load parameters
