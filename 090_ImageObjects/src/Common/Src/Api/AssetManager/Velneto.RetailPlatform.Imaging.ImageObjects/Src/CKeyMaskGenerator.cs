@@ -274,6 +274,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             catch (Exception ex)
             {
                 Log.LogErr("Exception caught in CKeyMaskGenerator.DoGenerateMask(IRenderable, string, ITrait): {0}", ex.ToString());
+                throw;
             }
             finally
             {
@@ -333,6 +334,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             catch (Exception ex)
             {
                 Log.LogErr("Exception caught in CKeyMaskGenerator.DoGenerateMask(ITransform, string, ITrait): {0}", ex.ToString());
+                throw;
             }
         }
 
