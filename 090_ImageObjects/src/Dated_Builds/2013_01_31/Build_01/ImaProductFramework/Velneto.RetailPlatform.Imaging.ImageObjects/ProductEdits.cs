@@ -2745,12 +2745,22 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				{
 					// Maybe we have something like http://<ipaddr>:<port>/originalImage.jpg
 					System.Net.WebRequest req = System.Net.WebRequest.Create(fileToOpen);
-					System.Net.WebResponse resp = req.GetResponse();
-					Stream tempStream = resp.GetResponseStream();
-
-					if (tempStream != null)
+					using (System.Net.WebResponse resp = req.GetResponse())
+					using (Stream tempStream = resp.GetResponseStream())
 					{
-						imMap = Image.FromStream(tempStream);
+						if (tempStream != null)
+						{
+							// The image needs its stream to stay open, so read it into memory first
+							MemoryStream memStream = new MemoryStream();
+							byte[] buffer = new byte[4096];
+							int bytesRead;
+							while ((bytesRead = tempStream.Read(buffer, 0, buffer.Length)) > 0)
+							{
+								memStream.Write(buffer, 0, bytesRead);
+							}
+							memStream.Position = 0;
+							imMap = Image.FromStream(memStream);
+						}
 					}
 				}
 
