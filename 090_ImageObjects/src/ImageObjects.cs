@@ -395,6 +395,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects {
                     } catch ( Exception e2 ) {
                     Log.LogErr( "Exception caught in SubsampledImage.AddObjectToOrder, while calling DeleteRow against ImageCollection: {0}", e2.ToString() );
                     }
+                return null;
                 }
             mBO = newImage;
             mLastErr = ConversionErrorType.Success;
