@@ -18,11 +18,12 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			int Cnt = 0;
 			int start = -(int)(r - 0.5);
 			int end = start + width;
+			double c = start + (width - 1) / 2.0;
 			for (int y = start; y < end; y++)
 			{
 				for (int x = start; x < end; x++)
 				{
-					if (((double)(x * x) + (double)(y * y)) < r2)
+					if ((((double)x - c) * ((double)x - c) + ((double)y - c) * ((double)y - c)) < r2)
 					{
 						this.ByteStream[Cnt] = (byte)255;
 					}
