@@ -362,13 +362,18 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, CVT.ICheckConversionCancellation check, out CVT.ConversionErrorType err)
 		{
 			ROX.Source docSource = (ROX.Source)base.ConvertToROXObject(order, relatedObj, sessionData, check, out err);
+			string highFileName = GetOriginalFileName(OriginalFileNameContext.High);
+			if (highFileName == null)
+			{
+				throw new InvalidOperationException("IPRDocumentSource.ConvertToROXObject could not obtain the source file");
+			}
 			if (docSource.Reference != null)
 			{
-				sessionData.Sources[docSource.Reference].Filename = GetOriginalFileName(OriginalFileNameContext.High);
+				sessionData.Sources[docSource.Reference].Filename = highFileName;
 			}
 			else
 			{
-				docSource.Filename = GetOriginalFileName(OriginalFileNameContext.High);
+				docSource.Filename = highFileName;
 			}
 
 			return docSource;

@@ -502,13 +502,18 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 		public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, CVT.ICheckConversionCancellation check, out CVT.ConversionErrorType err)
 		{
 			ROX.Source vidSource = (ROX.Source)base.ConvertToROXObject(order, relatedObj, sessionData, check, out err);
+			string highFileName = GetOriginalFileName(OriginalFileNameContext.High);
+			if (highFileName == null)
+			{
+				throw new InvalidOperationException("IPRVideoSource.ConvertToROXObject could not obtain the source file");
+			}
 			if (vidSource.Reference != null)
 			{
-				sessionData.Sources[vidSource.Reference].Filename = GetOriginalFileName(OriginalFileNameContext.High);
+				sessionData.Sources[vidSource.Reference].Filename = highFileName;
 			}
 			else
 			{
-				vidSource.Filename = GetOriginalFileName(OriginalFileNameContext.High);
+				vidSource.Filename = highFileName;
 			}
 
 			return vidSource;
