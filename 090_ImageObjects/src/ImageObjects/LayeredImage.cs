@@ -250,6 +250,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         ConvertROX.LayeredImage roxLayeredImage = new ConvertROX.LayeredImage();
 
         roxLayeredImage.LayeredScaleableObject = (ConvertROX.LayeredScaleableObject)base.ConvertToROXObject(order, relatedObj, sessionData, check, out err);
+        if (err != ConversionErrorType.ErrNone)
+        {
+          return null;
+        }
         object convertedROXObject = ((IConvertToROXObject)InputImage).ConvertToROXObject(order, relatedObj, sessionData, check, out err);
 
         // All cases in if and else if below must either assign to roxLayeredImage and therefore
