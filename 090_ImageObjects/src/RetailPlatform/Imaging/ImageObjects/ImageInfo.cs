@@ -156,16 +156,16 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             orientation = OrientationMetaDatum.ORIENTATION_UPSIDE_DOWN_MIRRORED;
             break;
           case '5':
-            orientation = OrientationMetaDatum.ORIENTATION_ROTATED_90;
-            break;
-          case '6':
             orientation = OrientationMetaDatum.ORIENTATION_ROTATED_90_MIRRORED;
             break;
+          case '6':
+            orientation = OrientationMetaDatum.ORIENTATION_ROTATED_90;
+            break;
           case '7':
-            orientation = OrientationMetaDatum.ORIENTATION_ROTATED_270;
+            orientation = OrientationMetaDatum.ORIENTATION_ROTATED_270_MIRRORED;
             break;
           case '8':
-            orientation = OrientationMetaDatum.ORIENTATION_ROTATED_270_MIRRORED;
+            orientation = OrientationMetaDatum.ORIENTATION_ROTATED_270;
             break;
           default:
             orientation = OrientationMetaDatum.ORIENTATION_UP;
