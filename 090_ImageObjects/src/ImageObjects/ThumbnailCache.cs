@@ -60,6 +60,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         private bool mRendering;
         private bool mDisposed;
         private bool mAnnounce;
+        private int mShiftCount;
 
         /// <summary>Raised when the cache becomes active.</summary>
         public event EventHandler OnBecomingActive;
@@ -219,6 +220,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             while (true)
             {
                 int index = -1;
+                int shifts = 0;
                 bool goIdle = false;
                 IRenderable renderable = null;
                 List<KeyValuePair<int, Image>> shown = null;
@@ -255,6 +257,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     if (!goIdle && shown == null)
                     {
                         mRendering = true;
+                        shifts = mShiftCount;
                         renderable = mSupplier == null ? null : mSupplier.GetRenderableImage(index);
                     }
                 }
@@ -275,7 +278,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 bool stored = false;
                 lock (mLock)
                 {
-                    if (mCaching && mThread == Thread.CurrentThread && !mImages.ContainsKey(index) && index < Count)
+                    if (mCaching && mThread == Thread.CurrentThread && shifts == mShiftCount && !mImages.ContainsKey(index) && index < Count)
                     {
                         mImages[index] = img;
                         stored = true;
@@ -508,6 +511,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     mImages.Remove(key);
                     mImages[key + 1] = img;
                 }
+                mShiftCount++;
                 Monitor.PulseAll(mLock);
             }
         }
@@ -533,6 +537,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     mImages.Remove(key);
                     mImages[key - 1] = img;
                 }
+                mShiftCount++;
                 Monitor.PulseAll(mLock);
             }
         }
