@@ -135,7 +135,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     }
 
                     IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditRotation rot =
-                        (IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditRotation)xform.Xform;
+                        xform.Xform as IMXDIWCREATIVETEXTCOMPOSEAGGLib.IEKCKioskEditRotation;
                     if (rot != null)
                     {
                         rot.RotationAngle = mRotationAngle;
