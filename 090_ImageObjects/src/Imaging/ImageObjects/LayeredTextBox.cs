@@ -1002,6 +1002,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 layeredTextBoxRoxObj.LayeredMoveableObject =
                     (ROX.LayeredMoveableObject)base.ConvertToROXObject(order, relatedObj,
                     sessionData, check, out err);
+                if (err != ConversionErrorType.Success)
+                {
+                    return null;
+                }
 
                 // Populate remaining properties.
                 layeredTextBoxRoxObj.ComposedWidth = mComposedWidth;
