@@ -208,6 +208,21 @@ namespace Velneto.Tests
             Assert.Equal(0.25, loaded.LeftInInches);
             Assert.Null(loaded.RightInInches);
         }
+
+        // A text box put through the indexer in place of another marks the collection changed, so the new box is saved.
+        [Fact]
+        public void TextBoxReplacedThroughTheIndexerMarksTheCollectionChanged()
+        {
+            TextBoxCollection boxes = new TextBoxCollection();
+            boxes.Add(new TextBoxRP());
+            boxes.Dirty = false;
+            TextBoxRP replacement = new TextBoxRP();
+            replacement.Dirty = false;
+
+            boxes[0] = replacement;
+
+            Assert.True(boxes.Dirty);
+        }
     }
 
     // Imaging over the PM kiosk's shipped system base (issue 13): picture files read through the input source the

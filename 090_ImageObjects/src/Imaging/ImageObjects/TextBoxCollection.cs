@@ -267,6 +267,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             }
             set
             {
+                mDirty = true;
                 TextBoxList[index] = value;
             }
         }
@@ -393,6 +394,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         {
                             roxTextBoxList.Add( roxTb );
                         }
+                    }
+                    else
+                    {
+                        return null;
                     }
                 }
 
