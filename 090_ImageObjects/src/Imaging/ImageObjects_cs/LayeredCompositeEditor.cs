@@ -586,9 +586,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 {
                     list.Sort();
                     string[] splitList = list[list.Count - 1].ToString().Split('_');
-                    if (0 < splitList.Length)
+                    int lastNum;
+                    if (0 < splitList.Length && int.TryParse(splitList[splitList.Length - 1], out lastNum))
                     {
-                        num = Convert.ToInt32(splitList[splitList.Length - 1]) + 1;
+                        num = lastNum + 1;
                     }
                 }
                 layeredObj.Name = layeredObj.Name + "_" + num;
