@@ -833,6 +833,9 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     if (chain == null)
                     {
                         Log.LogErr("While in LayeredComposite.AddObjectToOrder, could not get edit chain");
+                        err = ConversionErrorType.eExtendedErrorInformation;
+                        mLastErr = err;
+                        artifactColl.DeleteRow(newArtifactRow);
                         return null;
                     }
 
@@ -841,6 +844,15 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 catch( System.Exception e )
                 {
                     Log.LogErr("Exception caught in LayeredComposite.AddObjectToOrder, while getting edit chain: {0}", e.ToString());
+                    err = ConversionErrorType.eExtendedErrorInformation;
+                    mLastErr = err;
+                    try
+                    {
+                        artifactColl.DeleteRow(newArtifactRow);
+                    }
+                    catch (Exception)
+                    {
+                    }
                     return null;
                 }
                 finally
@@ -907,10 +919,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                             Log.LogErr("Exception caught in LayeredComposite.AddObjectToOrder when deleting artifact business object after conversion was cancelled: {0}",
                                 e.ToString());
                         }
-
-                        return null;  // return must be after possible BO deletion of
-                        // partially completed work
                     }
+
+                    return null;  // return must be after possible BO deletion of
+                    // partially completed work
                 }
                 else if (mLastInputErrs[i] != ConversionErrorType.eNoError)
                 {
