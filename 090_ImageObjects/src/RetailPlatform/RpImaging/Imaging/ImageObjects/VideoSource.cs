@@ -750,6 +750,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 catch (Exception e)
                 {
                     Log.LogErr("Problem setting up chain for the ImxVideoFrameSource (exc = {0})", e);
+                    if (tempChain != null) tempChain.Release();
+                    if (xformVideoFrameSource != null) xformVideoFrameSource.Release();
                     throw;
                 }
 
@@ -899,6 +901,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             try
             {
                 deserializedSource = MySerializer.Deserialize(serializedSource) as VideoSource;
+                deserializedSource.mOpenHandleLock = new object();
 
                 deserializedSource.LoadFromArchiveItemWithoutDepersisting(archiveItemBO);
                 return deserializedSource;
