@@ -381,22 +381,22 @@ namespace Velneto.PM.Views.ImageEdit
 				if (_colorPanel.Visible)
 					ret = true;
 			}
-			else if (_positionPanel != null)
+			if (_positionPanel != null)
 			{
 				if (_positionPanel.Visible)
 					ret = true;
 			}
-			else if (_fontPanel != null)
+			if (_fontPanel != null)
 			{
 				if (_fontPanel.Visible)
 					ret = true;
 			}
-			else if (_alignmentPanel != null)
+			if (_alignmentPanel != null)
 			{
 				if (_alignmentPanel.Visible)
 					ret = true;
 			}
-			else if (_textOptionsPanel != null)
+			if (_textOptionsPanel != null)
 			{
 				if (_textOptionsPanel.Visible)
 					ret = true;

@@ -348,19 +348,19 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 if (_colorPanel.Visible) {isVisible = true;}
             }
-            else if (_positionPanel != null)
+            if (_positionPanel != null)
             {
                 if (_positionPanel.Visible){ isVisible = true;}
             }
-            else if(_fontPanel != null) 
+            if(_fontPanel != null) 
             {
                 if (_fontPanel.Visible){ isVisible = true;}
             }
-            else if( _alignmentPanel != null)
+            if( _alignmentPanel != null)
             {
                 if (_alignmentPanel.Visible) { isVisible = true; }
             }
-            else if (_textOptionsPanel != null)
+            if (_textOptionsPanel != null)
             {
                 if (_textOptionsPanel.Visible){ isVisible = true;}
             }
