@@ -1155,6 +1155,7 @@ namespace Velneto.PM.Views.ImageEdit
             if (ViewBusy)
                 return;
 
+            LayeredComposite = null;
             MyController.CurrentPage -= 1;
             InitCardPage();
 
@@ -1167,6 +1168,7 @@ namespace Velneto.PM.Views.ImageEdit
             if (ViewBusy)
                 return;
 
+            LayeredComposite = null;
             MyController.CurrentPage += 1;
             InitCardPage();
 

@@ -856,6 +856,7 @@ namespace Velneto.PM.Views.ImageEdit
             if (ViewBusy)
                 return;
 
+            LayeredComposite = null;
             MyController.CurrentPage -= 1;
 
             InitCardPage();
@@ -869,6 +870,7 @@ namespace Velneto.PM.Views.ImageEdit
             if (ViewBusy)
                 return;
 
+            LayeredComposite = null;
             MyController.CurrentPage += 1;
 
             InitCardPage();
