@@ -247,6 +247,7 @@ namespace Velneto.PM.Views.ImageEdit
             base.Location = new Point(bounds.Width - base.Width, 0x51);
             base.setTitle = "EditPanel.EditPage";
             this._clipboardViewers = new ImaViewer[] { this.clipboardImageTopLeft, this.clipboardImageTopRight, this.clipboardImageBottomLeft };
+            this._clipboardBackgrounds = new ImageBox[] { this.clipboardImageTopLeftBackground, this.clipboardImageTopRightBackground, this.clipboardImageBottomLeftBackground };
         }
 
         public FormEditPagePanel2(IEditPagePanel controller, IEditPagePanel2 controller2, Dictionary<string, string> clipboardImages)
@@ -320,6 +321,7 @@ namespace Velneto.PM.Views.ImageEdit
             this.CreateButtonLists();
             base.setTitle = "EditPanel.EditPage";
             this._clipboardViewers = new ImaViewer[] { this.clipboardImageTopLeft, this.clipboardImageTopRight, this.clipboardImageBottomLeft };
+            this._clipboardBackgrounds = new ImageBox[] { this.clipboardImageTopLeftBackground, this.clipboardImageTopRightBackground, this.clipboardImageBottomLeftBackground };
         }
 
         protected override void Dispose(bool disposing)
