@@ -381,6 +381,17 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                     // wait for it to be removed, Cleanup, and return null/null
                     while (System.IO.File.Exists(tempfile))
                     {
+                        try
+                        {
+                            // A temp file that nobody holds open is left over from an earlier run
+                            System.IO.File.Delete(tempfile);
+                        }
+                        catch (System.IO.IOException)
+                        {
+                        }
+                        catch (UnauthorizedAccessException)
+                        {
+                        }
                         Thread.CurrentThread.Join(5);
                     }
                     if (fs != null)
