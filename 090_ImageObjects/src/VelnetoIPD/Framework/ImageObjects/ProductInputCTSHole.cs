@@ -75,6 +75,11 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             {               
                 mbWritableTextHole = isWritableTextHole;
             }
+            else
+            {
+                mImageWithBorderNonNormalizedRoi = new Roi(inputNonNormalizedRoi);
+                mImageWithShadowNonNormalizedRoi = new Roi(inputNonNormalizedRoi);
+            }
         }
 
         public override bool Captionable
@@ -172,10 +177,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                             mImageWithBorderNonNormalizedRoi.YLoc += yOffset;
                             mImageWithBorderNonNormalizedRoi.Width -= wDiff;
                             mImageWithBorderNonNormalizedRoi.Height -= hDiff;
-                            mImageWithShadowNonNormalizedRoi.XLoc += xOffset;
-                            mImageWithShadowNonNormalizedRoi.YLoc += yOffset;
-                            mImageWithShadowNonNormalizedRoi.Width -= wDiff;
-                            mImageWithShadowNonNormalizedRoi.Height -= hDiff;
+                            if (!ReferenceEquals(mImageWithShadowNonNormalizedRoi, mImageWithBorderNonNormalizedRoi))
+                            {
+                                mImageWithShadowNonNormalizedRoi.XLoc += xOffset;
+                                mImageWithShadowNonNormalizedRoi.YLoc += yOffset;
+                                mImageWithShadowNonNormalizedRoi.Width -= wDiff;
+                                mImageWithShadowNonNormalizedRoi.Height -= hDiff;
+                            }
                         }
                     }
                 }
