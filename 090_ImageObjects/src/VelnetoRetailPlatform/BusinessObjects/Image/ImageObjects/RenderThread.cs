@@ -60,11 +60,14 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
       mRenderThread.SetApartmentState(ApartmentState.STA);
       mRenderThread.IsBackground = true;
       mRenderThread.Priority = ThreadPriority.BelowNormal;
-      mRenderThread.Start(this);
-
       if (staticInstance && HostTransformsOnStaticRenderThread)
       {
         mTransformHostThreadPing = new AutoResetEvent(false);
+      }
+      mRenderThread.Start(this);
+
+      if (mTransformHostThreadPing != null)
+      {
         TransformHostThread.RegisterRenderThread(mRenderThread, mTransformHostThreadPing);
       }
     }
