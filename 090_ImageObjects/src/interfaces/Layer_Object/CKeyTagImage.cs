@@ -163,6 +163,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 				newTagValue &= bitmask;
 				bitmask = ~bitmask;
 
+				// the tag is held in the last byte of each pixel (the alpha byte for 32bpp)
+				int bytesPerPixel = Image.GetPixelFormatSize(srcData.PixelFormat) / 8;
+				int tagOffset = bytesPerPixel - 1;
+
 				if (bSubjectOnly)
 				{
 					// don't to anything with background approved masks
@@ -176,13 +180,13 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 								if (maskData[maskIndex++] == 0)
 									continue;
 							}
-							int tagValue = srcRow[y * srcData.Stride + x];
+							int tagValue = srcRow[y * srcData.Stride + x * bytesPerPixel + tagOffset];
 							if ((tagValue & (TagBg | TagDetail)) != TagBg)
 							{
 								tagValue &= bitmask;
 								tagValue |= newTagValue;
 
-								srcRow[y * srcData.Stride + x] = (byte) tagValue;
+								srcRow[y * srcData.Stride + x * bytesPerPixel + tagOffset] = (byte) tagValue;
 							}
 						}
 					}
@@ -199,11 +203,11 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 								if (maskData[maskIndex++] == 0)
 									continue;
 							}
-							int tagValue = srcRow[y * srcData.Stride + x];
+							int tagValue = srcRow[y * srcData.Stride + x * bytesPerPixel + tagOffset];
 							tagValue &= bitmask;
 							tagValue |= newTagValue;
 
-							srcRow[y * srcData.Stride + x] = (byte) tagValue;
+							srcRow[y * srcData.Stride + x * bytesPerPixel + tagOffset] = (byte) tagValue;
 						}
 					}
 
