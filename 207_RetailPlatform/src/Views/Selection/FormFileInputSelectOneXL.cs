@@ -1066,7 +1066,7 @@ namespace Velneto.PM.Views.Selection
 			cell.Picture = img;
 			cell.PictureVisible = true;
             cell.Selectable = (img != null);
-			if (MyController2.IsVideoSource(cell.CellIndex))
+			if (MyController2 != null && MyController2.IsVideoSource(cell.CellIndex))
 			{
 				cell.VideoTime = MyController2.VideoTime(cell.CellIndex);
 			}
