@@ -297,6 +297,8 @@ namespace Velneto.PM.Views.Selection
             _currentPage = newPageNumber;
             ThumbnailCache.SetPageSize(_thumbsPerPage, CacheFuturePagesCount, CachePastPagesCount, newPageNumber);
 
+            ThumbnailCache.OnImageReady -= new ThumbnailCache.ImageReadyHandler(ThumbnailCache_OnImageReady);
+            ThumbnailCache.OnImageReady += new ThumbnailCache.ImageReadyHandler(ThumbnailCache_OnImageReady);
             ThumbnailCache.StartCaching();
     
         }
