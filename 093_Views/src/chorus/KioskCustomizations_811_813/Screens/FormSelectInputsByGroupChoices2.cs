@@ -1506,7 +1506,7 @@ namespace Velneto.PM.Views.Selection
             }
             // non-tab buttons
             if(IPRController.IsGroupByAllAllowed) {
-                for(i = 0; i < _groupButtons.Length && _groupTabs[i].Visible; i++) {
+                for(i = 0; i < _groupButtons.Length && i < _groupTabs.Length && _groupTabs[i].Visible; i++) {
                     // no code needed here
                 }
                 // set up all-images group in last empty 3rd row button
