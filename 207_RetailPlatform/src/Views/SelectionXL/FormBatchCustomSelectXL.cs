@@ -1195,7 +1195,8 @@ namespace Velneto.PM.Views.Selection
             moreSizesBtn.Visible = enlargementsEnabled;
             if (enlargementsEnabled)
             {
-                MessageTextKey = _messageTextKey;
+                if (_messageTextKey != null)
+                    MessageTextKey = _messageTextKey;
                 ScreenTitleTextKey = _titleTextKey;
                 string favorite = MyController.FavoriteSize1;
                 if (favorite != null)
@@ -1218,7 +1219,8 @@ namespace Velneto.PM.Views.Selection
             }
             else
             {
-                MessageTextKey = _noEnlargementsTextKey;
+                if (_noEnlargementsTextKey != null)
+                    MessageTextKey = _noEnlargementsTextKey;
                 ScreenTitleTextKey = _noEnlargementsTitleKey;
                 favorite1Btn.Hide();
                 favorite2Btn.Hide();
@@ -1611,7 +1613,7 @@ namespace Velneto.PM.Views.Selection
 
         private void UpdateQuantityControl()
         {
-            if (_curQuantity >= MyController.MaximumPrintCount)
+            if (MyController.MaximumPrintCount != -1 && _curQuantity >= MyController.MaximumPrintCount)
                 quantityUpBtn.Enabled = false;
             else
                 quantityUpBtn.Enabled = true;

@@ -1246,7 +1246,10 @@ namespace Velneto.PM.Views.Selection
 			//Show or hide favorite buttons.
 			if (needEnlargementSection)
 			{
-				MessageTextKey = _messageTextKey;
+				if (_messageTextKey != null)
+				{
+					MessageTextKey = _messageTextKey;
+				}
 				
 				string favSize = MyController.FavoriteSize1;
 				if (favSize != null)
@@ -1276,7 +1279,10 @@ namespace Velneto.PM.Views.Selection
 			}
 			else
 			{
-				MessageTextKey = _noEnlargementsTextKey;
+				if (_noEnlargementsTextKey != null)
+				{
+					MessageTextKey = _noEnlargementsTextKey;
+				}
 				favorite1Btn.Hide();
 				favorite1Lbl.Hide();
 				favorite2Btn.Hide();
@@ -1849,7 +1855,7 @@ namespace Velneto.PM.Views.Selection
 
 		private void UpdateQuantityControl()
 		{
-			if (_curQuantity >= MyController.MaximumPrintCount)
+			if (MyController.MaximumPrintCount != -1 && _curQuantity >= MyController.MaximumPrintCount)
 			{
 				quantityUpBtn.Enabled = false;
 			}
