@@ -467,7 +467,7 @@ namespace Velneto.RetailPlatform.DestinationSupport
 		{
 			dest = null;
 			StringCollection matchingDestinations;
-			if(GetDestinationsOfType(_photoGiftHT, out matchingDestinations))
+			if(DestinationEnabled(_photoGiftHT, null, out matchingDestinations))
 			{
 				dest = new string[matchingDestinations.Count];
 				matchingDestinations.CopyTo(dest, 0);
