@@ -87,6 +87,7 @@ namespace Velneto.PM.SaveLoadSettings
                 catch (Exception ex)
                 {
                     _log.LogErr("ImportConfig: {0}",ex.ToString());
+                    throw;
                 }
 
             }
