@@ -21,7 +21,7 @@ namespace Velneto.PM.SaveLoadSettings
             }
             catch (Exception)
             {
-
+                throw;
             }
             return errorDoc;
         }
