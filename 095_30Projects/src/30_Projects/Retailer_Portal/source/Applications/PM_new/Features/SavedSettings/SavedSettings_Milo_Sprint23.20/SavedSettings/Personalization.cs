@@ -29,7 +29,7 @@ namespace Velneto.PM.SaveLoadSettings
         {
             XmlDocument errorFile = null;
             // call base to import the CfgImportExport file
-            base.ImportConfig(filename, setting);
+            errorFile = base.ImportConfig(filename, setting);
 
             // Update all of our content so that it matches the resolution of the current printertype
             // ONLY LOCAL CONTENT wil be updated
