@@ -34,7 +34,7 @@ namespace Velneto.PM.SaveLoadSettings
         {
             XmlDocument rtnDoc = null;
 
-            base.ImportConfig(filename, setting);
+            rtnDoc = base.ImportConfig(filename, setting);
 
             try
             {
