@@ -46,7 +46,20 @@ namespace Velneto.PM.SaveLoadSettings
 
             int preImportSlot = (int)MultiheadHelper.SlotNumber;
 
-            XmlDocument rtnDoc = base.ImportConfig(filename, setting);
+            XmlDocument rtnDoc;
+            try
+            {
+                rtnDoc = base.ImportConfig(filename, setting);
+            }
+            finally
+            {
+                if (slotNode != null)
+                {
+                    //put the SlotNumber node back so the source file keeps its saved slot
+                    theXml.DocumentElement.AppendChild(slotNode);
+                    theXml.Save(filename);
+                }
+            }
 
             MultiHeadSettingHelper.Instance.Reload(); //Make sure copies of routing table have been reedited.
 
