@@ -177,6 +177,13 @@ namespace Velneto.PM.SaveLoadSettings
         catch (Exception e)
         {
           _log.LogErr("ImportConfig exception: {0}", e.ToString());
+          XmlDocument errDoc = new XmlDocument();
+          XmlNode cfgErrorFile = errDoc.CreateElement("NetworkImportExport-ErrorFile");
+          errDoc.AppendChild(cfgErrorFile);
+          XmlNode errorStr = errDoc.CreateElement("Warning");
+          errorStr.InnerText = "Could not Import Settings Name " + setting.Name + ".xml";
+          errDoc.DocumentElement.AppendChild(errorStr);
+          return errDoc;
         }
       }
       return null;
