@@ -160,12 +160,19 @@ namespace Velneto.RetailPlatform.SoftwareManifest
         }
 
         /// <summary>
-        /// Returns the base object hash code.
+        /// Returns a hash code built from the member values compared by Equals.
         /// </summary>
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = Category.GetHashCode();
+                hash = hash * 31 + InstallMechanism.GetHashCode();
+                hash = hash * 31 + (InstallMediaName == null ? 0 : StringComparer.CurrentCultureIgnoreCase.GetHashCode(InstallMediaName));
+                hash = hash * 31 + RetainOnUpgrade.GetHashCode();
+                return hash;
+            }
         }
 
         /// <summary>
