@@ -64,7 +64,7 @@ namespace Velneto.RetailPlatform.SoftwareManifest
                 return result;
             if (a.Version != null && b.Version != null && a.VersionType == b.VersionType)
                 result = ((IComparable)a.Version).CompareTo(b.Version);
-            else if (a.Version != null || b.Version != null)
+            else if ((a.Version == null) != (b.Version == null))
                 result = (a.Version == null) ? -1 : 1;
             if (result != 0)
                 return result;
