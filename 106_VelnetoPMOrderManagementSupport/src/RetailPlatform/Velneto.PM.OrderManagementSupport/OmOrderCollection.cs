@@ -169,16 +169,16 @@ namespace Velneto.PM.OrderManagementSupport
 
 			ArrayList tmp = new ArrayList();
 
-			try
+			for ( int i=0; i<orderIdxs.Count; i++ )
 			{
-				for ( int i=0; i<orderIdxs.Count; i++ )
+				try
 				{
 					tmp.Add(this[(int)orderIdxs[i]].OrderID);
 				}
-			}
-			catch ( Exception ex )
-			{
-				GetLoggingHelper.LogErr("CancelOrders ERROR: {0}, continuing...", ex.ToString());
+				catch ( Exception ex )
+				{
+					GetLoggingHelper.LogErr("CancelOrders ERROR: {0}, continuing...", ex.ToString());
+				}
 			}
 
 			for ( int i=0; i<tmp.Count; i++ )
@@ -962,7 +962,7 @@ namespace Velneto.PM.OrderManagementSupport
 				try
 				{
 					int idx = (int)orderIdxs[i];
-					orderId = this[idx].OrderID;
+					orderId = assumeIds ? idx : this[idx].OrderID;
 				}
 				catch ( Exception ex )
 				{
@@ -1042,11 +1042,11 @@ namespace Velneto.PM.OrderManagementSupport
 		/// 
 		private void SortByOrderNumber( bool bAscending )
 		{
+			Array list = Array.CreateInstance(typeof(OmOrderInfo), Count);
+			InnerList.CopyTo( list );		// Copy the inner list into an array
+
 			try
 			{
-				Array list = Array.CreateInstance(typeof(OmOrderInfo), Count);
-				InnerList.CopyTo( list );		// Copy the inner list into an array
-
 				Clear();				// Clear out our inner list
 
 				// Sort
@@ -1087,6 +1087,11 @@ namespace Velneto.PM.OrderManagementSupport
 			catch ( Exception ex )
 			{
 				GetLoggingHelper.LogErr("SortByOrderNumber: An error occurred while sorting the order collection by Order Number. {0}", ex.ToString());
+				Clear();
+				foreach ( OmOrderInfo o in list )
+				{
+					Add( o );
+				}
 			}
 		}
 
