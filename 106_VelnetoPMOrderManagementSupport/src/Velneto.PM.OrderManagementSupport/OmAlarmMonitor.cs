@@ -219,7 +219,10 @@ namespace Velneto.PM.OrderManagementSupport
         private static bool IsErrorAlarm(IEpxAlarm alarm)
         {
             object alarmClass = alarm.get_value("alarmclass");
-            return alarmClass == null || alarmClass.Equals(tagAlarmClass.kOperatorAlarmClass) || alarmClass.Equals(tagAlarmClass.kServiceAlarmClass);
+            if (alarmClass == null)
+                return true;
+            int cls = Convert.ToInt32(alarmClass);
+            return cls == (int)tagAlarmClass.kOperatorAlarmClass || cls == (int)tagAlarmClass.kServiceAlarmClass;
         }
 
         private static string BagString(IEpxAlarm alarm, string bag)
