@@ -48,7 +48,8 @@ namespace Velneto.PM.OrderManagementSupport
             // class initialization code
             _orderID = orderID;
             _orderIDndx = 0;
-            _orderIdxs = null;
+            _orderIdxs = new ArrayList();
+            _orderIdxs.Add(orderID);
             _log = new LoggingHelper("OmCompletedOrderReceiptPrinter");
             _log.LogInfo("Constructor");
 
