@@ -36,6 +36,7 @@ namespace Velneto.PM.OrderManagementSupport
 		private readonly LoggingHelper _log = new LoggingHelper("OmOrderMonitor");
 		private Timer _timer;
 		private bool _loadCompletedOrdersOnDemand = true;
+		private bool _cachedCompletedOrdersLoaded;
 
 		public static OmOrderMonitor Instance
 		{
@@ -142,8 +143,9 @@ namespace Velneto.PM.OrderManagementSupport
 		{
 			lock (_lock)
 			{
-				if (_completedOrders.Count > 0)
+				if (_cachedCompletedOrdersLoaded)
 					return;
+				_completedOrders.Clear();
 				ArrayList appsToIgnore = new ArrayList();
 				string apps = OrderManagementSettings.AppsToIgnore;
 				if (!string.IsNullOrEmpty(apps))
@@ -156,6 +158,7 @@ namespace Velneto.PM.OrderManagementSupport
 				}
 				int loaded = _completedOrders.LoadOrders(OrderStatus.COMPLETE, Math.Max(1, OrderManagementSettings.CurrentKeepDoneOrders),
 					"completionTime", OrderManagementSettings.MaxCacheDoneOrderThumbs, appsToIgnore);
+				_cachedCompletedOrdersLoaded = true;
 				_log.LogInfo("LoadCachedCompletedOrders: {0} order(s)", loaded);
 			}
 		}
@@ -168,6 +171,7 @@ namespace Velneto.PM.OrderManagementSupport
 			lock (_lock)
 			{
 				_completedOrders.Clear();
+				_cachedCompletedOrdersLoaded = false;
 			}
 		}
 
