@@ -141,6 +141,7 @@ namespace Velneto.PM.OrderManagementSupport
         // request and status handed over to the order history thread
         private string OmOrderHistoryRequestID;
         private string OmOrderHistoryStatus;
+        private readonly object m_orderHistoryLock = new object();
 
 
         // The following values belong in the resource file.  They are not by mistake
@@ -568,13 +569,16 @@ namespace Velneto.PM.OrderManagementSupport
 
         private void removeJob(string jobid)
         {
-            if (m_jobsInCreationOrder.Contains(jobid))
-                m_jobsInCreationOrder.Remove(jobid);
-
-            OmUploadQueueEntry entry = getUploadQueueEntry(jobid);
-            if (entry != null)
+            lock (m_jobsInCreationOrder)
             {
-                m_jobs.Remove(jobid);
+                if (m_jobsInCreationOrder.Contains(jobid))
+                    m_jobsInCreationOrder.Remove(jobid);
+
+                OmUploadQueueEntry entry = getUploadQueueEntry(jobid);
+                if (entry != null)
+                {
+                    m_jobs.Remove(jobid);
+                }
             }
         }
 
@@ -829,10 +833,15 @@ namespace Velneto.PM.OrderManagementSupport
         {
             try
             {
-                OmOrderHistoryRequestID = request;
-                OmOrderHistoryStatus = status;
-
-                Thread oOHLog = new Thread(logOrderHistory);
+                Thread oOHLog = new Thread(() =>
+                {
+                    lock (m_orderHistoryLock)
+                    {
+                        OmOrderHistoryRequestID = request;
+                        OmOrderHistoryStatus = status;
+                        logOrderHistory();
+                    }
+                });
                 oOHLog.Name = "OmOrderHistoryThread";
                 oOHLog.ApartmentState = ApartmentState.STA;
                 oOHLog.IsBackground = true;
