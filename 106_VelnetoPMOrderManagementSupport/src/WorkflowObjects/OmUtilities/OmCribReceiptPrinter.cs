@@ -130,7 +130,7 @@ namespace Velneto.PM.OrderManagementSupport
 
                     receiptAdditionalInfo.Add("pricing-calculator", originalReceiptPricingCalculator);
 
-                    // Get the total amount and subtract the amount from the custom prefixes.  
+                    // Get the total amount, which already excludes the custom prefixes.
                     // If the result is greater than zero, then create the receipt with the
                     // new pricing calculator.
                     String dummy1 = "";
@@ -151,7 +151,7 @@ namespace Velneto.PM.OrderManagementSupport
                         out dummy6,
                         out productTotal);
 
-                    if ((productTotal - splitPrefixTotal) > 0)
+                    if (productTotal > 0)
                     {
                         result = MyReceiptPrinter.CreateReceipt(receiptAdditionalInfo);
                         if (result)
