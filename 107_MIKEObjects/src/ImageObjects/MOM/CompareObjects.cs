@@ -76,7 +76,7 @@ namespace Velneto.PM.MIKEObjects
 
 						}
 					}
-					if (bSource != null)
+					if (aSource != null && bSource != null)
 					{
 						aSource.GetStringInfo(SourceInfoEnum.OriginalFilename, ref aName);
 						bSource.GetStringInfo(SourceInfoEnum.OriginalFilename, ref bName);
@@ -95,7 +95,7 @@ namespace Velneto.PM.MIKEObjects
 				default:
 					return (0);
 			}
-			if (bSource != null)
+			if (aSource != null && bSource != null)
 			{
 				//compare this image with the image in the product
 				DateTime aDate = DateTime.Now;
@@ -119,8 +119,8 @@ namespace Velneto.PM.MIKEObjects
 			switch (type)
 			{
 				case TypeOfNameSort.Basic:
-					aNameFinal = aNameParts[aNameParts.Length - 1][0] + "";
-					bNameFinal = bNameParts[bNameParts.Length - 1][0] + "";
+					aNameFinal = aNameParts[aNameParts.Length - 1].PadRight(1)[0] + "";
+					bNameFinal = bNameParts[bNameParts.Length - 1].PadRight(1)[0] + "";
 					break;
 				case TypeOfNameSort.Event:
 					aNameFinal = aNameParts[aNameParts.Length - 1][0] + "";
