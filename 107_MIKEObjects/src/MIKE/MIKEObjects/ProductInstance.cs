@@ -406,7 +406,8 @@ namespace Velneto.PM.MIKEObjects
         {
             get 
             {
-                if (ResolutionWarningAuditStatus == ResolutionWarningAuditStatus.NotYetAudited)
+                if ((ResolutionWarningAuditStatus == ResolutionWarningAuditStatus.NotYetAudited) ||
+                    (ResolutionWarningAuditStatus == ResolutionWarningAuditStatus.NeedsAudit))
                 {
                     PerformResolutionAudit();
                 }
@@ -1791,7 +1792,7 @@ namespace Velneto.PM.MIKEObjects
                 int productIndex = -1;
                 if (_orderSequenceMgr != null)
                 {
-                    _orderSequenceMgr.CartIndexForInstance(this);
+                    productIndex = _orderSequenceMgr.CartIndexForInstance(this);
                 }
 
                 if (productIndex < 0)
