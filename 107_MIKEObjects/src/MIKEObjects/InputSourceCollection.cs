@@ -339,7 +339,7 @@ namespace Velneto.PM.MIKEObjects
 				retVal = true;
 			else if( ( _inputSourceFilter & InputSourceFilter.GenericSource ) > 0 && source is IGenericFileSource )
 				retVal = true;
-			else if( ( _inputSourceFilter & InputSourceFilter.UnknownSource ) > 0 && source.OriginalFileName.EndsWith( ".dgl" ) )
+			else if( ( _inputSourceFilter & InputSourceFilter.UnknownSource ) > 0 && source != null && source.OriginalFileName != null && source.OriginalFileName.EndsWith( ".dgl" ) )
 				retVal = true;
 
 			return( retVal );

@@ -636,7 +636,7 @@ namespace Velneto.PM.MIKEObjects
             }
             else if (0 != (((int)filter) & (int)InputSourceFilter.GenericRecipe)) // weak check but desktop specific...
             {
-                if (source.OriginalFileName.EndsWith(".dgl")) retVal = true;
+                if (source != null && source.OriginalFileName != null && source.OriginalFileName.EndsWith(".dgl")) retVal = true;
             }
 
             return retVal;
