@@ -525,11 +525,11 @@ namespace Velneto.PM.MIKEObjects
         }
 
         private void DoCreateSubsampledMovieInputs() {
+            int numberOfInputsToProcess = 0;
+            int numberOfInputsProcessed = 0;
             try {
                 // count all the movie inputs that need to be subsampled
                 // also, determine if there are errors encountered along the way - if there are no inputs to sub-sample, then there can be no errors
-                int numberOfInputsToProcess = 0;
-                int numberOfInputsProcessed = 0;
                 for (int i = 0; i < _movieInputs.Count; i++)
                 {
                     CustomMovieInput movieInput = (CustomMovieInput)_movieInputs[i];
@@ -574,8 +574,11 @@ namespace Velneto.PM.MIKEObjects
             catch (ThreadAbortException) {
                 System.Threading.Thread.ResetAbort();
             }
-            catch (Exception) {
-                // eat this exception
+            catch (Exception subsampleEx) {
+                // log this exception and report completion with errors
+                EventLogger.LogErr("DoCreateSubsampledMovieInputs - exception creating sub-sampled movie inputs, exception = " + subsampleEx.ToString());
+                SendCreateSubsampledMovieInputsEvent(CreateSubsampledMovieInputsEventArgs.CreateSubsampledMovieInputsEventType.SubsamplingComplete, numberOfInputsToProcess, numberOfInputsProcessed, null,
+                    CreateSubsampledMovieInputsEventArgs.CreateSubsampledMovieInputsCompletionStatus.CompletedWithErrors);
             }
             finally
             {
