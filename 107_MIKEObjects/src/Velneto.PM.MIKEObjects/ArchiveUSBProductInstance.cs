@@ -887,6 +887,8 @@ namespace Velneto.PM.MIKEObjects
             }
             set
             {
+                base.PriceOverride = value;
+                _dummyProduct.PriceOverride = value;
                 for (int i = 0; i < _productInfoObjects.Count; i++)
                 {
                     ((IProductInfo)_productInfoObjects[i]).PriceOverride = value;

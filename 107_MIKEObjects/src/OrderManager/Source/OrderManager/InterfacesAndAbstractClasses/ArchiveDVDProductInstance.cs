@@ -665,7 +665,7 @@ namespace Velneto.PM.MIKEObjects
             // if there is indexPrint product, then we allow the index print to be
             // selectable.
             if (value && 
-                0 >= this.DVDIndexPrintsProductID.Length)
+                (null == this.DVDIndexPrintsProductID || 0 >= this.DVDIndexPrintsProductID.Length))
             {
               this.EventLogger.LogDebug("IndexPrintsForDVDProductEnabled - cannot create index prints, no product ID to use for the index print products!");
               return;
@@ -1080,6 +1080,8 @@ namespace Velneto.PM.MIKEObjects
           ////Set the Price on all the product info objects
           set
           {
+            base.PriceOverride = value;
+            this._dummyProduct.PriceOverride = value;
             for (int idx = 0; idx < this._productInfoObjects.Count; ++idx)
             {
               ((IProductInfo)this._productInfoObjects[idx]).PriceOverride = value;
