@@ -623,6 +623,7 @@ namespace Velneto.PM.MIKEObjects
 
             try
             {
+                Collage newCollage = (Collage)newCollageObjToUse;
                 RemoveItemsInCurrentCollage();  // get rid of the stuff in the current collage, it will be replaced.
 
                 List<IProductCompoundInput> inputs = newCollageObjToUse.AllInputs;
@@ -667,11 +668,12 @@ namespace Velneto.PM.MIKEObjects
                     }
                 }
 
-                _collage = (Collage)newCollageObjToUse;
+                _collage = newCollage;
             }
             catch (Exception ex)
             {
                 EventLogger.LogErr("ReplaceCollageObject: exception during processing, exception = {0}", ex);
+                throw;
             }
         }
 
