@@ -239,6 +239,7 @@ namespace Velneto.PM.MIKEObjects
 					{
 						allFromList = false;
 					}
+				}
 
 					if (foundInput)
 					{
@@ -260,7 +261,6 @@ namespace Velneto.PM.MIKEObjects
 								list.Add(instance);
 						}
 					}
-				}
 			}
 
 			return (IProductInstance[])list.ToArray(typeof(IProductInstance));
@@ -367,6 +367,7 @@ namespace Velneto.PM.MIKEObjects
                         if (((IProductInstance)_productInstanceCollection[index]).Quantity > 0)
                         {
                             nextCartIndex = ((IProductInstance)_productInstanceCollection[index]).IndexOfProductInCart;
+                            break;
                         }
                     }
                 }
