@@ -143,7 +143,7 @@ namespace Velneto.PM.MIKEObjects
                 string countryCodeSetting = Cfg.GetString(DEVICE_CLIENT_INFO, COUNTRY_CODE, "ALL");
                 if (!String.IsNullOrEmpty(countryCodeSetting))
                 {
-                    countryCode = "ALL";
+                    countryCode = countryCodeSetting;
                 }
 
                 return (countryCode);
