@@ -216,7 +216,8 @@ namespace Velneto.PM.MIKEObjects
                     }
                 }
 
-                for (int i = 0; i < usbIndexesToDelete.Count; i++)
+                usbIndexesToDelete.Sort();
+                for (int i = usbIndexesToDelete.Count - 1; i >= 0; i--)
                 {
                     DeleteUSB(usbIndexesToDelete[i]);
                 }
@@ -227,6 +228,8 @@ namespace Velneto.PM.MIKEObjects
             }
 
             _productInfoObjects.Clear();
+            _bytesUsedForThisUSB.Clear();
+            _bytesAvailableForRenders.Clear();
             _itemToUSBMap.Clear();
             _productItemIDs.Clear();
             _totalBytesForFilesOnUSB = 0;
@@ -539,7 +542,7 @@ namespace Velneto.PM.MIKEObjects
                 int cartIndex = -1;
 
                 if (_orderSequenceMgr != null)
-                    _orderSequenceMgr.CartIndexForInstance(this);
+                    cartIndex = _orderSequenceMgr.CartIndexForInstance(this);
 
                 if (cartIndex < 0)
                 {
