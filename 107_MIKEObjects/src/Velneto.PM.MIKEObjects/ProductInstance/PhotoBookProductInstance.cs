@@ -873,7 +873,16 @@ namespace Velneto.PM.MIKEObjects
 
 		public override void RemoveProductItemFromPage(int pageIndex, IProductItem pi)
 		{
-			RemoveProductItemFromPage(pageIndex, 0, true);
+			IPhotoBookPage page = pb.GetPage(pageIndex);
+			string sUniqueID = GetUniqueIDForUserInput((ProductEdits)pi.ItemDataSupplier);
+			for (int i = 0; i < page.Holes.Count; i++)
+			{
+				if (page.Holes[i].Input != null && GetUniqueIDForUserInput(page.Holes[i].Input).Equals(sUniqueID))
+				{
+					RemoveProductItemFromPage(pageIndex, i, true);
+					return;
+				}
+			}
 		}
 
 		public override void RemoveProductItemFromPage(int pageIndex, int inputIndex, bool bLeaveHole)
@@ -914,7 +923,7 @@ namespace Velneto.PM.MIKEObjects
 				{
 					for (int j = pimList.Count - 1; j >= 0; j--)
 					{
-						if (pimList[j].MapProductIdentifier.ItemID == itemId)
+						if (pimList[j].MapProductIdentifier.ItemID == itemId && pimList[j].MapUniqueID.Equals(GetUniqueIDForUserInput(page.Holes[index].Input)))
 						{
 							pimList.RemoveAt(j);
 							pb.RemoveInputFromPage(page.Holes[index].Input, _currentPageIndex);
@@ -1222,7 +1231,7 @@ namespace Velneto.PM.MIKEObjects
 
                 if (_orderSequenceMgr != null)
                 {
-                    _orderSequenceMgr.CartIndexForInstance(this);
+                    pos = _orderSequenceMgr.CartIndexForInstance(this);
                 }
 
                 if (pos < 0)
@@ -1305,6 +1314,7 @@ namespace Velneto.PM.MIKEObjects
 				{
 					userSuppliedTextBox.Add(page.GetUserSuppliedTextBox(textNode));
 				}
+				bRetVal = true;
 			}
 			catch (Exception err) {
 				bRetVal = false;

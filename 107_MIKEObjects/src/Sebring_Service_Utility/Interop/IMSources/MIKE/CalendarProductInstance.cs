@@ -539,13 +539,16 @@ namespace Velneto.PM.MIKEObjects
             {
                 IShoppingCart5 cart = (IShoppingCart5)_session.GetBusinessObject("shopping-cart");
 
+                int pos = -1;
                 if (_orderSequenceMgr != null)
                 {
-                    _orderSequenceMgr.CartIndexForInstance(this);
+                    pos = _orderSequenceMgr.CartIndexForInstance(this);
                 }
 
-                if (Calendar != null)
+                if (Calendar != null && pos < 0)
                     cart.AddItem(Calendar);
+                else if (Calendar != null)
+                    cart.InsertItemBefore(pos, Calendar);
             }
             catch (Exception ex)
             {
