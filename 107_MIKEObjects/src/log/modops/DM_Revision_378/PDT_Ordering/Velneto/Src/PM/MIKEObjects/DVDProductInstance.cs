@@ -315,7 +315,7 @@ namespace Velneto.PM.MIKEObjects
                         _ipProductInfoObject = CreateProductInfo(DVDIndexPrintsProductID, DVDIndexPrintsProductDestination, Quantity, _ipProductModifierCollection);
                         // if this product is supposed to be in the shopping cart (i.e., it has a quantity >= 1)
                         // move it into the cart
-                        if (Quantity > 0)
+                        if (Quantity > 0 && InputToDVDProductExists())
                             AddProductToCart(_ipProductInfoObject);
                     }
 
