@@ -389,7 +389,7 @@ namespace Velneto.PM.MIKEObjects
 						// Order sequence mgr keeps track of where the associated order product (mike product instance) resides in the shopping sart
 						// and assigns a sequence code that allows us to locate it for resequencing
 						//
-						_orderSequenceMgr.CartIndexForInstance(this);
+						beforeIndex = _orderSequenceMgr.CartIndexForInstance(this);
 					}
 
 					if (beforeIndex < 0)
