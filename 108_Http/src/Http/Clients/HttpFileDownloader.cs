@@ -23,6 +23,7 @@ namespace Velneto.RetailPlatform.Http
         private List<RemoteFileItem> _downloaded = new List<RemoteFileItem>();
         private bool _isCanceled; // *signal* to canel download queue
         private ManualResetEventSlim _waitForCancel = new ManualResetEventSlim(false); // used to wait for all download threads to update their status
+        private readonly List<WebClient> _activeClients = new List<WebClient>(); // clients with a transfer in progress
         protected virtual void LogMessage(int severity, string message, params object[] args)
         {
             if (Logger == null) return;
@@ -136,6 +137,10 @@ namespace Velneto.RetailPlatform.Http
             LogMessage(3, "HttpFileDownloader.Abort - enter.");
 
             _isCanceled = true; // *signal* cancel state
+            lock (_pending)
+            {
+                foreach (var client in _activeClients.ToList()) client.CancelAsync();
+            }
             while (0 < _activeDownloadThreadCount) // *wait* for all threads to stop
             {
                 LogMessage(3, "HttpFileDownloader.Abort - waiting for all downloads to stop. active:{0}", _activeDownloadThreadCount);
@@ -242,17 +247,22 @@ namespace Velneto.RetailPlatform.Http
 
         protected virtual void Download(RemoteFileItem item)
         {
-            if (_isCanceled) { _activeDownloadThreadCount--; LogMessage(3, "HttpFileDownloader.Download - enter abort. active:{0}", _activeDownloadThreadCount); _waitForCancel.Set(); return; }
+            if (_isCanceled) { lock (_pending) { _activeDownloadThreadCount--; } LogMessage(3, "HttpFileDownloader.Download - enter abort. active:{0}", _activeDownloadThreadCount); _waitForCancel.Set(); return; }
 
             LogMessage(3, "HttpFileDownloader.Download - item:{0}", item.QueuePosition);
 
             var wc = new WebClient();
+            lock (_pending) { _activeClients.Add(wc); }
 
             var rf = item.RemoteFile as RemoteFile; // might be a subclass that's not getting recognized since we're talking through IRemoteFile
 
             wc.DownloadFileCompleted += (sender, e) =>
             {
-                if (_isCanceled && !item.IsDownloadCanceled) { item.IsDownloadCanceled = true; if (rf != null) rf.Status = RemoteFileStatus.Canceled; _activeDownloadThreadCount--; LogMessage(2, "HttpFileDownloader.Download - file completed abort. active:{0}", _activeDownloadThreadCount); _waitForCancel.Set(); }
+                lock (_pending)
+                {
+                    _activeClients.Remove(wc);
+                    if (_isCanceled && !item.IsDownloadCanceled) { item.IsDownloadCanceled = true; if (rf != null) rf.Status = RemoteFileStatus.Canceled; _activeDownloadThreadCount--; LogMessage(2, "HttpFileDownloader.Download - file completed abort. active:{0}", _activeDownloadThreadCount); _waitForCancel.Set(); }
+                }
                 if (item.IsDownloadCanceled) return;
                 lock (_pending)
                 {
@@ -281,7 +291,10 @@ namespace Velneto.RetailPlatform.Http
             wc.DownloadProgressChanged += (sender, e) =>
             {
                 LogMessage(3, "HttpFileDownloader.Download - WebClient progress. item:{0}, bytes received:{1}, bytes total:{2}, percent:{3}", e.UserState, e.BytesReceived, e.TotalBytesToReceive, e.ProgressPercentage);
-                if (_isCanceled && !item.IsDownloadCanceled) { item.IsDownloadCanceled = true; if (rf != null) rf.Status = RemoteFileStatus.Canceled; _activeDownloadThreadCount--; LogMessage(3, "HttpFileDownloader.Download - download progress abort. active:{0}", _activeDownloadThreadCount); _waitForCancel.Set(); }
+                lock (_pending)
+                {
+                    if (_isCanceled && !item.IsDownloadCanceled) { item.IsDownloadCanceled = true; if (rf != null) rf.Status = RemoteFileStatus.Canceled; _activeDownloadThreadCount--; LogMessage(3, "HttpFileDownloader.Download - download progress abort. active:{0}", _activeDownloadThreadCount); _waitForCancel.Set(); wc.CancelAsync(); }
+                }
                 if (item.IsDownloadCanceled) return;
                 RaiseDownloadProgress(item.RemoteFile, _filesDownloadedCount, _filesAddedCount, e.ProgressPercentage < 100 ? e.ProgressPercentage : 99, 100, null);
             };
