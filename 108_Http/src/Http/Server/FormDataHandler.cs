@@ -72,7 +72,7 @@ namespace Velneto.RetailPlatform.Http.Server
             var pattern = string.Empty;
             var length = 0;
 
-            using (var output = new StreamWriter(filePath, true, outputEncoding))
+            using (var output = new StreamWriter(filePath, false, outputEncoding))
             {
                 while (true)
                 {
@@ -143,7 +143,7 @@ namespace Velneto.RetailPlatform.Http.Server
             {
                 var filePath = GetFormDataFilePath();
 
-                using (var file = File.Open(filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+                using (var file = File.Open(filePath, FileMode.Create, FileAccess.ReadWrite))
                 {
                     requestStream.CopyTo(file);
                     file.Flush();
@@ -181,6 +181,11 @@ namespace Velneto.RetailPlatform.Http.Server
                     }
                 }
             } while (content != null);
+
+            if (inputStream != requestStream)
+            {
+                reader.Dispose();
+            }
 
             ChunkData.Save(chunkData, OutputDirectoryPath);
 
