@@ -83,7 +83,7 @@ namespace Velneto.RetailPlatform.Http
         /// </summary>
         private byte[] BoundaryData
         {
-            get { return ValueEncoding.GetBytes(Boundary + "\r\n"); }
+            get { return ValueEncoding.GetBytes("--" + Boundary + "\r\n"); }
         }
 
         /// <summary>
@@ -98,11 +98,11 @@ namespace Velneto.RetailPlatform.Http
             content.AppendLine(String.Empty);
             if (false == isLast)
             {
-                content.AppendLine(Boundary);
+                content.AppendLine("--" + Boundary);
             }
             else
             {
-                content.Append(Boundary);
+                content.Append("--" + Boundary);
                 content.Append("--");   // mark end of the form content
             }
 
