@@ -331,12 +331,6 @@ namespace Velneto.RetailPlatform.Http
                         {
                             progressCallback(fileContent, streamBytesUploaded.GetValueOrDefault(-1), totalStreamBytes.GetValueOrDefault(-1));
                         }
-
-                        // if this is the last chunk uploaded, let the system know the upload ended
-                        if (chunkIndex == totalChunks - 1)
-                        {
-                            RaiseUploadEnded(fd, ((err == null) ? UploadStatus.UploadSuccessful : UploadStatus.UploadFailedWithException), err);
-                        }
                     }
                     catch { /* Ignore */ }
                 };
@@ -347,10 +341,17 @@ namespace Velneto.RetailPlatform.Http
                 fd.Contents.Add(fileContent);
 
                 fd.Upload(url);
+
+                // if this is the last chunk uploaded, let the system know the upload ended
+                if (chunkIndex == totalChunks - 1)
+                {
+                    RaiseUploadEnded(fd, ((err == null) ? UploadStatus.UploadSuccessful : UploadStatus.UploadFailedWithException), err);
+                }
             }
             catch (Exception e)
             {
                 err = e;
+                throw;
             }
         }
         #endregion
