@@ -160,6 +160,8 @@ namespace Velneto.RetailPlatform.ContentService
       {
         try
         {
+          dlx.Connection.Open();
+          var transaction = dlx.Connection.BeginTransaction();
           // Clear Stale Content Category/Search starters
           dlx.ExecuteStoreCommand("DELETE FROM CONTENTCATEGORYSEARCHSTARTERXREF", new object[] { });
           dlx.ExecuteStoreCommand("DELETE FROM CONTENTCATEGORYSUBMITTERIDXREF", new object[] { });
@@ -250,6 +252,7 @@ namespace Velneto.RetailPlatform.ContentService
 
           }
           dlx.SaveChanges();
+          transaction.Commit();
         }
 
         catch (Exception)
