@@ -735,7 +735,7 @@ namespace Velneto.RetailPlatform.ContentService
             if (!Initialized) InitializeContentService();
 
             // CHANGES TO SUPPORT GROS 5.0
-            submitterId = DetermineSubmitterId(submitterId, country);
+            submitterId = DetermineSubmitterId(submitterId, country) ?? submitterId;
             ValidateSubmitterId(submitterId);
 
             // HACK ALERT: If asked for specific products, need to append
