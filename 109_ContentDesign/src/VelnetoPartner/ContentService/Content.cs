@@ -1139,16 +1139,19 @@ namespace Velneto.RetailPlatform.ContentService
             {
                 var boContentInfo = GetContentInfo(DLX, submitterId, contentIdentifier, false);
 
-                if (!string.IsNullOrEmpty(boContentInfo.Usage)
-                    && !sGlyphURLFormatByUsage.TryGetValue(boContentInfo.Usage, out formatControl))
+                lock (sGlyphURLFormatByUsage)
                 {
-                    formatControl = ContentService.AppConfig.Get("ContentGlyphURLFormat." + boContentInfo.Usage);
-                    if (formatControl == null)
+                    if (!string.IsNullOrEmpty(boContentInfo.Usage)
+                        && !sGlyphURLFormatByUsage.TryGetValue(boContentInfo.Usage, out formatControl))
                     {
-                        formatControl = "";
-                    }
+                        formatControl = ContentService.AppConfig.Get("ContentGlyphURLFormat." + boContentInfo.Usage);
+                        if (formatControl == null)
+                        {
+                            formatControl = "";
+                        }
 
-                    sGlyphURLFormatByUsage[boContentInfo.Usage] = formatControl;
+                        sGlyphURLFormatByUsage[boContentInfo.Usage] = formatControl;
+                    }
                 }
 
                 if (formatControl != null)
@@ -1174,16 +1177,19 @@ namespace Velneto.RetailPlatform.ContentService
 		{
 			actualLanguageUsed = null;
 			string formatControl = null;
-			if (!string.IsNullOrEmpty(boContentInfo.Usage)
-				&& !sGlyphURLFormatByUsage.TryGetValue(boContentInfo.Usage, out formatControl))
+			lock (sGlyphURLFormatByUsage)
 			{
-				formatControl = ContentService.AppConfig.Get("ContentGlyphURLFormat." + boContentInfo.Usage);
-				if (formatControl == null)
+				if (!string.IsNullOrEmpty(boContentInfo.Usage)
+					&& !sGlyphURLFormatByUsage.TryGetValue(boContentInfo.Usage, out formatControl))
 				{
-					formatControl = "";
-				}
+					formatControl = ContentService.AppConfig.Get("ContentGlyphURLFormat." + boContentInfo.Usage);
+					if (formatControl == null)
+					{
+						formatControl = "";
+					}
 
-				sGlyphURLFormatByUsage[boContentInfo.Usage] = formatControl;
+					sGlyphURLFormatByUsage[boContentInfo.Usage] = formatControl;
+				}
 			}
 
 			return qualifyGlyphURL(formatControl, language, out actualLanguageUsed, boContentInfo);
