@@ -31,6 +31,7 @@ namespace Velneto.RetailPlatform.ProductSupport
         /// List contains ProductSelectionItem for used in fulfillment
         /// </summary>
         private ProductSelectionList _sortedList = new ProductSelectionList();
+        private readonly object _sortedListLock = new object();
         private static Dictionary<string, int> TierToServiceLevel;
 
         #endregion Private Members
@@ -361,6 +362,10 @@ namespace Velneto.RetailPlatform.ProductSupport
                         {
                             destPairFilter.Append("ProductDestination.IsBTCEnabled=1");
                         }
+                        else
+                        {
+                            destPairFilter.Append("ProductDestination.isenabled=1");
+                        }
                     }
                     else
                     {
@@ -616,6 +621,13 @@ namespace Velneto.RetailPlatform.ProductSupport
                                 "AND tier IS NULL";
                             rows = productPropertiesColl.GetRows(true, filter);
                         }
+                        else
+                        {
+                            filter = "Destination='" + EscapeFilterValue(destination) + "' AND isenabled=1 " +
+                                "AND IsVelnetoInstalled >=0 " +
+                                "AND tier IS NULL";
+                            rows = productPropertiesColl.GetRows(false, filter);
+                        }
                     }
                     else
                     {
@@ -625,7 +637,7 @@ namespace Velneto.RetailPlatform.ProductSupport
                         rows = productPropertiesColl.GetRows(false, filter);
                     }
 
-                    if (rows == null || rows.Length > 0)
+                    if (rows != null && rows.Length > 0)
                     {
                         ArrayList productIdsList = new ArrayList();
 
@@ -849,6 +861,10 @@ namespace Velneto.RetailPlatform.ProductSupport
                     if (destinationProperties[eDestinationProperty.BehindTheCounter].Equals("true")) //BTC
                     {
                         destPairFilter.Append("ProductDestination.IsBTCEnabled=1");
+                    }
+                    else
+                    {
+                        destPairFilter.Append("ProductDestination.isenabled=1");
                     }
                 }
                 else
@@ -2646,7 +2662,8 @@ namespace Velneto.RetailPlatform.ProductSupport
 
         public string[] GetProducts(string[] fieldNames, object[] fieldValues, bool matchAllFields, string[] categoryNames)
         {
-            string[] uniqueIds = GetAllProducts(fieldNames, fieldValues, matchAllFields, categoryNames).getUniqueProductIDs();
+            ProductSelectionList allProducts = GetAllProducts(fieldNames, fieldValues, matchAllFields, categoryNames);
+            string[] uniqueIds = allProducts == null ? null : allProducts.getUniqueProductIDs();
             if (uniqueIds == null)
             {
                 uniqueIds = new string[0];
@@ -3958,7 +3975,7 @@ namespace Velneto.RetailPlatform.ProductSupport
         public ProductSelectionList GetSortedProductList(ProductSortCriteria[] criteria, 
             string[] categoryNames, bool unique, bool btc)
         {
-            lock (_sortedList)
+            lock (_sortedListLock)
             {
                 Hashtable enabledDestinationsDB = new Hashtable();
 
@@ -4006,6 +4023,10 @@ namespace Velneto.RetailPlatform.ProductSupport
                     values[values.Length - 1] = dest;
 
                     ProductSelectionList psl = GetAllProducts(names, values, sortingBy.MatchAllFields, categoryNames);
+                    if (psl == null)
+                    {
+                        continue;
+                    }
 
                     foreach (ProductSelectionItem item in psl)
                     {
@@ -4073,7 +4094,7 @@ namespace Velneto.RetailPlatform.ProductSupport
         {
             ProductSelectionItem resultItem;
 
-            lock (_sortedList)
+            lock (_sortedListLock)
             {
                 resultItem = null;
             if (_sortedList != null)
