@@ -207,7 +207,7 @@ namespace Velneto.PM.EnablerManagement
                 String[] conflictValues = Cfg.GetValueNames(conflictsPath);
                 foreach (string aConflict in conflictValues)
                 {
-                    if (aConflict.ToLower().IndexOf("Fatal") != 1 && ConflictExist(Cfg.GetString(conflictsPath, aConflict), enablerName))
+                    if (aConflict.ToLower().IndexOf("fatal") != -1 && ConflictExist(Cfg.GetString(conflictsPath, aConflict), enablerName))
                     {
                         writeErrorMsg(SeverityLevel.Fatal, "Fatal Conflict Found for this Enabler");
                         return _errorFile;
@@ -636,7 +636,7 @@ namespace Velneto.PM.EnablerManagement
                 if (type == "")
                 {
                     XmlText errText = error.CreateTextNode("Could not locate an uninstaller for enabler: " + enablerName + ".");
-                    error.AppendChild(errText);
+                    appendUninstallError(error, errText);
                     return ret;
                 }
 
@@ -719,7 +719,7 @@ namespace Velneto.PM.EnablerManagement
             else
             {
                 XmlText errText = error.CreateTextNode("Could not locate an uninstaller for enabler: " + enablerName + ".");
-                error.AppendChild(errText);
+                appendUninstallError(error, errText);
             }
             return ret;
         }
@@ -1120,7 +1120,7 @@ namespace Velneto.PM.EnablerManagement
             string levelS = "Error";
             if (level == SeverityLevel.Fatal)
             {
-                levelS = "Fatal Error";
+                levelS = "FatalError";
             }
             else if (level == SeverityLevel.Warning)
             {
@@ -1137,7 +1137,17 @@ namespace Velneto.PM.EnablerManagement
                 XmlNode imported = _errorFile.ImportNode(node, true);
                 el.AppendChild(imported);
             }
-            _errorFile.AppendChild(el);
+            _errorFile.DocumentElement.AppendChild(el);
+        }
+
+        private static void appendUninstallError(XmlDocument error, XmlText errText)
+        {
+            XmlElement el = error.CreateElement("Error");
+            el.AppendChild(errText);
+            if (error.DocumentElement == null)
+                error.AppendChild(el);
+            else
+                error.DocumentElement.AppendChild(el);
         }
 
         private static void CheckAndClearSharedDevice(string enablerName)
@@ -1549,7 +1559,7 @@ namespace Velneto.PM.EnablerManagement
                                 _log.LogInfo("File to merge to config store: " + configFileD);
                                 if (File.Exists(PathAccessor.Qualify(EnablerConstants.RPConfigEdit)))
                                 {
-                                    System.Diagnostics.Process.Start(PathAccessor.Qualify(EnablerConstants.RPConfigEdit), "-s " + configFileD);
+                                    System.Diagnostics.Process.Start(PathAccessor.Qualify(EnablerConstants.RPConfigEdit), "-s \"" + configFileD + "\"");
                                 }
                                 else
                                 {
@@ -1632,6 +1642,9 @@ namespace Velneto.PM.EnablerManagement
                                                     }
                                                 }
 
+                                                Array.Resize(ref valuesToSet, index);
+                                                Array.Resize(ref dataToSet, index);
+                                                Array.Resize(ref typesToSet, index);
                                                 updateDatabaseMultiColumn(collection, filter, valuesToSet, dataToSet, typesToSet, insert);
                                             }
                                         }
