@@ -3798,7 +3798,7 @@ namespace Velneto.RetailPlatform.RBMSupport
         {
             if (!string.IsNullOrEmpty(str))
             {
-                str.Replace(Convert.ToChar(0).ToString(), "");
+                str = str.Replace(Convert.ToChar(0).ToString(), "");
             }
             
             if (string.IsNullOrEmpty(str) || str.Length <= MAX_RBM_ALERT_MSG_PARAM_VALUE_LEN)
@@ -3934,7 +3934,7 @@ namespace Velneto.RetailPlatform.RBMSupport
                         {
                             epsonDev = dh2 as IHopPrinter;
 
-                            _hasPrinter = true;
+                            _hasPrinter |= (epsonDev != null);
                             int printCount = epsonDev.PrintCount;
                             String printCountStr = printCount != -1 ?  printCount.ToString()  :  "Unknown";
 
