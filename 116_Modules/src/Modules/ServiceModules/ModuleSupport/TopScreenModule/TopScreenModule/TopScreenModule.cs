@@ -144,7 +144,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
             bReboot = false;
             _logger.LogInfo("TopScreenModule: InternalDeactivate");
             TopScreen.Officer.ResetToCurrentLocation();
-            base.InternalDelete(mi, out bReboot);
+            base.InternalDeactivate(mi, out bReboot);
         }
 
         protected override void InternalExpire(ModuleItem mi, out bool bReboot)
