@@ -7,6 +7,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using System.Globalization;
     using System.IO;
     using System.Xml;
     using System.Xml.Serialization;
@@ -400,6 +401,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
             if (string.IsNullOrWhiteSpace(Loc))
             {
                 _log.LogErr("The path in TopSceenModuleValues is null or empty!");
+                Loc = DEFAULT_LOC;
             }
 
             if (!Directory.Exists(Loc))
@@ -523,7 +525,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
                             try
                             {
                                 string[] rectString = upperLaunchBtnRect.Split(',');
-                                _upperLaunchBtnRect = new RectangleF(float.Parse(rectString[0]), float.Parse(rectString[1]), float.Parse(rectString[2]), float.Parse(rectString[3]));
+                                _upperLaunchBtnRect = new RectangleF(float.Parse(rectString[0], CultureInfo.InvariantCulture), float.Parse(rectString[1], CultureInfo.InvariantCulture), float.Parse(rectString[2], CultureInfo.InvariantCulture), float.Parse(rectString[3], CultureInfo.InvariantCulture));
                             }
                             catch (Exception e)
                             {
@@ -553,7 +555,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
                             try
                             {
                                 string[] rectString = upperLaunchTextRect.Split(',');
-                                _upperLaunchTextRect = new RectangleF(float.Parse(rectString[0]), float.Parse(rectString[1]), float.Parse(rectString[2]), float.Parse(rectString[3]));
+                                _upperLaunchTextRect = new RectangleF(float.Parse(rectString[0], CultureInfo.InvariantCulture), float.Parse(rectString[1], CultureInfo.InvariantCulture), float.Parse(rectString[2], CultureInfo.InvariantCulture), float.Parse(rectString[3], CultureInfo.InvariantCulture));
                             }
                             catch (Exception et)
                             {
@@ -616,7 +618,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
                             try
                             {
                                 string[] rectString = strLowerLaunchBtnRect.Split(',');
-                                _lowerLaunchBtnRect = new RectangleF(float.Parse(rectString[0]), float.Parse(rectString[1]), float.Parse(rectString[2]), float.Parse(rectString[3]));
+                                _lowerLaunchBtnRect = new RectangleF(float.Parse(rectString[0], CultureInfo.InvariantCulture), float.Parse(rectString[1], CultureInfo.InvariantCulture), float.Parse(rectString[2], CultureInfo.InvariantCulture), float.Parse(rectString[3], CultureInfo.InvariantCulture));
                             }
                             catch (Exception e)
                             {
@@ -634,7 +636,7 @@ namespace Velneto.PM.ModuleSupport.TopScreenModule
                             try
                             {
                                 string[] rectString = lowerLaunchTextRect.Split(',');
-                                _lowerLaunchTextRect = new RectangleF(float.Parse(rectString[0]), float.Parse(rectString[1]), float.Parse(rectString[2]), float.Parse(rectString[3]));
+                                _lowerLaunchTextRect = new RectangleF(float.Parse(rectString[0], CultureInfo.InvariantCulture), float.Parse(rectString[1], CultureInfo.InvariantCulture), float.Parse(rectString[2], CultureInfo.InvariantCulture), float.Parse(rectString[3], CultureInfo.InvariantCulture));
                             }
                             catch (Exception el)
                             {
