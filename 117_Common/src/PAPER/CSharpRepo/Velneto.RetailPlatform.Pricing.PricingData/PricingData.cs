@@ -546,8 +546,7 @@ namespace Velneto.RetailPlatform.Pricing
 		private void InitPriceableItemInfoColl()
 		{
 			string sPriceableItemInfoCollBOType = Velneto.RetailPlatform.Config.Cfg.GetString("PricingCalculator", "ObjectCacheDataType", "");
-			if ( !string.IsNullOrEmpty( sPriceableItemInfoCollBOType ) &&
-				 m_PriceableItemInfoColl == null )
+			if ( !string.IsNullOrEmpty( sPriceableItemInfoCollBOType ) )
 			{
 				m_PriceableItemInfoColl = new CachedPriceableItemInfoColl( m_BOFactory, sPriceableItemInfoCollBOType );
 			}
@@ -646,6 +645,9 @@ namespace Velneto.RetailPlatform.Pricing
 							targetIndex++;
 						}
 	
+						// Drop the slots of skipped categories.
+						Array.Resize( ref m_PriceableItemsCategories, targetIndex );
+
 						// Sort based on the priceable items.
 						Array.Sort( m_PriceableItemsCategories );
 					}
