@@ -204,7 +204,7 @@ namespace Velneto.PM.HubCatalogManagement
 
                     // insert catPriceData (incoming from a Satellite, now served on Hub)
                     // and remove records for Products
-                    if (catPriceData != null)
+                    if (retVal == HcmErrorCode.SUCCESS && catPriceData != null)
                     {
                         retVal = UpdatePrices(catPriceData, catProdDestData);
                     }
