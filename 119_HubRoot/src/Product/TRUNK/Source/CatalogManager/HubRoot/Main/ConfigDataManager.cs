@@ -76,7 +76,7 @@ namespace Velneto.PM.HubCatalogManagement
                                             string data = Cfg.GetString(sourceKey, valueName);
                                             if (!String.IsNullOrEmpty(data))
                                             {
-                                                strList.Add(string.Format(@"		<AddValue Name=""{0}"">{1}</AddValue>", valueName, data));
+                                                strList.Add(string.Format(@"		<AddValue Name=""{0}"">{1}</AddValue>", System.Security.SecurityElement.Escape(valueName), System.Security.SecurityElement.Escape(data)));
                                             }
                                         }
                                     }
