@@ -91,7 +91,7 @@ namespace Velneto.PM.ModuleSupport.FeatureModule
 
             // Obviously things have gone as expected.  Do the base class implementation.
             bReboot = false;
-            base.InternalDelete(mi, out bReboot);
+            base.InternalDeactivate(mi, out bReboot);
 
             // No matter what, (re)create the reboot flag as required by this specific module.
             bReboot = (bReboot ? true : bBoot);
