@@ -15,7 +15,7 @@ namespace Velneto.PM.SaveLoadSettings
 		{
 			XmlDocument configDocument = null;
 			
-			base.ImportConfig(filename,setting);
+			configDocument = base.ImportConfig(filename,setting);
 			
 			
 			Cfg.SetString("Net2RetailDynamic\\ProductCatalog", "SurfaceValues",
