@@ -150,8 +150,9 @@ namespace Velneto.PM.ModuleSupport.MusicModule
                         _logger.LogErr("InstallMusic failed: Could not update song list. ");
                         return false;
                     }
+                    return true;
                 }
-                return true;
+                return false;
             }
             catch (Exception e)
             {
@@ -187,10 +188,13 @@ namespace Velneto.PM.ModuleSupport.MusicModule
             bReboot = false;
             try
             {
-                if (mModuleData.MID.Equals(MY_OLD_MUSIC_UNIQUE_ID, StringComparison.CurrentCultureIgnoreCase)
-                    && base.TryDeactivate(out bReboot))
+                if (mModuleData.MID.Equals(MY_OLD_MUSIC_UNIQUE_ID, StringComparison.CurrentCultureIgnoreCase))
                 // remove all music if this module is deactivated and there were no verification errors
                 {
+                    if (!base.TryDeactivate(out bReboot))
+                    {
+                        return false;
+                    }
                     RemoveAllMusic();
                     return true;
                 }
@@ -210,9 +214,9 @@ namespace Velneto.PM.ModuleSupport.MusicModule
             }
             finally
             {
-                if (musicCollection != null)
+                if (musicCollectionModuleItemsToBeDeactivated != null)
                 {
-                    musicCollection.Clear();
+                    musicCollectionModuleItemsToBeDeactivated.Clear();
                 }
             }
         }
@@ -295,7 +299,7 @@ namespace Velneto.PM.ModuleSupport.MusicModule
                 {
                     musicCollectionModuleItemsToBeExpired = new Hashtable();
                 }
-                musicCollectionModuleItemsToBeExpired.Clear();
+                DeepCopy(musicCollection, ref musicCollectionModuleItemsToBeExpired);
                 string mid = ModuleData.MID;
                 string uiname = ModuleData.UIName;
                 string folder = ModuleData.QualifiedFolderIAmIn;
@@ -529,6 +533,11 @@ namespace Velneto.PM.ModuleSupport.MusicModule
                             newCatRow["SortValue"] = 0;
                             catCol.Update();
                         }
+                    }
+                    else
+                    {
+                        catItemRows[0]["itemname"] = musicCDName;
+                        catItemCol.Update();
                     }
                 }
             }
