@@ -233,6 +233,7 @@ namespace Velneto.PM.ModuleSupport.MusicModule
                         }
                     }
                 }
+                ret = true;
             }
             catch (Exception e)
             {
@@ -638,7 +639,7 @@ namespace Velneto.PM.ModuleSupport.MusicModule
                 if (rows != null && rows.Length > 0)
                 {
                     IRow oldCategory = rows[0];
-                    if (!(oldCategory["UIName"] as string).Equals(category.UIName))
+                    if (!string.Equals(oldCategory["UIName"] as string, category.UIName))
                     {
                         oldCategory["UIName"] = category.UIName;
                     }
