@@ -18,7 +18,7 @@ namespace Velneto.RetailPlatform.Styles
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return BorderSize.GetHashCode();
         }
 
         public override bool Equals(Object obj)

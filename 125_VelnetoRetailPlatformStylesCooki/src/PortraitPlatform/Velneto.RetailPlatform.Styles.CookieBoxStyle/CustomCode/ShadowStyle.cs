@@ -20,7 +20,7 @@ namespace Velneto.RetailPlatform.Styles
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return ShadowSize.GetHashCode();
         }
 
         public override bool Equals(Object obj)
