@@ -449,9 +449,11 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
             {
                 foreach (string key in mQualificationProductItems)
                 {
-                    DiscountProductSet productSet = mProductItemMap[key];
+                    DiscountProductSet productSet;
+                    mProductItemMap.TryGetValue(key, out productSet);
                     if (productSet == null)
                     {
+                        qualifiedProductList.Clear();
                         break; // one of them failed - therefore all failed
                     }
                     List<DiscountQualifiedProductInfo> productList = productSet.GetQualifiedProductInfo(cart
@@ -481,7 +483,8 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
 
             if (mDiscountProductItem != null && mDiscountProductItem.Length > 0 && mProductItemMap != null && mProductItemMap.Count > 0)
             {
-                DiscountProductSet productSet = mProductItemMap[mDiscountProductItem];
+                DiscountProductSet productSet;
+                mProductItemMap.TryGetValue(mDiscountProductItem, out productSet);
                 if (productSet != null)
                 {
                     QualifiedProductSort sortBy = m_bApplyToProductPricesHigh.HasValue ? ((m_bApplyToProductPricesHigh.GetValueOrDefault() && m_bApplyToProductPricesHigh.HasValue) ? QualifiedProductSort.PricesDescending : QualifiedProductSort.PricesAscending) : QualifiedProductSort.Destination;
