@@ -426,6 +426,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 							Log.LogWarn("ProductInfo.ConvertToROXObject is returning a partially " +
 								"defined ROX.Product, because the charge did not support the " +
 								"IConvertToROXObject interface");
+							err = ConversionErrorType.SystemError;
 							return p;
 						}
 						err = ConversionErrorType.Ok;
@@ -786,6 +787,7 @@ namespace Velneto.RetailPlatform.ShoppingCart
 								Log.LogWarn("ProductInfo.ConvertToROXObject is skipping one of the " +
 									"product's inputs, because the input returned an error in " +
 									"response to IConvertToROXProductInput.ConvertToROXProductInput");
+								err = ConversionErrorType.Ok;
 								continue;
 							}
 							if (pi[j] == null)
