@@ -194,7 +194,7 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
                     int totalInputs = sProductInfo.CurrentNumberOfInputs;
                     for (int i = 0, inputIndex = 0; i < totalInputs; i++)
                     {
-                        IConvertProductInput input = sProductInfo[inputIndex];
+                        IConvertProductInput input = sProductInfo[i];
                         if (null == input)
                         {
                             continue;
@@ -499,11 +499,11 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
                 List<DiscountQualifiedProductInfo> orderedList = new List<DiscountQualifiedProductInfo>();
                 foreach (string dest in destinationList)
                 {
-                    DiscountQualifiedProductInfo prodInfo = prodInfoList.Find(x => (string.Compare(x.Destination, dest, true) == 0));
-                    if (null != prodInfo)
+                    if (orderedList.Exists(x => (string.Compare(x.Destination, dest, true) == 0)))
                     {
-                        orderedList.Add(prodInfo);
+                        continue;
                     }
+                    orderedList.AddRange(prodInfoList.FindAll(x => (string.Compare(x.Destination, dest, true) == 0)));
                 }
                 prodInfoList = orderedList;
             }
