@@ -423,7 +423,7 @@ namespace Velneto.RetailPlatform.ShoppingCart.Discount
             List<Charge> chargesToRemove = new List<Charge>();
             foreach (Charge cc in chargeColl)
             {
-                if (cc.Name == this.Name)
+                if (cc.Name == this.ChargeName)
                     chargesToRemove.Add(cc);
             }
             anyRemoved = chargesToRemove.Count > 0;
