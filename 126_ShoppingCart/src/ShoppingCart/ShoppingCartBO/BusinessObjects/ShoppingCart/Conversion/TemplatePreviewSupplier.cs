@@ -463,8 +463,9 @@ namespace Velneto.RetailPlatform.ShoppingCart
                 try
                 {
                     using (FileStream stream = new FileStream(glyphFile, FileMode.Open))
+                    using (Image loaded = Image.FromStream(stream))
                     {
-                        image = Image.FromStream(stream);
+                        image = new Bitmap(loaded);
                     }
                 }
                 catch (Exception ex)
