@@ -106,9 +106,9 @@ namespace Velneto.RetailPlatform.ShoppingCart
       } else if (string.Compare(attributeName, AttrName_Value, true) == 0) {
         Value = attributeValueObj.ToString();
       } else if (string.Compare(attributeName, AttrName_ExtendedValue, true) == 0) {
-        ExtendedValue = attributeValueObj.ToString();
+        ExtendedValue = attributeValueObj == null ? null : attributeValueObj.ToString();
       } else if (string.Compare(attributeName, AttrName_Description, true) == 0) {
-        Description = attributeValueObj.ToString();
+        Description = attributeValueObj == null ? null : attributeValueObj.ToString();
       } else {
 		    Log.LogErr(NameOfComplex + ".LoadAttribute unknown attributeName {0}", attributeName);
       }
