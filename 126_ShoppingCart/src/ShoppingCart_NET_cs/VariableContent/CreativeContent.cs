@@ -770,14 +770,15 @@ namespace Velneto.RetailPlatform.ShoppingCart
             o = row[AttrFieldName_Vendor];
             Vendor = o != null ? o.ToString() : null;
 
-            string query = AttrFieldName_ProductId + " = " + row["productId"].ToString() + " AND " +
+            string query = AttrFieldName_ProductId + " = '" + row["productId"].ToString().Replace("'", "''") + "' AND " +
                            AttrFieldName_CreativeIdentifier + " = '" + CreativeIdentifier.Replace("'", "''") + "'";
-            Quantity = coll.FindRows(query).Length;
-            if (Quantity < 1)
+            int count = coll.FindRows(query).Length;
+            if (count < 1)
             {
                 Log.LogErr("CreativeContent.LoadBOAttributes could not get Quantity...setting Quantity = 1");
-                Quantity = 1;
+                count = 1;
             }
+            Quantity = count;
             return true;
         }
 
