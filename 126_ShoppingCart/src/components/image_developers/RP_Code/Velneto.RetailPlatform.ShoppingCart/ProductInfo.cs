@@ -344,8 +344,8 @@ namespace Velneto.RetailPlatform.ShoppingCart
 
 					try
 					{
-						imgHoleWidth = Double.Parse(imageHoleLayer.Width);
-						imgHoleHeight = Double.Parse(imageHoleLayer.Height);
+						imgHoleWidth = Double.Parse(imageHoleLayer.Width, System.Globalization.CultureInfo.InvariantCulture);
+						imgHoleHeight = Double.Parse(imageHoleLayer.Height, System.Globalization.CultureInfo.InvariantCulture);
 					}
 					catch (Exception e)
 					{
