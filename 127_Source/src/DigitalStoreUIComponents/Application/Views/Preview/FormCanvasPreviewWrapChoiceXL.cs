@@ -466,7 +466,7 @@ namespace Velneto.PM.Views.Preview
 			int ordered = MyController.PrintsOrdered;
 			int maximum = MyController.MaximumPrintCount;
 
-			if (ordered <= maximum)
+			if (maximum == -1 || ordered <= maximum)
 				base.HandleAction();
 			else
 				ShowPrintsExceededWarning(maximum);
@@ -509,7 +509,7 @@ namespace Velneto.PM.Views.Preview
 				string strResult = numericKeyboard.GetPlainText();
 				int number = System.Convert.ToInt32(strResult);
 				int maximum = MyController.MaximumPrintCount;
-				if (number > maximum)
+				if (maximum != -1 && number > maximum)
 				{
 					KioskMessageBoxXL kioskmessageboxxl = new KioskMessageBoxXL();
 					kioskmessageboxxl.ButtonDatabaseKeys = "Dialog.Button.OK";
@@ -580,7 +580,7 @@ namespace Velneto.PM.Views.Preview
 				quantityDownBtn.Enabled = true;
 
 			// Update Enabled state of + button
-			if (_curQuantity + _copyInc > MyController.MaximumPrintCount)
+			if (MyController.MaximumPrintCount != -1 && _curQuantity + _copyInc > MyController.MaximumPrintCount)
 				quantityUpBtn.Enabled = false;
 			else
 				quantityUpBtn.Enabled = true;
