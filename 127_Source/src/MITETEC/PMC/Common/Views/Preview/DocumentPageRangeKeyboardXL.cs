@@ -106,6 +106,12 @@ namespace Velneto.PM.Views.Preview
                     if (parts.Length > 1 && double.TryParse(parts[0], out start)
                                         && double.TryParse(parts[1], out end))
                     {
+                        if (start > int.MaxValue || end > int.MaxValue)
+                        {
+                            yield return start;
+                            yield return end;
+                            continue;
+                        }
                         var startno = Convert.ToInt32(end);
                         var endno = Convert.ToInt32(start);
                         var countno = (System.Math.Abs(startno - endno)) + 1;
