@@ -204,6 +204,8 @@ namespace Velneto.PM.Views.Selection
 				_kioskMessageBoxXL.BackgroundDatabaseKey = "Dialog.Background.Question";
 				_kioskMessageBoxXL.TopMost = true;
 				_kioskMessageBoxXL.ShowDialog();
+				if (_kioskMessageBoxXL == null)
+					return;
 
 				if(_kioskMessageBoxXL.ButtonPressed == 0)
 				{

@@ -216,6 +216,8 @@ namespace Velneto.PM.Views.Preview
                 _kioskMessageWindowXL.BackgroundDatabaseKey = "Dialog.Background.Question";
                 _kioskMessageWindowXL.Topmost = true;
                 _kioskMessageWindowXL.ShowDialog();
+                if (_kioskMessageWindowXL == null)
+                    return;
                 if (_kioskMessageWindowXL.ButtonPressed == 1) // Button #2, "Yes"
                     MyController.ScanNewDocument();
                 else

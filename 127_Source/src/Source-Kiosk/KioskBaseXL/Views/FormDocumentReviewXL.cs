@@ -187,6 +187,8 @@ namespace Velneto.PM.Views.Preview
                 this._kioskMessageWindowXL.BackgroundDatabaseKey = "Dialog.Background.Question";
                 this._kioskMessageWindowXL.Topmost = true;
                 this._kioskMessageWindowXL.ShowDialog();
+                if (this._kioskMessageWindowXL == null)
+                    return;
                 if (this._kioskMessageWindowXL.ButtonPressed == 1) // Yes
                 {
                     this.MyController.ScanNewDocument();
