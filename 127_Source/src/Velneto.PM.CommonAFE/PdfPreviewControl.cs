@@ -180,6 +180,11 @@ namespace Velneto.PM.Views.Preview
             {
                 page = _totalPageCount;
             }
+
+            if (page < 1)
+            {
+                return false;
+            }
                 
             return this._LoadAndShowPage(page);
         }
