@@ -866,7 +866,9 @@ namespace Velneto.PM.Views.Preview
 
             if (val != null && val.Length > 0)
             {
-                int qty = System.Convert.ToInt32(val);
+                int qty;
+                if (!int.TryParse(val, out qty))
+                    return;
                 
                 if (qty < 1) 
                 {

@@ -781,7 +781,8 @@ namespace Velneto.PM.Views.Preview
 
             if (quantity != null && quantity != "")
             {
-                quantityNumeric = Convert.ToInt32(quantity);
+                if (!int.TryParse(quantity, out quantityNumeric))
+                    return;
             }
 
             int maxSelectable = MyController.MaximumPrintCount;

@@ -185,7 +185,9 @@ namespace Velneto.PM.Views.PreviewXL
                 // Get the number that the user entered.
                 string userNumber = keyboard.GetPlainText();
 
-                int quantity = string.IsNullOrEmpty(userNumber) ? minValue : Convert.ToInt32(userNumber);
+                int quantity = minValue;
+                if (!string.IsNullOrEmpty(userNumber) && !int.TryParse(userNumber, out quantity))
+                    return;
                 MyController.SetMugsOrdered(quantity);
             }
         }

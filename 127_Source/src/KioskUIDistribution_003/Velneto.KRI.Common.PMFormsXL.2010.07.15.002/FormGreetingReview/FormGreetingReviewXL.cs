@@ -844,7 +844,8 @@ namespace Velneto.PM.Views.Preview
 
             if (quantity != null && quantity != "")
             {
-                tempInt = Convert.ToInt32(quantity);
+                if (!int.TryParse(quantity, out tempInt))
+                    return;
             }
             // check the MaximumPrintCount
             int maxPrintCount = MyController.MaximumPrintCount;

@@ -655,7 +655,9 @@ namespace Velneto.PM.Views.Preview
             string plainText = keyboard.GetPlainText();
             if (plainText != null && plainText.Length > 0)
             {
-                int newQuantity = System.Convert.ToInt32(plainText);
+                int newQuantity;
+                if (!int.TryParse(plainText, out newQuantity))
+                    return;
 
                 // Sanity check
                 if (newQuantity < 1)

@@ -507,7 +507,9 @@ namespace Velneto.PM.Views.Preview
 			else
 			{
 				string strResult = numericKeyboard.GetPlainText();
-				int number = System.Convert.ToInt32(strResult);
+				int number;
+				if (!int.TryParse(strResult, out number))
+					return;
 				int maximum = MyController.MaximumPrintCount;
 				if (maximum != -1 && number > maximum)
 				{

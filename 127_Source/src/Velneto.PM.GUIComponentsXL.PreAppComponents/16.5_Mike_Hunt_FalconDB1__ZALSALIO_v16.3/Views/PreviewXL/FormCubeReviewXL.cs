@@ -184,7 +184,9 @@ namespace Velneto.PM.Views.PreviewXL
             if (keyboard.DialogResult == DialogResult.OK)
             {
                 string result = keyboard.GetPlainText();
-                int number = string.IsNullOrEmpty(result) ? 0 : Convert.ToInt32(result);
+                int number = 0;
+                if (!string.IsNullOrEmpty(result) && !int.TryParse(result, out number))
+                    return;
                 MyController.SetCubesOrdered(number);
             }
         }
