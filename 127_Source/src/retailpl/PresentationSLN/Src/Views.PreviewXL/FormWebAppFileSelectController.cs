@@ -363,7 +363,7 @@ namespace Velneto.PM.Views.Preview
                     ISource fileSource = file as ISource;
                     if (fileSource != null && !String.IsNullOrWhiteSpace(fileSource.OriginalFileName))
                     {
-                        GenerateFile(fileSource, count);
+                        GenerateFile(fileSource, count++);
                     }
                 }
                 else
