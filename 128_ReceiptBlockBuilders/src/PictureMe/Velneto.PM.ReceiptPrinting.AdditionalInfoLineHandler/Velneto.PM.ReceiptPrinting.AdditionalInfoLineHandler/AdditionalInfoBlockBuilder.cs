@@ -20,6 +20,7 @@ namespace Velneto.PM.ReceiptBlockBuilders
         protected override void DoBeginComposeReceipt()
         {
             _hasAdditionalInfo = false;
+            _additionalInfo.Clear();
 
             _additionalInfo.Add("AdditionalInfo1", _blockBuilderData["AdditionalInfo1"]);
             _additionalInfo.Add("AdditionalInfo2", _blockBuilderData["AdditionalInfo2"]);
