@@ -101,22 +101,6 @@ namespace Velneto.PM.ReceiptBlockBuilders
 				_orderId = (int)_blockBuilderData[ BlockBuilderHelper.DATABASE_ORDER_ID ];
 				_partnerProgramAppIDPrefix = Cfg.GetString("kpkBlockBuilder\\ProductSummary\\", "PartnerProgramAppIDPrefix", "PN");
 
-				// determine whether order is a partner (PN) order from Order's attribute
-				IRow boOrder = (IRow)MyBOFactory.GetBO("Order", this._orderId);
-				IRowCollectionBase orderAttributes;
-				IRow[] orderAttribute;
-				string appIDValue;
-				orderAttributes = (IRowCollectionBase) boOrder.GetChild("OrderAttributeCollection");
-				if (orderAttributes != null)
-				{
-					orderAttribute = orderAttributes.GetRows( true, "attributeName = 'Net2RetailAppId'" );
-					if ( null != orderAttribute && orderAttribute.Length > 0 )
-					{
-						appIDValue = (string)orderAttribute[0]["attributeValue"];
-						this._bNet2RetailPartner = appIDValue.StartsWith(this._partnerProgramAppIDPrefix);
-					}
-				}
-
 				uint slot;
 				string machineName;
 				MultiheadHelper.GetSlotInfoFromBoId(_orderId, out slot, out machineName);
@@ -130,6 +114,22 @@ namespace Velneto.PM.ReceiptBlockBuilders
                 }
 
 				this._BOOrder = (IRow)this.MyBOFactory.GetBO("Order", this._orderId);
+
+				// determine whether order is a partner (PN) order from Order's attribute
+				IRow boOrder = this._BOOrder;
+				IRowCollectionBase orderAttributes;
+				IRow[] orderAttribute;
+				string appIDValue;
+				orderAttributes = (IRowCollectionBase) boOrder.GetChild("OrderAttributeCollection");
+				if (orderAttributes != null)
+				{
+					orderAttribute = orderAttributes.GetRows( true, "attributeName = 'Net2RetailAppId'" );
+					if ( null != orderAttribute && orderAttribute.Length > 0 )
+					{
+						appIDValue = (string)orderAttribute[0]["attributeValue"];
+						this._bNet2RetailPartner = appIDValue.StartsWith(this._partnerProgramAppIDPrefix);
+					}
+				}
 
 			    try
 				{
