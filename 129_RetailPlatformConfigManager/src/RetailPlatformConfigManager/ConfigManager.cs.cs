@@ -29,6 +29,7 @@ namespace Velneto.RetailPlatform.Config
 		private Hashtable m_typeDefs = new Hashtable();
 		private Hashtable m_setDefs = new Hashtable();
 		private bool m_maintenanceMode = false;
+		private Hashtable m_savedAccess = new Hashtable();
 
 		#region Constructor
 
@@ -170,7 +171,18 @@ namespace Velneto.RetailPlatform.Config
             ILogEvent log = globalLog.GetEventLogger(CFG_LOG_NAME, EventSeverity.Warning);
             string msg = "ConfigManager maintenance mode set to " + value + " by " + System.Windows.Forms.Application.ExecutablePath;
             log.LogEvent(EventSeverity.Warning, EventCategory.ControlFlow, msg);
-            m_maintenanceMode = value;
+            lock (padlock)
+            {
+               m_maintenanceMode = value;
+               if (!value)
+               {
+                  foreach (DictionaryEntry de in m_savedAccess)
+                  {
+                     ((ConfigSetDef)de.Key).Access = (string)de.Value;
+                  }
+                  m_savedAccess.Clear();
+               }
+            }
          }
 		}
 
@@ -403,6 +415,10 @@ namespace Velneto.RetailPlatform.Config
 			{
 				if (m_maintenanceMode)
 				{
+					if (!m_savedAccess.ContainsKey(cfgSetDef))
+					{
+						m_savedAccess[cfgSetDef] = cfgSetDef.Access;
+					}
 					cfgSetDef.Access = "Full";
 				}
 
