@@ -242,10 +242,6 @@ namespace Velneto.PM.Views.HubAndSpoke
                     RetailPlatform.HUBSettingsHelper.HUBSettingsHelper.HubAddress = this.address;
                     this.address = null;
                 }
-                else
-                {
-                    ClearAddress();
-                }
             }
             _dirty = false;
         }
