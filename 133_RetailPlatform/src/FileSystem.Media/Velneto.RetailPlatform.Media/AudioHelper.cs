@@ -152,6 +152,8 @@ namespace Velneto.RetailPlatform.Media
                 catch (Exception ex)
                 {
                     AudioHelper._log.LogWarn("Could not start audio.\n\n{0}", ex.ToString());
+
+                    AudioEnded(true);
                 }
             }
 
@@ -531,6 +533,17 @@ namespace Velneto.RetailPlatform.Media
                 Filename = filename,
                 StopAll = false
             };
+
+            if (context == null)
+            {
+                _contextAvailable.WaitOne(1000); //give time for thread creation...
+
+                if (context == null)
+                {
+                    _log.LogWarn("Context is null -- can't measure audio!");
+                    return 0;
+                }
+            }
 
             context.Post(new SendOrPostCallback(MeasureAudioHandler), audioRequest);
 
