@@ -332,7 +332,7 @@ namespace Velneto.RetailPlatform.Media
                     ArrayList ar = new ArrayList();
                     while (reader.Read())
                     {
-                        string val = reader.GetString(0);
+                        string val = reader.IsDBNull(0) ? String.Empty : reader.GetString(0);
                         ar.Add(val);
                     }
                     retval = (string[])ar.ToArray(typeof(string));
