@@ -43,17 +43,17 @@ namespace Velneto.RetailPlatform.Media
 		}
 		public static string Secondary
 		{
-            get { return Cfg.GetString(LanguageSettingsKey, SecondaryLanguageValue, DefaultPrimaryLanguageDatabaseKey); }
+            get { return Cfg.GetString(LanguageSettingsKey, SecondaryLanguageValue, DefaultSecondaryLanguage); }
 			set { Cfg.SetString(LanguageSettingsKey, SecondaryLanguageValue, value); }
 		}
 		public static string Tertiary
 		{
-            get { return Cfg.GetString(LanguageSettingsKey, TertiaryLanguageValue, DefaultPrimaryLanguageDatabaseKey); }
+            get { return Cfg.GetString(LanguageSettingsKey, TertiaryLanguageValue, DefaultSecondaryLanguage); }
 			set { Cfg.SetString(LanguageSettingsKey, TertiaryLanguageValue, value); }
 		}
 		public static string Quadranary
 		{
-            get { return Cfg.GetString(LanguageSettingsKey, QuadranaryLanguageValue, DefaultPrimaryLanguageDatabaseKey); }
+            get { return Cfg.GetString(LanguageSettingsKey, QuadranaryLanguageValue, DefaultSecondaryLanguage); }
 			set { Cfg.SetString(LanguageSettingsKey, QuadranaryLanguageValue, value); }
 		}
 
