@@ -123,7 +123,7 @@ namespace Velneto.RetailPlatform.Media
 			else
 				f=fparams[(int)fontType];
 
-			AdjustFontSize(f.emSize);
+			f.emSize = AdjustFontSize(f.emSize);
 			return new Font(f.familyName,f.emSize,f.style,GraphicsUnit.Point,DEFAULT_CHARSET);
 		}
 		
