@@ -34,7 +34,13 @@ namespace Velneto.PM.EnablerManagement
                         foundDll = PathAccessor.Qualify(dll.Trim());
                         if (File.Exists(foundDll))
                         {
-                            System.Diagnostics.Process.Start("regsvr32", "/u /s \"" + foundDll + "\"");
+                            using (System.Diagnostics.Process regProc = System.Diagnostics.Process.Start("regsvr32", "/u /s \"" + foundDll + "\""))
+                            {
+                                if (regProc != null)
+                                {
+                                    regProc.WaitForExit();
+                                }
+                            }
                         }
                         else
                         {
