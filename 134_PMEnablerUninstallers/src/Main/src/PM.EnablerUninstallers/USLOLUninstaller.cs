@@ -40,7 +40,11 @@ namespace Velneto.PM.EnablerManagement
                         {
                             File.SetAttributes(foundMergeDbFile, FileAttributes.Normal);
                             args = "\"" + apptextPath + "\" \"" + foundMergeDbFile + "\" \"[Messages]\" \"Message Description\"";
-                            System.Diagnostics.Process.Start(mergeDBPath, args);
+                            using (System.Diagnostics.Process mergeProcess = System.Diagnostics.Process.Start(mergeDBPath, args))
+                            {
+                                if (mergeProcess != null)
+                                    mergeProcess.WaitForExit();
+                            }
                         }
                         else
                         {
