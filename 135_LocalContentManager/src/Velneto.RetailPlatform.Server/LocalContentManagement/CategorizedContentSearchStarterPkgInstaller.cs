@@ -219,7 +219,7 @@ namespace Velneto.RetailPlatform.LocalContentManager
             {
                 AuthorizeMyApplication(WebServicesUserId, WebServicesSecret);
                 ContentServiceResponse response = GetSearchStartersPackage();
-                if (response.Error == null && response.SearchStartersPkg != null &&
+                if (response != null && response.Error == null && response.SearchStartersPkg != null &&
                     response.SearchStartersPkg.NotModified==false &&
                     response.SearchStartersPkg.ContentCategories.Count > 0 && response.SearchStartersPkg.SearchStarters.Count > 0)
                 {
@@ -383,6 +383,7 @@ namespace Velneto.RetailPlatform.LocalContentManager
                 catch (Exception ex)
                 {
                     Status = false;
+                    failures++;
                     Log.LogErr("Exception caught in DownLoadGlyphs.  msg={0}", ex.Message);
                 }
                 finally
