@@ -850,15 +850,24 @@ namespace HopXML
         public string NextPrinterName(string printerModel)
         {
             string nextPrinterName = string.Empty;
-            string printerMake = ((CPhysicalPrinter)m_genericPrinters[printerModel]).physicalPrinterUserDescription;
+            string printerMake = string.Empty;
             int printerModelCounter = 0;
 
             if (isWindowsPrinter(printerModel.ToLower()))
             {
+                foreach (CPhysicalPrinter windowsPrinter in m_windowsPrinters.Values)
+                {
+                    if (windowsPrinter.printerModel.ToLower() == printerModel.ToLower())
+                    {
+                        printerMake = windowsPrinter.physicalPrinterUserDescription;
+                        break;
+                    }
+                }
                 nextPrinterName = printerMake;
             }
             else
             {
+                printerMake = ((CPhysicalPrinter)m_genericPrinters[printerModel]).physicalPrinterUserDescription;
                 if (m_printerModelCounts.ContainsKey(printerMake))
                 {
                     printerModelCounter = (int)m_printerModelCounts[printerMake];
@@ -2274,10 +2283,9 @@ namespace HopXML
             string key = string.Empty;
             foreach (CPhysicalPrinter windowsPrinter in m_windowsPrinters.Values)
             {
-                if (printerAddress.ToLower().IndexOf(windowsPrinter.printerAddress.ToLower()) != -1)
+                if (printerAddress.ToLower().IndexOf(windowsPrinter.printerAddress.ToLower()) != -1 && windowsPrinter.printerAddress.Length > key.Length)
                 {
                     key = windowsPrinter.printerAddress;
-                    break;
                 }
             }
 
