@@ -281,7 +281,7 @@ namespace InstallPromoBorders
             try
             {
                 rows = (IRowCollection)_boFactory.GetBO("PriceCollection");
-                BO.IRow[] rs = rows.GetRows(true, "(PriceableItemID = '" + EscapeFilterValue(borderItem.PriceableItemID) + "')");
+                BO.IRow[] rs = rows.GetRows(true, "(PriceableItemID = '" + EscapeFilterValue(borderItem.CreativeID) + "')");
                 if (rs != null && rs.Length > 0)
                     result = true;
             }
@@ -488,7 +488,7 @@ namespace InstallPromoBorders
             try
             {
                 rows = (IRowCollection)_boFactory.GetBO("ProductDestinationCollection");
-                BO.IRow[] rs = rows.GetRows(true, "(ProductID ='" + EscapeFilterValue(borderItem.CreativeName) + "')");
+                BO.IRow[] rs = rows.GetRows(true, "(ProductID ='" + EscapeFilterValue(borderItem.CreativeID) + "')");
                 if (rs != null && rs.Length > 0)
                 {
                     foreach (BO.IRow r in rs)
