@@ -1251,7 +1251,7 @@ namespace InstallPromoBorders
                 }
             }
 
-            return regRetVal && uvRetVal;
+            return regRetVal;
         }
 
         private bool AddProductDestination(BorderItem borderItem)
@@ -1606,7 +1606,9 @@ namespace InstallPromoBorders
                 System.IO.FileInfo fileInfo = new FileInfo(borderBase.ThumbnailPath);
 
                 string productIconFolder = PathAccessor.GetPath("product-icons-root");
-                string destFile = productIconFolder + "\\" + fileInfo.Name;
+                string filename = borderBase.ThumbnailPath.Substring(borderBase.ThumbnailPath.LastIndexOf('\\'));
+                filename = filename.Substring(0, 1) + borderItem.CreativeID[0] + filename.Substring(2);
+                string destFile = productIconFolder + filename.Substring(0, filename.Length - 3) + "ico";
                 if (File.Exists(destFile))
                 {
                     File.Delete(destFile);
