@@ -740,7 +740,7 @@ namespace Velneto.DPS.Admin.CISDeviceSetup
 		{
 			if (m_haveChanges)
 			{
-				MyController.SaveAllData();
+				SaveScreenToEpxConfig();
 			}
             // This call the HandlePrevious from base class
             base.HandlePrevious();
