@@ -109,15 +109,16 @@ namespace Velneto.DPS.Admin.LabelSetup
 				_logger.LogErr("Error enabling invoice. path=[{0}]. data=[{1}].", pathRpLabelMakerWorker + "\\" + valuePrintInvoiceLabel, _enableBarcodePrinting.ToString());
 			}            
 		   
+			bool bBarcodeChanged = (_enableBarcodePrinting != ReceiptSettingHelper.BarcodePrintEnabled);
 			ReceiptSettingHelper.BarcodePrintEnabled = _enableBarcodePrinting;
+			// if barcode printing has been disabled give UpdateBarcode() a chance
+			// to update the xml files to disable barcode printing.
+			if (bBarcodeChanged)
+			{
+				ReceiptSettingHelper.UpdateBarcode();
+			}
 			if (_enableBarcodePrinting)
 			{
-				// if barcode printing has been disabled give UpdateBarcode() a chance
-				// to update the xml files to disable barcode printing.
-				if (_enableBarcodePrinting != ReceiptSettingHelper.BarcodePrintEnabled)
-				{
-					ReceiptSettingHelper.UpdateBarcode();
-				}
 
 				ReceiptSettingHelper.BarcodeMode = this.BarcodeFormat;
 				BarCode PassbarcodeFormat = BarCode.None;
@@ -128,6 +129,7 @@ namespace Velneto.DPS.Admin.LabelSetup
 						_logger.LogErr("Attempted to save invalid UCC-128 Prefix. _prefix={0}", _prefix);
 						bSucceeded = false;
 						this.InvalidPrefix();
+						return;
 					}
 					else
 					{
