@@ -130,7 +130,7 @@ namespace Velneto.DPS.Admin.LabManager
 
         void SetStartupTime(DayOfWeek day, DateTime time)
         {
-            for (ServiceLevel level = ServiceLevel.InMinutes; level < ServiceLevel.MultiDay; level++)
+            for (ServiceLevel level = ServiceLevel.InMinutes; level <= ServiceLevel.MultiDay; level++)
             {
                 _pickupTimeHelpers[level].SetStartupTime(day, time.ToShortTimeString());
             }
