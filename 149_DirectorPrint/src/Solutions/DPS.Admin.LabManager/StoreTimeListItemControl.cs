@@ -60,7 +60,7 @@ namespace Velneto.DPS.Admin.LabManager
             set
             {
                 _day = value;
-                lblDay.TextDatabaseKey = GetLocalizedDayString(value);
+                lblDay.Text = GetLocalizedDayString(value);
             }
         }
 
