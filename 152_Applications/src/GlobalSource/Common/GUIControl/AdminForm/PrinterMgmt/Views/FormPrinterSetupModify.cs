@@ -1192,6 +1192,15 @@ namespace Velneto.DPS.Admin.Printers
             {
                 int printerIdx = idx + m_nFirstItem;
 
+                if (printerIdx >= _OutputLocationsList.Count)
+                {
+                    _arr_Locations_btn[idx].Visible = false;
+                    _arr_Locations_lbl[idx].Visible = false;
+                    continue;
+                }
+                _arr_Locations_btn[idx].Visible = true;
+                _arr_Locations_lbl[idx].Visible = true;
+
                 string tempTag = (string)_OutputLocationsList[printerIdx];
 
                 bool isEnabled = true;
@@ -1288,6 +1297,7 @@ namespace Velneto.DPS.Admin.Printers
         private void imgToggle_LocationNone_Click(object sender, System.EventArgs e)
         {
             SetToggleState(imgToggle_LocationNone, -1);
+            m_nSelectedItem = -1;
 
         }
 
