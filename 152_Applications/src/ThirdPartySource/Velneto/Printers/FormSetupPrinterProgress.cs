@@ -403,6 +403,7 @@ namespace Velneto.DPS.Admin.Printers
 					msg.ShowDialog();
 					isHOPError = true;
 					MyController.DoNavigateCancel();			// close form and return to setup screen
+					return;
 				}
 				else
 				{
@@ -491,7 +492,10 @@ namespace Velneto.DPS.Admin.Printers
 			}
 
 			StartWaiting();
-			StartWork();
+			if (!isHOPError)
+			{
+				StartWork();
+			}
 		}
 
 
