@@ -243,6 +243,9 @@ namespace Velneto.DPS.Admin.Printers
             catch (Exception ex)
             {
                 _log.LogErr("Exception occurred while scanning the calibration target image. {0}", ex.ToString());
+                StopProgressAnimation();
+                MyController.ScanCompleteEvent -= new ScanCompleteEventHandler(MyScanCompleteEvent);
+                MyController.ScanErrorEvent -= new ScanErrorEventHandler(MyScanErrorEvent);
             }
         }
 
@@ -307,6 +310,7 @@ namespace Velneto.DPS.Admin.Printers
             catch (Exception ex)
             {
                 _log.LogErr("Exception occurred while calibrating the printer. {0}", ex.ToString());
+                StopProgressAnimation();
             }
 
             RefreshView();
