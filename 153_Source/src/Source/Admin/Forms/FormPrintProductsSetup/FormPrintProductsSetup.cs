@@ -595,7 +595,7 @@ namespace Velneto.DPS.Admin.PrintProductsSetup
             }
 
             lblProductTypeValue.Tag = _catList[Indx];
-            lblProductTypeValue.DatabaseKey = ProductSetupHelper.Instance.GetCategoryTextTag(_catList[Indx]);
+            lblProductTypeValue.TextDatabaseKey = ProductSetupHelper.Instance.GetCategoryTextTag(_catList[Indx]);
             updateCategoryScrollButtonState();
             _prodList = ProductSetupHelper.Instance.GetProductsByCategory(_catList[Indx]);
             LoadProducts();
