@@ -1603,8 +1603,8 @@ namespace Velneto.DPS.Admin.SystemConfig
             wheelBottom = wheelTop + btnTZScrollWheel.Size.Height;
 
             if(mouseY > wheelBottom){
-                if((this._CurrentTopTimeZone + NUMTIMEZONEBUTTONS) > _NumberTimeZones)
-                    _CurrentTopTimeZone = _NumberTimeZones - NUMTIMEZONEBUTTONS;
+                if((this._CurrentTopTimeZone + 2 * NUMTIMEZONEBUTTONS) > _NumberTimeZones)
+                    _CurrentTopTimeZone = Math.Max(0, _NumberTimeZones - NUMTIMEZONEBUTTONS);
                 else
                     _CurrentTopTimeZone += NUMTIMEZONEBUTTONS;
             }
