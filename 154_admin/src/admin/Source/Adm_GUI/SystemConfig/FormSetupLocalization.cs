@@ -764,6 +764,7 @@ namespace Velneto.DPS.Admin.SystemConfig
             SettingChanged();
             btnEnableEnglishUnits.Checked = true;
             btnEnableMetricUnits.Checked = false;
+            SetMetricUnits(false);
         }
 
         private void btnEnableMetricUnits_Click(object sender, EventArgs e)
@@ -771,6 +772,7 @@ namespace Velneto.DPS.Admin.SystemConfig
             SettingChanged();
             btnEnableEnglishUnits.Checked = false;
             btnEnableMetricUnits.Checked = true;
+            SetMetricUnits(true);
         }
 
     }
