@@ -159,6 +159,7 @@ namespace Velneto.DPS.Admin.SystemConfig
                 _log.LogErr( "Exception while converting the value for system alarm duration to an integer. {0}", ex.ToString() );
             }
             MyController.SystemAlarmDuration = newAlarmDuration;
+            newAlarmDuration = 0;
             try
             {
                 newAlarmDuration = Convert.ToInt32( this.txtAlarmDurationNetworkOrder.Text );
