@@ -173,6 +173,7 @@ namespace Velneto.DPS.Admin.SystemConfig
             if(!ValidateAllData())
             {
                 PopUpError();
+                return;
             }
             //Save settings
             SaveAllData();
