@@ -925,6 +925,7 @@ namespace Velneto.DPS.Alarms
             for (int i = 0; i < _completelistofalarms.Count; i++)
             {
                 ArrayList newrow = new ArrayList();
+                _completelistofalarms[i].Click -= new EventHandler(dpsAlarmItem_Click);
                 _completelistofalarms[i].Click += new EventHandler(dpsAlarmItem_Click);
                 newrow.Add(_completelistofalarms[i]);
                 ssb_alarms.AddControls(newrow, i);

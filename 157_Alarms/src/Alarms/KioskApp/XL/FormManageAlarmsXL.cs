@@ -1048,6 +1048,7 @@ namespace Velneto.DPS.Alarms
             for (i = 0; i < _completelistofalarms.Count; i++)
             {
                 ArrayList a = new ArrayList();
+                _completelistofalarms[i].Click -= new EventHandler(this.dpsAlarmItem_Click);
                 _completelistofalarms[i].Click += new EventHandler(this.dpsAlarmItem_Click);
                 a.Add(_completelistofalarms[i]);
                 ssb_alarms.AddControls(a, i);
