@@ -82,6 +82,7 @@ namespace Velneto.DPS.AppObjects
             lock (_lockDataMembers)
             {
                 _stopCopying = false;
+                _copyInProgress = true;
             }
             _orderId = orderId;
             _sources = sourcesToCopy;
