@@ -367,10 +367,14 @@ namespace Velneto.DPS.AppObjects
 				{
 					case InputSource.Filter:
 					case InputSource.WorkflowSource:
-					case InputSource.Archive:
 					case InputSource.DataCD:
 					{
                         string kpt = Cfg.GetString(pathDigitalOrderSettings + keyKPT, valueCurrent);
+						return (ImageProcessing)Enum.Parse(typeof(ImageProcessing), kpt);
+					}
+					case InputSource.Archive:
+					{
+						string kpt = Cfg.GetString(pathArchiveOrderSettings + keyKPT, valueCurrent);
 						return (ImageProcessing)Enum.Parse(typeof(ImageProcessing), kpt);
 					}
 					case InputSource.FilmScan:
