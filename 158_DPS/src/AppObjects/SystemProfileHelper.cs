@@ -68,7 +68,7 @@ namespace Velneto.DPS.AppObjects
                 }
             }
 
-            public string ToString()
+            public override string ToString()
             {
                 return _profile;
             }
