@@ -38,6 +38,7 @@ namespace Velneto.DPS.AppObjects
         private List<string> alarmIdList = null;
         private bool cancelSound = false;
         private bool cancelSnooze = false;
+        private int soundGeneration = 0;
 
         public AlarmSoundHelper(string strConfigKey)
         {
@@ -66,9 +67,16 @@ namespace Velneto.DPS.AppObjects
                 var playStart = System.DateTime.Now;
                 var snoozeStart = System.DateTime.Now;
                 bool snoozing = false;
+                int generation = (int)notUsed;
 
                 while (true)
                 {
+                    if (generation != this.soundGeneration)
+                    {
+                        // a newer sound loop has taken over.
+                        break;
+                    }
+
                     if (this.cancelSound)
                     {
                         // immediately cancel.
@@ -236,7 +244,7 @@ namespace Velneto.DPS.AppObjects
                         // have to reload every time we start because there may EXHAUST rows.
                         // and those should affect this settings.
                         this.LoadConfigData(CFG_SETTINGS);
-                        ThreadPool.QueueUserWorkItem(DoAlarmSound);
+                        ThreadPool.QueueUserWorkItem(DoAlarmSound, ++this.soundGeneration);
                     }
                     else
                     {
