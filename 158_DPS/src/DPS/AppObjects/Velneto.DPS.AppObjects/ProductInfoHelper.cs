@@ -97,7 +97,7 @@ namespace Velneto.DPS.AppObjects
         /// <returns>The IImageSource for the product</returns>
         public static IImageSource GetIImageSource(IProductInfo product)
         {
-            ImageSource productImageSource = (ImageSource)product[0];
+            IImageSource productImageSource = ((ProductEdits)product[0]).Source.Source;
             return productImageSource;
         }   // static IImageSource GetIImageSource(IProductInfo product)
         #endregion
