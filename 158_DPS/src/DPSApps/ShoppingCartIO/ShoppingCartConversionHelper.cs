@@ -163,6 +163,8 @@ namespace Velneto.DPS.AppObjects
                 catch (Exception e)
                 {
                     Log.LogErr(_LOGGING_CLASS + " . CreateConvertCart --> " + string.Format("Caught exception converting shopping cart.\nMessage: {0}", e.Message));
+                    RaiseOnConversionComplete(ConversionResult.Failed);
+                    CleanUpForExit(this.Cart);
                 }
             }
         }
@@ -509,11 +511,15 @@ namespace Velneto.DPS.AppObjects
                     catch (Exception e)
                     {
                         Log.LogErr(_LOGGING_CLASS + " . CreateConvertCart --> " + string.Format("Caught exception converting shopping cart.\nMessage: {0}", e.Message));
+                        RaiseOnConversionComplete(ConversionResult.Failed);
+                        CleanUpForExit(this.Cart);
                     }
                 }
                 catch (Exception e)
                 {
                     Log.LogErr(_LOGGING_CLASS + " . UpdateAndConvertShoppingCart --> " + string.Format("Caught an exception while create / converting cart.\nMessage: {0}", e.Message));
+                    RaiseOnConversionComplete(ConversionResult.Failed);
+                    CleanUpForExit(this.Cart);
                 }
             }
         }
