@@ -97,6 +97,10 @@ namespace Velneto.DPS.AppObjects
 					info.Quantity = was.Quantity;
 				_products[id] = info;
 			}
+			if (entered != null)
+				foreach (KeyValuePair<string, ProductSetupInfo> pair in entered)
+					if (!_products.ContainsKey(pair.Key) && pair.Value.Quantity > 0)
+						SetProductQuantity2(pair.Key, pair.Value.Quantity);
 			_kinds.Clear();
 		}
 
@@ -355,6 +359,7 @@ namespace Velneto.DPS.AppObjects
 				ProductSetupInfo basis = Find(productKey);
 				ProductSetupInfo info = new ProductSetupInfo(productKey, basis == null ? "" : basis.Modifier, basis == null ? new List<string>() : basis.Categories, basis == null ? 0 : basis.SortOrder);
 				info.MaxCopies = basis == null ? 99 : basis.MaxCopies;
+				info.CanHaveWhiteBorders = basis != null && basis.CanHaveWhiteBorders;
 				_products[productKey] = info;
 			}
 			SetProductQuantity(productKey, quantity);
