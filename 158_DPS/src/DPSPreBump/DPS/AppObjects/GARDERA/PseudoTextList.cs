@@ -140,6 +140,8 @@ namespace Velneto.DPS.AppObjects
 			_list.Clear();
 
 			_store.Clear();
+
+			StoreTopOfListElementIndex = 0;
 		}
 
 		public int Count
