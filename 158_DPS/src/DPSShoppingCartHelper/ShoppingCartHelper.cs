@@ -47,6 +47,7 @@ namespace Velneto.DPS.AppObjects
     private ProductInfoHelper _productHelper = ProductInfoHelper.Instance;
     private IBOFactory _boFactory;
     private object _loadFromOrderLock;
+    private bool _loadFromOrderDone;
     private ShoppingCart _cartLoadedFromBO;
     private ImageEdits[] _retrievedImageEdits;
     private ISource[] _retrievedInputSources;
@@ -369,6 +370,7 @@ namespace Velneto.DPS.AppObjects
                   // For now, why should it needlessly blow up while we know for a fact that we want to remove it.
                   try {
                     cart.RemoveProduct(product);
+                    i--;
                   }
                   catch (Exception ex) {
                     _log.LogErr("ShoppingCartHelper.RemoveUnwantedProducts --> An error occurred removing a product from the cart.\n{0}", ex.ToString());
@@ -406,7 +408,8 @@ namespace Velneto.DPS.AppObjects
 
         _cartLoadedFromBO = null;
 
-        System.Threading.Monitor.TryEnter(_loadFromOrderLock);
+        System.Threading.Monitor.Enter(_loadFromOrderLock);
+        _loadFromOrderDone = true;
         System.Threading.Monitor.Pulse(_loadFromOrderLock);
         System.Threading.Monitor.Exit(_loadFromOrderLock);
       }
@@ -446,7 +449,8 @@ namespace Velneto.DPS.AppObjects
           _log.LogErr("Exception caught getting ISources. " + ex.Message + ex.StackTrace);
         }
 
-        System.Threading.Monitor.TryEnter(_loadFromOrderLock);
+        System.Threading.Monitor.Enter(_loadFromOrderLock);
+        _loadFromOrderDone = true;
         System.Threading.Monitor.Pulse(_loadFromOrderLock);
         System.Threading.Monitor.Exit(_loadFromOrderLock);
       }
@@ -805,23 +809,20 @@ namespace Velneto.DPS.AppObjects
 
             if (factoryId == _SPEC_CD || factoryId == _SPEC_DVD)
             {
+              long totalBytesForFileOnCD = TotalBytesForFileOnCD((ISource)sourcesForArchive[i1]);
+              if (totalBytesArchive + totalBytesForFileOnCD >= (long)spaceAvailableCD)
+              {
+                cartProductsIterator++; // Need Another Product
+                totalBytesArchive = 0;
+                fileForCDIterator = 0; // Reset the file iterator for this CD.  Each product refers to its sources by index number.
+              }
               cdProducts[cartProductsIterator].AddInput((IConvertProductInput)sourceCD);
               if (product.ProductTag == "PictureDVDArchive2")
               {
                 ((IProductInfo3)cdProducts[cartProductsIterator]).SetProductInputFlags(fileForCDIterator, ProductInputFlags.PerCopy);
               }
-              long totalBytesForFileOnCD = TotalBytesForFileOnCD((ISource)sourcesForArchive[i1]);
-              if (totalBytesArchive + totalBytesForFileOnCD >= (long)spaceAvailableCD)
-              {
-                cartProductsIterator++; // Need Another Product
-                totalBytesArchive = totalBytesForFileOnCD;
-                fileForCDIterator = 0; // Reset the file iterator for this CD.  Each product refers to its sources by index number.
-              }
-              else
-              {
-                totalBytesArchive += totalBytesForFileOnCD;
-                fileForCDIterator++;
-              }
+              totalBytesArchive += totalBytesForFileOnCD;
+              fileForCDIterator++;
             }
             else
             {
@@ -1010,6 +1011,7 @@ namespace Velneto.DPS.AppObjects
       catch (Exception ex)
       {
         _log.LogErr("Exception occurred while adding biometric products to the shopping cart. {0}", ex.ToString());
+        return false;
       }
 
       return true;
@@ -1048,6 +1050,7 @@ namespace Velneto.DPS.AppObjects
     public bool GetCartFromBusinessObjects(int orderId, out ShoppingCart cart, IBusinessObj order) {
       _cancelableShoppingCart = new ShoppingCart();
       bool success = true;
+      bool lockTaken = false;
      
       try {
         if (order == null) {
@@ -1056,7 +1059,9 @@ namespace Velneto.DPS.AppObjects
 
         ((ILoadFromOrder)_cancelableShoppingCart).OnLoadFromOrderEvent += new LoadFromOrderEventHandler(this.ShoppingCartHelper_OnLoadFromOrderEvent);
 
-        Monitor.TryEnter(_loadFromOrderLock);
+        Monitor.Enter(_loadFromOrderLock);
+        lockTaken = true;
+        _loadFromOrderDone = false;
 
           // Load a product confirmation for Summary prints, as they should not be loaded
           // for makeover. This one property on the callback covers it.
@@ -1075,7 +1080,9 @@ namespace Velneto.DPS.AppObjects
 
           _cancelableShoppingCart.LoadFromOrder(order);
 
-          Monitor.Wait(_loadFromOrderLock);
+          while (!_loadFromOrderDone) {
+            Monitor.Wait(_loadFromOrderLock);
+          }
 
           ((ILoadFromOrder)_cancelableShoppingCart).OnLoadFromOrderEvent -= new LoadFromOrderEventHandler(this.ShoppingCartHelper_OnLoadFromOrderEvent);
 
@@ -1099,7 +1106,9 @@ namespace Velneto.DPS.AppObjects
         _log.LogErr("ShoppingCartHelper.GetCartFromBusinessObjects --> Caught an exception while loading an order into the cart from the BO.\n{0}", ex.ToString()); 
       }
       finally {
-        Monitor.Exit(_loadFromOrderLock);
+        if (lockTaken) {
+          Monitor.Exit(_loadFromOrderLock);
+        }
       }
 
       return success;
@@ -1229,8 +1238,11 @@ namespace Velneto.DPS.AppObjects
       {
         try 
         {
-          long.TryParse(RetailerCDHelper.AvailableMBytes, out spaceAvailableCD);
-          spaceAvailableCD *= megabyte;
+          long configuredMBytes;
+          if (long.TryParse(RetailerCDHelper.AvailableMBytes, out configuredMBytes))
+          {
+            spaceAvailableCD = configuredMBytes * megabyte;
+          }
         }
         catch (Exception ex)
         {
