@@ -454,7 +454,7 @@ namespace Velneto.DPS.AppObjects
 				m_nMaxOrderNumber			= Velneto.RetailPlatform.Config.Cfg.GetInt(pathEnterOrder + keyMaxOrderNumber, valueCurrent, m_nDefaultMaxOrderNumber);
 				m_nMinOrderNumber			= Velneto.RetailPlatform.Config.Cfg.GetInt(pathEnterOrder + keyMinOrderNumber, valueCurrent, m_nDefaultMinOrderNumber);
 				m_nNextOrderNumber			= Velneto.RetailPlatform.Config.Cfg.GetInt(pathEnterOrder + keyNextOrderNumber, valueCurrent, m_nDefaultNextOrderNumber);
-				m_eCDIndexPrint				= (DPSCDIndexPrintOptions)Enum.Parse(typeof(DPSCDIndexPrintOptions),Velneto.RetailPlatform.Config.Cfg.GetString(pathEnterOrder + keyCDIndexPrint, valueCurrent));
+				m_eCDIndexPrint				= (DPSCDIndexPrintOptions)Enum.Parse(typeof(DPSCDIndexPrintOptions),Velneto.RetailPlatform.Config.Cfg.GetString(pathEnterOrder + keyCDIndexPrint, valueCurrent, m_eDefaultCDIndexPrint.ToString()));
 				m_nMaxPixToCD				= Velneto.RetailPlatform.Config.Cfg.GetInt(pathEnterOrder + keyMaxPixToCD, valueCurrent, m_nDefaultMaxPixToCD);
 				// These values are stored in hours in the config db, so convert them to days after reading them.
 				m_nOrderRetention			= Velneto.RetailPlatform.Config.Cfg.GetInt(pathEpxCleanerUpper, keyOrderRetention, m_nDefaultOrderRetention * 24) / 24;
