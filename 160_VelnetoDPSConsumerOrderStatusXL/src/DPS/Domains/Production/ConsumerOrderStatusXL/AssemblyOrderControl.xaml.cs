@@ -221,6 +221,7 @@ namespace Velneto.DPS.ConsumerOrderStatus
                     animateCompleteHandler = delegate (object sender2, EventArgs args)
                     {
                         _heightAnimation.Completed -= animateCompleteHandler;
+                        _animationInProgress = false;
                         BindingOperations.ClearBinding(this, HeightProperty);
                     };
                     _heightAnimation.Completed += animateCompleteHandler;
