@@ -403,7 +403,7 @@ namespace Velneto.DPS.EnterOrder
             OrderSettingsHelper.SetKPT(InputSource.Film, m_eSaveFilmKPT);
 
             // Restore KPT settings for BatchScan
-            OrderSettingsHelper.SetKPT(m_eInputSource, m_eSaveBatchScanKPT);
+            OrderSettingsHelper.SetKPT(InputSource.PrintScan, m_eSaveBatchScanKPT);
 
             // Restore KPT settings for Film Drop
             OrderSettingsHelper.SetKPT(InputSource.FilmDrop, m_eSaveFilmDropKPT);
