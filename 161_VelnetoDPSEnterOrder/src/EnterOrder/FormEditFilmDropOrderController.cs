@@ -888,7 +888,6 @@ namespace Velneto.DPS.EnterOrder
                 orderBO = (IRow) bofactory.GetBO("order", _orderID);
                 nOrderID = _orderID;                 
                 _cart.RemoveProductsFromOrder();   _cart.RemoveChargesFromOrder(); 
-                _cart.SetAttribute( _ORDER_ATTR_STATUS, OrderStatus.kOrderStatus_Deleted );
             }
             else // Create New BO to Replace Old                  
             {
