@@ -856,7 +856,7 @@ namespace Velneto.DPS.EnterOrder
                     {
                         mediaElement = null;
                         elementHost.Child = null;
-                        elementHost = null;
+                        elementHost.Visible = false;
                     }
                     if (image.Length == 0)
                     {
