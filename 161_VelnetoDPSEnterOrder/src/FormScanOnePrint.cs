@@ -145,8 +145,17 @@ namespace Velneto.DPS.EnterOrder
         /// <param name="e"></param>
         protected override void OnInvalidated(InvalidateEventArgs e)
         {
-             // Update the size list
+             // Update the size list, keeping the current selection and state
+            int selectedIndex = dlistScanSize != null ? dlistScanSize.SelectedIndex : -1;
+            bool listEnabled = dlistScanSize != null && dlistScanSize.Enabled;
+            string colorKey = dlistScanSize != null ? dlistScanSize.TextColorKey : null;
             this.UpdateScanSizeList();
+            if ( dlistScanSize != null && selectedIndex >= 0 )
+            {
+                dlistScanSize.SelectedIndex = selectedIndex;
+                dlistScanSize.Enabled = listEnabled;
+                dlistScanSize.TextColorKey = colorKey;
+            }
 
             // Call our base class
             base.OnInvalidated(e);
