@@ -129,7 +129,7 @@ namespace Velneto.DPS.EnterOrder
 					if( SimpleModeHelper.Instance.SimpleModeOn )
 					{					
 						ShoppingCartHelper scHelper = new ShoppingCartHelper(this.State);						
-						Imaging.ImageSource[] sources = this.GetSourcesFromState();
+						object[] sources = this.GetSourcesFromState();
 
 						if (IDPhotoHelper.Instance.BiometricIDEnabled)
 						{
@@ -358,9 +358,9 @@ namespace Velneto.DPS.EnterOrder
 			_sources = null;
 		}
 
-		private Velneto.RetailPlatform.Imaging.ImageObjects.ImageSource[] GetSourcesFromState()
+		private object[] GetSourcesFromState()
 		{			
-			Velneto.RetailPlatform.Imaging.ImageObjects.ImageSource[] sources = null;
+			object[] sources = null;
 			try
 			{
 				if (this.State.Contains("arylstImageSources"))
@@ -371,12 +371,12 @@ namespace Velneto.DPS.EnterOrder
 						_logger.LogErr("No image sources were found in state (arylstImageSources).");
 						return null;
 					}
-					sources = new Velneto.RetailPlatform.Imaging.ImageObjects.ImageSource[ary.Count];
+					sources = new object[ary.Count];
 					for (int i = 0; i < ary.Count; i++)
 					{
 						if ((ary[i] is Velneto.RetailPlatform.Imaging.ImageObjects.ImageSource) ||
 							(ary[i] is Velneto.RetailPlatform.Imaging.ImageObjects.ImageEdits))
-							sources[i] = (Velneto.RetailPlatform.Imaging.ImageObjects.ImageSource)ary[i];
+							sources[i] = ary[i];
 					}
 				}
 			}
@@ -599,6 +599,8 @@ namespace Velneto.DPS.EnterOrder
                 _logger.LogErr(_LOGGING_CLASS + " . DoBegin --> " +
                         string.Format("Invalid BO in state."));
                 DoCancel();
+                HandleFatalError();
+                return;
             }
             else
             {
