@@ -53,6 +53,11 @@ namespace Velneto.DPS.EnterOrder
                     arylstProjectFileSources = State["ArrayListOfProjectFileSources"] as ArrayList;
                 }
 
+                if(null == arylstProjectFileSources)
+                {
+                    arylstProjectFileSources = new ArrayList();
+                }
+
                 int nCount = 0;
                 _dicProjectFiles = new Dictionary<int, ProjectFile>(arylstProjectFileSources.Count);
                 foreach(ProjectFile projFile in arylstProjectFileSources)
