@@ -95,7 +95,11 @@ public class FormFilmCaptureProgressController
             _capturedevice.CheckForSourcesEvent += CheckForImagesEvent;
             _capturedevice.CheckForSources();
         }
-        catch (Exception) { }
+        catch (Exception ex)
+        {
+            _logger.LogErr("FormFilmCaptureProgressController . DoBegin --> Could not start capture on device '" + devicename + "': " + ex);
+            DoEnd(true);
+        }
     }
 
     public void DoBegin(string devicename, int orderid)
@@ -107,7 +111,11 @@ public class FormFilmCaptureProgressController
             _capturedevice.CheckForSourcesEvent += CheckForImagesEvent;
             _capturedevice.CheckForSources();
         }
-        catch (Exception) { }
+        catch (Exception ex)
+        {
+            _logger.LogErr("FormFilmCaptureProgressController . DoBegin --> Could not start capture on device '" + devicename + "' for order " + orderid + ": " + ex);
+            DoEnd(true);
+        }
     }
 
     public virtual void DoCancel()
