@@ -266,6 +266,19 @@ namespace Velneto.DPS.EnterOrder
 			catch (Exception e)
 			{
 				_logger.LogErr("Error getting scanner device - probably won't work!  " + e.Message + e.StackTrace);
+				_dev = null;
+				_isharecapturedevice = null;
+				_docscannerdevice = null;
+				_capturedevice = null;
+				_docscannerEvents = null;
+			}
+
+			if (_isharecapturedevice == null || _docscannerdevice == null || _docscannerEvents == null)
+			{
+				InitializeForm();
+				_currentstate = ScannerState.Error;
+				UpdateFormStatus("FormScanManyPrints.OPERATIONERROR");
+				return;
 			}
 
 			_isharecapturedevice.Lock(out _cookie, out _errorCode);
@@ -367,6 +380,8 @@ namespace Velneto.DPS.EnterOrder
 		}
 		protected virtual void DeInitializeForm()
 		{
+			if (_isharecapturedevice == null || _docscannerdevice == null || _docscannerEvents == null)
+				return;
 			_docscannerEvents.PageEnded				        -= new PageEndedHandler(docscannerEvents_PageEnded);
 			_docscannerEvents.TaskError				        -= new TaskErrorHandler(docscannerEvents_TaskError);
 			_docscannerEvents.TaskEnded				        -= new TaskEndedHandler(docscannerEvents_TaskEnded);
@@ -403,6 +418,8 @@ namespace Velneto.DPS.EnterOrder
 
 		public virtual void RetryOrder()
 		{
+			if (_docscannerdevice == null)
+				return;
 			_currentstate = ScannerState.Init;
 			_docscannerdevice.StopScanTask(_cookie);
 			_docscannerdevice.StartScanTask(_cookie);
@@ -726,7 +743,8 @@ namespace Velneto.DPS.EnterOrder
 
 		private void AsyncCancelScan(Object dummy)
 		{
-			_docscannerdevice.StopScanTask(_cookie);
+			if (_docscannerdevice != null)
+				_docscannerdevice.StopScanTask(_cookie);
 		}
 
     public void NewMessage(    MessagingHelper msgHelper, MessageReceivedEventArgs  args )
