@@ -253,6 +253,7 @@ namespace Velneto.DPS.EnterOrder
 
 		public void DoBegin()
 		{
+			_cancelled = false;
 			// Get the order
 			object curOrder = null;
 			StateOrderObject( out curOrder );
@@ -271,11 +272,11 @@ namespace Velneto.DPS.EnterOrder
 			}
 
 			this._navigateValue = _NAVIGATION_CANCEL;
+			ResetController();
 			lock( _lockDataMembers )
 			{
 				_cancelled = true;
 			}
-			ResetController();
 		}
 
 		public void DoEnd( bool bFailure )
@@ -487,6 +488,8 @@ namespace Velneto.DPS.EnterOrder
 			catch ( Exception ex )
 			{
 				_logger.LogErr( "An error occurred while updating the shopping cart. {0}", ex.ToString() );
+				HandleFatalError();
+				return;
 			}
 
 			try
@@ -497,6 +500,7 @@ namespace Velneto.DPS.EnterOrder
 			{
 				_logger.LogErr( _LOGGING_CLASS + " . UpdateAndConvertShoppingCart --> " +
 					string.Format("Caught an exception converting the shopping cart to an order.\nMessage: {0}", convEx.Message ) );
+				HandleFatalError();
 			}
 			GlobalEventLogger.GlobalLogger.LogEvent(_LOGGING_SOURCE, EventSeverity.Debug, EventCategory.Undefined, _LOGGING_CLASS + " . UpdateAndConvertShoppingCart --> Exit.");
 		}
