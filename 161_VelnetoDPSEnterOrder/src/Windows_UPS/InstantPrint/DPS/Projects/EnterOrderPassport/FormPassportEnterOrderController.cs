@@ -123,9 +123,10 @@ namespace Velneto.DPS.EnterOrder
 
         public void SaveBtnClicked()
         {
-            CreateShoppingCart();
-
-            Navigate("continue");
+            if (CreateShoppingCart())
+            {
+                Navigate("continue");
+            }
         }
 
         public void CancelBtnClicked()
