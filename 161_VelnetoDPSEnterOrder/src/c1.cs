@@ -281,10 +281,10 @@ namespace Velneto.DPS.EnterOrder
       }
 
       int numberOfPackages = this.PackageNames.Length;
-      for (int index = 0; index < numberOfPackages; index++)
+      string mapKey = IsMapFileFound ? _CFG_MAP_KEY : _CFG_DEFAULT_MAP_KEY;
+      foreach (string mapIndex in Cfg.GetValueNames(mapKey))
       {
-        string comparePackageKey;
-        GetPackageKey(index, out comparePackageKey);
+        string comparePackageKey = Cfg.GetString(mapKey, mapIndex);
         int iCompare = string.Compare(ExtractPackageNameFromMapKey(comparePackageKey), packageName, false);
         if (iCompare == 0)
         {
@@ -538,7 +538,10 @@ namespace Velneto.DPS.EnterOrder
 				}
 				foreach (string valName in valueNames)
 				{
-                    values.Add(valName, Cfg.GetString(key, valName));
+                    if (!values.ContainsKey(valName))
+                    {
+                        values.Add(valName, Cfg.GetString(key, valName));
+                    }
 				}
 			}
 			else
