@@ -199,7 +199,7 @@ namespace Velneto.DPS.EnterOrder
     /// </summary>
     public void Cancel()
     {
-      System.Threading.Monitor.TryEnter(_lock);
+      System.Threading.Monitor.Enter(_lock);
       _cancel = true;
       Log.LogDebug($"ImageFileInput . Cancel --> Cancel set.");
       System.Threading.Monitor.Exit(_lock);
@@ -365,11 +365,12 @@ namespace Velneto.DPS.EnterOrder
         for (int d = 0; d < deviceCount; ++d)
         {
           // Check to see if the search has been cancelled.
-          System.Threading.Monitor.TryEnter(_lock);
+          System.Threading.Monitor.Enter(_lock);
           if (_cancel)
           {
             Log.LogDebug($"ImageFileInput . CheckAllDevicesForImages --> Search cancelled (pre-device check).");
             results = FileInputResults.DeviceSearchCancelled;
+            System.Threading.Monitor.Exit(_lock);
             break;
           }
           System.Threading.Monitor.Exit(_lock);
