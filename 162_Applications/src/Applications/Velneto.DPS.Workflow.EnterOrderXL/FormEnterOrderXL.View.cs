@@ -548,6 +548,8 @@ namespace Velneto.DPS.EnterOrder
             }
         }
 
+        private List<int> _moreProductsSlots;
+
         /// <summary>
         /// Shows the more products the controller offers, one beside the other in the more products row.
         /// </summary>
@@ -567,12 +569,16 @@ namespace Velneto.DPS.EnterOrder
                 { btnEnlargement, lblEnlargement, MyController.EnlargementVisible ? btnEnlargement : null } };
 
             // the slots of the row: where the designer put the buttons, left to right
-            List<int> slots = new List<int>();
-            for (int i = 0; i < moreProducts.GetLength(0); i++)
+            if (_moreProductsSlots == null)
             {
-                slots.Add(moreProducts[i, 0].Left);
+                _moreProductsSlots = new List<int>();
+                for (int i = 0; i < moreProducts.GetLength(0); i++)
+                {
+                    _moreProductsSlots.Add(moreProducts[i, 0].Left);
+                }
+                _moreProductsSlots.Sort();
             }
-            slots.Sort();
+            List<int> slots = _moreProductsSlots;
 
             int slot = 0;
             for (int i = 0; i < moreProducts.GetLength(0); i++)
@@ -640,7 +646,7 @@ namespace Velneto.DPS.EnterOrder
                 {
                     btnGlossyFinish.Enabled = btnSatinFinish.Enabled = !MyController.DisablePrintFinishOptions;
                     btnGlossyFinish.Checked = MyController.PrintFinishOrdered == MediaSurface.Glossy;
-                    btnSatinFinish.Checked = MyController.PrintFinishOrdered == MediaSurface.Luster;
+                    btnSatinFinish.Checked = MyController.PrintFinishOrdered == MediaSurface.Satin;
                 }
                 else
                 {

@@ -383,7 +383,7 @@ namespace Velneto.DPS.EnterOrder
                         this.btnSatinFinish.Enabled = true;
 
                         this.btnGlossyFinish.Checked = MyController.PrintFinishOrdered == MediaSurface.Glossy;
-                        this.btnSatinFinish.Checked = MyController.PrintFinishOrdered == MediaSurface.Luster;
+                        this.btnSatinFinish.Checked = MyController.PrintFinishOrdered == MediaSurface.Satin;
                     }
                 }
                 else
