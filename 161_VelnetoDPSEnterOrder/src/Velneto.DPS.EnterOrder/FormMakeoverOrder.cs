@@ -99,6 +99,15 @@ namespace Velneto.DPS.EnterOrder
 			catch (Exception ex)
 			{
 			    m_log.LogErr("FormMakeoverOrder background load thread exception. " + ex.StackTrace + ex.Message);
+			    m_bShoppingCartLoadSuccessful = false;
+			    try
+			    {
+			        FinishLoading();
+			    }
+			    catch (Exception finishEx)
+			    {
+			        m_log.LogErr("FormMakeoverOrder could not finish background load. " + finishEx.StackTrace + finishEx.Message);
+			    }
 			}
 		}
 
