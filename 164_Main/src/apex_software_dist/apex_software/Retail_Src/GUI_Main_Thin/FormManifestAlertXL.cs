@@ -682,7 +682,7 @@ namespace Velneto.DPS.Main
 
             if (MyController.Button1_ShowAreYouSureDialog)
             {
-                if (ShowAreYouSureDialog() == 0)
+                if (ShowAreYouSureDialog(MyController.Button1_AreYouSureDialogDbKey) == 0)
                 {
                     _logger.LogInfo("The user selected No on the Are you sure dialog");
                     return;
@@ -729,7 +729,7 @@ namespace Velneto.DPS.Main
 
             if (MyController.Button2_ShowAreYouSureDialog)
             {
-                if (ShowAreYouSureDialog() == 0)
+                if (ShowAreYouSureDialog(MyController.Button2_AreYouSureDialogDbKey) == 0)
                 {
                     _logger.LogInfo("The user selected No on the Are you sure dialog");
                     return;
@@ -761,7 +761,7 @@ namespace Velneto.DPS.Main
 
             if (MyController.Button3_ShowAreYouSureDialog)
             {
-                if (ShowAreYouSureDialog() == 0)
+                if (ShowAreYouSureDialog(MyController.Button3_AreYouSureDialogDbKey) == 0)
                 {
                     _logger.LogInfo("The user selected No on the Are you sure dialog");
                     return;
@@ -780,13 +780,13 @@ namespace Velneto.DPS.Main
             }
         }
 
-        private int ShowAreYouSureDialog()
+        private int ShowAreYouSureDialog(string dialogDbKey)
         {
             Velneto.DPS.GUIComponents.APEXMessageBox dlg = new Velneto.DPS.GUIComponents.APEXMessageBox();
             dlg.LabelDatabaseKeys = "Common.No,Common.Yes";
             dlg.ButtonDatabaseKeys = "DialogXL.Button.No,DialogXL.Button.Yes";
             dlg.BackgroundDatabaseKey = "DialogXL.Background.Alert";
-            dlg.MessageDatabaseKey = _mm.GetTextString(MyController.Button3_AreYouSureDialogDbKey);
+            dlg.MessageDatabaseKey = _mm.GetTextString(dialogDbKey);
             dlg.ShowDialog();
             return dlg.ButtonPressed;
         }

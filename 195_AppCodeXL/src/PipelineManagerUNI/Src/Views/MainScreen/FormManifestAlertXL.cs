@@ -671,7 +671,7 @@ namespace Velneto.PM.Views.MainScreen
 
             if (MyController.Button1_ShowAreYouSureDialog == true)
                 {
-                int ndx = this.ShowAreYouSureDialog();
+                int ndx = this.ShowAreYouSureDialog(MyController.Button1_AreYouSureDialogDbKey);
                 if(ndx == 0)
                     {
                     _logger.LogInfo("The user selected No on the Are you sure dialog");
@@ -724,7 +724,7 @@ namespace Velneto.PM.Views.MainScreen
 
             if (MyController.Button2_ShowAreYouSureDialog == true)
                 {
-                int ndx = this.ShowAreYouSureDialog();
+                int ndx = this.ShowAreYouSureDialog(MyController.Button2_AreYouSureDialogDbKey);
                 if (ndx == 0)
                     {
                     _logger.LogInfo("The user selected No on the Are you sure dialog");
@@ -756,7 +756,7 @@ namespace Velneto.PM.Views.MainScreen
 
             if (MyController.Button3_ShowAreYouSureDialog == true)
                 {
-                int ndx = this.ShowAreYouSureDialog();
+                int ndx = this.ShowAreYouSureDialog(MyController.Button3_AreYouSureDialogDbKey);
                 if (ndx == 0)
                     {
                     _logger.LogInfo("The user selected No on the Are you sure dialog");
@@ -775,13 +775,13 @@ namespace Velneto.PM.Views.MainScreen
                 }
             }
 
-        private int ShowAreYouSureDialog()
+        private int ShowAreYouSureDialog(string dialogDbKey)
             {
             KioskMessageWindowXL box = new KioskMessageWindowXL();
             box.LabelDatabaseKeys = "Common.No,Common.Yes";
             box.ButtonDatabaseKeys = "Dialog.Button.No,Dialog.Button.Yes";
             box.BackgroundDatabaseKey = "Dialog.Background.Alert";
-            box.MessageDatabaseKey = _mm.GetTextString(MyController.Button3_AreYouSureDialogDbKey);
+            box.MessageDatabaseKey = _mm.GetTextString(dialogDbKey);
             box.ShowDialog();
             return box.ButtonPressed;
             }
