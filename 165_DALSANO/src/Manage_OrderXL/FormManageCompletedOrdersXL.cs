@@ -762,8 +762,8 @@ namespace Velneto.DPS.ManageOrders
 	//Can't just rely on each button's visible/display status because buttons may not show since they don't apply and in such a case the other butts should move into that space.
 				int newBtnLoc = btnPrintLabel.Location.X;
 				int newLblLoc = lblPrintLabel.Location.X;
-				int locInc = btnPrintInvoice.Location.X-btnPrintLabel.Location.X;
-				int locLetterInc = lblPrintInvoice.Location.X-lblPrintLabel.Location.X;
+				int locInc = btnPrintLabel.Location.X-btnMakeOver.Location.X;
+				int locLetterInc = lblPrintLabel.Location.X-lblMakeOver.Location.X;
 
 				//if showing this btn
 				if( MyController.ShowPrintLabelBtn() ) {//show only regular btn and know other is hidden already
