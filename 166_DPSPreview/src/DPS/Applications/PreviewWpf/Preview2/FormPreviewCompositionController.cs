@@ -385,9 +385,12 @@ namespace Velneto.DPS.Preview2
                 IEditFormHelper myeditfh = ((ProductInfo)_previewProd).BeginEdit(EditNames.TextName, true);
                 _TextHelperClone = ((TextHelper)myeditfh).Clone() as TextHelper;
 
-                string specFileO = ProductSupportMgr.Mgr.GetBorderInfo("DVDCover").SpecFileName;
-                string specFileO1 = PathAccessor.Qualify(specFileO);
-                ((IInitFromCTSTextHole)myeditfh).SetCtsTextHoleReference(specFileO1, 0);
+                if (ProductSupportMgr.Mgr.GetBorderInfo("DVDCover") != null)
+                {
+                    string specFileO = ProductSupportMgr.Mgr.GetBorderInfo("DVDCover").SpecFileName;
+                    string specFileO1 = PathAccessor.Qualify(specFileO);
+                    ((IInitFromCTSTextHole)myeditfh).SetCtsTextHoleReference(specFileO1, 0);
+                }
 
                 // Set the preview font to match the product's language.
                 switch (Languages.Current)
