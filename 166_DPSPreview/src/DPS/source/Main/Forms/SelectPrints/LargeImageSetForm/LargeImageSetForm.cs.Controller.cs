@@ -375,6 +375,7 @@ namespace Velneto.DPS.Preview2
             catch (Exception e)
             {
                 _log.LogErr("Exception caught calculating total number of accepted images. " + e.Message + e.StackTrace);
+                return;
             }
 
             if (State.Contains("arylstImageSources"))
