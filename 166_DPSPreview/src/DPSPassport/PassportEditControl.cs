@@ -626,10 +626,10 @@ namespace Velneto.DPS.Preview2
         {
             try
             {
+                _countryName = _product._productPassportCountry;
                 if (IDPhotoHelper.Instance.PreviewShowCountryName)
                 {
                     countryNameLbl.Visible = true;
-                    _countryName = _product._productPassportCountry;
 
                     // See if we have a local database key for the country
                     string key = IDPhotoHelper.Instance.GetCountryText(_countryName);
@@ -861,6 +861,9 @@ namespace Velneto.DPS.Preview2
         /// </summary>
 		private void CalcRoi(string buttonToMove)
 		{
+            if (guidelineViewer.Image == null)
+                return;
+
             double crownPercent = guidelineViewer.GetHorzGuideline("crown");
             double chinPercent = guidelineViewer.GetHorzGuideline("chin");
             double centerPercent = guidelineViewer.GetVertGuideline("center");
