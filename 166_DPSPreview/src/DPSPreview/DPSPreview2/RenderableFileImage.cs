@@ -30,6 +30,7 @@ namespace Velneto.DPS.Preview2
             if (img != null)
             {
                 returnImage = (pd.Image)img.Clone();
+                img.Dispose();
             }
             return returnImage;
 
