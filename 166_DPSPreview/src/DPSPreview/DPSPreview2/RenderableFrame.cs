@@ -43,7 +43,7 @@ namespace Velneto.DPS.Preview2
         {
             get
             {
-                return true;
+                return _transform != null;
             }
         }
     }
