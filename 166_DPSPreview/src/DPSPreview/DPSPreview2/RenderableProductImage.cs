@@ -53,7 +53,11 @@ namespace Velneto.DPS.Preview2
             {
                 
 
-           newImage = System.Drawing.Image.FromFile(_bitmapkey);
+           using (Image fileImage = System.Drawing.Image.FromFile(_bitmapkey))
+           {
+               returnimage = (Image)fileImage.Clone();
+           }
+           return returnimage;
 
             }
                         
@@ -100,6 +104,7 @@ namespace Velneto.DPS.Preview2
                 _log.LogErr("GetProductTransform: Couldn't get image chain for orderID={0} productID={1}. Error:{2}",
                     _orderid, _productid, e.ToString());
 
+                _chainavailable = false;
                 chain = null;
             }
 
