@@ -1050,11 +1050,11 @@ namespace Velneto.DPS.Preview2
             {
                 bool wasInitialized = _pricingcalc != null;
 
-                if (!wasInitialized || !_skipPricingRefresh)
+                if (!wasInitialized)
                 {
                     CreatePricingCalculator();
                 }
-                else
+                else if (!_skipPricingRefresh)
                 {
                     _pricingcalc.RefreshSmartly();
                 }
