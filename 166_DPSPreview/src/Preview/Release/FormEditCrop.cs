@@ -1174,6 +1174,7 @@ namespace Velneto.DPS.Preview2
         {
             try
             {
+                m_bBadImage = false;
                 int maxDimension = this.cropViewer.Width > this.cropViewer.Height ? this.cropViewer.Width : this.cropViewer.Height;
                 Image previewImage = MyController.GetPreviewImage(maxDimension);
                 this.cropViewer.PreRenderedImageSource = previewImage;
