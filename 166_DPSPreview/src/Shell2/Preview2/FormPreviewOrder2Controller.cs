@@ -195,6 +195,7 @@ namespace Velneto.DPS.Preview2
 				catch (Exception e)
 				{
 					_log2.LogErr("Saving the previewed order {0} failed. {1}", _orderid, e.ToString());
+					return;
 				}
 				SetOrderFields(cart.OrderID, false, null);
 				// an order the flow holds for its preview (paused, or started paused: a task pending) goes on
