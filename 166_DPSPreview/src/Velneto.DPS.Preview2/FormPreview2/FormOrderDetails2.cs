@@ -120,6 +120,8 @@ namespace Velneto.DPS.Preview2
             catch (Exception ex)
             {
                 _log.LogErr("FormOrderDetails2 background load thread exception. " + ex.StackTrace + ex.Message);
+                _showpleasewait = false;
+                RefreshForm();
             }
         }
 
