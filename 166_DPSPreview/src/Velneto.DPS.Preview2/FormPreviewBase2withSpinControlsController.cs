@@ -557,6 +557,12 @@ namespace Velneto.DPS.Preview2
 								_products[i - 1]._currentqty = _products[i]._currentqty;
 							}
 						}
+
+						// The other members of this group were already set above
+						if (_products[i]._duplexproduct && i % 2 == 0)
+							i++;
+						else if (_products[i]._duplexgreetingcard)
+							i += 3 - i % 4;
 					}
 				}
 			}		
@@ -614,6 +620,12 @@ namespace Velneto.DPS.Preview2
 								_products[i - 1]._currentqty = _products[i]._currentqty;
 							}
 						}
+
+						// The other members of this group were already set above
+						if (_products[i]._duplexproduct && i % 2 == 0)
+							i++;
+						else if (_products[i]._duplexgreetingcard)
+							i += 3 - i % 4;
 					}
 				}
 			}		
