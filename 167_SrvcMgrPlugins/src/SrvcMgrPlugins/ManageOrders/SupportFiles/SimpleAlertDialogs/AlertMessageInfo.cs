@@ -157,10 +157,10 @@ namespace Velneto.DPS.SimpleAlerts
         {
             get
             {
-                string retVal = FirstName;
+                string retVal = FirstName ?? "";
                 if (retVal.Length > 0) { retVal += " "; }
                 retVal += LastName;
-                if (retVal.Length <= 0) { retVal = Phone; }
+                if (retVal.Length <= 0) { retVal = Phone ?? ""; }
                 return retVal;
             }
         }
