@@ -177,6 +177,7 @@ namespace Velneto.DPS.SimpleAlerts
                 for (int i = 0; i < nButtons; ++i)
                 {
                     ImageButton btn = _arrButtons[i]; // Static button
+                    if (!this.Controls.Contains(btn)) { this.Controls.Add(btn); }
 
                     btn.DatabaseKey = buttonNames[i];
                     btn.TextDatabaseKey = buttonLabels[i];
