@@ -563,15 +563,15 @@ namespace Velneto.DPS.SimpleOrders
 							{
 								for(int j=0; j<_nFulfillmentCols; j++)
 								{
-									AppObjects.ColumnInfo columnInfoTmp = _fulfillmentHelper.GetColumnInfo(j);
+									AppObjects.ColumnInfo columnInfoTmp = (j + this._nFirstColumn < _fulfillmentHelper.NumberOfColumns) ? _fulfillmentHelper.GetColumnInfo(j + this._nFirstColumn) : null;
 									if(columnInfoTmp != null)
 									{
 										// Get the plaintext output associated with this order.
-										_arrListItems[i].SetOutputLabel(j - this._nFirstColumn, MyController.GetOutputLocation(info, columnInfoTmp));
+										_arrListItems[i].SetOutputLabel(j, MyController.GetOutputLocation(info, columnInfoTmp));
 									}
 									else
 									{
-										_arrListItems[i].SetOutputLabel(j - this._nFirstColumn, "");
+										_arrListItems[i].SetOutputLabel(j, "");
 									}
 								}
 							}
