@@ -428,7 +428,7 @@ namespace Velneto.DPS.SimplePassports
             if (txtOrderNumber.Text.Equals(MediaSupport.Instance.GetTextString(keyOrderNumber))) { txtOrderNumber.Clear(); }
             if (!MultiheadHelper.IsDPS)
             {
-                txtOrderNumber.Text = ShowKeyboard(txtOrderNumber.Text);
+                txtOrderNumber.Text = ShowKeyboard(txtOrderNumber.Text) ?? txtOrderNumber.Text;
             }
         }
 
@@ -443,7 +443,7 @@ namespace Velneto.DPS.SimplePassports
             if (txtFirstName.Text.Equals(MediaSupport.Instance.GetTextString(keyFirstName))) { txtFirstName.Clear(); }
             if (!MultiheadHelper.IsDPS)
             {
-                txtFirstName.Text = ShowKeyboard(txtFirstName.Text);
+                txtFirstName.Text = ShowKeyboard(txtFirstName.Text) ?? txtFirstName.Text;
             }
         }
 
@@ -457,7 +457,7 @@ namespace Velneto.DPS.SimplePassports
             if (txtLastName.Text.Equals(MediaSupport.Instance.GetTextString(keyLastName))) { txtLastName.Clear(); }
             if (!MultiheadHelper.IsDPS)
             {
-                txtLastName.Text = ShowKeyboard(txtLastName.Text);
+                txtLastName.Text = ShowKeyboard(txtLastName.Text) ?? txtLastName.Text;
             }
         }
 
@@ -471,7 +471,7 @@ namespace Velneto.DPS.SimplePassports
             if (txtPhone.Text.Equals(MediaSupport.Instance.GetTextString(keyPhone))) { txtPhone.Clear(); }
             if (!MultiheadHelper.IsDPS)
             {
-                txtPhone.Text = ShowKeyboard(txtPhone.Text);
+                txtPhone.Text = ShowKeyboard(txtPhone.Text) ?? txtPhone.Text;
             }
         }
 
@@ -485,7 +485,7 @@ namespace Velneto.DPS.SimplePassports
             if (txtEmail.Text.Equals(MediaSupport.Instance.GetTextString(keyEmail))) { txtEmail.Clear(); }
             if (!MultiheadHelper.IsDPS)
             {
-                txtEmail.Text = ShowKeyboard(txtEmail.Text);
+                txtEmail.Text = ShowKeyboard(txtEmail.Text) ?? txtEmail.Text;
             }
         }
 
