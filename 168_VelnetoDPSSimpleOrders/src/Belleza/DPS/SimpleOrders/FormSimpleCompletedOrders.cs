@@ -561,17 +561,15 @@ namespace Velneto.DPS.SimpleOrders
 							// Get the labels for all fulfillment columns.
 							try
 							{
+								int nOutput = 0;
 								for(int j=0; j<_nFulfillmentCols; j++)
 								{
+									_arrListItems[i].SetOutputLabel(j, "");
 									AppObjects.ColumnInfo columnInfoTmp = (j + this._nFirstColumn < _fulfillmentHelper.NumberOfColumns) ? _fulfillmentHelper.GetColumnInfo(j + this._nFirstColumn) : null;
-									if(columnInfoTmp != null)
+									if(columnInfoTmp != null && columnInfoTmp.Enabled)
 									{
 										// Get the plaintext output associated with this order.
-										_arrListItems[i].SetOutputLabel(j, MyController.GetOutputLocation(info, columnInfoTmp));
-									}
-									else
-									{
-										_arrListItems[i].SetOutputLabel(j, "");
+										_arrListItems[i].SetOutputLabel(nOutput++, MyController.GetOutputLocation(info, columnInfoTmp));
 									}
 								}
 							}

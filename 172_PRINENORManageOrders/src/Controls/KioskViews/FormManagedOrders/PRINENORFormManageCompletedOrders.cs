@@ -257,7 +257,7 @@ namespace Velneto.PRINENOR.ManageOrders
 
 									// for the LHR at that column
 									ColumnInfo col = _FulfillmentHelper.GetColumnInfo(n);
-									if (col != null && col.DisplayOnCompleted)
+									if (col != null && col.Enabled && col.DisplayOnCompleted)
 										_arrListItems[nItem].SetColumnLabel(nLabel++, MyController.GetOutputLocation(orderInfo, col));
 								}
 							}
