@@ -480,13 +480,20 @@ namespace Velneto.Tests
 
         // The order monitor finds an order being printed in the database among its active orders, with its products;
         // once the order is completed in the database it moves to the completed orders and tells OrderStatusUpdated
-        // (the checkout's thanks screen waits for it).
+        // (the checkout's thanks screen waits for it); the completed orders screen's load then adds the kept completed
+        // orders of the database.
         [Fact]
         public void OrderMonitorFollowsAnOrderOfTheDatabaseUntilItIsCompleted()
         {
             InFreshDomain(() => Run(() =>
             {
                 var factory = new BOFactory();
+                object doneId;
+                var done = (IRow)factory.CreateBO("Order", out doneId);
+                done["orderNumber"] = "OM-0";
+                done["status"] = (int)OrderStatus.COMPLETE;
+                done["completionTime"] = DateTime.Now;
+                ((IBusinessObj)done).Update(true);
                 object orderId;
                 var order = (IRow)factory.CreateBO("Order", out orderId);
                 order["orderNumber"] = "OM-1";
@@ -511,6 +518,7 @@ namespace Velneto.Tests
                 monitor.OrderStatusUpdated += (orderid, status) => { if (orderid == id) { told = status; updated.Set(); } };
                 var saved = (IRow)new BOFactory().GetBO("Order", orderId);
                 saved["status"] = (int)OrderStatus.COMPLETE;
+                saved["completionTime"] = DateTime.Now;
                 ((IBusinessObj)saved).Update(true);
 
                 Assert.True(updated.WaitOne(15000));
@@ -518,6 +526,10 @@ namespace Velneto.Tests
                 Assert.False(monitor.ActiveOrders.Contains(id));
                 Assert.True(monitor.CompletedOrders.Contains(id));
                 Assert.True(monitor.AllOrders.Contains(id));
+
+                monitor.LoadCachedCompletedOrders();
+                Assert.True(monitor.CompletedOrders.Contains(Convert.ToInt32(doneId)));
+                Assert.True(monitor.CompletedOrders.Contains(id));
             }));
         }
 
