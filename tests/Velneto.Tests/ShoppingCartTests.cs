@@ -59,6 +59,21 @@ namespace Velneto.Tests
             Assert.Equal(true, ROX.Attribute.MakeAttribute("Yellable", true).GetValue());
             Assert.Equal("4x6", ROX.Attribute.MakeAttribute("Size", "4x6").GetValue());
         }
+
+        // A discount item qualifying on a product set its discount does not list adds no charge to the cart.
+        [Fact]
+        public void DiscountQualifyingOnAnUnlistedProductSetAddsNoCharge()
+        {
+            var discount = new Velneto.RetailPlatform.ShoppingCart.Discount.Discount("Spring", "<Configuration>" +
+                "<Key Name=\"ProductList\"><Key Name=\"Prints\" /></Key><Key Name=\"DiscountItemList\"><Key Name=\"Item\">" +
+                "<Value Name=\"QualificationProductList\">Books</Value><Value Name=\"ApplyToOrder\">true</Value>" +
+                "<Value Name=\"DiscountValue\">1</Value></Key></Key></Configuration>", "Prefix");
+            var cart = new ShoppingCart();
+
+            discount.AddCharges(cart);
+
+            Assert.Equal(0, cart.NumberOfCharges);
+        }
     }
 
     // Receipt blocks (issue 13): a block builder makes its lines with the handlers of their names, each line looking as
