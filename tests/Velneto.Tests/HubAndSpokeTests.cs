@@ -92,6 +92,10 @@ namespace Velneto.Tests
 
             Assert.Equal("S7", controller.GetHUBStoreID());
             Assert.Contains("Springfield", controller.LoadAddress());
+            // a failed fetch, then saving the same IDs, keeps the saved address
+            Assert.Equal("Setup.HubAndSpoke.UNRECOGNIZED_STORE_ID", controller.FetchHubInfoSuccess("R100", "S8"));
+            controller.SaveHUBStoreData("R100", "S7");
+            Assert.Contains("Springfield", controller.LoadAddress());
             var file = File.ReadAllText(Path.Combine(PathAccessor.Qualify("{config}"), "sets", "HubSettings.xml"));
             Assert.Contains("R100", file);
             Assert.Contains("1 Hub Street", file);
