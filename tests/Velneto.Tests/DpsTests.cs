@@ -2012,6 +2012,21 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(PrinterSetupPriority));
         }
 
+        // A print tower of four trays (sets/OutputLocations.xml) fills only part of the Modify screen's page of six
+        // locations: the screen still opens with its priorities, and the priority chosen is saved as with six.
+        static void PrinterSetupPriorityWithFourLocations()
+        {
+            var file = Path.Combine(PathAccessor.Qualify("{config}"), "sets", "OutputLocations.xml");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("1,2,3,4,5,6", "1,2,3,4"));
+            PrinterSetupPriority();
+        }
+
+        [Fact]
+        public void PrinterModifyScreenOpensWithFewerOutputLocationsThanAPage()
+        {
+            InFreshDomain(() => Run(PrinterSetupPriorityWithFourLocations));
+        }
+
         // Simple passports (graph DPSSimplePassport): the enter-order screen lists the passport products of the countries
         // of sets/IDPhotoSettings.xml, the first one chosen; with an order number, Continue creates the passport order in
         // the DLX database, asking for no preview, and starts it on the flow controller (recipe.xml), which runs it to its
