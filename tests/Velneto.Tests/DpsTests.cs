@@ -1065,7 +1065,8 @@ namespace Velneto.Tests
 
         // Enter order, a film order (graph DPSEnterOrder, "scanfilm"): Start makes the order, has the flow start it with the
         // preview recipe and leads to the film scan (FormScanFilmController; its view holds a WPF media element, not run here). With no film scanner (device
-        // FX135FILMSCANNER, none here) no scan job starts: the scan shows its error state and Done stays off.
+        // FX135FILMSCANNER, none here) no scan job starts: the scan shows its error state and Done stays off. Recall gives back
+        // the settings the order started with: the film's processing and the batch scan's, each its own.
         static void ScanFilm()
         {
             Application.DoEvents();
@@ -1078,6 +1079,7 @@ namespace Velneto.Tests
             enter.InputSource = InputSource.Film;
             enter.LastName = "Smith";
             enter.SetProductQuantity(enter.PrintProductIDList.First(), 1);
+            Velneto.DPS.AppObjects.OrderSettingsHelper.SetKPT(InputSource.PrintScan, ImageProcessing.KPTOff);
             Assert.True(enter.Start());
             var graph = UIPConfiguration.Config.GetNavigationGraphSettings("DPSEnterOrder");
             Assert.Equal("scanFilm", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
@@ -1095,6 +1097,10 @@ namespace Velneto.Tests
             Assert.Equal("CANCELLED", scan.StateString());
             Assert.Equal("FormScanFilm.Error", scan.ImageDatabaseKey());
             Assert.False(scan.EnableDoneScanningKey());
+
+            enter.RecallBtnClicked();
+            Assert.Equal(ImageProcessing.KPTOn, enter.FilmKPT);
+            Assert.Equal(ImageProcessing.KPTOff, enter.BatchScanKPT);
         }
 
         [Fact]
