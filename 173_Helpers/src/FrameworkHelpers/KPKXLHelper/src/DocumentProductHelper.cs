@@ -351,6 +351,8 @@ namespace Velneto.MITETEC.Helpers
                         catch(Exception ex)
                         {
                             _logger.LogErr("Error rendering filename: " + ex.ToString());
+                            documentPageFileName = null;
+                            return false;
                         }
                         finally
                         {
@@ -362,7 +364,7 @@ namespace Velneto.MITETEC.Helpers
                     }
                 }
 
-                success = true;
+                success = documentPageFileName != null;
             }
             catch (Exception ex)
             {
@@ -381,10 +383,10 @@ namespace Velneto.MITETEC.Helpers
         {
             string pageFileName = null;
 
-            string[] splitFileName = originalFileName.Split(new char[] { '.' });
-            if (null != splitFileName && splitFileName.Length == 2)
+            string extension = Path.GetExtension(originalFileName);
+            if (!string.IsNullOrEmpty(extension))
             {
-                pageFileName = splitFileName[0] + "Edit." + splitFileName[1];
+                pageFileName = originalFileName.Substring(0, originalFileName.Length - extension.Length) + "Edit" + extension;
             }
 
             return pageFileName;
