@@ -1879,6 +1879,11 @@ namespace Velneto.MITETEC.Helpers
                         }
                     }
                 }
+
+                if (productOptions.ServiceLevelPriceInfoList.Count == 0)
+                {
+                    return null;
+                }
             }
 
             return productOptions;
@@ -2635,6 +2640,11 @@ namespace Velneto.MITETEC.Helpers
                             }
                         }
 
+                        if (ProductOptionsList.Count == 0 || ProductOptionsList[0].ServiceLevelPriceInfoList.Count == 0)
+                        {
+                            return isExactPrice;
+                        }
+
                         if (IsCyteraMode)
                         {
                             decimal lastOption = ProductOptionsList[0].RBCPriceValue;
@@ -2959,7 +2969,8 @@ namespace Velneto.MITETEC.Helpers
                     RBCFormattedPrice = this.RBCFormattedPrice,
                     RBCPriceValue = this.RBCPriceValue,
                     ServiceLevelTag = this.ServiceLevelTag,
-                    ServiceLevelValue = this.ServiceLevelValue
+                    ServiceLevelValue = this.ServiceLevelValue,
+                    PriceBands = this.PriceBands == null ? null : new List<IPriceBandInfo>(this.PriceBands)
                 };
             }
 
@@ -2969,18 +2980,18 @@ namespace Velneto.MITETEC.Helpers
 
                 if (IsExactPrice)
                 {
-                    if (RBCPriceValue > decimal.MinValue)
+                    if (RBCPriceValue > 0.0M)
                     {
                         startingPrice = RBCFormattedPrice;
                     }
-                    else if (PriceValue > decimal.MinValue)
+                    else if (PriceValue > 0.0M)
                     {
                         startingPrice = FormattedPrice;
                     }
                 }
                 else
                 {
-                    if (RBCPriceValue > decimal.MinValue && PriceValue > decimal.MinValue)
+                    if (RBCPriceValue > 0.0M && PriceValue > 0.0M)
                     {
                         if (RBCPriceValue < PriceValue)
                         {
@@ -2991,11 +3002,11 @@ namespace Velneto.MITETEC.Helpers
                             startingPrice = MediaSupport.Instance.GetTextStringSubst("Pricing.StartingAt", new string[] { FormattedPrice });
                         }
                     }
-                    else if (RBCPriceValue > decimal.MinValue)
+                    else if (RBCPriceValue > 0.0M)
                     {
                         startingPrice = MediaSupport.Instance.GetTextStringSubst("Pricing.StartingAt", new string[] { RBCFormattedPrice });
                     }
-                    else if (PriceValue > decimal.MinValue)
+                    else if (PriceValue > 0.0M)
                     {
                         startingPrice = MediaSupport.Instance.GetTextStringSubst("Pricing.StartingAt", new string[] { FormattedPrice });
                     }
