@@ -103,7 +103,7 @@ namespace Velneto.PM.CloudConfiguration.Tasks
             return Task.Factory.StartNew(
                 () =>
                 {
-                    token.Register(
+                    var registration = token.Register(
                         () =>
                         {
                             IsCanceled = true;
@@ -129,6 +129,10 @@ namespace Velneto.PM.CloudConfiguration.Tasks
                     {
                         Result = TaskResult.UnhandledException;
                         Log.LogDebug("Exception! " + e.ToString());
+                    }
+                    finally
+                    {
+                        registration.Dispose();
                     }
                 },
                 token
