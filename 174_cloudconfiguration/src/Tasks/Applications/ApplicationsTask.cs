@@ -291,6 +291,10 @@ namespace Velneto.PM.CloudConfiguration.Tasks.Applications
 				sb.AppendLine("body (starts next line):");
 				sb.AppendLine(body != null ? body : "NULL");
 				Log.LogErr(sb.ToString());
+				if (status == HttpStatusCode.OK)
+				{
+					body = null;
+				}
 			}
 			catch (Exception x)
 			{
