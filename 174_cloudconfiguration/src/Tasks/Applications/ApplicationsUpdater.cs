@@ -220,7 +220,7 @@ namespace Velneto.PM.CloudConfiguration.Tasks.Applications
 				{
 					if (app.Data.ApplicationType == "webapp")
 					{
-						SetLocalizedImageEtags(PreviousApplicationObjects.Applications.FirstOrDefault(pa => pa.Key == app.Key), app);
+						SetLocalizedImageEtags((PreviousApplicationObjects != null && PreviousApplicationObjects.Applications != null) ? PreviousApplicationObjects.Applications.FirstOrDefault(pa => pa.Key == app.Key) : null, app);
 						WebAppUpdate webAppUpdate = new WebAppUpdate()
 						{
 							App = app,
