@@ -294,12 +294,12 @@ namespace Velneto.PM.CloudConfiguration.Tasks.Applications
 
       Response = null;
 
-      var tempEtag = Etag;
+      var tempEtag = _etag;
       var serverEtag = HeadRequestResult.Etag;
       var fileExists = File.Exists(name.QualifiedName);
       Log.LogInfo("Download - current Etag = {0}, server Etag = {1}, file exists = {2}", tempEtag ?? "NULL", serverEtag ?? "NULL", fileExists);
       //reuse the existing file if the ETag hasn't changed and it exists on the PC
-      if (tempEtag == serverEtag && fileExists)
+      if (tempEtag != null && tempEtag == serverEtag && fileExists)
       {
         DownloadFileName = name;
         Response = new HttpResponseData();
@@ -320,6 +320,8 @@ namespace Velneto.PM.CloudConfiguration.Tasks.Applications
         HttpStatusCode httpStatus;
         string errorMessage;
         HandleWebException(webErr, out httpStatus, out errorMessage, Response.Errors);
+        Response.Status = httpStatus;
+        Response.Errors.Add(new WebException(errorMessage ?? webErr.Message, webErr));
       }
       catch (Exception err)
       {
