@@ -266,7 +266,10 @@ namespace Velneto.PM.CloudConfiguration.Tasks.Applications
                                 flag = ((MenuItem)webAppMenuItem).Create();
                             }
                             else
+                            {
+                                flag = false;
                                 this.Log.LogInfo("Kaas application was NOT added to webAppMenuItem.");
+                            }
                         }
                         catch (Exception ex)
                         {
