@@ -365,6 +365,11 @@ namespace Velneto.PM.Common.Session
                     if (support != null)
                     {
                         string file = (string)hashtable[str2];
+                        if (file == null)
+                        {
+                            this.m_EventLogger.LogErr("RestoreSessionFromCrashCheckpoint - no crash checkpoint data for business object with key = {0}", str2);
+                            continue;
+                        }
                         object obj2 = null;
                         using (FileStream stream2 = new FileStream(file, FileMode.Open, FileAccess.Read))
                         {
