@@ -263,10 +263,17 @@ namespace Velneto.PM.CommonForms
 
         protected virtual void TaskDone(IAsyncResult result)
         {
-            this.RaiseDoneWaiting();
             // take care of async state
             EventHandler method = (EventHandler)result.AsyncState;
-            method.EndInvoke(result);
+            try
+            {
+                method.EndInvoke(result);
+            }
+            catch (Exception ex)
+            {
+                _logger.LogErr("TaskDone - the task failed: {0}", ex.ToString());
+            }
+            this.RaiseDoneWaiting();
         }
 
         public event EventHandler DoneWaiting;
