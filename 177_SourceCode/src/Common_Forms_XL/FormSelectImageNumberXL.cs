@@ -325,6 +325,11 @@ namespace Velneto.PM.CommonForms
         /// <param name="windowSize">Total window size.</param>
         public FormSelectImageNumberXL(Size windowSize)
         {
+            _tetheredInputDevice = (ITetheredCaptureDevice)DeviceManager.Instance.GetDevice("PTPDEVICE");
+            _analytics = new GoogleAnalytics(
+                "KPK", 
+                Cfg.GetString("RetailerSettingsValues\\Kiosk", "Knumber", "unknown"));
+
             //
             // Required for Win Form Designer support
             InitializeComponent();
