@@ -306,10 +306,12 @@ namespace Velneto.PM.CommonForms
                         //new behavior to filter out buttons and labels from display
                         List<int> buttonIndexValues = new List<int>();
                         bool customButtonIndex = !string.IsNullOrEmpty(mButtonIndexValues);
+                        List<int> shownIndexes = new List<int>();
                         for (int i = 0; i < count; i++)
                         {
                             if (MyController2.ShouldShowButton(i, labels[i]))
                             {
+                                shownIndexes.Add(i);
                                 if (buttons.Length > i)
                                 {
                                     buttonKeyList += buttons[i] + ",";
@@ -324,11 +326,15 @@ namespace Velneto.PM.CommonForms
                         if (customButtonIndex)
                         {
                             string[] indexValues = mButtonIndexValues.Split(',');
+                            int position = 0;
                             foreach (string indexStr in indexValues)
                             {
                                 int indexValue = 0;
                                 Int32.TryParse(indexStr, out indexValue);
-                                buttonIndexValues.Add(indexValue);
+                                if (shownIndexes.Contains(position++))
+                                {
+                                    buttonIndexValues.Add(indexValue);
+                                }
                             }
                             _container.ButtonIndexValues = buttonIndexValues;
                         }

@@ -453,12 +453,14 @@ namespace Velneto.PM.CommonForms
                     {
                         List<int> buttonIndexValues = new List<int>(); // 15.3 added
                         bool useConfiguredButtonIndex = !string.IsNullOrEmpty(this.mButtonIndexValues);
+                        List<int> shownIndexes = new List<int>();
                         // This logic pushes back buttons from the right to fill in gaps
                         for (int index = 0; index < count; index++)
                         {
                             bool visible = MyController2.ShouldShowButton(index, splitLabels[index]);
                             if (visible)
                             {
+                                shownIndexes.Add(index);
                                 if (splitButtons.Length > index)
                                 {
                                     str = str + splitButtons[index] + ",";
@@ -491,11 +493,15 @@ namespace Velneto.PM.CommonForms
                         if (useConfiguredButtonIndex)
                         {
                             string[] splitIndexes = this.mButtonIndexValues.Split(new[] { ',' });
+                            int position = 0;
                             foreach (string strIndex in splitIndexes)
                             {
                                 int value = 0;
                                 Int32.TryParse(strIndex, out value);
-                                buttonIndexValues.Add(value);
+                                if (shownIndexes.Contains(position++))
+                                {
+                                    buttonIndexValues.Add(value);
+                                }
                             }
                             _container.ButtonIndexValues = buttonIndexValues;
                         }
