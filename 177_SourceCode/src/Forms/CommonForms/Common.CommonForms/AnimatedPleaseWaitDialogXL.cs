@@ -33,7 +33,7 @@ namespace Velneto.PM.CommonForms
 		private ImageBox imageBox1;
 		private System.Collections.Generic.List<string> databaseTags; //contains the database tags for each "page"
 		private ProgressBar progressBar;
-		private static System.Windows.Forms.Timer _updateTimer;
+		private System.Windows.Forms.Timer _updateTimer;
 		private int _tagCount = 0;
 		private TransparentLabel titleText;
 		private string filesSearchedString = "";
