@@ -28,7 +28,7 @@ namespace Velneto.PM.CommonForms
         private System.Windows.Forms.Timer mAutoDismissTimer;
         private int mAutoDismissSeconds;
         private int mAutoDismissButtonIndex = -1;
-        private int _rejectShowButtonIndex;
+        private int _rejectShowButtonIndex = -1;
         private bool setupDone;
         private bool isRemoveMedia;
         private FormDialogXL.DummyController _dummy;
