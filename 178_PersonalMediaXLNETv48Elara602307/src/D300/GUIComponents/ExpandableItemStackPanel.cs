@@ -19,8 +19,6 @@ namespace Velneto.PM.GUIComponents
 
         private void ExpandableItemStackPanel_Unloaded(object sender, RoutedEventArgs e)
         {
-            Loaded -= new RoutedEventHandler(ExpandableItemStackPanel_Loaded);
-            Unloaded -= new RoutedEventHandler(ExpandableItemStackPanel_Unloaded);
             RemoveHandler(ExpandableItem.IsContentExpandedChangedEvent, new RoutedEventHandler(ExpandableItem_IsContentExpandedChanged));
             RemoveHandler(ExpandableItem.ContentExpandCompleteEvent, new RoutedEventHandler(ExpandableItem_ContentExpandComplete));
         }
