@@ -428,7 +428,10 @@ namespace Velneto.PM.GUIComponents
                     hidePopupHeightAnimation,
                     new PropertyPath("RenderTransform.ScaleY"));
 
-                group.Children.Add(hidePopupHeightAnimation);
+                if (ExpandableContent != null)
+                {
+                    group.Children.Add(hidePopupHeightAnimation);
+                }
 
                 ArrowPath = Geometry.Parse("M0,0 L0.525,1.0 M0.465,1.0 L1,0");
             }
