@@ -188,6 +188,7 @@ namespace Velneto.PM.GUIComponents
         private void ColorsScrollViewer_Loaded(object sender, RoutedEventArgs e)
         {
             ScrollViewer = sender as ScrollViewer;
+            OrientationChanged(this, new DependencyPropertyChangedEventArgs(OrientationProperty, Orientation, Orientation));
         }
     }
 }
