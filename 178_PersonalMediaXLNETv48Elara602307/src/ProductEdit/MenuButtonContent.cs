@@ -44,7 +44,7 @@ namespace Velneto.PM.GUIComponents
             // the text of the item (ExpandableItem or TipButton) whose button this is the content of
             _text.SetBinding(TextBlock.TextProperty, new Binding("TextKey")
             {
-                RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(UserControl), 1),
+                RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(UserControl), 2),
                 Converter = new TextKeyConverter()
             });
             _text.VerticalAlignment = VerticalAlignment.Center;
