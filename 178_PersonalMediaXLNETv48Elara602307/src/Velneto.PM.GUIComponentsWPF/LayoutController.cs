@@ -698,6 +698,10 @@ namespace Velneto.PM.GUIComponents
             if (_NGLULayoutSelector != null)
             {
                 retval = _NGLULayoutSelector.CanMakeImageBigger(productCompoundInputLayoutInfo, pageIndex, isLeftMargin);
+                if (retval)
+                {
+                    _Currentlayout = _NGLULayoutSelector.MakeImageBigger(productCompoundInputLayoutInfo, pageIndex, isLeftMargin);
+                }
             }
             return retval;
         }
@@ -708,6 +712,10 @@ namespace Velneto.PM.GUIComponents
             if (_NGLULayoutSelector != null)
             {
                 retval = _NGLULayoutSelector.CanMakeImageBigger(pageSources, pageIndex, isLeftMargin);
+                if (retval)
+                {
+                    _Currentlayout = _NGLULayoutSelector.MakeImageBigger(pageSources, pageIndex, isLeftMargin);
+                }
             }
             return retval;
         }
@@ -1327,7 +1335,7 @@ namespace Velneto.PM.GUIComponents
 
                                 filePath = productItemId + regionId;
                                 filePath = filePath + "mask";
-                                filePath = "h:\\temp\\" + filePath + ".png"; //Test!
+                                filePath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), filePath + ".png");
                                 Currentlayout.GenerateMaskFile(filePath, image.ProductItemID, out roi);
                             }
                         }
