@@ -52,12 +52,12 @@ namespace Velneto.PM.GUIComponents
             _itemsControl.ItemContainerStyle = containerStyle;
             _itemsControl.ItemsSource = _data;
 
-            _textImage.IsHitTestVisible = true;
+            _textImage.IsHitTestVisible = false;
             _page.Children.Add(_background);
             _page.Children.Add(_itemsControl);
             _page.Children.Add(_textImage);
             _page.LayoutTransform = _scaleTransform;
-            // the page's own parts (background, text) answer hit tests with the editor itself
+            // the page's own background answers hit tests with the editor itself
             _page.DataContext = this;
             Content = _page;
 
