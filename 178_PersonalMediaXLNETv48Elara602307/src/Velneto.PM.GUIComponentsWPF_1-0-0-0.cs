@@ -9,7 +9,7 @@ namespace Velneto.PM.GUIComponents {
 
         public static readonly System.Windows.DependencyProperty MainBackgroundColorProperty = System.Windows.DependencyProperty.Register("MainBackgroundColor", typeof(string), typeof(ExpandableItem), new System.Windows.PropertyMetadata("Common.White"));
         public static readonly System.Windows.DependencyProperty ExpandableContentProperty = System.Windows.DependencyProperty.Register("ExpandableContent", typeof(System.Windows.FrameworkElement), typeof(ExpandableItem), new System.Windows.PropertyMetadata(null, new System.Windows.PropertyChangedCallback(ExpandableContentChanged)));
-        public static readonly System.Windows.DependencyProperty IsContentAlwaysExpandedProperty = System.Windows.DependencyProperty.Register("IsContentAlwaysExpanded", typeof(bool), typeof(ExpandableItem), new System.Windows.PropertyMetadata(false));
+        public static readonly System.Windows.DependencyProperty IsContentAlwaysExpandedProperty = System.Windows.DependencyProperty.Register("IsContentAlwaysExpanded", typeof(bool), typeof(ExpandableItem), new System.Windows.PropertyMetadata(false, new System.Windows.PropertyChangedCallback(IsContentAlwaysExpandedChanged)));
         public static readonly System.Windows.DependencyProperty IsContentExpandedProperty = System.Windows.DependencyProperty.Register("IsContentExpanded", typeof(bool), typeof(ExpandableItem), new System.Windows.PropertyMetadata(false, new System.Windows.PropertyChangedCallback(HandleIsContentExpandedChange)));
         public static readonly System.Windows.DependencyProperty TextKeyProperty = System.Windows.DependencyProperty.Register("TextKey", typeof(string), typeof(ExpandableItem), new System.Windows.PropertyMetadata((System.Windows.PropertyChangedCallback)null));
         public static readonly System.Windows.DependencyProperty GraphicKeyProperty = System.Windows.DependencyProperty.Register("GraphicKey", typeof(string), typeof(ExpandableItem), new System.Windows.PropertyMetadata((System.Windows.PropertyChangedCallback)null));
@@ -60,6 +60,15 @@ namespace Velneto.PM.GUIComponents {
                     IsContentExpanded = value;
                 }
             }
+        }
+
+        private static void IsContentAlwaysExpandedChanged(System.Windows.DependencyObject d, System.Windows.DependencyPropertyChangedEventArgs e) {
+            bool alwaysExpanded = (bool)e.NewValue;
+            DoIfExpandableItem(d, self => {
+                if (alwaysExpanded) {
+                    self.IsContentExpanded = true;
+                }
+            });
         }
 
         public bool IsContentExpanded {
