@@ -125,8 +125,8 @@ namespace Velneto.PM.GUIComponents
                     _NGLULayoutSelector.SetPageSize(_productWidth, _productHeight, _margin,  _productPath);
                     ret = _NGLULayoutSelector.AddPage(arrIlos, (ILayoutStyle)_layoutStyle.Clone(), false);
 
-                    INGLUPageLayout list = _NGLULayoutSelector.GetPageLayout(0);
-                    string sDesc = list.LayoutStyle.Description.ToLower();
+                    INGLUPageLayout list = ret ? _NGLULayoutSelector.GetPageLayout(0) : null;
+                    string sDesc = list != null ? list.LayoutStyle.Description.ToLower() : "";
                     if (RemoveDefaultLayouts && ret && sDesc.Contains("svg") && !list.Title.Contains(".svg"))
                     {
                         if (_NGLULayoutSelector.GetNumberOfPages() > 0)
