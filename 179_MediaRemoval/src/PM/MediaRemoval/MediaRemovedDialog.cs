@@ -128,6 +128,10 @@ namespace Velneto.PM.MediaRemoval
 
         public void StartMediaDetection()
         {
+            if (_currentInputDevice == null)
+            {
+                return;
+            }
             string sourcePath = _currentInputDevice.DeviceName;
 
             _mediaDetection.StartMediaDetection(null, sourcePath);
