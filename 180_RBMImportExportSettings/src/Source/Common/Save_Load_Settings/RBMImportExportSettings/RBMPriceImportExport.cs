@@ -217,6 +217,7 @@ namespace Velneto.PM.SaveLoadSettings
             }
             catch (XmlException)
             {
+                throw;
             }
         }
 
@@ -255,6 +256,7 @@ namespace Velneto.PM.SaveLoadSettings
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }
