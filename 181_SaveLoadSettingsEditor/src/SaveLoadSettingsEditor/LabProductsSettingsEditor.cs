@@ -47,7 +47,7 @@ namespace Velneto.PM.SaveLoadSettings
                 {
                     ret = UpdateFavoriteEnlargements(_savedSettings, "5x7", "8x10", "CIS");
                 }
-                else if (EnablerManager.IsDeviceEnabled("CIS"))
+                else if (EnablerManager.IsDeviceEnabled("BrilanixDIC"))
                 {
                     ret = UpdateFavoriteEnlargements(_savedSettings, "5x7", "8x10", "BrilanixDIC");
                 }
