@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 using Velneto.RetailPlatform.Logging;
 using Velneto.RetailPlatform.Config;
@@ -96,7 +97,7 @@ namespace Velneto.PM.SaveLoadSettings
                 if (versionNode != null)
                 {
                     float ver = 0.0f;
-                    if (float.TryParse(versionNode.InnerText, out ver))
+                    if (float.TryParse(versionNode.InnerText, NumberStyles.Float, CultureInfo.InvariantCulture, out ver))
                     {
                         // NOTE that labsettings version 1 and labsettings version 1.0 is the same as cis version 1,
                         // but still uses it's own settings file, therefore this works.
@@ -130,7 +131,7 @@ namespace Velneto.PM.SaveLoadSettings
                 if (versionNode != null)
                 {
                     float ver = 0.0f;
-                    if (float.TryParse(versionNode.InnerText, out ver))
+                    if (float.TryParse(versionNode.InnerText, NumberStyles.Float, CultureInfo.InvariantCulture, out ver))
                     {
                         ret = (ver <= _LAB_SETTINGS_VERSION_NEEDING_FAVORITES_UPGRADE);
                     }
