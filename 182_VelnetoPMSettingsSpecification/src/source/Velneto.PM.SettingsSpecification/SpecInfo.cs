@@ -90,6 +90,7 @@ namespace Velneto.PM.SettingsSpecification
                 }
                 catch
                 {
+                    mSettingsImportXML = null;
                 }
                 finally
                 {
@@ -139,7 +140,7 @@ namespace Velneto.PM.SettingsSpecification
                 XElement cfgColumns = (from x in element.Elements("Value")
                                        where x.Attribute("Name").Value == "CfgKeys"
                                        select x).FirstOrDefault();
-                if (cfgColumns == null) return;
+                if (cfgColumns == null) continue;
 
                 string[] columns = cfgColumns.Value.Split(',');
 
@@ -149,7 +150,7 @@ namespace Velneto.PM.SettingsSpecification
                 XElement neededColumns = (from x in element.Elements("Value")
                                           where x.Attribute("Name").Value == "NeededCfgKeys"
                                           select x).FirstOrDefault();
-                if (neededColumns == null) return;
+                if (neededColumns == null) continue;
 
                 string[] newNeededColumns = neededColumns.Value.Split(',');
 
@@ -160,7 +161,7 @@ namespace Velneto.PM.SettingsSpecification
                 XElement labelPrefix = (from x in element.Elements("Value")
                                         where x.Attribute("Name").Value == "AutoNumberPrefix"
                                         select x).FirstOrDefault();
-                if (labelPrefix == null) return;
+                if (labelPrefix == null) continue;
 
                 SpecTypeNumberGeneration[specType] = labelPrefix.Value;
                 SpecTypes[specType] = columns;
@@ -378,6 +379,7 @@ namespace Velneto.PM.SettingsSpecification
                             {
                                 xmlFile[j] = xmlFile[j].Trim();
                                 XElement t = GetTableInfo(xmlFile[j]);
+                                if (t == null) continue;
                                 if (keyName == null)
                                 {
                                     keyName = t.Attribute("Key").Value;
@@ -403,6 +405,7 @@ namespace Velneto.PM.SettingsSpecification
                             {
                                 xmlFile[j] = xmlFile[j].Trim();
                                 XElement t = GetTableInfo(xmlFile[j]);
+                                if (t == null) continue;
                                 string val = t.Attribute("Value").Value;
                                 if (val.EndsWith(".jpg") || val.EndsWith(".png"))
                                 {
@@ -496,7 +499,7 @@ namespace Velneto.PM.SettingsSpecification
                         for (int j = 0; j < columnValues.Length; j++)
                             columnValues[j] = columnValues[j].Trim().ToUpper();
 
-                        if (column != null && !columnValues.Contains(column.ToUpper()))
+                        if (column != null && !column.Contains(",") && !columnValues.Contains(column.ToUpper()))
                         {
                             mIssues.Add("Column");
                             columnBad = true;
@@ -627,12 +630,14 @@ namespace Velneto.PM.SettingsSpecification
             string filePath = CFG_BASE_PATH;
             if (File.Exists(filePath))
             {
-                mSettingsImportXML = new XDocument();
+                XDocument loadedXML = new XDocument();
                 TextReader fileReader = null;
                 try
                 {
                     fileReader = new StreamReader(filePath);
-                    mSettingsImportXML = XDocument.Load(fileReader);
+                    loadedXML = XDocument.Load(fileReader);
+                    if (loadedXML == null || loadedXML.Root == null) return false;
+                    mSettingsImportXML = loadedXML;
                     return mSettingsImportXML != null;
                 }
                 catch { return false; }
@@ -650,6 +655,7 @@ namespace Velneto.PM.SettingsSpecification
 
         public static List<string> AllSpecNumbers()
         {
+            if (mSettingsImportXML == null) return new List<string>();
             XElement branch = mSettingsImportXML.Root.Elements("Key").FirstOrDefault(x => x.Attribute("Name").Value == CFG_SPECNUMBER_PATH);
             if (branch == null) return new List<string>();
 
@@ -686,7 +692,7 @@ namespace Velneto.PM.SettingsSpecification
             {
                 XElement valueElement;
 
-                foreach (string column in specInfo.ProperColumns)
+                foreach (string column in specInfo.ProperColumns ?? new string[0])
                 {
                     valueElement = specElement.Elements().FirstOrDefault(x => x.Attribute("Name").Value == column);
                     if (valueElement != null)
