@@ -354,10 +354,10 @@ namespace Velneto.PM.SimplePrint
 
         private void simplePrint(string targetPath, string inputType)
         {
+            originalOnRampEnhanceMode = ImageSource.OnRampEnhanceMode;
             try
             {
                 myCart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
-                originalOnRampEnhanceMode = ImageSource.OnRampEnhanceMode;
                 ImageSource.OnRampEnhanceMode = "none";
 
                 if (PrinterSetupSettings.Instance.PrinterName.Equals("4000")
@@ -388,6 +388,7 @@ namespace Velneto.PM.SimplePrint
             }
             catch (Exception ex)
             {
+                ImageSource.OnRampEnhanceMode = originalOnRampEnhanceMode;
                 throw new Exception("Test print failed. " + ex.Message);
             }
         }
@@ -463,6 +464,7 @@ namespace Velneto.PM.SimplePrint
             catch (Exception ex)
             {
                 _logger.LogErr("Exception occurred while creating products for a duplex printer order. {0}", ex.ToString());
+                throw;
             }
         }
 
@@ -501,6 +503,7 @@ namespace Velneto.PM.SimplePrint
                     {
                         OnOrderCreatedEvent(-1);
                     }
+                    return;
                 }
 
                 try
