@@ -136,6 +136,11 @@ namespace Velneto.PM.Views.Calibration
         public virtual bool StartScan()
         {
             bool result = false;
+            IScannerClient scanner = TheScanner;
+            if (scanner == null)
+            {
+                return false;
+            }
             // load and start scanning
             CalibrationValue.CalibrationParams calParams = new CalibrationParams(PrinterSetupSettings.Instance.PrinterPrinterType);
 
@@ -146,15 +151,15 @@ namespace Velneto.PM.Views.Calibration
             loc.PrintRight = (float)calParams.scanWidth;
             loc.PrintBottom = (float)calParams.scanHeight;
 
-            TheScanner.OnPrinterCalibrationScanEnd += new EventHandler<ClientScanEndEventArgs>(TheScanner_OnPrinterCalibrationScanEnd);
-            ClientScanResult beginScanResult = TheScanner.BeginPrinterCalibrationScan(PrinterSetupSettings.Instance.PrinterScannedTargetPath, loc, (float)calParams.scanDPI);
+            scanner.OnPrinterCalibrationScanEnd += new EventHandler<ClientScanEndEventArgs>(TheScanner_OnPrinterCalibrationScanEnd);
+            ClientScanResult beginScanResult = scanner.BeginPrinterCalibrationScan(PrinterSetupSettings.Instance.PrinterScannedTargetPath, loc, (float)calParams.scanDPI);
             if (beginScanResult == ClientScanResult.Success)
             {
                 result = true;
             }
             else
             {
-                TheScanner.OnPrinterCalibrationScanEnd -= new EventHandler<ClientScanEndEventArgs>(TheScanner_OnPrinterCalibrationScanEnd);
+                scanner.OnPrinterCalibrationScanEnd -= new EventHandler<ClientScanEndEventArgs>(TheScanner_OnPrinterCalibrationScanEnd);
                 result = false;
             }
             return result;
