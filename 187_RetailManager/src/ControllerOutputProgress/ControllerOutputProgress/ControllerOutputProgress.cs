@@ -1348,6 +1348,7 @@ namespace Velneto.PM.Views.Checkout
             _alreadyEnded = true;
 
             OmOrderMonitor.Instance.OrderStatusUpdated -= new OmOrderMonitor.OrderStatusUpdatedEvent(OmOrderMonitor_OrderStatusUpdated);
+            Velneto.PM.AppObjects.HostWriterStatusHelper.Instance.OnAuthoringStateChange -= new System.EventHandler<Velneto.PM.AppObjects.HostWriterStatusHelper.AuthoringStatusEventArgs>(HostWriter_OnAuthoringStateChange);
             if (_oph != null)
             {
                 _oph.StopTrackingOrder();
