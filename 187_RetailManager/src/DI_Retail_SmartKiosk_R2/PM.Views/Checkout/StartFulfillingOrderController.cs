@@ -173,6 +173,7 @@ namespace Velneto.PM.Views.Checkout
                 // clean up the repeater client and the related wait event
                 CleanupWaitEvent();
                 CleanupFlowRepeaterClient();
+                result = ViewChange.HideView;
             }
 
 
@@ -626,6 +627,7 @@ namespace Velneto.PM.Views.Checkout
                         int taskStatus = 0;
                         bool waitForTaskStatus = true;
                         bool restarted = false;
+                        int numResumeWaits = 0;
                         do
                         {
                             bool orderCompletionWorkerIsDone = OrderCompletionWorkerIsDone(flowController, (int)orderAccessor.Order.Id, out taskStatus);
@@ -657,8 +659,14 @@ namespace Velneto.PM.Views.Checkout
                                 }
                                 else {
                                     Logger.LogWarn("CheckForExistingOrder - order {0} was resumed previously, continue to wait for a new task status", orderAccessor.Order.IdString);                                    
+                                    System.Threading.Thread.Sleep(5000);
+                                    numResumeWaits++;
                                 }
-                                waitForTaskStatus = false;
+                                waitForTaskStatus = numResumeWaits >= MAX_RETRIES_FOR_ACTIVE_CONVERSION_TASK;
+                                if (waitForTaskStatus)
+                                {
+                                    vc = ViewChange.HideView;
+                                }
                             }
                             else if (taskStatus == (int)RemoteOrderAPIConstants.ORDER_STATUS.TASK_HAS_BEEN_QUEUED)
                             {
