@@ -145,6 +145,13 @@ namespace Velneto.PM.Views.Checkout
 			}
 
 			// no negative paths.
+			if (_dismissTimer != null)
+			{
+				_dismissTimer.Enabled = false;
+				_dismissTimer.Dispose();
+				_dismissTimer = null;
+			}
+
 			Unhook();
 
 			_actionButtonVisible = false;
