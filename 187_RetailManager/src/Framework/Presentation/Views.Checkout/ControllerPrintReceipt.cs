@@ -157,7 +157,7 @@ namespace Velneto.PM.Views.Checkout {
             }
 
             if ((ReceiptEnabled || ClaimRequired) && !IsWebApp() ||
-                (ReceiptEnabled || IsDirectPrintWebApp()))
+                (ReceiptEnabled && IsDirectPrintWebApp()))
             {
                 try
                 {
