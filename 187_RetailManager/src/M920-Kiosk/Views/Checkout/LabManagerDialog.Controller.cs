@@ -56,6 +56,8 @@ namespace Velneto.PM.Views.Checkout
       {
          _labProducts = false;
          _orderIncludesGiftingProducts = false;
+         _orderIncludesKioskProducts = false;
+         _vc = ViewChange.Suppress;
 
          ISession session = SessionManager.Instance.GetTaskSession(this.State.TaskId);
          System.Collections.Hashtable sessionState = (System.Collections.Hashtable)session.GetBusinessObject("session-state");
@@ -146,7 +148,7 @@ namespace Velneto.PM.Views.Checkout
             }
          }
 
-         for (int i = 0; i < cart.NumberOfProducts; i++)
+         for (int i = 0; cart != null && i < cart.NumberOfProducts; i++)
          {
             if (cart[i] != null)
             {
@@ -184,7 +186,7 @@ namespace Velneto.PM.Views.Checkout
             }
          }
 
-         for (int i = 0; i < cart.NumberOfProducts; i++)
+         for (int i = 0; cart != null && i < cart.NumberOfProducts; i++)
          {
             if (cart is IProductInfo)
             {
