@@ -570,6 +570,10 @@ namespace Velneto.PM.Views.Checkout {
                 MyReceiptPrinter.Copies = 1;
 
                 bool createCRcpt = MyReceiptPrinter.CreateReceipt(parameters);
+                if (!createCRcpt) {
+                    navError = NavClaimPrintError;
+                    return false;
+                }
 
                 if (PrintSheet(0, 0)) {
                     State["ClaimPrinted"] = true;

@@ -184,6 +184,11 @@ namespace Velneto.PM.Views.Checkout
                 // but this has not proven to be elegant because it may already be signalled
                 // and therefor never wake the control loop.
                 bool printStarted = this.MyReceiptPrinter.CreateReceipt(args);
+                if (!printStarted)
+                {
+                    RaiseInvoiceError();
+                    return;
+                }
 
                 invoiceCreated = true;
                 State["InvoiceCreated"] = true;
