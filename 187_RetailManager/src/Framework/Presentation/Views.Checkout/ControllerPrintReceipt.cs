@@ -731,7 +731,7 @@ namespace Velneto.PM.Views.Checkout {
                 MyAlarms.ClearAlarm(_activeAlarmNumber);
                 _activeAlarmNumber = null;
             }
-            return (!_errorPrintingPage);
+            return (printed && !_errorPrintingPage);
         }
 
         //These methods utilize Kiosk's Device Manager

@@ -228,6 +228,10 @@ namespace Velneto.PM.Views.Checkout
                     {
                         State.Remove(_WINDOWS_RECEIPT_CREATED);
                     }
+                    if (State.Contains(_WINDOWS_RECEIPT_SHEETS_PRINTED))
+                    {
+                        State.Remove(_WINDOWS_RECEIPT_SHEETS_PRINTED);
+                    }
                 }
                 Navigate(navigationValue);
             }
@@ -337,7 +341,7 @@ namespace Velneto.PM.Views.Checkout
                 MyAlarms.ClearAlarm(_activeAlarmNumber);
                 _activeAlarmNumber = null;
             }
-            return !_errorPrintingPage;
+            return initialPrint && !_errorPrintingPage;
         }
 
         private void RaiseBeginPrinting()
