@@ -463,6 +463,8 @@ namespace Velneto.PM.Views.Checkout
 			ReallyDone = false;
 			Update();
 			mNumFailed = 0;
+			ClearProductLines(productIDs);
+			ClearProductLines(quantities);
 
 			MyController.EnteringForm();
 
@@ -473,6 +475,18 @@ namespace Velneto.PM.Views.Checkout
 
 			MyController.OnProgress += MyController_OnProgress;
 			MyController.DoBegin();
+		}
+
+		private void ClearProductLines(List<TransparentLabel> labels)
+		{
+			if (labels == null)
+				return;
+			foreach (TransparentLabel label in labels)
+			{
+				Controls.Remove(label);
+				label.Dispose();
+			}
+			labels.Clear();
 		}
 
 		void MyController_OnProgress(object controller, ProgressArgs progressInfo)
