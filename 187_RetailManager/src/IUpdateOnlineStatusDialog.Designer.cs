@@ -81,7 +81,11 @@ namespace Velneto.PM.Views.Checkout
 				request.Method = "GET";
 				request.CachePolicy = new System.Net.Cache.HttpRequestCachePolicy(System.Net.Cache.HttpRequestCacheLevel.NoCacheNoStore);
 				System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
-				System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(response.GetResponseStream());
+				System.Drawing.Bitmap bmp;
+				using (System.Drawing.Bitmap source = new System.Drawing.Bitmap(response.GetResponseStream()))
+				{
+					bmp = new System.Drawing.Bitmap(source);
+				}
 				response.Close();
 				return bmp;
 			}

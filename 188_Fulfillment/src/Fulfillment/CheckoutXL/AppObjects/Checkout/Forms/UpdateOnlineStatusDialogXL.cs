@@ -116,7 +116,11 @@ namespace Velneto.PM.Views.Checkout
                 System.Net.HttpWebResponse httpwebResponse = (System.Net.HttpWebResponse)httpWebRequest.GetResponse();
 
                 // Create a bitmap based on web content
-                Bitmap bmpPicture = new Bitmap(httpwebResponse.GetResponseStream());
+                Bitmap bmpPicture;
+                using (Bitmap bmpSource = new Bitmap(httpwebResponse.GetResponseStream()))
+                {
+                    bmpPicture = new Bitmap(bmpSource);
+                }
                 httpwebResponse.Close();
 
                 return bmpPicture;
