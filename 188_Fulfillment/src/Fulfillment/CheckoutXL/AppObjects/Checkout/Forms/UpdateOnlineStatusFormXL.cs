@@ -183,6 +183,12 @@ namespace Velneto.PM.Views.Checkout
                 return;
             }
 
+            // nothing to update if the dialog has already been closed
+            if (_dlg == null)
+            {
+                return;
+            }
+
             // close the window in a bit
             RemoveCloseDialogTimer();
             _closeDialog = new System.Windows.Forms.Timer();
