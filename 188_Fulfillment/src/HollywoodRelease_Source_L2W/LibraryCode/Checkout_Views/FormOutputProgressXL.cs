@@ -582,6 +582,7 @@ namespace Velneto.PM.Views.Checkout
         
         _usbFakeProgressTimer = new System.Timers.Timer();
         _usbFakeProgressTimer.Interval = progressInterval;
+        _usbFakeProgressTimer.SynchronizingObject = this;
         _usbFakeProgressTimer.Elapsed += new ElapsedEventHandler(_fakeProgressTimer_Elapsed);
         _usbFakeProgressTimer.Enabled = true;
         _usbTimerRunning = true;
@@ -783,7 +784,7 @@ namespace Velneto.PM.Views.Checkout
           if (ndone >= nordered)
           {
             AllCDsDone = true;
-            if (AllCDsDone && AllFloppiesDone)
+            if (AllCDsDone && AllDVDsDone && AllUSBsDone && AllFloppiesDone)
               OnOrderCompleted();
           }
         }
@@ -814,7 +815,7 @@ namespace Velneto.PM.Views.Checkout
           if (ndone >= nordered)
           {
             AllDVDsDone = true;
-            if (AllDVDsDone && AllFloppiesDone)
+            if (AllCDsDone && AllDVDsDone && AllUSBsDone && AllFloppiesDone)
               OnOrderCompleted();
           }
         }
@@ -857,7 +858,7 @@ namespace Velneto.PM.Views.Checkout
         if (ndone >= nordered)
         {
           AllUSBsDone = true;
-          if (AllUSBsDone && AllFloppiesDone)
+          if (AllCDsDone && AllDVDsDone && AllUSBsDone && AllFloppiesDone)
             OnOrderCompleted();
         }
       }
@@ -931,7 +932,7 @@ namespace Velneto.PM.Views.Checkout
           if (ndone >= nordered)
           {
             AllFloppiesDone = true;
-            if (AllCDsDone && AllFloppiesDone)
+            if (AllCDsDone && AllDVDsDone && AllUSBsDone && AllFloppiesDone)
               OnOrderCompleted();
           }
         }
@@ -1095,6 +1096,7 @@ namespace Velneto.PM.Views.Checkout
         EpxAlarmResponseHelper alarmResponseHelper = new EpxAlarmResponseHelper();
         alarmResponseHelper.Init(alarm);
         int cnt = alarmResponseHelper.GetChoiceCount();
+        bool usbCompletionCounted = false;
 
         // Iterate through all the possible choices for alarm responses
         for (int i = 0; i < cnt; i++)
@@ -1119,8 +1121,9 @@ namespace Velneto.PM.Views.Checkout
                 showOKButton = true;
             }
             // USB stuff
-            if (alarmNumber.Equals("27-6"))
+            if (alarmNumber.Equals("27-6") && !usbCompletionCounted)
             {
+                usbCompletionCounted = true;
                 // stop the fake progress timer
                 this.StopFakeProgressTimer();
                 _numberUSBCompleted++;
