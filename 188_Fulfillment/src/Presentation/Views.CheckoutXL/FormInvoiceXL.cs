@@ -92,6 +92,7 @@ namespace Velneto.PM.Views.Checkout
 			}
 			else
 			{
+				StopDismissTimer();
 				Unhook();
 				_actionButtonVisible = false;
 				ConfigureContainerGuiElements();
@@ -306,6 +307,8 @@ namespace Velneto.PM.Views.Checkout
     
         public void KioskViewRemoved()
         {
+            StopDismissTimer();
+            this.Unhook();
             elementHost.Child = null; // Detach any child element from the ElementHost.
             this.mediaElement = null;
         }
@@ -358,11 +361,9 @@ namespace Velneto.PM.Views.Checkout
 
 		#endregion IIKioskActionSettings members
 
-		#region IKioskActionHandler
-
-        public override void HandleAction()
+        // remove the dismiss timer if it is still active
+        void StopDismissTimer()
         {
-            // remove the dismiss timer if it is still active
             if (_dismissTimer != null)
             {
                 _dismissTimer.Tick -= new System.EventHandler(this._dismissTimer_Tick);
@@ -370,7 +371,13 @@ namespace Velneto.PM.Views.Checkout
                 _dismissTimer.Dispose();
                 _dismissTimer = null;
             }
+        }
 
+		#region IKioskActionHandler
+
+        public override void HandleAction()
+        {
+            StopDismissTimer();
             this.Unhook();
             _actionButtonVisible = false;
             ConfigureContainerGuiElements();
