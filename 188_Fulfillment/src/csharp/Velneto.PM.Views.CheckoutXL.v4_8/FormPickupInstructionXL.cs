@@ -58,7 +58,11 @@ namespace Velneto.PM.Views.Checkout
             string deferVal = viewSettings.Navigator.GetAttribute("ContinueButtonDeferSeconds", "");
             if ((deferVal != null) && (0 < deferVal.Length))
             {
-                int.TryParse(deferVal, out _continueButtonDeferSeconds);
+                int deferSeconds;
+                if (int.TryParse(deferVal, out deferSeconds) && (deferSeconds > 0))
+                {
+                    _continueButtonDeferSeconds = deferSeconds;
+                }
             }
 
             bool isApex21 = MultiheadHelper.IsApex21;
