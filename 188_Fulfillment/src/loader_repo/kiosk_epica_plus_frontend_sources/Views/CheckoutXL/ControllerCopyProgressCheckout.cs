@@ -147,7 +147,7 @@ namespace Velneto.PM.Views.Checkout
                     IProductItem[] items = p.GetProductItems();
                     try
                     {
-                        IProductItem pi = items.FirstOrDefault(i => string.Compare(i.InputSource.Source.Identifier, sourceId, true) == 0);
+                        IProductItem pi = items.FirstOrDefault(i => i.InputSource != null && i.InputSource.Source != null && string.Compare(i.InputSource.Source.Identifier, sourceId, true) == 0);
                         if (pi == null)
                         {
                             _logger.LogErr("RemoveMissingImages: can't find ProductItem corresponding to Source {0}", sourceId);
