@@ -385,6 +385,12 @@ namespace Velneto.PM.Views.Input
                     return (false);
                 }
             }
+            else
+            {
+                this._logger.LogErr("LoadBatchViaRemoteCribService - ShoppingCart could not be loaded from BO");
+                MyPleaseWaitDialog = null;
+                return (false);
+            }
 
             System.Threading.Thread.Sleep(500);
 
