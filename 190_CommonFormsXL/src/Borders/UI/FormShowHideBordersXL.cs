@@ -133,6 +133,7 @@ namespace Velneto.PM.Views.InstallBorders
             }
             else
             {
+                t_Message.Close();
                 base.HandleAction();
             }
         }
