@@ -13,7 +13,7 @@ namespace Velneto.PM.Views.Keyboards
             _keyChars[KeyStates.ExtShiftBottom] = " 1234567890-=            άέό          ίϊ         ύϋΰ    μ  ";
             _keyChars[KeyStates.ExtShiftTop] = " !@#$%^&*()_+            ΪΎΫ          ΏΉ         ΆΈΌ    ώ  ";
 
-            _keyChars[KeyStates.ExtCapsAffectedLower] = "               ήςερτυθιοπ    ασδφγηξκλ    ώζχψωβν          ";
+            _keyChars[KeyStates.ExtCapsAffectedLower] = "               ήςερτυθιοπ    ασδφγηξκλ    ζχψωβνμ          ";
             _keyChars[KeyStates.ExtCapsAffectedUpper] = "               €ΕΡΤΥΘΙΟΠΊ    ΑΣΔΦΓΗΞΚΛ    ΖΧΨΩΒΝΜ          ";
         }
 
