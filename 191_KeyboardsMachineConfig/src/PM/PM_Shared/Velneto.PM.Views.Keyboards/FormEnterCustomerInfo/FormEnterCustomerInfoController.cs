@@ -37,6 +37,9 @@ namespace Velneto.PM.Views.Keyboards
 			_hasLocalDuplex = false;
 			_hasHub = false;
 			custInfoPrivNoteEnabled = false;
+			Array.Clear(itemsEnabled, 0, itemsEnabled.Length);
+			Array.Clear(itemsRequired, 0, itemsRequired.Length);
+			Array.Clear(itemsNotify, 0, itemsNotify.Length);
 			SetupCharacterLengths();
 		}
 		
