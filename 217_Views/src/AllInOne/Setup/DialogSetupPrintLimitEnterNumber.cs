@@ -55,7 +55,7 @@ namespace Velneto.PM.Views.Setup
         public override String ChangeText(String originText, KEY_ID key)
         {
             
-            if (key != KEY_ID.KEY_OK)
+            if (key != KEY_ID.KEY_OK && key != KEY_ID.KEY_BACK)
             {
                 if (originText.Length >= 3)
                     return originText;

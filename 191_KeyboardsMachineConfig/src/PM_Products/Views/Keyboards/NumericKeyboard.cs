@@ -37,7 +37,7 @@ namespace Velneto.PM.Views.Keyboards
 			Zero = KEY_0, One = KEY_1, Two = KEY_2, Three = KEY_3, Four = KEY_4, Five = KEY_5, Six = KEY_6, Seven = KEY_7,
 			Eight = KEY_8, Nine = KEY_9,
 			// keys of the XL keyboards that a keyboard handles in its ChangeText / ShouldKeyEnabled
-			KEY_OK, CLR, CommaKey, HyphenKey
+			KEY_OK = KEY_BACK + 1, CLR, CommaKey, HyphenKey
 		}
 
 		private const int KeySize = 90;
