@@ -35,7 +35,7 @@ namespace Velneto.PM.Views.Keyboards
 
             //shift key layout
             setShiftLower (" &é\"'(-è_çà)=            ^$*          ,ù         ;:!    <>"); 
-            setShiftUpper (" 1234567890-£            {}|          ?Ù         ./§    *µ  "); 
+            setShiftUpper (" 1234567890°+            ¨£µ          ?%         ./§    *µ  "); 
            
             //shift key extended layout
             setShiftExtLower (" ¡¢£¤¥¿¼½¾ÿšž            «»þ          øð         ;:!    º  ");

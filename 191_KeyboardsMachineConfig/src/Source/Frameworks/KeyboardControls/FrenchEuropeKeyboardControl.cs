@@ -23,7 +23,7 @@ namespace Velneto.PM.Views.Keyboards
             setShiftAltLower("  ~#{[|`\\^@]}             ¤            §                     ");
             setShiftAltUpper("                                                              ");
             setShiftLower(" &é\"'(-è_çà)=            ^$*          ,ù         ;:!    <>");
-            setShiftUpper(" 1234567890-£            {}|          ?Ù         ./§    *µ  ");
+            setShiftUpper(" 1234567890°+            ¨£µ          ?%         ./§    *µ  ");
             setShiftExtLower(" ¡¢£¤¥¿¼½¾ÿšž            «»þ          øð         ;:!    º  ");
             setShiftExtUpper(" ©®µ¶€ ¹²³  §            ŸŠÞ          ØÐ         ./§       ");
 
