@@ -363,7 +363,7 @@ namespace Velneto.PM.Views.Keyboards
 		protected const byte VK_OEM_3 = 0xc0;
 
 		protected const byte VK_BACK = 0x08;
-		protected const byte VK_TAB= 0x8f;
+		protected const byte VK_TAB= 0x09;
 		protected const byte VK_PRIOR = 0x21;
 		protected const byte VK_NEXT = 0x22;
 		protected const byte VK_SHIFT = 0x10;
