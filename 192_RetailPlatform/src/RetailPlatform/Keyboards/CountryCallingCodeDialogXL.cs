@@ -365,6 +365,7 @@ namespace Velneto.PM.Views.Keyboards
             {
                 ButtonPressed = Int32.Parse((string)buttonPressed.Tag);
                 _logger.LogInfo("Button clicked: Tag[{0}] Name[{1}]", ButtonPressed, buttonPressed.Name);
+                DialogResult = (ButtonPressed == 1) ? DialogResult.OK : DialogResult.Cancel;
             }
 
             if (countryScrollBox != null)
