@@ -14,7 +14,7 @@ namespace Velneto.PM.Views.Keyboards
             _keyChars[KeyStates.ExtShiftTop] = " !@#$%^&*()_+            ΪΎΫ          ΏΉ         ΆΈΌ    ώ  ";
 
             _keyChars[KeyStates.ExtCapsAffectedLower] = "               ήςερτυθιοπ    ασδφγηξκλ    ζχψωβνμ          ";
-            _keyChars[KeyStates.ExtCapsAffectedUpper] = "               €ΕΡΤΥΘΙΟΠΊ    ΑΣΔΦΓΗΞΚΛ    ΖΧΨΩΒΝΜ          ";
+            _keyChars[KeyStates.ExtCapsAffectedUpper] = "               Ί€ΕΡΤΥΘΙΟΠ    ΑΣΔΦΓΗΞΚΛ    ΖΧΨΩΒΝΜ          ";
         }
 
         public override string CultureCode

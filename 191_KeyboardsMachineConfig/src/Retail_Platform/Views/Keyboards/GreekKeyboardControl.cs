@@ -23,9 +23,9 @@ namespace Velneto.PM.Views.Keyboards
 			setStdUpper( 
 				"               QWERTYUIOP    ASDFGHJKL    ZXCVBNM          " );
 			setExtLower( 
-				"               ήςερτυθιοπ    ασδφγηξκλ    ώζχψωβν          " );
+				"               ήςερτυθιοπ    ασδφγηξκλ    ζχψωβνμ          " );
 			setExtUpper( 
-				"               €ΕΡΤΥΘΙΟΠΊ    ΑΣΔΦΓΗΞΚΛ    ΖΧΨΩΒΝΜ          " );
+				"               Ί€ΕΡΤΥΘΙΟΠ    ΑΣΔΦΓΗΞΚΛ    ΖΧΨΩΒΝΜ          " );
 
 			setShiftLower( 
 				" 1234567890-=            []\\          ;'         ,./    αΐ " );

@@ -21,7 +21,7 @@ namespace Velneto.PM.Views.Keyboards
 			setStdUpper(" !@#$%^&*()_+ QWERTYUIOP{}| ASDFGHJKL:\" ~ZXCVBNM<>?");
             
 			setExtLower(" 1234567890-= ήςερτυθιοπάέόασδφγηξκλίϊΐ ώζχψωβνμύϋΰ");
-			setExtUpper(" !@#$%^&*()_+ €ΕΡΤΥΘΙΟΠΊΪΎΫ ΑΣΔΦΓΗΞΚΛΏΉ  ΖΧΨΩΒΝΜΆΈΌ");
+			setExtUpper(" !@#$%^&*()_+ Ί€ΕΡΤΥΘΙΟΠΪΎΫ ΑΣΔΦΓΗΞΚΛΏΉ  ΖΧΨΩΒΝΜΆΈΌ");
 
 			setFocusLine(1);
 		}
