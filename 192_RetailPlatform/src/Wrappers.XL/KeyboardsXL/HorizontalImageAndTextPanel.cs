@@ -118,8 +118,8 @@ namespace Velneto.PM.Views.Keyboards
             }
 
             RowStyles[0].Height = headlineHeight;
-            RowStyles[1].Height = height - headlineHeight - descriptionLabelHeight;
-            RowStyles[2].Height = descriptionLabelHeight;
+            RowStyles[currentRow].Height = height - headlineHeight - descriptionLabelHeight;
+            RowStyles[currentRow + 1].Height = descriptionLabelHeight;
 
             int newWidth = Width / ColumnCount;
             for (int i = 0; i < ColumnCount; i++)
