@@ -1413,7 +1413,7 @@ namespace Velneto.PM.Views.SelroTor
             {
                 menuButtonCountForPage--;
 
-                if (totalMenuItems <= menuButtonCountForPage * _currentmenupage)
+                if (totalMenuItems <= menuButtonCountForPage * _currentmenupage - (MyController.DoubleButtonAppExists() ? 1 : 0))
                 {
                     //If there aren't enough menuItems to scroll to the next page, go back to page 1.
                     _currentmenupage = 0;
