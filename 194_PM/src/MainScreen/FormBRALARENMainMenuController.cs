@@ -428,7 +428,7 @@ namespace Velneto.PM.Views.SelroTor
 								if (xpMenu[j]["GUI\\MenuPosition"].Equals("top") && _topMenus.Count < 6)
 								{
 									int indexer = _topMenus.IndexOf(_currentMenu[i]);
-									_topMenus.Insert(indexer, xpMenu[j]);
+									_topMenus.Insert(indexer < 0 ? _topMenus.Count : indexer, xpMenu[j]);
 									numInserted++;
 								}
 								else if (xpMenu[j]["GUI\\MenuPosition"].Equals("bottom") && _bottomMenus.Count < 3)
@@ -439,7 +439,7 @@ namespace Velneto.PM.Views.SelroTor
 								else if (xpMenu[j]["GUI\\MenuPosition"].Equals("bottom") && _topMenus.Count < 6)
 								{
 									int indexer = _topMenus.IndexOf(_currentMenu[i]);
-									_topMenus.Insert(indexer, xpMenu[j]);
+									_topMenus.Insert(indexer < 0 ? _topMenus.Count : indexer, xpMenu[j]);
 									numInserted++;
 								}
 
@@ -452,7 +452,7 @@ namespace Velneto.PM.Views.SelroTor
 							// based on number inserted is the expanded item removed or swapped?
 							if (numInserted == (int)xpMenu.Count)
 							{
-								if (_currentMenu[i]["GUI\\MenuPosition"].Equals("top"))
+								if (_topMenus.Contains(_currentMenu[i]))
 								{
 									int indexer = _topMenus.IndexOf(_currentMenu[i]);
 									_topMenus.RemoveAt(indexer);
@@ -466,7 +466,7 @@ namespace Velneto.PM.Views.SelroTor
 							else if (numInserted == (int)xpMenu.Count - 1)
 							{
 								// swap it
-								if (_currentMenu[i]["GUI\\MenuPosition"].Equals("top"))
+								if (_topMenus.Contains(_currentMenu[i]))
 								{
 									int indexer = _topMenus.IndexOf(_currentMenu[i]);
 									_topMenus.RemoveAt(indexer);
