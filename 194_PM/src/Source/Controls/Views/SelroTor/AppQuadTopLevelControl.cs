@@ -147,6 +147,10 @@ namespace Velneto.PM.Views.SelroTor
 
         public void SetTopScreenHotSpotVisible(bool hotSpotButtonVisibleAndActive)
         {
+            if (SlideShowController == null)
+            {
+                return;
+            }
             if (hotSpotButtonVisibleAndActive)
             {
                 SlideShowController.GetSetCurrentSlideNumberOfHotSpots = 1;
