@@ -171,6 +171,11 @@ namespace Velneto.PM.Views.SelroTor
 
 		public void SetTopScreenHotSpotVisible(bool hotSpotButtonVisibleAndActive)
 		{
+			if (this.SlideShowController == null)
+			{
+				return;
+			}
+
 			if (hotSpotButtonVisibleAndActive)
 			{
 				this.SlideShowController.GetSetCurrentSlideNumberOfHotSpots = 1;
