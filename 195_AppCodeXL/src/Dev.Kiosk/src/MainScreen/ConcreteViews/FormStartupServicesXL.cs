@@ -309,6 +309,12 @@ namespace Velneto.PM.Views.MainScreen
 
         public void KioskViewActivated()
         {
+            //On Startup, if there has been an improper shutdown, and there is order recovery data, show message indicating this
+            if (CrashCheckpointSupport.Instance.CreateCrashCheckpointsEnabled && CrashCheckpointSupport.Instance.CrashRecoveryDataExists)
+            {
+                ShowOrderRecoveryTitle();
+            }
+
             // update the controller
             if (MyController.Initialize(_showStatus))
             {
@@ -341,12 +347,6 @@ namespace Velneto.PM.Views.MainScreen
             else
             {
                 MyController_ServiceLaunchDone(this, null);
-            }
-
-            //On Startup, if there has been an improper shutdown, and there is order recovery data, show message indicating this
-            if (CrashCheckpointSupport.Instance.CreateCrashCheckpointsEnabled && CrashCheckpointSupport.Instance.CrashRecoveryDataExists)
-            {
-                ShowOrderRecoveryTitle();
             }
 
         }
@@ -561,6 +561,7 @@ namespace Velneto.PM.Views.MainScreen
 
         public override void HandleAction()
         {
+            CleanUpOrderRecoveryTimer();
             MyController.ContinueButtonClicked(_continueAction);
         }
 
