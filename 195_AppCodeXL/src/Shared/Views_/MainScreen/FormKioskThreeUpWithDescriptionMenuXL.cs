@@ -384,7 +384,11 @@ namespace Velneto.PM.Views.MainScreen
         private void appButton_Click(object sender, EventArgs e)
         {
             int index = (int)((Control)sender).Tag;
-            MyController.MenuButtonPressed(index);
+            bool refresh = MyController.MenuButtonPressed(index);
+            if (refresh)
+            {
+                DisplayMenu();
+            }
         }
 
         /// <summary>
