@@ -909,6 +909,11 @@ namespace Velneto.PM.Views.MainScreen
 
 		private void CloseDeviceHelperInitDialog()
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new MethodInvoker(CloseDeviceHelperInitDialog));
+				return;
+			}
 			if (this._waitingForDeviceHelperInitDialog != null)
 			{
 				this._waitingForDeviceHelperInitDialog.Close();
