@@ -372,6 +372,7 @@ namespace Velneto.PM.Views.Misc
 		{
 			// declare variables
 			int lineCount = 0, breakIndex = FormPrivacyNotice.NumberOfCharsPerLine;
+			int lineStart = -1, limit;
 			string[] viewLines;
 
 			// loop through privacyString until the end of the text
@@ -379,12 +380,21 @@ namespace Velneto.PM.Views.Misc
 			{
 				// use breakIndex to find the last place in the current subtext
 				//		to place a newline character
-				while (0 <= breakIndex && !Char.IsWhiteSpace(privacyString[breakIndex]))
+				limit = breakIndex;
+				while (lineStart < breakIndex && !Char.IsWhiteSpace(privacyString[breakIndex]))
 					breakIndex--;
+				// a word longer than a line: break at the first white-space after it
+				if (breakIndex == lineStart)
+				{
+					breakIndex = limit;
+					while (breakIndex < privacyString.Length && !Char.IsWhiteSpace(privacyString[breakIndex]))
+						breakIndex++;
+				}
 				// place newline character after white-space found by previous while loop
-				if (0 <= breakIndex)
+				if (0 <= breakIndex && breakIndex < privacyString.Length)
 				{
 					privacyString[breakIndex] = '\n';
+					lineStart = breakIndex;
 					breakIndex += FormPrivacyNotice.NumberOfCharsPerLine;
 					lineCount++;
 				}
