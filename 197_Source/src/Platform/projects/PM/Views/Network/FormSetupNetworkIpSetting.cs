@@ -275,7 +275,7 @@ namespace Velneto.PM.Views.Network
                         string consoleOutput = myOutPut.ReadToEnd();
                         p.Dispose();
                         string[] args = { ipAddress };
-                        if (consoleOutput.IndexOf("Reply") != -1)
+                        if (consoleOutput.IndexOf("TTL=") != -1)
                         {
                             this._stateLabel.DatabaseKey = Velneto.RetailPlatform.Media.MediaSupport.Instance.GetTextStringSubst("FormSetupNetworkIpSetting.IpFound", args);
                         }
