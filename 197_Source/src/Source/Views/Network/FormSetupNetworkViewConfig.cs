@@ -218,7 +218,7 @@ namespace Velneto.PM.Views.Network
 
         #region class DummyController
 
-        public class DummyController : KioskFormController
+        public class DummyController : KioskFormController, IController
         {
             public DummyController(Navigator navigator)
                 : base(navigator)
