@@ -146,7 +146,12 @@ namespace Velneto.PM.Views.MainScreen
         _menuName = KioskMenuManager.Mgr.RootMenu;
       }
 
-      Languages.Changed += (sender, args) => UpdateCartText();
+      Languages.Changed += Languages_ChangedUpdateCartText;
+    }
+
+    private void Languages_ChangedUpdateCartText(object sender, EventArgs args)
+    {
+      if (!IsDisposed && MyController != null) UpdateCartText();
     }
 
     public override bool ShowHeader
@@ -756,6 +761,7 @@ namespace Velneto.PM.Views.MainScreen
     {
       if (disposing)
       {
+        Languages.Changed -= Languages_ChangedUpdateCartText;
         if (components != null)
         {
           components.Dispose();
