@@ -273,7 +273,7 @@ namespace Velneto.PM.Views.MainScreen
                 SelectedCategory = slide.Category;
                 CheckForSubScreenSubCategoryContents = CategoryItems.Count == 1 && ((MenuCategoryContentItem)CategoryItems[0]).IsCategory;
             }
-            else
+            else if (!ActionHandled)
             {
                 Launch(slide.Category.MenuItem);
             }
