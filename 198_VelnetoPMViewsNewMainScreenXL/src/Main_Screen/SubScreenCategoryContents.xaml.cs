@@ -124,6 +124,10 @@ namespace Velneto.PM.Views.MainScreen
                                 this.ViewModel.CategoryContentItemSelectedCommand.Execute(obj);
                             }
                         }
+                        else
+                        {
+                            this.ViewModel.CategoryContentItemSelectedCommand.Execute(obj);
+                        }
                     }
                     else
                     {
