@@ -288,7 +288,7 @@ namespace Velneto.PM.Views.OrderManagement
 
         private int GetUnAdjustedOrderIdx(int idx)
         {
-            if (idx >= MyOrderListCollection.Count)
+            if (idx >= MyOrderCollection.Count)
             {
                 return (MyOrderListCollection.Count > 0) ? MyOrderListCollection.Count - 1 : 0;
             }
