@@ -85,12 +85,20 @@ namespace Velneto.PM.Views.OrderManagement
 
         public virtual string GetFormattedOrderId(int idx)
         {
-            int orderId = GetOrderId(idx);
+            int orderId;
+            System.DateTime dlsPromisedCompletionTime = new System.DateTime(1, 1, 1);
+            lock (MyOrderCollection)
+            {
+                orderId = GetOrderId(idx);
+                if (idx < MyOrderCollection.Count)
+                {
+                    dlsPromisedCompletionTime = MyOrderCollection[idx].LmPromisedCompletionTime;
+                }
+            }
             bool isDlsOrder = false;
 
             string orderIdString = orderId.ToString() ?? "";
 
-            System.DateTime dlsPromisedCompletionTime = MyOrderCollection[idx].LmPromisedCompletionTime;
             System.DateTime nonPromisedTimeYear1Format = new System.DateTime(1, 1, 1);
             System.DateTime nonPromisedTimeYear1970Format = new System.DateTime(1970, 1, 1);
 
