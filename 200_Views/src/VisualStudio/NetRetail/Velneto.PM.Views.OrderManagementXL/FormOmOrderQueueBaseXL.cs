@@ -498,6 +498,12 @@ namespace Velneto.PM.Views.OrderManagement
                             jobGroup.IsPrivate = privateOrder;
                         }
                     }
+                    else
+                    {
+                        jobGroup.OrderId = orderID;
+                        jobGroup.CompletedOrderPrivacyPin = privatePin;
+                        jobGroup.IsPrivate = false;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -732,7 +738,7 @@ namespace Velneto.PM.Views.OrderManagement
                 foreach (int index in m_selectedIdxs)
                 {
                     int orderId = MyController.GetOrderId(index);
-                    if (_completedOrdersPrivacyTracker.ContainsKey(orderId) && !_completedOrdersPrivacyTracker[orderId])
+                    if (!_completedOrdersPrivacyTracker.ContainsKey(orderId) || !_completedOrdersPrivacyTracker[orderId])
                     {
                         trimmedList.Add(index);
                     }
