@@ -670,6 +670,7 @@ namespace Velneto.PM.Views.OrderSummary
             }
 
             _populatedOutputImmediacy = false;
+            bool isRuckzuck = false;
             Hashtable sessionState = session.GetBusinessObject("session-state") as Hashtable;
 
             if (!sessionState.ContainsKey("output-immediacy") && State.Contains("output-immediacy"))
@@ -683,6 +684,7 @@ namespace Velneto.PM.Views.OrderSummary
                 // way to ruckzuck these, they're always non-ruckzuck.
                 if (immediacy.Contains("ruckzuck"))
                 {
+                    isRuckzuck = true;
                     _cdUpsellEnabled = false;
                     _dvdUpsellEnabled = false;
                 }
@@ -712,6 +714,12 @@ namespace Velneto.PM.Views.OrderSummary
             }
 
             RetailerCDHelper.GetCDUpsellsToOffer(State, ref _cdUpsellEnabled, ref _retailCDUpsellEnabled);
+
+            if (isRuckzuck)
+            {
+                _cdUpsellEnabled = false;
+                _dvdUpsellEnabled = false;
+            }
 
             session = SessionManager.Instance.GetTaskSession(State.TaskId);
             KpkShoppingCart cart = (KpkShoppingCart)session.GetBusinessObject("shopping-cart");
