@@ -299,7 +299,7 @@ namespace Velneto.PM.Views.OrderSummary
 
         public void GetAutoPopPreviewImage(FormOrderSummaryUpsell.PreviewReadyHandler theEvent, int pageNumber)
         {
-            _PhotoBookProductInstance.CurrentPageIndex = pageNumber;
+            _currentPage = pageNumber;
             GetAutoPopPreviewImage(theEvent);
         }
 
@@ -422,6 +422,11 @@ namespace Velneto.PM.Views.OrderSummary
             catch (Exception ex)
             {
                 _logger.LogErr("Exception in PopulatePhotoBookProductInstance() = " + ex.ToString());
+                if (resetServiceType)
+                {
+                    _state["service-type"] = javaServiceType;
+                }
+                throw;
             }
             if (resetServiceType)
             {
