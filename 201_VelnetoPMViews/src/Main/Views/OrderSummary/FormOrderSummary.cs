@@ -1907,6 +1907,7 @@ namespace Velneto.PM.Views.OrderSummary
 					{
 						this._upsellButtons[this._curUpsellIndex].DatabaseKey = MyController.GetPromoButtonGraphic(idxPromo);
 						this._upsellButtons[this._curUpsellIndex].Click -= new System.EventHandler(this.cdUpsellBtn_Click);
+						this._upsellButtons[this._curUpsellIndex].Click -= _dvdUpsellClickHandler;
 						this._upsellButtons[this._curUpsellIndex].Click -= new System.EventHandler(this.promoUpsellBtn_Click);
 						this._upsellButtons[this._curUpsellIndex].Click += new System.EventHandler(this.promoUpsellBtn_Click);
 						this._upsellLabels[this._curUpsellIndex].TextDatabaseKey = MyController.GetPromoButtonText(idxPromo);
