@@ -249,6 +249,8 @@ namespace Velneto.PM.Views.OrderSummary
             }
 
             string ctsName = generateCollageCTS(pixRects);
+            if (ctsName == null)
+                throw new Exception("CreateCTS - collage layout file could not be written");
             _collageProductInstance.SetSpecFileName(ctsName, true);
             ((IAdditionalFilesForProduct)_collageProductInstance).AddAdditionalFileForProduct(ctsName);
         }
