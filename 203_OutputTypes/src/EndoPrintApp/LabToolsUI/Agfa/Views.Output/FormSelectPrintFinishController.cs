@@ -197,6 +197,7 @@ namespace Velneto.PM.Views.Output
         public virtual void ButtonSelected(int Index)
         {
             string sze;
+            _useWhiteBorder = false;
 
             switch (_currentProductList.GetValue(Index).ToString())
             {

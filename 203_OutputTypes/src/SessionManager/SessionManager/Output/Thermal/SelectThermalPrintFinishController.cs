@@ -518,6 +518,8 @@ namespace Velneto.PM.Views.Output
 		public virtual void ButtonSelected(int Index)
 		{
 			string finishvalue;
+			if (_askWhiteBorder)
+				_useWhiteBorder = false;
 			switch (_currentProductList.GetValue(Index).ToString())
 			{
 				case "PrintFinish.GlossyWhiteBorder":
