@@ -122,6 +122,8 @@ namespace Velneto.PM.Views.Output
 					numimgs = _files.Length;
 					if (numimgs > 6)
 						numimgs = 6;
+					if (numimgs == 0)
+						previewReady = true;
 
 					for (int n = 0; n < numimgs; n++)
 					{
@@ -222,8 +224,13 @@ namespace Velneto.PM.Views.Output
 					_movieCreator.Analyze(_orderID, false);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				_logger.LogErr("Could not start the preview analysis. \n" + ex.Message);
+				if (this.AnalysisComplete != null)
+				{
+					AnalysisComplete();
+				}
 			}
 
 		}
@@ -480,7 +487,7 @@ namespace Velneto.PM.Views.Output
 			{
 				int pageIndex = _currentPageOnTab[_activeTab];
 				CategoryType categoryType = this._categories[this._categoryInSortOrder[this._activeTab]] as CategoryType;
-				if (categoryType == null)
+				if (categoryType == null || categoryType.Songs == null)
 					return 0;
 				int numberOfSongs = categoryType.Songs.Count - _songsPerTab * pageIndex;
 				if (numberOfSongs >= _songsPerTab)
@@ -506,7 +513,7 @@ namespace Velneto.PM.Views.Output
 			get
 			{
 				CategoryType categoryType = this._categories[this._categoryInSortOrder[this._activeTab]] as CategoryType;
-				if (categoryType == null)
+				if (categoryType == null || categoryType.Songs == null)
 					return true;
 				int maxPages = categoryType.Songs.Count / _songsPerTab;
 				int haveSongs = categoryType.Songs.Count - _songsPerTab * maxPages;
@@ -614,7 +621,7 @@ namespace Velneto.PM.Views.Output
 					}
 				}
 
-				for (int n = 0; n < 6; n++)
+				for (int n = 0; n < 6 && n < _files.Length; n++)
 				{
 					if (_files[n]._subsampledImageFileStatus == SubsampledImageStatus.SubsampledImageReady)
 					{
