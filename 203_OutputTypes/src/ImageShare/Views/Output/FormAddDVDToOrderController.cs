@@ -140,7 +140,20 @@ namespace Velneto.PM.Views.Output
                 dvdIndexSupport.IndexPrintsForDVDProductEnabled = true;
 
                 ISlideshowSupport currentSlideshowSupport = dvdIndexSupport as ISlideshowSupport;
-                IProductItem[] inputsToIndexPrint = currentSlideshowSupport.SlideshowInputs();
+                IProductItem[] inputsToIndexPrint = null;
+                if (currentSlideshowSupport != null && this.IncludeSlideshow)
+                {
+                    inputsToIndexPrint = currentSlideshowSupport.SlideshowInputs();
+                }
+                if (inputsToIndexPrint == null || inputsToIndexPrint.Length == 0)
+                {
+                    IProductInstance currentProductInstance = dvdProduct as IProductInstance;
+                    inputsToIndexPrint = (currentProductInstance != null) ? currentProductInstance.GetProductItems() : null;
+                }
+                if (inputsToIndexPrint == null)
+                {
+                    inputsToIndexPrint = new IProductItem[0];
+                }
                 foreach (IProductItem currentProductItem in inputsToIndexPrint)
                 {
                     dvdIndexSupport.AddIndexPrintInput(currentProductItem);
