@@ -48,7 +48,7 @@ namespace Velneto.PM.Views.Output.CD
             }
 
             this.messageLabel.DatabaseKey =
-                MediaSupport.Instance.GetTextString(strMessageTextKey);
+                strMessageTextKey;
 
             // #36722 Images - Order Images - Index Prints, >>
             if (MyController.ShowIndexPrints() && MyController.ShowIndexPrintsAdditionalCharge)

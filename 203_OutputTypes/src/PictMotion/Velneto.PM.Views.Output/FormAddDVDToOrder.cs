@@ -47,7 +47,7 @@ namespace Velneto.PM.Views.Output
             {
                 textKeyName = "FormMakeArchiveDVDType.Message";
             }
-            this.messageLabel.DatabaseKey = MediaSupport.Instance.GetTextString(textKeyName);
+            this.messageLabel.DatabaseKey = textKeyName;
 
 
             if (MyController.ShowIndexPrints() && MyController.ShowIndexPrintsAdditionalCharge)

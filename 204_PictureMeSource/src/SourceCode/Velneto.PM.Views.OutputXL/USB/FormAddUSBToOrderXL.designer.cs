@@ -50,10 +50,10 @@ namespace Velneto.PM.Views.Output
 			string specifiedMessage = _viewSettings.Navigator.GetAttribute("MessageTextKey","");
 			if(specifiedMessage!=null && specifiedMessage.Length > 0)
 				// which displays the "Select USB Type Use" message
-				messageLabel.DatabaseKey = MediaSupport.Instance.GetTextString(specifiedMessage);
+				messageLabel.DatabaseKey = specifiedMessage;
 			else
 				// displays the "Processing input" message
-				messageLabel.DatabaseKey = MediaSupport.Instance.GetTextString("FormMakeArchiveUSBType.Message");
+				messageLabel.DatabaseKey = "FormMakeArchiveUSBType.Message";
 			
 			//disable the index 
 			indexButton.TextDatabaseKey = null;
