@@ -71,7 +71,7 @@ namespace Velneto.PM.Views.Output {
                 products[0].SetAttribute("aspectRatio", DVDAspectRatio.DVD_ASPECT_RATIO_4_3);
             }
             var _movieSupport = _DVDProductInstance as ICustomMovieSupport;
-            _currentItemBatch = _movieSupport.MovieInputs();
+            _currentItemBatch = _movieSupport != null ? _movieSupport.MovieInputs() : new IProductItem[0];
 
             if (!State.Contains("ImagesSorted")) {
                 State.Add("ImagesSorted", "true");

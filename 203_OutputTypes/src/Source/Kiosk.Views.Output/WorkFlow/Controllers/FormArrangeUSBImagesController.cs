@@ -89,7 +89,7 @@ namespace Velneto.PM.Views.Output
             }
 
             ICustomMovieSupport customMovieSupported = _USBProductInstance as ICustomMovieSupport;
-            _currentItemBatch = customMovieSupported.MovieInputs();
+            _currentItemBatch = customMovieSupported != null ? customMovieSupported.MovieInputs() : new IProductItem[0];
 
             if (!State.Contains("ImagesSorted"))
             {
