@@ -138,7 +138,7 @@ namespace Velneto.PM.Views.Output.CD
 		#region IKioskViewTransition Members
 		public virtual void KioskViewActivated()
 		{
-			this.messageLabel.DatabaseKey = MediaSupport.Instance.GetTextStringSubst("FormAddCDtoOrder.Message", MyController.GetMessageArgs());
+			this.messageLabel.Text = MediaSupport.Instance.GetTextStringSubst("FormAddCDtoOrder.Message", MyController.GetMessageArgs());
 			indexButton.Visible = MyController.ShowIndexPrints();
 			indexButton.Checked = MyController.ShowIndexPrints();
 			StartAutoDismissTimer();

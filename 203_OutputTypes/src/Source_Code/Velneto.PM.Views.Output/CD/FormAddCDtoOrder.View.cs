@@ -127,7 +127,7 @@ namespace Velneto.PM.Views.Output.CD
         /// </summary>
         public virtual void KioskViewActivated()
         {
-            this.messageLabel.DatabaseKey = MediaSupport.Instance.GetTextStringSubst("FormAddCDtoOrder.Message", MyController.GetMessageArgs());
+            this.messageLabel.Text = MediaSupport.Instance.GetTextStringSubst("FormAddCDtoOrder.Message", MyController.GetMessageArgs());
 
             if (MyController.ShowIndexPrints() && MyController.ShowIndexPrintsAdditionalCharge)
             {
