@@ -267,6 +267,7 @@ namespace Velneto.PM.Views.Printer
                 textValueRed.TextDatabaseKey = MyController.minQuantity.ToString();
 
                 buttonDecrementQuantity.Enabled = false;
+                buttonIncrementQuantity.Enabled = (MyController.minQuantity < MyController.maxQuantity);
             }
         }
 

@@ -201,6 +201,7 @@ namespace Velneto.PM.Views.Printer
                 MyController.setData();
                 textValueQuantity.TextDatabaseKey = MyController.minQuantity.ToString();
                 this.buttonDecrementQuantity.Enabled = false;
+                this.buttonIncrementQuantity.Enabled = (MyController.minQuantity < MyController.maxQuantity);
             }
         }
 
