@@ -2041,6 +2041,7 @@ namespace Velneto.PM.Views.Selection
 
 				// If we get here the Form is in a bad state because a grouper rejected all of images so just go back to start over.
 				this.HandleStartOver();
+				return;
 			}
 
 			if ( this._firstTime )
