@@ -186,8 +186,8 @@ namespace Velneto.PM.Views.Selection
                 {
                     cellinfo.renderedImage.Dispose();
                     cellinfo.renderedImage = null;
-                    this._cachedImages.RemoveAt(cellIndex);
                 }
+                this._cachedImages.RemoveAt(cellIndex);
                 this._productItemList.RemoveAt(cellIndex);
             }
             catch (Exception e)
@@ -417,6 +417,7 @@ namespace Velneto.PM.Views.Selection
         public void ScanNewDocument()
         {
             _productItemListCache = (List<IProductItem>)State["current-document-items"];
+            skipPdfCreation = false;
 
             if (!State.Contains("scan_new_document"))
             {
@@ -631,7 +632,7 @@ namespace Velneto.PM.Views.Selection
                         }
                     }
 
-                    int estimatedMaxPages = (int)(Math.Floor((int)Math.Floor((double)DocumentProductHelper.PictureCDBytesAvailable / (double)largestPageFileSize) / 10d) * 10d);
+                    int estimatedMaxPages = largestPageFileSize > 0 ? (int)(Math.Floor((int)Math.Floor((double)DocumentProductHelper.PictureCDBytesAvailable / (double)largestPageFileSize) / 10d) * 10d) : 0;
                     _maxNumberOfPagesForCD = estimatedMaxPages;
                 }
             }
