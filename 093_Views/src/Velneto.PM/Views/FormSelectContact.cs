@@ -321,6 +321,11 @@ namespace Velneto.PM.Views.Selection
             {
                 _lastSelectedRow = -1;
 
+                if (null == _contacts)
+                {
+                    return;
+                }
+
                 if (0 < _contacts.Length)
                 {
                     _contactList.AddPsuedoControls(0, _contacts.Length, 1, new ContactItem(), this);

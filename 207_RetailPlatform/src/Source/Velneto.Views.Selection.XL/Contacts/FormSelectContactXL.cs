@@ -288,6 +288,11 @@ namespace Velneto.PM.Views.Selection
             {
                 this._lastSelectedRow = _NO_SELECTION_INDEX;
 
+                if ( null == this._contacts )
+                {
+                    return;
+                }
+
                 if ( 0 < this._contacts.Length )
                 {
                     this._contactList.AddPsuedoControls( 0,
