@@ -66,7 +66,7 @@ namespace Velneto.PM.Views.Setup
             else
             {
                 jobID = new Guid(id);
-                js.ModifyScheduledJob(jobID, sched, false);
+                js.ModifyScheduledJob(jobID, sched, AutoShutdownStartupSettings.OutputOnlyRunOverdue);
             }
 
             if (AutoShutdownStartupSettings.AutoShutdownEnabled && AutoShutdownStartupSettings.OutputOnlyEnabled)
