@@ -369,6 +369,7 @@ namespace Velneto.PM.Views.Setup
       {
         // Windows 7
         DynamicTimeZoneInformation tempDynTZI = selectedTimeZone.DynamicTimeZone;
+        tempDynTZI.DynamicDaylightTimeDisabled = !selectedTimeZone.DSTEnabled;
         isAdj = SetDynamicTimeZoneInformation( ref tempDynTZI );
       }
       results = Marshal.GetLastWin32Error();

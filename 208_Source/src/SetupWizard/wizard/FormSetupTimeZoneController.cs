@@ -182,6 +182,7 @@ namespace Velneto.PM.Views.Setup
             else
             {
                 DynamicTimeZoneInformation newTimeZone = selectedTimeZone.DynamicTimeZone;
+                newTimeZone.DynamicDaylightTimeDisabled = !selectedTimeZone.DSTEnabled;
                 success = SetDynamicTimeZoneInformation(ref newTimeZone);
             }
 

@@ -444,6 +444,7 @@ namespace Velneto.RetailPlatform.RpCommonCode
             else
             {
                 DynamicTimeZoneInformation tzi = selectedTimeZone.DynamicTimeZone;
+                tzi.DynamicDaylightTimeDisabled = !selectedTimeZone.DSTEnabled;
 
                 ret = SetDynamicTimeZoneInformation(ref tzi);
             }
