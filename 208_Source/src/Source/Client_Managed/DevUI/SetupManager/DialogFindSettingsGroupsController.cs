@@ -40,6 +40,7 @@ namespace Velneto.PM.Views.Setup
         private static bool detectionAbort = false;
         private string m_deviceName;
         private ViewSettings m_vs;
+        private bool m_fetchFailed = false;
 
         public DialogFindSettingsGroupsController(IDialogProgress parentForm)
         {
@@ -123,6 +124,12 @@ namespace Velneto.PM.Views.Setup
 
             FetchSettingsGroups();
             FireProgress(80);
+            if (m_fetchFailed)
+            {
+                FireFailureCD(INVALID_CD);
+                FireProgress(100);  // 100% reached
+                return;
+            }
 
             FireProgress(90);
             FireProgress(100);      // 100% reached
@@ -146,6 +153,12 @@ namespace Velneto.PM.Views.Setup
 
             FetchSettingsGroups();
             FireProgress(80);
+            if (m_fetchFailed)
+            {
+                FireFailureUSB(INVALID_USB);
+                FireProgress(100);  // 100% reached
+                return;
+            }
 
             FireProgress(90);
             FireProgress(100);      // 100% reached
@@ -274,6 +287,7 @@ namespace Velneto.PM.Views.Setup
         private void FetchSettingsGroups()
         {
             string workingDir = null;
+            m_fetchFailed = false;
             try
             {
                 workingDir = m_vs.Navigator.GetAttribute("WorkingDir", "");
@@ -300,10 +314,17 @@ namespace Velneto.PM.Views.Setup
 
                 Directory.CreateDirectory(workingDir);
 
-                this.CopyFilesFolders(m_deviceName, workingDir);
+                string srcDir = m_deviceName;
+                if (!string.IsNullOrEmpty(LoadMedia) && LoadMedia.Equals("USB", StringComparison.OrdinalIgnoreCase))
+                {
+                    srcDir = m_deviceName + "Settings";
+                }
+
+                this.CopyFilesFolders(srcDir, workingDir);
             }
             catch (Exception ex)
             {
+                m_fetchFailed = true;
                 mLog.LogInfo("Problem copying settings group files: " + ex.ToString());
             }
 
