@@ -74,7 +74,7 @@ namespace Velneto.PM.Views.Setup
             Logger.LogDebug("LoadProduct1List");
             string[] t1List = ThermalSettings.Instance.PrintProductsStandardSizeDefaultList;
             string[] lList = LabSettings.Instance.PrintProductsStandardSizeDefaultList;
-            Logger.LogInfo("{0} thermal defaults and {1} lab defaults", t1List.Length, lList.Length);
+            Logger.LogInfo("{0} thermal defaults and {1} lab defaults", t1List == null ? 0 : t1List.Length, lList == null ? 0 : lList.Length);
 
             ArrayList product1ArrayList = new ArrayList();
             ArrayList dest1ArrayList = new ArrayList();
