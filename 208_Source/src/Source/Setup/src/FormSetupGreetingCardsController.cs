@@ -196,7 +196,7 @@ namespace Velneto.PM.Views.Setup
 
 			StringCollection duplexEnabled;
 			DestinationMgr.Mgr.DestinationEnabled(DuplexCriterea, out duplexEnabled);
-			_logger.LogInfo("Duplex collection count={0}", duplexEnabled.Count);
+			_logger.LogInfo("Duplex collection count={0}", duplexEnabled == null ? 0 : duplexEnabled.Count);
 
 			if ((duplexEnabled != null)&& (duplexEnabled.Count > 0))
 			{
@@ -206,7 +206,7 @@ namespace Velneto.PM.Views.Setup
 
 				StringCollection pagesizeEnabled;
 				DestinationMgr.Mgr.DestinationEnabled(criterea1, out pagesizeEnabled);
-				_logger.LogInfo("A4 collection count={0}", pagesizeEnabled.Count);
+				_logger.LogInfo("A4 collection count={0}", pagesizeEnabled == null ? 0 : pagesizeEnabled.Count);
 				if ((pagesizeEnabled != null)&& (pagesizeEnabled.Count > 0))
 				{
 					Hashtable criterea2 = new Hashtable();
@@ -214,7 +214,7 @@ namespace Velneto.PM.Views.Setup
 
 					StringCollection printerTypeEnabled;
 					DestinationMgr.Mgr.DestinationEnabled(criterea2, out printerTypeEnabled);
-					_logger.LogInfo("Thermal collection count={0}", printerTypeEnabled.Count);
+					_logger.LogInfo("Thermal collection count={0}", printerTypeEnabled == null ? 0 : printerTypeEnabled.Count);
 					if ((printerTypeEnabled != null)&& (printerTypeEnabled.Count > 0))
 					{
 						// these searches need to yield the same printer which has to be both duplex and thermal
