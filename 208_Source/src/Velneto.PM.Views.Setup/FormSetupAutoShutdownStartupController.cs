@@ -267,7 +267,7 @@ namespace Velneto.PM.Views.Setup
             get { return _isAutoShutdownEnabled; }
             set 
             {
-                _settingsChanged = (_isAutoShutdownEnabled != value);
+                _settingsChanged |= (_isAutoShutdownEnabled != value);
                 _isAutoShutdownEnabled = value;
                 AutoShutdownStartupHelper.AutoShutdownEnabledChanged = (value == AutoShutdownStartupSettings.AutoShutdownEnabled) ? false : true;
             }
@@ -281,7 +281,7 @@ namespace Velneto.PM.Views.Setup
             get { return _isOutputOnlyEnabled; }
             set
             {
-                _settingsChanged = (_isOutputOnlyEnabled != value);
+                _settingsChanged |= (_isOutputOnlyEnabled != value);
                 _isOutputOnlyEnabled = value;
             }
         }
@@ -294,7 +294,7 @@ namespace Velneto.PM.Views.Setup
             get { return _outputOnlyText; }
             set
             {
-                _settingsChanged = (value != _outputOnlyText);
+                _settingsChanged |= (value != _outputOnlyText);
                 _outputOnlyText = value;
             }
         }
@@ -307,7 +307,7 @@ namespace Velneto.PM.Views.Setup
             get { return _isTwelveHour; }
             set 
             {
-                _settingsChanged = !(value == _isTwelveHour);
+                _settingsChanged |= !(value == _isTwelveHour);
                 _isTwelveHour = value;
             }
         }
