@@ -167,11 +167,20 @@ namespace Velneto.PM.Views.Setup
       [DllImport("advapi32.dll", CharSet=CharSet.Auto)]
       public static extern Int32 AdjustTokenPrivileges( Int32 tokenhandle, Int32 disableprivs, [MarshalAs(UnmanagedType.Struct)] ref TOKEN_PRIVILEGE Newstate, Int32 bufferlength, Int32 PreivousState, Int32 Returnlength );
 
+      [DllImport("advapi32.dll", CharSet=CharSet.Auto)]
+      private static extern Int32 OpenProcessToken( IntPtr ProcessHandle, Int32 DesiredAccess, ref IntPtr tokenhandle );
+
+      [DllImport("kernel32.dll", EntryPoint="GetCurrentProcess")]
+      private static extern IntPtr GetCurrentProcessHandle();
+
+      [DllImport("advapi32.dll", CharSet=CharSet.Auto)]
+      private static extern Int32 AdjustTokenPrivileges( IntPtr tokenhandle, Int32 disableprivs, [MarshalAs(UnmanagedType.Struct)] ref TOKEN_PRIVILEGE Newstate, Int32 bufferlength, IntPtr PreivousState, IntPtr Returnlength );
+
       public static bool EnablePrivilege( string privilege )
       {
         try
         {
-          Int32 tokenhandle = 0;
+          IntPtr tokenhandle = IntPtr.Zero;
           Int32 retVal = 0;
 
           // declare TOKEN_PRIVILEGE structure for process token
@@ -181,7 +190,7 @@ namespace Velneto.PM.Views.Setup
           LUID luidPrivilegeLUID = default(LUID);
 
           // get token handle
-          retVal = OpenProcessToken( GetCurrentProcess(), TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref tokenhandle );
+          retVal = OpenProcessToken( GetCurrentProcessHandle(), TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref tokenhandle );
 
           // get LUID for specified privilege
           retVal = LookupPrivilegeValue( null, privilege, ref luidPrivilegeLUID );
@@ -190,7 +199,7 @@ namespace Velneto.PM.Views.Setup
           tkp.Privilege = new LUID_AND_ATTRIBUTES{ Luid = luidPrivilegeLUID, Attributes = SE_PRIVILEGE_ENABLED };
 
           // adjust privileges
-          retVal = AdjustTokenPrivileges( tokenhandle, 0, ref tkp, 1024, 0, 0 );
+          retVal = AdjustTokenPrivileges( tokenhandle, 0, ref tkp, 1024, IntPtr.Zero, IntPtr.Zero );
 
           return true;
         }
@@ -204,7 +213,7 @@ namespace Velneto.PM.Views.Setup
       {
         try
         {
-          Int32 tokenhandle = 0;
+          IntPtr tokenhandle = IntPtr.Zero;
           Int32 retVal = 0;
 
           // declare TOKEN_PRIVILEGE structure for process token
@@ -214,7 +223,7 @@ namespace Velneto.PM.Views.Setup
           LUID luidPrivilegeLUID = default(LUID);
 
           // get token handle
-          retVal = OpenProcessToken( GetCurrentProcess(), TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref tokenhandle );
+          retVal = OpenProcessToken( GetCurrentProcessHandle(), TOKEN_ADJUST_PRIVILEGES | TOKEN_QUERY, ref tokenhandle );
 
           // get LUID for specified privilege
           retVal = LookupPrivilegeValue( null, privilege, ref luidPrivilegeLUID );
@@ -223,7 +232,7 @@ namespace Velneto.PM.Views.Setup
           tkp.Privilege = new LUID_AND_ATTRIBUTES { Luid = luidPrivilegeLUID };
 
           // adjust privileges
-          retVal = AdjustTokenPrivileges( tokenhandle, 0, ref tkp, 1024, 0, 0 );
+          retVal = AdjustTokenPrivileges( tokenhandle, 0, ref tkp, 1024, IntPtr.Zero, IntPtr.Zero );
 
           return true;
         }
