@@ -62,8 +62,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
                     string output = reader.ReadToEnd();
                     ping.Dispose();
 
-                    if (output.IndexOf("Request timed out") != -1 || output.IndexOf("could not find host") != -1 || 
-                        output.IndexOf("Unknown host") != -1 )
+                    if (output.IndexOf("TTL=", StringComparison.OrdinalIgnoreCase) == -1)
                     {
                         bConnection = false;
                     }
