@@ -1315,7 +1315,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
                             // (Custom) @ dialog designates not counted; everything else is counted
                             if (stringPrinterLocation.Equals("Separate Print Tower"))
                             {
-                                isNotCounted = false;
+                                isNotCounted = true;
                             }
                             else if (stringPrinterLocation.Equals("Same Cabinet"))
                             {
