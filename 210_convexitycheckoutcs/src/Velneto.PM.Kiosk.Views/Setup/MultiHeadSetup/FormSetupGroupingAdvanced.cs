@@ -118,15 +118,13 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 
         private void slotUp_Click(object sender, EventArgs e)
         {
-            _slot++;
-            HighlightSlot(_slot);
+            HighlightSlot(_slot + 1);
             FixArrows();
         }
 
         private void slotDown_Click(object sender, EventArgs e)
         {
-            _slot--;
-            HighlightSlot(_slot);
+            HighlightSlot(_slot - 1);
             FixArrows();
         }
 
