@@ -599,9 +599,9 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 
             _logger.LogDebug("slot {0} found={1}", slot, found);
             bool thisSlotValid =
-                found
-                && (GroupCode != _oldGroupCode || slot != _oldSlotNumber)
-                && _ipaddresses[slot] != _myip;
+                !found
+                || (GroupCode == _oldGroupCode && slot == _oldSlotNumber)
+                || _ipaddresses[slot] == _myip;
 
             if (slot == MultiheadHelper.DPSSlot)
             {
