@@ -926,7 +926,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 			bool fail = false;
 			string keybooktext = showKeyboard(MyController.GroupCode, 3, true);
 
-			if(keybooktext.Length != 3)
+			if(keybooktext == null || keybooktext.Length != 3)
 			{
 				fail = true;
 				MultiHeadSupport.Sup.ShowErrorMsg(MsgDlgYesNo.ID_OK, "FormMultiHeadSetup.ClusterKeyLengthWrong", "Dialog.Background.Alert");
