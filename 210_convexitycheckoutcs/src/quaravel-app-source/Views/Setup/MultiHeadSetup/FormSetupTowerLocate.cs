@@ -515,6 +515,14 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
         {
             this.progressLog.Text = "";
             this.printerIndex = 0;
+            if (this.printers.Length == 0)
+            {
+                this._showSave = true;
+                this.ConfigureContainerGuiElements();
+                this.progressLog.Text = "All printers have a location.";
+                this.progressLog.Update();
+                return;
+            }
             this.progressLog.Text = this.progressLog.Text + "Finding " + this.printers[this.printerIndex] + " ... ";
             this.MyController.OnPrintComplete += new PrintCompleteHandler(this.PrintFinished);
             this.DisableAllLocationButtons();
