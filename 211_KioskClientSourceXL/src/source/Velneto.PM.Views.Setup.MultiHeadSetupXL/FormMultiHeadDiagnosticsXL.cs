@@ -842,6 +842,10 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 			MyController.StopScan();
 			bool error = false;
 			string newKey = showKeyboard(MyController.GroupCode, 3, true);
+			if (newKey == null)
+			{
+				return;
+			}
 
 			if (newKey.Length != 3)
 			{
