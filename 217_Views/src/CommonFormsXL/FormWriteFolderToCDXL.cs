@@ -450,8 +450,11 @@ namespace Velneto.PM.Views.Setup
 				if (!this._bFormatFloppy)
 				{
 					this.SetStatusMessage("");
-					this.DoingSomething = false;
-					this.DisableWorkingSpin();
+					this.Invoke(new BackgroundThreadCB(delegate
+					{
+						this.DoingSomething = false;
+						this.DisableWorkingSpin();
+					}));
 					this._logger.LogEvent(EventSeverity.Informational,"User decided not to format floppy. Diagnostic disk cancelled");		
 					return;
 				}
@@ -485,7 +488,7 @@ namespace Velneto.PM.Views.Setup
 			}
 			else
 			{
-				this.HandleReadyForCD_NotAllLogsCopied();
+				this.Invoke(new BackgroundThreadCB(this.HandleReadyForCD_NotAllLogsCopied));
 			}
 
 		}
@@ -696,7 +699,9 @@ namespace Velneto.PM.Views.Setup
 				//if button pressed is [Yes], then continue to write diagnostic log to disc
 				if(_dlg.ButtonPressed == 0)
 				{
-					HandleReadyForCD();
+					EnableWorkingSpin();
+					this.mBackgroundThread = new Thread(new ThreadStart(this.LoadCDAndBeginWriting));
+					mBackgroundThread.Start();
 				}
 				else//, else abort
 				{
@@ -891,7 +896,13 @@ namespace Velneto.PM.Views.Setup
 				}
 				else
 				{
-					SplitFile(out diList);
+					if (!SplitFile(out diList))
+					{
+						this.opendrawer = this.OpenWriterDrawer();
+						// Give up		
+						this.Invoke( new BackgroundThreadCB(this.HandleDiscTooSmall) );
+						return;
+					}
 				}
 				
 			}
@@ -915,6 +926,7 @@ namespace Velneto.PM.Views.Setup
 					if (!this.mDataHelper.AsyncWriteDisc() )
 					{
 						_logger.LogErr( "DataCDHelper.AsyncWriteDisc returned false" );
+						this.Invoke( new BackgroundThreadCB(this.HandleDiscLoadProblem) );
 					}
 					else
 					{
@@ -1131,11 +1143,13 @@ namespace Velneto.PM.Views.Setup
 					fileStreamWrite.Flush();
 					fileStreamWrite.Close();
 					fileStreamRead.Close();
+					throw;
 				}
 			}
 			catch (Exception ex)
 			{
-				ex.ToString();
+				_logger.LogErr( "Error splitting file for multiple disks\n\n{0}", ex.ToString() );
+				result = false;
 			}
 			diList = (DirectoryInfo[])list.ToArray(typeof(DirectoryInfo));
 			return result;
@@ -1153,8 +1167,14 @@ namespace Velneto.PM.Views.Setup
 			iDataHelper.OnFormatEnd += new EventHandler(HandleFormatEnded);
 			iDataHelper.OnFormatProgress += new EventHandler(HandleFormatProgress);
 			iDataHelper.OnFormatError += new EventHandler(HandleFormatError);
-			bool bFormatResult = iDataHelper.FormatDisk();
+			this._FormatSuccessfull = "";
 			_bFormatInProgress = true;
+			bool bFormatResult = iDataHelper.FormatDisk();
+			if (!bFormatResult)
+			{
+				this._FormatSuccessfull = "false";
+				_bFormatInProgress = false;
+			}
 			while (_bFormatInProgress)
 			{
 				Thread.Sleep(100);
