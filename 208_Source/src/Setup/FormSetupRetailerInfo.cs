@@ -931,7 +931,7 @@ namespace Velneto.PM.Views.Setup
 			}
 
 			// whichever changes the value, the formUpdated flag is set true except press escape key.
-			if (!resultString.Equals(inThisValue))
+			if (resultString != null && !resultString.Equals(inThisValue))
 			{
 				formUpdated = true;
 			}

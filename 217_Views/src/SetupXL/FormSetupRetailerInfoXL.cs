@@ -859,7 +859,7 @@ namespace Velneto.PM.Views.Setup
             }
 
             //BZ 13147
-            if (!(newValue.Equals(oldValue)))
+            if (newValue != null && !(newValue.Equals(oldValue)))
                 formUpdated = true;
         }
 
