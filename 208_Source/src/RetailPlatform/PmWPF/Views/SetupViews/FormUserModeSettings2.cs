@@ -75,6 +75,7 @@ namespace Velneto.PM.Views.Setup
             }
             _categoryList = nonEmptyCategories.ToArray();
             MyController.Category = _categoryList[CategoryIndex];
+            FetchOptions();
             ShowPage(0);
             UpdateScrollers();
         }
