@@ -227,9 +227,9 @@ namespace Velneto.PM.Views.Setup
                 {
                     printLimitValue.Text = "0";
                 }
-                int printLimit = System.Convert.ToInt32(printLimitValue.Text);
+                int printLimit;
 
-                if (printLimit > maxLimit || printLimit < 1)
+                if (!int.TryParse(printLimitValue.Text, out printLimit) || printLimit > maxLimit || printLimit < 1)
                 {
                     ErrorRangeDialog();
                     return;
