@@ -1327,6 +1327,9 @@ namespace Velneto.PM.Views.Thermal
 					base.HandleAction();
 					return;
 				}
+
+				// Cancel keeps the user on the form
+				return;
 			}
 
 			// go back to main menu
