@@ -36,10 +36,10 @@ namespace Velneto.PM.Views.Upsells
         private int _activeTempDataIndex;
 
 
-        private List<System.Windows.Point> _lowerLeft;
-        private List<System.Windows.Point> _upperLeft;
-        private List<System.Windows.Point> _lowerRight;
-        private List<System.Windows.Point> _upperRight;
+        private List<System.Windows.Point> _lowerLeft = new List<System.Windows.Point>();
+        private List<System.Windows.Point> _upperLeft = new List<System.Windows.Point>();
+        private List<System.Windows.Point> _lowerRight = new List<System.Windows.Point>();
+        private List<System.Windows.Point> _upperRight = new List<System.Windows.Point>();
 
         private Image _lowerLeftCornerImage;
         private Image _upperLeftCornerImage;
@@ -171,8 +171,11 @@ namespace Velneto.PM.Views.Upsells
 
 			int backgroundImageIndex = (int)templateImage.GetValue(Panel.ZIndexProperty);
 
-			viewport3D.Opacity = EditModeOpacity;
-            viewport3D.SetValue(Panel.ZIndexProperty, backgroundImageIndex + 1);
+			if (IsEditMode)
+			{
+				viewport3D.Opacity = EditModeOpacity;
+				viewport3D.SetValue(Panel.ZIndexProperty, backgroundImageIndex + 1);
+			}
 
 			_template = this.DataContext as UpsellTemplateViewModel;
 
@@ -195,9 +198,19 @@ namespace Velneto.PM.Views.Upsells
 
                 	CreateViewportVisuals();
                 	CreateEditGraphics();
-					RegisterMouseEvents();
+					if (IsEditMode)
+					{
+						RegisterMouseEvents();
+					}
                 	UpdatePoints();
-                	ShowEditGraphics();
+                	if (IsEditMode)
+                	{
+                		ShowEditGraphics();
+                	}
+                	else
+                	{
+                		HideEditGraphics();
+                	}
 				}
 
 				this.DataContextChanged += UpsellTemplateEditControl_DataContextChanged;
@@ -206,12 +219,11 @@ namespace Velneto.PM.Views.Upsells
 
 		private void UpsellTemplateEditControl_Unloaded(object sender, RoutedEventArgs e)
 		{
-			Loaded -= UpsellTemplateEditControl_Loaded;
-			Unloaded -= UpsellTemplateEditControl_Unloaded;
 			DataContextChanged -= UpsellTemplateEditControl_DataContextChanged;
             _mesh = null;
 			_template = null;
 			ClearLists();
+			HideEditGraphics();
 			_lowerLeftCornerImage = null;
 			_lowerRightCornerImage = null;
 			_upperLeftCornerImage = null;
@@ -253,7 +265,10 @@ namespace Velneto.PM.Views.Upsells
                     bitmap = null;
                     UnregisterMouseEvents();
                     HideEditGraphics();
-                    RegisterMouseEvents();
+                    if (this.IsEditMode)
+                    {
+                        RegisterMouseEvents();
+                    }
 
                     if (_template.HasData && _template.HasRenderedImages == true)
                     {
@@ -289,6 +304,11 @@ namespace Velneto.PM.Views.Upsells
             double top = (double)viewport3D.GetValue(Canvas.TopProperty);
 
             _indexDragging = -1;
+
+            if (_lowerLeft == null || _lowerLeft.Count <= _activeTempDataIndex)
+            {
+                return;
+            }
 
             // Begin dragging one of the control points if we can
             if (Math.Abs(_lowerLeft[_activeTempDataIndex].X - (viewportPosition.X + left)) < MAX_CORNER_PIXEL_DIFF &&
