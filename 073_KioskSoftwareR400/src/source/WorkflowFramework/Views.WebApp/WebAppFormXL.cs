@@ -173,6 +173,12 @@ namespace Velneto.PM.Views.WebApp
         /// <param name="getProperties"></param>
         public override void UpdateKioskMessageBox(object dialog, int dialogId, Func<DialogProperties> getProperties)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<object, int, Func<DialogProperties>>(UpdateKioskMessageBox), dialog, dialogId, getProperties);
+                return;
+            }
+
             MessageBoxXL messageBox = dialog as MessageBoxXL;
             if (messageBox == null)
             {

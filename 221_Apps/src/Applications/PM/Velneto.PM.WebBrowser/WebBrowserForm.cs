@@ -981,6 +981,12 @@ namespace Velneto.PM.WebBrowser
         /// </summary>
         public void UpdateKioskMessageBox(object dialog, int dialogId, Func<DialogProperties> getProperties)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<object, int, Func<DialogProperties>>(UpdateKioskMessageBox), dialog, dialogId, getProperties);
+                return;
+            }
+
             KioskMessageBox box = dialog as KioskMessageBox;
 
             if (box == null)

@@ -459,6 +459,11 @@ namespace Velneto.PM.WebBrowser
 
         public virtual void UpdateKioskMessageBox(object dialog, int dialogId, Func<DialogProperties> getProperties)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<object, int, Func<DialogProperties>>(UpdateKioskMessageBox), dialog, dialogId, getProperties);
+                return;
+            }
             KioskMessageBox box = dialog as KioskMessageBox;
             var properties = getProperties();
 
