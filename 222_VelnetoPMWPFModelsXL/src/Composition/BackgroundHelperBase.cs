@@ -35,6 +35,9 @@ namespace Velneto.PM.WPF.Views.CompositionXL
         [NonSerialized]
         private LoggingHelper _logger;
 
+        [NonSerialized]
+        protected BackgroundWorker _designWorker;
+
         protected State _state;
         protected string _currentProductID;
         protected bool _disposed;
@@ -234,6 +237,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += new DoWorkEventHandler(SelectDesignGroupDoWork);
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(SelectDesignGroupCompleted);
+            _designWorker = worker;
             worker.RunWorkerAsync(designGroupModel);
         }
 
@@ -263,7 +267,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             {
                 Logger.LogErr("SelectDesignGroupCompleted load error: " + e.Error);
             }
-            else if (e.Result is List<DesignBackgroundViewModel>)
+            else if (worker == _designWorker && e.Result is List<DesignBackgroundViewModel>)
             {
                 foreach (DesignBackgroundViewModel design in (List<DesignBackgroundViewModel>)e.Result)
                 {
@@ -357,6 +361,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += LoadDesignsDoWork;
             worker.RunWorkerCompleted += LoadDesignsCompleted;
+            _designWorker = worker;
             worker.RunWorkerAsync(new System.Collections.ArrayList { 0 });
         }
 
@@ -378,7 +383,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             {
                 Logger.LogErr("LoadDesignsCompleted load error: " + e.Error);
             }
-            else if (e.Result is List<DesignBackgroundViewModel>)
+            else if (worker == _designWorker && e.Result is List<DesignBackgroundViewModel>)
             {
                 foreach (DesignBackgroundViewModel design in (List<DesignBackgroundViewModel>)e.Result)
                 {

@@ -396,7 +396,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 worker.Dispose();
             }
 
-            if (e.Result is System.Collections.Generic.List<DesignBackgroundViewModel>)
+            if (sender == _designWorker && e.Result is System.Collections.Generic.List<DesignBackgroundViewModel>)
             {
                 foreach (DesignBackgroundViewModel designBackgroundViewModel in e.Result as System.Collections.Generic.List<DesignBackgroundViewModel>)
                 {

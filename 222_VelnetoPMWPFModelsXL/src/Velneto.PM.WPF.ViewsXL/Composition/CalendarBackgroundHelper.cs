@@ -444,7 +444,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 worker = null;
             }
 
-            if (e.Result != null && e.Result is List<DesignBackgroundViewModel>)
+            if (sender == _designWorker && e.Result != null && e.Result is List<DesignBackgroundViewModel>)
             {
                 var designs = e.Result as List<DesignBackgroundViewModel>;
                 foreach (var design in designs)
@@ -637,7 +637,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     {
                         Logger.LogErr("LoadDesignsCompleted invalid design list");
                     }
-                    else
+                    else if (sender == _designWorker)
                     {
                         var designs = e.Result as List<DesignBackgroundViewModel>;
                         foreach (var design in designs)

@@ -666,7 +666,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     {
                         Logger.LogErr("LoadDesignsCompleted invalid design list");
                     }
-                    else
+                    else if (sender == _designWorker)
                     {
                         foreach (DesignBackgroundViewModel vm in e.Result as List<DesignBackgroundViewModel>)
                         {
@@ -841,7 +841,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 worker = null;
             }
 
-            if ((e.Result != null) && (e.Result is List<DesignBackgroundViewModel>))
+            if (sender == _designWorker && (e.Result != null) && (e.Result is List<DesignBackgroundViewModel>))
             {
                 foreach (DesignBackgroundViewModel vm in e.Result as List<DesignBackgroundViewModel>)
                 {
