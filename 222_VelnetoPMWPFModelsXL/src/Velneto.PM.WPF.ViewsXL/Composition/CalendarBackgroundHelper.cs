@@ -657,6 +657,13 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 }
                 else
                 {
+                    if (sender == _designWorker && e.Error == null && !e.Cancelled && e.Result is List<DesignBackgroundViewModel> && _currentDesignGroupSelection.DesignCategory != DesignBackgroundCategory.SelectedTheme)
+                    {
+                        foreach (var design in e.Result as List<DesignBackgroundViewModel>)
+                        {
+                            DesignSet.Add(design);
+                        }
+                    }
                     var workerArguments = new ArrayList { (_startIndex += 600) };
                     worker.RunWorkerAsync(workerArguments);
                 }

@@ -677,6 +677,13 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 }
                 else
                 {
+                    if (sender == _designWorker && e.Error == null && !e.Cancelled && e.Result is List<DesignBackgroundViewModel>)
+                    {
+                        foreach (DesignBackgroundViewModel vm in e.Result as List<DesignBackgroundViewModel>)
+                        {
+                            DesignSet.Add(vm);
+                        }
+                    }
                     ArrayList workerArgs = new ArrayList();
                     _startIndex += 600;
                     workerArgs.Add(_startIndex);
