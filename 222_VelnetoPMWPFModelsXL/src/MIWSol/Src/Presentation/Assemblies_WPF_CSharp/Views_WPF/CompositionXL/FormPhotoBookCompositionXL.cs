@@ -192,7 +192,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 							}
 
 							// update SuggestedTextIsSampleTextOnly
-							if (((TextNodeContainer)layeredObject.ClientObj).textAttributes.SuggestedTextIsSampleTextOnly)
+							if (layeredObject.ClientObj != null && ((TextNodeContainer)layeredObject.ClientObj).textAttributes.SuggestedTextIsSampleTextOnly)
 							{
 								((ILayeredText)layeredObject).EnableSuggestedText = true;
 							}
