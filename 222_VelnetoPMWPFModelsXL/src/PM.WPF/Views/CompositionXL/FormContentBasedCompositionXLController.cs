@@ -604,7 +604,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                         {
                             selectableInputIndex = SelectedInputIndex;
                         }
-                        else if (CurrentCardFace.Holes.Count > 0)
+                        else if (CurrentCardFace != null && CurrentCardFace.Holes.Count > 0)
                         {
                             selectableInputIndex = 0;
                         }
