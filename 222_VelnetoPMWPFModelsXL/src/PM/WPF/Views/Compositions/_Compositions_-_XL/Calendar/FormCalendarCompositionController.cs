@@ -66,6 +66,17 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     }
                 }
 
+                if (productItem == null)
+                {
+                    hq.LogErr("Cannot find item to add to page");
+                    WpfGuiUtils.ApplicationDispatcher.BeginInvoke(new Action(() =>
+                    {
+                        EditButtonPressed = false;
+                        HideProgress();
+                    }));
+                    return;
+                }
+
                 _calendarProductInstance.ReplaceProductItem(CurrentPageIndex, itemToReplace, productItem);
                 //The WPFVisualLayout needs to be Reset when the wrong style is applied to some layout types
                 if (SelectedStyleIdName != null)
