@@ -32,8 +32,6 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             ((Control)_keyboard).Location = new Point(0, 0);
             _keyboard.ShiftKeysLeft();
 
-            InitializeComponent();
-
             TopLevel = false;
             _keyboard.setCapslockToUpper(CapslockUpper);
 
@@ -203,7 +201,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 case KeyboardControlEventType.Return:
                     try
                     {
-                        data.Replace("\r", "");
+                        data = data.Replace("\r", "");
                         ProcessKeyboardString?.Invoke(data);
                     }
                     catch (Exception ex)
