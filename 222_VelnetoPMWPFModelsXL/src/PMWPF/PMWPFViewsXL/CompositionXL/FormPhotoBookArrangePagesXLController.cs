@@ -86,9 +86,12 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 int minNumPages = oldIndex > newIndex ? newIndex : oldIndex;
 
                 ((IMultiPageProductInstance4)_pbProdInstance).MovePage(oldIndex, newIndex);
-                PageCompositionInfo movedPageInfo = _pageCompositionInfoList[oldIndex];
-                _pageCompositionInfoList.RemoveAt(oldIndex);
-                _pageCompositionInfoList.Insert(newIndex, movedPageInfo);
+                if (_pageCompositionInfoList != null)
+                {
+                    PageCompositionInfo movedPageInfo = _pageCompositionInfoList[oldIndex];
+                    _pageCompositionInfoList.RemoveAt(oldIndex);
+                    _pageCompositionInfoList.Insert(newIndex, movedPageInfo);
+                }
 
                 if (_isDuplex)
                 {
