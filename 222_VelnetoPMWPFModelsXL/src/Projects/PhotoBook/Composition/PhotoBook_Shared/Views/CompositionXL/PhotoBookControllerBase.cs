@@ -1240,7 +1240,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                             };
 
                             PhotoBookPageViewModel existingPage = standardPages.FirstOrDefault(p => p.PageIdentifier == page.PageIdentifier);
-                            if (existingPage != null)
+                            if (existingPage != null && page.PageIndex < startingPageIndex)
                             {
                                 // reuse the existing page images
                                 newPageSet.RightPage.PageThumbnailImage = existingPage.PageThumbnailImage;
