@@ -174,6 +174,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             // what if any theme background is in effect as we process each required
             // image, so reset back to nothing
             photoBookPage.AutoSelectBackgroundUserImage = false;
+            var previousBackgroundUserImage = photoBookPage.BackgroundUserImage;
             photoBookPage.BackgroundUserImage = null;
 
             // Clear out any existing tint values since we're going to reset them
@@ -182,7 +183,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
             InputSourceIdentifier pictureBackgroundID = null;
             ITheme theme = null;
-            PageCompositionInfo pageCompositionInfo = _pageCompositionInfoList[CurrentPageIndex];
+            PageCompositionInfo pageCompositionInfo = _pageCompositionInfoList[pageIndex];
             if (pageCompositionInfo.BackgroundInfo.BackgroundStyle == BackgroundStyle.Picture)
             {
                 pictureBackgroundID = pageCompositionInfo.BackgroundInfo.PictureBackgroundID;
@@ -212,8 +213,9 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             else
             {
                 // Clearing this picture background out, cleanup product if this is the only reference to the product item
-                if (CurrentPhotoBookPage.BackgroundUserImage != null)
+                if (previousBackgroundUserImage != null)
                 {
+                    photoBookPage.BackgroundUserImage = previousBackgroundUserImage;
                     IProductItem itemToDelete = FindItemWithProductEditsIDInBook(photoBookPage.BackgroundUserImage.UniqueID);
                     if (itemToDelete != null)
                     {
@@ -255,7 +257,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
             if (photoBookPage == null)
                 return;
 
-            PageCompositionInfo pageCompositionInfo = _pageCompositionInfoList[CurrentPageIndex];
+            PageCompositionInfo pageCompositionInfo = _pageCompositionInfoList[pageIndex];
             Color pictureTint = pageCompositionInfo.BackgroundInfo.PictureTint;
             ColorEffectType pictureEffect = pageCompositionInfo.BackgroundInfo.PictureEffect;
             if (pictureTint != Color.Transparent)
