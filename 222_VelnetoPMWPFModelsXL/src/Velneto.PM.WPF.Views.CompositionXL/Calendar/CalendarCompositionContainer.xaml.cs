@@ -699,6 +699,10 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     ResetDrag();
                 }
             }
+            else
+            {
+                ResetDrag();
+            }
         }
 
         private void SetPageToUpdateOnPictureDrop(VisualLayoutElement vle)
