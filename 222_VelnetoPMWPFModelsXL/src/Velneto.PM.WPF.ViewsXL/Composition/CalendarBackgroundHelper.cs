@@ -151,7 +151,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
         protected override void LoadDesignGroups()
         {
-            DesignGroups.Clear();
+            RetailPlatform.Gui.WPF.WpfGuiUtils.ApplicationDispatcher.BeginInvoke(new Action(() => DesignGroups.Clear()));
             if (SelectedThemeModel != null)
             {
                 var designGroup = new DesignGroupViewModel()
@@ -666,6 +666,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     }
                     var workerArguments = new ArrayList { (_startIndex += 600) };
                     worker.RunWorkerAsync(workerArguments);
+                    return;
                 }
             }
             _allDesignsLoaded = true;

@@ -688,6 +688,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     _startIndex += 600;
                     workerArgs.Add(_startIndex);
                     worker.RunWorkerAsync(workerArgs);
+                    return;
                 }
             }
 
@@ -697,7 +698,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
         protected override void LoadDesignGroups()
         {
-            DesignGroups.Clear();
+            WpfGuiUtils.ApplicationDispatcher.BeginInvoke(new Action(() => DesignGroups.Clear()));
 
             if (SelectedTheme != null)
             {
