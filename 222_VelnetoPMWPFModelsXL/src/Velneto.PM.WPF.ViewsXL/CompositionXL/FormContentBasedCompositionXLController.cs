@@ -75,7 +75,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     if (SelectedEditableLayer == null)
                     {
                         SelectedEditableLayer = CurrentCardFace.GetEditableInput(SelectedInputIndex);
-                        roi = SelectedEditableLayer.Roi;
+                        roi = SelectedEditableLayer?.Roi;
 
                         if (SelectedEditableLayer == null)
                         {
