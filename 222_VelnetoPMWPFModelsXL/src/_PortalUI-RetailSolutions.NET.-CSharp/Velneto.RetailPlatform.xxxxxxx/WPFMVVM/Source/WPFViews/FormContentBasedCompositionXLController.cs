@@ -555,7 +555,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                                 UpdateSmallFaceSelectionButtons();
                                 PagesChanging?.Invoke();
                                 _autoSelectEmptyImageHole = true;
-                                CardFaceIndex = newIndex;
+                                CardFaceIndex = newIndex > -1 ? newIndex : CardFaceIndex;
                                 SelectedInputIndex = -1;
                                 CardFaceLayerIndex = -1;
                                 AddedTextLayerIndex = -1;
