@@ -38,6 +38,11 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
         void PageEditor_Loaded(object sender, RoutedEventArgs e)
         {
+            WPFVisualLayout.PreviewMouseDown -= WPFVisualLayout_PreviewMouseDown;
+            WPFVisualLayout.PreviewMouseDown += WPFVisualLayout_PreviewMouseDown; // - For touch screen input.
+            WPFImaCompositionEditor.PreviewMouseDown -= WPFVisualLayout_PreviewMouseDown;
+            WPFImaCompositionEditor.PreviewMouseDown += WPFVisualLayout_PreviewMouseDown;
+
             if (this.DataContext is IPhotoBookPageViewModel)
             {
                 IPhotoBookPageViewModel vm = this.DataContext as IPhotoBookPageViewModel;
