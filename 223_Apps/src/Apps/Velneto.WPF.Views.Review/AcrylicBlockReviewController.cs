@@ -231,15 +231,17 @@ namespace Velneto.PM.WPF.Views.Review
                 }
 
                 // if a new product needs to be created, set product instance to null
+                bool createNew = false;
                 if (State != null && State.Contains("create-new-product"))
                 {
                     ProductInstance = null;
+                    createNew = true;
                     State.Remove("create-new-product");
                 }
 
 
                 // Deal with Product Instances
-                if (ProductInstance == null && !State.Contains("cannot-previous" ))
+                if (ProductInstance == null && (createNew || !State.Contains("cannot-previous" )))
                 {
                     CreateProductInstance();
                 }
