@@ -55,6 +55,8 @@ namespace Velneto.PM.WPF.Views.SelectionXL
             ChangeIndex(-1);
         }
 
+        private int _changeIndexDepth;
+
         private void ChangeIndex(int increment)
         {
             IList tnList = Thumbnails as IList;
@@ -91,7 +93,18 @@ namespace Velneto.PM.WPF.Views.SelectionXL
                 TnItem tnSelected = tnList[index] as TnItem;
                 if (tnSelected.ThumbNailType == TnType.Video || !tnSelected.Selectable)
                 {
-                    ChangeIndex(increment);
+                    if (_changeIndexDepth < tnList.Count)
+                    {
+                        _changeIndexDepth++;
+                        try
+                        {
+                            ChangeIndex(increment);
+                        }
+                        finally
+                        {
+                            _changeIndexDepth--;
+                        }
+                    }
                     return;
                 }
                 _skipAutoIncrement = true;
