@@ -541,7 +541,27 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 			List<object> contents = new List<object>();
 			if (folderProducts.Count > 0)
 			{
-				contents.AddRange(folderProducts.Cast<object>());
+				// the cached prints in the folder's order, with the folder's video tiles in their places
+				int next = 0;
+				foreach (IInputSource inputSource in folder.InputSourceList ?? new IInputSource[0])
+				{
+					if (inputSource.Source is VideoSource && IncludeSource(inputSource.Source))
+					{
+						IProductInstance video = CreateProductForSource(inputSource, DefaultProductID);
+						if (video != null)
+						{
+							AppendViewModelForVideoSource(video, contents);
+						}
+						continue;
+					}
+					while (next < folderProducts.Count && folderProducts[next].ProductInstance != null
+						&& folderProducts[next].ProductInstance.NumberOfItemsInProduct > 0
+						&& folderProducts[next].ProductInstance[0].InputSource == inputSource)
+					{
+						contents.Add(folderProducts[next++]);
+					}
+				}
+				contents.AddRange(folderProducts.Skip(next).Cast<object>());
 			}
 			else
 			{
