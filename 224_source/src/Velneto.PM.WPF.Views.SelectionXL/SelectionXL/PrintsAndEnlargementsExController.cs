@@ -799,7 +799,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 					{
 						try
 						{
-							_isDIYProduct = pvm.ProductInstance.ProductID.Contains("4x6_DIYPhotoMagnet") && pvm.Quantity > 0;
+							_isDIYProduct = _isDIYProduct || (pvm.ProductInstance.ProductID.Contains("4x6_DIYPhotoMagnet") && pvm.Quantity > 0);
 						}
 						catch (Exception ex)
 						{
