@@ -172,10 +172,15 @@ namespace Velneto.PM.WPF.Views.SelectionXL
             RefreshSelectedSet();
         }
 
-        public override void HandleAction()
+        public override async void HandleAction()
         {
             if (CheckSelectionCountAndDisplayWarning(false))
             {
+                List<object> needHighRes = NeedToCheckForHighResData;
+                if (needHighRes.Count > 0 && !await BeginCheckingForHighResDataAsync(needHighRes))
+                {
+                    return;
+                }
                 base.HandleAction();
             }
         }
