@@ -284,6 +284,15 @@ namespace Velneto.RetailPlatform.Alarm
         private void OnControllerAlarmUpdated(object sender, EventArgs e)
         {
             alarmMsgLabel.Text = this.MyController.GetAlarmMessage();
+            if (_buttons != null)
+            {
+                foreach (ImageButton oldBtn in _buttons)
+                {
+                    this.Controls.Remove(oldBtn);
+                    oldBtn.Dispose();
+                }
+                _buttons = null;
+            }
             CreateAlarmChoiceButtons();
         }
 
