@@ -74,7 +74,7 @@ namespace Velneto.RetailPlatform.Alarm
                     string strAlarmMessageKey = "DESC" + alarmNumber;
                     try
                     {
-                        strFinalResult = _alarmTextDB.LoadString( strAlarmMessageKey );
+                        strFinalResult = _alarmTextDB.LoadString( strAlarmMessageKey ) ?? "";
                     }
                     catch( Exception LoadStringException  )
                     {

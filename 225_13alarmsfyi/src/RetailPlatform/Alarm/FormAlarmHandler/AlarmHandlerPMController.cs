@@ -68,8 +68,11 @@ namespace Velneto.RetailPlatform.Alarm
                     return strFinalResult;
                 }
                 string strAlarmMessageKey = "DESC" + alarmNumber;
-                strFinalResult = _mm.GetTextString( strAlarmMessageKey );
-                strFinalResult = SubstituteTokens( strFinalResult );
+                string alarmMessage = _mm.GetTextString( strAlarmMessageKey );
+                if ( alarmMessage != null )
+                {
+                    strFinalResult = SubstituteTokens( alarmMessage );
+                }
             }
 
             return strFinalResult;
