@@ -89,6 +89,13 @@ namespace Velneto.RetailPlatform.AntiVirusMonitorDevice
 
             String eventLogClass = Cfg.GetString(_cfgKeyPath, "Type");
             IMonitorAntiVirus monitorAntiVirus = GetLogObject(eventLogClass);
+            if (monitorAntiVirus == null)
+            {
+                _errorCode = DeviceStatusCode.Error;
+                _deviceHealthy = false;
+                SendInitEndEventNow(_errorCode);
+                return _deviceHealthy;
+            }
 
             List<string> valueList = new List<string>();
             List<string> nameList = new List<string>();
@@ -335,6 +342,10 @@ namespace Velneto.RetailPlatform.AntiVirusMonitorDevice
         {
             string eventLogClass = Cfg.GetString(_cfgKeyPath, "Type");
             IMonitorAntiVirus monitorAntiVirus = GetLogObject(eventLogClass);
+            if (monitorAntiVirus == null)
+            {
+                return;
+            }
             List<string> valueList = new List<string>();
             List<string> nameList = new List<string>();
             bool WasRBMAlertWritten = false;
