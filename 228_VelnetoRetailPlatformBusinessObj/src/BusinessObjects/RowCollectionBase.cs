@@ -1085,7 +1085,11 @@ namespace Velneto.RetailPlatform.BusinessObjects
 							MethodInfo methInfoSTV = type.GetMethod("SerializeTypedValue");
 							if (methInfoSTV != null)
 							{
-								valuesList[i] = methInfoSTV.Invoke(type, invokeParamsSTV);
+								int valueIndex = namesList.IndexOf(paramNames[i]);
+								if (valueIndex >= 0)
+								{
+									valuesList[valueIndex] = methInfoSTV.Invoke(type, invokeParamsSTV);
+								}
 								namesList.Add("Type");
 								valuesList.Add(paramValues[i].GetType().ToString());
 							}
