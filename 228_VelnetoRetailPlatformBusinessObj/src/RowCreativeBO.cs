@@ -1050,7 +1050,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 								m_factory.GetCollectionRowsFromSnapshot(childConfig, childBOInfo, collectionFilter.ToString());
 							if (collectionRows.Count >0 )
 							{
-								m_childBOMap.Add(childName, child);
+								m_childBOMap[childName] = child;
 								foreach (Row row in collectionRows)
 								{
 									collection.AddRow(row);
@@ -1059,7 +1059,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 						}
 						else
 						{
-							m_childBOMap.Add(childName, child);
+							m_childBOMap[childName] = child;
 						}
 					}
 				}
