@@ -1526,6 +1526,12 @@ namespace Velneto.RetailPlatform.BusinessObjects
 						insertCommand.Remove(insertCommand.Length - 1, 1);
 						insertCommand.Append(") VALUES(");
 						
+						if (table.Rows.Count == 0)
+						{
+							// No rows to insert, so only clear the table.
+							insertSqlCommands.Add(new SqlCommand(deleteCommand));
+						}
+
 						int commandNumber = 1;
 						foreach(DataRow row in table.Rows)
 						{
@@ -3563,8 +3569,8 @@ namespace Velneto.RetailPlatform.BusinessObjects
 							// Need to clean-up data (otherwise subsequent calls won't realize that need to
 							// continue pulling data if the first get from the database returns tables).
 							dataClone.Dispose();
-							s_cloneAndMiningDataSet.Clear();
 						}
+						s_cloneAndMiningDataSet.Clear();
 					}
 					if (collectConfig.m_writeElement)
 					{
