@@ -54,7 +54,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 			foreach (DataRow dataRow in m_bagRowCollection)
 			{
 				string key = (string)dataRow[m_keyIndex];
-				clonedRow[key] = dataRow[m_valueIndex];
+				clonedRow[key] = Convert.ChangeType(dataRow[m_valueIndex], Type.GetType((string)dataRow[m_typeIndex]));
 			}
 		}
 
