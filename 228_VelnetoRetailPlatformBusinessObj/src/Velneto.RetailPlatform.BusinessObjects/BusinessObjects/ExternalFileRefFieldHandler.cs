@@ -92,7 +92,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 			// Create and init new external ref.
 			m_ExternalRefRow = m_factory.CreateExternalRefRow(specialFieldRow.Id, specialFieldRow.Name);
 			m_ExternalRefRow["fullFileName"] = fieldValue;
-			m_ExternalRefRow["fileNameAttribute"] = "ExternalFileRef";
+			m_ExternalRefRow["fileNameAttribute"] = m_FileNameAttribute;
 			
 			// Change ref in my field.
 			m_dataRow[m_fieldIndex] = m_ExternalRefRow.Id;
