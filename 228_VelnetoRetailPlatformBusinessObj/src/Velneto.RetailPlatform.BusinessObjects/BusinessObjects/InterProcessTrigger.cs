@@ -91,6 +91,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 				Thread triggerThread = new Thread(new ThreadStart(InterProcessTriggerHandler));
 				triggerThread.Name = m_triggerBaseName + "IPTThread";
 				triggerThread.IsBackground = m_threadIsBackground; // default true
+				m_triggerThreadExited.Reset();
 				triggerThread.Start();
 				m_triggerThreadStarted.WaitOne();
 				m_started = true;
@@ -184,9 +185,13 @@ namespace Velneto.RetailPlatform.BusinessObjects
 					Logger.LogDebug(String.Format("Received trigger {0}", m_triggerIPNameToHandle));
 
 					// Skip our own trigger, otherwise notify the client
-					if (m_triggerIPNamesToIgnore.Contains(m_triggerIPNameToHandle))
-					{
+					m_triggerLock.Lock();
+					bool ignoreThis = m_triggerIPNamesToIgnore.Contains(m_triggerIPNameToHandle);
+					if (ignoreThis)
 						m_triggerIPNamesToIgnore.Remove(m_triggerIPNameToHandle);
+					m_triggerLock.Unlock();
+					if (ignoreThis)
+					{
 					}
 					else if (m_clientHandler != null)
 					{
@@ -213,9 +218,12 @@ namespace Velneto.RetailPlatform.BusinessObjects
 				}
 			}
 
+			m_triggerLock.Lock();
 			m_triggerIPNamesToIgnore.Clear();
+			m_triggerLock.Unlock();
 			m_triggerIPToHandle = null;
-			m_triggerLocal = null;
+			m_triggerLocal.Reset();
+			m_triggerThreadStarted.Reset();
 			m_clientHandler = null;
 			m_started = false;
 			m_triggerThreadExited.Set();
