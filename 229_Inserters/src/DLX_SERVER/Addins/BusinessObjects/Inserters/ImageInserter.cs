@@ -92,8 +92,8 @@ namespace Velneto.RetailPlatform.BusinessObjects.Inserters
 				string inputType, string colorSpaceName, string imageSourceTag, string onRampEnhanceMode,
 				IDictionary attributes)
 		{
-			return AddUserImageToOrder3(order, source, userInputFactoryID, originalFileName, copiedFileName, null, 
-				null, null, imageWidthInPixels, imageHeightInPixels, rotationDegreesCounterclockwise, null,
+			return AddUserImageToOrder3(order, source, userInputFactoryID, originalFileName, copiedFileName, associatedFileName, 
+				copiedAssociatedFileName, null, imageWidthInPixels, imageHeightInPixels, rotationDegreesCounterclockwise, roiString,
 				inputType, colorSpaceName, imageSourceTag, onRampEnhanceMode, attributes);
 		} // end AddUserImageToOrder2
 
