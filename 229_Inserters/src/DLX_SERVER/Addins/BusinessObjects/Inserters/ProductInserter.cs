@@ -221,7 +221,7 @@ namespace Velneto.RetailPlatform.BusinessObjects.Inserters
         // its BOFactoryID.  Remember the product identifier so that we can avoid repeated requests for the same one.
         private static void GetProductCharacteristics(String productIdentifier, uint slotNum)
         {
-            if (mLastProductIdentifier == productIdentifier)
+            if (mLastProductIdentifier == productIdentifier && mLastSlotNum == slotNum)
                 return;
 
             if (m_BOFactory == null)
@@ -249,6 +249,7 @@ namespace Velneto.RetailPlatform.BusinessObjects.Inserters
                 mLastProductIdentifier = productIdentifier;
                 mLastProductFactoryID = tmpFactoryID;
                 mLastProductIsVirtual = tmpIsVirtual;
+                mLastSlotNum = slotNum;
             }
             finally
             {
@@ -460,6 +461,7 @@ namespace Velneto.RetailPlatform.BusinessObjects.Inserters
                 {
                     while (Marshal.ReleaseComObject(dlxResolver) > 0);
                 }
+                throw;
             }
         } // end ResolveProductIdentifier
 
@@ -537,6 +539,7 @@ namespace Velneto.RetailPlatform.BusinessObjects.Inserters
         static private string mLastProductIdentifier = "";
         static private string mLastProductFactoryID = "";
         static private bool mLastProductIsVirtual = false;
+        static private uint mLastSlotNum = 0;
 
         private class Lock
         {
