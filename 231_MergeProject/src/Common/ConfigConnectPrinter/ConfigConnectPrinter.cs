@@ -127,7 +127,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
         {
             Init();
             _eventLogger.LogInfo("ConfigConnectPrinter: DoInitObject()");
-            return ((IDeviceBaseConfigConnect)_device).DoInitObject_impl();
+            return _device != null && ((IDeviceBaseConfigConnect)_device).DoInitObject_impl();
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                     string cfgPath = DeviceSettingsHelper.GetConfigPath(dev);
                     _eventLogger.LogInfo("CheckForUSBDevice Before CreateAndInitConn: configPath={0};dev={1};usbCon=[{2}].", cfgPath, dev, usbCon.ToString());
                     bool usbInitObjSuccess = CreateAndInitConnection(dev, cfgPath, usbCon);
-                    _eventLogger.LogInfo("CheckForUSBDevice After CreateAndInitConn (InitObject): usbInitObjSuccess={0};_device={1};", usbInitObjSuccess, _device.DeviceName);
+                    _eventLogger.LogInfo("CheckForUSBDevice After CreateAndInitConn (InitObject): usbInitObjSuccess={0};_device={1};", usbInitObjSuccess, _device != null ? _device.DeviceName : "");
                     if (usbInitObjSuccess)
                     {
                         // Sanity Check that we found the one that we said we found
@@ -398,7 +398,11 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                 {
                     currentCon.IPAddress = ConnectConfigHelper.Helper.GetLastKnownIP(_deviceName);
                     currentCon.DefaultSerialNum = ConnectConfigHelper.Helper.GetLastKnownSN(_deviceName);
-                    currentCon.Identity = (eHOPConnectIdentity)Enum.Parse(typeof(eHOPConnectIdentity), ConnectConfigHelper.Helper.GetLastKnownConnectIdentity(_deviceName));
+                    string lastKnownIdentity = ConnectConfigHelper.Helper.GetLastKnownConnectIdentity(_deviceName);
+                    if (!string.IsNullOrEmpty(lastKnownIdentity))
+                    {
+                        currentCon.Identity = (eHOPConnectIdentity)Enum.Parse(typeof(eHOPConnectIdentity), lastKnownIdentity);
+                    }
                 }
                 else if (currentCon.ConnectionName == "USB")
                 {
