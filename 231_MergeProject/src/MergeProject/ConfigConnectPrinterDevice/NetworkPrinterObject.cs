@@ -100,7 +100,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
 						printerSnmpClass = BOGUS;	// bogus so we don't get the object nukes on the add to the list
 					}
 
-					if (!bonjourClassList.Contains(printerBonjourClass) && !snmpClassList.Contains(printerSnmpClass))
+					if (!bonjourClassList.Contains(printerBonjourClass))
 					{
 						bonjourClassList.Add(printerBonjourClass);
 						snmpClassList.Add(printerSnmpClass);
@@ -360,7 +360,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
 				ISnmpMgrWrapper snmpClass = GetSnmpClass(currentDevice);
 				if (snmpClass != null)
 				{
-					if (!snmpClass.StaticIPAddress.Equals(ip))
+					if (snmpClass.StaticIPAddress != ip)
 					{
 						snmpClass.StaticIPAddress = ip;
 					}
