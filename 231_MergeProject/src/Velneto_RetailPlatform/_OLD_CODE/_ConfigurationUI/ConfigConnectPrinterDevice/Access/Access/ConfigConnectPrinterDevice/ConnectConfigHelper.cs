@@ -316,7 +316,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             }
 
             DeviceConnection conn = GetCurrentConnectionInfo(printer);
-            if(conn.ConnectionName.Equals(ETHERNET))
+            if(conn != null && conn.ConnectionName.Equals(ETHERNET))
                 {
                     return true;
                 }
@@ -397,7 +397,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             if (!Cfg.KeyExists(device)) { return null; }
 
             DeviceConnection connInfo = null;
-            Dictionary<string, DeviceConnection> conns = _allPrinters[printer];
+            Dictionary<string, DeviceConnection> conns = _allPrinters.ContainsKey(printer) ? _allPrinters[printer] : null;
             if (conns != null)
             {
                 string currentConn = Cfg.GetString(device, CURRENT_CONNECTION);
@@ -710,6 +710,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
             {
                 printerName = GetPrinterFamily(printer);
             }
+            if (printerName == null) { return null; }
 
             string tmpLoc = System.IO.Path.Combine(PRIVATE_CONFIG_LOC, PRINTER_FAMILY_DEF);
             tmpLoc = System.IO.Path.Combine(tmpLoc, printerName);
@@ -859,7 +860,7 @@ namespace Velneto.RetailPlatform.ConfigConnectPrinterDevice
                 supportedConnArr = supportedStr.Split(',');
             }
 
-            if (this.orderList != null && !this.orderList.ContainsKey(printer))
+            if (supportedConnArr != null && this.orderList != null && !this.orderList.ContainsKey(printer))
             {
                 this.orderList.Add(printer, supportedConnArr);
             }
