@@ -365,7 +365,7 @@ namespace Velneto.RetailPlatform.Device.IPR
                 case "SceneContent.ImageCaptureDateTime.ImageCaptureDateTime":
                     DateTime date = detail._entry.photoCaptureDate;
 
-                    return date.ToLongTimeString();
+                    return date.ToString("yyyy:MM:dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                 default:
                     break;
             }
@@ -839,16 +839,22 @@ namespace Velneto.RetailPlatform.Device.IPR
                 /*
                  Obtain all of the photos in the Gallery album. Initialize photo detail struct within detailAlbum.
                  */
-                photosInAlbum = GetExistingPhotos(searchSynchronizer.Albums[albumInfoIndex].CollectionID, GalleryPhotoResolution.thumbnail);
+                lock (searchSynchronizer)
+                {
+                    photosInAlbum = GetExistingPhotos(searchSynchronizer.Albums[albumInfoIndex].CollectionID, GalleryPhotoResolution.thumbnail);
+                }
                 detailAlbum._photos = new GalleryPhotoDetail[photosInAlbum.Count];
 
                 for (int j = 0; j < photosInAlbum.Count; j++)
                 {
-                    detail = GetPhotoDetail(photosInAlbum[j]);
-
-                    if (detail._source == null)
+                    lock (searchSynchronizer)
                     {
-                        CreateSource(detail, IPRItemType.Still);
+                        detail = GetPhotoDetail(photosInAlbum[j]);
+
+                        if (detail._source == null)
+                        {
+                            CreateSource(detail, IPRItemType.Still);
+                        }
                     }
                     detailAlbum._photos[j] = detail;
 

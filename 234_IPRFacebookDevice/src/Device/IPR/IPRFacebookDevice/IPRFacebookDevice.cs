@@ -189,7 +189,7 @@ namespace Velneto.RetailPlatform.Device.IPR
             switch (keyName)
             {
                 case "SceneContent.ImageCaptureDateTime.ImageCaptureDateTime":
-                    sRetval = photo.CreatedTime.ToLongTimeString();
+                    sRetval = photo.CreatedTime.ToString("yyyy:MM:dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                     break;
             }
             return sRetval;

@@ -1182,7 +1182,7 @@ namespace Velneto.RetailPlatform.IPR
             switch (keyName)
             {
                 case "SceneContent.ImageCaptureDateTime.ImageCaptureDateTime":
-                    data = photo.CreationTime.ToLongTimeString();
+                    data = photo.CreationTime.ToString("yyyy:MM:dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 default:
                     _eventLogger.LogDebug("GetImageMetaData - metadata '{0}' is not available for ID {1}.", keyName, photo.ID);
