@@ -195,6 +195,15 @@ namespace Velneto.Tests
             var navigator = new StoppingNavigator("Prints", "PrivacyNotice");
             navigator.CurrentState = state;
             state.CurrentView = "checkoutCustomerInfo";
+            // a notice with a word longer than a line (a web address): the form lays it into lines and shows
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Environment.GetEnvironmentVariable("SYSTEMBASE"), "data", "AppText.mdb")))
+            {
+                db.Open();
+                var text = db.CreateCommand();
+                text.CommandText = "UPDATE Messages SET [English - US]='Read it at https://www.example.com/customer-privacy-notice.html or ask us.' " +
+                    "WHERE [Message Description]='FormPrivacyNotice.Text'";
+                Assert.Equal(1, text.ExecuteNonQuery());
+            }
 
             navigator.Navigate("PrivacyNotice");
 
