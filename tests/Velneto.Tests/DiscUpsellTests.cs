@@ -57,6 +57,17 @@ namespace Velneto.Tests
 
             Assert.Equal("orderSummary", state.CurrentView);
             Assert.Equal(1, cart.NumberOfProducts);
+
+            // a same-day (ruckzuck) order is offered no disc, the inline DVD upsell on or not (issue 68)
+            Guid sameDayTaskId = Guid.NewGuid();
+            State sameDay = StateFactory.Load("Prints", sameDayTaskId);
+            SessionDAL.CreateSession(sameDayTaskId);
+            sameDay["output-immediacy"] = "ruckzuck";
+            var sameDayNavigator = new Navigator("Prints");
+            sameDayNavigator.CurrentState = sameDay;
+            var sameDaySummary = new FormOrderSummaryController(sameDayNavigator);
+            sameDaySummary.EnteringForm();
+            Assert.False(sameDaySummary.IsDVDUpsellEnabled);
         }
 
         [Fact]
