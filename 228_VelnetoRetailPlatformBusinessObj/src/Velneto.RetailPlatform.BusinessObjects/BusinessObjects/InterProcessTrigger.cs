@@ -190,10 +190,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 					if (ignoreThis)
 						m_triggerIPNamesToIgnore.Remove(m_triggerIPNameToHandle);
 					m_triggerLock.Unlock();
-					if (ignoreThis)
-					{
-					}
-					else if (m_clientHandler != null)
+					if (!ignoreThis && m_clientHandler != null)
 					{
 						try
 						{
