@@ -632,20 +632,25 @@ namespace Velneto.RetailPlatform.Device.IPR
                         }
                     }
 
-                    DownloadImage(resSize, imageInfo, fileName); //A file name should be set by now in the resolution array
-
-                    lock (_lockImageInfo)
+                    try
                     {
-                        _eventLogger.LogDebug("GetImage: resSize={0} resIndex={1}", resSize, resIndex);
-                        _eventLogger.LogDebug("GetImage - file was downloaded and added to the resolution array." +
-                            "{0}file name: '{1}'",
-                            Environment.NewLine, fileName);
+                        DownloadImage(resSize, imageInfo, fileName); //A file name should be set by now in the resolution array
+
+                        lock (_lockImageInfo)
+                        {
+                            _eventLogger.LogDebug("GetImage: resSize={0} resIndex={1}", resSize, resIndex);
+                            _eventLogger.LogDebug("GetImage - file was downloaded and added to the resolution array." +
+                                "{0}file name: '{1}'",
+                                Environment.NewLine, fileName);
+                        }
                     }
-
-                    lock (_activeDownloads)
+                    finally
                     {
-                        _activeDownloads[fileName].Set(); // Release all other clients who might be waiting...
-                        _activeDownloads.Remove(fileName);
+                        lock (_activeDownloads)
+                        {
+                            _activeDownloads[fileName].Set(); // Release all other clients who might be waiting...
+                            _activeDownloads.Remove(fileName);
+                        }
                     }
                     break;
                 }
