@@ -59,6 +59,7 @@ namespace Velneto.RetailPlatform.RalteVan
                     {
                         cart.RemoveProduct(cart[cart.NumberOfProducts - 1]);
                     }
+                    return false;
                 }
                 finally // Finally get rid of the source objects
                 {
