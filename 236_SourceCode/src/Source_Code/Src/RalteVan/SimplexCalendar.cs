@@ -73,7 +73,8 @@ namespace Velneto.RetailPlatform.RalteVan
                 {
                     print.ProductAttributes = _collProductAttributes;
                     print.ProductModifiers = _collProductModifiers;
-                    print.AddToShoppingCart(cart, mediaObj, strOnRampEnhanceMode);
+                    if (!print.AddToShoppingCart(cart, mediaObj, strOnRampEnhanceMode))
+                        return false;
                 }
             }
             catch (System.Exception ex)
