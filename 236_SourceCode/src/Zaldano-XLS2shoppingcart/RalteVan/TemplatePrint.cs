@@ -94,6 +94,7 @@ namespace Velneto.RetailPlatform.RalteVan
                     {
                         cart.RemoveProduct(cart[cart.NumberOfProducts - 1]);
                     }
+                    return false;
                 }
                 finally
                 {
