@@ -10,7 +10,7 @@ namespace Velneto.RetailPlatform.ExternalInterfaceAgent
 	{
 		ORDER_EXPORT = 0x01,
 		ORDER_IMPORT = 0x02,
-		IMAGE_BROWSING = 0x03,
+		IMAGE_BROWSING = 0x04,
 		// the agents' spellings: SOLRINEX transmits orders out, LifePics brings orders in
 		OrderTransmit = ORDER_EXPORT,
 		OrderEntry = ORDER_IMPORT
