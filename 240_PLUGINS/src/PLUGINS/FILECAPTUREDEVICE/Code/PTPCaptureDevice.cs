@@ -457,6 +457,8 @@ namespace Velneto.RetailPlatform.FileCaptureDevice
             {
                 _eventLogger.LogErr("Encountered an error while saving images: " + e.ToString());
                 if (i != null) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(i);
+                if (e is InvalidCastException)
+                    throw;
             }
         }
 
