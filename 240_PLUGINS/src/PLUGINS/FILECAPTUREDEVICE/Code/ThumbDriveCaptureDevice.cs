@@ -148,7 +148,7 @@ namespace Velneto.RetailPlatform.FileCaptureDevice {
                 return IsDeviceAvailable();
             }
 
-            for (int retries = 0; retries < _deviceAvailableRetries; retries++) {
+            for (int retries = 0; retries == 0 || retries < _deviceAvailableRetries; retries++) {
                 try {
                     WaitHandle[] waitHandles = new WaitHandle[1];
                     waitHandles[0] = new AutoResetEvent(false);
