@@ -326,7 +326,8 @@ namespace Velneto.RetailPlatform.GenericPrinter
         {
             bool fRequired = false;
             string[] ValueNames = Cfg.GetSubKeyNames(PrivateConfigurationKey + "\\PhysicalPrinterList\\" + _physicalPrinterList[index]);
-            fRequired = (ValueNames.Length > 0);
+            fRequired = (ValueNames.Length > 0)
+                || (Cfg.GetValueNames(PrivateConfigurationKey + "\\PhysicalPrinterList\\" + _physicalPrinterList[index]).Length > 0);
             return fRequired;
         }
 
