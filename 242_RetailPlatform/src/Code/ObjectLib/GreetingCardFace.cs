@@ -350,6 +350,7 @@ namespace Velneto.RetailPlatform.GreetingCard
             }
             finally
             {
+                if (resultFilePath == null) this.mListOfWritableCaptions = new List<string>(); // not generated: try again next time
                 if (null != writableDesignClient) writableDesignClient.Close();
             }
 
@@ -451,8 +452,8 @@ namespace Velneto.RetailPlatform.GreetingCard
 
         public int MaxNumPredefinedHoles(LayoutInputType inputType)
         {
-            int numPredefinedByType = Holes.Count(x => ((x is ProductInputCTSHole) && (inputType == LayoutInputType.Image) ? x.IsForAnImage :
-              ((inputType == LayoutInputType.Text) ? x.IsForATextBlock : false)));
+            int numPredefinedByType = Holes.Count(x => ((x is ProductInputCTSHole) && ((inputType == LayoutInputType.Image) ? x.IsForAnImage :
+              ((inputType == LayoutInputType.Text) ? x.IsForATextBlock : false))));
             return numPredefinedByType;
         }
 
@@ -963,6 +964,7 @@ namespace Velneto.RetailPlatform.GreetingCard
                     int dummyLanguageIndex = Array.FindIndex(convertedLanguages, x => x == ContentLanguage.ALL || x == ContentLanguage.unknown);
                     if (dummyLanguageIndex > -1)
                     {
+                        languageStrings = languageStrings.Where((s, idx) => convertedLanguages[idx] != ContentLanguage.ALL && convertedLanguages[idx] != ContentLanguage.unknown).ToArray();
                         List<Language> convertedLanguageList = convertedLanguages.ToList();
                         convertedLanguageList.RemoveAll(x => x == ContentLanguage.ALL || x == ContentLanguage.unknown);
                         convertedLanguages = convertedLanguageList.ToArray();
