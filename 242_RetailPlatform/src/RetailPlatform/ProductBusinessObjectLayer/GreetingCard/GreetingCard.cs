@@ -492,11 +492,12 @@ namespace Velneto.RetailPlatform.GreetingCard
                 {
                     Log.LogInfo("LoadFromZaldanoOrder - Product does not exist in the database. ProductIdentifier:{0}.",
                              productId);
+                    return Velneto.RetailPlatform.RalteVan.ZaldanoOrderLoadStatus.BAD_PRODUCT_ID; // Bad Product Id
                 }
                 else
                 {
-                    if ((Width < Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Portrait) ||
-                        (Width > Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Landscape))
+                    if ((Width < Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Landscape) ||
+                        (Width > Height && doc.Orientation == Velneto.RetailPlatform.RalteVan.RalteVan.ProductOrientation.Portrait))
                     {
                         var temp = Width;
                         Width = Height;
@@ -513,6 +514,7 @@ namespace Velneto.RetailPlatform.GreetingCard
                     {
                         Log.LogErr("LoadFromZaldanoOrder - CreateGreetingCardFacesWithImages call failed. ProductIdentifier:{0}.",
                                     productId);
+                        return Velneto.RetailPlatform.RalteVan.ZaldanoOrderLoadStatus.FAILED_TO_CREATE_PRODUCT; // failed to create product faces
                     }
                 }
             }
