@@ -301,6 +301,9 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 
 			XmlNode xmlNode = _currentSlideTextNodes[index];
+			if( xmlNode.Attributes["Color"] == null || xmlNode.Attributes["Color"].Value.Length == 0 ){
+				return System.Drawing.Color.White;
+			}
 			string colorString = xmlNode.Attributes["Color"].Value;
 
 			// Found numbers
