@@ -27,6 +27,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 		private bool _mouseButtonDown = false;
 		private bool _mouseMoved = false;
 		private System.Drawing.Point _lastMousePos = new System.Drawing.Point(0,0);
+		private System.Drawing.Point _mouseDownPos = new System.Drawing.Point(0,0);
 		private DateTime _mouseDownTimeStamp;
 		private System.Drawing.Image _crossHairImage = null;
 		private string _crossHairDBKey = "";
@@ -174,6 +175,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 			MouseButtonDown = true;
 			_mouseDownTimeStamp = DateTime.Now;
 			_lastMousePos = new Point( e.X, e.Y );
+			_mouseDownPos = _lastMousePos;
 		}
 
 		protected override void OnMouseMove(System.Windows.Forms.MouseEventArgs e)
@@ -206,8 +208,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 			if( !MouseMoved )
 				return true;
 
-			if( System.Math.Abs( e.X - _lastMousePos.X ) > 5 ||
-				System.Math.Abs( e.Y - _lastMousePos.Y ) > 5	)
+			if( System.Math.Abs( e.X - _mouseDownPos.X ) > 5 ||
+				System.Math.Abs( e.Y - _mouseDownPos.Y ) > 5	)
 			{
 				return false;
 			}
