@@ -154,6 +154,10 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 			{
 				_loadedImage = null;
 				DisposeImage(ref _image);
+				if (ImageChanged != null)
+				{
+					ImageChanged(this, EventArgs.Empty);
+				}
 			}
 			Image image = Image;
 			if (image != null)
