@@ -3640,7 +3640,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
         public void GetNextClickedLayer(Point clickPoint, ImaCompositionEditor.SelectNextLayerOnClickMode mode, ImaCompositionEditor.HitTestMode layerHitTestMode)
         {
-            for (int i = GetFirstClickLayerIndex(mode); i != SelectedLayerIndex; i = GetNextClickLayerIndex(i, mode))
+            for (int i = GetFirstClickLayerIndex(mode), n = 0; n < LayerCount && i != SelectedLayerIndex; i = GetNextClickLayerIndex(i, mode), n++)
             {
                 Layer layer = _layers[i];
                 if (layer.Selectability == Selectability.MaySelect && !layer.IsPrimary)
@@ -5608,6 +5608,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                                 {
                                     float tempLineWidth = (float)((this.LayerInfoProvider.HighlightWidth * this.HighlightScaleFactor));
 
+                                    if (this._boundsHighlightBkgndColor != null)
                                     using (Pen bkgndPen = new Pen((Color)this._boundsHighlightBkgndColor, tempLineWidth))
                                     {
                                         float penOffset = (float)(bkgndPen.Width / 2.0f);
