@@ -359,6 +359,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 			if (e.Button == MouseButtons.Right)
 			{
 				// Ignore if it's the right mouse button
+				StopAutoClickTimer();
+				SetMouseButtonReleased(true);
 				return;
 			}
 

@@ -745,6 +745,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
         {
             if( e.Button == MouseButtons.Right )
             {
+                StopAutoClickTimer();
+                this.SetMouseButtonReleased( true );	// resizes and paints
                 return;
             }
 
