@@ -81,8 +81,15 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 				switch (control.BackgroundImageLayout)
 				{
 					case ImageLayout.Stretch:
-					case ImageLayout.Zoom:
 						g.DrawImage(image, area);
+						break;
+					case ImageLayout.Zoom:
+						{
+							float scale = Math.Min((float)area.Width / image.Width, (float)area.Height / image.Height);
+							float zoomWidth = image.Width * scale;
+							float zoomHeight = image.Height * scale;
+							g.DrawImage(image, area.X + (area.Width - zoomWidth) / 2, area.Y + (area.Height - zoomHeight) / 2, zoomWidth, zoomHeight);
+						}
 						break;
 					case ImageLayout.Center:
 						g.DrawImage(image, area.X + (area.Width - image.Width) / 2, area.Y + (area.Height - image.Height) / 2, image.Width, image.Height);
