@@ -345,7 +345,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			if (!_langLoaded.Equals(Languages.Current))
+			if (!string.IsNullOrEmpty(m_dbKey) && !_langLoaded.Equals(Languages.Current))
 			{
 				LoadGraphicsForKey(m_dbKey);
 			}

@@ -715,7 +715,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
         protected override void OnPaint( PaintEventArgs pe )
         {
-            if( !_langLoaded.Equals( Languages.Current ) )
+            if( !string.IsNullOrEmpty( m_dbKey ) && !_langLoaded.Equals( Languages.Current ) )
             {
                 LoadGraphicsForKey( m_dbKey );
             }
