@@ -118,7 +118,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
 			// Must ensure that we're using a font that is distinct to this object.
 			// Otherwise we wind up cascading the size difference through the object hierarchy.
-			Font fnt = component.TextFont;
+			Font baseFont = component.TextFont;
+			Font fnt = baseFont;
 			if (_shrinkTextToFit)
 			{
 				while (!validTextSizeFound)
@@ -149,7 +150,12 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 					{
 						// Text does not fit; decrement the font size by 0.05.
 						if (fnt.Size <= 0.05) validTextSizeFound = true;	// shouldn't happen!
-						else fnt = new Font(fnt.FontFamily, fnt.Size - 0.05f, fnt.Style, GraphicsUnit.Point, DEFAULT_CHARSET);
+						else
+						{
+							Font smaller = new Font(fnt.FontFamily, fnt.Size - 0.05f, fnt.Style, GraphicsUnit.Point, DEFAULT_CHARSET);
+							if (fnt != baseFont) fnt.Dispose();
+							fnt = smaller;
+						}
 					}
 				}
 			}
@@ -157,6 +163,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 				0, textArea,
 				component.TextTrimming, component.TextAlignLocked, component.TextAlign,
 				textColorKey, ForeColor, component.TextOpacity, fnt, Font);
+			if (fnt != baseFont) fnt.Dispose();
 		}
 
 		#region Text Drawing

@@ -677,7 +677,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             {
                 textToDraw = textToDraw.Trim();
             }
-            Font testFont = textProps.TextFont;
+            Font baseFont = textProps.TextFont;
+            Font testFont = baseFont;
             if( this._shrinkTextToFit )
             {
                 while( !resizingComplete )
@@ -704,12 +705,15 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                         }
                         else
                         {
-                            testFont = new Font( testFont.FontFamily, ( testFont.Size - 0.05f ), testFont.Style, GraphicsUnit.Point, DEFAULT_CHARSET );
+                            Font smallerFont = new Font( testFont.FontFamily, ( testFont.Size - 0.05f ), testFont.Style, GraphicsUnit.Point, DEFAULT_CHARSET );
+                            if( testFont != baseFont ) testFont.Dispose();
+                            testFont = smallerFont;
                         }
                     }
                 }
             }
             GuiUtils.DrawText( g, textToDraw, 0, rect, textProps.TextTrimming, textProps.TextAlignLocked, textProps.TextAlign, colorKey, this.ForeColor, textProps.TextOpacity, testFont, this.Font );
+            if( testFont != baseFont ) testFont.Dispose();
         
         }
 
