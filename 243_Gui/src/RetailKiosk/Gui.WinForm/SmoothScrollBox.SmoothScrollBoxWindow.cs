@@ -112,6 +112,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                 _scrollingspeed = _savedscrollingspeed;
                 _scrollingsteps = _savedscrollingsteps;
                 _asynctopmostrow = row;
+                _asyncscrolllock = true;
                 if (!isAsync)
                     AsyncScroll(row - _topmostrow);
                 else
@@ -320,7 +321,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                             break;
                         }
                     }
-                    if (containsDivider)
+                    if (containsDivider && !placeholderreplacement)
                     {
                         ImageBox imgDivider = new ImageBox();
                         imgDivider.DatabaseKey = _verticaldivider;
@@ -595,6 +596,10 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                         else
                         {
                             int howfar = _firstclickmousepos.X - hypotheticallocation.X;
+                            if (!_slidescrollunderway && Math.Abs(howfar) < 5)
+                                return;
+
+                            _slidescrollunderway = true;
                             if ((top.Location.X - _scrollingbuffer + slider.Location.X < 0 || howfar > 0) &&
                                 (bottom.Location.X + slider.Location.X + bottom.Size.Width > this.Width || howfar < 0))
                             {
@@ -1550,8 +1555,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                         }
                         else
                         {
-                            leftsofar = _elements[0][0].Location.X;
-                            topsofar = _verticalbuffer;
+                            leftsofar = _verticalbuffer;
+                            topsofar = _elements[0][0].Location.X;
                             bufferbetweenfields = _verticalbuffer;
                             bufferbetweenrows = _horizontalbuffer;
                         }
@@ -1650,6 +1655,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                             if (sc.renderedImages != null)
                             {
                                 sc.renderedImages.DisposeAllImages();
+                                sc.renderedImages.visible = false;
                             }
                         }
                         else
@@ -1719,7 +1725,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                             if (sc.renderedImages != null)
                             {
                                 sc.renderedImages.DisposeAllImages();
-
+                                sc.renderedImages.visible = false;
                             }
                         }
                         else
@@ -1958,7 +1964,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                         {
                             foreach (SmoothScrollingObject sso in ssolist)
                             {
-                                if (sso.Irenderimages != null)
+                                if (sso.Irenderimages != null && sso.renderedImages != null)
                                 {
                                     sso.renderedImages.DisposeAllImages();
                                     RenderImage(sso);
