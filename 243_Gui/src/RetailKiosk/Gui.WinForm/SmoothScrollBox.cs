@@ -2725,9 +2725,10 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             }
             else
             {
-                btnScrollUp.Visible = true;
-                btnScrollDown.Visible = true;
-                btnScrollBar.Visible = true;
+                bool showarrows = _scrollbartype != ScrollBarType.None;
+                btnScrollUp.Visible = showarrows;
+                btnScrollDown.Visible = showarrows;
+                btnScrollBar.Visible = showarrows && _scrollbartype != ScrollBarType.LargeArrowsOnly;
                 btnScrollBar.Enabled = true;
 
                 btnScrollBar.Minimum = 0;
