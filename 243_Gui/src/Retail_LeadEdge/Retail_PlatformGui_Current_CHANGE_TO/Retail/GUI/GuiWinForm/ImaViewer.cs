@@ -259,7 +259,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
         private void RenderImageChain(object sender, EventArgs args)
         {
-            _image = InternalImage = GetRenderedImage();
+            Image rendered = GetRenderedImage();
+            this.Invoke(new MethodInvoker(delegate { InternalImage = rendered; }));
         }
 
         //  Separate method from GetImageAsync and the delegation so we can
@@ -383,7 +384,13 @@ namespace Velneto.RetailPlatform.Gui.WinForm
 
         private void ResetToBaseBounds()
         {
-            bool visible = true;            // Old code, leaving in to 
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(ResetToBaseBounds));
+                return;
+            }
+
+            bool visible = this.Visible;    // Old code, leaving in to 
                                             // -avoid code cleanup issues.
 
             if (visible)
