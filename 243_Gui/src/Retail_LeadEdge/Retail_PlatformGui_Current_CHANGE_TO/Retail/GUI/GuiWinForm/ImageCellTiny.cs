@@ -420,7 +420,7 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             {
                 this.prodNameLabel.Text = _productQty.ToString();
             }
-            this.prodNameLabel.Visible = true;
+            this.prodNameLabel.Visible = _showProductName;
         }
 
         private void OnProductQtyChanged()      // Internal only
