@@ -21,6 +21,10 @@ namespace Velneto.RetailPlatform.Gui.WinForm
         private static extern bool ShowCaret(IntPtr hWnd);
         [DllImport("user32.dll", SetLastError=true)]
         private static extern bool DestroyCaret();
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
+        private IntPtr _caretBitmap = IntPtr.Zero;
 
         /// <summary>Raised once, when the control is first created (as UserControl.Load; 217 DialogPrintSizeSelectionXL).</summary>
         public event EventHandler Load;
@@ -156,7 +160,11 @@ namespace Velneto.RetailPlatform.Gui.WinForm
             g.Clear(Color.Black);
             g.FillRectangle(sb, 0, 0, CaretWidth, CaretHeight);
 
-            CreateCaret(this.Handle, bitmap.GetHbitmap() ,CaretWidth, CaretHeight);
+            IntPtr oldCaretBitmap = _caretBitmap;
+            _caretBitmap = bitmap.GetHbitmap();
+            CreateCaret(this.Handle, _caretBitmap ,CaretWidth, CaretHeight);
+            if (oldCaretBitmap != IntPtr.Zero)
+                DeleteObject(oldCaretBitmap);
 
             _currentCaretPosition = this.TextMargin + _textStringLength;
             _charSizeArrayIndex = _characterSizeArray.Count - 1;
@@ -244,6 +252,11 @@ namespace Velneto.RetailPlatform.Gui.WinForm
         public void CleanUpCaret()
         {
             DestroyCaret();
+            if (_caretBitmap != IntPtr.Zero)
+            {
+                DeleteObject(_caretBitmap);
+                _caretBitmap = IntPtr.Zero;
+            }
         }
 
         private void InitializeComponent()
