@@ -162,6 +162,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
         {
             DisposeImage(ref _canvas);
             DisposeImage(ref _background);
+            base.OnSizeChanged(e);
+            Invalidate();
         }
 
         protected override void OnLocationChanged(EventArgs e)
