@@ -621,7 +621,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                 HttpServer.cfgDebugOutputFile = targetFolder + HttpServer.debugOutputFile.Substring(HttpServer.debugOutputFile.LastIndexOf('\\'));
                 try
                 {
-                    HttpServer.sw = new StreamWriter(HttpServer.logManagementFile, HttpServer.debug);
+                    HttpServer.sw = new StreamWriter(HttpServer.cfgLogManagementFile, HttpServer.debug);
 
                     HttpServer.sw.WriteLine("\r\nManageHttpLogs starting {0}", System.DateTime.Now);
 
