@@ -17,7 +17,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         {
             int retSize = 0;
 
-            if (nReadDataIndex + (length - start) < Data.Length)
+            if (nReadDataIndex + length < Data.Length)
             {
                 Buffer.BlockCopy(Data, nReadDataIndex, buffer, start, length);
                 retSize = length;
@@ -36,7 +36,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         {
             int retSize = 0;
 
-            if (length - start > Data.Length - nWriteDataIndex)
+            if (length > Data.Length - nWriteDataIndex)
             {
                 Buffer.BlockCopy(buffer, start, Data, nWriteDataIndex, Data.Length - nWriteDataIndex);
                 retSize = Data.Length - nWriteDataIndex;
@@ -55,7 +55,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         {
             int retSize = 0;
 
-            if (nReadBodyIndex + (length - start) < Body.Length)
+            if (nReadBodyIndex + length < Body.Length)
             {
                 Buffer.BlockCopy(Body, nReadBodyIndex, buffer, start, length);
                 retSize = length;
@@ -74,7 +74,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
         {
             int retSize = 0;
 
-            if (length - start > Body.Length - nWriteBodyIndex)
+            if (length > Body.Length - nWriteBodyIndex)
             {
                 Buffer.BlockCopy(buffer, start, Body, nWriteBodyIndex, Body.Length - nWriteBodyIndex);
                 retSize = Body.Length - nWriteBodyIndex;
