@@ -611,7 +611,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                         {
                             latest = lastRead;
                         }
-                        metaDataInProgress = IsMetaDataCommandInProgress();
+                        metaDataInProgress = IsMetaDataCommandInProgress() && maxMetaDataInterval != 0;
                         if (metaDataInProgress == false || maxMetaDataInterval != 0)
                         {
                             if ((now - latest).TotalMilliseconds > (metaDataInProgress ? maxMetaDataInterval : maxAppLatency))
