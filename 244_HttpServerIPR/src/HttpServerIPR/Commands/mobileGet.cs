@@ -46,12 +46,14 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             }
 
             cmdGUID = String.Empty;
+            bool counted = false;
             try
             {
                 if (_context.Request.RawUrl.Substring(1).CompareTo("Phone/RequestCommand") == 0)
                 {
                     Boolean sentResponceOutputStreamResponse = false;
                     _cq.pendingGetResponses++;
+                    counted = true;
                     _context.Response.ContentType = "application/json";
                     _context.Response.ProtocolVersion = HttpVersion.Version11;
                     _context.Response.StatusCode = (int)HttpStatusCode.OK;
@@ -130,12 +132,18 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     }
                     _context.Response.Close();
                     _cq.pendingGetResponses--;
+                    counted = false;
                     _cq.lastGet = DateTime.Now;
                 }
             }
             catch (Exception exc)
             {
                 _httpServer.Log(EventSeverity.Error, "MobileGet.Process() - Exception thrown: " + exc.Message, ClientLogging.MobileGet, true);
+                if (counted)
+                {
+                    try { _context.Response.Abort(); } catch (Exception) { }
+                    _cq.pendingGetResponses--;
+                }
                 if (cmdGUID != String.Empty)
                 {
                     _cq.RemoveCommandFromWatchList(cmdGUID);
@@ -171,8 +179,8 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             {
                 try
                 {
-                    _context.Response.ContentLength64 = cmd.BodyLength;
                     byte[] crlf = System.Text.Encoding.UTF8.GetBytes("\r\n\r\n");
+                    _context.Response.ContentLength64 = cmd.BodyLength + crlf.Length;
                     byte[] command = new byte[cmd.BodyLength];
                     cmd.ReadBody(command, 0, (int)cmd.BodyLength);
 
