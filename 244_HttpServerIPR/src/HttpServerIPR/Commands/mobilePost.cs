@@ -186,6 +186,10 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                         continue;
                                     }
                                     totalReadLength += readLength = ns.Read(myReadBuffer, 0, myReadBuffer.Length - 1);
+                                    if (0 == readLength)
+                                    {
+                                        break;
+                                    }
                                     remainingContentLength -= readLength;
                                     _cq.lastRead = DateTime.Now;
                                     if (HttpServer.debug)
@@ -633,6 +637,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
             catch (Exception exc)
             {
                 _httpServer.Log(EventSeverity.Error, "MobilePost.OpenFile() - threw an exception: " + exc.ToString(), ClientLogging.MobilePost, true);
+                throw;
             }
         }
 
