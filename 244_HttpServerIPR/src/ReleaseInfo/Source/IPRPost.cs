@@ -60,8 +60,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
 
         if ( 0 < cmd.BodyLength )
         {
-                cmd.IPRWaitEvent = new AutoResetEvent(false);
-                cmd.IPRWaitEvent.Reset();
+                cmd.IPRWaitEvent = cmd.IPRWaitEvent ?? new AutoResetEvent(false);
 
           _httpServer.Log( EventSeverity.Informational, "IPRPost.Process() - " + cmd.GetCommandLog(), ClientLogging.MobileGetVerbose, false );
 				bool isSuccess = true;
@@ -253,6 +252,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
           }
         }
 
+        cmd.IPRWaitEvent = new AutoResetEvent(false);
         _cq.AddCommand( cmd, cmd.CommandGUID );
 
       }
