@@ -216,14 +216,14 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                     _IPAddressMobile = pair[1];
                                     _IPAddressMobile = _IPAddressMobile.Trim('\0');
                                     _IPAddressMobile = _IPAddressMobile.Trim('\r');
-                                    _IPAddressMobile = _IPAddressMobile.Trim('\n');
+                                    _IPAddressMobile = _IPAddressMobile.Trim('\0', '\r', '\n');
                                 }
                                 else if (pair[0].CompareTo("Server") == 0)
                                 {
                                     _IPAddressWiFiServer = pair[1];
                                     _IPAddressWiFiServer = _IPAddressWiFiServer.Trim('\0');
                                     _IPAddressWiFiServer = _IPAddressWiFiServer.Trim('\r');
-                                    _IPAddressWiFiServer = _IPAddressWiFiServer.Trim('\n');
+                                    _IPAddressWiFiServer = _IPAddressWiFiServer.Trim('\0', '\r', '\n');
                                 }
                             }
                         }
@@ -265,7 +265,7 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                     _bonjourStarted = new AutoResetEvent(false);
                     _startBonjour = new AutoResetEvent(false);
                 }
-                if (_bonjourHostThread == null)
+                if (_bonjourHostThread == null || !_bonjourHostThread.IsAlive)
                 {
                     _bonjourHostThread = new Thread(new ThreadStart(BonjourHost));
                     _bonjourHostThread.SetApartmentState(ApartmentState.STA);
