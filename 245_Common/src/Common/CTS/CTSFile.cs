@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Xml;
 using System.Xml.Serialization;
 using System.IO;
+using System.Globalization;
 
 namespace Velneto.RetailPlatform.Imaging.Common.CTS
 {
@@ -83,8 +84,8 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
             ctsfile.Canvas[0] = new Canvas();
             Canvas ctsfileCanvas = ctsfile.Canvas[0];
             ctsfileCanvas.Label = "Canvas1";
-            ctsfileCanvas.Width = width.ToString();
-            ctsfileCanvas.Height = height.ToString();
+            ctsfileCanvas.Width = width.ToString(CultureInfo.InvariantCulture);
+            ctsfileCanvas.Height = height.ToString(CultureInfo.InvariantCulture);
             ctsfileCanvas.UnitOfMeasure = CanvasUnitOfMeasure.I;
             ctsfileCanvas.FillColor = "1.0,1.0,1.0";
 
@@ -94,8 +95,8 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
             ctsCanvasLayer.Label = "Layer1";
             ctsCanvasLayer.XOffset = "0.0";
             ctsCanvasLayer.YOffset = "0.0";
-            ctsCanvasLayer.Width = width.ToString();
-            ctsCanvasLayer.Height = height.ToString();
+            ctsCanvasLayer.Width = width.ToString(CultureInfo.InvariantCulture);
+            ctsCanvasLayer.Height = height.ToString(CultureInfo.InvariantCulture);
             ctsCanvasLayer.FillColor = "1.0,1.0,1.0";
 
             ctsCanvasLayer.Item = new Image();
