@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 
 namespace Velneto.RetailPlatform.Imaging.Common
@@ -124,7 +125,14 @@ namespace Velneto.RetailPlatform.Imaging.Common
         }
         override public int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = mXLoc.GetHashCode();
+                hash = hash * 31 + mYLoc.GetHashCode();
+                hash = hash * 31 + mWidth.GetHashCode();
+                hash = hash * 31 + mHeight.GetHashCode();
+                return hash;
+            }
         }
         public void Rotate(int degreesCounterclockwise)
         {
@@ -209,7 +217,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
         }
         public string ToCSVString()
         {
-            return (string.Format("{0},{1},{2},{3}",
+            return (string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}",
                 mXLoc,
                 mYLoc,
                 mWidth,
@@ -220,7 +228,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
             try
             {
                 string[] words = s.Split(',');
-                double[] values = Array.ConvertAll<string, double>(words, str => double.Parse(str));
+                double[] values = Array.ConvertAll<string, double>(words, str => double.Parse(str, CultureInfo.InvariantCulture));
                 if (values.Length != 4)
                     throw (new Exception("String \"" + s + "\" passed to Roi.ParseCSV is not in the format \"x,y,w,h\""));
                 return (new Roi(values[0], values[1], values[2], values[3]));
