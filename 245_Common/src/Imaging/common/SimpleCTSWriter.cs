@@ -76,8 +76,8 @@ namespace Velneto.RetailPlatform.Imaging.Common
 
                 Canvas canvas = new Canvas();
                 canvas.Label = "Canvas1";
-                canvas.Width = Width.ToString();
-                canvas.Height = Height.ToString();
+                canvas.Width = Width.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                canvas.Height = Height.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 canvas.UnitOfMeasure = UnitOfMeasure;
                 canvas.FillColor = ColorString(FillColor0, FillColor1, FillColor2);
                 canvas.PixelsPerUnit = PixelsPerUnit.ToString();
@@ -201,7 +201,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
 
         private static string ColorString(double c0, double c1, double c2)
         {
-            return c0.ToString() + "," + c1.ToString() + "," + c2.ToString();
+            return c0.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + c1.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + c2.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static MetaDatum Datum(string owner, string tag, object value)
@@ -217,10 +217,10 @@ namespace Velneto.RetailPlatform.Imaging.Common
         {
             Layer layer = new Layer();
             layer.Label = label;
-            layer.XOffset = roi.XLoc.ToString();
-            layer.YOffset = roi.YLoc.ToString();
-            layer.Width = roi.Width.ToString();
-            layer.Height = roi.Height.ToString();
+            layer.XOffset = roi.XLoc.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            layer.YOffset = roi.YLoc.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            layer.Width = roi.Width.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            layer.Height = roi.Height.ToString(System.Globalization.CultureInfo.InvariantCulture);
             return layer;
         }
 
