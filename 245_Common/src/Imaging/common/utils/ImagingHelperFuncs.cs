@@ -268,10 +268,14 @@ namespace Velneto.RetailPlatform.Imaging.Common
             double largerDim = Math.Max(widthInInches, heightInInches);
             if (largerDim <= 0.0)
                 return (int)Math.Round(result, 0);
-            double fontSizeInPixels = 200.0;
-            using (Font font = new Font(fontName, (float)fontSizeInPixels, GraphicsUnit.Pixel))
+            double fontSizeInPixels = 1.0;
+            if (!String.IsNullOrEmpty(fontName))
             {
-                fontSizeInPixels = font.Height / (float)fontSizeInPixels;
+                fontSizeInPixels = 200.0;
+                using (Font font = new Font(fontName, (float)fontSizeInPixels, GraphicsUnit.Pixel))
+                {
+                    fontSizeInPixels = font.Height / (float)fontSizeInPixels;
+                }
             }
             result = textSize * largerDim * 72.0 / fontSizeInPixels;
             return (int)Math.Round(result, 0);
