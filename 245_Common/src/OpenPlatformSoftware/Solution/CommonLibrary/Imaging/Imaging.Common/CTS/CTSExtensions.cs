@@ -163,7 +163,7 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
 				foreach (Layer layer in canvas.Layer)
 				{
 					Text text = layer.Item as Text;
-					if (null != text && text.Label.StartsWith(textLabelPrefix) )
+					if (null != text && null != text.Label && text.Label.StartsWith(textLabelPrefix) )
 					{
 						labels.Add(text.Label);
 					}
@@ -290,7 +290,7 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
 
 			if (canvas.Items != null)
 			{
-				foreach (MetaDatum datum in canvas.Items)
+				foreach (MetaDatum datum in canvas.Items.OfType<MetaDatum>())
 				{
 					if (datum != null && datum.Tag != null && datum.Datum != null
 						&& string.Compare("CalendarDaysOfWeekFormat", datum.Tag, true) == 0
@@ -536,7 +536,7 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
 			string retValue = "";
 			if (color != null)
 			{
-				retValue = string.Format("{0:F3}, {1:F3}, {2:F3}", color.Value.R / 255.0, color.Value.G / 255.0, color.Value.B / 255.0);
+				retValue = string.Format(CultureInfo.InvariantCulture, "{0:F3}, {1:F3}, {2:F3}", color.Value.R / 255.0, color.Value.G / 255.0, color.Value.B / 255.0);
 			}
 			return retValue;
 		}
@@ -579,9 +579,9 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
 			double red, green, blue;
 			try
 			{
-				red = double.Parse(tokens[0]);
-				green = double.Parse(tokens[1]);
-				blue = double.Parse(tokens[2]);
+				red = double.Parse(tokens[0], CultureInfo.InvariantCulture);
+				green = double.Parse(tokens[1], CultureInfo.InvariantCulture);
+				blue = double.Parse(tokens[2], CultureInfo.InvariantCulture);
 			}
 			catch (Exception)
 			{
@@ -613,8 +613,7 @@ namespace Velneto.RetailPlatform.Imaging.Common.CTS
 			MetaDatum[] canvasMetadataArray = null;
 			if (canvas.Items != null)
 			{
-				canvasMetadataArray = new MetaDatum[canvas.Items.Length];
-				canvas.Items.CopyTo(canvasMetadataArray, 0);
+				canvasMetadataArray = canvas.Items.OfType<MetaDatum>().ToArray();
 			}
 
 			metadata.AcceptsUserImages = FindBoolMetaDatum(canvasMetadataArray, mask.ImageSource.MetaDatum, "CalendarAcceptsUserImages", true);
