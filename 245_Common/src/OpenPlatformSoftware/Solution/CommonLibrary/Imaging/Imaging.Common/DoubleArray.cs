@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -61,7 +62,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
 						substring[i] = substring[i].Substring(0, substring[i].Length - 1);
 					}
 				}
-				mDoubles[i] = double.Parse(substring[i]);
+				mDoubles[i] = double.Parse(substring[i], CultureInfo.InvariantCulture);
 			}
 		}
 
@@ -86,7 +87,7 @@ namespace Velneto.RetailPlatform.Imaging.Common
 				{
 					sb.Append(", ");
 				}
-				sb.Append(mDoubles[i]);
+				sb.Append(mDoubles[i].ToString(CultureInfo.InvariantCulture));
 			}
 			sb.Append("}");
 
