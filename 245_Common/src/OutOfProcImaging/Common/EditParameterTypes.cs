@@ -279,15 +279,15 @@ namespace Velneto.RetailPlatform.Imaging.Common
             if (words.Length != 2)
                 throw new ArgumentException("The text passed to NormalizedXYCoord.Parse is incorrectly formatted.", text);
 
-            var x = double.Parse(words[0]);
-            var y = double.Parse(words[1]);
+            var x = double.Parse(words[0], System.Globalization.CultureInfo.InvariantCulture);
+            var y = double.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture);
             return new NormalizedXYCoord(x, y);
         }
         #endregion
 
         public override string ToString()
         {
-            string rstr = mXCoord.ToString() + "," + mYCoord.ToString();
+            string rstr = mXCoord.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + mYCoord.ToString(System.Globalization.CultureInfo.InvariantCulture);
             return (rstr);
         }
 
