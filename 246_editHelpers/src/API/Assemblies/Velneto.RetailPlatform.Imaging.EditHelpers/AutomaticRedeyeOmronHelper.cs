@@ -791,7 +791,16 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 {
                     ITransform xform = GetRedeyeTransformFromCollection();
                     if (xform != null)
-                        mNumCorrections = ((IMXOMRONREDEYEREMOVALOPERATIONCTRLLib.IImxOmronRedEyeRemovalOperation2)xform.Xform).NumCorrections;
+                    {
+                        try
+                        {
+                            mNumCorrections = ((IMXOMRONREDEYEREMOVALOPERATIONCTRLLib.IImxOmronRedEyeRemovalOperation2)xform.Xform).NumCorrections;
+                        }
+                        finally
+                        {
+                            xform.Release();
+                        }
+                    }
                     // else it will remain unknown
                 }
                 return mNumCorrections;
