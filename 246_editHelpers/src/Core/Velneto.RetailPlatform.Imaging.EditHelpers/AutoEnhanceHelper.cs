@@ -553,6 +553,9 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             res.mMaxCorrectionVal = mMaxCorrectionVal;
             res.mConfigRoot = mConfigRoot;
             res.mApplyRedEye = mApplyRedEye;
+            res.mAutoRedeyeName = mAutoRedeyeName;
+            res.mAREAisADefaultEdit = mAREAisADefaultEdit;
+            res.mOREOisADefaultEdit = mOREOisADefaultEdit;
             res.mMaxResWidth = mMaxResWidth;
             res.mMaxResHeight = mMaxResHeight;
   
