@@ -51,7 +51,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string MSDParameterFile {
             get {
                 if ( mMSDParameterFile == null ) {
-                    return Config.Cfg.GetString( ConfigStr, "MSGParameterFile", null );
+                    return Config.Cfg.GetString( ConfigStr, "MSDParameterFile", null );
                 } else {
                     return mMSDParameterFile;
                 }
@@ -64,7 +64,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public string SDParameterFile {
             get {
                 if ( mSDParameterFile == null ) {
-                    return Config.Cfg.GetString( ConfigStr, "DSParameterFile", null );
+                    return Config.Cfg.GetString( ConfigStr, "SDParameterFile", null );
                 } else {
                     return mSDParameterFile;
                 }
