@@ -546,7 +546,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
             if (parmName == parmShowBoundingBoxes)
             {
-                mShowBoundingBoxes = false;
+                mShowBoundingBoxes = parmValue;
                 if (mTextCollectionXform != null)
                     SetupCollection(mTextCollectionXform);
 
@@ -1056,13 +1056,14 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                         ops.Add(NewEditOp(parmCaption, caption));
                 }
 
+                ops.Add(NewEditOp(parmReorientVal, Angle2Orientation(pot.mRotationAngle).ToString()));
+
                 Roi roi = pot.mROI;
                 if (roi != null)
                     ops.Add(NewEditOp(parmRegionOfInterest, roi.ToString()));
 
                 ops.Add(NewEditOp(parmCurrentColor, ColorToString(pot.TextColor)));
                 ops.Add(NewEditOp(parmCurrentFont, pot.FontName));
-                ops.Add(NewEditOp(parmReorientVal, Angle2Orientation(pot.mRotationAngle).ToString()));
                 ops.Add(NewEditOp(parmTextJustification, pot.mTextJustification.ToString()));
                 ops.Add(NewEditOp(parmBgFillColor, ColorToString(pot.BgFillColor)));
                 ops.Add(NewEditOp(parmBgFillOpacity, pot.BgFillOpacity.ToString()));
