@@ -111,6 +111,10 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 	        {
 		        mPeteyes = mRevertPeteyes;
 		        mRevertPeteyes = null;
+		        if (mCurrentCorrectionIndex >= mPeteyes.Count)
+		        {
+			        mCurrentCorrectionIndex = -1;
+		        }
 
 		        if (mChanges)
 		        {
@@ -912,7 +916,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 						        {
 							        break;
 						        }
-						        resSelect.RelativeResolution = resSelect.RelativeResolution - 1;
+						        resSelect.RelativeResolution = resSelect.RelativeResolution + 1;
 						        horzRes = resSelect.GetHorzResolution(0, 0);
 						        vertRes = resSelect.GetVertResolution(0, 0);
 					        }
