@@ -506,6 +506,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 			clone.mMaxButtonVal = mMaxButtonVal;
 			clone.mMinButtonVal = mMinButtonVal;
 			clone.mFlipDirection = this.mFlipDirection;
+			clone.mXformName = mXformName;
 
 			return (clone);
 		}
