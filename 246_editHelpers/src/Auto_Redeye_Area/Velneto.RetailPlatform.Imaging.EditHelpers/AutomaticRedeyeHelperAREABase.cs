@@ -426,7 +426,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                         }
                         else
                         {
-                            resSelectXform.RelativeResolution = resSelectXform.RelativeResolution - 1;
+                            resSelectXform.RelativeResolution = resSelectXform.RelativeResolution + 1;
                             unBinnedScaledResX = resSelectXform.GetHorzResolution(0, 0);
                             unBinnedScaledResY = resSelectXform.GetVertResolution(0, 0);
                         }

@@ -925,7 +925,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 							else
 							{
 								// resolution too low, try next higher resolution...
-								resSelect.RelativeResolution = resSelect.RelativeResolution - 1;
+								resSelect.RelativeResolution = resSelect.RelativeResolution + 1;
 								oneStepDownFromFullHorzRes = resSelect.GetHorzResolution( 0, 0 );
 								oneStepDownFromFullVertRes = resSelect.GetVertResolution( 0, 0 );
 							}
