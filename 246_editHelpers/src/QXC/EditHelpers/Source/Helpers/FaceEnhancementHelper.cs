@@ -1678,7 +1678,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 }
             }
 
-            editCycle.Op = new EditOp[parmNames.Count + 13 + 1];
+            editCycle.Op = new EditOp[parmNames.Count + 13 + (mFaceDetectionResults is uint[] ? 1 : 0)];
 
             int opIndex = 0;
             editCycle.Op[opIndex] = new EditOp();       // 1
@@ -1753,17 +1753,20 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 editCycle.Op[opIndex++].Value = parmValueStrings[c].ToString();
             }
 
-            editCycle.Op[opIndex] = new EditOp();
-
-            editCycle.Op[opIndex].Name = "FaceDetectionResults";
-            uint[] res = mFaceDetectionResults as uint[];
-            int iEnd = res.Length;
-            string results = System.Convert.ToString(res[0]);
-            for (int i = 1; i < iEnd; i++)
+            if (mFaceDetectionResults is uint[])
             {
-                results += "," + System.Convert.ToString(res[i]);
+                editCycle.Op[opIndex] = new EditOp();
+
+                editCycle.Op[opIndex].Name = "FaceDetectionResults";
+                uint[] res = mFaceDetectionResults as uint[];
+                int iEnd = res.Length;
+                string results = System.Convert.ToString(res[0]);
+                for (int i = 1; i < iEnd; i++)
+                {
+                    results += "," + System.Convert.ToString(res[i]);
+                }
+                editCycle.Op[opIndex++].Value = results;
             }
-            editCycle.Op[opIndex++].Value = results;
 
             return editCycle;
         }
