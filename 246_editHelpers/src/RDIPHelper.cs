@@ -55,7 +55,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             {
                 mDynamicContextValueParamValues[i] = new AnselContextValue(mDynamicContextDefaultValues[i]);
             }
-            mDynamicContextValueParamRevertValues = new AnselContextValue[mDynamicContextValueParamValues.Length];
+            mDynamicContextValueParamRevertValues = null;
         }
 
         public static bool DiagModeEnabled
