@@ -158,6 +158,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             LayeredCompositeHelper clone = new LayeredCompositeHelper();
             CloneBaseMembers(clone);
             clone.mLayeredComposite = LayeredComposite;
+            clone.mSupportedLayerTypes = mSupportedLayerTypes;
             clone.mCollectionName = mCollectionName; 
             return clone;
         }
