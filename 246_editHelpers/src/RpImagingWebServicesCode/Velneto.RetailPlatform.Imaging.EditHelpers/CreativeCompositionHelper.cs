@@ -195,6 +195,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 				mSpecFileNameOverride = mRevertSpecFileNameOverride;
 				mTextHoleValues = mRevertTextHoleValues;
 				mCurrTextHoleIndex = mRevertCurrTextHoleIndex;
+				mTextHoleNames = null;
 				SetupComposition(mComposeCollectionXform);
 			}
 			mChanged = false;
@@ -1166,6 +1167,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 					" (text hole count for current border is " + TextHoleCount.ToString() + ")");
 			}
 
+			mChanged = true;
 			mTextHoleValues[index] = text;
 			UpdateTextHoleValueInComposeTransform(index);
         }
@@ -1531,7 +1533,16 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 		/// </summary>
 		private int GetConsumerTextHoleCount(string productIdentifier)
 		{
-			return GetConsumerTextHoleInfo("TextHoleName").Length;
+			string savedProductIdentifier = mProductIdentifier;
+			mProductIdentifier = productIdentifier;
+			try
+			{
+				return GetConsumerTextHoleInfo("TextHoleName").Length;
+			}
+			finally
+			{
+				mProductIdentifier = savedProductIdentifier;
+			}
 		}
 
 		#endregion
@@ -1798,6 +1809,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 				editCycle.Op[xlate].Type = ROX.EditOpType.remote;
 			}
 
+			err = ConversionErrorType.Success;
 			return editCycle;
 		}
 
