@@ -1395,7 +1395,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                 else if(parmName == ParameterNames.GraphicOrientation)
                 {
                     if(imxCreativeGraphicDefinition.Orientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0 ||
-                        imxCreativeGraphicDefinition.Orientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE)
+                        imxCreativeGraphicDefinition.Orientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180)
                     {
                         if( mCurrentGraphicItem.GraphicOrientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CLKWISE ||
                             mCurrentGraphicItem.GraphicOrientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE)
@@ -1406,7 +1406,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     else
                     {
                         if(mCurrentGraphicItem.GraphicOrientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_0 ||
-                            mCurrentGraphicItem.GraphicOrientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_90_CNTRCLKWISE)
+                            mCurrentGraphicItem.GraphicOrientation == IMXDIWGRAPHICCOMPOSEAGGLib.ImxRotation.ROT_180)
                         {
                             doSwapWidthHeight = true;
                         }
