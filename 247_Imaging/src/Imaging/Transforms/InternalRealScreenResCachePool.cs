@@ -72,6 +72,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
                 // don't really care at this point, this transform may have already been
                 // deleted all its resources in the regular course of events.
             }
+            ReleasePoolToken(obj);
         }
     }
 }
