@@ -105,7 +105,7 @@ namespace Velneto.RetailPlatform.ProductDefinitions
                 MainHoleHeight = orig.MainHoleHeight;
                 ImageHoleCount = orig.ImageHoleCount;
                 TextHoleCount = orig.TextHoleCount;
-                Resolution = orig.Resolution;
+                Resolution = orig.mResolution;
                 mIsAPackage = orig.mIsAPackage;
                 mIsServicePrint = orig.mIsServicePrint;
                 mIsBorderable = orig.mIsBorderable;
@@ -396,7 +396,6 @@ namespace Velneto.RetailPlatform.ProductDefinitions
                 {
                     if (!mCtsRead)
                     {
-                        mCtsRead = true;
                         try
                         {
                             string path = string.IsNullOrEmpty(CtsFileName) ? null : PathAccessor.Qualify(CtsFileName);
@@ -406,6 +405,7 @@ namespace Velneto.RetailPlatform.ProductDefinitions
                         {
                             mCts = null;
                         }
+                        mCtsRead = true;
                     }
                     return mCts;
                 }
