@@ -373,7 +373,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
 
         public static AnselContextValueType ParseType( string valueFmToString )
         {
-            string[] pieces = valueFmToString.Split( new char[1]{ ':' } );
+            string[] pieces = valueFmToString.Split( new char[1]{ ':' }, 4 );
 
             if ( pieces == null || pieces.Length != 4 )
             {
@@ -423,7 +423,7 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
 
         public static object ParseValue( string valueFmToString )
         {
-            string[] pieces = valueFmToString.Split( new char[1]{ ':' } );
+            string[] pieces = valueFmToString.Split( new char[1]{ ':' }, 4 );
 
             if ( pieces == null || pieces.Length != 4 )
             {
@@ -562,11 +562,15 @@ namespace Velneto.RetailPlatform.Imaging.Transforms
 
 
 
-        // should be fine, since we delegate all comparisons to Equals
+        // hashes only fields that Equals compares; all null values compare equal, so they share one hash
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            if ( mValue == null )
+            {
+                return 0;
+            }
+            return (mName == null ? 0 : mName.GetHashCode()) ^ mType.GetHashCode();
         }
 
 
