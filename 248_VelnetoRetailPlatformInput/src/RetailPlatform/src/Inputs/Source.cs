@@ -738,7 +738,7 @@ namespace Velneto.RetailPlatform.Input {
                 return null;
             }
 
-            if (mOrder != null && object.ReferenceEquals(mOrder, order)) {
+            if (mOrder != null && object.ReferenceEquals(mOrder, order) && (mBO != null || mLastErr != ConversionErrorType.None)) {
                 err = mLastErr;
                 return mBO;
             }
