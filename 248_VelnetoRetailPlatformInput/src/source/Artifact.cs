@@ -538,7 +538,7 @@ namespace Velneto.RetailPlatform.Input
 			}
 
 			// if we have already done the preparation for this order, we have no work to do here
-			if( mLastOrder != null && object.ReferenceEquals( mLastOrder, order ) )
+			if( mLastOrder != null && object.ReferenceEquals( mLastOrder, order ) && mBO != null )
 			{
 				err = mLastErr;
 				return mBO;
