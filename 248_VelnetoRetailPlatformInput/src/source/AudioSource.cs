@@ -78,7 +78,7 @@ namespace Velneto.RetailPlatform.Input
         protected override string GetImageObjectDbKey(uint maxSize) {
             string dbKey;
             int smallIconSize = Cfg.GetInt("InputSourceSettingsPrivate\\AudioSource", "InputSourceSmallIconSize");
-            if (smallIconSize <= maxSize) {
+            if (maxSize <= smallIconSize) {
                 dbKey = Cfg.GetString("InputSourceSettingsPrivate\\AudioSource", "InputSourceIconKeySmall");
             }
             else {

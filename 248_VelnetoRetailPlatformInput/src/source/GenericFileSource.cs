@@ -79,7 +79,7 @@ namespace Velneto.RetailPlatform.Input
         protected override string GetImageObjectDbKey(uint maxSize) {
             string dbKey;
             int smallIconSize = Cfg.GetInt("InputSourceSettingsPrivate\\GenericFileSource", "InputSourceSmallIconSize");
-            if (smallIconSize <= maxSize) {
+            if (maxSize <= smallIconSize) {
                 dbKey = Cfg.GetString("InputSourceSettingsPrivate\\GenericFileSource", "InputSourceIconKeySmall");
             }
             else {

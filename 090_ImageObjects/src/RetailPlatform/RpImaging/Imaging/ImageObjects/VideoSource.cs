@@ -127,10 +127,10 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
         {
             string sizeKey;
             
-            // get the small icon and check the size - if it less than desired size, use small icon
+            // get the small icon and check the size - if the desired size is no larger, use small icon
             int SmallIconSize = Cfg.GetInt("InputSourceSettingsPrivate\\VideoSource", "InputSourceSmallIconSize");
 
-			if (SmallIconSize <= maxSize)
+			if (maxSize <= SmallIconSize)
                 sizeKey = Cfg.GetString("InputSourceSettingsPrivate\\VideoSource", "InputSourceIconKeySmall");
             else
                 sizeKey = Cfg.GetString("InputSourceSettingsPrivate\\VideoSource", "InputSourceIconKeyLarge");
