@@ -585,6 +585,7 @@ namespace Velneto.RetailPlatform.Input.Grouping
 
                 string rootName = _searchRoot.TrimEnd(System.IO.Path.DirectorySeparatorChar);
                 _rootGroup = new GenericGroup(rootName, null, null, null);
+                _totalNumGroupsWithSources = 0;
 
                 IGroupInfo currentGroup = _rootGroup;
 
@@ -684,6 +685,16 @@ namespace Velneto.RetailPlatform.Input.Grouping
                         currentGroup.SourceList.Add(_sources[i]);
                         if (!alreadyExistsInTree)
                             _totalNumGroupsWithSources++;
+                        i++;
+                    }
+                    else if (currentGroup == _rootGroup)
+                    {
+                        // A source outside the search root is kept in the root group.
+                        currentGroup.SourceList.Add(_sources[i]);
+                        if (currentGroup.SourceList.Count == 1)
+                        {
+                            _totalNumGroupsWithSources++;
+                        }
                         i++;
                     }
                     else
