@@ -138,9 +138,7 @@ namespace Velneto.RetailPlatform.InternetConnector
 
       if (string.IsNullOrEmpty(date)) { return false; }
 
-      time = DateTime.Parse(date);
-
-      return true;
+      return DateTime.TryParse(date, out time);
     }
 
 #region Helper classes for utility functions, see TransformXML()
