@@ -40,7 +40,7 @@ namespace Velneto.RetailPlatform.Json
         {
             JObject root = new JObject();
             root["json"] = _token;
-            return JsonConvert.DeserializeXNode(root.ToString(), null).Root;
+            return JsonConvert.DeserializeXNode(root.ToString(), _token is JArray ? "json" : null).Root;
         }
     }
 }
