@@ -77,7 +77,7 @@ namespace Velneto.RetailPlatform.InternetConnector
             int indexOffset = 0;
             do
             {
-                lastTokenName = tokenName;
+                lastTokenName = (0 == indexOffset) ? tokenName : null;
                 match = tokenMatcher.Match(input1, indexOffset); // match token with its value.
                 if (!match.Success)
                 {
@@ -201,7 +201,7 @@ namespace Velneto.RetailPlatform.InternetConnector
         {
             get {
                 string pathValue = GetActionCfgValue("path"); 
-                pathValue = "/" + pathValue.TrimStart('/');
+                pathValue = "/" + (pathValue ?? string.Empty).TrimStart('/');
                 return pathValue;
             }
         }
@@ -221,7 +221,7 @@ namespace Velneto.RetailPlatform.InternetConnector
                         {
                             // Do not encode the signature value; encode all others.
                             var queryValue = nextParam.Value;
-                            if (nextParam.Key != SignatureParameterName)
+                            if (nextParam.Key != SignatureParameterName && queryValue != null)
                             {
                                 queryValue = System.Uri.EscapeDataString(queryValue);
                             }
@@ -278,7 +278,7 @@ namespace Velneto.RetailPlatform.InternetConnector
                 foreach (var param in parameters)
                 {
                     string tokenizedValue = GetActionCfgValue(queryRootKey, "", param);
-                    contentParts[param] = ReplaceTokens(tokenizedValue);
+                    contentParts[param] = tokenizedValue == null ? null : ReplaceTokens(tokenizedValue);
                 }
             }
 
@@ -328,7 +328,7 @@ namespace Velneto.RetailPlatform.InternetConnector
                 content = queryParamDict.Aggregate("", (aggregatedQuery, nextParam) =>
                     {
                         var queryValue = nextParam.Value;
-                        if (nextParam.Key != SignatureParameterName)
+                        if (nextParam.Key != SignatureParameterName && queryValue != null)
                         {
                             queryValue = System.Uri.EscapeDataString(queryValue);
                         }
@@ -471,7 +471,7 @@ namespace Velneto.RetailPlatform.InternetConnector
                     foreach (string pair in query.Split('&'))
                     {
                         string trimmedPair = pair.TrimStart('?');
-                        string[] nameValue = trimmedPair.Split('=');
+                        string[] nameValue = trimmedPair.Split(new char[] { '=' }, 2);
 
                         if (nameValue.Length < 1) { continue; } // bad input
                         parameters[nameValue[0]] = (nameValue.Length == 2) ? nameValue[1] : String.Empty;
