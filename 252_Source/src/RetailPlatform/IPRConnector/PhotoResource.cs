@@ -87,9 +87,12 @@ namespace Velneto.RetailPlatform.IPRConnector
                             request.Proxy = proxy;
                         }
 
-                        request.Timeout = -1;
-                        request.ReadWriteTimeout = -1;
+                        request.Timeout = timeoutMilliseconds;
+                        request.ReadWriteTimeout = timeoutMilliseconds;
                         request.Method = "POST";
+
+                        // add extra header
+                        request.Headers["REQUESTED_FILE"] = fileName;
 
                         // add the request body
                         using (var requestWriter = new StreamWriter(request.GetRequestStream()))
@@ -97,10 +100,8 @@ namespace Velneto.RetailPlatform.IPRConnector
                             requestWriter.Write(Body);
                         }
 
-                        // add extra header
-                        request.Headers["REQUESTED_FILE"] = fileName;
-
-                        WebResponse response = request.GetResponse();
+                        using (WebResponse response = request.GetResponse())
+                        {
 
                         string noData = response.Headers.Get("NO-DATA");
                         if (!String.IsNullOrEmpty(noData))
@@ -127,10 +128,12 @@ namespace Velneto.RetailPlatform.IPRConnector
 
                         if (!File.Exists(fileName))
                         {
+                            using (Stream responseStream = response.GetResponseStream())
                             using (FileStream fs = File.Open(fileName, FileMode.OpenOrCreate))
                             {
-                                response.GetResponseStream().CopyTo(fs);
+                                responseStream.CopyTo(fs);
                             }
+                        }
                         }
                     }
                     else
