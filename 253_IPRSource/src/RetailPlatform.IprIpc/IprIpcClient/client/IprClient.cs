@@ -61,6 +61,7 @@ namespace Velneto.RetailPlatform.IprIpc
                         }   
                     } catch( Exception e ) {
                         Log.LogErr( "ServiceClient: exception (therefore we exited the lock)\n{0}", (object) e.ToString() );
+                        throw;
                     }
                 }
                 return _client;
