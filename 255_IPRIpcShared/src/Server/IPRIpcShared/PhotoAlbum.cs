@@ -30,7 +30,7 @@ namespace Velneto.RetailPlatform.IprIpc
 
         public IPhotoAlbum CreatePhotoAlbum()
         {
-            IPhotoAlbum album = (Velneto.RetailPlatform.IPRConnector.PhotoAlbum)Activator.CreateInstance(Type.GetType(OriginalType));
+            IPhotoAlbum album = (IPhotoAlbum)Activator.CreateInstance(Type.GetType(OriginalType));
             if (album is Velneto.RetailPlatform.IPRConnector.PhotoAlbum)
             {
                 Velneto.RetailPlatform.IPRConnector.PhotoAlbum obj = album as Velneto.RetailPlatform.IPRConnector.PhotoAlbum;
