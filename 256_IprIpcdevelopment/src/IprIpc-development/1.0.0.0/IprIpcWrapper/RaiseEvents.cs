@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace Velneto.RetailPlatform.IprIpc
 {
@@ -86,35 +87,36 @@ namespace Velneto.RetailPlatform.IprIpc
             where T : EventArgs
         {
             if (evt == null) return;
-            int handlerCount = 0;
+            int handlerCount = 1;
             List<Exception> errors = new List<Exception>();
 
             foreach (EventHandler<T> handler in evt.GetInvocationList())
             {
                 try
                 {
-                    handlerCount++;
+                    Interlocked.Increment(ref handlerCount);
                     handler.BeginInvoke(sender, args, result =>
                     {
                         try
                         {
-                            handlerCount--;
                             ((EventHandler<T>)result.AsyncState).EndInvoke(result);
-                            errors.Add(null);
+                            lock (errors) errors.Add(null);
                         }
                         catch (Exception exception)
                         {
-                            errors.Add(exception);
+                            lock (errors) errors.Add(exception);
                         }
-                        if (handlerCount < 1 && callback != null)
+                        if (Interlocked.Decrement(ref handlerCount) == 0 && callback != null)
                             callback(errors);
                     }, handler);  
                 }
                 catch (Exception exception)
                 {
-                    errors.Add(exception);
+                    lock (errors) errors.Add(exception);
                 }
             }
+            if (Interlocked.Decrement(ref handlerCount) == 0 && callback != null)
+                callback(errors);
         }
     }
 }
