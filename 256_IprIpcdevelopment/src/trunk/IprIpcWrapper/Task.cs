@@ -20,8 +20,7 @@ namespace Velneto.RetailPlatform.IprIpc
 
 		public Task()
 		{
-			_id = _nextTaskId;
-			_nextTaskId = Interlocked.Increment(ref _nextTaskId);
+			_id = Interlocked.Increment(ref _nextTaskId) - 1;
 		}
 
 
