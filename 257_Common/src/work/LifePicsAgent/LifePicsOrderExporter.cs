@@ -12,6 +12,7 @@ namespace Velneto.RetailPlatform.LifePics
 		private ExportStatusHandler ExportStatusHandlerDelegate;
 		LifePicsDealerProductListIF m_productListIF;
 		LifePicsOrder m_order;
+		private readonly object m_orderLock = new object();
 
         public event ExportStatusHandler ExportOrderStatusChange  
 		{
@@ -47,9 +48,9 @@ namespace Velneto.RetailPlatform.LifePics
 		{
 			Logger.S_LogInfo("ExportOrder(" + order.VelnetoExportOrderId + ")", true);
 			
-			m_order = (LifePicsOrder)order;
+			LifePicsOrder lifePicsOrder = (LifePicsOrder)order;
 
-			ThreadStart threadStart = new ThreadStart(ProcessOrderShell);
+			ThreadStart threadStart = delegate() { ProcessOrderLocked(lifePicsOrder); };
 			Thread thread = new Thread(threadStart);
 			thread.Start();
 		}
@@ -60,9 +61,9 @@ namespace Velneto.RetailPlatform.LifePics
 			IPersistentDataStore persistentDataStore = PersistentDataStoreFactory.Instance;
 			IOrderToExport order = (IOrderToExport)persistentDataStore.ReadFromStore(persistentOrderHandle);
 
-			m_order = (LifePicsOrder)order;
+			LifePicsOrder lifePicsOrder = (LifePicsOrder)order;
 
-			ThreadStart threadStart = new ThreadStart(ProcessOrderShell);
+			ThreadStart threadStart = delegate() { ProcessOrderLocked(lifePicsOrder); };
 			Thread thread = new Thread(threadStart);
 			thread.Start();
 		}
@@ -338,6 +339,15 @@ namespace Velneto.RetailPlatform.LifePics
 						Logger.S_LogException(new Exception("Call to ExportStatusHandler delegate failed!", e));
 					}
 				}
+			}
+		}
+
+		private void ProcessOrderLocked(LifePicsOrder order)
+		{
+			lock (m_orderLock)
+			{
+				m_order = order;
+				ProcessOrderShell();
 			}
 		}
 
