@@ -379,6 +379,10 @@ namespace Velneto.RetailPlatform.MediaDetectionDevice
                         {
                             Velneto.RetailPlatform.Device.IWirelessEvents ws = (Velneto.RetailPlatform.Device.IWirelessEvents)wifiDev;
 
+                            ws.WirelessObjectReceiveRequest -= new Velneto.RetailPlatform.Device.WirelessObjectReceiveRequestHandler(ObjectReceiveRequest);
+                            ws.WirelessObjectReceiveProgressUpdate -= new Velneto.RetailPlatform.Device.WirelessObjectReceiveProgressUpdateHandler(ObjectReceiveProgressUpdate);
+                            ws.WirelessObjectReceiveComplete -= new Velneto.RetailPlatform.Device.WirelessObjectReceiveCompleteHandler(ObjectReceiveComplete);
+
                             ws.WirelessObjectReceiveRequest += new Velneto.RetailPlatform.Device.WirelessObjectReceiveRequestHandler(ObjectReceiveRequest);
                             ws.WirelessObjectReceiveProgressUpdate += new Velneto.RetailPlatform.Device.WirelessObjectReceiveProgressUpdateHandler(ObjectReceiveProgressUpdate);
                             ws.WirelessObjectReceiveComplete += new Velneto.RetailPlatform.Device.WirelessObjectReceiveCompleteHandler(ObjectReceiveComplete);
@@ -538,7 +542,7 @@ namespace Velneto.RetailPlatform.MediaDetectionDevice
                 List<Velneto.RetailPlatform.Device.IDevice> filteredDeviceList = new List<Velneto.RetailPlatform.Device.IDevice>();
                 for (int f = 0; f < mDeviceList.Count; f++)
                 {
-                    if (DeviceIsInFilter(mDeviceList[f].DeviceName, m_includeDeviceFilter))
+                    if (null == m_includeDeviceFilter || DeviceIsInFilter(mDeviceList[f].DeviceName, m_includeDeviceFilter))
                     {
                         filteredDeviceList.Add(mDeviceList[f]);
                     }
