@@ -257,9 +257,10 @@ namespace Velneto.RetailPlatform.Net2RetailServices
         {
             if (request == null)
                 throw new ArgumentNullException("request");
+            RequestQueue queue = QueueFor(request.QueueName, request.RequestFactory);
             if (request.ShouldPersist)
                 request.PersistToQueue();
-            QueueFor(request.QueueName, request.RequestFactory).Add(request);
+            queue.Add(request);
         }
 
         /// <summary>
