@@ -276,7 +276,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
           catch (Exception e)
           {
             Log.LogException(e, "Unexpected exception in OrderServiceFS.GetAsset");
-            rc = ResultCode.INTERNAL_ERROR;
+            return ResultCode.INTERNAL_ERROR;
           }
 
           if (!CompareCheckSum(filename, asset.ChecksumType, asset.Checksum))
