@@ -379,7 +379,10 @@ namespace Velneto.RetailPlatform.Net2RetailServices
                     details);
                 WebServiceRequestQueueManager.Instance.AddAndWait(req);
                 rc = req.Result;
-                mLastDeviceStatus = status;
+                if (ResultCode.SUCCESS == rc)
+                {
+                    mLastDeviceStatus = status;
+                }
             }
             catch (Exception e)
             {
