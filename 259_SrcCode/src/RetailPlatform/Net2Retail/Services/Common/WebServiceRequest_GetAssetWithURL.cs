@@ -145,6 +145,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices {
                                 break;
                             }
                         }
+                        response.Close();
                     }
 
                     // Now should have OpenStack token, use it to download the asset
