@@ -161,7 +161,17 @@ namespace Velneto.RetailPlatform.Net2RetailServices
                 while (!mKilling)
                 {
                     mStateChangedEvent.WaitOne();
-                    ProcessEventChange();
+                    try
+                    {
+                        ProcessEventChange();
+                    }
+                    catch (Exception ex)
+                    {
+                        if (_logger != null)
+                        {
+                            _logger.LogErr("BACKGROUND THREAD - ProcessingThread - Exception Thrown: ", Environment.NewLine, ex);
+                        }
+                    }
                     mProcessEventChangeCompletedEvent.Set();
                 }
             }
