@@ -157,7 +157,10 @@ namespace Velneto.RetailPlatform.Net2RetailServices
                     Log.LogErr("OrderTrackerService.GetOrderStatusCodeViaOrderAttributes found no Net2Retail order attribute N2RCancelReasonCodeDesc for orderId={0}",  orderId.ToString());
                 }
 
-                desc = attrs[0]["attributeValue"].ToString();
+                else
+                {
+                    desc = attrs[0]["attributeValue"].ToString();
+                }
 
                 return true;
             }
