@@ -1087,7 +1087,7 @@ namespace Velneto.RetailPlatform.Net2RetailServices
 					}
 					else
 					{
-						bool	recordExisted = FindAndRemoveTierEntry(arrTierList, serviceName, netConfig.NetId, out newTier);
+						bool	recordExisted = FindAndRemoveTierEntry(arrTierList, serviceName, IsTypeCentralRepository(netConfig.Type) ? REPOSITORY_NET_ID : netConfig.NetId, out newTier);
 
 						//
 						//	Store the URL from the endpoint as secure or non-secure.
