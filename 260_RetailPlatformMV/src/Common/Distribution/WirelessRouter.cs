@@ -350,6 +350,7 @@ namespace Velneto.RetailPlatform.NetworkingEquipment
 							{
 								foundIP = ip;
 								errorCode = ri != null ? DeviceStatusCode.Healthy : DeviceStatusCode.Warning;	// if we later find the correct configured router, we'll update it to Healthy
+								done = ri != null;
 							}
 							else
 								errorCode = DeviceStatusCode.Warning;
