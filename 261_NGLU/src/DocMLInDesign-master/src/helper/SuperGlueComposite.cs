@@ -67,15 +67,18 @@ namespace Velneto.RetailPlatform.NGLU
             bool bHorizontal = IsHorizontal(_Regions);
 
             // Sort other _Regions
-            _Regions.Sort(new NGLURegionIdComparer());
+            if (null != _Regions)
+                _Regions.Sort(new NGLURegionIdComparer());
             myCanvasRegionsList.Sort(new NGLUCanvasRegionIdComparer());
 
-            for (int i = 0; i < _Regions.Count; i++)
+            int canvasIdx = 0;
+            for (int i = 0; null != _Regions && i < _Regions.Count; i++)
             {
-                if (_Regions[i].IsAutoLayout)
+                if (_Regions[i].IsAutoLayout && canvasIdx < myCanvasRegionsList.Count)
                 {
-                    ssgList.Add(new SuperGlueGroupCell(Layoutstyle, myCanvasRegionsList[i],
+                    ssgList.Add(new SuperGlueGroupCell(Layoutstyle, myCanvasRegionsList[canvasIdx],
                         _Regions[i], true));
+                    canvasIdx++;
                 }
             }
             return ssgList;
@@ -1139,7 +1142,7 @@ namespace Velneto.RetailPlatform.NGLU
 
             SuperGlueGroupCell leftoverCell = null;
 
-            for (idx = 0; idx < iSColumns.Count; idx++)
+            for (idx = 0; idx < iSColumns.Count && null == leftoverCell; idx++)
             {
                 if (0 < iSColumns[idx].Count)
                 {
