@@ -315,6 +315,10 @@ namespace Velneto.RetailPlatform.NGLU
                                                 {
                                                     GetNextPageLayout(i);
                                                 }
+                                                if (j >= layouts.Count)
+                                                {
+                                                    break;
+                                                }
                                             }
                                             if (!resultMap2[n].ContainsKey(layouts[j].Title))
                                             {
@@ -811,7 +815,8 @@ namespace Velneto.RetailPlatform.NGLU
                             }
                         }
 
-                        for (int ix = 0; ix < layout.GetNumberOfRegions(); ix++)
+                        int ix = 0;
+                        for (; ix < layout.GetNumberOfRegions(); ix++)
                         {
                             checkRegion = layout.GetRegion(ix);
                             checkImage = checkRegion.GetMyObject() as NGLUImage;
@@ -826,6 +831,10 @@ namespace Velneto.RetailPlatform.NGLU
                                 {
                                     break;
                                 }
+                            }
+                            else if (null == checkImage)
+                            {
+                                continue;
                             }
                             else if (productInput != null && checkImage.ProductInput != null 
                                 && (object)checkImage.ProductInput == (object)productInput)
@@ -847,6 +856,10 @@ namespace Velneto.RetailPlatform.NGLU
                             {
                                 break;
                             }
+                        }
+                        if (ix >= layout.GetNumberOfRegions())
+                        {
+                            checkImage = null;
                         }
                     }
                     if (checkImage != null)
