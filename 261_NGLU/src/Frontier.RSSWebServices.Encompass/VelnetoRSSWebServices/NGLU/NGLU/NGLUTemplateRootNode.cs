@@ -97,7 +97,16 @@ namespace Velneto.RetailPlatform.NGLU
         #region Overloaded Operators
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + this.NumberColumns;
+                hash = hash * 31 + this.NumberRows;
+                hash = hash * 31 + this.Geometry.Count;
+                hash = hash * 31 + this.QtyPerPart.Count;
+                hash = hash * 31 + this.Templates.Count;
+                return hash;
+            }
         }
         public override bool Equals(object obj)
         {
@@ -124,14 +133,16 @@ namespace Velneto.RetailPlatform.NGLU
             }
             else if (this.Geometry.Count == templateRootNode.Geometry.Count)
             {
-                Geometry.Sort(ComparePoints);
-                templateRootNode.Geometry.Sort(ComparePoints);
+                List<PointF> thisGeometry = new List<PointF>(Geometry);
+                List<PointF> otherGeometry = new List<PointF>(templateRootNode.Geometry);
+                thisGeometry.Sort(ComparePoints);
+                otherGeometry.Sort(ComparePoints);
 
                 hitCnt = 0;
-                for (int x = 0; x < Geometry.Count; x++)
+                for (int x = 0; x < thisGeometry.Count; x++)
                 {
-                    if ((Geometry[x].X == templateRootNode.Geometry[x].X) &&
-                         (Geometry[x].Y == templateRootNode.Geometry[x].Y))
+                    if ((thisGeometry[x].X == otherGeometry[x].X) &&
+                         (thisGeometry[x].Y == otherGeometry[x].Y))
                             hitCnt++;                    
                 }
 
@@ -145,13 +156,15 @@ namespace Velneto.RetailPlatform.NGLU
             }
             else if (this.QtyPerPart.Count == templateRootNode.QtyPerPart.Count)
             {
-                QtyPerPart.Sort();
-                templateRootNode.QtyPerPart.Sort();
+                List<int> thisQty = new List<int>(QtyPerPart);
+                List<int> otherQty = new List<int>(templateRootNode.QtyPerPart);
+                thisQty.Sort();
+                otherQty.Sort();
 
                 hitCnt = 0;
-                for (int ix = 0; ix < QtyPerPart.Count; ix++)
+                for (int ix = 0; ix < thisQty.Count; ix++)
                 {
-                    if (QtyPerPart[ix] == templateRootNode.QtyPerPart[ix])
+                    if (thisQty[ix] == otherQty[ix])
                         hitCnt++;
                 }
 
@@ -165,13 +178,15 @@ namespace Velneto.RetailPlatform.NGLU
             }
             else if(this.Templates.Count == templateRootNode.Templates.Count)
             {
-                Templates.Sort();
-                templateRootNode.Templates.Sort();
+                List<string> thisTemplates = new List<string>(Templates);
+                List<string> otherTemplates = new List<string>(templateRootNode.Templates);
+                thisTemplates.Sort();
+                otherTemplates.Sort();
 
                 hitCnt = 0;
-                for (int x = 0; x < Templates.Count; x++)
+                for (int x = 0; x < thisTemplates.Count; x++)
                 {
-                    if ((Templates[x] == templateRootNode.Templates[x]))
+                    if ((thisTemplates[x] == otherTemplates[x]))
                         hitCnt++;
                 }
 
