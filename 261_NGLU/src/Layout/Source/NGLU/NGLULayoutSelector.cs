@@ -341,6 +341,10 @@ namespace Velneto.RetailPlatform.NGLU
 
                             for (int i = 0; i < distArray.Count; i++)
                             {
+                                if (gtKeyCodeList.Count == i)
+                                {
+                                    gtKeyCodeList.Add("");
+                                }
                                 int numberOfImages = distArray[i];
                                 if (3 <= numImages && 5 >= numImages)
                                 {
