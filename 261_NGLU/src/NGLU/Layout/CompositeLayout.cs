@@ -1323,7 +1323,7 @@ namespace Velneto.RetailPlatform.NGLU
                                                 edgeLine.Add(tb.OuterXloc);
                                                 edgeLine.Add(GetRegionOrigonToWidth(region));
                                             }
-                                            if (0.015 > Math.Abs(GetRegionOrigonToHeight(region) - rect.Bottom))
+                                            else if (0.015 > Math.Abs(GetRegionOrigonToHeight(region) - rect.Bottom))
                                             {
                                                 edgeLine.Add(((double)region.GetAttribute("ImageLayoutXloc")));
                                                 edgeLine.Add(GetRegionOrigonToWidth(region));
