@@ -67,7 +67,7 @@ namespace Velneto.RetailPlatform.NGLU
 
                 for (int i = 0; i < _Regions.Count; i++)
                 {
-                    NGLUImage newImage = new NGLUImage(images[i]);
+                    NGLUImage newImage = (i < images.Count) ? new NGLUImage(images[i]) : null;
                     List<NGLUTextBox> txtBoxeseadd = null;
 
                     if (textBoxes != null && i < textBoxes.Count)
@@ -90,8 +90,11 @@ namespace Velneto.RetailPlatform.NGLU
                         copiedTxtBoxes.Add(copiedTxtBox);
                     }
 
-                    _Regions[i].SetMyObject(newImage);
-                    newImage.SetMyObject(_Regions[i]);
+                    if (newImage != null)
+                    {
+                        _Regions[i].SetMyObject(newImage);
+                        newImage.SetMyObject(_Regions[i]);
+                    }
 
                     _Regions[i].SetMyTextBoxes(copiedTxtBoxes);
 
@@ -501,7 +504,7 @@ namespace Velneto.RetailPlatform.NGLU
 
                                 if (img.HasAttribute("ImageRoiWidth") && img.HasAttribute("ImageRoiHeight"))
                                 {
-                                    if (null != this.LayoutStyle || (null != this.LayoutStyle && this.LayoutStyle.StyleId.CompareTo("Modern") != 0))
+                                    if (null != this.LayoutStyle && this.LayoutStyle.StyleId.CompareTo("Modern") != 0)
                                     {
                                         elements[i].Width = (float)(double)img.GetAttribute("ImageRoiWidth") / DPI_300;
                                         elements[i].Height = (float)(double)img.GetAttribute("ImageRoiHeight") / DPI_300;
@@ -558,7 +561,7 @@ namespace Velneto.RetailPlatform.NGLU
                 if (null != img && null != firstTxtBox)
                 {
                     int totalCount = (0 < i) ? i : 1;
-                    SizeF outtextsize = GetTextSize(ScreenGfx, firstTxtBox.TextboxLayoutInfo, (int)(float)(IdealWidth / totalCount) * DPI_300);
+                    SizeF outtextsize = GetTextSize(ScreenGfx, firstTxtBox.TextboxLayoutInfo, (int)((float)(IdealWidth / totalCount) * DPI_300));
 
                     //use rough region dimensions until field is completed or first region dim when there is an image
                     if (0 == IdealWidth || 0 == IdealHeight)
@@ -574,7 +577,7 @@ namespace Velneto.RetailPlatform.NGLU
                         {
                             outtextsize = GetTextSize(ScreenGfx,
                                                     firstTxtBox.TextboxLayoutInfo,
-                                                    (int)(float)(((_CanvasWidth < _CanvasHeight) ? _CanvasWidth : _CanvasHeight) / _Regions.Count) * DPI_300); 
+                                                    (int)((float)(((_CanvasWidth < _CanvasHeight) ? _CanvasWidth : _CanvasHeight) / _Regions.Count) * DPI_300)); 
                            
 
                             IdealWidth = (double)outtextsize.Width / DPI_300;
