@@ -64,7 +64,15 @@ namespace Velneto.RetailPlatform.NGLU
     {
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + NumberRows;
+                hash = hash * 31 + NumberColumns;
+                hash = hash * 31 + Geometry.Count;
+                hash = hash * 31 + QtyPerPart.Count;
+                return hash;
+            }
         }
 
         public override bool Equals(Object obj)
@@ -112,14 +120,16 @@ namespace Velneto.RetailPlatform.NGLU
             }
             else if (Geometry.Count == svgRootNode.Geometry.Count)
             {
-                Geometry.Sort((p, q) => p.X != q.X ? p.X.CompareTo(q.X) : p.Y.CompareTo(q.Y));                
-                svgRootNode.Geometry.Sort((p, q) => p.X != q.X ? p.X.CompareTo(q.X) : p.Y.CompareTo(q.Y));
+                List<PointF> geometryA = new List<PointF>(Geometry);
+                List<PointF> geometryB = new List<PointF>(svgRootNode.Geometry);
+                geometryA.Sort((p, q) => p.X != q.X ? p.X.CompareTo(q.X) : p.Y.CompareTo(q.Y));
+                geometryB.Sort((p, q) => p.X != q.X ? p.X.CompareTo(q.X) : p.Y.CompareTo(q.Y));
                 i = 0;
                 for (int j = 0; j < Geometry.Count; j++)
                 {
-                    if (Geometry[j].X == svgRootNode.Geometry[j].X)
+                    if (geometryA[j].X == geometryB[j].X)
                     {
-                        if (Geometry[j].Y == svgRootNode.Geometry[j].Y)
+                        if (geometryA[j].Y == geometryB[j].Y)
                         {
                             i++;
                         }
@@ -139,13 +149,15 @@ namespace Velneto.RetailPlatform.NGLU
             }
             else if (QtyPerPart.Count == svgRootNode.QtyPerPart.Count)
             {
-                QtyPerPart.Sort();
-                svgRootNode.QtyPerPart.Sort();
+                List<int> qtyA = new List<int>(QtyPerPart);
+                List<int> qtyB = new List<int>(svgRootNode.QtyPerPart);
+                qtyA.Sort();
+                qtyB.Sort();
 
                 i = 0;
                 for (int j = 0; j < QtyPerPart.Count; j++)
                 {
-                    if (QtyPerPart[j] == svgRootNode.QtyPerPart[j])
+                    if (qtyA[j] == qtyB[j])
                     {
                         i++;
                     }
@@ -164,12 +176,14 @@ namespace Velneto.RetailPlatform.NGLU
             }
             else if (mTemplates.Count == svgRootNode.mTemplates.Count)
             {
-                mTemplates.Sort();
-                svgRootNode.mTemplates.Sort();
+                List<string> templatesA = new List<string>(mTemplates);
+                List<string> templatesB = new List<string>(svgRootNode.mTemplates);
+                templatesA.Sort();
+                templatesB.Sort();
                 i = 0;
                 for (int j = 0; j < mTemplates.Count; j++)
                 {
-                    if (mTemplates[j] == svgRootNode.mTemplates[j])
+                    if (templatesA[j] == templatesB[j])
                     {
                         ++i;
                     }
