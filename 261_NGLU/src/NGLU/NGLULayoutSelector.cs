@@ -310,8 +310,8 @@ namespace Velneto.RetailPlatform.NGLU
                             if (baseLayout?.LayoutStyle != null && style == null)
                             {
                                 style = baseLayout.LayoutStyle;
-                                isFullSpread = baseLayout.IsFullSpread;
                             }                                
+                            isFullSpread = baseLayout?.IsFullSpread == true;
                         }
                     }
 
@@ -442,7 +442,7 @@ namespace Velneto.RetailPlatform.NGLU
                 //       product refers to the product with "destinationInput" and the incoming product refers to the one with
                 //       "sourceInput"
                 IEnumerable<ITextBoxLayoutInfo> sourceInputTextBoxes = destinationInput.TextBoxLayoutInfos;
-                IEnumerable<ITextBoxLayoutInfo> destinationInputTextBoxes = destinationInput.TextBoxLayoutInfos;
+                IEnumerable<ITextBoxLayoutInfo> destinationInputTextBoxes = sourceInput.TextBoxLayoutInfos;
                 List<List<NGLUTextBox>> NGLUTextBoxList = _TextBoxList[pageIndex];
                 if ((sourceInputTextBoxes != null) && (destinationInputTextBoxes != null) &&
                     (NGLUTextBoxList != null) &&
@@ -455,7 +455,7 @@ namespace Velneto.RetailPlatform.NGLU
                         {
                             foreach (ITextBoxLayoutInfo textboxLayoutInfo in sourceInputTextBoxes)
                             {
-                                for (int index2 = 0; index2 < NGLUTextBoxList.Count; index2++)
+                                for (int index2 = 0; index2 < nglutextboxesPage.Count; index2++)
                                 {
                                     nglutextboxesPage[index2].DeleteAttribute("SizeFTextHeight1Line");
                                     nglutextboxesPage[index2].DeleteAttribute("SizeFTextHeight2Line");
