@@ -275,7 +275,8 @@ namespace Velneto.RetailPlatform.NGLU
                 return true;
             }
             string folder = width.ToString() + "x" + height.ToString();
-            return 0 < XmlCacheHelper.GetXMLLayoutsGT(width, height, folder, "", true).Count;
+            return XmlCacheHelper.GetXMLLayoutsGT(width, height, folder, "", true)
+                .Any(p => null != p && null != p.Canvas && null != p.Canvas.Region && numImages == p.Canvas.Region.Length);
         }
 
         /// <summary>The most images a page takes: the page's image limit, else the setting of the product folder</summary>
