@@ -49,7 +49,7 @@ namespace Velneto.RetailPlatform.NGLU
           else
             return 0;
         }
-        return 0;
+        return string.IsNullOrEmpty(a.Title) ? (string.IsNullOrEmpty(b.Title) ? 0 : -1) : 1;
       }
       catch (Exception)
       {
@@ -78,7 +78,7 @@ namespace Velneto.RetailPlatform.NGLU
           else
             return 0;
         }
-        return 0;
+        return string.IsNullOrEmpty(a.Title) ? (string.IsNullOrEmpty(b.Title) ? 0 : 1) : -1;
       }
       catch (Exception)
       {
@@ -108,7 +108,7 @@ namespace Velneto.RetailPlatform.NGLU
           else
             return 0;
         }
-        return 0;
+        return string.IsNullOrEmpty(a.Title) ? (string.IsNullOrEmpty(b.Title) ? 0 : -1) : 1;
       }
       catch (Exception)
       {
@@ -137,7 +137,7 @@ namespace Velneto.RetailPlatform.NGLU
           else
             return 0;
         }
-        return 0;
+        return string.IsNullOrEmpty(a.Title) ? (string.IsNullOrEmpty(b.Title) ? 0 : 1) : -1;
       }
       catch (Exception)
       {
