@@ -27,7 +27,7 @@ namespace Velneto.RetailPlatform.NGLU
         {
             set
             {
-                _ngluXMLPage = null;
+                _ngluXMLPage = value;
             }
 
             get
