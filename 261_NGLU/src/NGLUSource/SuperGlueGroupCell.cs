@@ -1865,7 +1865,7 @@ namespace Velneto.RetailPlatform.NGLU
 						{
 							if (HasJournal())
 							{
-								MakeRowWithJournalThisWidth(newWidth, recommendedCellHeight);
+								passIndex = MakeRowWithJournalThisWidth(newWidth, recommendedCellHeight);
 							}
 							else
 							{
@@ -2567,16 +2567,16 @@ namespace Velneto.RetailPlatform.NGLU
                                     {
 										if (0.0 == recommendedCellWidth)
 										{
-											_superGlueObjectList[q].MakeCellThisWidth(parent, _superGlueObjectList[q], stepWidths[numberOfLoops]);
+											_superGlueObjectList[q].MakeCellThisWidth(parent, _superGlueObjectList[q], w);
 										}
 										else
 										{
-											_superGlueObjectList[q].MakeCellThisWidth(parent, _superGlueObjectList[q], stepWidths[numberOfLoops]);
+											_superGlueObjectList[q].MakeCellThisWidth(parent, _superGlueObjectList[q], w);
 										}
                                     }
 									else
 									{
-										_superGlueObjectList[q].MakeRowThisWidth(stepWidths[numberOfLoops]);
+										_superGlueObjectList[q].MakeRowThisWidth(w);
 									}
 
 									if (adjustTolerance)
@@ -2626,7 +2626,7 @@ namespace Velneto.RetailPlatform.NGLU
 										if (dev > System.Math.Abs(newHeight - heights[k]))
 										{
                                             dev = System.Math.Abs(newHeight - heights[k]);
-											w1 = stepWidths[k];
+											w1 = widths[k];
                                         }
                                     }
 									for (int i = 0; i < _superGlueObjectList.Count; ++i)
@@ -2744,8 +2744,8 @@ namespace Velneto.RetailPlatform.NGLU
                 {
 					if (HasAttribute("ImageLayoutHeight") && 0 == SuperGlueObjectList.Count)
 					{
-						double height = ImageLayoutHeight;
-						SetAttribute("ImageLayoutHeight", height +  (double)percent);
+						double height = GetAttribute("ImageLayoutHeight");
+						SetAttribute("ImageLayoutHeight", height * (double)percent);
 					}
 					else
 					{
