@@ -82,7 +82,7 @@ namespace Velneto.RetailPlatform.NGLU
                         minNumberOfLayout = (int)Math.Ceiling(minNumberOfLayout * 1.0);
                         int maxCount = minNumberOfLayout;
 
-                        if (maxCount < pOptions.MaxDegreeOfParallelism)
+                        if (0 < maxCount && maxCount < pOptions.MaxDegreeOfParallelism)
                             pOptions.MaxDegreeOfParallelism = maxCount;
 
                         for (int i=0; i < minNumberOfLayout && pageLayoutList.Count < maxCount; i++)
