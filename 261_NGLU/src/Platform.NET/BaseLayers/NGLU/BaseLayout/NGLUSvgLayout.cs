@@ -564,7 +564,7 @@ namespace Velneto.RetailPlatform.NGLU
                         //added to the same region as the ones after it.
                         foreach (NGLUVectorRegion region in _Regions)
                         {
-                            if (element.Attributes["id"].Value.CompareTo(region.SvgElement.Attributes["id"].Value) == 0 && null != prevMaskElements)
+                            if (element.Attributes["id"] != null && element.Attributes["id"].Value.CompareTo(region.SvgElement.Attributes["id"].Value) == 0 && null != prevMaskElements)
                             {
                                 for (int j = 0; j < prevMaskElements.Count; ++j)
                                 {
