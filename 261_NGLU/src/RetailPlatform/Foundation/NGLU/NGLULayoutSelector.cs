@@ -214,7 +214,7 @@ namespace Velneto.RetailPlatform.NGLU
                                         for (int additionalLayoutStylecount = 0; additionalLayoutStylecount < additionalLayoutStyles.Count; additionalLayoutStylecount++)
                                         {
                                             ILayoutStyle styleToProcess = additionalLayoutStyles[additionalLayoutStylecount];
-                                            if (null == svgLayouts && null != styleToProcess && LayoutAlgorithm.SVG == styleToProcess.LayoutAlgorithm)
+                                            if (null != styleToProcess && LayoutAlgorithm.SVG == styleToProcess.LayoutAlgorithm)
                                             {
                                                 svgLayouts = InternalGetSvgLayouts(imageList.Count, margin, null, styleToProcess);
                                             }
