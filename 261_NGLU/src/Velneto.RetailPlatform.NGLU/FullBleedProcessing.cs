@@ -777,6 +777,10 @@ namespace Velneto.RetailPlatform.NGLU
                                     imageHeight = (double)imageList[i].GetAttribute("ImageHeight");
                                     double imageAspect = imageHeight / imageWidth;
 
+                                    if (imageWidth >= imageHeight)
+                                    {
+                                        continue;
+                                    }
                                     if (halfCanvasAspect > imageAspect)
                                     {   //Height needs to be sized
                                         imageList[i].SetAttribute("ImageHeightMod", imageHeight);
@@ -806,6 +810,10 @@ namespace Velneto.RetailPlatform.NGLU
                                     imageHeight = (double)imageList[i].GetAttribute("ImageHeight");
                                     double imageAspect = imageHeight / imageWidth;
 
+                                    if (imageWidth >= imageHeight)
+                                    {
+                                        continue;
+                                    }
                                     if (thirdCanvasAspect > imageAspect)
                                     {   //Height needs to be sized
                                         imageList[i].SetAttribute("ImageHeightMod", imageHeight);
@@ -834,7 +842,7 @@ namespace Velneto.RetailPlatform.NGLU
                                 imageWidth = (double)imageList[0].GetAttribute("ImageWidth");
                                 imageHeight = (double)imageList[0].GetAttribute("ImageHeight");
                                 double imageAspect = imageHeight / imageWidth;
-                                if ((canvasHeight / canvasWidth) < imageAspect)
+                                if ((canvasHeight / canvasWidth) > imageAspect)
                                 {
                                     imageList[0].SetAttribute("ImageHeightMod", imageHeight);
                                     imageList[0].SetAttribute("ImageWidthMod", (imageHeight * canvasWidth) / canvasHeight);
