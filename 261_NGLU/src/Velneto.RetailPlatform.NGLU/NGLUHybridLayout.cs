@@ -75,7 +75,7 @@ namespace Velneto.RetailPlatform.NGLU
                 for (int rIdx = 0; rIdx < xmlPage.Canvas.Region.Length; ++rIdx)
                 {
                     NGLUCanvasRegion curRegion = xmlPage.Canvas.Region[rIdx];
-                    if ((0 == curRegion.MininumNumberOfFrames) && (0 == curRegion.MaximumNumberOfFrames))
+                    if (!((0 < curRegion.MininumNumberOfFrames) && (0 < curRegion.MaximumNumberOfFrames)))
                     {
                         List<NGLUCanvasRegion> requiredRegions = new List<NGLUCanvasRegion>();
                         requiredRegions.Add(curRegion);
