@@ -376,7 +376,7 @@ namespace Velneto.RetailPlatform.NGLU {
 
     // shape type = ellipse
     private double GetSvgArea(SharpVectors.Dom.Svg.SvgEllipseElement svgElement) {
-      return (svgElement.Rx.AnimVal.Value * svgElement.Ry.AnimVal.Value * Math.PI) / 300;
+      return (svgElement.Rx.AnimVal.Value * svgElement.Ry.AnimVal.Value * Math.PI) / 300 / 300;
     }
 
     // shape type = rect
@@ -397,7 +397,7 @@ namespace Velneto.RetailPlatform.NGLU {
 
     // shape type = circle
     private double GetSvgArea(SharpVectors.Dom.Svg.SvgCircleElement svgElement) {
-      return (svgElement.R.AnimVal.Value * 2 * Math.PI) / 300;
+      return (svgElement.R.AnimVal.Value * svgElement.R.AnimVal.Value * Math.PI) / 300 / 300;
     }
 
     // shape type = polygon
