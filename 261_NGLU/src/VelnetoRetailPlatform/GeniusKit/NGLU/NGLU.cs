@@ -447,6 +447,9 @@ namespace Velneto.RetailPlatform.NGLU
                     catch (XmlException)
                     {
                     }
+                    catch (InvalidOperationException)
+                    {
+                    }
                 }
             }
             return page;
