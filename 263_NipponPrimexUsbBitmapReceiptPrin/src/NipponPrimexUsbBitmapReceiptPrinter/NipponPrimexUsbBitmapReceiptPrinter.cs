@@ -146,6 +146,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 			#region local variables
 			_deviceHealthy = false;
 			_errorCode = DeviceStatusCode.NotFound;
+			_printerInfo = null;
 			String modelName = null; // i.e. NP-3411
 			String fwRevision = null; // i.e. Ver.V1.05 12/18/02
 			String extraMsg = "";
@@ -376,6 +377,10 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
                         if(-1 == blockStart || blockEnd <= blockStart+rasterBitImagePattern3.Length)
 						{
 							_eventLogger.LogEvent(EventSeverity.Error, EventCategory.DeviceStatus, "Printpages - Invalid start/end indices - blockStart = {0}, blockEnd = {1}.", blockStart.ToString(), blockEnd.ToString());
+							_currentStatus = ReceiptPrinterDeviceStatus.UnknownErrorCondition;
+							errorWritingPageData(_currentStatus, "Error writing page data.", pages.Length, NO_EJECT);
+							printOk = false;
+							return printOk;
                         }
 						else
 						{
@@ -597,6 +602,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 				SendReceiptDeviceErrorEvent(error);
 
 				evType = ProgressEventType.ReceiptEnd_Cancel; // fire this off in lieu of printFinished on failure
+				printOk = false;
 			}
 			finally
 			{
@@ -605,7 +611,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 				SendReceiptDeviceProgressEvent(progress);
 			}
 
-			return true;
+			return printOk;
 		}
 #endregion
 
@@ -1071,7 +1077,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbBitmapReceiptPrinter
 						if (Marshal.GetLastWin32Error() != ERROR_INSUFFICIENT_BUFFER)
 						{
 							// Fail if the error code was not ERROR_INSUFFICIENT_BUFFER... 
-							Marshal.ThrowExceptionForHR(Marshal.GetLastWin32Error());
+							Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
 						}
 
 						// The ucchMax specified to the API was insufficient, increase it by 10 times. 
