@@ -379,7 +379,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
                 SendReceiptDeviceProgressEvent(argsReceiptProgress);
             }
 
-            return true;
+            return progressEventType == ProgressEventType.ReceiptEnd_Success;
         }
         #endregion
 
@@ -405,7 +405,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
         {
             bool isOpen = false;
             if (status == ReceiptPrinterDeviceStatus.Head_Open ||
-                status == ReceiptPrinterDeviceStatus.Head_Open ||
+                status == ReceiptPrinterDeviceStatus.Presenter_Error ||
                 status == ReceiptPrinterDeviceStatus.OutOfPaper ||
                 status == ReceiptPrinterDeviceStatus.UnknownErrorCondition ||
                 status == ReceiptPrinterDeviceStatus.Cutter_Error ||
@@ -608,7 +608,7 @@ namespace Velneto.RetailPlatform.NipponPrimexUsbReceiptPrinter
                             }
                             else
                             {
-                                Marshal.ThrowExceptionForHR(Marshal.GetLastWin32Error());
+                                Marshal.ThrowExceptionForHR(Marshal.GetHRForLastWin32Error());
                             }
                         }
 
