@@ -604,11 +604,7 @@ namespace Velneto.RetailPlatform.Payment.GenericFilePP
 
 			m_logger.LogInfo(" error returned from payment solution: " + transError);
 			string theError = Cfg.GetString("PaymentFileAPIErrors\\ErrorMsg", transError);
-			if (theError != null)
-			{
-				returnValue = PaymentFailureCode.UNRECOGNIZED_CARD_ERROR;
-			}
-			else if (transError.Equals(ERR_VOID))
+			if (transError.Equals(ERR_VOID))
 			{
 				returnValue = PaymentFailureCode.REJECTED_TRANSACTION_ERROR;
 			}
@@ -687,6 +683,10 @@ namespace Velneto.RetailPlatform.Payment.GenericFilePP
 			else if (transError.Equals(ERR_DEVICE_NOT_FOUND))
 			{
 				returnValue = PaymentFailureCode.REJECTED_TRANSACTION_ERROR;
+			}
+			else if (theError != null)
+			{
+				returnValue = PaymentFailureCode.UNRECOGNIZED_CARD_ERROR;
 			}
 			else
 			{
