@@ -2207,7 +2207,7 @@ namespace Velneto.RetailPlatform.PhotoBook
             }
             else
             {
-                return this.DoConvertToROXObject(order, relatedObj, sessionData, check, out err);
+                return temp;
             }
         }
 
