@@ -1544,6 +1544,8 @@ namespace Velneto.RetailPlatform.Pricing
 
             foreach (DictionaryEntry de in m_Bands)
             {
+                ((BandPricing)de.Value).amountAcrossThingsUsingThisItem = 0;
+
                 // Getting UPC and band price.
                 decimal decTotalPercentageCharge, decTotalBandAmount;
                 PricingDataObj.GetDataForQty(((BandPricing)de.Value).priceableItemId,
@@ -2611,13 +2613,16 @@ namespace Velneto.RetailPlatform.Pricing
                             // Initialize prices.
                             try
                             {
+                                bool[] bProductPriced = new bool[nNumProducts];
+                                bool[] bCreativePriced = new bool[nNumVirtualCreatives];
+                                bool[] bChargePriced = new bool[nNumCharges];
                                 foreach (ItemPrices ip in arrItems)
                                 {
                                     bool bProdNotCharge = true;
                                     for (int x = 0; x < nNumProducts; x++)
                                     {
                                         // Match to UPC since we want to reduce UPC's to one data entry below.
-                                        if (ip.UPC == plis[x].UPC && ip.Quantity == plis[x].quantity)
+                                        if (!bProductPriced[x] && ip.UPC == plis[x].UPC && ip.Quantity == plis[x].quantity)
                                         {
                                             plis[x].solePrice = PricingData.RestoreDecimalPoint(Convert.ToDecimal(ip.UnitPrice), nNumDecimalPlaces);
                                             plis[x].amount = PricingData.RestoreDecimalPoint(Convert.ToDecimal(ip.ExtendedPrice), nNumDecimalPlaces);
@@ -2626,6 +2631,7 @@ namespace Velneto.RetailPlatform.Pricing
                                             bProdNotCharge = false;
 
                                             this.m_Products.Add(plis[x]);
+                                            bProductPriced[x] = true;
 
                                             break;
                                         }
@@ -2640,7 +2646,7 @@ namespace Velneto.RetailPlatform.Pricing
                                         for (int x = 0; x < nNumVirtualCreatives; x++)
                                         {
                                             // Match to UPC since we want to reduce UPC's to one data entry below.
-                                            if (ip.UPC == gravelItemsThatNeedtoBeFilledIn[x].UPC && ip.Quantity == gravelItemsThatNeedtoBeFilledIn[x].quantity)
+                                            if (!bCreativePriced[x] && ip.UPC == gravelItemsThatNeedtoBeFilledIn[x].UPC && ip.Quantity == gravelItemsThatNeedtoBeFilledIn[x].quantity)
                                             {
                                                 gravelItemsThatNeedtoBeFilledIn[x].solePrice = PricingData.RestoreDecimalPoint(Convert.ToDecimal(ip.UnitPrice), nNumDecimalPlaces);
                                                 gravelItemsThatNeedtoBeFilledIn[x].amount = PricingData.RestoreDecimalPoint(Convert.ToDecimal(ip.ExtendedPrice), nNumDecimalPlaces);
@@ -2649,6 +2655,7 @@ namespace Velneto.RetailPlatform.Pricing
                                                 bProdNotCharge = false;
 
                                                 this.m_Products.Add(gravelItemsThatNeedtoBeFilledIn[x]);
+                                                bCreativePriced[x] = true;
 
                                                 break;
                                             }
@@ -2662,7 +2669,7 @@ namespace Velneto.RetailPlatform.Pricing
                                         for (int x = 0; x < nNumCharges; x++)
                                         {
                                             // Match to UPC since we want to reduce UPC's to one data entry below.
-                                            if (ip.UPC == chargeLineItems[x].UPC && ip.Quantity == chargeLineItems[x].quantity)
+                                            if (!bChargePriced[x] && ip.UPC == chargeLineItems[x].UPC && ip.Quantity == chargeLineItems[x].quantity)
                                             {
                                                 chargeLineItems[x].solePrice = PricingData.RestoreDecimalPoint(Convert.ToDecimal(ip.UnitPrice), nNumDecimalPlaces);
                                                 chargeLineItems[x].amount = PricingData.RestoreDecimalPoint(Convert.ToDecimal(ip.ExtendedPrice), nNumDecimalPlaces);
@@ -2670,6 +2677,7 @@ namespace Velneto.RetailPlatform.Pricing
                                                 bProdNotCharge = false;
 
                                                 this.m_Charges.Add(chargeLineItems[x]);
+                                                bChargePriced[x] = true;
                                                 break;
                                             }
 
