@@ -194,6 +194,7 @@ namespace Velneto.RetailPlatform.PrintScanner
 		private string _scannerServerName = null;
 		private bool _maintainLock = false;
 		private bool _isSubscribedToCheckForSources = false;
+		private bool _prescanFoundPrint = false;
 
 		private static ILoggingHelper _log = null;
 		private static Tracer _trace = null;
@@ -460,6 +461,7 @@ namespace Velneto.RetailPlatform.PrintScanner
 					case ScanType.PrescanDefined:
 
 						Trace.TraceMarker("ScannerClient - prescan end for file '{0}' with result {1} ({2}).", args.FileName, args.Result, LockToken);
+						_prescanFoundPrint = false;
 
 						// Auto locate the print on the platen when normal prescan (not for driver like user defined prescan).
 						if (ScanResult.Success == e.Status.Result)
@@ -489,6 +491,7 @@ namespace Velneto.RetailPlatform.PrintScanner
 									// set all of the values in the image source for this prescan
 									((ScanImageSource)_lastScanImageSource).OriginalFileName = CreateFileNameFromPrescanFileName(args.FileName);
 									((ScanImageSource)_lastScanImageSource).PrescanFoundPrint = args.LocationOfPrint.IsPrintOnPlaten;
+									_prescanFoundPrint = true;
 									((ScanImageSource)_lastScanImageSource).PrescanFileName = args.FileName;
 									((ScanImageSource)_lastScanImageSource).PrescanPrintLocationBottomInches = args.LocationOfPrint.PrintBottom;
 									((ScanImageSource)_lastScanImageSource).PrescanPrintLocationLeftInches = args.LocationOfPrint.PrintLeft;
@@ -1574,7 +1577,7 @@ namespace Velneto.RetailPlatform.PrintScanner
 		{
 			get
 			{
-				return (null != _lastScanImageSource);
+				return (null != _lastScanImageSource && _prescanFoundPrint);
 			}
 		}
 		#endregion
