@@ -251,7 +251,7 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
         public void AlarmClearedCallback2(string alarmId, string alarmChoice, string alarmSource)
         {
             _eventLogger.LogDebug("{0}.AlarmClearedCallback - user acknowledged alarm {1} with choice {2} from source {3}. The alarm will be cleared when the error condition is resolved.",
-                 alarmId, alarmChoice, (string.IsNullOrEmpty(alarmSource) ? "UNKNOWN" : alarmSource));
+                 "ReceiptPrinterDeviceBase", alarmId, alarmChoice, (string.IsNullOrEmpty(alarmSource) ? "UNKNOWN" : alarmSource));
         }
         #endregion
 
