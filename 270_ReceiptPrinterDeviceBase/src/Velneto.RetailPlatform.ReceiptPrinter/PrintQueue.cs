@@ -129,7 +129,11 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
                     {
                         Log.LogDebug("PrintQueue.Printer_OnReceiptDeviceProgress -> receipt end event {0} received.", e.EventType);
                     }
-                    _waitForPrinting.Set();      // this is the event that wakes ProcessTasks back up after printing
+                    AutoResetEvent waitForPrinting = _waitForPrinting;
+                    if (waitForPrinting != null)
+                    {
+                        waitForPrinting.Set();   // this is the event that wakes ProcessTasks back up after printing
+                    }
                     break;
             }
         }
@@ -149,6 +153,7 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
                 {
                     _keepProcessing = false;
                     _waitForJob.Set();           // if processingthread is waiting on job to be queued for processing, we need to get it un out of that wait so we can terminate
+                    _waitForPrinting.Set();      // likewise if it is waiting for a print job to report its end
                     spinCount++;
                     Thread.Sleep(100);           // when this is called by a unit test, and we are testing an app unloading thread while
                 }                                // still printing, than we want the printqueue to cancel and clean up
