@@ -146,7 +146,8 @@ namespace Velneto.RetailPlatform.ReceiptPrinting
                             // by now the line nodes are all set to have AllowPageBreak set, so add as many line nodes as
                             // possible to this page until either we are out of nodes, or we break out of the loop because
                             // the current sequenced body height is greater than our remaining page height.
-                            if (pageLength + sequenceHeight > bodyPageLength && _maximumPageLength > 0)
+                            if (pageLength + sequenceHeight > bodyPageLength && _maximumPageLength > 0
+                                 && pageLength > topBlockHeight + bottomBlockHeight)
                             {
                                 pageDone = true;
                             }
