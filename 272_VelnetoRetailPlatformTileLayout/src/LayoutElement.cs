@@ -69,6 +69,12 @@ namespace Velneto.RetailPlatform.TileLayout
             Clone.Rotation = this.Rotation;
             Clone.XPos = this.XPos;
             Clone.YPos = this.YPos;
+            Clone.Filename = this.Filename;
+            Clone.Text = this.Text;
+            Clone._Zorder = this._Zorder;
+            Clone.Id = this.Id;
+            Clone.ProductId = this.ProductId;
+            Clone.UniqueID = this.UniqueID;
             return Clone;
         }
 
