@@ -327,6 +327,8 @@ namespace Velneto.RetailPlatform.TileLayout
         /// <param name="canvasHeight"></param>
         public void Reset(double canvasWidth, double canvasHeight)
         {
+            _CanvasWidth = canvasWidth;
+            _CanvasHeight = canvasHeight;
             bool insertAgain = true;
             if (layoutElements.Count == 0)
             {
@@ -369,7 +371,7 @@ namespace Velneto.RetailPlatform.TileLayout
                     layoutElements.Add(ele);
                     ele.SourceWidth = (double)_elementDimensions[i].Width;
                     ele.SourceHeight = (double)_elementDimensions[i].Height;
-                    ele.CaptionTextHeight = (double)_elementCaptionDimensions[i].Height;
+                    ele.CaptionTextHeight = i < _elementCaptionDimensions.Count ? (double)_elementCaptionDimensions[i].Height : 0;
                     ele.Id = i < _productIds.Count ? _productIds[i] : null;
                 }
             }
