@@ -109,7 +109,7 @@ namespace Velneto.RetailPlatform.Util.Zipper
 
 					String fName = (String)itor.nextElement();
 					//zName: gonna only contain the relative path
-					string newzName = fName.Substring(fileName.Length + folderNameLength);
+					string newzName = fName.Substring(fs_Data.getAbsolutePath().Length + folderNameLength);
 
 					java.io.File file = new java.io.File(fName);
 					accessTime = file.lastModified();
@@ -195,7 +195,7 @@ namespace Velneto.RetailPlatform.Util.Zipper
 					lastSlashIdx = zipName.LastIndexOf('/');
 					if (lastSlashIdx <= 0) lastSlashIdx = zipName.LastIndexOf('\\');
 
-					if (lastSlashIdx > 1)
+					if (lastSlashIdx > 0)
 					{
 						string destPath = destFolder + Path.DirectorySeparatorChar + zipName.Substring(0, lastSlashIdx);
 						checkInsideFolder(destFolder, destPath);
