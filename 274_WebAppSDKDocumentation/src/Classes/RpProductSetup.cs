@@ -290,7 +290,7 @@ namespace Velneto.RetailPlatform.WebApp
                                             Destination = psd.Destination,
                                             ServiceLevel = psd.ServiceLevel,
                                             Surface = (Int32)psd.Surface
-                                        }).First();
+                                        }).FirstOrDefault();
                 }
 
                 _log.LogDebug("ProductData.GetMostImmediateProductData - found one or more ProductSetupData that meets some, or none, of the preferences. {0}", productSetupData);
