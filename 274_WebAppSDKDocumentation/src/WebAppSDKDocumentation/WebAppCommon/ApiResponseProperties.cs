@@ -66,6 +66,7 @@ namespace Velneto.RetailPlatform.WebApp
             get
             {
                 if (string.IsNullOrEmpty(this._exceptionMessage) &&
+                    this._httpStatus == HttpStatusCode.OK &&
                     this.Exception != null)
                 {
                     this.HandleWebException(this.Exception, out this._httpStatus, out this._exceptionMessage);
