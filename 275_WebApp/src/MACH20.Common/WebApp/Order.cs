@@ -170,6 +170,11 @@ namespace Velneto.RetailPlatform.WebApp
 			if (orderData.ContainsKey("items"))
 			{
 				var items = orderData["items"] as object[];
+				if (items == null)
+				{
+					err.AppendLine("items is not an object[] type.");
+					isValid = false;
+				}
 				if (items != null)
 				{
 					string[] itemFields = new string[] {
@@ -825,9 +830,9 @@ namespace Velneto.RetailPlatform.WebApp
 			// then the resulting SOLRERIO order Id is added to the outgoing payload and returned to the caller.
 			// The caller is a KM applicationr actually making the call to the WebApp PUT /put_order service
 			// directly (and not the URL).
-			_order = CreateOrderManifest(solrerioResp.result.orderId, orderData);
 			try
 			{
+				_order = CreateOrderManifest(solrerioResp.result.orderId, orderData);
 				var solrerioStatus = ks.UploadOrderManifest(_order);
 				if (!solrerioStatus.code.Equals("ok", StringComparison.InvariantCultureIgnoreCase))
 				{
