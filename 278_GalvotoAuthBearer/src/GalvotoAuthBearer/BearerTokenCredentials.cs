@@ -287,11 +287,11 @@ namespace TorvaDor
          }
          catch (Exception e)
          {
-            log.LogException(e, "in SecurityTokenCollection.SignatureOK, with accesstoken \"{0}\"", accessToken);
+            log.LogException(e, "in SecurityTokenCollection.SignatureOK");
             return false;
          }
 
-         log.LogErr("Signature verification failed for access token \"{0}\" with keyid \"{1}\"", accessToken, keyid);
+         log.LogErr("Signature verification failed for access token with keyid \"{0}\"", keyid);
          return false;
       }
 
@@ -349,8 +349,8 @@ namespace TorvaDor
          }
          catch (Exception e)
          {
-            Log.LogWarn("Exception while verifying RS256 signature of bearer token \"{0}\" (metdata URL = {1}): {2}",
-                        accessToken, mMetadataURL, e.Message);
+            Log.LogWarn("Exception while verifying RS256 signature of bearer token (metdata URL = {0}): {1}",
+                        mMetadataURL, e.Message);
             return false;
          }
          return false;
