@@ -53,8 +53,8 @@ namespace TorvaDor
          }
          catch (Exception e)
          {
-            Log.LogWarn("Exception while verifying RS256 signature of bearer token \"{0}\" (metdata URL = {1}): {2}",
-                        accessToken, mMetadataURL, e.Message);
+            Log.LogWarn("Exception while verifying RS256 signature of bearer token (metdata URL = {0}): {1}",
+                        mMetadataURL, e.Message);
          }
          return false;
       }
