@@ -110,7 +110,7 @@ namespace TorvaDor
          bool parsed = false; // default to "not valid" - if we cannot parse the authorization header, the implied conclusion is that the credential is invalid.
          try
          {
-            string[] parts = base64Decode( header.Substring( header.IndexOf( BasicAuthenticationHead ) + BasicAuthenticationHead.Length ) ).Split( ':' );
+            string[] parts = base64Decode( header.Substring( header.IndexOf( BasicAuthenticationHead ) + BasicAuthenticationHead.Length ) ).Split( new[] { ':' }, 2 );
 
             if ( parts.Length >= 2 )
             {
