@@ -21,9 +21,9 @@ namespace SharedCode
 
     public class LocationDistributor
     {
-        static private List<LocationRoot> mLocationRoots = null;
-        static private string mCfgRoot;
-        static private ITraceLoggingHelper mLog = null;
+        private List<LocationRoot> mLocationRoots = null;
+        private string mCfgRoot;
+        private ITraceLoggingHelper mLog = null;
 
         public LocationDistributor(ITraceLoggingHelper Log, string cfgRoot)
         {
@@ -103,7 +103,7 @@ namespace SharedCode
         #region Private
 
         static private object mLock = new object();
-        static private int mNextIndex = -1;
+        private int mNextIndex = -1;
 
         private int NextIndex
         {
