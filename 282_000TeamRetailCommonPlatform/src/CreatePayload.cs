@@ -173,15 +173,15 @@ namespace LoadSettings
                             int tempColumn = 0;
                             foreach( XElement cell in tableRows.FirstOrDefault().Elements() )
                             {
-                                if( cell.Attribute( "Index" ) != null )
-                                    tempColumn = int.Parse( cell.Attribute( "Index" ).Value ) - 1;
+                                if( cell.Attribute( ss + "Index" ) != null )
+                                    tempColumn = int.Parse( cell.Attribute( ss + "Index" ).Value ) - 1;
                                 string inputCellData = GetDataFromCell( cell );
                                 if( inputCellData != null && inputCellData == mConfigData.InputFileColumnLetter )
                                 {
                                     // determine if merged or not
                                     inputColNumber = tempColumn;
                                     if( cell.Attribute( ss + "MergeAcross" ) != null )
-                                        columnWidth = int.Parse( cell.Attribute( ss + "MergeAcross" ).Value );
+                                        columnWidth = int.Parse( cell.Attribute( ss + "MergeAcross" ).Value ) + 1;
                                     break;
                                 }
                                 tempColumn++;
@@ -227,7 +227,7 @@ namespace LoadSettings
                                             valuesAreNA = false;
                                     }
                                     if( !valuesAreNA )
-                                        specValue = tempSpecValue;
+                                        specValue = tempSpecValue ?? specValues[ 0 ];
                                 }
 
                                 if( hasNoValues )
@@ -401,7 +401,7 @@ namespace LoadSettings
             string filter = spec.values[ "Filter" ];
 
             // add on the other values as well
-            for( int i = 1; i < specValues.Length; i++ )
+            for( int i = 1; mInputColumnIsAName && i < specValues.Length; i++ )
             {
                 specValue = specValue + ',' + specValues[ i ];
             }
@@ -580,10 +580,7 @@ namespace LoadSettings
             DirectoryInfo inputParent = Directory.GetParent( mConfigData.InputFile );
             string inputDir = inputParent.FullName;
 
-            string newFile = xmlFile;
-            if( newFile.StartsWith( "/" ) || newFile.StartsWith( "\\" ) )
-                newFile = newFile.Substring( 1 );
-            newFile = newFile.Substring( 0, newFile.LastIndexOf( Path.DirectorySeparatorChar ) );
+            string newFile = GetFileDirectory( xmlFile );
 
 
 
@@ -606,7 +603,7 @@ namespace LoadSettings
                     if( !IsSpecValueNA( currentSpecValue ) )
                     {
                         string inputFile = Path.Combine( inputDir, currentSpecValue );
-                        string outputFile = Path.Combine( mBaseDirectory, newFile, currentSpecValue );
+                        string outputFile = Path.Combine( mBaseDirectory, GetFileDirectory( currentFile ), currentSpecValue );
 
                         if( !File.Exists( inputFile ) && xmlDefaultName == currentSpecValue ) // no spec file for us, and no default to move over, move on
                             continue;
@@ -639,6 +636,13 @@ namespace LoadSettings
             }
 
             return true;
+        }
+
+        private static string GetFileDirectory( string file )
+        {
+            if( file.StartsWith( "/" ) || file.StartsWith( "\\" ) )
+                file = file.Substring( 1 );
+            return file.Substring( 0, Math.Max( 0, file.LastIndexOf( Path.DirectorySeparatorChar ) ) );
         }
 
         private static void EnsureKeyExists( string keyName, bool ensureBaseExists = false )
