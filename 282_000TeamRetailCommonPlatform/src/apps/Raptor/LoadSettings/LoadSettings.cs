@@ -193,7 +193,7 @@ namespace LoadSettings
 			}
 			catch(Exception ex)
 			{
-				returnValue = 0;
+				returnValue = 1;
 				Console.WriteLine(" Error parsing command line:{0}", ex.ToString());
 			}
 
