@@ -217,7 +217,7 @@ namespace Velneto.PM.MergeConfiguration
                     break;
 
                 case "SystemConfiguration":
-                    MergeG3Settings(doc.FirstChild.ChildNodes);
+                    MergeG3Settings(doc.DocumentElement.ChildNodes);
                     break;
 
                 case "UserModeSettings":
@@ -527,6 +527,11 @@ namespace Velneto.PM.MergeConfiguration
 
                     // all post restore will validate any enabled switches not valid.
                     // any configuration that conains a deprecated media type will fail to restore.
+                    if (isenabled == null)
+                    {
+                        _log.LogErr("Skipping ProductDestination node because isenabled is missing ");
+                        continue;
+                    }
 
                     foreach (IRow prow in prodAttHw)
                     {
@@ -727,7 +732,7 @@ namespace Velneto.PM.MergeConfiguration
                 string mm = doc.DocumentElement.FirstChild.Attributes["Name"].Value;
 
                 // Loop thru and update each PERF object
-                foreach (XmlNode productCode in doc.FirstChild.FirstChild.ChildNodes)
+                foreach (XmlNode productCode in doc.DocumentElement.FirstChild.ChildNodes)
                 {
                     string id = productCode.Attributes["Name"].Value;
                     string filter = null;
@@ -753,8 +758,10 @@ namespace Velneto.PM.MergeConfiguration
                 }
                 prodMap.Update();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                _log.LogErr("Could not merge product codes back into the database. " + e.ToString());
+                appendToErrorFile("Error", "Merging product codes: Failed");
             }
         }
 
@@ -907,7 +914,7 @@ namespace Velneto.PM.MergeConfiguration
 
                     // Handle the renaming cases (special cases)
                     // For single key renames, value renames, or single value removals (move on to discrete key/val instead)
-                    foreach (XmlNode sys in luts.FirstChild.ChildNodes)
+                    foreach (XmlNode sys in luts.DocumentElement.ChildNodes)
                     {
                         switch (sys.Name)
                         {
