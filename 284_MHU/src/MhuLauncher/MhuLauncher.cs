@@ -790,6 +790,11 @@ namespace MhuLauncher
 
 
                     string fullPath = string.Format("{0}\\MHULauncherStatusUpdate_{1}.xml", RbmStatusFolder, fmtNow);
+                    int seq = 1;
+                    while (File.Exists(fullPath))
+                    {
+                        fullPath = string.Format("{0}\\MHULauncherStatusUpdate_{1}_{2}.xml", RbmStatusFolder, fmtNow, seq++);
+                    }
 
                     List<string> lines = new List<string>();
 

@@ -174,6 +174,11 @@ namespace MhuLib
                     string sdt = dt.ToString("yyyy-MM-dd HH:mm:ss");
                     string path = RbmStatusFolder;
                     string filename = string.Format(@"{0}\MultiHeadUpgradeStatusUpdate_{1}.xml", path, fdt);
+                    int seq = 1;
+                    while (File.Exists(filename))
+                    {
+                        filename = string.Format(@"{0}\MultiHeadUpgradeStatusUpdate_{1}_{2}.xml", path, fdt, seq++);
+                    }
 
                     List<string> data = new List<string>();
                     data.Add(string.Format(@"<?xml version=""1.0"" encoding=""utf-8"" ?>"));
