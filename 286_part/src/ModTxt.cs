@@ -322,8 +322,9 @@ namespace ModTxt
                   iLinefeed = 2;             // no previous linefeed, so remove trailing linefeed chars
                }
                // set length of text to remove to length of line
-               lenToRemove = sb.ToString().IndexOf ("\r\n", iPosition+1) - iPosition + iLinefeed;
-               if (lenToRemove <= 0)
+               int iLineEnd = sb.ToString().IndexOf ("\r\n", iPosition+1);
+               lenToRemove = iLineEnd - iPosition + iLinefeed;
+               if (iLineEnd < 0)
                   lenToRemove = sb.Length - iPosition;   // if no trailing CrLf found, then remove to end of buffer
             }
             if (iPosition >= 0)
