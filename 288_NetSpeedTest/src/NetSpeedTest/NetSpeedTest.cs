@@ -176,7 +176,7 @@ namespace NetSpeedTest
                 }
 
                 avgTime = totalConnectTime / pingCount;
-                if (avgTime > 0 && avgTime < 10000) {
+                if (avgTime >= 0 && avgTime < 10000) {
                     outputStr = "GOOD";
                 } else if (avgTime >= 10000 && avgTime < 30000) {
                     outputStr = "POOR";
@@ -222,7 +222,7 @@ namespace NetSpeedTest
 
                     avgTime = totalConnectTime / pingCount;
 
-                    if (avgTime > 0 && avgTime < 10000) {
+                    if (avgTime >= 0 && avgTime < 10000) {
                         outputStr = "GOOD";
                     } else if (avgTime >= 10000 && avgTime < 30000) {
                         outputStr = "POOR";
@@ -262,7 +262,7 @@ namespace NetSpeedTest
                     }
 
                     avgTime = totalConnectTime / pingCount;
-                    if (avgTime > 0 && avgTime < 10000) {
+                    if (avgTime >= 0 && avgTime < 10000) {
                         outputStr = "GOOD";
                     } else if (avgTime >= 10000 && avgTime < 30000) {
                         outputStr = "POOR";
