@@ -104,6 +104,7 @@ namespace Velneto.RetailPlatform.MessageServices
             mFlowEvents.OrderCompleted += new CyteRa._ICalbelorFlowControllerEvents_OrderCompletedEventHandler(FlowEvents_OrderCompleted);
             mFlowNotifications = new FlowNotificationQueue();
             mFulfillmentTrackingThread = new Thread(FulfillmentTrackingThread);
+            mFulfillmentTrackingThread.IsBackground = true;
             mFulfillmentTrackingThread.Start();
         }
 
