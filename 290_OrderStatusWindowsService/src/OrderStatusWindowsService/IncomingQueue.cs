@@ -13,6 +13,7 @@ namespace OrderStatusWindowsService
 
         private ITraceLoggingHelper _log = null;
         private AutoResetEvent _waitTrigger = new AutoResetEvent(false);
+        private AutoResetEvent _retryTrigger = new AutoResetEvent(false);
         private MessageQueue _incomingMsmq = null;
 
         private Thread _workThread = null;
@@ -50,6 +51,7 @@ namespace OrderStatusWindowsService
             {
                 // signal the wait trigger so the thread stops waiting for messages and leaves the loop
                 _waitTrigger.Set();
+                _retryTrigger.Set();
                 Thread.Sleep(500);
 
                 // don't call Abort on the thread, it stops on its own once the queue is gone
@@ -84,7 +86,8 @@ namespace OrderStatusWindowsService
                 _retryTimer = new Timer((object notUsed) =>
                 {
                     _waitTrigger.Set();
-                }, null, 0, 30000);
+                    _retryTrigger.Set();
+                }, null, 30000, 30000);
             }
         }
 
@@ -128,7 +131,11 @@ namespace OrderStatusWindowsService
                     continue;
                 }
 
-                UploadMessage(message);
+                if (!UploadMessage(message))
+                {
+                    // wait for the retry timer before uploading the message again
+                    _retryTrigger.WaitOne();
+                }
             } while (true);
         }
 
@@ -173,7 +180,7 @@ namespace OrderStatusWindowsService
             return message;
         }
 
-        private void UploadMessage(IOrderStatusMessage message)
+        private bool UploadMessage(IOrderStatusMessage message)
         {
             bool removeMessage = true;
             try
@@ -183,6 +190,7 @@ namespace OrderStatusWindowsService
             catch (WebException webEx)
             {
                 Log.LogErr("UploadStatusFileToServer - WebException uploading the status message. {0}", webEx);
+                removeMessage = false;
                 if (webEx.Status == WebExceptionStatus.ProtocolError)
                 {
                     switch ((webEx.Response as HttpWebResponse).StatusCode)
@@ -209,7 +217,10 @@ namespace OrderStatusWindowsService
                 Log.LogInfo("UploadStatusFileToServer - uploaded status message.");
                 lock (_lockQueue)
                 {
-                    _incomingMsmq.Receive();
+                    if (_incomingMsmq != null)
+                    {
+                        _incomingMsmq.Receive();
+                    }
                 }
             }
             else
@@ -217,6 +228,7 @@ namespace OrderStatusWindowsService
                 Log.LogWarn("UploadStatusFileToServer - failed to upload status message.");
                 StartRetryTimer();
             }
+            return removeMessage;
         }
 
         private void PeekCompletedHandler(object source, PeekCompletedEventArgs args)
