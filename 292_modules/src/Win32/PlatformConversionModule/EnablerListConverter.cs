@@ -165,8 +165,8 @@ namespace Velneto.PM.PlatformConversionModule
 			    XmlNode lut = converterNode.SelectSingleNode("EnablerNameLUT");
 			    foreach (XmlNode node in lut.ChildNodes)
 			    {
-				    string val = node.Attributes["From"].Value;
-				    string newval = node.Attributes["To"].Value;
+				    string val = GetAttributeValue(node, "From");
+				    string newval = GetAttributeValue(node, "To");
 				    if (node.Name.Equals("RegistryPath") && val != null && newval != null)
 				    {
 					    EnablerNameRegLUT[val] = newval;
@@ -182,8 +182,8 @@ namespace Velneto.PM.PlatformConversionModule
 			    XmlNode args = converterNode.SelectSingleNode("EnablerArgs");
 			    foreach (XmlNode node in args.ChildNodes)
 			    {
-				    string key = node.Attributes["From"].Value;
-				    string val = node.Attributes["To"].Value;
+				    string key = GetAttributeValue(node, "From");
+				    string val = GetAttributeValue(node, "To");
 				    if (node.Name.Equals("EnablerName") && key != null && val != null)
 				    {
 					    EnablerArgs[key] = val;
@@ -194,8 +194,8 @@ namespace Velneto.PM.PlatformConversionModule
 			    XmlNode destNode = converterNode.SelectSingleNode("DestinationLUT");
 			    foreach (XmlNode node in destNode.ChildNodes)
 			    {
-				    string key = node.Attributes["From"].Value;
-				    string val = node.Attributes["To"].Value;
+				    string key = GetAttributeValue(node, "From");
+				    string val = GetAttributeValue(node, "To");
 
 				    if (node.Name.Equals("destination") && key != null && val != null)
 				    {
@@ -207,8 +207,8 @@ namespace Velneto.PM.PlatformConversionModule
 			    XmlNode newEnablerNode = converterNode.SelectSingleNode("NewEnablerName");
 			    foreach (XmlNode node in newEnablerNode.ChildNodes)
 			    {
-				    string key = node.Attributes["From"].Value;
-				    string val = node.Attributes["To"].Value;
+				    string key = GetAttributeValue(node, "From");
+				    string val = GetAttributeValue(node, "To");
 				    if (node.Name.Equals("BatchFile") && key != null && val != null)
 				    {
 					    NewEnablerName[key] = val;
@@ -299,6 +299,16 @@ namespace Velneto.PM.PlatformConversionModule
 
 
 		    }
+	    }
+
+	    private static string GetAttributeValue(XmlNode node, string name)
+	    {
+		    if (node.Attributes == null)
+		    {
+			    return null;
+		    }
+		    XmlAttribute attr = node.Attributes[name];
+		    return attr == null ? null : attr.Value;
 	    }
 
 	    string LookupNewEnabler(string oldName)
