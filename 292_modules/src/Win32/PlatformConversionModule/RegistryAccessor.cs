@@ -139,6 +139,10 @@ namespace Velneto.PM.PlatformConversionModule
 		{
 			string fullkey = MakeFullKey(keypath);
 			RegistryKey key = Registry.LocalMachine.OpenSubKey(fullkey);
+			if (key == null)
+			{
+				return null;
+			}
 			string[] valnames = key.GetValueNames();
 			key.Close();
 			return valnames;
@@ -214,7 +218,7 @@ namespace Velneto.PM.PlatformConversionModule
 							object val2 = values[val];
 							if (val2.GetType().ToString().Equals("System.Int32"))
 							{
-								sw.WriteLine("\"" + val + "\"=dword:" + val2.ToString());
+								sw.WriteLine("\"" + val + "\"=dword:" + ((int)val2).ToString("x8"));
 							}
 							else
 							{
@@ -236,7 +240,7 @@ namespace Velneto.PM.PlatformConversionModule
 				{
 					sw.Close();
 				}
-
+				throw;
 			}
 		}
 
