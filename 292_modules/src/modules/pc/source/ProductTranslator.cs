@@ -103,6 +103,7 @@ namespace Velneto.PM.PlatformConversionModule
 		{
 			string g4productID = "";
 			Hashtable idproducts = null;
+			if (IDPhotoSizes == null) return g4productID;
 			switch (type)
 			{
 				case PhotoIDTypes.LargeFormatThermal:
@@ -112,7 +113,7 @@ namespace Velneto.PM.PlatformConversionModule
 					idproducts = IDPhotoSizes["SmallFormatThermal"] as Hashtable;
 					break;
 			}
-			if (idproducts != null)
+			if (idproducts != null && productEnum != null)
 			{
 				string id = idproducts[productEnum] as string;
 				if (id != null) g4productID = id;
@@ -193,10 +194,10 @@ namespace Velneto.PM.PlatformConversionModule
 							string[] minikeys = RegistryAccessor.GetSubKeyNames(Path.Combine(LABMINIPRODUCTS, key));
 							foreach(string minikey in minikeys)
 							{
-								string enable = RegistryAccessor.GetValue(Path.Combine(LABMINIPRODUCTS, minikey), "ENLG_SIZE_ENABLED");
+								string enable = RegistryAccessor.GetValue(Path.Combine(Path.Combine(LABMINIPRODUCTS, key), minikey), "ENLG_SIZE_ENABLED");
 								if (enable == "0" || enable == "1")
 								{
-									string prod = ProductLookup(RegistryAccessor.GetValue(Path.Combine(LABMINIPRODUCTS, minikey), "ENLG_SIZE_NAME"));
+									string prod = ProductLookup(RegistryAccessor.GetValue(Path.Combine(Path.Combine(LABMINIPRODUCTS, key), minikey), "ENLG_SIZE_NAME"));
 									if (prod != null && ! prod.Equals(""))
 									{
 										if (lab.ContainsKey(prod) == false)
@@ -213,7 +214,11 @@ namespace Velneto.PM.PlatformConversionModule
 					string photoIDSize = RegistryAccessor.GetValue("Setup\\PM2000\\PhotoIDApp2", "DefaultLayout");
 					if (photoIDSize != null)
 					{
-						lab.Add(PhotoIDLookup(photoIDSize, PhotoIDTypes.SmallFormatThermal), "1");
+						string labPhotoID = PhotoIDLookup(photoIDSize, PhotoIDTypes.SmallFormatThermal);
+						if (!labPhotoID.Equals("") && lab.ContainsKey(labPhotoID) == false)
+						{
+							lab.Add(labPhotoID, "1");
+						}
 					}
 
 
@@ -260,10 +265,10 @@ namespace Velneto.PM.PlatformConversionModule
 							string[] minikeys = RegistryAccessor.GetSubKeyNames(Path.Combine(THERMALMINIPRODUCTS, key));
 							foreach(string minikey in minikeys)
 							{
-								string enable = RegistryAccessor.GetValue(Path.Combine(THERMALMINIPRODUCTS, minikey), "ENLG_SIZE_ENABLED");
+								string enable = RegistryAccessor.GetValue(Path.Combine(Path.Combine(THERMALMINIPRODUCTS, key), minikey), "ENLG_SIZE_ENABLED");
 								if (enable == "0" || enable == "1")
 								{
-									string prod = ProductLookup(RegistryAccessor.GetValue(Path.Combine(THERMALMINIPRODUCTS, minikey), "ENLG_SIZE_NAME"));
+									string prod = ProductLookup(RegistryAccessor.GetValue(Path.Combine(Path.Combine(THERMALMINIPRODUCTS, key), minikey), "ENLG_SIZE_NAME"));
 									if (prod != null && !prod.Equals(""))
 									{
 										if (thermal.ContainsKey(prod) == false)
@@ -288,7 +293,7 @@ namespace Velneto.PM.PlatformConversionModule
 						photoID = PhotoIDLookup(RegistryAccessor.GetValue("Setup\\PM2000\\PhotoIDApp2", "DefaultLargeLayout"), PhotoIDTypes.LargeFormatThermal);
 					}
 
-					if (photoID != null)
+					if (photoID != null && !photoID.Equals("") && thermal.ContainsKey(photoID) == false)
 					{
 						thermal.Add(photoID, "1");
 					}
