@@ -127,8 +127,8 @@ namespace Velneto.PM.PlatformConversionModule
 		{
 			Hashtable ht = FindHashtable ( keypath, true );
 			Object o = ht[valuename];
-			ht[valuename] = val;
 			ht[valuename] = o;
+			ht[valuename] = val;
 			return false;
 
 		}
@@ -217,6 +217,10 @@ namespace Velneto.PM.PlatformConversionModule
 					{
 						m_root = null;
 					}
+				}
+				else
+				{
+					m_root = null;
 				}
 			}
 		}
@@ -336,6 +340,7 @@ namespace Velneto.PM.PlatformConversionModule
 			string remainder = keypath; // the first call to break will break keypath out
 
 			Hashtable ht = m_root;
+			if ( ht == null ) return null;
 
 			while ( remainder != null )
 			{
