@@ -289,6 +289,10 @@ namespace Velneto.PM.PlatformConversionModule
         // Retrieves the usermode settings from the registry and assigns them to the appropriate G4 tag
         private Hashtable ParseUsermodeSettings(Hashtable source, String mode)
         {
+            if (mode == null)
+            {
+                return Hashtable.Synchronized(new Hashtable());
+            }
             String keypath = Path.Combine(USERMODE_RUNTIME, mode);
             // THIS IS A THREAD SAFE COLLECTION
             Hashtable usermodeSettings = Hashtable.Synchronized(new Hashtable());
