@@ -278,6 +278,11 @@ namespace Velneto.RetailPlatform.RemoteN2ROrderTracker
                         Thread.Sleep(3000); // Sleep 3 seconds before trying again.
                     }
                 }
+                else
+                {
+                    Log.LogErr("ProcessMSMQFlowNotifications - Removing unreadable message {0} from queue.", msg.Id);
+                    mMessageQueue.ReceiveById(msg.Id);
+                }
             }
         }
 
