@@ -79,7 +79,7 @@ namespace Velneto.RetailPlatform.RpCommonCode
                 }
 
                 // check if the buffer size is okay.
-                if (1 <= cacheEntryInfoSize)
+                if (1 <= cacheEntryInfoSize || ERROR_INSUFFICIENT_BUFFER != error)
                 {
                     // the buffer size was invalid, let's allocate enough space and retry the call
                     if (ERROR_INSUFFICIENT_BUFFER == error)
@@ -112,6 +112,7 @@ namespace Velneto.RetailPlatform.RpCommonCode
                     else
                     {
                         _log.LogWarn("GetCacheCookieEntryInfo - error '{0}' occurred while invoking \"FindFirstUrlCacheEntry\" or \"FindNextUrlCacheEntry\".", error);
+                        return false;
                     }
                 }
 
@@ -256,7 +257,7 @@ namespace Velneto.RetailPlatform.RpCommonCode
                 }
                 finally
                 {
-                    Marshal.FreeHGlobal(ptrCacheHandle);
+                    ptrCacheHandle = IntPtr.Zero;
                 }
             }
 
