@@ -127,13 +127,18 @@ namespace Velneto.RetailPlatform.RpCommonCode
                             proc.StartInfo = startInfo;
                         }
                         proc.Start();
+                        ret = true;
 
                         if (waitForInputIdle)
                         {
-                            proc.WaitForInputIdle();
+                            try
+                            {
+                                proc.WaitForInputIdle();
+                            }
+                            catch (InvalidOperationException)
+                            {
+                            }
                         }
-                        
-                        ret = true;
                     }
                     catch (Exception)
                     {
@@ -171,25 +176,31 @@ namespace Velneto.RetailPlatform.RpCommonCode
                     {
                         foreach (Process prc in processes)
                         {
-                            bool killProc = false;
+                            try
+                            {
+                                bool killProc = false;
 
-                            if (killAnyProcessStartingWithProcessName)
-                            {
-                                killProc =
-                                    prc.ProcessName.StartsWith(procName, StringComparison.OrdinalIgnoreCase) &&
-                                    !(curProc.Id == prc.Id);
-                            }
-                            else
-                            {
-                                killProc =
-                                    curProc.ProcessName != prc.ProcessName ||
-                                    (curProc.ProcessName == prc.ProcessName && !(curProc.Id == prc.Id));
-                            }
+                                if (killAnyProcessStartingWithProcessName)
+                                {
+                                    killProc =
+                                        prc.ProcessName.StartsWith(procName, StringComparison.OrdinalIgnoreCase) &&
+                                        !(curProc.Id == prc.Id);
+                                }
+                                else
+                                {
+                                    killProc =
+                                        curProc.ProcessName != prc.ProcessName ||
+                                        (curProc.ProcessName == prc.ProcessName && !(curProc.Id == prc.Id));
+                                }
 
-                            if (killProc)
+                                if (killProc)
+                                {
+                                    prc.Kill();
+                                    ret = true;
+                                }
+                            }
+                            catch (Exception)
                             {
-                                prc.Kill();
-                                ret = true;
                             }
                         }
                     }
