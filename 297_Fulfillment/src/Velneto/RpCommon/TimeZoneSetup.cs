@@ -272,6 +272,7 @@ namespace Velneto.RetailPlatform.RpCommonCode
 
             // Store the selected time zone class for use if the apply button is pressed
             int idx = getTimeZoneDisplayNameIdx(tz);
+            if (idx < 0) return;
 
             if (bIsWinXP)
             {
