@@ -61,7 +61,7 @@ namespace RpDocumentPrintWorker
                         }
                         catch (Exception msg)
                         {
-                            Log.LogWarn("Exception caught when updating slot where fulfilled in database for product with id = {0} in order with id = {1} and slot where fulfilled = {2}:\n{3}", productBO.Id.ToString(), (string)productBO["orderid"], slotNumber, msg.ToString());
+                            Log.LogWarn("Exception caught when updating slot where fulfilled in database for product with id = {0} in order with id = {1} and slot where fulfilled = {2}:\n{3}", productBO.Id.ToString(), Convert.ToString(productBO["orderid"]), slotNumber, msg.ToString());
                         }
                     }
                 }
