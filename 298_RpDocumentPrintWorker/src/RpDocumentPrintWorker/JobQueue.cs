@@ -28,15 +28,18 @@ namespace RpDocumentPrintWorker
 
 		public void StopHoldingOrders()
 		{
-			if (mHoldIncomingOrders)
+			lock (mLock)
 			{
-				mHoldIncomingOrders = false;
-				mHoldingOrderID = 0;
-
-				if (mJobQueue.Count > 0)
+				if (mHoldIncomingOrders)
 				{
-					// either signal the job thread to wake up or start a new one
-					QueueChangedEvent.Set();
+					mHoldIncomingOrders = false;
+					mHoldingOrderID = 0;
+
+					if (mJobQueue.Count > 0)
+					{
+						// either signal the job thread to wake up or start a new one
+						QueueChangedEvent.Set();
+					}
 				}
 			}
 		}
