@@ -52,7 +52,15 @@ namespace RpDocumentPrintWorker
 						Log.LogInfo(string.Format("{0}_{1}: Processing Job for orderId={2}, productId={3}",
 							ThreadName, ThreadId, job.OrderId, job.ProductId));
 
-						ProcessTheJob(job);
+						try
+						{
+							ProcessTheJob(job);
+						}
+						catch (System.Exception ex)
+						{
+							Log.LogInfo(string.Format("{0}_{1}: Job for orderId={2}, productId={3} failed: {4}",
+								ThreadName, ThreadId, job.OrderId, job.ProductId, ex));
+						}
 					}
 					else
 					{
