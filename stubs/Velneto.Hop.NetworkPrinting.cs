@@ -57,7 +57,7 @@ namespace Velneto.Hop.NetworkPrinting
 
     // The Windows configuration of the DL2100/DL2200 document printers (their print queues and driver settings, as the
     // document print worker uses them): no such printer is attached here, so a printer address is asked for in vain.
-    public enum VelnetoOkidataPrinterModel { DL2100 }
+    public enum VelnetoOkidataPrinterModel { DL2100, DL2200 }
 
     public class EKWinConfig
     {

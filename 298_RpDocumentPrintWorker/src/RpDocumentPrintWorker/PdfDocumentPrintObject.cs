@@ -271,7 +271,7 @@ namespace RpDocumentPrintWorker
         /// <summary>
         /// Kill the acrobat process.
         /// </summary>
-        static void KillProcess()
+        void KillProcess()
         {
             try 
             {
@@ -280,7 +280,11 @@ namespace RpDocumentPrintWorker
                 // Kill all processes still hanging around.
                 foreach (Process pr in prs)
                 {
-                    pr.WaitForInputIdle();
+                    try
+                    {
+                        pr.WaitForInputIdle(ProcessWaitTimeInMSecs);
+                    }
+                    catch (InvalidOperationException) { }
 
                     if (!pr.HasExited)
                     {
@@ -461,7 +465,7 @@ namespace RpDocumentPrintWorker
                 else
                 {
                     EKDL2200WinConfig printer = new EKDL2200WinConfig();
-                    printerName = printer.GetPrinterNameOfNetPrinterModel(VelnetoOkidataPrinterModel.DL2100);
+                    printerName = printer.GetPrinterNameOfNetPrinterModel(VelnetoOkidataPrinterModel.DL2200);
 
                 }
                 if (!string.IsNullOrEmpty(printerName))
