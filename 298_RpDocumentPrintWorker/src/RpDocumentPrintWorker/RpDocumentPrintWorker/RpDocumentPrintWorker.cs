@@ -286,9 +286,11 @@ namespace RpDocumentPrintWorker
 
                 if (products == null || products.Length == 0)
                 {
-                    bSuccess = true;
+                    bSuccess = (reason == 0);
                     return;
                 }
+
+                bSuccess = true;
 
                 // Process all products in the order
                 try
@@ -378,12 +380,19 @@ namespace RpDocumentPrintWorker
                 }
 
                 // If we have jobs to reproduce, add them to the queue and save off state about them
-                if (bWorkingAsync)
+                if (!bSuccess)
                 {
+                    bWorkingAsync = false;
+                    lock (mOrderInfoLock)
+                    {
+                        mOutstandingTasks.Remove(GetLookupKeyForTaskInfo(nOrderID, taskName));
+                    }
+                }
+                else if (bWorkingAsync)
+                {
+                    bSuccess = false;
                     AddJobsToQueue(nOrderID, taskName);
                 }
-
-                bSuccess = true;
             }
             finally
             {
