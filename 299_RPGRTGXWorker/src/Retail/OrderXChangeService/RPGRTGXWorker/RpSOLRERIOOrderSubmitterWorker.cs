@@ -254,7 +254,8 @@ namespace RpSOLRERIOOrderSubmitterWorker
             }
             catch (Exception ex)
             {
-                Log.LogErr("Exception during HasWorkToDo for order {0}. Exception:{1}", (string)order["orderId"], ex.ToString());
+                Log.LogErr("Exception during HasWorkToDo for order {0}. Exception:{1}", Convert.ToString(order["orderId"]), ex.ToString());
+                hasWorkToDo = true;
             }
 
             return hasWorkToDo;
@@ -289,7 +290,7 @@ namespace RpSOLRERIOOrderSubmitterWorker
             }
             catch (Exception x)
             {
-                Log.LogErr("Exception during OrderSubmittedSuccessfully for order {0}. Exception: {1}", (string)order["orderId"], x.Message);
+                Log.LogErr("Exception during OrderSubmittedSuccessfully for order {0}. Exception: {1}", Convert.ToString(order["orderId"]), x.Message);
             }
         }
         #endregion
