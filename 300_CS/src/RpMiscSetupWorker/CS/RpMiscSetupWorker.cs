@@ -1151,7 +1151,7 @@ namespace RpMiscSetupWorker
                     _surfaceMatchOnDestinationsList = new ArrayList(displayMediaSurfaceDestinationsList.Split(','));
                 }
                 string displayMediaSurfacesList = Cfg.GetString("MiscSetupWorker\\MediaSurface", "MatchOnSurfaces");
-                string[] surfaces = displayMediaSurfacesList.Split(',');
+                string[] surfaces = displayMediaSurfacesList != null ? displayMediaSurfacesList.Split(',') : null;
                 if (surfaces != null && surfaces.Length > 0)
                 {
                     _surfaceMatchOnSurfacesList = new ArrayList();
