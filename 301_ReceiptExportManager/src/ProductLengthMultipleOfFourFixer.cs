@@ -103,7 +103,7 @@ namespace RpOrderMassagerWorker
                         continue;
                     }
                     
-                    BundleProdInfo lastBundleProd = bundleProdInfoList[0];
+                    BundleProdInfo lastBundleProd = bundleProdInfoList[bundleProdInfoList.Count - 1];
 
                     // Pull the data we want to add a product with from the ProductInfo file obtained from the VprintToUse property
                     string prodDestKey = string.Format(VPRINTPROD_DEST_KEY_FORMAT, lastBundleProd.VPrintToUse, lastBundleProd.Destination); ;
