@@ -140,6 +140,7 @@ namespace RpOrderMassagerWorker
                     catch (System.Exception e)
                     {
                         this.Logger.LogErr("DoWork exception = [{0}]", e.Message);
+                        continue;
                     }
 
                     IRow newProduct = productCollection.AddRow(this.ProductInfoData.BOFactoryId);
