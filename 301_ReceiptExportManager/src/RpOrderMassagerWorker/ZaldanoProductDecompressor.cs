@@ -214,11 +214,16 @@ namespace RpOrderMassagerWorker
                 for (int i = 0; i < shoppingCart.NumberOfProducts; i++)
                 {
                     IBusinessObj resultProductbo = ((IConvertObject)cart.GetItemAt(i)).AddObjectToOrder(orderBO, null, checkCancel, out conversionError);
+                    if (conversionError != ConversionErrorType.Success || resultProductbo == null)
+                    {
+                        success = false;
+                        break;
+                    }
                     resultProductbo.Update();
 
                     CheckAndMaybeAddAssetIdToProductPages(orderBO, resultProductbo, info.OrderLineId);
                 }
-                if (conversionError != ConversionErrorType.Success)
+                if (!success || conversionError != ConversionErrorType.Success)
                 {
                     success = false;
                     info.AddInfoToProduct("AddObjectToOrder failed", true);
