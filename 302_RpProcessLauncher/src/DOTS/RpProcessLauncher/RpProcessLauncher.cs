@@ -58,7 +58,7 @@ namespace RpProcessLauncher
                     try
                     {
                         // Get Assembly type.
-                        if (exe.LastIndexOf(".bat", StringComparison.OrdinalIgnoreCase) == 0)
+                        if (!exe.EndsWith(".bat", StringComparison.OrdinalIgnoreCase))
                         {
                             var assembly = Assembly.LoadFrom(exe);
                             var types = assembly.GetTypes();
