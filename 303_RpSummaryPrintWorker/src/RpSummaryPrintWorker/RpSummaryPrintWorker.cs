@@ -373,6 +373,7 @@ namespace RpSummaryPrintWorker
             mSummaryPrintIdentifier = null;
             mProductDestinationProps = null;
             mOrderContainsCreatives = false;        
+            mOrderHasNonLocalProducts = false;
             
             // Check for alternative to indicate "success" when the original result is failure
             if (!bSuccess)
@@ -1424,7 +1425,7 @@ namespace RpSummaryPrintWorker
                 else
                 {
                     CandidateDestination newCand = null;
-                    SortedList<int, CandidateDestination> candidates = new SortedList<int, CandidateDestination>(rows.Length);
+                    List<KeyValuePair<int, CandidateDestination>> candidates = new List<KeyValuePair<int, CandidateDestination>>(rows.Length);
                     for (int i = 0; i < rows.Length; i++)
                     {
                         if (newCand == null)
@@ -1434,10 +1435,11 @@ namespace RpSummaryPrintWorker
                         newCand.Init(rows[i], coll, preferencePropertyName, filter, Log);
                         if (newCand.Enabled)
                         {
-                            candidates.Add(newCand.PreferredOrder, newCand);
+                            candidates.Add(new KeyValuePair<int, CandidateDestination>(newCand.PreferredOrder, newCand));
                             newCand = null;
                         }
                     }
+                    candidates = candidates.OrderBy(c => c.Key).ToList();
 
                     if (candidates.Count == 0)
                     {
@@ -3651,6 +3653,10 @@ namespace RpSummaryPrintWorker
             System.Collections.ArrayList barcodesToCreate = new System.Collections.ArrayList();
 
             lineItems = GetLineItems(_pricingCalc, _OrderAccessor, productRecords);
+            if (lineItems == null)
+            {
+                lineItems = new List<PricingLineItem>();
+            }
             Log.LogInfo("Create Barcode Data, Line items length: {0}", lineItems.Count);
 
             if ((summaryPrints != null) && (summaryPrints.Count > 0))
