@@ -669,7 +669,7 @@ namespace Velneto.RetailPlatform.Device.IPR
                     break;
             }
             fileName.Insert(0, resource.MediaID);
-            string[] sourceParts = resource.URL.Split(new char[] { '.' });
+            string[] sourceParts = resource.URL.Split(new char[] { '?', '#' })[0].Split(new char[] { '.' });
             if (1 < sourceParts.Length)
             {
                 fileName.AppendFormat(".{0}", sourceParts[sourceParts.Length - 1]);
