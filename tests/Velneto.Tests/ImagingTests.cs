@@ -151,6 +151,35 @@ namespace Velneto.Tests
             Assert.Equal(-1, definition.GetImageHoleClosestToLocation(1.0, 1.0));
         }
 
+        // A product whose row gives no resolution, asked for with its own spec file, takes the resolution of that file's canvas.
+        [Fact]
+        public void ProductDefinitionWithItsOwnSpecFileTakesThatFilesResolution()
+        {
+            var first = new SimpleCTSWriter(6.0, 4.0);
+            var own = new SimpleCTSWriter(6.0, 4.0);
+            own.PixelsPerUnit = 200.0;
+            first.Add(new SimpleCTSWriter.Image(0.5, 0.5, 2.0, 2.0));
+            own.Add(new SimpleCTSWriter.Image(0.5, 0.5, 2.0, 2.0));
+            var firstPath = Path.Combine(Path.GetTempPath(), "cts-" + Guid.NewGuid().ToString("N") + ".xml");
+            var ownPath = Path.Combine(Path.GetTempPath(), "cts-" + Guid.NewGuid().ToString("N") + ".xml");
+            first.Write(firstPath);
+            own.Write(ownPath);
+            try
+            {
+                var definition = new Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions.ProductDefinition("card", firstPath);
+                Assert.Equal(300, definition.Resolution);
+
+                var withOwnFile = new Velneto.RetailPlatform.ProductDefinitions.ProductDefinitions.ProductDefinition(definition, ownPath);
+
+                Assert.Equal(200, withOwnFile.Resolution);
+            }
+            finally
+            {
+                File.Delete(firstPath);
+                File.Delete(ownPath);
+            }
+        }
+
         class RecordingAnselOperation : IImxAnselOperation
         {
             public readonly Dictionary<string, int> Values = new Dictionary<string, int>();
