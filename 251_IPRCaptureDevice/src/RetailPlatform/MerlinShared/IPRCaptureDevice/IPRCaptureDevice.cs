@@ -1182,7 +1182,7 @@ namespace Velneto.RetailPlatform.IPR
             switch (keyName)
             {
                 case "SceneContent.ImageCaptureDateTime.ImageCaptureDateTime":
-                    data = photo.CreationTime.ToString("yyyy:MM:dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+                    data = ((DateTime.MinValue == photo.CaptureTime) ? photo.CreationTime : photo.CaptureTime).ToString("yyyy:MM:dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 default:
                     _eventLogger.LogDebug("GetImageMetaData - metadata '{0}' is not available for ID {1}.", keyName, photo.ID);
@@ -1364,7 +1364,7 @@ namespace Velneto.RetailPlatform.IPR
                     _eventLogger.LogWarn("SearchForAlbums - failed to get albums. Response error is {0}.", retVal.ResponseError);
                 }
 
-                if (albums.Length < totalAvailable)
+                if (Velneto.RetailPlatform.InternetConnector.Error.NoError != retValEnum || albums.Length < 1 || albums.Length < totalAvailable)
                 {
                     break;
                 }
@@ -1611,7 +1611,7 @@ namespace Velneto.RetailPlatform.IPR
             {
                 retVal = ConnectorPhoto.AddPhotosToAlbum(startGetPhotoIndex, album, out totalPhotoCount, out retrievedPhotoCount, out recordsToGetPerPage);
                 if (retVal.ResponseError != Velneto.RetailPlatform.InternetConnector.Error.NoError ||
-                    retrievedPhotoCount + recordsToGetPerPage >= totalPhotoCount)
+                    retrievedPhotoCount + recordsToGetPerPage < totalPhotoCount)
                 {
                     break;
                 }
