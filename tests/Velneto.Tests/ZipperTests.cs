@@ -44,6 +44,20 @@ namespace Velneto.Tests
         }
 
         [Fact]
+        public void UnzipsAnEntryInAOneLetterFolder()
+        {
+            var dir = NewDir("oneletter");
+            var zipPath = Path.Combine(dir, "in.zip");
+            using (var zip = ZipFile.Open(zipPath, ZipArchiveMode.Create))
+            using (var w = new StreamWriter(zip.CreateEntry("s/b.txt").Open()))
+                w.Write("in folder s");
+            var dest = Path.Combine(dir, "dest");
+
+            Assert.True(new Zipper().UnzipArchive(zipPath, dest));
+            Assert.Equal("in folder s", File.ReadAllText(Path.Combine(dest, "s", "b.txt")));
+        }
+
+        [Fact]
         public void CreateArchiveWithNothingAddedWritesNoFile()
         {
             var dir = NewDir("empty");
