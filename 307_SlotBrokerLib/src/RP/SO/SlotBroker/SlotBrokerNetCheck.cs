@@ -44,10 +44,7 @@ namespace Velneto.RetailPlatform.SlotBroker
 		{
 			try
 			{
-				bool currConnected = true;
-
-				if (_connected == false)
-					currConnected = (Velneto.RetailPlatform.Network.IPHelper.GetConnected()) && ("" != Velneto.RetailPlatform.Network.IPHelper.GetIP());
+				bool currConnected = (Velneto.RetailPlatform.Network.IPHelper.GetConnected()) && ("" != Velneto.RetailPlatform.Network.IPHelper.GetIP());
 
 				if (currConnected)
 				{
