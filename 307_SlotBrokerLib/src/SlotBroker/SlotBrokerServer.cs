@@ -673,6 +673,14 @@ namespace Velneto.RetailPlatform.SlotBroker
                     _logger.LogWarn("SlotBrokerServer.InsertSlot({0}, \"{1}\", \"{2}\") -- computer \"{3}\" occupies slot {4}, but is a stale entry and will be replaced with computer {5}", slot, computerName, group, entryComputerName, slot, computerName);
 					// remove the stale computer name
 					SlotBrokerHelper.RemoveSlotFromTable(xmlSlotTableIn, entryComputerName, 0, out xmlSlotTableTmp);
+					// remove any old entry of the requesting computer
+					SlotBrokerHelper.GetSlotTableData(xmlSlotTableTmp, computerName, 0, out entryComputerName, out entrySlotName, out entryGroupName);
+					if (entrySlotName > 0)
+					{
+						string xmlSlotTableTmp2;
+						SlotBrokerHelper.RemoveSlotFromTable(xmlSlotTableTmp, "", entrySlotName, out xmlSlotTableTmp2);
+						xmlSlotTableTmp = xmlSlotTableTmp2;
+					}
 
                 } // no match on slot number
                 else
