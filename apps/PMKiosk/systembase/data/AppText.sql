@@ -238,7 +238,7 @@ INSERT INTO [Messages] VALUES ('UM_PROFANITY_CHECKER', 'Profanity checker');
 INSERT INTO [Messages] VALUES ('UM_KPT_BRANDING_ENABLED', 'KPT branding');
 INSERT INTO [Messages] VALUES ('UM_CLO_S2H_MODE', 'Online greeting cards sent home');
 INSERT INTO [Messages] VALUES ('UM_ENHANCED_COMPONENT_DETECTION', 'Health checks on device changes');
--- Issue 48: the texts of the kiosk's start-up, main menu, Prints, checkout and setup screens (and the setup menu's
+-- The texts of the kiosk's start-up, main menu, Prints, checkout and setup screens (and the setup menu's
 -- workflow buttons, uip.xml LabelTextKey) that showed their keys, worded from the key and the screen.
 INSERT INTO [Messages] VALUES ('VK_GENERIC_PROGRESS', 'Working, please wait...');
 INSERT INTO [Messages] VALUES ('FormManifestSWAlert.Message', 'The kiosk''s software or settings differ from their manifest.');
@@ -821,7 +821,7 @@ INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.UNRECOGNIZED_RETAILER_ID', 'Th
 INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.INVALID_STORE_ID', 'Enter the hub''s store ID.');
 INSERT INTO [Messages] VALUES ('Setup.HubAndSpoke.UNRECOGNIZED_STORE_ID', 'The hub store ID is not known.');
 INSERT INTO [Messages] VALUES ('Setup.VerifyPrevious', 'Go back without saving?');
--- Issue 49 item 7: the Prints path's no-pictures message and its Check media button (FormProgressCheckForImages:
+-- The Prints path's no-pictures message and its Check media button (FormProgressCheckForImages:
 -- the progress context CHECKFORIMAGES of ControllerCheckForImages, .Failure.<error>), and the check's progress texts.
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.MessageTextKey', 'Looking for your pictures...');
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.ProgressTextKey', 'Please wait while the kiosk looks for your pictures.');
@@ -829,11 +829,11 @@ INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure', 'Your pictures could no
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoImagesFound', 'No pictures were found on your media.');
 INSERT INTO [Messages] VALUES ('CHECKFORIMAGES.Failure.NoMediaFound', 'No media was found. Insert your memory card or USB stick.');
 INSERT INTO [Messages] VALUES ('Common.CheckMedia', 'Check media');
--- Issue 49: the main menu items that setup's user modes turn on (MenuManager GUI TextKey); the setup user modes screen's
+-- The main menu items that setup's user modes turn on (MenuManager GUI TextKey); the setup user modes screen's
 -- instructions (its view's MessageTextKey)
 INSERT INTO [Messages] VALUES ('MainMenu.GreetingCards', 'Greeting Cards');
 INSERT INTO [Messages] VALUES ('MainMenu.IDPhotos', 'ID Photos');
--- Issue 54: the greeting card's theme and design screen (FormCreativesGreetings, its tabs' names: MyGreetingsPrivate UIName,
+-- The greeting card's theme and design screen (FormCreativesGreetings, its tabs' names: MyGreetingsPrivate UIName,
 -- the all-designs tab ALL_TAB) and composition (FormGreetingCardComposition, its more pictures panel); the ID photo sheet
 -- (FormBatchSelectThumbMulti) and its zoom & crop (FormPhotoIDZoomCrop)
 INSERT INTO [Messages] VALUES ('FormCreativesGreetings.CatTheme.Message', 'Touch a theme for your card.');
@@ -857,36 +857,36 @@ INSERT INTO [Messages] VALUES ('FormBatchSelectThumbMulti.RemoveLast', 'Remove l
 INSERT INTO [Messages] VALUES ('PhotoID 6@2x2', 'US Passport Photos (6 at 2x2)');
 INSERT INTO [Messages] VALUES ('FormComboLayout.Rotate', 'Rotate');
 INSERT INTO [Messages] VALUES ('FormUserModeSettings.Message', 'Choose a user mode and a category, turn its settings on or off, then touch Save.');
--- Issue 49: setup's manage borders (its filters' first entry) and show/hide borders (a border's number of sizes in its set)
+-- Setup's manage borders (its filters' first entry) and show/hide borders (a border's number of sizes in its set)
 INSERT INTO [Messages] VALUES ('FormManageBorders.AllLanguages', 'All languages');
 INSERT INTO [Messages] VALUES ('FormManageBorders.AllCategories', 'All categories');
 INSERT INTO [Messages] VALUES ('FormManageBorders.AllCollections', 'All collections');
 INSERT INTO [Messages] VALUES ('FormManageBorders.AllApplications', 'All applications');
 INSERT INTO [Messages] VALUES ('FormSelectPhotoBookStyle.RotatingNumInSet', '{0} in the set');
--- Issue 49: setup's load settings: its instructions, action and progress, and a settings medium with no group to load
+-- Setup's load settings: its instructions, action and progress, and a settings medium with no group to load
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.NoneAvailableLoad', 'The settings medium holds no settings to load.');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadMessage', 'Choose the settings to load, then touch Load.');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadActionLabel', 'Load');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.FindSettingsGroups', 'Looking for settings...');
 INSERT INTO [Messages] VALUES ('FormGenericSaveLoadSetupInfo.LoadProgress', 'Loading the settings, please wait...');
--- Issue 46: the timeout dialog (KioskFormBase/KioskFormBaseXL HandleTimeout, TOD_*) that a screen left idle shows;
+-- The timeout dialog (KioskFormBase/KioskFormBaseXL HandleTimeout, TOD_*) that a screen left idle shows;
 -- its second button starts over.
 INSERT INTO [Messages] VALUES ('TOD_MESSAGE', 'Do you need more time? Touch Continue to keep going.');
 INSERT INTO [Messages] VALUES ('TOD_CONTINUE', 'Continue');
 INSERT INTO [Messages] VALUES ('TOD_CANCEL_JOB', 'Start Over');
--- Issue 46: the order state of a row of setup's order management queues (106 OmOrderInfo's status text).
+-- The order state of a row of setup's order management queues (106 OmOrderInfo's status text).
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusActive', 'Active');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusPaused', 'Paused');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusComplete', 'Complete');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusCanceled', 'Cancelled');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusPending', 'Pending');
 INSERT INTO [Messages] VALUES ('FormOmOrderQueueBase.StatusError', 'Error');
--- Issue 47: checkout's customer information, a line not valid (FormEnterCustomerInfoController errorDialogMsgDataBaseKey)
+-- Checkout's customer information, a line not valid (FormEnterCustomerInfoController errorDialogMsgDataBaseKey)
 INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.Invalid', 'Please check this entry.');
 INSERT INTO [Messages] VALUES ('FormEnterCustomerInfo.TelephoneInvalid', 'Please enter a phone number with its area code.');
--- Issue 49: the picture CD's thumbnail screen (views makeCDSelectTN6/20/1, their MessageTextKey; a cell's edit button
+-- The picture CD's thumbnail screen (views makeCDSelectTN6/20/1, their MessageTextKey; a cell's edit button
 -- without enlargements)
 INSERT INTO [Messages] VALUES ('FormCDSelectTN.Instructions', 'Touch the pictures to put on your CD, then touch Continue.');
--- Issue 58: the store CD's thumbnail screen (FormBatchSelectTN6 with the retailer CD: its key + _RetailerCD)
+-- The store CD's thumbnail screen (FormBatchSelectTN6 with the retailer CD: its key + _RetailerCD)
 INSERT INTO [Messages] VALUES ('FormCDSelectTN_RetailerCD.Instructions', 'Touch the pictures to put on the store CD, then touch Continue.');
 INSERT INTO [Messages] VALUES ('FormBatchSelectTN.Edits', 'Edit');

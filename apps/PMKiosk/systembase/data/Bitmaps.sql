@@ -23,7 +23,7 @@ INSERT INTO [Messages] VALUES ('TN6ImageCell.UnselectedIcon', '{system-base}\gra
 INSERT INTO [Messages] VALUES ('TN6ImageCell.SelectedIcon', '{system-base}\graphics\TN6ImageCell\SelectedIcon.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.WarningGlyph', '{system-base}\graphics\TN6ImageCell\WarningGlyph.png');
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.RegularBackground', '{system-base}\graphics\TN6ImageCell\RegularBackground1.png');
--- Issue 48: the graphics keys of the kiosk's start-up, main menu, Prints, checkout and setup screens, each a blank placeholder
+-- The graphics keys of the kiosk's start-up, main menu, Prints, checkout and setup screens, each a blank placeholder
 -- of the size the screen lays out (its designer size), in graphics/Placeholder: Panel-, Field-, Cell-, Knob-, Screen-,
 -- Dialog- and Blank- (transparent) WxH.png; one file serves every key of its kind and size.
 INSERT INTO [Messages] VALUES ('BorderCell.BackGroundImage', '{system-base}\graphics\Placeholder\Cell-214x342.png');
@@ -38,7 +38,7 @@ INSERT INTO [Messages] VALUES ('Common.LongButtonPlatform', '{system-base}\graph
 INSERT INTO [Messages] VALUES ('Common.NavPanel', '{system-base}\graphics\Placeholder\Panel-1024x520.png');
 INSERT INTO [Messages] VALUES ('Common.OrderBoxLarge', '{system-base}\graphics\Placeholder\Field-134x27.png');
 INSERT INTO [Messages] VALUES ('Common.ProgressBackground', '{system-base}\graphics\Placeholder\Panel-666x417.png');
--- Issue 58: the CD progress dialogs' background (DialogProgressXL BackGroundBox: Load Settings, Select Borders)
+-- The CD progress dialogs' background (DialogProgressXL BackGroundBox: Load Settings, Select Borders)
 INSERT INTO [Messages] VALUES ('Common.ProgressButtonBackground', '{system-base}\graphics\Placeholder\Panel-1330x452.png');
 INSERT INTO [Messages] VALUES ('Common.QuantityBackground', '{system-base}\graphics\Placeholder\Field-134x27.png');
 INSERT INTO [Messages] VALUES ('Common.SmallBlueReflection', '{system-base}\graphics\Placeholder\Blank-67x29.png');
@@ -251,9 +251,9 @@ INSERT INTO [Messages] VALUES ('TN8ImageCellXL.UnSelectedIcon', '{system-base}\g
 INSERT INTO [Messages] VALUES ('TN8ImageCellXL.VideoGlyphMedium', '{system-base}\graphics\Placeholder\Blank-87x74.png');
 INSERT INTO [Messages] VALUES ('TrackBarCen.VerticalBackground', '{system-base}\graphics\Placeholder\Panel-55x138.png');
 INSERT INTO [Messages] VALUES ('VertScroll.Indicator', '{system-base}\graphics\Placeholder\Panel-42x42.png');
--- Issue 49: the setup user modes screen's mode and category fields (FormUserModeSettings2 UsermodeBkr, SettingsBkr)
+-- The setup user modes screen's mode and category fields (FormUserModeSettings2 UsermodeBkr, SettingsBkr)
 INSERT INTO [Messages] VALUES ('Pricing.FieldMedBNotSelected', '{system-base}\graphics\Placeholder\Field-218x43.png');
--- Issue 49: the show/hide borders screen's cells (SelectBordersFormBase: TN6ImageCell.ExpandedBackground + the cell's
+-- The show/hide borders screen's cells (SelectBordersFormBase: TN6ImageCell.ExpandedBackground + the cell's
 -- number, six a page), as the first
 INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground2', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
 INSERT INTO [Messages] VALUES ('TN6ImageCell.ExpandedBackground3', '{system-base}\graphics\TN6ImageCell\ExpandedBackground1.png');
