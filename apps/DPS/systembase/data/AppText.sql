@@ -324,7 +324,7 @@ INSERT INTO [Text Category_English - US] VALUES ('ButtonLabel', 'DejaVu Sans', 1
 INSERT INTO [Text Category_English - US] VALUES ('ProductCopyRight', 'DejaVu Sans', 10, 400, 0, 0, 0);
 INSERT INTO [Text Category_English - US] VALUES ('System', 'DejaVu Sans', 14, 400, 0, 0, 0);
 INSERT INTO [Text Category_English - US] VALUES ('System1', 'DejaVu Sans', 14, 700, 0, 0, 0);
--- Issue 48: the texts of the station's screens (start-up, queues, order details, enter order, preview, admin and
+-- The texts of the station's screens (start-up, queues, order details, enter order, preview, admin and
 -- tools) that showed their keys, worded from the key and the screen.
 INSERT INTO [Messages] VALUES ('CommonForm.Button.Save', 'Save');
 INSERT INTO [Messages] VALUES ('CommonForm.Button.Cancel', 'Cancel');
@@ -583,7 +583,7 @@ INSERT INTO [Messages] VALUES ('Navigate.Done', 'Done');
 INSERT INTO [Messages] VALUES ('Navigate.Exit', 'Exit');
 INSERT INTO [Messages] VALUES ('Navigate.Previous', 'Previous');
 INSERT INTO [Messages] VALUES ('Navigate.StartOver', 'Start Over');
--- Issue 48: the XL message box's buttons (Enter Order's Start asks to confirm), the XL container's Previous (a classic
+-- The XL message box's buttons (Enter Order's Start asks to confirm), the XL container's Previous (a classic
 -- view's, e.g. the setup menu's) and the Alarms tab's texts of the
 -- receipt printer's alarms (ReceiptErrorAlarmMapper, ReceiptPrinterDeviceBase; ALARMTEXT.SHORT/LONG.NUMBER, the
 -- answer RESPONSE.OK).

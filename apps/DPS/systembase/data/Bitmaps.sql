@@ -5,7 +5,7 @@
 CREATE TABLE [Messages] ([Message Description] TEXT PRIMARY KEY, [English - US] TEXT);
 -- the order details' list of the order's products and settings (FormOrderDetails2 ssbOrderDetails, 345x423)
 INSERT INTO [Messages] VALUES ('FormOrderEntry.orderSummaryScrollbox', '{system-base}\graphics\FormOrderEntry\orderSummaryScrollbox.png');
--- Issue 48: the graphics keys of the station's screens (task manager tabs, order queues and details, enter order, preview, alarms, admin and tools), each a blank placeholder
+-- The graphics keys of the station's screens (task manager tabs, order queues and details, enter order, preview, alarms, admin and tools), each a blank placeholder
 -- of the size the screen lays out (its designer size), in graphics/Placeholder: Panel-, Field-, Cell-, Knob-, Screen-,
 -- Dialog- and Blank- (transparent) WxH.png; one file serves every key of its kind and size.
 INSERT INTO [Messages] VALUES ('Common.NavPanel', '{system-base}\graphics\Placeholder\Panel-1024x520.png');

@@ -1,7 +1,7 @@
 -- The DPS order station's button graphics database (button-database, read by ButtonAccessor for ImageButton and the
 -- buttons derived from it): the graphic file of each state of each button key its screens read, for the language
 -- "English - US" (paths through PathAccessor). A key that is not here shows the 50x50 "missing" mark.
--- Issue 48: blank placeholder faces of the button's designer size (graphics/Placeholder/Button-WxH-STATE.png).
+-- Blank placeholder faces of the button's designer size (graphics/Placeholder/Button-WxH-STATE.png).
 -- Messages would give a button key's graphic key per language: none is translated.
 -- Buttons.mdb is this script run through SQLite:
 --   python3 -c "import sqlite3; sqlite3.connect('Buttons.mdb').executescript(open('Buttons.sql').read())"
@@ -164,7 +164,7 @@ INSERT INTO [ButtonState] VALUES ('Setup.WorkflowTime', '{system-base}\graphics\
 INSERT INTO [ButtonState] VALUES ('Tools.FilmProcessor', '{system-base}\graphics\Placeholder\Button-128x128-UP.png', '{system-base}\graphics\Placeholder\Button-128x128-DOWN.png', '{system-base}\graphics\Placeholder\Button-128x128-HIGHLIGHTED.png', '{system-base}\graphics\Placeholder\Button-128x128-DISABLED.png');
 INSERT INTO [ButtonState] VALUES ('Tools.ManagePrinters', '{system-base}\graphics\Placeholder\Button-128x128-UP.png', '{system-base}\graphics\Placeholder\Button-128x128-DOWN.png', '{system-base}\graphics\Placeholder\Button-128x128-HIGHLIGHTED.png', '{system-base}\graphics\Placeholder\Button-128x128-DISABLED.png');
 INSERT INTO [ButtonState] VALUES ('Tools.PrintCounts', '{system-base}\graphics\Placeholder\Button-128x128-UP.png', '{system-base}\graphics\Placeholder\Button-128x128-DOWN.png', '{system-base}\graphics\Placeholder\Button-128x128-HIGHLIGHTED.png', '{system-base}\graphics\Placeholder\Button-128x128-DISABLED.png');
--- Issue 48: the Details button of a manage-orders row (DPSOrderListItemCtrl: 76x36, the XL row 48x48), and the XL message
+-- The Details button of a manage-orders row (DPSOrderListItemCtrl: 76x36, the XL row 48x48), and the XL message
 -- box's No and Yes (APEXMessageBox, as its OK: Enter Order's Start asks to confirm).
 INSERT INTO [ButtonState] VALUES ('FormManageOrders.btnDetails', '{system-base}\graphics\Placeholder\Button-76x48-UP.png', '{system-base}\graphics\Placeholder\Button-76x48-DOWN.png', '{system-base}\graphics\Placeholder\Button-76x48-HIGHLIGHTED.png', '{system-base}\graphics\Placeholder\Button-76x48-DISABLED.png');
 INSERT INTO [ButtonState] VALUES ('DialogXL.Button.No', '{system-base}\graphics\Placeholder\Button-96x96-UP.png', '{system-base}\graphics\Placeholder\Button-96x96-DOWN.png', '{system-base}\graphics\Placeholder\Button-96x96-HIGHLIGHTED.png', '{system-base}\graphics\Placeholder\Button-96x96-DISABLED.png');
