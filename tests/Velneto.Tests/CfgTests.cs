@@ -15,7 +15,7 @@ namespace Velneto.Tests
     [CollectionDefinition("SystemBase", DisableParallelization = true)]
     public class SystemBaseCollection { }
 
-    // Cfg, ConfigManager, PathAccessor and the logger over a system base the test writes (issue 3).
+    // Cfg, ConfigManager, PathAccessor and the logger over a system base the test writes.
     // SystemBaseFinder, PathAccessor and ConfigManager keep what they found for the life of an AppDomain,
     // so each test runs in a fresh AppDomain with SYSTEMBASE pointing at its own temporary folder.
     [Collection("SystemBase")]

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The kiosk's checkout (issue 18) over a copy of its shipped system base, each test in a fresh AppDomain
+    // The kiosk's checkout over a copy of its shipped system base, each test in a fresh AppDomain
     // (SetupTests.InFreshDomain).
     [Collection("SystemBase")]
     public class CheckoutTests
@@ -326,7 +326,7 @@ namespace Velneto.Tests
 
             Pump(() => ActiveView().ViewName == "mainMenu");
             Pump(() => ((Control)ActiveView()).Controls.Find("currentOrderIndicator", true)[0].Visible);   // shown again once the task ended
-            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its "Your order" of the cart (issue 54)
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its "Your order" of the cart
             var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
             menu.MenuButtonPressed(menu.ButtonTag(0));
             ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // MIKE's collage (issue 15, 107 CollageProductInstance over Velneto.RetailPlatform.Collage.Collage, 261): the shipped
+    // MIKE's collage (107 CollageProductInstance over Velneto.RetailPlatform.Collage.Collage, 261): the shipped
     // product Collage (sets/AppObjectsSettings.xml, database/DLX.sql) is one page that the NGLU layout selector lays out.
     [Collection("SystemBase")]
     public class CollageProductTests

@@ -12,9 +12,9 @@ using CC = Velneto.RetailPlatform.ContentServiceClient;
 
 namespace Velneto.Tests
 {
-    // The content service host (issue 16, 055), started as its own program over a copy of the kiosk's system base: the
+    // The content service host (055), started as its own program over a copy of the kiosk's system base: the
     // kiosk's client of the content service, at the address of the kiosk's settings (ContentServiceClient), gets the
-    // groups of the content the DLX database is shipped with (issue 23: the one shipped greeting card design,
+    // groups of the content the DLX database is shipped with (the one shipped greeting card design,
     // GC5x7FoldedBirthday, its category Occasions in GROUP1 and its theme Birthday, with its en_US text, in GROUP2);
     // then, over the test's own content rows in place of the shipped ones, it finds the content of a filter in the DLX
     // database's content tables (the DLX model, EF4 over SQLite), in the order asked for, and a content's

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The CRIB order check (189, issue 17) over a copy of the shipped system base, in a fresh AppDomain.
+    // The CRIB order check (189) over a copy of the shipped system base, in a fresh AppDomain.
     [Collection("SystemBase")]
     public class CribOrderTests
     {

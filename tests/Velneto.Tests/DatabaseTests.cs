@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The DLX database (issue 12): the business-object factory over the kiosk's shipped BO schema and database, on a copy
+    // The DLX database: the business-object factory over the kiosk's shipped BO schema and database, on a copy
     // of its system base (the SQL Server stand-in keeps the database in {sql-server-data}). The factory keeps its schema
     // and connection for the life of an AppDomain, so each test runs in a fresh one.
     [Collection("SystemBase")]

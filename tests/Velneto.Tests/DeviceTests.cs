@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The device layer (issue 14): the kiosk's DeviceManager started from its shipped settings (a copy of
+    // The device layer: the kiosk's DeviceManager started from its shipped settings (a copy of
     // apps/PMKiosk/systembase), its folder capture device and its receipt printer (whose port is the
     // Communications stand-in, a file in {device-output}). Each test runs in a fresh AppDomain, as DeviceManager,
     // SystemBaseFinder and ConfigManager keep what they found for the life of one.

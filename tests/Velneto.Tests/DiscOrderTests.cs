@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The order summary's picture CD (issues 18, 13): the Prints task of the shipped uip.xml from the kiosk's start.
+    // The order summary's picture CD: the Prints task of the shipped uip.xml from the kiosk's start.
     [Collection("SystemBase")]
     public class DiscOrderTests
     {

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The order summary's disc upsells (issue 18): the CD and DVD screens of the Prints task of the shipped uip.xml.
+    // The order summary's disc upsells: the CD and DVD screens of the Prints task of the shipped uip.xml.
     [Collection("SystemBase")]
     public class DiscUpsellTests
     {
@@ -58,7 +58,7 @@ namespace Velneto.Tests
             Assert.Equal("orderSummary", state.CurrentView);
             Assert.Equal(1, cart.NumberOfProducts);
 
-            // a same-day (ruckzuck) order is offered no disc, the inline DVD upsell on or not (issue 68)
+            // a same-day (ruckzuck) order is offered no disc, the inline DVD upsell on or not
             Guid sameDayTaskId = Guid.NewGuid();
             State sameDay = StateFactory.Load("Prints", sameDayTaskId);
             SessionDAL.CreateSession(sameDayTaskId);

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The document review (issue 17, 127: FormDocumentReview2XL's controller; its view is WPF, not run here) over a copy
+    // The document review (127: FormDocumentReview2XL's controller; its view is WPF, not run here) over a copy
     // of the shipped system base: entering with two scanned pages makes their PDF (PdfManager2) behind the wait dialog,
     // counts its pages and asks to scan another document; Action puts the document with the chosen copies and page range
     // into the session's document list, keeps its PDF and navigates "action" (no document print product is configured

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The document scan instructions (issue 17: 046's controller on 042's print scan instructions controller), over a copy
+    // The document scan instructions (046's controller on 042's print scan instructions controller), over a copy
     // of the shipped system base as SetupTests runs: Scan asks for a document scan at the page size of
     // the shipped DocumentScanSettingsPrivate\ScanSize (A4, or Letter in letter size mode) in place of a black and white scan, and goes
     // on to the scan ("scan").

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The DPS order station (issue 22) over a copy of its shipped system base (apps/DPS/systembase), which shares the
+    // The DPS order station over a copy of its shipped system base (apps/DPS/systembase), which shares the
     // PM kiosk's DLX database and business-object schema (apps/PMKiosk/systembase): both are copied side by side, as
     // the station's pathaccessor.xml finds them. Cfg and the factory keep what they found for the life of an AppDomain,
     // so each test runs in a fresh one.
@@ -1085,7 +1085,7 @@ namespace Velneto.Tests
             Assert.Equal("scanFilm", graph.GetNode("enterOrder").GetNavigateToView(navigator.Last));
             // the film order of a print asks for a preview (its order settings), so the flow starts it with the preview recipe
             // (EnterOrder\Recipes WithPreview), which runs it to its end; the order asks for its preview only once its pictures
-            // are captured (issue 55)
+            // are captured
             var orderId = ((IRowCollection)new BOFactory().GetBO("OrderCollection")).GetDistributedRows(true, "")
                 .Select(row => Convert.ToInt32(row["orderId"])).Single();
             var order = (IRow)new BOFactory().GetBO("Order", orderId, false);

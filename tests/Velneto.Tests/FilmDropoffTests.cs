@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The film drop-off print finish (issue 18, 203): the finishes it offers come from the film drop-off order's products
+    // The film drop-off print finish (203): the finishes it offers come from the film drop-off order's products
     // (sets/FilmDropoff.xml) over a copy of the shipped system base.
     [Collection("SystemBase")]
     public class FilmDropoffTests

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The greeting card (issue 19) in graph GreetingCards of the shipped uip.xml, with its menu item on
+    // The greeting card in graph GreetingCards of the shipped uip.xml, with its menu item on
     // (UM_GREETING_CARDS_APP_ENABLED): the card designs come from the content service host (055, started as its own
     // program over the test's copy of the system base, at the address of the kiosk's ContentServiceClient setting), which
     // finds the shipped design of the 5x7 folded card (DLX.sql ContentInfo GC5x7FoldedBirthday, its assets under
@@ -175,7 +175,7 @@ namespace Velneto.Tests
                 var panel = Application.OpenForms.OfType<FormMorePicturesPanel>().Single(p => p.Visible);
                 GuiControlsTests.AssertScreenKeysResolve(composition);
                 GuiControlsTests.AssertScreenKeysResolve(panel);
-                composition.HandleAction();   // Done with the hole empty: the photos needed message, its OK's graphic (issue 58)
+                composition.HandleAction();   // Done with the hole empty: the photos needed message, its OK's graphic
                 Assert.Equal(1, messages);
                 Assert.Null(unresolved);
                 messages = 0;

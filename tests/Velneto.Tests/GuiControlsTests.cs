@@ -13,16 +13,16 @@ namespace Velneto.Tests
 {
     public class GuiControlsTests
     {
-        // Each graphics and text key that a shown screen's controls ask for is in the shipped media databases (issue 48):
+        // Each graphics and text key that a shown screen's controls ask for is in the shipped media databases:
         // a button's graphic (its up state, button database), a panel's or image box's graphic (graphics database), and
         // the text of a text key ("Form.Control") that its control shows; a key missing from them shows the 50x50
         // "missing" mark or the raw key. A shown label without a key shows no designer's placeholder ("MessagE"), and
-        // no shown text keeps a "{0}" its code did not fill (issue 49), nor a key inside it (issue 54).
+        // no shown text keeps a "{0}" its code did not fill, nor a key inside it.
         internal static void AssertScreenKeysResolve(Control screen)
         {
             var missing = new System.Collections.Generic.List<string>();
             AddMissingKeys(screen, missing);
-            foreach (var box in (screen.TopLevelControl ?? screen).Controls.OfType<ImageBox>())   // the kiosk container's background (issue 54)
+            foreach (var box in (screen.TopLevelControl ?? screen).Controls.OfType<ImageBox>())   // the kiosk container's background
                 AddMissingKeys(box, missing);
             Assert.True(missing.Count == 0, screen.GetType().Name + " shows graphics or texts that are not shipped: " + string.Join(", ", missing.Distinct()));
         }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // HttpProxyIPR (issue 23, 244), started as its own program on the port of its settings (8765): the IPR connector
+    // HttpProxyIPR (244), started as its own program on the port of its settings (8765): the IPR connector
     // talks to it on localhost, the phone on the Wi-Fi server address that the connector's OpenSession names
     // (127.0.0.1 here, the phone's address too).
     [Collection("SystemBase")]

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // Hub and spoke (issue 17: 130/062): the setup screen that makes this kiosk a spoke of a hub store, over a copy of
+    // Hub and spoke (130/062): the setup screen that makes this kiosk a spoke of a hub store, over a copy of
     // the kiosk's shipped system base, as SetupTests runs setup.
     [Collection("SystemBase")]
     public class HubAndSpokeTests

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // ID photos (issue 19) in graph IDPhotos of the shipped uip.xml, with the menu item on (UM_PHOTO_ID_APP2_ENABLED) and
+    // ID photos in graph IDPhotos of the shipped uip.xml, with the menu item on (UM_PHOTO_ID_APP2_ENABLED) and
     // the Local destination enabled (the DLX names no enabled destination): the sheet of the shipped ID photo product (DLX
     // "PhotoID 6@2x2", six 2x2 holes in its CTS layout) takes a picture, whose edit button opens the ID photo zoom & crop
     // with the picture and the crop box of the sheet's hole; Done returns to the sheet; its Continue leads to checkout.

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The edit screens' controls (issue 19): the ID photo screens' drag markers.
+    // The edit screens' controls: the ID photo screens' drag markers.
     public class ImageEditTests
     {
         class DraggedButton : DragButton
@@ -52,7 +52,7 @@ namespace Velneto.Tests
         }
     }
 
-    // The picture edit job (issue 19) of the Prints task in the shipped uip.xml: the custom selection's "zoom-crop" leads to the
+    // The picture edit job of the Prints task in the shipped uip.xml: the custom selection's "zoom-crop" leads to the
     // zoom & crop screen, whose controller (as the configuration names it) changes the picture's edits (State image-to-edit).
     // The screens themselves are not shown: their previews go through the render engine, a stand-in here that draws nothing.
     [Collection("SystemBase")]
@@ -275,7 +275,7 @@ namespace Velneto.Tests
         }
     }
 
-    // The picture edit job from the thumbnail screen (issue 19), as the kiosk runs it from its start (the Prints item,
+    // The picture edit job from the thumbnail screen, as the kiosk runs it from its start (the Prints item,
     // a picture of four coloured quarters in the input): the thumbnail's edit button opens the custom selection, its
     // "more edits" the edit screen, whose colour button opens the colour screen (five steps more blue, Done); zoom &
     // crop keeps the right half. The print in the cart (the thumbnail screen's batch) keeps both edits; a colour change
@@ -394,7 +394,7 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(EditFromThumbnails));
         }
 
-        // Issue 54: with the edit user modes on (zoom & crop, sepia, brightness/contrast; vibrancy always), the edit
+        // With the edit user modes on (zoom & crop, sepia, brightness/contrast; vibrancy always), the edit
         // screen's sepia (sepia), brightness/contrast (three steps brighter) and vibrancy (two steps) screens each
         // open on the picture, cropped to its right half, and their Done keeps the change (their edit helpers:
         // sets/Edits.xml); the print, sepia-toned (the engine's tint node, sets/Transforms.xml SepiaConversion), shows
@@ -460,7 +460,7 @@ namespace Velneto.Tests
                     return Enumerable.Range(0, print.Width * print.Height).Count(i => print.GetPixel(i % print.Width, i / print.Width).GetBrightness() < 0.1f);
             };
             int caption = captionPixels();
-            // at the largest size (the last of the Text Sizes) Larger is disabled (issue 62)
+            // at the largest size (the last of the Text Sizes) Larger is disabled
             edit("editAddTextButton", "editAddText", () =>
             {
                 Click("mBtnLarger");
@@ -494,7 +494,7 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(EditScreensChangesReachThePlacedOrder));
         }
 
-        // Issue 58: with the red eye user mode on, the edit screen's red eye screen opens on the picture; its reticle put on
+        // With the red eye user mode on, the edit screen's red eye screen opens on the picture; its reticle put on
         // the red quarter's middle, More takes the red out there (the AREAV2 edit of sets/Edits.xml, its red-eye node
         // AREAV2_RedEye of sets/Transforms.xml) on the screen and, after Done, on the print, whose red elsewhere stays;
         // the placed order records the edit (an EditOpsOnImage row RedEye of the picture's rendition).

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // Imaging render chain (issue 2): reference counting of transforms and their upstream sources; RDIP small-image rule.
+    // Imaging render chain: reference counting of transforms and their upstream sources; RDIP small-image rule.
     public class ImagingTests
     {
         static readonly string[] Srgb = { "sRGB" };
@@ -254,7 +254,7 @@ namespace Velneto.Tests
         }
     }
 
-    // Imaging over the PM kiosk's shipped system base (issue 13): picture files read through the input source the
+    // Imaging over the PM kiosk's shipped system base: picture files read through the input source the
     // file extension mappings name, the edits of a picture (rotate, crop) rendered on the picture's bitmap, CTS files.
     [Collection("SystemBase")]
     public class ImagingSystemBaseTests
@@ -418,7 +418,7 @@ namespace Velneto.Tests
         }
     }
 
-    // The composition editor of the picture-editing screens (issue 19): a picture layer placed over a background shows in
+    // The composition editor of the picture-editing screens: a picture layer placed over a background shows in
     // the composition, and the selected layer shifts with the arrow buttons and reports its new place (LayerChanged).
     public class CompositionEditorTests
     {

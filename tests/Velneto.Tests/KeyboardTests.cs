@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The on-screen text entry dialogs (issue 18) as the screens use them: through IKeyboard, shown with doTheDialog.
+    // The on-screen text entry dialogs as the screens use them: through IKeyboard, shown with doTheDialog.
     // Their modal dialogs run a message loop: alone, not beside the other WinForms tests (Mono's WinForms is one UI).
     [Collection("SystemBase")]
     public class KeyboardTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The kiosk's screens of issue 17 (start-up, input select, picture selection and preview), started from the kiosk's
+    // The kiosk's screens (start-up, input select, picture selection and preview), started from the kiosk's
     // start over a copy of its shipped system base, each test in a fresh AppDomain (SetupTests.InFreshDomain).
     [Collection("SystemBase")]
     public class KioskScreensTests

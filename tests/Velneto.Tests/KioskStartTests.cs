@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The PM kiosk's start (issue 8) over a copy of its shipped system base (apps/PMKiosk/systembase).
+    // The PM kiosk's start over a copy of its shipped system base (apps/PMKiosk/systembase).
     // SystemBaseFinder and ConfigManager keep what they found for the life of an AppDomain, so each test
     // runs in a fresh AppDomain whose SYSTEMBASE is the copy.
     [Collection("SystemBase")]
@@ -126,7 +126,7 @@ namespace Velneto.Tests
 
                 Pump(() => ActiveViewName() != "startupServices");
                 Assert.Equal("healthChecks", ActiveViewName());
-                var healthChecks = (Control)ActiveView();   // the computer's name and its host mode, checked as it is shown (issue 54)
+                var healthChecks = (Control)ActiveView();   // the computer's name and its host mode, checked as it is shown
                 Exception keys = null;
                 bool shown = false;
                 healthChecks.Controls.Find("computerNameLabel", true)[0].TextChanged += (o, e) =>

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The discs (issues 15, 18): the main menu's MakeCD, RetailerCD, MakeDVD and MakeUSB items start their tasks of the
+    // The discs: the main menu's MakeCD, RetailerCD, MakeDVD and MakeUSB items start their tasks of the
     // shipped uip.xml.
     [Collection("SystemBase")]
     public class MakeCDTests
@@ -46,15 +46,15 @@ namespace Velneto.Tests
             Application.DoEvents();
             Cfg.SetBool(@"UserModeRuntime\Settings\Modeless", userMode, true);
             var menu = StartAtMainMenu();
-            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its CD item's button (issue 54)
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its CD item's button
             Assert.Equal(2, menu.TopMenuItemCount);
             Assert.Equal(itemLabel, menu.LabelDatabaseKey(1));
             menu.MenuButtonPressed(menu.ButtonTag(1));
 
             Pump(() => ActiveView().ViewName != "mainMenu");
             Assert.Equal("makeCDOptions", ActiveView().ViewName);
-            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its descriptions show their sizes (issue 49)
-            Assert.True(((Control)ActiveView()).Controls.Find("CustomBtn", true)[0].Visible);   // the CD's settings allow chosen pictures (issue 54)
+            GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());   // its descriptions show their sizes
+            Assert.True(((Control)ActiveView()).Controls.Find("CustomBtn", true)[0].Visible);   // the CD's settings allow chosen pictures
             Click(((Control)ActiveView()).Controls.Find(button, true)[0]);
             Pump(() => ActiveView().ViewName != "makeCDOptions");
             Assert.Equal(inputView, ActiveView().ViewName);
@@ -107,7 +107,7 @@ namespace Velneto.Tests
             thumbnails.SelectAll();
             Assert.Equal(2, thumbnails.TotalImages);
             Assert.Equal(1, thumbnails.PrintsOrdered);
-            // the screen takes back a selection beyond its maximum, MaxCDs CDs (issue 49); its instructions show
+            // the screen takes back a selection beyond its maximum, MaxCDs CDs; its instructions show
             Assert.InRange(thumbnails.PrintsOrdered, 0, thumbnails.MaximumPrintCount);
             GuiControlsTests.AssertScreenKeysResolve((Control)ActiveView());
             thumbnails.HandleAction();
@@ -129,7 +129,7 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(ChosenPicturesGoOntoAPictureCD));
         }
 
-        // More shopping (issues 17, 18): the order summary's More Shopping keeps the cart and goes back to the main menu,
+        // More shopping: the order summary's More Shopping keeps the cart and goes back to the main menu,
         // which asks its items' availability again: with a CD in the cart the picture CD is no longer offered. The input
         // select screen's Previous then goes back to the main menu without cancelling the cart (MoreShoppingMainPrevious).
         static void MoreShoppingOffersNoSecondCDAndPreviousKeepsTheCart()
@@ -159,7 +159,7 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(MoreShoppingOffersNoSecondCDAndPreviousKeepsTheCart));
         }
 
-        // The USB drive (issues 15, 18): with the USB output destination enabled (DLX LocalUSB 'enabled'), the main menu's
+        // The USB drive: with the USB output destination enabled (DLX LocalUSB 'enabled'), the main menu's
         // MakeUSB item starts the MakeUSB task at its input select screen; the pictures found all go onto one USB drive
         // (DumpNRunUSBProgressController), which the order summary shows in the cart.
         static void AllPicturesGoOntoAUSBDrive()
@@ -196,7 +196,7 @@ namespace Velneto.Tests
             return session;
         }
 
-        // The picture DVD (issues 15, 18): with UM_VELNETO_ARCHIVE_DVD_APP_ENABLED on, the main menu's MakeDVD item starts
+        // The picture DVD: with UM_VELNETO_ARCHIVE_DVD_APP_ENABLED on, the main menu's MakeDVD item starts
         // the MakeDVD task; the pictures found all go onto one DVD (DumpNRunDVDProgressController), in the cart.
         static void AllPicturesGoOntoAPictureDVD()
         {
@@ -221,7 +221,7 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(AllPicturesGoOntoAUSBDrive));
         }
 
-        // The retailer's CD (issues 15, 18): with UM_RETAILER_CD_OUTPUT_ENABLED on, the main menu's RetailerCD item starts the
+        // The retailer's CD: with UM_RETAILER_CD_OUTPUT_ENABLED on, the main menu's RetailerCD item starts the
         // MakeCD task for the retailer's CD: all pictures go onto a RetailerCDArchive.
         static void RetailerCDAllPicturesGoOntoTheStoreCD()
         {
@@ -238,7 +238,7 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(RetailerCDAllPicturesGoOntoTheStoreCD));
         }
 
-        // Its chosen pictures lead to the CD thumbnail screen with the store CD's instructions (issue 58: its key
+        // Its chosen pictures lead to the CD thumbnail screen with the store CD's instructions (its key
         // FormCDSelectTN_RetailerCD.Instructions was shown raw); the pictures selected go onto a RetailerCD.
         static void RetailerCDChosenPicturesGoOntoTheStoreCD()
         {

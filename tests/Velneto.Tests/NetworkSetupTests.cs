@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The kiosk's network setup screens (issue 20, 197) over a copy of its shipped system base.
+    // The kiosk's network setup screens (197) over a copy of its shipped system base.
     [Collection("SystemBase")]
     public class NetworkSetupTests
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The kiosk's new (XL) main screen (issue 17, 198): its WPF pages are compiled, not run here (Mono has no WPF); its
+    // The kiosk's new (XL) main screen (198): its WPF pages are compiled, not run here (Mono has no WPF); its
     // controller, their data context, is driven in the kiosk started from its shipped system base (SetupTests.InFreshDomain).
     [Collection("SystemBase")]
     public class NewMainScreenTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // Checkout's rerouting of local prints (issue 18, 188): the Prints task of the shipped uip.xml over a copy of the
+    // Checkout's rerouting of local prints (188): the Prints task of the shipped uip.xml over a copy of the
     // shipped system base (sets/OrderRerouting.xml).
     [Collection("SystemBase")]
     public class OrderReroutingTests

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The photo gift composition (issue 19) in graph PhotoGifting of the shipped uip.xml: after the gift's product, the
+    // The photo gift composition in graph PhotoGifting of the shipped uip.xml: after the gift's product, the
     // pictures are looked for as in Prints, then the gift's composition shows them; the gift is MIKE product
     // PhotoGiftingProduct (sets/AppObjectsSettings.xml) given the chosen product's id, whose page (database/DLX.sql
     // ProductInfo MugWhite) the preview takes.

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // Photo gifts (issue 18): the main menu's PhotoGifts item starts the PhotoGifting task of the shipped uip.xml over
+    // Photo gifts: the main menu's PhotoGifts item starts the PhotoGifting task of the shipped uip.xml over
     // the gift catalog installed at {PhotoGiftingCatalog} (PhotoGiftingSupport).
     [Collection("SystemBase")]
     public class PhotoGiftingTests

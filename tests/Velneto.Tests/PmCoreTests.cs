@@ -18,7 +18,7 @@ using static Velneto.RetailPlatform.ReceiptPrinting.BarcodeLineAttributes;
 
 namespace Velneto.Tests
 {
-    // PM core (issue 15): promotions, enablers' recipe merge, save/load settings, over a copy of the kiosk's
+    // PM core: promotions, enablers' recipe merge, save/load settings, over a copy of the kiosk's
     // shipped system base in a fresh AppDomain (Cfg keeps its configuration for the life of a domain).
     [Collection("SystemBase")]
     public class PmCoreTests

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The kiosk's printer setup (issue 20) over a copy of its shipped system base, each test in a fresh AppDomain.
+    // The kiosk's printer setup over a copy of its shipped system base, each test in a fresh AppDomain.
     [Collection("SystemBase")]
     public class PrinterSetupTests
     {

@@ -13,7 +13,7 @@ namespace Velneto.Tests
     [CollectionDefinition("ProgramConsole", DisableParallelization = true)]
     public class ProgramConsoleCollection { }
 
-    // The small programs (issue 7): each test goes through the program's own code in its exe.
+    // The small programs: each test goes through the program's own code in its exe.
     // They read what the programs print, so they run alone.
     [Collection("ProgramConsole")]
     public class ProgramsTests

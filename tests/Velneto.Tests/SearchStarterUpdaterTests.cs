@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // SearchStarterUpdater (issues 23, 16, 306), run as its own program: an argument that names none of its jobs is
+    // SearchStarterUpdater (306), run as its own program: an argument that names none of its jobs is
     // refused with its usage and exit code 1, before it touches the DLX model; over a copy of the kiosk's system base,
     // its jobs change the search starters of the DLX database: -s enables a starter in its categories within its
     // roll-on/roll-off days (else as IsEnabledAfterRollOff says) and sorts it by the days to its roll-off; -e turns the

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // Services, workers and the remaining tools (issue 23). The workers run in the worker wrapper the way the order
+    // Services, workers and the remaining tools. The workers run in the worker wrapper the way the order
     // flow runs them, on an order of the kiosk's DLX database (a copy of its system base, in a fresh AppDomain each,
     // since the business-object factory keeps its schema and connection for the life of a domain).
     [Collection("SystemBase")]
@@ -1028,7 +1028,7 @@ namespace Velneto.Tests
             try { Directory.Delete(systemBase, true); } catch (IOException) { }
         }
 
-        // The database tools (issue 7): each runs as its own program on a copy of the kiosk's system base, in a
+        // The database tools: each runs as its own program on a copy of the kiosk's system base, in a
         // folder of its own (they write their backups under the current folder's "c:\temp\work\...").
         static int RunProgram(string exe, string systemBase, string workingDirectory, out string output, params string[] args)
         {

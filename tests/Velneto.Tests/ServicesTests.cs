@@ -19,7 +19,7 @@ using ImagingCommon = Velneto.RetailPlatform.Imaging.Common;
 
 namespace Velneto.Tests
 {
-    // RetailPlatform services (issue 16). The Net2Retail requests run against a SOAP stand-in answering on this
+    // RetailPlatform services. The Net2Retail requests run against a SOAP stand-in answering on this
     // machine (an HttpListener on 127.0.0.1); the Net2Retail settings of a system base the test writes point the
     // requests at it. Each test runs in a fresh AppDomain, since Cfg keeps its system base for the life of a domain.
     [Collection("SystemBase")]
@@ -646,7 +646,7 @@ namespace Velneto.Tests
         }
     }
 
-    // The module manager (issue 16): it finds the modules loaded on the kiosk in the shipped Modules folder and makes
+    // The module manager: it finds the modules loaded on the kiosk in the shipped Modules folder and makes
     // each from the class that the ModuleDictionary names for its type.
     [Collection("SystemBase")]
     public class ModuleManagerTests

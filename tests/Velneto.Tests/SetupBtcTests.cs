@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The behind-the-counter thermal print products setup (issue 18, 184) of the kiosk's setup menu, over a copy of the
+    // The behind-the-counter thermal print products setup (184) of the kiosk's setup menu, over a copy of the
     // shipped system base.
     [Collection("SystemBase")]
     public class SetupBtcTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The print products setup screen (issue 20) of the kiosk's setup menu, over a copy of the shipped system base.
+    // The print products setup screen of the kiosk's setup menu, over a copy of the shipped system base.
     [Collection("SystemBase")]
     public class SetupPrintProductsTests
     {

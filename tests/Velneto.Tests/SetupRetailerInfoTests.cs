@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The retailer info setup screen (issue 20), over a copy of the shipped system base as in SetupTests.
+    // The retailer info setup screen, over a copy of the shipped system base as in SetupTests.
     [Collection("SystemBase")]
     public class SetupRetailerInfoTests
     {

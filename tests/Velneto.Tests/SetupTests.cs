@@ -17,7 +17,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The kiosk's setup and order management (issue 20) over a copy of its shipped system base (apps/PMKiosk/systembase),
+    // The kiosk's setup and order management over a copy of its shipped system base (apps/PMKiosk/systembase),
     // each test in a fresh AppDomain whose SYSTEMBASE is the copy (SystemBaseFinder, ConfigManager and the business-object
     // factory keep what they found).
     [Collection("SystemBase")]
@@ -123,7 +123,7 @@ namespace Velneto.Tests
             File.WriteAllText(passwords, File.ReadAllText(passwords).Replace("<Value Name=\"PwdDelay\">300</Value>", "<Value Name=\"PwdDelay\">0</Value>"));
             CheckoutTests.StartTheKioskToTheMainMenu();
             var main = Assert.IsType<Velneto.PM.Views.MainScreen.FormKioskMainMenu>(ActiveView);
-            // the main menu's third product (Greeting Cards with the user modes on) lies clear of the navigation panel (issue 58)
+            // the main menu's third product (Greeting Cards with the user modes on) lies clear of the navigation panel
             Assert.False(BoundsIn(main.Controls.Find("buttonLabel3", true).Single(), main).IntersectsWith(NavigationPanelBounds()));
             var pads = new System.Collections.Generic.List<Velneto.PM.Views.Keyboards.NumericKeyboard>();
             var asked = new System.Collections.Generic.List<string>();
@@ -158,7 +158,7 @@ namespace Velneto.Tests
             ((ILaunchUIP)menu.Controls.OfType<WorkflowButtonCtrl>().Single(b => b.Name == "setupVolumeButton").Controller).LaunchUIP();
             var volume = Assert.IsType<FormSetupVolumeXL>(ActiveView);
             GuiControlsTests.AssertScreenKeysResolve(volume);
-            Assert.True(File.Exists(Velneto.RetailPlatform.Media.MediaSupport.Instance.GetMultiMedia("FormSetupVolume.ButtonTest")));   // its Test's sound (issue 58)
+            Assert.True(File.Exists(Velneto.RetailPlatform.Media.MediaSupport.Instance.GetMultiMedia("FormSetupVolume.ButtonTest")));   // its Test's sound
             ((System.Windows.Forms.Button)volume.Controls.Find("btnClickTestButton", true).Single()).PerformClick();
             ((FormSetupVolume.IController)volume.Controller).SetButtonVolume(40);
             volume.HandleAction();
@@ -228,7 +228,7 @@ namespace Velneto.Tests
             var product = ((IRowCollection)(order.GetChild("ProductCollection", false) ?? order.AddChild("ProductCollection"))).AddRow();
             product["productIdentifier"] = "4x6";
             product["quantity"] = 2;
-            product["revenue"] = 3.5m;   // what the conversion writes (issue 58): the order's total has no writer
+            product["revenue"] = 3.5m;   // what the conversion writes: the order's total has no writer
             order.Update(true);
             order.Dispose();
 
@@ -280,7 +280,7 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ActivityLogSave));
         }
 
-        // Order management (issue 20): the reason an operator picks for cancelling a Net2Retail order is kept on the
+        // Order management: the reason an operator picks for cancelling a Net2Retail order is kept on the
         // order as the attributes that the order tracker reports (N2RCancelReasonCode, N2RCancelReasonCodeDesc).
         static void CancelReason()
         {
@@ -425,9 +425,9 @@ namespace Velneto.Tests
             Assert.Equal("OM-Q1", active.GetOrderNumber(idx));
             Assert.Equal("FormOmOrderQueueBase.StatusActive", active.GetOrderStatusTag(idx));
             typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(activeView.Controls.Find("_selectAll_button", true)[0], new object[] { EventArgs.Empty });   // its rows selected (issue 54)
+                .Invoke(activeView.Controls.Find("_selectAll_button", true)[0], new object[] { EventArgs.Empty });   // its rows selected
             GuiControlsTests.AssertScreenKeysResolve(activeView);
-            // the queue's Previous (the navigation panel's Start Over place, issue 54) returns to order management
+            // the queue's Previous (the navigation panel's Start Over place) returns to order management
             activeView.HandleStartOver();
             Assert.IsType<FormOmMainXL>(ActiveView);
 
@@ -593,7 +593,7 @@ namespace Velneto.Tests
             ((FormInstallBorders.IController)Assert.IsType<FormInstallBordersXL>(ActiveView).Controller).NavigateToSelectInstall();
 
             var selection = Assert.IsType<FormSelectBordersToInstallController>(Assert.IsType<FormSelectBordersToInstallXL>(ActiveView).Controller);
-            // its border cells (a cell's number at its top right) lie clear of the navigation panel (issue 58)
+            // its border cells (a cell's number at its top right) lie clear of the navigation panel
             var selectView = (System.Windows.Forms.Control)ActiveView;
             Assert.False(BoundsIn(selectView.Controls.Find("imageCell3", true).Single(), selectView).IntersectsWith(NavigationPanelBounds()));
             Assert.Equal(2, selection.BorderCount);
@@ -620,7 +620,7 @@ namespace Velneto.Tests
         {
             foreach (var dialog in new ProgressDialogInstallBordersXL[] { new ProgressDialogInstallBordersXL(), new ProgressDialogGetCDBordersXL() })
             {
-                GuiControlsTests.AssertScreenKeysResolve(dialog);   // their background and cancel (issue 58)
+                GuiControlsTests.AssertScreenKeysResolve(dialog);   // their background and cancel
                 ((ProgressDialogInstallBordersController)dialog.MyController).FireProgress(100);
                 Assert.Equal(System.Windows.Forms.DialogResult.OK, dialog.DialogResult);
             }
@@ -699,7 +699,7 @@ namespace Velneto.Tests
             Assert.Equal(2, managed.ContentInstalledCount);
             Assert.Equal(new[] { "Spring Borders", "Winter Borders" }, Enumerable.Range(0, 2).Select(i => managed.GetContentItem(i).Collection).OrderBy(c => c));
             GuiControlsTests.AssertScreenKeysResolve(manage);
-            // the label above "All applications" shows its text (issue 58: it was drawn in its background's colour)
+            // the label above "All applications" shows its text (it was drawn in its background's colour)
             var label = manage.Controls.Find("lblFilterApplication", true).Single();
             using (var drawn = new System.Drawing.Bitmap(label.Width, label.Height))
             using (var behind = (System.Drawing.Bitmap)Velneto.RetailPlatform.Gui.WinForm.GuiUtils.GetBackground(label, true))
@@ -747,7 +747,7 @@ namespace Velneto.Tests
                 dialog = System.Windows.Forms.Application.OpenForms.OfType<DialogFindSettingsGroupsXL>().FirstOrDefault();
             }
             Assert.NotNull(dialog);
-            foreach (var part in new[] { "BackGroundBox", "cancelButton", "messageLabel" })   // its background, cancel and message (issue 58)
+            foreach (var part in new[] { "BackGroundBox", "cancelButton", "messageLabel" })   // its background, cancel and message
                 GuiControlsTests.AssertScreenKeysResolve(dialog.Controls.Find(part, true).Single());
             for (int i = 0; i < 500 && !(ActiveView is FormSetupMain) && thrown == null; i++)
             {
@@ -964,7 +964,7 @@ namespace Velneto.Tests
         }
 
         // The buttons, fields, lists and sliders of a screen as the kiosk's 1024x768 container shows it: each lies on the
-        // screen, clear of the container's navigation panel (issue 54).
+        // screen, clear of the container's navigation panel.
         static void AssertControlsReachable(System.Windows.Forms.Control screen, System.Collections.Generic.List<string> cut)
         {
             var panel = NavigationPanelBounds();
@@ -1006,7 +1006,7 @@ namespace Velneto.Tests
             ((FormOmMain.IController)ActiveView.Controller).ActiveQueueButtonPressed();
             var queue = (System.Windows.Forms.Control)ActiveView;
             AssertControlsReachable(queue, cut);
-            // the queue's row values lie under the headers of their own names, clear of the navigation panel (issue 58)
+            // the queue's row values lie under the headers of their own names, clear of the navigation panel
             var headers = Enumerable.Range(1, 5).Select(i => (Velneto.RetailPlatform.Gui.WinForm.TransparentLabel)queue.Controls.Find("_queueListColumn" + i + "Label", true).Single()).ToArray();
             foreach (var column in new[] { "_orderStatusLabel Status", "_orderDateLabel Time", "_orderOutputDetailsLabel Products" })
             {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // ROX order model, shopping cart and pricing (issue 13).
+    // ROX order model, shopping cart and pricing.
     public class ShoppingCartTests
     {
         // A session written as XML and read back files its objects by label: a reference made during the
@@ -76,7 +76,7 @@ namespace Velneto.Tests
         }
     }
 
-    // Receipt blocks (issue 13): a block builder makes its lines with the handlers of their names, each line looking as
+    // Receipt blocks: a block builder makes its lines with the handlers of their names, each line looking as
     // its definition in the receipt layout's settings says; run over a copy of the kiosk's shipped system base in a
     // fresh AppDomain (Cfg keeps its configuration for the life of a domain).
     [Collection("SystemBase")]
@@ -155,7 +155,7 @@ namespace Velneto.Tests
         }
     }
 
-    // Pricing (issue 13): the pricing calculator prices what an order accessor says was ordered from the prices the
+    // Pricing: the pricing calculator prices what an order accessor says was ordered from the prices the
     // kiosk ships in its DLX database (a copy of its system base, in a fresh AppDomain: the business-object factory
     // keeps its schema and connection for the life of a domain).
     [Collection("SystemBase")]
@@ -326,7 +326,7 @@ namespace Velneto.Tests
             return print;
         }
 
-        // The issue's job: a cart of two prints (two 4x6 and a 5x7) is priced from the shipped prices, converted to a
+        // The whole job: a cart of two prints (two 4x6 and a 5x7) is priced from the shipped prices, converted to a
         // ROX order that is saved and read back, and the cart loaded from it holds the same prints at the same price.
         [Fact]
         public void CartOfTwoPrintsIsPricedAndLoadsBackFromItsROXOrder()

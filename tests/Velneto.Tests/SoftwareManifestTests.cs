@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // SoftwareManifestManager over ManifestBase (issue 8): a disabled manager leaves the manifests alone.
+    // SoftwareManifestManager over ManifestBase: a disabled manager leaves the manifests alone.
     public class SoftwareManifestTests
     {
         [Fact]

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // Specialty products (issue 15, the photo book of the kiosk's MIKE): their pages' CTS files, over a copy of the
+    // Specialty products (the photo book of the kiosk's MIKE): their pages' CTS files, over a copy of the
     // kiosk's shipped system base in a fresh AppDomain (the pages read their settings through Cfg).
     [Collection("SystemBase")]
     public class SpecialtyProductTests
@@ -174,7 +174,7 @@ namespace Velneto.Tests
         }
     }
 
-    // The kiosk's prints job (issue 15): the main menu's Prints item, through its application controller and MIKE in the
+    // The kiosk's prints job: the main menu's Prints item, through its application controller and MIKE in the
     // customer's session, over a copy of the shipped system base in a fresh AppDomain.
     [Collection("SystemBase")]
     public class PrintsJobTests

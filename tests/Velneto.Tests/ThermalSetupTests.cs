@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The thermal printer views (issue 19: 218/219) over a copy of the kiosk's shipped system base, as SetupTests runs setup.
+    // The thermal printer views (218/219) over a copy of the kiosk's shipped system base, as SetupTests runs setup.
     [Collection("SystemBase")]
     public class ThermalSetupTests
     {

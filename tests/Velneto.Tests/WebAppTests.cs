@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The web app's card payment and file upload (issue 17: 019's controllers on the web app SDK, 274): the web app's
+    // The web app's card payment and file upload (019's controllers on the web app SDK, 274): the web app's
     // page sends the kiosk to an API address whose 'url' is the web app's end point and 'redirect' the page to go back to.
     [Collection("SystemBase")]
     public class WebAppTests
@@ -237,7 +237,7 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(ReceiptWithoutData));
         }
 
-        // The kiosk marketplace (193, issue 17): with UM_KIOSK_MARKETPLACE_APP_ENABLED on, the main menu's WebApp item starts
+        // The kiosk marketplace (193): with UM_KIOSK_MARKETPLACE_APP_ENABLED on, the main menu's WebApp item starts
         // graph WebApp at the marketplace's host screen; its session starts through the web app SDK (the client authenticates
         // at the web app on this machine, whose answer is the access token) and its browser shows the marketplace's page. The
         // page's setWebApp (the launching page's scripting object) with the chosen web app leads ("continue") to the host

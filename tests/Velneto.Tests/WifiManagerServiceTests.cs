@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The Wi-Fi manager service (issue 23, 010), started as its own program: it hosts the Wi-Fi manager (stubs/WifiManager.cs)
+    // The Wi-Fi manager service (010), started as its own program: it hosts the Wi-Fi manager (stubs/WifiManager.cs)
     // on its named pipe and keeps running until the manager is stopped. (Mono's named-pipe channel takes no client's
     // duplex session, so no client of the contract reaches it here.)
     public class WifiManagerServiceTests

@@ -18,8 +18,8 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The XL selection screens (issue 21; their views are WPF, not run here), over a copy of the shipped system base.
-    // The XL common image selection screen (issue 21, 224: view commonImageSelectionXL of the shipped uip.xml; its view is
+    // The XL selection screens (their views are WPF, not run here), over a copy of the shipped system base.
+    // The XL common image selection screen (224: view commonImageSelectionXL of the shipped uip.xml; its view is
     // WPF, not run here) over a copy of the shipped system base: the view's controller selector gives an ordinary task
     // the common controller, which lists the pictures of the session's current input source collection; a touch picks a
     // picture into the task's selected set in MIKE, a second takes it back; Continue with none picked warns and stays,

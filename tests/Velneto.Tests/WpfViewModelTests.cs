@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Velneto.Tests
 {
-    // The PM kiosk's WPF XL screens (issue 21) run nowhere here: their controllers, which are their views' data contexts,
+    // The PM kiosk's WPF XL screens run nowhere here: their controllers, which are their views' data contexts,
     // are driven without a window, over a copy of the shipped system base in a fresh AppDomain, in a task of a UIP graph
     // that names them as the kiosk's configuration would, with the task session holding MIKE.
     [Collection("SystemBase")]
@@ -259,7 +259,7 @@ namespace Velneto.Tests
         }
     }
 
-    // The price bands of the XL selection screens (issue 21): the shipped 4x6 print priced 0.39 a print up to 9 prints and
+    // The price bands of the XL selection screens: the shipped 4x6 print priced 0.39 a print up to 9 prints and
     // 0.29 from 10, saved as the pricing setup saves its bands.
     [Collection("SystemBase")]
     public class PriceBandTests
