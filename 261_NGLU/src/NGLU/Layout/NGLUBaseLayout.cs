@@ -983,7 +983,7 @@ namespace Velneto.RetailPlatform.NGLU
             return false;
         }
 
-        public bool StartGenerate(int dpi = 300)
+        public bool StartGenerate(int dpi = DPI_300)
         {
             return true;
         }
