@@ -2745,7 +2745,7 @@ namespace Velneto.RetailPlatform.NGLU
 					if (HasAttribute("ImageLayoutHeight") && 0 == SuperGlueObjectList.Count)
 					{
 						double height = GetAttribute("ImageLayoutHeight");
-						SetAttribute("ImageLayoutHeight", height * (double)percent);
+						SetAttribute("ImageLayoutHeight", height * percent);
 					}
 					else
 					{
