@@ -769,7 +769,7 @@ namespace Velneto.DPS.Admin.Tools
 		{
 			if (this.InvokeRequired)
 			{
-				this.BeginInvoke(new DensoscanErrorEventHandler(MyController_OnError), new object[] { (String)strError });
+				this.BeginInvoke(new DensoscanErrorEventHandler(MyController_OnError), new object[] { strError });
 				return;
 			}
 
