@@ -739,7 +739,7 @@ namespace Velneto.DPS.AppObjects
           for (int i = 0; i < sourcesForArchive.Count; i++)
           {
             long totalBytesForFileOnCD = TotalBytesForFileOnCD((ISource)sourcesForArchive[i]);
-            if (totalBytes + totalBytesForFileOnCD >= (long)spaceAvailableCD)
+            if (totalBytes + totalBytesForFileOnCD >= spaceAvailableCD)
             {
               numberOfCDs++; // Need Another CD
               totalBytes = totalBytesForFileOnCD;
@@ -810,7 +810,7 @@ namespace Velneto.DPS.AppObjects
             if (factoryId == _SPEC_CD || factoryId == _SPEC_DVD)
             {
               long totalBytesForFileOnCD = TotalBytesForFileOnCD((ISource)sourcesForArchive[i1]);
-              if (totalBytesArchive + totalBytesForFileOnCD >= (long)spaceAvailableCD)
+              if (totalBytesArchive + totalBytesForFileOnCD >= spaceAvailableCD)
               {
                 cartProductsIterator++; // Need Another Product
                 totalBytesArchive = 0;
