@@ -1122,7 +1122,7 @@ namespace Velneto.DPS.Preview2
                         _lstSurfaces = new List<MediaSurface>();
                         foreach (IRow prodr in _BOProducts)
                         {
-                            MediaSurface mediasurface = (MediaSurface)MediaSurface.Unknown;
+                            MediaSurface mediasurface = MediaSurface.Unknown;
                             try
                             {
                                 int a = (int)prodr["mediasurface"];
