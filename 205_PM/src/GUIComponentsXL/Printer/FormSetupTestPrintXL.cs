@@ -23,9 +23,9 @@ namespace Velneto.PM.Views.Printer
 	/// </summary>
     public class FormSetupTestPrintXL : SetupKioskFormBaseXL, IKioskViewTransition
 	{
-		public static int resultCompleted = (int) 0;
-		public static int resultCancelled = (int) 1;
-		public static int resultFailed = (int) 2;
+		public static int resultCompleted = 0;
+		public static int resultCancelled = 1;
+		public static int resultFailed = 2;
 		
 		private System.ComponentModel.Container components = null;
 
