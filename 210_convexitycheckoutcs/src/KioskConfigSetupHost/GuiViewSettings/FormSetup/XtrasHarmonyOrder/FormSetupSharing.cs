@@ -148,7 +148,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
 				{
 					Buttons[i].Checked = Settings[this.Start + i].Shared;
 					Buttons[i].Visible = true;
-					DestLabels[i].TextDatabaseKey = (string) "FormSetupSharing.Device." + Settings[this.Start + i].Name;
+					DestLabels[i].TextDatabaseKey = "FormSetupSharing.Device." + Settings[this.Start + i].Name;
 					DestLabels[i].Visible = true;
 				}
 			}
