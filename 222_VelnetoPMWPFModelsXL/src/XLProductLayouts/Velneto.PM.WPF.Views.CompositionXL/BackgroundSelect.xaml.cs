@@ -302,11 +302,11 @@ namespace Velneto.PM.WPF.Views.CompositionXL
               }
             }
 
-            region.W = (double)unRotatedImageWidth * regionOfInterest.Width;
-            region.H = (double)unRotatedImageHeight * regionOfInterest.Height;
+            region.W = unRotatedImageWidth * regionOfInterest.Width;
+            region.H = unRotatedImageHeight * regionOfInterest.Height;
 
-            region.X = (double)unRotatedImageWidth * regionOfInterest.XLoc;
-            region.Y = (double)unRotatedImageHeight * regionOfInterest.YLoc;
+            region.X = unRotatedImageWidth * regionOfInterest.XLoc;
+            region.Y = unRotatedImageHeight * regionOfInterest.YLoc;
 
             region.SourceImageWidth = unRotatedImageWidth;
             region.SourceImageHeight = unRotatedImageHeight;
