@@ -665,7 +665,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 			}
 			if (!State.Contains("scan_new_document"))
 			{
-				State["scan_new_document"] = (bool)true;
+				State["scan_new_document"] = true;
 			}
 		}
 

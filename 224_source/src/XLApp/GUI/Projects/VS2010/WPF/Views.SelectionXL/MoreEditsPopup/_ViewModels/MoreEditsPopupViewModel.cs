@@ -111,8 +111,8 @@ namespace Velneto.PM.WPF.Views.SelectionXL
 					{
 						foreach (int i in itemsOfInterest)
 						{
-							EditOptions eopt = ((ContentItem_EditButton)this.Items[(int)i]).Code;
-							this.Items[(int)i] = _editControlHelper.GetEditButtonInfo(eopt, currentThumbnailProd, state);
+							EditOptions eopt = ((ContentItem_EditButton)this.Items[i]).Code;
+							this.Items[i] = _editControlHelper.GetEditButtonInfo(eopt, currentThumbnailProd, state);
 						}
 					}
 				}
