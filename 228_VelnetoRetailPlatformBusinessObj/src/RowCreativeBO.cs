@@ -1302,7 +1302,7 @@ namespace Velneto.RetailPlatform.BusinessObjects
 						if (xmlFieldName.ToString().Contains("DestinationSlotNumber") && Cfg.ValueExists("PrintReleaseSettings", "PrintTowerPresent"))
 						{
 							Boolean isPresent = Cfg.GetBool("PrintReleaseSettings", "PrintTowerPresent");
-							if((bool)isPresent == true)
+							if(isPresent == true)
 							{
 								if (Convert.ToInt16(val) != 14)
 								{
