@@ -613,11 +613,11 @@ namespace Velneto.RetailPlatform.Device.IPR
             }
             ResolutionInfo[] resInfos = new ResolutionInfo[3];
             IFacebookPhotoResource photoResource = GetPhotoResource(photo, ImageSize.Thumb);
-            resInfos[ResolutionInfo.THUMB_RES_INDEX] = new ResolutionInfo("Thumb", photoResource.Width.HasValue ? photoResource.Width.Value : (int)0, photoResource.Height.HasValue ? photoResource.Height.Value : (int)0);
+            resInfos[ResolutionInfo.THUMB_RES_INDEX] = new ResolutionInfo("Thumb", photoResource.Width.HasValue ? photoResource.Width.Value : 0, photoResource.Height.HasValue ? photoResource.Height.Value : 0);
             photoResource = GetPhotoResource(photo, ImageSize.Screen);
-            resInfos[ResolutionInfo.SCREEN_RES_INDEX] = new ResolutionInfo("Screen", photoResource.Width.HasValue ? photoResource.Width.Value : (int)0, photoResource.Height.HasValue ? photoResource.Height.Value : (int)0);
+            resInfos[ResolutionInfo.SCREEN_RES_INDEX] = new ResolutionInfo("Screen", photoResource.Width.HasValue ? photoResource.Width.Value : 0, photoResource.Height.HasValue ? photoResource.Height.Value : 0);
             photoResource = GetPhotoResource(photo, ImageSize.High);
-            resInfos[ResolutionInfo.HIGH_RES_INDEX] = new ResolutionInfo("High", photoResource.Width.HasValue ? photoResource.Width.Value : (int)0, photoResource.Height.HasValue ? photoResource.Height.Value : (int)0);
+            resInfos[ResolutionInfo.HIGH_RES_INDEX] = new ResolutionInfo("High", photoResource.Width.HasValue ? photoResource.Width.Value : 0, photoResource.Height.HasValue ? photoResource.Height.Value : 0);
             IIPRImageInfo imgInfo = new ImageInfo(photo.MediaID, IPRItemType.Media, photo.Caption, null, photo.Format, resInfos);
 
             imgInfo.FileSizeBytes = _DEFAULT_FILE_SIZE; // must have this item for display of photo info popup
