@@ -2458,8 +2458,8 @@ namespace Velneto.RetailPlatform.Gui.WinForm
                 double primaryCenterY = (double)Height / 2.0d;
                 double centerDiffX = primaryCenterX - layer.CenterX;
                 double centerDiffY = primaryCenterY - layer.CenterY;
-                double centerPercentDiffX = (double)centerDiffX / (double)Width;
-                double centerPercentDiffY = (double)centerDiffY / (double)Height;
+                double centerPercentDiffX = centerDiffX / (double)Width;
+                double centerPercentDiffY = centerDiffY / (double)Height;
 
                 // factor in the adjustments due to roi parent.
                 Layer parentLayer = GetLayerParent(layer);
