@@ -409,15 +409,15 @@ namespace Velneto.RetailPlatform.HttpProxyIPR
                                     {
                                         if (!haveMobileData)
                                         {
-                                            writeLength = cmd.WriteData(myReadBuffer, 0, (int)readLength);
+                                            writeLength = cmd.WriteData(myReadBuffer, 0, readLength);
                                             if (bodyIsNotImage && _httpServer.WriteMobilePostToFile)
                                             {
-                                                WriteFile(myReadBuffer, 0, (int)readLength);
+                                                WriteFile(myReadBuffer, 0, readLength);
                                             }
                                         }
                                         else
                                         {
-                                            WriteLargeFile(myReadBuffer, 0, (int)readLength);
+                                            WriteLargeFile(myReadBuffer, 0, readLength);
 
                                             ContentLength = ContentLength - readLength;
                                         }
