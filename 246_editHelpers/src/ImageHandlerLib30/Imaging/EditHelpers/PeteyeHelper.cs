@@ -1086,33 +1086,33 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 					        Peteye peteye = mPeteyes[correctionIndex];
 					        if (parmName == parmEyeRegion)
 					        {
-						        petEyeOp.SetEyeRegionAtIndex((int)correctionIndex, 
+						        petEyeOp.SetEyeRegionAtIndex(correctionIndex, 
 							        (double)peteye.mXLoc, (double)peteye.mYLoc, 
 							        (double)peteye.mWidth, (double)peteye.mHeight);
 					        }
 					        else if (parmName == parmCorrectionThreshhold)
 					        {
-						        petEyeOp.SetCorrectionThreshholdAtIndex((int)correctionIndex, 
+						        petEyeOp.SetCorrectionThreshholdAtIndex(correctionIndex, 
 							        (int)peteye.mCorrectionThreshhold);
 					        }
 					        else if (parmName == parmCorrectionThreshholdAdjustment)
 					        {
-						        petEyeOp.SetCorrectionThreshholdAdjustmentAtIndex((int)correctionIndex, 
+						        petEyeOp.SetCorrectionThreshholdAdjustmentAtIndex(correctionIndex, 
 							        (int)peteye.mCorrectionThreshholdAdjustment);
 					        }
 					        else if (parmName == parmCorrectionDensity)
 					        {
-						        petEyeOp.SetCorrectionDensityAtIndex((int)correctionIndex, 
+						        petEyeOp.SetCorrectionDensityAtIndex(correctionIndex, 
 							        (double)peteye.mCorrectionDensity);
 					        }
 					        else if (parmName == parmCorrectionShift)
 					        {
-						        petEyeOp.SetCorrectionShiftAtIndex((int)correctionIndex, 
+						        petEyeOp.SetCorrectionShiftAtIndex(correctionIndex, 
 							        (int)peteye.mCorrectionShift);
 					        }
 					        else if (parmName == parmGlintSize)
 					        {
-						        petEyeOp.SetGlintSizeAtIndex((int)correctionIndex, 
+						        petEyeOp.SetGlintSizeAtIndex(correctionIndex, 
 							        (double)peteye.mGlintSize);
 					        }
 				        }
