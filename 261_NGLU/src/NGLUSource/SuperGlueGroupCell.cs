@@ -278,7 +278,7 @@ namespace Velneto.RetailPlatform.NGLU
 					SetAttribute("RegionHeight", (double)(double)canvasRegion.Height);
 					SetAttribute("RegionXloc", (double)(double)canvasRegion.XLoc);
 					SetAttribute("RegionYloc", (double)(double)canvasRegion.YLoc);
-					SetAttribute("RegionID", (double)Convert.ToDouble(canvasRegion.RegionId));
+					SetAttribute("RegionID", Convert.ToDouble(canvasRegion.RegionId));
 					SetAttribute("RotationAngle", (double)(double)canvasRegion.Rotation);
 
 					// Record the NGLUTextBox region
@@ -1778,7 +1778,7 @@ namespace Velneto.RetailPlatform.NGLU
 						ImageLayoutWidth = sggc.CellLayoutWidth;
 						if (0 < sggc.NGLUTextBoxList.Count)
 						{
-							TH = GetTextHeight(parent, sggc, (double)ImageLayoutWidth, 0.0);
+							TH = GetTextHeight(parent, sggc, ImageLayoutWidth, 0.0);
 						}
 					}
 				}
@@ -1922,7 +1922,7 @@ namespace Velneto.RetailPlatform.NGLU
 										heights.Add(h);
 
 										widthRatio = newWidth/tempWidth;
-										double subtractTemp = (double)currentScaleFactor - widthRatio;
+										double subtractTemp = currentScaleFactor - widthRatio;
 
 										// split the diff
 										currentScaleFactor =   (widthRatio + (subtractTemp/2.0));
@@ -1972,7 +1972,7 @@ namespace Velneto.RetailPlatform.NGLU
                                 }
                                 else
                                 {
-                                    if ((double)double.NaN != ImageLayoutWidth)
+                                    if (double.NaN != ImageLayoutWidth)
                                     {
                                         MakeRowImagesSameHeight();
                                     }
@@ -2200,7 +2200,7 @@ namespace Velneto.RetailPlatform.NGLU
 						}
 						else
 						{
-							if ((double)double.NaN != ImageLayoutWidth)
+							if (double.NaN != ImageLayoutWidth)
 							{
 								MakeRowImagesSameHeight();
 							}
@@ -2402,7 +2402,7 @@ namespace Velneto.RetailPlatform.NGLU
                             }
                             else
                             {
-                                if ((double)double.NaN != ImageLayoutHeight)
+                                if (double.NaN != ImageLayoutHeight)
                                 {
                                     MakeColumnImagesSameWidth();
                                 }
@@ -2509,7 +2509,7 @@ namespace Velneto.RetailPlatform.NGLU
 						{
 							double heightRatio = (newHeight / tempHeight);
 							double w = (_superGlueObjectList[0].CellLayoutWidth) * heightRatio;
-							currentScaleFactor = (double)heightRatio;
+							currentScaleFactor = heightRatio;
 
 							bool result1 = true;
 							modTempHeight = System.Math.Abs(newHeight - tempHeight);
@@ -2610,7 +2610,7 @@ namespace Velneto.RetailPlatform.NGLU
                                 tempWidth = CellLayoutWidth;
 
                                 heightRatio = newHeight / tempHeight;                            
-                                currentScaleFactor = (double)heightRatio;
+                                currentScaleFactor = heightRatio;
                                 ++numberOfLoops;   
                                 modTempHeight = System.Math.Abs(newHeight - tempHeight);
 								if ( 7 < numberOfLoops || 0.05 >System.Math.Abs(newHeight - tempHeight))
@@ -2651,7 +2651,7 @@ namespace Velneto.RetailPlatform.NGLU
 						}
 						else
 						{
-							if ((double)double.NaN != ImageLayoutHeight)
+							if (double.NaN != ImageLayoutHeight)
 							{
 								MakeColumnImagesSameWidth();
 							}
@@ -2698,7 +2698,7 @@ namespace Velneto.RetailPlatform.NGLU
 						if ( null != ngluTextBox)
 						{
 							double outerInnerWidthPixels = (double)(ngluTextBox.OuterWidth - ngluTextBox.InnerWidth);
-							ngluTextBox.OuterWidth = (ngluTextBox.OuterWidth * (double)percent);
+							ngluTextBox.OuterWidth = (ngluTextBox.OuterWidth * percent);
 							ngluTextBox.InnerWidth = (double)ngluTextBox.OuterWidth - outerInnerWidthPixels;
 							SetAttribute("CROuterWidth", (double)ngluTextBox.OuterWidth);
 							SetAttribute("CROuterHeight", (double)ngluTextBox.OuterHeight);
@@ -2710,7 +2710,7 @@ namespace Velneto.RetailPlatform.NGLU
 					if (HasAttribute("ImageLayoutWidth") && 0 == SuperGlueObjectList.Count)
 					{
 						double width = GetAttribute("ImageLayoutWidth");
-						SetAttribute("ImageLayoutWidth", width * (double)percent);
+						SetAttribute("ImageLayoutWidth", width * percent);
 					}
 					else
 					{
@@ -2733,7 +2733,7 @@ namespace Velneto.RetailPlatform.NGLU
 						if ( null != ngluTextBox)
 						{
 							double outerInnerHeightPixels = (double)(ngluTextBox.OuterHeight - ngluTextBox.InnerHeight);
-							ngluTextBox.OuterHeight = (ngluTextBox.OuterHeight * (double)percent);
+							ngluTextBox.OuterHeight = (ngluTextBox.OuterHeight * percent);
 							ngluTextBox.InnerHeight = (double)ngluTextBox.OuterHeight - outerInnerHeightPixels;
 							SetAttribute("CROuterWidth", (double)ngluTextBox.OuterWidth);
 							SetAttribute("CROuterHeight", (double)ngluTextBox.OuterHeight);

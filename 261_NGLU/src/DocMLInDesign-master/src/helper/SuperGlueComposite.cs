@@ -2413,13 +2413,13 @@ namespace Velneto.RetailPlatform.NGLU
                                     {
                                         if (sgg.NGLUTextBoxList[itr].HasAttribute("TextBoxWidth"))
                                         {
-                                            double textBoxWidth = (double)Convert.ToDouble( sgg.NGLUTextBoxList[itr].GetAttribute("TextBoxWidth") );
+                                            double textBoxWidth = Convert.ToDouble( sgg.NGLUTextBoxList[itr].GetAttribute("TextBoxWidth") );
                                             textBoxList[itr].SetAttribute("TextBoxWidth", textBoxWidth);
                                         }//if (sgg.NGLUTextBoxList[itr].HasAttribute("TextBoxWidth"))
 
                                         if (sgg.NGLUTextBoxList[itr].HasAttribute("TextBoxHeight"))
                                         {
-                                            double textBoxHeight = (double)Convert.ToDouble( sgg.NGLUTextBoxList[itr].GetAttribute("TextBoxHeight") );
+                                            double textBoxHeight = Convert.ToDouble( sgg.NGLUTextBoxList[itr].GetAttribute("TextBoxHeight") );
                                             textBoxList[itr].SetAttribute("TextBoxHeight", textBoxHeight);
                                         }//if (sgg.NGLUTextBoxList[itr].HasAttribute("TextBoxHeight"))
 
