@@ -1613,7 +1613,7 @@ namespace Velneto.DPS.ManageOrders
 			// Scroll over to show next nine columns
 			if ( bScrollRight )
 			{
-				m_nFirstColumn = 9;
+				m_nFirstColumn = m_nFulfillmentCols;
 			}
 			else
 			{
@@ -1627,7 +1627,7 @@ namespace Velneto.DPS.ManageOrders
 
 		private void btnScrollRight_Click(object sender, System.EventArgs e)
 		{
-			if (m_nFirstColumn + 9 >= m_FulfillmentHelper.NumberOfColumns)
+			if (m_nFirstColumn + m_nFulfillmentCols >= m_FulfillmentHelper.NumberOfColumns)
 			{
 				btnScrollRight.Enabled = false;
 				return;
