@@ -311,7 +311,7 @@ namespace Velneto.PRINENOR.ManageOrders
     {
       try
       {
-        for (int index = 0; index < 11; ++index)
+        for (int index = 0; index < _nFulfillmentCols; ++index)
         {
           ((Control) this._arrLblColumns[index]).Visible = false;
           ((Control) this._arrBtnRelease[index]).Visible = false;
@@ -370,7 +370,7 @@ namespace Velneto.PRINENOR.ManageOrders
         ((Control) this.btnDelete).Enabled = this.SelectionHelper.CountSelected > 0;
         ((Control) this.lblDelete).Enabled = this.SelectionHelper.CountSelected > 0;
         this.SelectionHelper.GetSingleSelectedOrder();
-        for (int index = 0; index < 11; ++index)
+        for (int index = 0; index < _nFulfillmentCols; ++index)
           ((Control) this._arrBtnRelease[index]).Enabled = this.ReleaseButtonEnabled(index);
         this.btnOrderNumber.Hilighted = false;
         this.btnName.Hilighted = false;
@@ -435,7 +435,7 @@ namespace Velneto.PRINENOR.ManageOrders
                     else
                       this._arrListItems[index1].SetColumnLabel(nColumn, "");
                   }
-                  for (int nColumn = this._FulfillmentHelper.NumberOfColumns; nColumn < 11; ++nColumn)
+                  for (int nColumn = this._FulfillmentHelper.NumberOfColumns; nColumn < _nFulfillmentCols; ++nColumn)
                   {
                     this._arrListItems[index1].SetIconState(nColumn, DPSFulfillmentIconStates.NotShown, DPSExceptionStatus.None);
                     this._arrListItems[index1].SetColumnLabel(nColumn, "");
@@ -488,7 +488,7 @@ namespace Velneto.PRINENOR.ManageOrders
           }
           else if (orderInfo1.ProgressUpdated)
           {
-            for (int nColIndex = 0; nColIndex < 11; ++nColIndex)
+            for (int nColIndex = 0; nColIndex < _nFulfillmentCols; ++nColIndex)
             {
               if (nColIndex < this._FulfillmentHelper.NumberOfColumns)
                 this.DisplayTaskLabel(index, orderInfo1, nColIndex);
@@ -773,7 +773,7 @@ namespace Velneto.PRINENOR.ManageOrders
             {
               flag4 = false;
               this.MyController.AddAlarm(alarmObject);
-              int num = !flag5 ? this.MyController.AutoClearDelay(alarmNumber) : 3;
+              int num = !flag5 ? this.MyController.AutoClearDelay(alarmNumber) : AUTO_RELEASE_DELAY_WHEN_TRAY_SENSOR_EMPTY_IN_S;
               System.Diagnostics.Trace.WriteLine(string.Format("HandleGatingAlarm - Alarm number {0}, delaying {1} then clearing it", (object) alarmNumber, (object) num));
               this._log.LogInfo("HandleGatingAlarm - Alarm number {0}, delaying {1} then clearing it", (object) alarmNumber, (object) num);
               Timer timer = new Timer();
