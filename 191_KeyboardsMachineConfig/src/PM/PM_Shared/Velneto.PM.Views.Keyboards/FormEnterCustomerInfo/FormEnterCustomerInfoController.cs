@@ -1019,9 +1019,9 @@ namespace Velneto.PM.Views.Keyboards
 		#endregion
 
 		// Globals to get enablement states from Config
-		bool[] itemsEnabled = new bool[10];
-		bool[] itemsRequired = new bool[10];
-		bool[] itemsNotify = new bool[10];
+		bool[] itemsEnabled = new bool[numOfItems];
+		bool[] itemsRequired = new bool[numOfItems];
+		bool[] itemsNotify = new bool[numOfItems];
 
 		// Globals to store validation settings.
 		int phoneMinDigits = 4, phoneMaxDigits = 18;
