@@ -517,7 +517,7 @@ namespace Velneto.PM.Views.OrderManagement
 
             if (0 < m_nFirstItem && m_nFirstItem >= this.MyController.GetOrderCount())
             {
-                m_nFirstItem -= 7;
+                m_nFirstItem -= NUM_DISPLAY_PER_PAGE;
                     m_nFirstItem = (0 > m_nFirstItem) ? 0 : m_nFirstItem;
                 RefreshView();
             }
