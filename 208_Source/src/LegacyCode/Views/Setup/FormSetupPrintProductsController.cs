@@ -458,10 +458,10 @@ namespace Velneto.PM.Views.Setup
                         return "";
                     return (String)printProductsDrinkwareProductList[indexList];
 
-                case 16: if (indexList < 0 || indexList >= printProductsDuplexProductList.Count)
+                case DuplexProductsCategory: if (indexList < 0 || indexList >= printProductsDuplexProductList.Count)
                         return "";
                     return (String)printProductsDuplexProductList[indexList];
-                case 17: if (indexList < 0 || indexList >= printProductsDIYProductList.Count)
+                case DIYProductsCategory: if (indexList < 0 || indexList >= printProductsDIYProductList.Count)
                         return "";
                     return (String)printProductsDIYProductList[indexList];
 
@@ -2017,7 +2017,7 @@ namespace Velneto.PM.Views.Setup
                     }
                     break;
 
-                case 16:
+                case DuplexProductsCategory:
                     if (!isLoadedCategoryDuplex)
                     {
                         if (!loadCategoryDuplex())
@@ -2027,7 +2027,7 @@ namespace Velneto.PM.Views.Setup
                     }
                     break;
 
-                case 17:
+                case DIYProductsCategory:
                     if (!isLoadedCategoryDIY)
                     {
                         if (!loadCategoryDIY())
