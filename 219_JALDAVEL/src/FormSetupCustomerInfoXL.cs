@@ -1359,7 +1359,7 @@ namespace Velneto.PM.Views.Thermal
 			{
 				Control[] ctrls = (Control[]) _fieldCheckboxes[key];
 
-				if (ctrls[0] == (ImageToggleButton) sender)
+				if (ctrls[_ENABLED_INDEX] == (ImageToggleButton) sender)
 				{
 					bool isEnabled = ((ImageToggleButton) sender).Checked;
 
@@ -1368,10 +1368,10 @@ namespace Velneto.PM.Views.Thermal
 					// if the field is getting enabled..... then also required must be check-marked.
 					MyController.SetCustomerInfo(key, "required", isEnabled);
 
-					ctrls[1].Enabled = isEnabled;
-					((ImageToggleButton) ctrls[1]).Checked = isEnabled;
+					ctrls[_REQUIRED_INDEX].Enabled = isEnabled;
+					((ImageToggleButton) ctrls[_REQUIRED_INDEX]).Checked = isEnabled;
 
-					ImageToggleButton notify = (ImageToggleButton) ctrls[3];
+					ImageToggleButton notify = (ImageToggleButton) ctrls[_NOTIFY_INDEX];
 					if( notify != null)
 					{
 						notify.Enabled = isEnabled;
@@ -1396,7 +1396,7 @@ namespace Velneto.PM.Views.Thermal
 			foreach (string key in _fieldCheckboxes.Keys)
 			{
 				Control[] ctrls = (Control[]) _fieldCheckboxes[key];
-				if (ctrls[1] == (ImageToggleButton) sender)
+				if (ctrls[_REQUIRED_INDEX] == (ImageToggleButton) sender)
 				{
 					bool isRequired = ((ImageToggleButton) sender).Checked;
 					MyController.SetCustomerInfo(key, "required", isRequired);
