@@ -20,10 +20,10 @@ namespace Velneto.RetailPlatform.RalteVan
 
         public override bool Init(string strFolder)
         {
-            if (4 != this.NumberOfPagesInOrder && 4 != NumberOfPagesInOrder)
+            if (_nNumberOfPagesInFoldedCard != this.NumberOfPagesInOrder && _nNumberOfPagesInFoldedCard != NumberOfPagesInOrder)
             {
-                if (2 == this.NumberOfPagesInOrder)
-                    this.NumberOfPagesInOrder = 4;
+                if (_nNumberOfPagesInCardsFromZaldano == this.NumberOfPagesInOrder)
+                    this.NumberOfPagesInOrder = _nNumberOfPagesInFoldedCard;
                 else
                 {
                 _log.LogErr("Folded greeting cards must have two pages as reported by Zaldano import API. The order file in folder \"{0}' contains {1} pages.", strFolder, this.NumberOfPagesInOrder.ToString());
