@@ -927,7 +927,7 @@ namespace Velneto.RetailPlatform.NGLU
 				if (0 < _superGlueObjectList.Count && null != _superGlueObjectList[0])
 				{
 					double imageLayoutXloc = value;
-					double gutter = 0.0 < (double)VerticalGutter ? (double)VerticalGutter :(double)_superGlueObjectList[0].VerticalGutter;
+					double gutter = 0.0 < VerticalGutter ? VerticalGutter :_superGlueObjectList[0].VerticalGutter;
 					for (int i = 0; i < _superGlueObjectList.Count; ++i)
 					{
 						if (null != _superGlueObjectList[i])
@@ -966,7 +966,7 @@ namespace Velneto.RetailPlatform.NGLU
 				if (0 < _superGlueObjectList.Count && null != _superGlueObjectList[0])
 				{
 					double imageLayoutYloc = value;
-					double gutter = 0.0 < (double)HorizontalGutter ? (double)HorizontalGutter :(double)_superGlueObjectList[0].HorizontalGutter;
+					double gutter = 0.0 < HorizontalGutter ? HorizontalGutter :_superGlueObjectList[0].HorizontalGutter;
 					for (int i = 0; i < _superGlueObjectList.Count; ++i)
 					{
 						if (null != _superGlueObjectList[i])
