@@ -819,7 +819,7 @@ namespace Velneto.RetailPlatform.TileLayout
         {
             double HTheight = 0;
             double VTheight = 0;
-            double assetAspectRatio = (double)this.CanvasHeight / (double)this.CanvasWidth;
+            double assetAspectRatio = this.CanvasHeight / this.CanvasWidth;
             double layoutAspectRatio = this.Height / this.Width;
             double fixFactor = layoutAspectRatio / assetAspectRatio;
             double decreaseLayoutDimension = 1;
@@ -1058,7 +1058,7 @@ namespace Velneto.RetailPlatform.TileLayout
         {
             double HTheight = 0;
             double VTheight = 0;
-            double assetAspectRatio = (double)this.CanvasHeight / (double)this.CanvasWidth;
+            double assetAspectRatio = this.CanvasHeight / this.CanvasWidth;
             double layoutAspectRatio = this.Height / this.Width;
             double fixFactor = layoutAspectRatio / assetAspectRatio;
 
@@ -1109,7 +1109,7 @@ namespace Velneto.RetailPlatform.TileLayout
                         HorzontalLayout(true, false);
                         if (0.1 < this.CanvasWidth - this.Width && LayoutDirection.Rows == this.LayoutRCDirection)
                         {
-                            difference = (double)CanvasWidth - this.Width;
+                            difference = CanvasWidth - this.Width;
                             this.ScaleRowLayoutToCanvasWidth();
                             heightDifference = this.Height;
                             while (Math.Abs(difference) > this._compareTolerance && 50 > currentLayout)
@@ -1141,7 +1141,7 @@ namespace Velneto.RetailPlatform.TileLayout
                         }
                         else
                         {
-                            heightDifference = (double)this.CanvasHeight - this.Height;
+                            heightDifference = this.CanvasHeight - this.Height;
                             bool toggle = false;
                             while (Math.Abs(heightDifference) > this._compareTolerance && 50 > currentLayout)
                             {
@@ -1197,7 +1197,7 @@ namespace Velneto.RetailPlatform.TileLayout
                         }
                         else
                         {
-                            difference = (double)this.CanvasWidth - this.Width;
+                            difference = this.CanvasWidth - this.Width;
                             ScaleColumLayoutToCanvasWidth();
                             double d = 1;
                             while (Math.Abs(difference) > this._compareTolerance && (_compareTolerance < Math.Abs(this.Height - this.CanvasHeight) && 75 > currentLayout))
@@ -1347,7 +1347,7 @@ namespace Velneto.RetailPlatform.TileLayout
                 double lwidth = this.Width;
                 double lheight = this.Height;
                 double layoutRatio = lwidth / lheight;
-                double canvasRatio = (double)this.CanvasWidth / (double)this.CanvasHeight;
+                double canvasRatio = this.CanvasWidth / this.CanvasHeight;
 
 
                 aspectDifference = Math.Abs(layoutRatio - canvasRatio);
@@ -1388,7 +1388,7 @@ namespace Velneto.RetailPlatform.TileLayout
                     HorzontalLayout(true, false);
                     lwidth = this.Width;
                     lheight = this.Height;
-                    canvasRatio = (double)this.CanvasWidth / (double)this.CanvasHeight;
+                    canvasRatio = this.CanvasWidth / this.CanvasHeight;
                     layoutRatio = this.Width / this.Height;
                     ratiosList.Add(layoutRatio);
                     aspectDifference = Math.Abs(layoutRatio - canvasRatio);
@@ -1437,7 +1437,7 @@ namespace Velneto.RetailPlatform.TileLayout
                 double lwidth = this.Width;
                 double lheight = this.Height;
                 double layoutRatio = lwidth / lheight;
-                double canvasRatio = (double)this.CanvasWidth / (double)this.CanvasHeight;
+                double canvasRatio = this.CanvasWidth / this.CanvasHeight;
 
 
                 aspectDifference = Math.Abs(layoutRatio - canvasRatio);
@@ -1477,7 +1477,7 @@ namespace Velneto.RetailPlatform.TileLayout
                     this.ResetAndReorder();
                     VerticalLayout(true, false);
 
-                    canvasRatio = (double)this.CanvasWidth / (double)this.CanvasHeight;
+                    canvasRatio = this.CanvasWidth / this.CanvasHeight;
                     layoutRatio = this.Width  / this.Height;
                     ratiosList.Add(layoutRatio);
                     aspectDifference = Math.Abs(layoutRatio - canvasRatio);
