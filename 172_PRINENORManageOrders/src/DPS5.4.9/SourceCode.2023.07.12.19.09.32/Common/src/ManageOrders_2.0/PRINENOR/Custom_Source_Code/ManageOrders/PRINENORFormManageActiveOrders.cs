@@ -378,14 +378,14 @@ namespace Velneto.PRINENOR.ManageOrders
         switch (this.MyController.SortField)
         {
           case DPSSortFields.OrderNumber:
-            this.HilightButton((ImageButton) this.btnOrderNumber);
+            this.HilightButton(this.btnOrderNumber);
             break;
           case DPSSortFields.Name:
           case DPSSortFields.Phone:
-            this.HilightButton((ImageButton) this.btnName);
+            this.HilightButton(this.btnName);
             break;
           case DPSSortFields.Date:
-            this.HilightButton((ImageButton) this.btnDate);
+            this.HilightButton(this.btnDate);
             this.btnDate.Name = this._bAscendingSort ? "btnDate_Ascending" : "btnDate_Descending";
             break;
         }
