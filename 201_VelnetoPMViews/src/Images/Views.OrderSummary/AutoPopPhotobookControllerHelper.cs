@@ -274,7 +274,7 @@ namespace Velneto.PM.Views.OrderSummary
 
         public void GetAutoPopPreviewImage(FormOrderSummaryUpsell.PreviewReadyHandler theEvent)
         {
-            h = (FormOrderSummaryUpsell.PreviewReadyHandler)theEvent;
+            h = theEvent;
             IRenderable renderable = null;
             int width = 200;
             try
@@ -567,7 +567,7 @@ namespace Velneto.PM.Views.OrderSummary
             IProductItem nextItem = null;
             double width = 0;
             double height = 0;
-            IPhotoBookProductInstance PBProd = (IPhotoBookProductInstance)_PhotoBookProductInstance;
+            IPhotoBookProductInstance PBProd = _PhotoBookProductInstance;
             IProductItem[] onPage = PBProd.GetProductItemsForCurrentPage();
             if (_pageSize.Width > _pageSize.Height)
             {
