@@ -1944,7 +1944,7 @@ namespace Velneto.PM.Views.Selection
 		/// </summary>
 		protected virtual void StartGrouping()
 		{
-			((TextField)totalSelectedBox).Text = "0";
+			totalSelectedBox.Text = "0";
 			if ( this._groupers[this._curGrouperIndex].RootGroup == null )
 			{    // Granularity change requires that the group be recalculated.
 				this._groupingInProgress       = true;
@@ -2180,7 +2180,7 @@ namespace Velneto.PM.Views.Selection
 				total += this.GetNumberSelected( list, uniqueSelectedImages );
 			}
 
-			((TextField)totalSelectedBox).Text = total.ToString();
+			totalSelectedBox.Text = total.ToString();
 		}
 		/// <summary>
 		/// Fills the group array with the valid groups.
