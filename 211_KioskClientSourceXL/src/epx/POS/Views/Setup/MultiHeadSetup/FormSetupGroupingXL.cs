@@ -1050,7 +1050,7 @@ namespace Velneto.PM.Views.Setup.MultiHeadSetup
             DialogResult result;
             try
             {
-                result = ((Velneto.PM.Views.Keyboards.IKeyboard)keyboard).doTheDialog(this);
+                result = keyboard.doTheDialog(this);
             }
             catch (Exception exc)
             {
