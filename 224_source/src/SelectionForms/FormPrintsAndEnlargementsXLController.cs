@@ -464,7 +464,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
                         TnItem tn = tnList[selectThisOne] as TnItem;
                         if (tn != null)
                         {
-                            if (((TnItem)tn).ThumbNailType == TnType.Product && tn.Selectable)
+                            if (tn.ThumbNailType == TnType.Product && tn.Selectable)
                             {
                                 _skipAutoIncrement = true;
 
@@ -477,7 +477,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
                                 RefreshThumbnails();
                             }
                             // Change SelectedImage when first entry for Video Print Path.
-                            else if (((TnItem)tn).ThumbNailType == TnType.Video && tn.Selectable)
+                            else if (tn.ThumbNailType == TnType.Video && tn.Selectable)
                             {
                                 SelectedIndexChanged = true;
                                 SelectThumbnailInProductView(tn);
@@ -886,7 +886,7 @@ namespace Velneto.PM.WPF.Views.SelectionXL
                         break;
                     }
                     TnItem tnit = tnList[i] as TnItem;
-                    if (((TnItem)tnit).ThumbNailType == TnType.Product && tnit.Selectable)
+                    if (tnit.ThumbNailType == TnType.Product && tnit.Selectable)
                     {
                         BatchInformation batchInfo = new BatchInformation(State, tnit.ProductInstance);
                         //Change product id
