@@ -46,7 +46,7 @@ namespace OblaLio
             out TBHA horzAlign, out TBVA vertAlign)
         {
 
-            BriveVia.TextAlignment v = (BriveVia.TextAlignment)alignment;
+            BriveVia.TextAlignment v = alignment;
             switch (v)
             {
                 case BriveVia.TextAlignment.TopLeft:
