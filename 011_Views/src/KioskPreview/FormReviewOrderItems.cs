@@ -189,8 +189,8 @@ public class FormReviewOrderItems : FormBatchSelectTN20
 		npdf.LabelDatabaseKeys = "Common.OK" ;
 		npdf.AutoDismissButtonIndex = 0 ;
 		npdf.AutoDismissSeconds = 0;
-		((KioskMessageBox) npdf).MessageDatabaseKey = "FormReviewOrderItems.NoItemsWarning" ;
-		((KioskMessageBox) npdf).BackgroundDatabaseKey = "Dialog.Background.Info" ;
+		npdf.MessageDatabaseKey = "FormReviewOrderItems.NoItemsWarning" ;
+		npdf.BackgroundDatabaseKey = "Dialog.Background.Info" ;
 		npdf.Owner = this ;
 		npdf.ShowDialog() ;
 	}

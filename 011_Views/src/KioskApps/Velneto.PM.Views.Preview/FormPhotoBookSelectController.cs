@@ -137,7 +137,7 @@ namespace Velneto.PM.Views.Preview
 			ISession theSession = SessionManager.Instance.GetTaskSession(base.State.TaskId);
 
 			mike = theSession.GetBusinessObject("mike") as Velneto.PM.MIKEObjects.MIKE;
-			_mike = (Velneto.PM.MIKEObjects.MIKE)mike;
+			_mike = mike;
 			base.State["default-product"] = GetDisplayID;
 			_defaultProductID = State["CURRENTPRODUCTID"].ToString();
 

@@ -1003,14 +1003,14 @@ namespace Velneto.PM.Views.Preview
         private void quantityUpBtn_Click(object sender, EventArgs e)
         {
             ++_curQuantity;
-            MyController.ProductQuantity = (int)_curQuantity;
+            MyController.ProductQuantity = _curQuantity;
             UpdateQuantityControl();
         }
 
         private void quantityDownBtn_Click(object sender, EventArgs e)
         {
             --_curQuantity;
-            MyController.ProductQuantity = (int)_curQuantity;
+            MyController.ProductQuantity = _curQuantity;
             UpdateQuantityControl();
         }
 
