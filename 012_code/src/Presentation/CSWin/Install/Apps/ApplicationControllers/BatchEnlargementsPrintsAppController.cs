@@ -40,12 +40,12 @@ namespace Velneto.PM.ApplicationControllers
 				 destinationerror = Velneto.PM.AppObjects.HubSettings.Instance.PrintProductsStandardSizeFavorite1;
 				 logicalname = Velneto.PM.AppObjects.HubSettings.Instance.PrintProductsStandardSizeFavorite2;
 			}
-			else if ((destination!= null)&&((destination.ToString().ToLower() == ((string) "Hours").ToLower())||(destination.ToString().ToLower() == ((string) "BTC-Lab").ToLower())))
+			else if ((destination!= null)&&((destination.ToString().ToLower() == "Hours".ToLower())||(destination.ToString().ToLower() == "BTC-Lab".ToLower())))
 			{
 				destinationerror = Velneto.PM.AppObjects.LabSettings.Instance.PrintProductsStandardSizeFavorite1;
 				logicalname = Velneto.PM.AppObjects.LabSettings.Instance.PrintProductsStandardSizeFavorite2;
             }
-			else if ((destination!= null)&&(destination.ToString().ToLower() == ((string) "BTC-Thermal").ToLower()))
+			else if ((destination!= null)&&(destination.ToString().ToLower() == "BTC-Thermal".ToLower()))
 			{
                 destinationerror = Velneto.PM.AppObjects.BtcSettings.Instance.ThermalPrintProductsStandardSizeFavorite1;
                 logicalname = Velneto.PM.AppObjects.BtcSettings.Instance.ThermalPrintProductsStandardSizeFavorite2;
