@@ -926,7 +926,7 @@ namespace Velneto.PM.Views.WebApp
 				if(0 < _locationOffsetsByFrame.Count)
 				{
 					int jumpPosition = (int)Math.Round(_locationOffsetsByFrame.Dequeue());
-					_browser.DocumentTopLocation += (int)jumpPosition;
+					_browser.DocumentTopLocation += jumpPosition;
 				}
 
 				if(_locationOffsetsByFrame.Count < 1)
@@ -947,7 +947,7 @@ namespace Velneto.PM.Views.WebApp
 				if(0 < _locationOffsetsByFrame.Count)
 				{
 					int jumpPosition = (int)Math.Round(_locationOffsetsByFrame.Dequeue());
-					_browser.DocumentTopLocation -= (int)jumpPosition;
+					_browser.DocumentTopLocation -= jumpPosition;
 				}
 
 				if(_locationOffsetsByFrame.Count < 1)
