@@ -962,17 +962,17 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 					{
 						mbIsDuplex = false;
 					}
-					else if (string.Compare((string)strVal, @"true", true) == 0)
+					else if (string.Compare(strVal, @"true", true) == 0)
 					{
 						mbIsDuplex = true;
 					}
-					else if (string.Compare((string)strVal, @"false", true) == 0)
+					else if (string.Compare(strVal, @"false", true) == 0)
 					{
 						mbIsDuplex = false;
 					}
 					else
 					{
-						throw new Exception(string.Format(@"BundleIdentifier ({0}) has ProductProperty row with PropertyName = 'Duplex' and illegal PropertyValue ""{1}""", ProductInfo.ProductTag, (string)strVal));
+						throw new Exception(string.Format(@"BundleIdentifier ({0}) has ProductProperty row with PropertyName = 'Duplex' and illegal PropertyValue ""{1}""", ProductInfo.ProductTag, strVal));
 					}
 				}
 

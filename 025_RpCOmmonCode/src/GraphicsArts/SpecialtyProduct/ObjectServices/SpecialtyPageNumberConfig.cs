@@ -351,7 +351,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
 
             // construct ROI
 
-            Roi result = new Roi(xPos, yPos, (float)originalWidth, originalHeightFraction);
+            Roi result = new Roi(xPos, yPos, originalWidth, originalHeightFraction);
 
             return result;
         }
@@ -395,7 +395,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
             
             font.Dispose();
 
-            double result = (((double)textSize) * heightInInches * 72.0 / pixelToFontHeightRatio);
+            double result = (textSize * heightInInches * 72.0 / pixelToFontHeightRatio);
             
             result = System.Math.Round(result, 0);
             return (int)result;

@@ -255,10 +255,10 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                 double imageAreaIfScaledByWidth = roiHeightCorrespondingToWidth * imgPercentOfPageWidth;
 
                 roiWidth = imageAreaIfScaledByHeight < imageAreaIfScaledByWidth ?
-                    roiWidthCorrespondingToHeight : (double)imgPercentOfPageWidth;
+                    roiWidthCorrespondingToHeight : imgPercentOfPageWidth;
 
                 roiHeight = imageAreaIfScaledByHeight < imageAreaIfScaledByWidth ?
-                    (double)imgPercentOfPageHeight : roiHeightCorrespondingToWidth;
+                    imgPercentOfPageHeight : roiHeightCorrespondingToWidth;
             }
             else
             {
