@@ -1015,7 +1015,7 @@ namespace Velneto.PM.Views.ImageEdit
 					{
 						tnCell.Picture = img;
 					}
-					((TNCollageCellXL)tnCell).Selectable = ((img == null) ? false : true);
+					tnCell.Selectable = ((img == null) ? false : true);
 				}
 				catch (Exception ex)
 				{
@@ -1388,7 +1388,7 @@ namespace Velneto.PM.Views.ImageEdit
 				{
 					addingPicture = true;
 					int pictureIndex = int.Parse((_dragWindow.Tag).ToString());
-					MyController.PutPictureOnPage((int)pictureIndex);
+					MyController.PutPictureOnPage(pictureIndex);
 					MyController.PreviewPageReady -= MyController_PreviewPageReady;
 					MyController.PreviewPageReady += MyController_PreviewPageReady;
 					MyController.LayoutPages();
@@ -1409,7 +1409,7 @@ namespace Velneto.PM.Views.ImageEdit
 								{
 									addingPicture = true;
 									int pictureIndex = int.Parse((dw.Tag).ToString());
-									MyController.PutPictureOnPage((int)pictureIndex);
+									MyController.PutPictureOnPage(pictureIndex);
 									MyController.PreviewPageReady -= MyController_PreviewPageReady;
 									MyController.PreviewPageReady += MyController_PreviewPageReady;
 									MyController.LayoutPages();

@@ -115,8 +115,8 @@ namespace Velneto.PM.Views.ImageEdit
 					case LayerChangeMode.LayerRotated:	// the layer has been rotated
 						if (SelectedEditableLayer != null)
 						{
-							SelectedEditableLayer.RotationAngle = (double)val1;
-							OnHoleRotated(SelectedInputIndex, (double)val1);
+							SelectedEditableLayer.RotationAngle = val1;
+							OnHoleRotated(SelectedInputIndex, val1);
 						}
 						break;
 				}

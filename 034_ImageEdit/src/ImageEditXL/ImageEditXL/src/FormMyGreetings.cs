@@ -405,7 +405,7 @@ namespace Velneto.PM.Views.ImageEdit
                 float xpos = 50 / 1000.0f, ypos = 50 / 1000.0f,
                     width = 900 / 1000.0f, height = 900 / 1000.0f;
                 RectangleF location =
-                    new RectangleF((float)xpos, (float)ypos, (float)width, (float)height);
+                    new RectangleF(xpos, ypos, width, height);
                 MGCHelper.NodeInfo nodeInfo = new MGCHelper.NodeInfo();
                 MGCHelper.TextAttributes aTextAttributes = new MGCHelper.TextAttributes();
 

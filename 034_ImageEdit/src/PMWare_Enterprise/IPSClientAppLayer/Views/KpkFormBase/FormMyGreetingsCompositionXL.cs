@@ -137,7 +137,7 @@ namespace Velneto.PM.Views.ImageEdit
                             break;
                         case ImaCompositionEditor.LayerChangeMode.CropRectChange:
                         case ImaCompositionEditor.LayerChangeMode.FlatRectChange:
-                            LayeredObject.Roi = new Roi(currentEditor.GetLayerRoi((int)layerIndex));
+                            LayeredObject.Roi = new Roi(currentEditor.GetLayerRoi(layerIndex));
                            
                             if (_editPicturePanel != null)
                             {
@@ -151,7 +151,7 @@ namespace Velneto.PM.Views.ImageEdit
                            if (Editor is ProductInfo)
                            {
                                int imageHole = 0;
-                               Roi editorROICrop = new Roi(currentEditor.GetLayerContentRoi((int)layerIndex,ref imageHole));
+                               Roi editorROICrop = new Roi(currentEditor.GetLayerContentRoi(layerIndex,ref imageHole));
 
                                if (((ProductInfo)Editor)[imageHole] is IImageDataSupplier)
                                {

@@ -706,10 +706,10 @@ namespace Velneto.PM.Views.ImageEdit
                 _showBadCropWarning = false;
 
                 //we now have normalized left, top, width, and height.
-                _roiLeft = (float)fLeft;
-                _roiTop = (float)fTop;
-                _roiWidth = (float)fWidth;
-                _roiHeight = (float)fHeight;
+                _roiLeft = fLeft;
+                _roiTop = fTop;
+                _roiWidth = fWidth;
+                _roiHeight = fHeight;
             }
         }
 
