@@ -137,7 +137,7 @@ namespace Velneto.DPS.LabelPrinter
                                 billablesCounter++;
                                 try
                                 {
-                                    BillableItem biTemp = (BillableItem)tempBillableItems[(int)billablesCounter];
+                                    BillableItem biTemp = (BillableItem)tempBillableItems[billablesCounter];
                                     if (biTemp.totalLines + itemCount > LinesInBody)
                                     {
                                         WriteTrace("Too many lines - jump to next label ", MsgPrio.None);

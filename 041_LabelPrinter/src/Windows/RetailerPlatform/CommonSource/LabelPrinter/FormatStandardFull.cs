@@ -176,7 +176,7 @@ namespace Velneto.DPS.LabelPrinter
                         for (int i = 0; i < labelsInThisSet; i++)
                         {
                             Hashtable temphash = labelSet[splitCounter + i];
-                            temphash.Add("PageCount", ((i + 1).ToString() + " " + str + " " + ((int)labelsInThisSet).ToString()));
+                            temphash.Add("PageCount", ((i + 1).ToString() + " " + str + " " + labelsInThisSet.ToString()));
                         }
                         splitCounter = labelsInThisSet;
                     }
