@@ -682,7 +682,7 @@ namespace Velneto.PM.Views.Instructions
                 if (tempFile == fileName)
                 {
                     found = true;
-                    _inputSourceIndex = (int)index;
+                    _inputSourceIndex = index;
                     break;
                 }
             }

@@ -1030,7 +1030,7 @@ namespace Velneto.PM.Views.Instructions
                 return;
             if (ThumbNailReady != null)
             {
-                ThumbNailReady(imageIndexOverall, (Image)img);
+                ThumbNailReady(imageIndexOverall, img);
             }
         }
 
