@@ -343,11 +343,11 @@ namespace Velneto.PM.AppObjects
                 {
                     case Orientation.Portrait:
                     case Orientation.PortraitUpsideDown:
-                        originalAspectRatio = (double)widthAtOriginalResolution / heightAtOriginalResolution;
+                        originalAspectRatio = widthAtOriginalResolution / heightAtOriginalResolution;
                         break;
                     case Orientation.Landscape:
                     case Orientation.LandscapeUpsideDown:
-                        originalAspectRatio = (double)heightAtOriginalResolution / widthAtOriginalResolution;
+                        originalAspectRatio = heightAtOriginalResolution / widthAtOriginalResolution;
                         break;
                 }
 

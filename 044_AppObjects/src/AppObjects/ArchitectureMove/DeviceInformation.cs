@@ -232,7 +232,7 @@ namespace Velneto.PM.AppObjects
 				uint status = (uint)devInfo.DeviceStatus;
 
 				//Device has a problem, get problem number
-				if ( DN_HAS_PROBLEM == ( status & (uint)DN_HAS_PROBLEM))
+				if ( DN_HAS_PROBLEM == ( status & DN_HAS_PROBLEM))
 				{
 					uint problemNumber = (uint)devInfo.DeviceProblemNumber;
 					if (problemNumber > 0 && problemNumber <= PROBLEM_DESCRIPTIONS.Length)

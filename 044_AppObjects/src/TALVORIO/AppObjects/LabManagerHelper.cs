@@ -384,7 +384,7 @@ namespace Velneto.PM.AppObjects
 
                             if (serviceLevel != null)
                             {
-                                int sl = (int)Convert.ToInt32(serviceLevel);
+                                int sl = Convert.ToInt32(serviceLevel);
                                 pricelineitem = PH[ft, sl];
                                 if (hasAddonProducts)
                                     addOnpricelineitem = PH[addonProductIdentifier, sl];
@@ -746,7 +746,7 @@ namespace Velneto.PM.AppObjects
                 }
                 else
                 {
-                    int sl = (int)Convert.ToInt32(servicelevel);
+                    int sl = Convert.ToInt32(servicelevel);
                     if (sl > 1)
                     {
                         m_EventLogger.LogDebug("Product: " + pi.ProductTag + "Has Service Level: " + servicelevel.ToString() + ", going to PCM");

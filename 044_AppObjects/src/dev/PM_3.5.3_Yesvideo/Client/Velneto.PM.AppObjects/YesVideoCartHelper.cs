@@ -61,7 +61,7 @@ namespace Velneto.PM.AppObjects
             _logger.LogInfo("UpdateProductAttributesFromState: Product = " + product);
 
             IProductInfo17 _prod = this.GetProductFromCart(cart, product);
-            _prod.SetAttribute("serviceLevel", (int) 1);
+            _prod.SetAttribute("serviceLevel", 1);
 
             string val = null;
             try
