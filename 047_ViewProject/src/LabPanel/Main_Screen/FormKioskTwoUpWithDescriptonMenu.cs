@@ -989,7 +989,7 @@ namespace Velneto.PM.Views.MainScreen
 		private void menuButton_Click(object sender, System.EventArgs e)
 		{
 			int index = (int)((Control)sender).Tag;
-			if (MyController.MenuButtonPressed((int)index))
+			if (MyController.MenuButtonPressed(index))
 				DisplayMenu();	// Button index could be interpreted as post-play step if
 								// menu consists of just a single item - we'll need to update the menu.
 		}
