@@ -1209,7 +1209,7 @@ namespace Velneto.PM.Views.ImageEdit
 
             if (this.InvokeRequired)
             {
-                this.Invoke(new PreviewStartHandler(MyController_PreviewStart), new object[] { (int[])imageHoles });
+                this.Invoke(new PreviewStartHandler(MyController_PreviewStart), new object[] { imageHoles });
                 return;
             }
 

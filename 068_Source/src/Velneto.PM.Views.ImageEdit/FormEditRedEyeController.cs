@@ -47,7 +47,7 @@ namespace Velneto.PM.Views.ImageEdit
 			  mImage = GetCurrentImage();
 
 			  //  put in another edit point so to be able to undo changes from AREAV2
-			  mHelper = (this.mImage.BeginEdit2((string)"AREAV2", Velneto.RetailPlatform.Imaging.Common.EditNames.CreativeComposeName + 
+			  mHelper = (this.mImage.BeginEdit2("AREAV2", Velneto.RetailPlatform.Imaging.Common.EditNames.CreativeComposeName + 
                                                "," + Velneto.RetailPlatform.Imaging.Common.EditNames.TextName)) as Velneto.RetailPlatform.Imaging.EditHelpers.BaseUserEditHelper;
 			  mImage.AddEdit("AREAV2");
 			  this.mImage.SetCachePoint();

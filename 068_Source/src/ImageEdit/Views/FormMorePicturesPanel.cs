@@ -675,7 +675,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         if ( _controller.previewerBounds.Contains ( _dropPosition ) )
         {
-          success = _controller.AddNewPictureToPageLargePreview ( (int)int.Parse ( dw.Tag.ToString () ), _dropPosition );
+          success = _controller.AddNewPictureToPageLargePreview ( int.Parse ( dw.Tag.ToString () ), _dropPosition );
         }
         else
         {
@@ -696,7 +696,7 @@ namespace Velneto.PM.Views.ImageEdit
                 if ( ( tag.HasValue ) &&
                   ( tag.Value == int.Parse ( dw.Tag.ToString () ) ) )
                 {
-                  success = _controller.AddNewPictureToPageLargePreview ( (int)int.Parse ( dw.Tag.ToString () ), _dropPosition );
+                  success = _controller.AddNewPictureToPageLargePreview ( int.Parse ( dw.Tag.ToString () ), _dropPosition );
                 }
               }
             }

@@ -82,7 +82,7 @@ namespace Velneto.PM.Views.ImageEdit
                     string excludes = EditNames.CreativeComposeName + "," + EditNames.TextName + ","
                       + EditNames.BWSepiaName;
                     transform = src.GetChain(ColorSpaceNames.Srgb8, ImageSize.eFullRes, excludes);
-                    RenderUtilities.RenderToFile(transform, mHalfRenderedFilename, (int)maxDimension);
+                    RenderUtilities.RenderToFile(transform, mHalfRenderedFilename, maxDimension);
                 }
                 catch (Exception ex)
                 {

@@ -574,7 +574,7 @@ namespace Velneto.PM.Views.ImageEdit
 			}
 			
 			double binding = PhotoBookHelper.Instance.Current_BindingMargin;
-			_bindingPercentage = (double)binding / _pageWidth;
+			_bindingPercentage = binding / _pageWidth;
 			
 			_isDuplex = DetermineIfDuplex();
 

@@ -1345,8 +1345,8 @@ namespace Velneto.PM.Views.ImageEdit
                             {
                                 SetMovedToTrue();
                             }
-                            lo.XLocation = (double)val1;
-                            lo.YLocation = (double)val2;
+                            lo.XLocation = val1;
+                            lo.YLocation = val2;
                         } break;
                     case ImaCompositionEditor.LayerChangeMode.Rotation:
                         lo.RotationAngle = val1;

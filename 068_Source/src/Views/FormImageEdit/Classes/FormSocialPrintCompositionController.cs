@@ -985,7 +985,7 @@ namespace Velneto.PM.Views.ImageEdit
             float imgHoleWidth = imageRect.Width * (float)_content.Width;
             float imgHoleHeight = imageRect.Height * (float)_content.Height;
 
-            float imgHoleAspectRatio = (float)imgHoleWidth / (float)imgHoleHeight;
+            float imgHoleAspectRatio = imgHoleWidth / imgHoleHeight;
 
             //this will be our ROI in pixels
             float roiHeight = (float)height;
@@ -1094,7 +1094,7 @@ namespace Velneto.PM.Views.ImageEdit
             float imgHoleWidth = imageRect.Width * (float)_content.Width;
             float imgHoleHeight = imageRect.Height * (float)_content.Height;
 
-            float imgHoleAspectRatio = (float)imgHoleWidth / (float)imgHoleHeight;
+            float imgHoleAspectRatio = imgHoleWidth / imgHoleHeight;
 
             //this will be our ROI in pixels
             float roiHeight = (float)height;

@@ -598,7 +598,7 @@ namespace Velneto.PM.Views.ImageEdit
                 Pen pen = new Pen(Color.Blue, 3f);
                 int x = (int) (this._xEye1 * this.viewer.Width);
                 int y = (int) (this._yEye1 * this.viewer.Height);
-                g.DrawEllipse(pen, (int) (x - 12), (int) (y - 12), (int) 24, (int) 24);
+                g.DrawEllipse(pen, (int) (x - 12), (int) (y - 12), 24, 24);
                 g.Dispose();
             }
         }

@@ -224,7 +224,7 @@ namespace Velneto.PM.Views.ImageEdit
         {
             get
             {
-                return ((IEditFormHelper)mHelper).ReadNamedStringParameter(ParameterNames.CurrentFont);
+                return mHelper.ReadNamedStringParameter(ParameterNames.CurrentFont);
             }
             set { }
         }
@@ -233,15 +233,15 @@ namespace Velneto.PM.Views.ImageEdit
         {
             get
             {
-                return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.CurrentFontIndex);
+                return mHelper.ReadNamedIntParameter(ParameterNames.CurrentFontIndex);
             }
             set
             {
-                int current = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.CurrentFontIndex);
-                int maxFont = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MaxFontIndex);
-                int minFont = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MinFontIndex);
+                int current = mHelper.ReadNamedIntParameter(ParameterNames.CurrentFontIndex);
+                int maxFont = mHelper.ReadNamedIntParameter(ParameterNames.MaxFontIndex);
+                int minFont = mHelper.ReadNamedIntParameter(ParameterNames.MinFontIndex);
                 if (current <= maxFont && current >= minFont)
-                    ((IEditFormHelper)mHelper).WriteNamedIntParameter(ParameterNames.CurrentFontIndex, value);
+                    mHelper.WriteNamedIntParameter(ParameterNames.CurrentFontIndex, value);
                 else
                     throw new ArgumentOutOfRangeException("value", value, "The value is out of range for available font indices.");
             }
@@ -249,19 +249,19 @@ namespace Velneto.PM.Views.ImageEdit
 
         public virtual int MaxFontNum
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MaxFontIndex); }
+            get { return mHelper.ReadNamedIntParameter(ParameterNames.MaxFontIndex); }
         }
 
         public virtual int MinFontNum
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MinFontIndex); }
+            get { return mHelper.ReadNamedIntParameter(ParameterNames.MinFontIndex); }
         }
 
         public virtual System.Drawing.Color CurrentColor
         {
             get
             {
-                return ((IEditFormHelper)mHelper).ReadNamedColorParameter(ParameterNames.CurrentColor);
+                return mHelper.ReadNamedColorParameter(ParameterNames.CurrentColor);
             }
             set { }
         }
@@ -269,15 +269,15 @@ namespace Velneto.PM.Views.ImageEdit
         {
             get
             {
-                return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.CurrentColorIndex);
+                return mHelper.ReadNamedIntParameter(ParameterNames.CurrentColorIndex);
             }
             set
             {
-                int current = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.CurrentColorIndex);
-                int maxColor = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MaxColorIndex);
-                int minColor = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MinColorIndex);
+                int current = mHelper.ReadNamedIntParameter(ParameterNames.CurrentColorIndex);
+                int maxColor = mHelper.ReadNamedIntParameter(ParameterNames.MaxColorIndex);
+                int minColor = mHelper.ReadNamedIntParameter(ParameterNames.MinColorIndex);
                 if (current <= maxColor && current >= minColor)
-                    ((IEditFormHelper)mHelper).WriteNamedIntParameter(ParameterNames.CurrentColorIndex, value);
+                    mHelper.WriteNamedIntParameter(ParameterNames.CurrentColorIndex, value);
                 else
                     throw new ArgumentOutOfRangeException("value", value, "The value is out of range for available color indices.");
             }
@@ -285,39 +285,39 @@ namespace Velneto.PM.Views.ImageEdit
 
         public virtual int MaxColorNum
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MaxColorIndex); }
+            get { return mHelper.ReadNamedIntParameter(ParameterNames.MaxColorIndex); }
         }
 
         public virtual int MinColorNum
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MinColorIndex); }
+            get { return mHelper.ReadNamedIntParameter(ParameterNames.MinColorIndex); }
         }
 
         public virtual int CurrentSizeNum
         {
             get
             {
-                return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.CurrentSizeIndex);
+                return mHelper.ReadNamedIntParameter(ParameterNames.CurrentSizeIndex);
             }
             set
             {
-                int current = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.CurrentSizeIndex);
-                int maxSize = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MaxSizeIndex);
-                int minSize = ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MinSizeIndex);
+                int current = mHelper.ReadNamedIntParameter(ParameterNames.CurrentSizeIndex);
+                int maxSize = mHelper.ReadNamedIntParameter(ParameterNames.MaxSizeIndex);
+                int minSize = mHelper.ReadNamedIntParameter(ParameterNames.MinSizeIndex);
                 if (value <= maxSize && value >= minSize)
-                    ((IEditFormHelper)mHelper).WriteNamedIntParameter(ParameterNames.CurrentSizeIndex, value);
+                    mHelper.WriteNamedIntParameter(ParameterNames.CurrentSizeIndex, value);
                 else
                     throw new ArgumentOutOfRangeException("value", value, "The value is out of range for available font size indices.");
             }
         }
         public virtual int MaxSizeNum
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MaxSizeIndex); }
+            get { return mHelper.ReadNamedIntParameter(ParameterNames.MaxSizeIndex); }
         }
 
         public virtual int MinSizeNum
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedIntParameter(ParameterNames.MinSizeIndex); }
+            get { return mHelper.ReadNamedIntParameter(ParameterNames.MinSizeIndex); }
         }
 
         public virtual int CurrentLine
@@ -462,7 +462,7 @@ namespace Velneto.PM.Views.ImageEdit
         {
             get
             {
-                string result = ((IEditFormHelper)mHelper).ReadNamedStringParameter(ParameterNames.Caption);
+                string result = mHelper.ReadNamedStringParameter(ParameterNames.Caption);
                 if (result == null)
                     return "";
 
@@ -472,14 +472,14 @@ namespace Velneto.PM.Views.ImageEdit
             {
                 if (value != null)
                 {
-                    ((IEditFormHelper)mHelper).WriteNamedStringParameter(ParameterNames.Caption, value);
+                    mHelper.WriteNamedStringParameter(ParameterNames.Caption, value);
                 
                     if (_startNewTextEdit)
                     {
                         if (XLOC_OVERRIDE > 0)
-                            ((IEditFormHelper)mHelper).WriteNamedDoubleParameter(ParameterNames.XLoc, XLOC_OVERRIDE);
+                            mHelper.WriteNamedDoubleParameter(ParameterNames.XLoc, XLOC_OVERRIDE);
                         if (YLOC_OVERRIDE > 0)
-                            ((IEditFormHelper)mHelper).WriteNamedDoubleParameter(ParameterNames.YLoc, YLOC_OVERRIDE);
+                            mHelper.WriteNamedDoubleParameter(ParameterNames.YLoc, YLOC_OVERRIDE);
                         if (JUSTIFICATION_OVERRIDE > 0)
                         {
                             IEditFormHelper2 helper2 = mHelper as IEditFormHelper2;
@@ -487,9 +487,9 @@ namespace Velneto.PM.Views.ImageEdit
                             helper2.WriteNamedEditParameter(ParameterNames.TextJustification, just);
                         }
                         if (FONTSIZE_OVERRIDE > 0)
-                            ((IEditFormHelper)mHelper).WriteNamedIntParameter(ParameterNames.CurrentSizeIndex, FONTSIZE_OVERRIDE);
+                            mHelper.WriteNamedIntParameter(ParameterNames.CurrentSizeIndex, FONTSIZE_OVERRIDE);
                         if (FONTNUM_OVERRIDE > 0)
-                            ((IEditFormHelper)mHelper).WriteNamedIntParameter(ParameterNames.CurrentFontIndex, FONTNUM_OVERRIDE);
+                            mHelper.WriteNamedIntParameter(ParameterNames.CurrentFontIndex, FONTNUM_OVERRIDE);
                     }
                 }
             }
@@ -511,37 +511,37 @@ namespace Velneto.PM.Views.ImageEdit
 
         public virtual double MaxX
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedDoubleParameter(ParameterNames.MaxX); }
+            get { return mHelper.ReadNamedDoubleParameter(ParameterNames.MaxX); }
         }
 
         public virtual double MinX
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedDoubleParameter(ParameterNames.MinX); }
+            get { return mHelper.ReadNamedDoubleParameter(ParameterNames.MinX); }
         }
 
         public virtual double MaxY
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedDoubleParameter(ParameterNames.MaxY); }
+            get { return mHelper.ReadNamedDoubleParameter(ParameterNames.MaxY); }
         }
 
         public virtual double MinY
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedDoubleParameter(ParameterNames.MinY); }
+            get { return mHelper.ReadNamedDoubleParameter(ParameterNames.MinY); }
         }
 
         public virtual double XLoc
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedDoubleParameter(ParameterNames.XLoc); }
+            get { return mHelper.ReadNamedDoubleParameter(ParameterNames.XLoc); }
         }
 
         public virtual double YLoc
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedDoubleParameter(ParameterNames.YLoc); }
+            get { return mHelper.ReadNamedDoubleParameter(ParameterNames.YLoc); }
         }
 
         public virtual double PanAmt
         {
-            get { return ((IEditFormHelper)mHelper).ReadNamedDoubleParameter(ParameterNames.PanAmount); }
+            get { return mHelper.ReadNamedDoubleParameter(ParameterNames.PanAmount); }
         }
         #endregion
 
