@@ -181,7 +181,7 @@ namespace Velneto.DPS.ManageOrders
                     if (epcEstTimeMax > 0)
                     {
                         int nEstTimeElapsed = (int)((object[])varArrValues)[1]; // seconds complete so for
-                        nProgress = ((int)nEstTimeElapsed * 100 / (int)epcEstTimeMax);
+                        nProgress = (nEstTimeElapsed * 100 / epcEstTimeMax);
                         nEstTime = (int)((object[])varArrValues)[2]; // estimated time to complete in seconds
                     }
                 }
