@@ -1709,7 +1709,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 			}
 			if (rows.Length <= 0)
 			{
-				throw new Exception("While in FileImageSource.LoadCopiedFileName, row.GetChild(\"ImageCollection\") returned an empty collection (object id = " + ((IRow)row).Id.ToString() + ")");
+				throw new Exception("While in FileImageSource.LoadCopiedFileName, row.GetChild(\"ImageCollection\") returned an empty collection (object id = " + row.Id.ToString() + ")");
 			}
 
             return this.GetRowString(rows[0], "imagefile", (string)null);
