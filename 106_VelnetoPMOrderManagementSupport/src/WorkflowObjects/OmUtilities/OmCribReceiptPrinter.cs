@@ -235,7 +235,7 @@ namespace Velneto.PM.OrderManagementSupport
                         cosOrderConverter.SetPropertyValue(
                             PROPERTY_KEYS.PROP_KEY_MEDIA_SOURCE,
                             "CRIB");
-                        object theValue = (int)0;
+                        object theValue = 0;
                         cosOrderConverter.SetPropertyValue(
                             PROPERTY_KEYS.PROP_KEY_APP_MODE,
                             theValue);
