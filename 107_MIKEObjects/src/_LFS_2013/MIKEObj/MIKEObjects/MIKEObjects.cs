@@ -1262,7 +1262,7 @@ namespace Velneto.PM.MIKEObjects
             try
             {
                 instance = _instanceFactory.New(productID, productIDConfigLookupSuffix, destination, mediaType, workflowName, _session, null);
-                if (((int)INVALID_SERVICE_LEVEL) != serviceLevel)
+                if (INVALID_SERVICE_LEVEL != serviceLevel)
                 {
                     instance.SetAttribute("serviceLevel", serviceLevel);
                 }
@@ -1284,7 +1284,7 @@ namespace Velneto.PM.MIKEObjects
 			try
 			{
 				instance = _instanceFactory.New(productID, destination, mediaType, workflowName, _session, contentInfo );
-				if( (int) INVALID_SERVICE_LEVEL != serviceLevel )
+				if( INVALID_SERVICE_LEVEL != serviceLevel )
 				{
 					instance.SetAttribute("serviceLevel", serviceLevel);
 				}

@@ -295,7 +295,7 @@ namespace Velneto.PM.MIKEObjects
                             Logger.LogErr("InputSourceGroupInfo - could not find matching ISource object with ID = {0} and original file name = {1} in the set of IInputSources",
                                           is_source.Identifier, is_source.OriginalFileName);
                         else
-                            _inputSourcesInGroup.Add((IInputSource)matchingObj);
+                            _inputSourcesInGroup.Add(matchingObj);
                     }
 
                     // the sub-collection, if supported, needs to be created and named. It will be eventually destroyed when this object is destroyed.

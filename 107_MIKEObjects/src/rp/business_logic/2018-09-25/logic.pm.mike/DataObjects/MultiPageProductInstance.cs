@@ -43,7 +43,7 @@ namespace Velneto.PM.MIKEObjects
 
 			IShoppingCart2 thisCart = (IShoppingCart2)_session.GetBusinessObject("shopping-cart");
 			_multiPageGroupNumber = thisCart.NextMultiPageGroupNumber;
-			_bundlePI = CreateProductInfo(ProductID, ProductDestination, 1, (IModifierCollection)_ProductModifierCollection);
+			_bundlePI = CreateProductInfo(ProductID, ProductDestination, 1, _ProductModifierCollection);
 			IOrderAccessor orderAccessor = (IOrderAccessor)Session.GetBusinessObject("order-accessor");
 			_bundlePI.SetAttribute("MultiPageGroupNumber", _multiPageGroupNumber);
 
