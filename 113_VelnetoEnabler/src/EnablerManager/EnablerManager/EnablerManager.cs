@@ -439,7 +439,7 @@ namespace Velneto.PM.EnablerManagement
                         entry = new ManifestEntry(new SoftwareID(enablerName));
 
                     entry.ISoftwareID.VersionStr = Cfg.GetString(enablerManifestPath, "VersionStr");
-                    entry.ISoftwareID.Version = (decimal) Cfg.GetDouble(enablerManifestPath, "Version", (double)1.0);
+                    entry.ISoftwareID.Version = (decimal) Cfg.GetDouble(enablerManifestPath, "Version", 1.0);
                     entry.Category = Category.ENABLER;
                     string installMechanism = string.IsNullOrEmpty(InstallSourceType) ? Cfg.GetString(enablerManifestPath, "InstallMechanism") : InstallSourceType;
                     entry.InstallMechanism = ManifestEntry.GetInstallMechanismType(installMechanism);
