@@ -103,7 +103,7 @@ namespace Velneto.RetailPlatform.Media
 			if(fontStrikethrough)
 				fs = fs | FontStyle.Strikeout;
 
-			return new Font(fontName, (float)fontSize, fs);
+			return new Font(fontName, fontSize, fs);
 		}
 	}
 }
