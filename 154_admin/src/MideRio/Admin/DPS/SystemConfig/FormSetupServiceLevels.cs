@@ -573,8 +573,8 @@ namespace Velneto.DPS.Admin.SystemConfig
 			KioskMessageBox dialog = new KioskMessageBox();
 
 			dialog.TextColor = Color.Black;	
-			dialog.LabelDatabaseKeys=(string)"Dialog.Button.OK";
-			dialog.ButtonDatabaseKeys=(string)"Dialog.Button.OK";
+			dialog.LabelDatabaseKeys="Dialog.Button.OK";
+			dialog.ButtonDatabaseKeys="Dialog.Button.OK";
 			dialog.BackgroundDatabaseKey=( string )"Dialog.Background.Alert";			
 			dialog.MessageDatabaseKey=strMsgKey;
 			dialog.ShowDialog();		
