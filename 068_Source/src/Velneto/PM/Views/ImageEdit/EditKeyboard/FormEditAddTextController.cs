@@ -1107,18 +1107,18 @@ namespace Velneto.PM.Views.ImageEdit
                             tempArray1[i] = tempArray[i];
                         }
 
-                        int nnnn = 0;
-                        int qqq = 0;
+                        int nullLines = 0;
+                        int emptyLines = 0;
                         for (int i = 0; i < tempArray1.Length; i++)
                         {
                             if (tempArray1[i] == "")
-                                qqq++;
+                                emptyLines++;
 
                             if (tempArray1[i] == null)
-                                nnnn++;
+                                nullLines++;
                         }
 
-                        if (qqq + nnnn == MaxLines )
+                        if (emptyLines + nullLines == MaxLines )
                         {
                             tempArray1[0] = "";
 
