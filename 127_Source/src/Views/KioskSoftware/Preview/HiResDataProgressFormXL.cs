@@ -290,23 +290,23 @@ namespace Velneto.PM.Views.Preview
 
         private void CheckForCaptureError()
         {
-            string HjtHelpTable = null;
+            string helpDBTable = null;
 
             if(MyController.CaptureError() != null)
             {
                 m_EventLogger.LogEvent(EventSeverity.Informational, EventCategory.Undefined, "CheckForCaptureError()");
-                LoggingHelper HjtLogger = new LoggingHelper("HiResDataProgressForm");
+                LoggingHelper logger = new LoggingHelper("HiResDataProgressForm");
 
-                HjtLogger.LogErr("Scan operation failed with error: " + MyController.CaptureError());
+                logger.LogErr("Scan operation failed with error: " + MyController.CaptureError());
 
                 //Get scanner type and set up and show Pop up Help based on that value
                 string scanner = null;
 
                 AppObject.DeviceHelper devHlpr = new AppObject.DeviceHelper();
                 scanner = devHlpr.GetScannerType();
-                HjtHelpTable = devHlpr.GetHelpDBTable("PRINTSCANNERDEVICE_" + scanner);
+                helpDBTable = devHlpr.GetHelpDBTable("PRINTSCANNERDEVICE_" + scanner);
 
-                OnlineHelp.PopUpHelpXL PopUpHelp = new OnlineHelp.PopUpHelpXL(HjtHelpTable, 0, new string[0]);
+                OnlineHelp.PopUpHelpXL PopUpHelp = new OnlineHelp.PopUpHelpXL(helpDBTable, 0, new string[0]);
                 PopUpHelp.ShowDialog(this);
                 PopUpHelp.Dispose();
                 PopUpHelp = null;
