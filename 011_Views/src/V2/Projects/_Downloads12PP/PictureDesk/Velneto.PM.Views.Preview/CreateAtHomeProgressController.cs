@@ -874,7 +874,7 @@ namespace Velneto.PM.Views.Preview
 
             // Swap page references and possibly rotate one.
             IImageSource tempSrc = null;
-            if (numPages == 4)
+            if (numPages == NUMBER_OF_PAGES_IN_FOLDED_CARD)
             {
                 tempSrc = sources[3];
                 sources[3] = sources[1];

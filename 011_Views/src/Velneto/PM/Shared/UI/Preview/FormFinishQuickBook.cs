@@ -943,11 +943,11 @@ namespace Velneto.PM.Views.Preview
         /// </summary>
         private void DisplayThumbnails()
         {
-            int page = this._initialImage / 16;
+            int page = this._initialImage / NUMTHUMBNAILS;
 
             this.ForceShowPage(page);
 
-            if (this._totalSelectedImages > 16)
+            if (this._totalSelectedImages > NUMTHUMBNAILS)
             {
                 this.trackBar.Show();
                 this.buttonPageLeft.Show();
