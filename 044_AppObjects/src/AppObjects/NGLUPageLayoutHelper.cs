@@ -227,7 +227,7 @@ namespace Velneto.PM.AppObjects
             {
                 _currentNGLUPage = i;
                 strImageDim = GetAutoLayoutPage(i);
-                if (_shuffletries == 3)
+                if (_shuffletries == MAX_SHUFFLE_TRIES)
                     break;
                 NGLUXMLPage pagelayout = new NGLUXMLPage();
 

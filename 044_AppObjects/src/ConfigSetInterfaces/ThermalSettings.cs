@@ -428,7 +428,7 @@ namespace Velneto.PM.AppObjects
 
             if (alarm.Equals("12-83") || alarm.Equals("12-703"))
             {
-                if (component.IndexOf("68") >= 0 && Instance.getMediaCatCode(1).Length > 0)
+                if (component.IndexOf("68") >= 0 && Instance.getMediaCatCode(p6800).Length > 0)
                 {
                     result = true;
                 }
@@ -437,22 +437,22 @@ namespace Velneto.PM.AppObjects
                     result = true;
                 }
                 else
-                    if (component.IndexOf("64") >= 0 && Instance.getMediaCatCode(0).Length > 0)
+                    if (component.IndexOf("64") >= 0 && Instance.getMediaCatCode(p6400).Length > 0)
                     {
                         result = true;
                     }
                     else
-                        if (component.IndexOf("81") >= 0 && Instance.getMediaCatCode(2).Length > 0)
+                        if (component.IndexOf("81") >= 0 && Instance.getMediaCatCode(p8100).Length > 0)
                         {
                             result = true;
                         }
                         else
-                            if (component.IndexOf("88") >= 0 && Instance.getMediaCatCode(3).Length > 0)
+                            if (component.IndexOf("88") >= 0 && Instance.getMediaCatCode(p8800).Length > 0)
                             {
                                 result = true;
                             }
                             else
-                                if (component.IndexOf("80") >= 0 && Instance.getMediaCatCode(4).Length > 0)
+                                if (component.IndexOf("80") >= 0 && Instance.getMediaCatCode(p8000).Length > 0)
                                 {
                                     result = true;
                                 }
@@ -467,13 +467,13 @@ namespace Velneto.PM.AppObjects
             string telNo = "";
             if (almSourceName.IndexOf("64") >= 0)    // 6400
             {
-                mediacat = getMediaCatCode(0);
+                mediacat = getMediaCatCode(p6400);
                 telNo = getPhoneNumber();
             }
             else
                 if (almSourceName.IndexOf("68") >= 0)   // 6800
                 {
-                    mediacat = getMediaCatCode(1);
+                    mediacat = getMediaCatCode(p6800);
                     telNo = getPhoneNumber();
                 }
                 else
@@ -485,19 +485,19 @@ namespace Velneto.PM.AppObjects
                     else
                         if (almSourceName.IndexOf("81") >= 0)   // 8100
                         {
-                            mediacat = getMediaCatCode(2);
+                            mediacat = getMediaCatCode(p8100);
                             telNo = getPhoneNumber();
                         }
                         else
                             if (almSourceName.IndexOf("88") >= 0)   // 8800
                             {
-                                mediacat = getMediaCatCode(3);
+                                mediacat = getMediaCatCode(p8800);
                                 telNo = getPhoneNumber();
                             }
                             else
                                 if (almSourceName.IndexOf("80") >= 0)   // 8000
                                 {
-                                    mediacat = getMediaCatCode(4);
+                                    mediacat = getMediaCatCode(p8000);
                                     telNo = getPhoneNumber();
                                 }
 
