@@ -299,7 +299,7 @@ namespace Velneto.PM.Views.Products
 								_adjustedProductList.Add(disableItem);
 							}
 
-							if ( _adjustedProductList.Count != 12 )
+							if ( _adjustedProductList.Count != MAX_PRODS )
 								_logger.LogErr("Sanity check: buttons did not total 12");
 						}
 					}
