@@ -2360,7 +2360,7 @@ namespace Velneto.PM.Views.ImageEdit
                 KeyboardKeystroke(this, KeyboardControlEventType.ArrowUp, "");
             }
             else {
-                MyController.simulateKeyPress(38);
+                MyController.simulateKeyPress(VK_UP1);
             }
             _field.ScrollToCaret();
         }
@@ -2373,7 +2373,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else
             {
-                MyController.simulateKeyPress(40);
+                MyController.simulateKeyPress(VK_DOWN1);
             }
             _field.ScrollToCaret();
         }
@@ -2386,7 +2386,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else
             {
-                MyController.simulateKeyPress(37);
+                MyController.simulateKeyPress(VK_LEFT1);
             }
             _field.ScrollToCaret();
         }
@@ -2399,7 +2399,7 @@ namespace Velneto.PM.Views.ImageEdit
             }
             else
             {
-                MyController.simulateKeyPress(39);
+                MyController.simulateKeyPress(VK_RIGHT1);
             }
             _field.ScrollToCaret();
         }
@@ -2409,7 +2409,7 @@ namespace Velneto.PM.Views.ImageEdit
             KeyboardKeystroke(this, KeyboardControlEventType.IMEChangedText, "");
             if (Languages.Current != "Korean")
             {
-                MyController.simulateKeyPress(13);
+                MyController.simulateKeyPress(VK_RETURN1);
             }
         }
 
@@ -2417,11 +2417,11 @@ namespace Velneto.PM.Views.ImageEdit
         {
             if (Languages.Current == "Chinese - Simplified")
             {
-                MyController.simulateKeyPress(39);
+                MyController.simulateKeyPress(VK_RIGHT1);
             }
             else
             {
-                MyController.simulateKeyPress(40);
+                MyController.simulateKeyPress(VK_DOWN1);
             }
         }
 

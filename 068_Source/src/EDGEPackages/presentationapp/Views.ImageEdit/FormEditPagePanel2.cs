@@ -907,7 +907,7 @@ namespace Velneto.PM.Views.ImageEdit
 
         public bool isClipboardFull()
         {
-            return (this._numberImagesInClipboard >= 3);
+            return (this._numberImagesInClipboard >= _maxNumberImagesInClipboard);
         }
 
         public bool isClipboardEmpty()
