@@ -1787,7 +1787,7 @@ namespace Velneto.PM.Views.InstallBorders
 
             try
             {
-                if (MyController.ContentFilteredCount <= 4)
+                if (MyController.ContentFilteredCount <= _nDisplayItems)
                 {
                     return;
                 }

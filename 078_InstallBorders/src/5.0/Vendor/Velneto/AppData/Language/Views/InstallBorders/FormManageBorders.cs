@@ -1536,7 +1536,7 @@ namespace Velneto.PM.Views.InstallBorders
 
 		private void btnListDown_Click(object sender, System.EventArgs e)
 		{
-			if ((_nFirstItem + 4) >= MyController.ContentFilteredCount)
+			if ((_nFirstItem + _nDisplayItems) >= MyController.ContentFilteredCount)
 			{
 				btnListDown.Enabled = false;
 				return;
