@@ -369,12 +369,12 @@ namespace Velneto.PM.AppObjects
             _autoLayoutPageWidthPixels = (short)((_pageWidthInches * VIRTUAL_RESOLUTION) - (2 * (_edgeInInches * VIRTUAL_RESOLUTION)));
 
 
-            string[] speedySwreegerA = PageLayOut(_sources.Count, _autoLayoutPageHeightPixels, _autoLayoutPageWidthPixels, _regions);
+            string[] layout = PageLayOut(_sources.Count, _autoLayoutPageHeightPixels, _autoLayoutPageWidthPixels, _regions);
 
             _shuffletries = 0;
-            while (!LayoutXYUnique(speedySwreegerA) && _shuffletries < MAX_SHUFFLE_TRIES)
+            while (!LayoutXYUnique(layout) && _shuffletries < MAX_SHUFFLE_TRIES)
             {
-                speedySwreegerA = PageLayOut(_sources.Count, _autoLayoutPageHeightPixels, _autoLayoutPageWidthPixels, _regions);
+                layout = PageLayOut(_sources.Count, _autoLayoutPageHeightPixels, _autoLayoutPageWidthPixels, _regions);
                 _shuffletries++;
             }
 
@@ -386,13 +386,13 @@ namespace Velneto.PM.AppObjects
                 ipRegion.Height = (int)(ipRegion.Height * _sizeChangeFactor);
                 _regions[0] = ipRegion;
                 _shuffletries = 0;
-                while (!LayoutXYUnique(speedySwreegerA) && _shuffletries < MAX_SHUFFLE_TRIES)
+                while (!LayoutXYUnique(layout) && _shuffletries < MAX_SHUFFLE_TRIES)
                 {
-                    speedySwreegerA = PageLayOut(_sources.Count, _autoLayoutPageHeightPixels, _autoLayoutPageWidthPixels, _regions);
+                    layout = PageLayOut(_sources.Count, _autoLayoutPageHeightPixels, _autoLayoutPageWidthPixels, _regions);
                     _shuffletries++;
                 }
             }
-            return speedySwreegerA;
+            return layout;
         }
 
         public NGLUPageLayoutHelper.NGLUPageLayoutProgressHandler onRenderDone
