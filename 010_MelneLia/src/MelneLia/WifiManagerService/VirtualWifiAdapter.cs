@@ -72,7 +72,7 @@ namespace Velneto.RetailPlatform.MelneLia
                 {
                     Wlan.WlanBssEntry bssEntry = entry;
                     byte[] ssid = new byte[bssEntry.dot11Ssid.SSIDLength];
-                    Array.Copy(bssEntry.dot11Ssid.SSID, ssid, (int)ssid.Length);
+                    Array.Copy(bssEntry.dot11Ssid.SSID, ssid, ssid.Length);
                     string networkName = Encoding.UTF8.GetString(ssid);
                     int channel = (int) (bssEntry.chCenterFrequency - 2407000) / 5000;
                     AccessPointInfo info = new AccessPointInfo();
