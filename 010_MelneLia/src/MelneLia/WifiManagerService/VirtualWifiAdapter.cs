@@ -68,9 +68,8 @@ namespace Velneto.RetailPlatform.MelneLia
                 {
                     Log.logError("getAccessPointList: {0}", e.ToString());
                 }
-                foreach (Wlan.WlanBssEntry entry in bssEntries)
+                foreach (Wlan.WlanBssEntry bssEntry in bssEntries)
                 {
-                    Wlan.WlanBssEntry bssEntry = entry;
                     byte[] ssid = new byte[bssEntry.dot11Ssid.SSIDLength];
                     Array.Copy(bssEntry.dot11Ssid.SSID, ssid, ssid.Length);
                     string networkName = Encoding.UTF8.GetString(ssid);
