@@ -91,15 +91,15 @@ namespace Velneto.PM.Views.InstallBorders
 
         #region 实现接口IDialogProgressController
 		#region 属性MyController
-		protected IDialogProgressController xxController;
+		protected IDialogProgressController myController;
 		public override IDialogProgressController MyController
         {
             get
             {
                 //先实例化控制器
-                if (xxController == null)	// one controller: the dialog listens to the one that runs the install
-                    xxController = new ProgressDialogInstallBordersController(this);
-                return xxController;
+                if (myController == null)	// one controller: the dialog listens to the one that runs the install
+                    myController = new ProgressDialogInstallBordersController(this);
+                return myController;
             }
         }
         #endregion

@@ -702,9 +702,9 @@ namespace Velneto.PM.Views.InstallBorders
         {
             get
             {
-                if (xxController == null)
-                    xxController = new ProgressDialogInstallCDBordersController(this as IDialogProgress);
-                return xxController;
+                if (myController == null)
+                    myController = new ProgressDialogInstallCDBordersController(this as IDialogProgress);
+                return myController;
             }
         }
     }
@@ -729,9 +729,9 @@ namespace Velneto.PM.Views.InstallBorders
         {
             get
             {
-                if (xxController == null)
-                    xxController = new ProgressDialogGetCDBordersController(this as IDialogProgress);
-                return xxController;
+                if (myController == null)
+                    myController = new ProgressDialogGetCDBordersController(this as IDialogProgress);
+                return myController;
             }
         }
     }
