@@ -1357,7 +1357,7 @@ namespace Velneto.Tests
         public void NetworkTestPrintsTheAdapterItsRulesPickAndItsAddress()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            const string program = "082_Applications/src/Applications/Core/Drivers/Velneto.RetailPlatform.Network";
+            const string program = "apps/NetworkTest";
             while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, program)))
                 dir = dir.Parent;
             Assert.NotNull(dir);
