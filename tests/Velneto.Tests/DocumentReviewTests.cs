@@ -102,5 +102,32 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ReviewOrdersThePdfOfTheScannedPages));
         }
+
+        class DocumentPrintApp : Velneto.PM.ApplicationControllers.DocumentPrintAppController
+        {
+            public bool OtherChecksPass() { return CheckOther(); }
+        }
+
+        // The document print application is offered while the customer's session carried over from a task holds an
+        // empty cart, and left out once the cart holds a product.
+        [Fact]
+        public void DocumentPrintIsOfferedWhileTheCartIsEmpty()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                Guid taskId = Guid.NewGuid();
+                ISession session = SessionDAL.CreateSession(taskId);
+                SessionManager.Instance.ContinueSession(taskId);
+                Assert.Same(session, SessionManager.Instance.GetTaskSession(Guid.Empty));
+                var mike = (MIKE)session.GetBusinessObject("mike");
+                Assert.Empty(mike.GetSelectedProducts());
+                Assert.True(new DocumentPrintApp().OtherChecksPass());
+
+                IProductInstance product = mike.CreateProduct("4x6", "Local", "Thermal", "Prints");
+                mike.AddProduct(product);
+                product.Quantity = 1;
+                Assert.False(new DocumentPrintApp().OtherChecksPass());
+            }));
+        }
     }
 }

@@ -87,7 +87,7 @@ namespace Velneto.PM.ApplicationControllers
                 if (mike != null)
                 {
                     IProductInstance[] products = mike.GetSelectedProducts();
-                    if (products != null)
+                    if (products != null && products.Length > 0)
                     {
                         //If the cart is full, return false
                         return false;
