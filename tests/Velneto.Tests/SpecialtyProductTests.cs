@@ -117,6 +117,39 @@ namespace Velneto.Tests
             }));
         }
 
+        // A photo book page laid out by a CTS file whose picture hole is still empty goes into the order as a page of
+        // its layout's CTS file, its conversion without error.
+        [Fact]
+        public void CtsPageWithAnEmptyHoleConvertsToAnOrderPageOfItsLayout()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                string folder = Path.Combine(Path.GetTempPath(), "photobook-" + Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(folder);
+                try
+                {
+                    var writer = new SimpleCTSWriter(8.0, 6.0);
+                    writer.Add(new SimpleCTSWriter.Image(0.5, 0.5, 4.0, 5.0));
+                    string layout = Path.Combine(folder, "layout.xml");
+                    writer.Write(layout);
+
+                    var productInfo = new ProductInfo("4x6");
+                    productInfo.SetSpecFileName(layout, false);
+                    var page = new PhotoBookCTSPage(productInfo, layout, 0, folder);
+                    ConversionErrorType err;
+                    var converted = (ROX.SpecialtyPage)page.ConvertToROXObject(new ROX.Order(), null, new ROX.SessionData(), new NotCancelled(), out err);
+
+                    Assert.Equal(ConversionErrorType.NoError, err);
+                    Assert.NotNull(converted);
+                    Assert.Equal(layout, converted.CTSFileName);
+                }
+                finally
+                {
+                    try { Directory.Delete(folder, true); } catch (IOException) { }
+                }
+            }));
+        }
+
         // A calendar page laid out by a CTS file whose layer is a calendar grid that takes pictures (230 CalendarCTSPage):
         // with its month on the grid, a picture put on a date gets a cell hole of its own at the date's cell; another
         // picture for the same date is refused with the one there (for the calendar to swap), and removing the picture

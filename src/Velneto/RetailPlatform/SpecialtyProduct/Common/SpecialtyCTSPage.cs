@@ -470,7 +470,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                                                               out ROX.ProductCompoundInput[] productInputColl,
                                                               out ConversionErrorType err)
         {
-            err = ConversionErrorType.FatalErr;
+            err = ConversionErrorType.NoError;
             int numInputCompounds = Holes.Count();
             for (int ii = Holes.Count() - 1; ii >= 0; --ii)
             {
