@@ -381,14 +381,14 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
         /// <param name="roxSpecialtyPage"></param>
         protected override void SpecializedConvertToRoxObject(ROX.SpecialtyPage roxSpecialtyPage, out ROX.ProductCompoundInput[] productInputColl, out ConversionErrorType err)
         {
-            err = ConversionErrorType.ConvertObject;
+            err = ConversionErrorType.NoError;
 
             productInputColl = new ROX.ProductCompoundInput[this.Holes.Count()];
         }
 
         protected override void SpecializedConvertHoleDescriptorsToROXObject(ROX.SpecialtyPage roxSpecialtyPage, ROX.Order order, object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.ConvertObject;
+            err = ConversionErrorType.NoError;
 
             roxSpecialtyPage.HoleDescriptors = null;
 
@@ -400,7 +400,7 @@ namespace Velneto.RetailPlatform.SpecialtyProduct.Common
                 {
                     ROX.HoleDescriptor convertedHoleDescriptor = (hd as HoleDescriptorBase).ConvertToROXObject(order, relatedObj, sessionData, check, out err) as ROX.HoleDescriptor;
 
-                    if (err == ConversionErrorType.ConvertObject)
+                    if (err == ConversionErrorType.NoError)
                     {
                         convertedHoleDescriptors.Add(convertedHoleDescriptor);
                     }
