@@ -294,6 +294,28 @@ namespace Velneto.Tests
             }));
         }
 
+        // A band inserted from 5 prints takes the prints from 5 to the next band: four prints stay at 0.39, seven
+        // prints are priced by the inserted band.
+        [Fact]
+        public void InsertedBandPricesFromItsMinimumQuantity()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                var item = new PriceableItem("4x6Print");
+                item.SetPriceBandInfo(0, 9, 0.39m, 0m);
+                item.AppendPriceBand(PriceableItem.MaxMaxQuantity, 0.29m, 0m);
+                item.InsertPriceBand(1, 5, 0.35m, 0m);
+                item.Save();
+                string price;
+                decimal value;
+                bool banded;
+                Assert.True(PricingHelper.GetUnitPriceWithValue("4x6", "Local", null, 4, out price, out value, out banded));
+                Assert.Equal(1.56m, value);
+                Assert.True(PricingHelper.GetUnitPriceWithValue("4x6", "Local", null, 7, out price, out value, out banded));
+                Assert.Equal(2.45m, value);
+            }));
+        }
+
         // Seven prints are three short of the cheaper band: the order is told so; three prints are too far from it, and
         // ten prints are in the last band.
         [Fact]

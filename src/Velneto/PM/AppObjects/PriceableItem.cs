@@ -208,12 +208,14 @@ namespace Velneto.PM.AppObjects
         }
 
         /// <summary>
-        /// Add a price band to the list. The min and max quantity will be calculated during save
+        /// Add a price band to the list. The max quantities are calculated from the min quantity of the next band
         /// </summary>
         public void InsertPriceBand(int index, int minQuantity, decimal bandPrice, decimal bandFee)
         {
-            PriceBand band = new PriceBand(minQuantity, bandPrice, bandFee);
+            PriceBand band = new PriceBand(0, bandPrice, bandFee);
+            band.MinQuantity = minQuantity;
             _bands.Insert(index, band);
+            SetBandMaxQuantityValues();
             SetBandMinQuantityValues();
             _dirty = true;
         }
