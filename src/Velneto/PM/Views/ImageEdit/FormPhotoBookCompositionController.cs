@@ -707,7 +707,8 @@ namespace Velneto.PM.Views.ImageEdit
 		{
 			IPhotoBookPage pageInfo = _pbProdInstance.GetPhotoBookPage(pageIndex);
 
-			pageInfo.UsePreviousLayout();
+			for (int i = 0; i < pageInfo.NumberOfLayouts && pageInfo.LayoutIndex != layoutIndex; i++)
+				pageInfo.UseNextLayout();
 
 			// once one of the NGLU / layout controls is updated we need to update the other 2
 			UpdatePageInfo(pageIndex);
