@@ -3773,13 +3773,13 @@ namespace Velneto.PM.Views.ImageEdit
 
         public void MoveRight()
         {
-            this.currentEditor.ShiftSelectedLayer(ImaCompositionEditor.ShiftDirection.Left);
+            this.currentEditor.ShiftSelectedLayer(ImaCompositionEditor.ShiftDirection.Right);
             UpdatePanelButtons();
         }
 
         public void MoveLeft()
         {
-            this.currentEditor.ShiftSelectedLayer(ImaCompositionEditor.ShiftDirection.Right);
+            this.currentEditor.ShiftSelectedLayer(ImaCompositionEditor.ShiftDirection.Left);
             UpdatePanelButtons();
         }
 
