@@ -306,15 +306,15 @@ namespace Velneto.PM.Views.InstallBorders
 					m_EventLogger.LogWarn("InstallBorderHelper DeleteContentDeleteList had a problem - " + ex.Message);
 				}
 				
-				if (showErrorIfPartialLoad)
-				{
-					myAccessor.ExecutePostBorderInstallActions(borderName);
-                }
-
                 //Is this the Border Content Style
 				if (myAccessor.IsBorderContentStyleCD(borderCDDirectory))
                 {
                     showErrorIfPartialLoad = DoBorderContentInstall(Languages.Current);					
+                }
+
+				if (showErrorIfPartialLoad)
+				{
+					myAccessor.ExecutePostBorderInstallActions(borderName);
                 }
 
                 //Is this the Border OldStyle Style
