@@ -1119,13 +1119,13 @@ namespace Velneto.PM.Views.Selection
 						MyController.Rotate = Orientation.Rotate90;
 						break;
 					case Orientation.Rotate180:
-						MyController.Rotate = Orientation.Normal;
+						MyController.Rotate = Orientation.Rotate270;
 						break;
 					case Orientation.Rotate270:
-						MyController.Rotate = Orientation.Rotate180;
+						MyController.Rotate = Orientation.Normal;
 						break;
 					case Orientation.Rotate90:
-						MyController.Rotate = Orientation.Rotate270;
+						MyController.Rotate = Orientation.Rotate180;
 						break;
 				}
 				System.Drawing.Image priorImage = videoPreview.Image;
