@@ -140,6 +140,27 @@ namespace Velneto.Tests
             }));
         }
 
+        // The photo book's custom cover screen, for a product that has no custom covers (the print of the shipped system
+        // base), shows none and has none chosen.
+        [Fact]
+        public void PhotoBookCustomCoverScreenOfAProductWithoutCustomCoversShowsNone()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(() =>
+            {
+                InTask(typeof(FormPhotoBookSelectCustomCoverXLController).FullName, new Dictionary<string, object>
+                {
+                    { "CURRENTPRODUCTID", "8x10" }, { "application-name", "PhotoBook" }
+                }, navigator =>
+                {
+                    var covers = new FormPhotoBookSelectCustomCoverXLController(navigator);
+
+                    covers.EnteringForm();
+                    Assert.Empty(covers.Covers);
+                    Assert.Null(covers.SelectedCustomCover);
+                });
+            }));
+        }
+
         // The XL product selection screen lists the products of its categories that a destination of its media type
         // makes: on a kiosk with a lab beside its printers, the lab's prints (and not a print that only the kiosk's own
         // printer makes); choosing one makes it the task's current product.

@@ -33,14 +33,14 @@ namespace Velneto.PM.WPF.Views.CompositionXL
 
             if (State.Contains("photo-book-custom-covers"))
             {
-                _customCovers = (State["photo-book-custom-covers"] as List<PhotoBookCustomCoverViewModel>);
+                _customCovers = (State["photo-book-custom-covers"] as List<PhotoBookCustomCoverViewModel>) ?? new List<PhotoBookCustomCoverViewModel>();
             }
             else
             {
                 List<PhotoBookHelper.CCovInfo> ccovList = PhotoBookHelper.Instance.GetCCovList(_currentProductID);
+                _customCovers = new List<PhotoBookCustomCoverViewModel>();
                 if ((ccovList != null) && (ccovList.Count > 0))
                 {
-                    _customCovers = new List<PhotoBookCustomCoverViewModel>();
                     foreach (PhotoBookHelper.CCovInfo ccovInfo in ccovList)
                     {
                         if (!String.IsNullOrEmpty(ccovInfo.BookCoverId))
