@@ -137,7 +137,7 @@ namespace Velneto.PM.Views.Keyboards
 		public KoreanKeyboardControl() 
 		{
 			setStdLower(  
-				"               ᄇᄌᄃᄀ쇼ᅧᅣᅢᅦ    ᆷᆫᆼᄅ호ᅥᅡᅵ    ᆿᄐᄎᄑㅠㅜㅡ          ");
+				"               ᄇᄌᄃᄀ\u1109\u116Dᅧᅣᅢᅦ    ᆷᆫᆼᄅ\u1112\u1169ᅥᅡᅵ    ᆿᄐᄎᄑㅠㅜㅡ          ");
 			setStdUpper(
 				"               ᄈᄍᄄᄁᄊ   ᅤᅨ                                 ");
 			setExtLower( 

@@ -39,7 +39,7 @@ namespace Velneto.PM.Views.Keyboards
 
 		public KoreanKeyboardControlXL()
 		{
-            setStdLower(     "               ᄇᄌᄃᄀ쇼ᅧᅣᅢᅦ    ᆷᆫᆼᄅ호ᅥᅡᅵ    ᆿᄐᄎᄑㅠㅜㅡ          ");
+            setStdLower(     "               ᄇᄌᄃᄀ\u1109\u116Dᅧᅣᅢᅦ    ᆷᆫᆼᄅ\u1112\u1169ᅥᅡᅵ    ᆿᄐᄎᄑㅠㅜㅡ          ");
             setStdUpper(     "               ᄈᄍᄄᄁᄊ   ᅤᅨ                                 ");
             setExtLower(     "               qwertyuiop    asdfghjkl    zxcvbnm           ");
             setExtUpper(     "               QWERTYUIOP    ASDFGHJKL    ZXCVBNM           ");

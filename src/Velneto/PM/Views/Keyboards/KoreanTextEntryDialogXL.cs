@@ -50,7 +50,7 @@ namespace Velneto.PM.Views.Keyboards
 			IMEtextLine2.Font = new Font("Gulim",14);
 			IMEtextLine3.Font = new Font("Gulim",14);
             
-			setStdLower(" 1234567890-= ᄇᄌᄃᄀ쇼ᅧᅣᅢᅦ[]  ᆷᆫᆼᄅ호ᅥᅡᅵ;'  ᆿᄐᄎᄑㅠㅜㅡ,./");
+			setStdLower(" 1234567890-= ᄇᄌᄃᄀ\u1109\u116Dᅧᅣᅢᅦ[]  ᆷᆫᆼᄅ\u1112\u1169ᅥᅡᅵ;'  ᆿᄐᄎᄑㅠㅜㅡ,./");
 			setStdUpper(" !@#$%^&*()_+ ᄈᄍᄄᄁᄊ   ᅤᅨ{}|          :\" ~       <>?");
 			setExtLower(" 1234567890-= qwertyuiop[] @asdfghjkl;'  zxcvbnm,./");
 			setExtUpper(" !@#$%^&*()_+ QWERTYUIOP{}| ASDFGHJKL:\" ~ZXCVBNM<>?");

@@ -10,7 +10,7 @@ namespace Velneto.PM.Views.Keyboards
 
             _keyChars[KeyStates.ShiftTop] =    " !@#$%^&*()_+            {}|          :\"         <>?    ~   ";
             _keyChars[KeyStates.ShiftBottom] = " 1234567890-=            []₩          ;'         ,./        ";
-            _keyChars[KeyStates.CapsAffectedLower] = "               ᄇᄌᄃᄀ쇼ᅧᅣᅢᅦ    ᆷᆫᆼᄅ호ᅥᅡᅵ    ᆿᄐᄎᄑㅠㅜㅡ          ";
+            _keyChars[KeyStates.CapsAffectedLower] = "               ᄇᄌᄃᄀ\u1109\u116Dᅧᅣᅢᅦ    ᆷᆫᆼᄅ\u1112\u1169ᅥᅡᅵ    ᆿᄐᄎᄑㅠㅜㅡ          ";
             _keyChars[KeyStates.CapsAffectedUpper] = "               ᄈᄍᄄᄁᄊ   ᅤᅨ                                 ";
 
             _keyChars[KeyStates.ExtShiftTop] =    " !@#$%^&*()_+            {}|          :\"         <>?~       ";
