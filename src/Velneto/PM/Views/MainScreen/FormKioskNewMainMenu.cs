@@ -421,7 +421,7 @@ namespace Velneto.PM.Views.MainScreen
     {
       get
       {
-        return "MenuItem.Setup";
+        return "ICE_BTN_STARTOVER";
       }
     }
 
