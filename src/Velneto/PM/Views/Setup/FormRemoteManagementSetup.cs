@@ -206,7 +206,7 @@ namespace Velneto.PM.Views.Setup
             // 
             // storeLocationlabel
             // 
-            this.storeLocationlabel.DatabaseKey = "formRemoteManagementSetupPortNumber";
+            this.storeLocationlabel.DatabaseKey = "FormRemoteManagementSetup.storeLocation";
             this.storeLocationlabel.Font = new System.Drawing.Font("Arial", 10F);
             this.storeLocationlabel.FontCategory = Velneto.RetailPlatform.Media.TextCategory.Content;
             this.storeLocationlabel.ForeColor = System.Drawing.Color.Black;
@@ -216,7 +216,7 @@ namespace Velneto.PM.Views.Setup
             this.storeLocationlabel.TabIndex = 11;
             this.storeLocationlabel.Text = "transparentLabel1";
             this.storeLocationlabel.TextAlignLocked = false;
-            this.storeLocationlabel.TextDatabaseKey = "formRemoteManagementSetupPortNumber";
+            this.storeLocationlabel.TextDatabaseKey = "FormRemoteManagementSetup.storeLocation";
             this.storeLocationlabel.TextFontCategory = Velneto.RetailPlatform.Media.TextCategory.Content;
             this.storeLocationlabel.TextMargin = 0;
             this.storeLocationlabel.TextOpacity = 255;
