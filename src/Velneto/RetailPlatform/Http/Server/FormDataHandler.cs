@@ -9,7 +9,7 @@ namespace Velneto.RetailPlatform.Http.Server
 
     public class FormDataHandler
     {
-        private FormDataContent ReadFormData(string boundary, StreamReader stream)
+        private FormDataContent ReadFormData(string boundary, StreamReader stream, Encoding textEncoding)
         {
             var boundaryHeader = boundary;
             string line = null;
@@ -19,7 +19,7 @@ namespace Velneto.RetailPlatform.Http.Server
             while (true)
             {
                 if (stream.EndOfStream) break;
-                line = stream.ReadLine();
+                line = textEncoding.GetString(stream.CurrentEncoding.GetBytes(stream.ReadLine()));
 
                 if (boundaryHeader.Equals(line))
                 {
@@ -151,7 +151,7 @@ namespace Velneto.RetailPlatform.Http.Server
                 inputStream = File.OpenRead(filePath);
             }
 
-            var reader = new StreamReader(inputStream, streamEncoding);
+            var reader = new StreamReader(inputStream, Encoding.GetEncoding("iso-8859-1"));
             var boundary = reader.ReadLine();
             if (boundary.Contains("boundary="))
             {
@@ -165,7 +165,7 @@ namespace Velneto.RetailPlatform.Http.Server
 
             do
             {
-                content = ReadFormData(boundary, reader);
+                content = ReadFormData(boundary, reader, streamEncoding);
                 if (content != null)
                 {
                     chunkData.Data.Add(content);
@@ -176,7 +176,7 @@ namespace Velneto.RetailPlatform.Http.Server
                         fileName = Path.GetFileName(fileName);
                         fileName = string.Format("chunk_{0:0000}.{1}.part", chunkData.ChunkIndex, fileName);
                         fileName = Path.Combine(OutputDirectoryPath, fileName);
-                        SaveFileData(fileName, boundary, reader, streamEncoding);
+                        SaveFileData(fileName, boundary, reader, reader.CurrentEncoding);
                         partIndex++;
                     }
                 }
