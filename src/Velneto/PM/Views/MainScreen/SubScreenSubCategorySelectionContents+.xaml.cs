@@ -130,6 +130,10 @@ namespace Velneto.PM.Views.MainScreen
                     }
                     TransitionManager.AttemptToDismissAsync(this, null);
                 }
+                else
+                {
+                    OkayToClose = true;
+                }
             }
         }
 
