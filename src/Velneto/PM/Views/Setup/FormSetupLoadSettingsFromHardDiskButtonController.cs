@@ -100,14 +100,14 @@ namespace Velneto.PM.Views.Setup
             pleaseWait = null;
 
 
-            //and finally show a message to the user that his settings were loaded OK
+            //and finally show a message to the user whether his settings were loaded OK
             KioskMessageWindowXL okWindow = new KioskMessageWindowXL();
             okWindow.LabelDatabaseKeys = "Common.OK";
             okWindow.ButtonDatabaseKeys = "Dialog.Button.OK";
-            okWindow.BackgroundDatabaseKey = "Dialog.Background.Info";
+            okWindow.BackgroundDatabaseKey = (errors != null) ? "Dialog.Background.Alert" : "Dialog.Background.Info";
 
             StringBuilder message = new StringBuilder();
-            message.Append(MediaSupport.Instance.GetTextString("FormSetupLoadSettingsFromHardDiskButtonController.LoadOK"));
+            message.Append(MediaSupport.Instance.GetTextString((errors != null) ? "FormGenericSaveLoadSetupInfo.LoadErrorPart1" : "FormSetupLoadSettingsFromHardDiskButtonController.LoadOK"));
 
             okWindow.MessageText = message.ToString();
             okWindow.ShowDialog();

@@ -107,11 +107,11 @@ namespace Velneto.PM.Views.Setup
 
 			box.LabelDatabaseKeys = "Common.OK";
 			box.ButtonDatabaseKeys = "Dialog.Button.OK";
-			box.BackgroundDatabaseKey = "Dialog.Background.Info";
+			box.BackgroundDatabaseKey = (document != null) ? "Dialog.Background.Alert" : "Dialog.Background.Info";
 
 			StringBuilder messageText = new StringBuilder();
 
-			messageText.Append(MediaSupport.Instance.GetTextString("FormSetupLoadSettingsFromHardDiskButtonController.LoadOK"));
+			messageText.Append(MediaSupport.Instance.GetTextString((document != null) ? "FormGenericSaveLoadSetupInfo.LoadErrorPart1" : "FormSetupLoadSettingsFromHardDiskButtonController.LoadOK"));
 
 			box.MessageText = messageText.ToString();
 
