@@ -1143,7 +1143,7 @@ namespace Velneto.RetailPlatform.MelneLia
         {
             switch (Security)
             {
-                case SECURITY.WPA_PSK_AES://WPA2
+                case SECURITY.WPA2_PSK_AES://WPA2
                     RT_SetPrivacy(0, 64);
                     RT_SetAuthenticaionMode(6);
                     RT_SetEncryptionStatus(6);
@@ -1151,7 +1151,7 @@ namespace Velneto.RetailPlatform.MelneLia
                     this.setPasswordInt(this.password);
                     break;
 
-                case SECURITY.WPA2_PSK_AES://WPA
+                case SECURITY.WPA_PSK_AES://WPA
                     RT_SetPrivacy(0, 64);
                     RT_SetAuthenticaionMode(4);
                     RT_SetEncryptionStatus(6);
