@@ -377,6 +377,34 @@ namespace Velneto.Tests
             }));
         }
 
+        // A picture whose only edit is its product input crop (an edit a site adds to its Edits settings) reads its
+        // product input size from the picture the crop is taken from.
+        [Fact]
+        public void PictureWithOnlyItsProductInputCropReadsItsProductInputSizeFromThePicture()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                string key = @"Edits\" + EditNames.ProductInputCropName;
+                Assert.True(Velneto.RetailPlatform.Config.Cfg.CreateSubKey("Edits", EditNames.ProductInputCropName));
+                try
+                {
+                    Velneto.RetailPlatform.Config.Cfg.SetString(key, "HelperDataType", Velneto.RetailPlatform.Config.Cfg.GetString(@"Edits\" + EditNames.CropName, "HelperDataType"));
+                    var productEdits = new ProductEdits(new ImageEdits(new FileImageSource(NewPicture(40, 20, ImageFormat.Png, ".png"))));
+
+                    var crop = productEdits.BeginEdit(EditNames.ProductInputCropName, false);
+                    crop.WriteNamedRoiParameter(ParameterNames.CropRegion, new Roi(0.0, 0.0, 0.5, 1.0));
+                    productEdits.EndEdit(true);
+
+                    Assert.Equal(40.0, productEdits.ProductInputWidth);
+                    Assert.Equal(20.0, productEdits.ProductInputHeight);
+                }
+                finally
+                {
+                    Velneto.RetailPlatform.Config.Cfg.DeleteKey(key);
+                }
+            }));
+        }
+
         // A picture placed freely on a card keeps its shape: a picture twice as wide as high, in a floating hole of half
         // the width and half the height of a square card, takes the hole's width and half of it in height, centered.
         [Fact]

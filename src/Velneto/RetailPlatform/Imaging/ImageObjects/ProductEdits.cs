@@ -1077,7 +1077,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					}
 					else
 					{
-						return ReadDoubleValueFromChain(editKey, delegate(IMXDIWUSERIMAGEAGGLib.IImxTransform xform) { return xform.GetVertResolution(0,0); });
+						return ReadDoubleValueFromChain(editKey, delegate(IMXDIWUSERIMAGEAGGLib.IImxTransform xform) { return xform.GetVertResolution(0,0); }, delegate(IMXCOMIMAGESOURCECTRLLib.IImxSource source) { return source.GetVertResolution(0,0); });
 					}
 				}
 			}
@@ -1105,7 +1105,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
 					}
 					else
 					{
-						return ReadDoubleValueFromChain(editKey, delegate(IMXDIWUSERIMAGEAGGLib.IImxTransform xform) { return xform.GetHorzResolution(0,0); });
+						return ReadDoubleValueFromChain(editKey, delegate(IMXDIWUSERIMAGEAGGLib.IImxTransform xform) { return xform.GetHorzResolution(0,0); }, delegate(IMXCOMIMAGESOURCECTRLLib.IImxSource source) { return source.GetHorzResolution(0,0); });
 					}
 				}
 			}
