@@ -238,6 +238,26 @@ namespace Velneto.Tests
             Assert.Null(loaded.RightInInches);
         }
 
+        // A calendar grid hole written into an order loads back as a calendar grid hole, and a hole of no known type
+        // as one of no known type.
+        [Fact]
+        public void CalendarGridHoleLoadsBackAsACalendarGridHole()
+        {
+            ROX.SessionData session = new ROX.SessionData();
+            ConversionErrorType err;
+            HoleDescriptor grid = new HoleDescriptor(HoleTypeEnum.CalendarGridHole, new Roi(0.5, 0.5, 7.0, 5.0));
+            HoleDescriptor unknown = new HoleDescriptor(HoleTypeEnum.Unknown, new Roi(0.5, 0.5, 7.0, 5.0));
+
+            ROX.HoleDescriptor writtenGrid = (ROX.HoleDescriptor)grid.ConvertToROXObject(new ROX.Order(), null, session, new NullCheckConversionCancellation(), out err);
+            ROX.HoleDescriptor writtenUnknown = (ROX.HoleDescriptor)unknown.ConvertToROXObject(new ROX.Order(), null, session, new NullCheckConversionCancellation(), out err);
+
+            HoleDescriptor loaded = new HoleDescriptor(HoleTypeEnum.ImageHole, new Roi(0.0, 0.0, 1.0, 1.0));
+            loaded.LoadFromROXObject(writtenGrid, null, session, null);
+            Assert.Equal(HoleTypeEnum.CalendarGridHole, loaded.HoleType);
+            loaded.LoadFromROXObject(writtenUnknown, null, session, null);
+            Assert.Equal(HoleTypeEnum.Unknown, loaded.HoleType);
+        }
+
         // A text box put through the indexer in place of another marks the collection changed, so the new box is saved.
         [Fact]
         public void TextBoxReplacedThroughTheIndexerMarksTheCollectionChanged()

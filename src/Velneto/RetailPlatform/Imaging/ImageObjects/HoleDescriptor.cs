@@ -903,7 +903,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         break;
                     case HoleTypeEnum.Unknown:
                         hole.HoleType = ROX.HoleTypeEnum.ID0;
-                        hole.HoleTypeSpecified = true;
+                        hole.HoleTypeSpecified = false;
                         break;
                     default:
                         hole.HoleType = ROX.HoleTypeEnum.ID0;
@@ -1003,7 +1003,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                         this.HoleType = HoleTypeEnum.CalendarGridCellHole;
                         break;
                     case ROX.HoleTypeEnum.ID0:
-                        this.HoleType = HoleTypeEnum.Unknown;
+                        this.HoleType = HoleTypeEnum.CalendarGridHole;
                         break;
                     default:
                         this.HoleType = HoleTypeEnum.Unknown;
