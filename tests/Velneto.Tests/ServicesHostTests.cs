@@ -810,6 +810,14 @@ namespace Velneto.Tests
             Assert.Equal("Empty command line string", e.Message);
         }
 
+        // A remoting server configured from a remoting settings file that isn't there fails (it returned as if configured).
+        [Fact]
+        public void RemotingServerConfiguredFromAMissingSettingsFileFails()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "remoting-" + Guid.NewGuid().ToString("N") + ".config");
+            Assert.Throws<FileNotFoundException>(() => new Velneto.RetailPlatform.Network.RemotingServerHelper().ConfigureServer(file));
+        }
+
         // HttpProxyIPR, started as its own program, answers the IPR connector's connectivity check on the port of its
         // settings (config/sets/HttpProxyIPR.xml) while no phone session has been lost.
         [Fact]

@@ -195,7 +195,7 @@ namespace Velneto.RetailPlatform.Network
 
                 RemotingConfiguration.Configure(configFilePath, false);
             }
-            catch (Exception ex)
+            catch (RemotingException ex)
             {
                 // If you try to reconfigure the same type of server, you'll receive an exception. If
                 // your new configuration is the same as the old, you don't have to worry about the 
