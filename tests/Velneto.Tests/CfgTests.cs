@@ -256,5 +256,24 @@ namespace Velneto.Tests
         {
             InFreshDomain(NewSystemBase(), () => Run(Logging));
         }
+
+        // A trace log stopped right after its entries: its pump thread writes each of them, then Stop the trailer.
+        [Fact]
+        public void TraceLogStoppedAfterItsEntriesEndsWithTheTrailerAfterTheLastEntry()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "tracelog-" + Guid.NewGuid().ToString("N"));
+            var log = new Velneto.RetailPlatform.Instrumentation.TraceLog(Velneto.RetailPlatform.Instrumentation.LogMode.BY_COUNT, "stop");
+            log.SetDir(dir + Path.DirectorySeparatorChar);
+            log.MaxLinesPerFile = 5000;
+            log.Init();
+            log.Activate();
+            for (int i = 0; i < 2000; i++)
+                log.WriteTrace("entry " + i + ";", Velneto.RetailPlatform.Instrumentation.MsgPrio.HIGH);
+            log.Stop();
+            log.Dispose();
+            var text = File.ReadAllText(Assert.Single(Directory.GetFiles(dir)));
+            Assert.True(text.IndexOf("entry 1999;") > 0 && text.IndexOf("entry 1999;") < text.IndexOf("TraceLog Normal Termination"));
+            Assert.EndsWith("</BODY></HTML>", text.TrimEnd());
+        }
     }
 }

@@ -15,6 +15,7 @@ namespace Velneto.RetailPlatform.Instrumentation
 		#region Members
         private DelegatePump traceLog_Pump;
         private Boolean disposed;
+        private IAsyncResult lastPosted;
 
 		private StreamWriter fileOut;
 		private Boolean m_on;
@@ -113,6 +114,8 @@ namespace Velneto.RetailPlatform.Instrumentation
 		{
 			if (m_on && fileOut != null)
 			{
+				if (lastPosted != null)
+					lastPosted.AsyncWaitHandle.WaitOne();
 				WriteLogTrailer(fileOut);
 				fileOut.Close();
 			}
@@ -209,7 +212,7 @@ namespace Velneto.RetailPlatform.Instrumentation
                     }
 
                     if (priority <= this.loggingLevel)
-				        this.PostAsyncEvent(priority, new Object[] { traceEntry, dt } );
+				        lastPosted = this.PostAsyncEvent(priority, new Object[] { traceEntry, dt } );
                 }
 			    catch { }
             }
