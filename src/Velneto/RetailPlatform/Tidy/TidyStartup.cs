@@ -45,11 +45,11 @@ namespace Velneto.RetailPlatform.Tidy {
         public event UpdateProgressHandler TidyFinished;
 
         private void RaiseTidyProgress(int min, int max, int progressValue, string name) {
-            if(null == this.TidyProgress) {
-                return;
-            }
-
             if((0 != max) && (0 != progressValue) && ((name != null) && (0 < name.Length))) {
+                if(null == this.TidyProgress) {
+                    return;
+                }
+
                 this.Log.LogDebug(
                     "Raising TidyProgress event for '{0}'."
                     ,
