@@ -620,13 +620,13 @@ namespace Velneto.RetailPlatform.RpCommonCode
 
             [DllImport("advapi32.dll", CharSet = CharSet.Auto)]
             public static extern int OpenProcessToken(
-                int ProcessHandle, // handle to process
+                IntPtr ProcessHandle, // handle to process
                 int DesiredAccess, // desired access to process
-                ref int tokenhandle // handle to open access token
+                ref IntPtr tokenhandle // handle to open access token
                 );
 
             [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
-            public static extern int GetCurrentProcess();
+            public static extern IntPtr GetCurrentProcess();
 
             [DllImport("advapi32.dll", CharSet = CharSet.Auto)]
             public static extern int LookupPrivilegeValue(
@@ -638,13 +638,13 @@ namespace Velneto.RetailPlatform.RpCommonCode
 
             [DllImport("advapi32.dll", CharSet = CharSet.Auto)]
             public static extern int AdjustTokenPrivileges(
-                int tokenhandle,
+                IntPtr tokenhandle,
                 int disableprivs,
                 [MarshalAs(UnmanagedType.Struct)]
                    ref TimeZoneSetup.TOKEN_PRIVILEGE Newstate,
                 int bufferlength,
-                int PreivousState,
-                int Returnlength
+                IntPtr PreivousState,
+                IntPtr Returnlength
                 );
 
 
@@ -652,7 +652,7 @@ namespace Velneto.RetailPlatform.RpCommonCode
             {
                 try
                 {
-                    int token = 0;
+                    IntPtr token = IntPtr.Zero;
                     TimeZoneSetup.TOKEN_PRIVILEGE tokenPrivilege = new TimeZoneSetup.TOKEN_PRIVILEGE();
                     TimeZoneSetup.LUID luidPrivilege = new TimeZoneSetup.LUID();
 
@@ -673,8 +673,8 @@ namespace Velneto.RetailPlatform.RpCommonCode
                         0, 
                         ref tokenPrivilege, 
                         1024,
-                        0, 
-                        0);
+                        IntPtr.Zero, 
+                        IntPtr.Zero);
 
                     return true;
                 }
@@ -688,7 +688,7 @@ namespace Velneto.RetailPlatform.RpCommonCode
             {
                 try
                 {
-                    int token = 0;
+                    IntPtr token = IntPtr.Zero;
                     TimeZoneSetup.TOKEN_PRIVILEGE tokenPrivilege = new TimeZoneSetup.TOKEN_PRIVILEGE();
                     TimeZoneSetup.LUID luidPrivilege = new TimeZoneSetup.LUID();
 
@@ -708,8 +708,8 @@ namespace Velneto.RetailPlatform.RpCommonCode
                         0,
                         ref tokenPrivilege,
                         1024,
-                        0,
-                        0);
+                        IntPtr.Zero,
+                        IntPtr.Zero);
 
                     return true;
                 }

@@ -612,22 +612,22 @@ namespace Velneto.PM.Views.Setup
             public const uint SE_PRIVILEGE_USED_FOR_ACCESS = 0x80000000;
 
             [DllImport("advapi32.dll", CharSet = CharSet.Auto)]
-            public static extern int OpenProcessToken(System.Int32 ProcessHandle, Int32 DesiredAccess, ref Int32 tokenhandle);
+            public static extern int OpenProcessToken(IntPtr ProcessHandle, Int32 DesiredAccess, ref IntPtr tokenhandle);
 
             [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
-            public static extern Int32 GetCurrentProcess();
+            public static extern IntPtr GetCurrentProcess();
 
             [DllImport("advapi32.dll", CharSet = CharSet.Auto)]
             public static extern Int32 LookupPrivilegeValue(string lpsystemname, string lpname, [MarshalAs(UnmanagedType.Struct)] ref LUID lpLuid);
 
             [DllImport("advapi32.dll", CharSet = CharSet.Auto)]
-            public static extern Int32 AdjustTokenPrivileges(Int32 tokenhandle, Int32 disableprivs, [MarshalAs(UnmanagedType.Struct)]ref TOKEN_PRIVILEGE Newstate, Int32 bufferlength, Int32 PreivousState, Int32 Returnlength);
+            public static extern Int32 AdjustTokenPrivileges(IntPtr tokenhandle, Int32 disableprivs, [MarshalAs(UnmanagedType.Struct)]ref TOKEN_PRIVILEGE Newstate, Int32 bufferlength, IntPtr PreivousState, IntPtr Returnlength);
 
             public static bool EnablePrivilege(string privilege)
             {
                 try
                 {
-                    Int32 token = 0;
+                    IntPtr token = IntPtr.Zero;
                     Int32 retval = 0;
                     TOKEN_PRIVILEGE tp = new TOKEN_PRIVILEGE();
                     LUID luid = new LUID();
@@ -637,7 +637,7 @@ namespace Velneto.PM.Views.Setup
                     tp.PrivilegeCount = 1;
                     tp.Privilege.Attributes = SE_PRIVILEGE_ENABLED;
                     tp.Privilege.Luid = luid;
-                    retval = AdjustTokenPrivileges(token, 0, ref tp, 1024, 0, 0);
+                    retval = AdjustTokenPrivileges(token, 0, ref tp, 1024, IntPtr.Zero, IntPtr.Zero);
 
                     return true;
                 }
@@ -651,7 +651,7 @@ namespace Velneto.PM.Views.Setup
             {
                 try
                 {
-                    Int32 token = 0;
+                    IntPtr token = IntPtr.Zero;
                     Int32 retval = 0;
                     TOKEN_PRIVILEGE tp = new TOKEN_PRIVILEGE();
                     LUID luid = new LUID();
@@ -660,7 +660,7 @@ namespace Velneto.PM.Views.Setup
                     retval = LookupPrivilegeValue(null, privilege, ref luid);
                     tp.PrivilegeCount = 1;
                     tp.Privilege.Luid = luid;
-                    retval = AdjustTokenPrivileges(token, 0, ref tp, 1024, 0, 0);
+                    retval = AdjustTokenPrivileges(token, 0, ref tp, 1024, IntPtr.Zero, IntPtr.Zero);
 
                     return true;
                 }
