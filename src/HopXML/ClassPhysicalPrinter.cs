@@ -63,7 +63,7 @@ namespace HopXML
       physicalPrinterUserDescription = "6800PP";							//Default to the physical printer model
       logicalPrinters.Add(new LPData("6800LP1", "{E6E0F84A-3DB7-48cb-802F-46A580FE6131}"));		// Default to the logical printer name and guid
       logicalPrinters.Add(new LPData("6800LP2", "{EF9E60AB-4B1C-486d-AE12-B08F25441416}"));		// Default to the logical printer name and guid
-      logicalPrinters.Add(new LPData("6800LP3", "{EF9E60AB-4B1C-486d-AE12-B08F25441416}"));		// Default to the logical printer name and guid
+      logicalPrinters.Add(new LPData("6800LP3", "{238C3656-FFBC-4491-92BD-48A3CEA04BF4}"));		// Default to the logical printer name and guid
       printerModelName = "6800";								// Default the printer model displayed
       maximumPageLimit = 0;									// Default to 0
       currentPageLimit = 0;									// Default to 0

@@ -167,5 +167,15 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(DL2100NetworkDevice));
         }
+
+        // A physical printer of the HOP configuration made with its three default logical printers gives each a GUID of
+        // its own, so that a lookup by GUID finds one of them.
+        [Fact]
+        public void PhysicalPrinterDefaultLogicalPrintersHaveGuidsOfTheirOwn()
+        {
+            var guids = new global::HopXML.PhysicalPrinter().logicalPrinters.Select(lp => lp.logicalPrinterGuid).ToArray();
+            Assert.Equal(3, guids.Length);
+            Assert.Equal(3, guids.Distinct().Count());
+        }
     }
 }
