@@ -382,7 +382,7 @@ namespace ModTxt
       
       public static Encoding GetFileEncoding (string srcFile) 
       {
-         Encoding enc = Encoding.ASCII;    // ASCII is the default Encoding
+         Encoding enc = Encoding.GetEncoding ("iso-8859-1");    // Latin-1 is the default Encoding: it keeps every byte of a file without a marker, UTF-8 or ANSI
 
          // Use FileStream to check for encoding marker.
          try 
@@ -416,7 +416,7 @@ namespace ModTxt
          }
          catch (Exception e)
          {
-            Console.WriteLine ("Warning -- unable to read file encoding for file {0}; defaulting to ASCII.  Exception: {1}", filename, e.ToString());
+            Console.WriteLine ("Warning -- unable to read file encoding for file {0}; defaulting to Latin-1.  Exception: {1}", filename, e.ToString());
          }
 
          return enc;

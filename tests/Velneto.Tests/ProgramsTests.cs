@@ -43,6 +43,18 @@ namespace Velneto.Tests
             Assert.Equal(-1, Call("ModTxt", "ModTxt.ModTxt", "Main", (object)new[] { file }));
         }
 
+        // A file without a byte order mark keeps its other characters, UTF-8 or ANSI, when ModTxt edits it.
+        [Fact]
+        public void ModTxtKeepsTheNonAsciiCharactersOfAFileWithoutAByteOrderMark()
+        {
+            var file = Path.Combine(TempDir(), "t.txt");
+            var text = new System.Text.UTF8Encoding(false).GetBytes("Hello World, caf\u00e9 \u20ac\r\n");
+            File.WriteAllBytes(file, text.Concat(new byte[] { 0x63, 0x61, 0x66, 0xe9, 0x0d, 0x0a }).ToArray());   // then an ANSI line
+            Assert.Equal(0, Call("ModTxt", "ModTxt.ModTxt", "Main", (object)new[] { file, "World", "Earth" }));
+            var edited = new System.Text.UTF8Encoding(false).GetBytes("Hello Earth, caf\u00e9 \u20ac\r\n");
+            Assert.Equal(edited.Concat(new byte[] { 0x63, 0x61, 0x66, 0xe9, 0x0d, 0x0a }), File.ReadAllBytes(file));
+        }
+
         [Fact]
         public void WifiDriverInstallerSeesWifiBridgingOnlyWhenStartupStartsNat32()
         {
