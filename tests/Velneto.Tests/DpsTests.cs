@@ -1310,6 +1310,28 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(DigitalOrderSearch));
         }
 
+        // The search of the input media (FromSearchInputMediaController) whose device search threw: its callback tells the
+        // progress screen of the failure (OnProgressFailure) rather than throw again on the pool thread, which ends the station.
+        static void InputMediaSearchFailure()
+        {
+            var screen = ShowEnterOrder();
+            var search = new Velneto.DPS.EnterOrder.FromSearchInputMediaController(screen.Controller.Navigator);
+            Velneto.PM.CommonForms.ProgressFailureArgs failure = null;
+            search.OnProgressFailure += (controller, args) => failure = args;
+            EventHandler device = (sender, e) => { throw new IOException("The device failed."); };
+            var searched = device.BeginInvoke(search, EventArgs.Empty, null, device);
+            searched.AsyncWaitHandle.WaitOne();
+            typeof(Velneto.DPS.EnterOrder.FromSearchInputMediaController).GetMethod("GetISourcesFromDeviceCallback", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(search, new object[] { searched });
+            Assert.NotNull(failure);
+        }
+
+        [Fact]
+        public void InputMediaSearchThatThrowsReportsTheFailureToTheProgressScreen()
+        {
+            InFreshDomain(() => Run(InputMediaSearchFailure));
+        }
+
         // Enter order, the capture of the chosen pictures into the order (graph DPSEnterOrder: the picture selection's
         // "continue" leads to view digitalCapture): its progress controller answers ViewChange.Immediate, so the progress
         // screen shows and runs the capture; with no pictures in the state it goes back to enter order ("cancel").

@@ -83,7 +83,10 @@ namespace Velneto.DPS.EnterOrder
                                " . GetISourcesFromDeviceCallback --> " +
                                "An exception was thrown by GetISourcesFromDevice.\n" +
                                "Message: " + e.Message + "\n");
-                throw;
+                if (null != OnProgressFailure)
+                {
+                    OnProgressFailure(this, new ProgressFailureArgs(""));
+                }
             }
         }
         /// <summary>
