@@ -1332,6 +1332,23 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(InputMediaSearchFailure));
         }
 
+        // A preview product that is not editable (the order details' products and pictures, FormOrderDetailsController2)
+        // keeps the product image given to it, as its view expects.
+        static void NotEditablePreviewProduct()
+        {
+            var product = new Velneto.DPS.Preview2.PreviewProductImage();
+            product._editable = false;
+            var image = new Velneto.RetailPlatform.Imaging.ImageObjects.ProductEdits();
+            product.Image = image;
+            Assert.Same(image, product.Image);
+        }
+
+        [Fact]
+        public void PreviewProductThatIsNotEditableKeepsItsProductImage()
+        {
+            InFreshDomain(() => Run(NotEditablePreviewProduct));
+        }
+
         // Enter order, the capture of the chosen pictures into the order (graph DPSEnterOrder: the picture selection's
         // "continue" leads to view digitalCapture): its progress controller answers ViewChange.Immediate, so the progress
         // screen shows and runs the capture; with no pictures in the state it goes back to enter order ("cancel").

@@ -143,11 +143,11 @@ namespace Velneto.DPS.Preview2
             }
             set
             {
+                _image = value;
                 try
                 {
                     if (_editable)
                     {
-                        _image = value;
                         _edits = _image.Source;
 
                         IEditFormHelper colorshifthelper = _edits.BeginEdit(EditNames.ColorShiftName, false);
