@@ -122,6 +122,16 @@ namespace Velneto.Tests
             Assert.False(File.Exists(Path.Combine(_base, "data", "AppText.mdb")));
         }
 
+        [Fact]
+        public void AMergeFromADatabaseWithoutTheTableFailsInsteadOfMergingNothing()
+        {
+            Sql("Donor.mdb", "CREATE TABLE [Other] ([Key] TEXT PRIMARY KEY);");
+            var accessor = new Velneto.PM.Common.DataAccessLayer.DBaccessor();
+
+            Assert.Throws<System.Data.DataException>(() => accessor.MergeDB(Path.Combine(_base, "data", "AppText.mdb"),
+                Path.Combine(_base, "data", "Donor.mdb"), "Messages", "Message Description"));
+        }
+
         private class BaseMediaSupport : MediaSupport
         {
         }

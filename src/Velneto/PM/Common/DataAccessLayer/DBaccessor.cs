@@ -79,7 +79,11 @@ namespace Velneto.PM.Common.DataAccessLayer
             DataTable sdDT = donorAccessor.GetDataFromDB(source, table, field, false);
 
             if (ddDT == null || sdDT == null)
-                return;
+            {
+                CloseDataBase(dest);
+                donorAccessor.CloseDataBase(source);
+                throw new DataException("Could not read table " + table + " of " + (ddDT == null ? dest : source));
+            }
 
             DataColumnCollection ddColumns = ddDT.Columns;
             DataColumnCollection sdColumns = sdDT.Columns;
