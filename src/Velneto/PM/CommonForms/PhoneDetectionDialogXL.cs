@@ -84,12 +84,12 @@ namespace Velneto.PM.CommonForms
 			{
 				IDevice[] devices = DeviceManager.Instance.GetDevices(typeof(IMediaDetectionDevice));
 				_mediaDetection	= (IMediaDetectionDevice) devices[0];
-				_tetheredInputDevice = (ITetheredCaptureDevice) DeviceManager.Instance.GetDevice("PTPDEVICE");
 			}
 			catch (Exception)
 			{
 				_mediaDetection = null;
 			}
+			_tetheredInputDevice = (ITetheredCaptureDevice) DeviceManager.Instance.GetDevice("PTPDEVICE");
 
 			_tetheredInputDevice.FileFoundOnDevice -= new EventHandler(FoundFileOnTetheredDevice);
 			_tetheredInputDevice.FileFoundOnDevice += new EventHandler(FoundFileOnTetheredDevice);
