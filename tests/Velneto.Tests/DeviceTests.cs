@@ -387,5 +387,41 @@ namespace Velneto.Tests
                 Assert.True(SpinWait.SpinUntil(() => new AlarmPrinterFatalHelper().Load().Count == 0, 10000));   // told from another thread
             }));
         }
+
+        // The status lights (044 StatusLightSupport) on a light tower that answers: the running light, which two others
+        // take precedence over, keeps its own status while they go on and off, off or on.
+        public class HealthyLightTower : Velneto.RetailPlatform.LightTower.LightTowerDevice
+        {
+            public override bool DeviceHealthy { get { return true; } }
+        }
+
+        [Fact]
+        public void ALightTwoOthersTakePrecedenceOverKeepsItsStatusWhileTheyGoOnAndOff()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                const string lights = @"AppObjectsSettings\StatusLightSettings";
+                Assert.True(Cfg.SetString(@"DeviceManager\LIGHTTOWERDEVICE", "Class", typeof(HealthyLightTower).AssemblyQualifiedName));
+                Assert.True(Cfg.SetBool(lights, "Enabled", true));
+                foreach (var light in new[] { "SystemIsRunning", "OrderFulfillment", "OrderNeedsAttention" })
+                    Assert.True(Cfg.SetBool(lights + "\\" + light, "StatusOptionEnabled", true));
+                Assert.True(Cfg.SetString(lights + @"\OrderFulfillment", "HasPrecedenceOver", "SystemIsRunning"));
+                Assert.True(Cfg.SetString(lights + @"\OrderNeedsAttention", "HasPrecedenceOver", "SystemIsRunning"));
+                Assert.NotNull(DeviceManager.Instance.GetDevice("LIGHTTOWERDEVICE"));
+                var status = Velneto.PM.AppObjects.StatusLightSupport.Instance;
+
+                foreach (var running in new[] { false, true })
+                {
+                    status.SystemIsRunning = running;
+                    status.OrderFulfillmentInProgress = true;
+                    status.OrderNeedsAttention = true;
+                    Assert.Equal(running, status.SystemIsRunning);
+                    status.OrderNeedsAttention = false;
+                    Assert.Equal(running, status.SystemIsRunning);
+                    status.OrderFulfillmentInProgress = false;
+                    Assert.Equal(running, status.SystemIsRunning);
+                }
+            }));
+        }
     }
 }

@@ -436,8 +436,8 @@ namespace Velneto.PM.AppObjects
                                 {
                                     // the light is turning on, this suppresses the other light
 
-                                    // check to see if the status of this other light is on
-                                    if (GetStatusFromStateData(stateDataObj.KeyName))
+                                    // check to see if this other light is on (not already suppressed)
+                                    if (stateDataObj.CurrentStatus)
                                     {
                                         // the status of this other light is on
                                         // turn it off
@@ -500,10 +500,9 @@ namespace Velneto.PM.AppObjects
                                     else
                                     {
                                         Trace.WriteLine("ChangeStateAsRequired: still have suppressing keys for the " +
-                                            "light with key = " + stateDataObj.KeyName + ", set desired status to on");
-                                        // there are still keys that suppress so set the desired state to on
-                                        // this means that the lite is on even if GetStatusFromStateData returns false
-                                        stateDataObj.DesiredStatus = true;
+                                            "light with key = " + stateDataObj.KeyName + ", keep its desired status");
+                                        // there are still keys that suppress so the light stays off, its desired
+                                        // status (what GetStatusFromStateData returns) is kept
                                     }
                                 }
                             }
@@ -557,7 +556,7 @@ namespace Velneto.PM.AppObjects
                 if (stateDataObj.SuppressingKeys.Count > 1)
                 {
                     // this light is being suppressed by more than one light
-                    statusLightCanBeTurnedOn = true;
+                    statusLightCanBeTurnedOn = stateDataObj.DesiredStatus;
                 }
                 else if (stateDataObj.SuppressingKeys.Count > 0)
                 {
