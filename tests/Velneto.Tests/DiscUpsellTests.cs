@@ -75,5 +75,27 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(AddDVDLeadsToTheDVDScreenAndNoThanksBack));
         }
+
+        // The order summary's auto-populated collage is laid out on its product's own size: the white mug, 8 by 3.5 inches
+        // (database/DLX.sql), lying down.
+        static void AutoPopCollageTakesTheProductsFractionalSize()
+        {
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Guid taskId = Guid.NewGuid();
+            State state = StateFactory.Load("Prints", taskId);
+            SessionDAL.CreateSession(taskId);
+            var helper = new AutoPopAutocollageControllerHelper(state);
+            typeof(AutoPopAutocollageControllerHelper).GetField("_upsellProductID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(helper, "MugWhite");
+            state["AutoCollageOrientation"] = "landscape";
+
+            object size = typeof(AutoPopAutocollageControllerHelper).GetMethod("GetProductSize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(helper, null);
+            Assert.Equal(new System.Drawing.SizeF(8f, 3.5f), size);
+        }
+
+        [Fact]
+        public void AutoPopCollageIsLaidOutOnTheProductsFractionalSize()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(AutoPopCollageTakesTheProductsFractionalSize));
+        }
     }
 }

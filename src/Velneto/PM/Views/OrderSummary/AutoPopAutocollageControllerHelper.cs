@@ -361,7 +361,7 @@ namespace Velneto.PM.Views.OrderSummary
             return ctsName;
         }
 
-        private string generateCTSName(Size theSize)
+        private string generateCTSName(SizeF theSize)
         {
             // keep the name unique
             string textDate;
@@ -372,9 +372,9 @@ namespace Velneto.PM.Views.OrderSummary
             return @"\AutoCollage__" + theSize.Width + "x" + theSize.Height + "_" + textDate + "_.xml";
         }
 				
-        private Size GetProductSize()
+        private SizeF GetProductSize()
         {
-            int paperDimensionWidth,paperDimensionHeight;
+            float paperDimensionWidth,paperDimensionHeight;
             Velneto.RetailPlatform.ShoppingCart.ProductInfo.ProductDefinition prodDef = null;
             try
             {
@@ -383,13 +383,13 @@ namespace Velneto.PM.Views.OrderSummary
             catch (Exception e)
             {
                 _logger.LogErr("Exception occurred in GetProductSize() : {0}. " + e.ToString());
-                return new Size(0, 0);
+                return new SizeF(0, 0);
             }
-            Size finalSize = new Size();
+            SizeF finalSize = new SizeF();
             if (prodDef != null)
             {
-                finalSize.Width = (int)prodDef.MainHoleWidth;
-                finalSize.Height = (int)prodDef.MainHoleHeight;
+                finalSize.Width = (float)prodDef.MainHoleWidth;
+                finalSize.Height = (float)prodDef.MainHoleHeight;
             }
 
             if (_state["AutoCollageOrientation"].ToString().Equals("landscape"))
@@ -428,7 +428,7 @@ namespace Velneto.PM.Views.OrderSummary
 				private string _upsellProductID;
 				private IProductInstance _collageProductInstance;
 				private int _originOffset;
-				private Size _prodSize;
+				private SizeF _prodSize;
 				private string _appName;
 				private string _dest;
         #endregion

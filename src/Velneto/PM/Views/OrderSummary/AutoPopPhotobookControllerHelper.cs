@@ -80,7 +80,7 @@ namespace Velneto.PM.Views.OrderSummary
         private IPhotoBookProductInstance _PhotoBookProductInstance;
         private string _upsellProductID;
         private int _originOffset = 0;
-        private Size _pageSize = new Size();
+        private SizeF _pageSize = new SizeF();
         private int _currentPage;
         private string _mediaType;
         private string _appName;
@@ -533,7 +533,7 @@ namespace Velneto.PM.Views.OrderSummary
             box.Y = (pageHeight - box.Height) / 2;
         }
 
-        private Size GetProductSize()
+        private SizeF GetProductSize()
         {
             ProductInfo.ProductDefinition pinfo = null;
             try
@@ -543,17 +543,17 @@ namespace Velneto.PM.Views.OrderSummary
             catch (Exception e)
             {
                 _logger.LogErr("Exception occurred in GetProductSize() : {0}. " + e.ToString());
-                return new Size(0, 0);
+                return new SizeF(0, 0);
             }
-            Size theSize = new Size();
+            SizeF theSize = new SizeF();
             if (pinfo != null)
             {
-                theSize.Width = (int)pinfo.MainHoleWidth;
-                theSize.Height = (int)pinfo.MainHoleHeight;
+                theSize.Width = (float)pinfo.MainHoleWidth;
+                theSize.Height = (float)pinfo.MainHoleHeight;
                 if (theSize.Height > theSize.Width)
                 {
-                    theSize.Width = (int)pinfo.MainHoleHeight;
-                    theSize.Height = (int)pinfo.MainHoleWidth;
+                    theSize.Width = (float)pinfo.MainHoleHeight;
+                    theSize.Height = (float)pinfo.MainHoleWidth;
                 }
             }
             return theSize;
