@@ -443,6 +443,20 @@ namespace Velneto.Tests
                 Assert.Equal(0.25, layer.ImageHoleAttrs.RegionOfInterest.Height, 6);
             }));
         }
+
+        // A layered composite edit converts to the order's edit cycle without error.
+        [Fact]
+        public void LayeredCompositeEditConvertsToAnEditCycleWithoutError()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                ConversionErrorType err;
+                var cycle = new Velneto.RetailPlatform.Imaging.EditHelpers.LayeredCompositeHelper().ConvertToROXObject(new ROX.Order(), null, new ROX.SessionData(), new NullCheckConversionCancellation(), out err);
+
+                Assert.IsType<ROX.EditCycle>(cycle);
+                Assert.Equal(ConversionErrorType.NoError, err);
+            }));
+        }
     }
 
     // The External Interface Agent order a rendition editor writes to the persistent data store reads back, by its handle,

@@ -299,7 +299,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                                                   ROX.SessionData sessionData,
                                                   ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.ErrCantConverttobject; //default
+            err = ConversionErrorType.NoError; //default
             ROX.EditCycle ret = new ROX.EditCycle();
             UpdateEditCycleWithUserAppliedSetting(ret);
             ret.Commit = true;//always true since actual value
