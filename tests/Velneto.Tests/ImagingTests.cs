@@ -457,6 +457,20 @@ namespace Velneto.Tests
                 Assert.Equal(ConversionErrorType.NoError, err);
             }));
         }
+
+        // A vibrancy (color restore) edit converts to the order's edit cycle without error.
+        [Fact]
+        public void ColorRestoreEditConvertsToAnEditCycleWithoutError()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                ConversionErrorType err;
+                var cycle = new Velneto.RetailPlatform.Imaging.EditHelpers.ColorRestoreHelper().ConvertToROXObject(new ROX.Order(), null, new ROX.SessionData(), new NullCheckConversionCancellation(), out err);
+
+                Assert.IsType<ROX.EditCycle>(cycle);
+                Assert.Equal(ConversionErrorType.NoError, err);
+            }));
+        }
     }
 
     // The External Interface Agent order a rendition editor writes to the persistent data store reads back, by its handle,

@@ -453,7 +453,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         /// </summary>
         public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.kSystemError;
+            err = ConversionErrorType.NoError;
 
             ROX.EditCycle ec = new ROX.EditCycle();
 
