@@ -444,6 +444,25 @@ namespace Velneto.Tests
             }));
         }
 
+        // A predefined subsampled image written into an order loads back with the picture it was made from.
+        [Fact]
+        public void PredefinedSubsampledImageLoadsBackWithItsPicture()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                var path = NewPicture(40, 20, ImageFormat.Png, ".png");
+                var session = new ROX.SessionData();
+                ConversionErrorType err;
+                var written = (ROX.SubsampledImage)new SubsampledImage(new FileImageSource(path), "small.jpg", 20, 10).ConvertToROXObject(new ROX.Order(), null, session, new NullCheckConversionCancellation(), out err);
+                Assert.Equal(ConversionErrorType.Success, err);
+
+                var loaded = new SubsampledImage();
+                loaded.LoadFromROXObject(written, new ROX.Order(), session, null);
+
+                Assert.Equal(path, Assert.IsType<FileImageSource>(loaded.SourceImage).OriginalFileName);
+            }));
+        }
+
         // A layered composite edit converts to the order's edit cycle without error.
         [Fact]
         public void LayeredCompositeEditConvertsToAnEditCycleWithoutError()
