@@ -490,6 +490,27 @@ namespace Velneto.Tests
                 Assert.Equal(ConversionErrorType.NoError, err);
             }));
         }
+
+        // A cropped picture converts to the order's product edits without error, with its crop among the edits.
+        [Fact]
+        public void CroppedPictureConvertsToTheOrdersProductEditsWithItsCrop()
+        {
+            InImagingDomain(() => Run(() =>
+            {
+                var productEdits = new ProductEdits(new ImageEdits(new FileImageSource(NewPicture(40, 20, ImageFormat.Png, ".png"))));
+                var crop = productEdits.BeginEdit(EditNames.CropName, false);
+                crop.WriteNamedRoiParameter(ParameterNames.CropRegion, new Roi(0.0, 0.0, 0.5, 1.0));
+                productEdits.EndEdit(true);
+
+                var session = new ROX.SessionData();
+                ConversionErrorType err;
+                var written = productEdits.ConvertToROXObject(new ROX.Order(), null, session, new NullCheckConversionCancellation(), out err);
+
+                Assert.Equal(ConversionErrorType.NoError, err);
+                Assert.IsType<ROX.ProductEdits>(written);
+                Assert.Contains(Assert.Single(session.ProductEdits).Edits.EditCycle, c => c.Name[0] == EditNames.CropName);
+            }));
+        }
     }
 
     // The External Interface Agent order a rendition editor writes to the persistent data store reads back, by its handle,

@@ -908,7 +908,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.ERROR_UNKNOWN;
+            err = ConversionErrorType.NoError;
             ROX.EditCycle res = new ROX.EditCycle();
             UpdateEditCycleWithUserAppliedSetting(res);
 

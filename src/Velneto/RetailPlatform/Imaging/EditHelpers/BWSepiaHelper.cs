@@ -562,7 +562,7 @@ public class BWSepiaHelper : BaseUserEditHelper, IImageEditHelper3, ISetParamete
         /// <returns>the association obj (can be edit cycle)</returns>
         public override object ConvertToROXObject(Order order, object relatedObj, SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.FilesOpenError;
+            err = ConversionErrorType.NoError;
 
             EditCycle editCycle = new EditCycle();
             

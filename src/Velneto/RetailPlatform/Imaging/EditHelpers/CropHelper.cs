@@ -609,7 +609,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                     Velneto.RetailPlatform.ShoppingCart.Conversion.ICheckConversionCancellation check, 
                     out Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType err)
         {
-            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.ObjectConversionFailed;
+            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.NoError;
             EditCycle editCycle = new EditCycle();
             UpdateEditCycleWithUserAppliedSetting(editCycle);
             editCycle.Commit = true;

@@ -139,7 +139,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData,
             ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.UnknownError;
+            err = ConversionErrorType.NoError;
             ROX.EditCycle ecycle = new ROX.EditCycle();
 
             //Remember that there is no adjust. Only the toggle status is relavant...

@@ -1582,7 +1582,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                                          SessionData sessionData, ICheckConversionCancellation check,
                                          out ConversionErrorType err)
         {
-            err = ConversionErrorType.RuntimeError;
+            err = ConversionErrorType.NoError;
             EditCycle editCycle = new EditCycle();
             UpdateEditCycleWithUserAppliedSetting(editCycle);
 

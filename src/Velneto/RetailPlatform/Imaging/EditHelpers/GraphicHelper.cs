@@ -1058,7 +1058,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         //ConvertToROXObject
         public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err =ConversionErrorType.GeneralError;
+            err =ConversionErrorType.NoError;
 
             ROX.EditCycle editCycle = new ROX.EditCycle();
             UpdateEditCycleWithUserAppliedSetting (editCycle);

@@ -156,7 +156,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, Velneto.RetailPlatform.ShoppingCart.Conversion.ICheckConversionCancellation check, out Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType err)
         {
-            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.No_Conversion_Needed;
+            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.NoError;
             ROX.EditCycle ec = new ROX.EditCycle();
             UpdateEditCycleWithUserAppliedSetting(ec);
 

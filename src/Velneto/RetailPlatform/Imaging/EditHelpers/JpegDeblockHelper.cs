@@ -134,7 +134,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
             ROX.SessionData sessionData, ICheckConversionCancellation check,
             out Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType err)
         {
-            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.Unknown;
+            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.NoError;
 
             ROX.EditCycle editCycle = new ROX.EditCycle();
             UpdateEditCycleWithUserAppliedSetting(editCycle);

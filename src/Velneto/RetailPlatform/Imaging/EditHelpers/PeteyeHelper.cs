@@ -1281,8 +1281,8 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                                             Velneto.RetailPlatform.ShoppingCart.Conversion.ICheckConversionCancellation check,
                                             out Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType err)
         {
-            ///// Set up the default error condition
-            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.Internal;
+            ///// Set up the default condition: no error
+            err = Velneto.RetailPlatform.ShoppingCart.Conversion.ConversionErrorType.NoError;
 
             // Create the edit cycle
             ROX.EditCycle editCycle = new ROX.EditCycle();

@@ -344,7 +344,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
         public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, 
             ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.consistencyError;
+            err = ConversionErrorType.NoError;
             
             ROX.EditCycle rox_EditCycle = new ROX.EditCycle();
             

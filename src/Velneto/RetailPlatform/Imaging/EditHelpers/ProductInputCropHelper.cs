@@ -392,7 +392,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         public override object ConvertToROXObject(ROX.Order order, Object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.kOCUserApplied;
+            err = ConversionErrorType.NoError;
 
             EditCycle ec = new EditCycle();
 

@@ -345,7 +345,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
 		public override object ConvertToROXObject(ROX.Order order, object relatedObj, ROX.SessionData sessionData, ICheckConversionCancellation	check, out ConversionErrorType err )
 		{
-			err	= ConversionErrorType.Unknown;
+			err	= ConversionErrorType.NoError;
 
 			ROX.EditCycle		rox	= new ROX.EditCycle();
 

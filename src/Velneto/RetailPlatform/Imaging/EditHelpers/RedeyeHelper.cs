@@ -1300,7 +1300,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 			ROX.SessionData sessionData, ICheckConversionCancellation check,
 			out ConversionErrorType err )
 		{
-			err = ConversionErrorType.kErrUnspecified;
+			err = ConversionErrorType.NoError;
 			
 			// Create the EditCycle element and the essential proto
 			// properties exiting here and now...

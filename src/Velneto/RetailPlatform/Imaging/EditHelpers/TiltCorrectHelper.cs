@@ -423,7 +423,7 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
 
         public override object ConvertToROXObject(Order order, object relatedObj, SessionData sessionData, ICheckConversionCancellation check, out ConversionErrorType err)
         {
-            err = ConversionErrorType.Other;
+            err = ConversionErrorType.NoError;
 
             EditCycle editCycle = new EditCycle();
 
