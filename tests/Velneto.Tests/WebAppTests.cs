@@ -169,6 +169,33 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(GetFiles));
         }
 
+        // The upload progress (FormUploadProgressController) of a file the web app does not take (the web app out of
+        // reach) reports the failure ("Upload") before its end, for the progress screen to show it.
+        static void UploadProgressFailure()
+        {
+            var path = Path.Combine(Path.GetTempPath(), "webapp-upload-" + Guid.NewGuid().ToString("N") + ".jpg");
+            File.WriteAllText(path, "picture");
+            var navigator = Navigator("get_files", "http://localhost:" + FreePort() + "/upload");
+            navigator.CurrentState["StateKey_FormSelectFilesController_SelectedFiles"] =
+                new List<object> { new Velneto.PM.Views.FileSelect.File(new FileInfo(path), -1, 0) };
+            var controller = new FormUploadProgressController(navigator);
+            string failure = null;
+            var ended = new ManualResetEvent(false);
+            controller.OnProgressFailure += (sender, e) => failure = e.error;
+            controller.OnProgress += (sender, e) => { if (e.percentDone == 100) ended.Set(); };
+
+            controller.DoBegin();
+
+            Assert.True(ended.WaitOne(20000));
+            Assert.Equal("Upload", failure);
+        }
+
+        [Fact]
+        public void UploadProgressReportsFilesTheWebAppDidNotTake()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(UploadProgressFailure));
+        }
+
         // The get files screen of the second kind (FormGetFilesController2) uploads nothing itself: the files chosen on
         // the customer's drive are copied into the kiosk's scratch folder, each under its own name, and listed in the
         // state for the upload; the screen gets the page to go back to; Got Files leaves with UploadFiles.

@@ -376,6 +376,7 @@ namespace Velneto.PM.Views.WebApp
                 if (0 < nCountFailed)
                 {
                     TrackEvent(_ANALYTICS_EVENT_CATEGORY_FILES, _ANALYTICS_EVENT_ACTION_UPLOAD, "Files upload failed", nCountFailed);
+                    this.RaiseOnProgressFailure("Upload", null);
                     this.RaiseOnProgress(100);
                 }
                 else
