@@ -222,6 +222,31 @@ namespace Velneto.Tests
             SetupTests.InFreshDomain(() => SetupTests.Run(PrivacyNoticeAcceptedIsRecorded));
         }
 
+        // The start of the order with its recipe (StartFulfillingOrderWithRecipeController) that fails (the session names
+        // no current order) goes on ("continue") telling the output progress screen that the order did not start
+        // (ORDERCONVERSIONRESULT false), as the start without a recipe does.
+        static void OrderWithRecipeThatDoesNotStart()
+        {
+            Application.DoEvents();
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            Guid taskId = Guid.NewGuid();
+            State state = StateFactory.Load("Prints", taskId);
+            ISession session = SessionDAL.CreateSession(taskId);
+            var navigator = new StoppingNavigator("Prints", "none");
+            navigator.CurrentState = state;
+
+            new Velneto.PM.Views.Checkout.StartFulfillingOrderWithRecipeController(navigator).ShouldShowView();
+
+            Assert.Equal("continue", navigator.Last);
+            Assert.Equal(false, ((Hashtable)session.GetBusinessObject("session-state"))["ORDERCONVERSIONRESULT"]);
+        }
+
+        [Fact]
+        public void OrderWithRecipeThatDoesNotStartIsReportedToTheOutputProgress()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(OrderWithRecipeThatDoesNotStart));
+        }
+
         static IView ActiveView()
         {
             return KioskFormViewManager.FrontmostContainer.GetActiveView();

@@ -113,6 +113,10 @@ namespace Velneto.PM.Views.Checkout
 			catch (Exception e) 
 			{
 				Logger.LogErr("Exception attempting to access the flow controller service, exception message = " + e.Message);
+
+				// The order did not start: tell the output progress screen, as StartFulfillingOrderController does
+				Hashtable failedState = (Hashtable)SessionManager.Instance.GetTaskSession(State.TaskId).GetBusinessObject("session-state");
+				failedState["ORDERCONVERSIONRESULT"] = false;
 			}
 
 
