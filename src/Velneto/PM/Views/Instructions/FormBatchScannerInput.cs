@@ -1671,17 +1671,17 @@ namespace Velneto.PM.Views.Instructions
 
         protected void CurrentImageRenderDone(RenderRequest req, RenderDoneEventArgs renderInfo)
         {
-            //When thumb image displayed we should stop "please wait" message
-            StopPleaseWaitMessage();
-
-            if (MyController.NeedScan == false)
-                return;
-
             if (this.InvokeRequired)
             {
                 this.Invoke(new RenderRequest.RenderDoneHandler(CurrentImageRenderDone), new object[] { req, renderInfo });
                 return;
             }
+
+            //When thumb image displayed we should stop "please wait" message
+            StopPleaseWaitMessage();
+
+            if (MyController.NeedScan == false)
+                return;
 
             RenderRequest curReq = req;
             if (curReq == null)

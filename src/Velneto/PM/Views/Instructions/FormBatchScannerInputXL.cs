@@ -1584,18 +1584,18 @@ namespace Velneto.PM.Views.Instructions
 
         protected void CurrentImageRenderDone(RenderRequest req, RenderDoneEventArgs renderInfo)
         {
-            // Regardless if we are > InvokeRequired, RenderDone may fire at the wrong time.
-            StopPleaseWaitMessage();
-
-            if (!MyController.NeedScan)    // not show current image after scanning completion
-                return;
-
             if (InvokeRequired)
             {
                 Invoke(new RenderRequest.RenderDoneHandler(CurrentImageRenderDone), new object[] { req, renderInfo });
             }
             else
             {
+                // RenderDone may fire at the wrong time: stop the please wait message whether or not the scan goes on.
+                StopPleaseWaitMessage();
+
+                if (!MyController.NeedScan)    // not show current image after scanning completion
+                    return;
+
                 RenderRequest r = req;     // keep a copy because delete might delete req
                 if (r == null)
                     return;
