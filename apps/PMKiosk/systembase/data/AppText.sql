@@ -296,6 +296,7 @@ INSERT INTO [Messages] VALUES ('Edit.RotateCropBox', 'Rotate red box');
 INSERT INTO [Messages] VALUES ('FormEditZoomCrop.Message', 'Move and size the red box around the part of the picture to print.');
 INSERT INTO [Messages] VALUES ('WebApp.Host.Zoom', 'Zoom');
 INSERT INTO [Messages] VALUES ('WebApp.Host.ShowKeyboard', 'Show keyboard');
+INSERT INTO [Messages] VALUES ('WebApp.FormUploadProgress.Failure.Upload', 'Some pictures could not be uploaded.');
 INSERT INTO [Messages] VALUES ('FormKioskMainMenu.KKC', 'Kiosk key card');
 INSERT INTO [Messages] VALUES ('FormKioskMainMenu.CurrentOrderTitle', 'Your order');
 INSERT INTO [Messages] VALUES ('FormKioskMainMenu.CurrentOrderTextSingle', '{0} item, {1}');
