@@ -570,9 +570,6 @@ namespace Velneto.DPS.ManageOrders
         {
             DateTime dtStart = DateTime.Now;
 
-            // Signal for a refresh of the collection, because we are directly updating an order in the collection
-            RefreshRequired = true;
-
             if ((int)m_eOrderType == (int)DPSOrderView.ActiveQ)
             {
                 UpdateOrder(nOrderID);
@@ -625,6 +622,9 @@ namespace Velneto.DPS.ManageOrders
                     oOrder.Dispose();
                 }
             }
+
+            // Signal for a refresh of the collection once the order in it is updated (a refresh made meanwhile showed the old order)
+            RefreshRequired = true;
 
             TimeSpan tsElapsedTime = DateTime.Now - dtStart;
             System.Diagnostics.Trace.WriteLine(String.Format("UpdateOrderByID : The order collection has {0} orders and took {1} seconds to refresh.", this.Count, tsElapsedTime.TotalSeconds));
@@ -766,6 +766,7 @@ namespace Velneto.DPS.ManageOrders
                     if (nOrderID == this[i].OrderID)
                     {
                         Remove(this[i]);
+                        RefreshRequired = true;
                         break;
                     }
                 }
