@@ -35,11 +35,12 @@ namespace Velneto.Tests
         {
             readonly HttpListener _listener = new HttpListener();
             public readonly List<string> Posted = new List<string>();
+            public readonly List<string> Authorization = new List<string>();
             public readonly string Address;
 
-            public WebApp()
+            public WebApp(string host = "localhost")
             {
-                Address = "http://localhost:" + FreePort() + "/";
+                Address = "http://" + host + ":" + FreePort() + "/";
                 _listener.Prefixes.Add(Address);
                 _listener.Start();
                 new Thread(Serve) { IsBackground = true }.Start();
@@ -52,6 +53,7 @@ namespace Velneto.Tests
                     while (true)
                     {
                         var context = _listener.GetContext();
+                        lock (Authorization) Authorization.Add(context.Request.Headers["Authorization"]);
                         using (var reader = new StreamReader(context.Request.InputStream))
                         {
                             var body = reader.ReadToEnd();
@@ -262,6 +264,28 @@ namespace Velneto.Tests
         public void ReceiptTheWebAppDoesNotGiveIsNotPrinted()
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ReceiptWithoutData));
+        }
+
+        // The web app's access token goes with a request for data to the web app's own host (the host of its configured
+        // addresses), not to another host that the page's 'url' names.
+        static void TokenOnlyToTheWebApp()
+        {
+            using (var webApp = new WebApp())
+            using (var other = new WebApp("127.0.0.1"))
+            {
+                Cfg.SetString("KioskMarketplace", "web_init_url", webApp.Address + "marketplace");
+                var sdk = new WebAppSdk("kiosk-marketplace", "token") { CfgClientKey = "KioskMarketplace" };
+                foreach (var dataUrl in new[] { webApp.Address + "receipt", other.Address + "receipt" })
+                    Assert.Equal("ok", sdk.GetReceiptData(new ApiNavigationEventArgs("http://localhost/kiosk/print_receipt?url=" + Uri.EscapeDataString(dataUrl))).ResponseData);
+                Assert.Equal(new[] { "Bearer token" }, webApp.Authorization);
+                Assert.Equal(new string[] { null }, other.Authorization);
+            }
+        }
+
+        [Fact]
+        public void AccessTokenGoesOnlyToTheWebAppsHost()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(TokenOnlyToTheWebApp));
         }
 
         // The kiosk marketplace (193): with UM_KIOSK_MARKETPLACE_APP_ENABLED on, the main menu's WebApp item starts
