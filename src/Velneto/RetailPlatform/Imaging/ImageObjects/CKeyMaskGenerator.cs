@@ -388,6 +388,8 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
                 if (request != null)
                     request.Cleanup();
             }
+            if (request != null && request.Error != null)
+                throw new Exception("CKeyMaskGenerator failed to generate the mask " + maskFilename, request.Error);
         }
 
         static void CreateCKeyAnalysisXform(LoggingHelper log)
@@ -614,11 +616,14 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             catch (Exception ex)
             {
                 log.LogErr("Exception caught in CKeyMaskGenerator.ProcessRequest: {0}", ex.ToString());
+                req.Error = ex;
             }
             finally
             {
-                mCKeyAnalysisXform.ClearCalibrationInfo();
-                (mChromaCutXform as IMXCKEYCHROMACUTOPERATIONCTRLLib.IImxCKeySetup).ClearCalibrationInfo();
+                if (mCKeyAnalysisXform != null)
+                    mCKeyAnalysisXform.ClearCalibrationInfo();
+                if (mChromaCutXform != null)
+                    (mChromaCutXform as IMXCKEYCHROMACUTOPERATIONCTRLLib.IImxCKeySetup).ClearCalibrationInfo();
                 // Always try to set these to NULL so there are no circular references when the controls get disposed
                 if(mPngSinkXform != null)
                     mPngSinkXform.ImageSource = null;
@@ -882,6 +887,7 @@ namespace Velneto.RetailPlatform.Imaging.ImageObjects
             public AutoResetEvent RequestDone;
             public string MaskFilename;
             public CKeyTrait CKeyParms;
+            public Exception Error;
             public GenerateMaskRequest(string controlName, string maskFilename, CKeyTrait ckeyParms)
             {
                 RequestDone = new AutoResetEvent(false);
