@@ -1041,8 +1041,8 @@ namespace Velneto.RetailPlatform.Imaging.EditHelpers
                         int horzMax = 0;
                         int vertMax = 0;
 
-                        redEyeManual.GetNumResolutions(inumRes);
-                        for (int lres = 0; lres <= inumRes; lres++)
+                        inumRes = redEyeManual.GetNumResolutions(0);
+                        for (int lres = 0; lres < inumRes; lres++)
                         {
                             int horz = redEyeManual.GetHorzResolution(0, lres);
                             int vert = redEyeManual.GetVertResolution(0, lres);
