@@ -174,9 +174,14 @@ namespace java.util
     {
         private readonly ArrayList items = new ArrayList();
 
-        public int elementCount
+        protected int elementCount
         {
             get { return items.Count; }
+        }
+
+        public int size()
+        {
+            return items.Count;
         }
 
         public void addElement(object o)

@@ -227,9 +227,9 @@ namespace Velneto.RetailPlatform.Util.Zipper
 				zipStream.close();
 				fis.close();
 				
-				if (ExtractFilenameVect.elementCount>0)
+				if (ExtractFilenameVect.size()>0)
 				{
-					ExtractedFilenames = new string[ExtractFilenameVect.elementCount];
+					ExtractedFilenames = new string[ExtractFilenameVect.size()];
 					ExtractFilenameVect.copyInto(ExtractedFilenames);
 				}
 
