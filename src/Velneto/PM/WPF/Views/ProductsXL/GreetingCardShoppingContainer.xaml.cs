@@ -909,7 +909,7 @@ namespace Velneto.PM.WPF.Views.ProductsXL
                 double newValue = Math.Round(center);
 
                 double childrenInView = sv.ViewportWidth / childWidth;
-                double maxOffset = itemCount - childrenInView;
+                double maxOffset = Math.Max(0, itemCount - childrenInView);
 
                 // newvalue cannot be less than 0 or more than maxOffset
                 newValue = Math.Max(0, newValue);
