@@ -398,7 +398,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 var dataAccess = new ContentInteractor.ContentAccess();
                 if (designGroup.Filters == null)
                 {
-                    KRS.GetContentResponse contentResponse = dataAccess.GetContentDesigns(_filterDesignsArray, _startIndex, 600, out _isDesignsSearchComplete);
+                    KRS.GetContentResponse contentResponse = dataAccess.GetContentDesigns(_filterDesignsArray, 0, 600, out _isDesignsSearchComplete);
                     backgroundDesigns = LoadDesignContent(contentResponse);
                 }
                 else
@@ -407,7 +407,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     {
                         var newFilters = _filterDesignsArray.ToList();
                         newFilters.Add(filter);
-                        KRS.GetContentResponse contentResponse = dataAccess.GetContentDesigns(newFilters.ToArray(), _startIndex, 600, out _isDesignsSearchComplete);
+                        KRS.GetContentResponse contentResponse = dataAccess.GetContentDesigns(newFilters.ToArray(), 0, 600, out _isDesignsSearchComplete);
                         var designs = LoadDesignContent(contentResponse);
                         if (designs != null)
                         {

@@ -802,7 +802,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                 var contentAccess = new ContentAccess();
                 if (viewModelSelection.Filters == null)
                 {
-                    var backgrounds = contentAccess.GetContentDesigns(_filterDesignsArray, _startIndex, 600, out _isDesignsSearchComplete);
+                    var backgrounds = contentAccess.GetContentDesigns(_filterDesignsArray, 0, 600, out _isDesignsSearchComplete);
                     taskData = LoadDesignContent(backgrounds);
                 }
                 else
@@ -811,7 +811,7 @@ namespace Velneto.PM.WPF.Views.CompositionXL
                     {
                         List<Filter> fd = _filterDesignsArray.ToList();
                         fd.Add(filter);
-                        var backgrounds = contentAccess.GetContentDesigns(fd.ToArray(), _startIndex, 600, out _isDesignsSearchComplete);
+                        var backgrounds = contentAccess.GetContentDesigns(fd.ToArray(), 0, 600, out _isDesignsSearchComplete);
                         List<DesignBackgroundViewModel> designBackgroundViewModels = LoadDesignContent(backgrounds);
                         if (designBackgroundViewModels != null)
                         {
