@@ -1,11 +1,21 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.ApplicationBlocks.UIProcess;
+using Velneto.PM.MIKEObjects;
+using Velneto.PM.Views.ImageEdit;
+using Velneto.PM.Views.Preview;
+using Velneto.RetailPlatform.Config;
 using Velneto.RetailPlatform.ContentServiceClient;
 using Velneto.RetailPlatform.Imaging.Common;
+using Velneto.RetailPlatform.Imaging.ImageObjects;
+using Velneto.RetailPlatform.ProductSupport;
 using CTS = Velneto.RetailPlatform.Imaging.Common.CTS;
 using Velneto.RetailPlatform.PhotoBook;
 using Velneto.RetailPlatform.ShoppingCart;
@@ -51,6 +61,59 @@ namespace Velneto.Tests
         {
             public void AboutToCheckForCancel(string boType, string identifyingInfo) { }
             public bool ConversionCancelled { get { return false; } }
+        }
+
+        // An interface's stand-in: a property keeps what is set on it, a member given an answer (by its name: get_X,
+        // Method) gives that, any other the type's default.
+        class Fake<T> : RealProxy
+        {
+            readonly Dictionary<string, Func<object[], object>> _answers = new Dictionary<string, Func<object[], object>>();
+            readonly Dictionary<string, object> _properties = new Dictionary<string, object>();
+            public Fake() : base(typeof(T)) { }
+            public Fake<T> On(string member, Func<object[], object> answer) { _answers[member] = answer; return this; }
+            public T Object { get { return (T)GetTransparentProxy(); } }
+            public override IMessage Invoke(IMessage message)
+            {
+                var call = (IMethodCallMessage)message;
+                var method = (MethodInfo)call.MethodBase;
+                object result;
+                Func<object[], object> answer;
+                if (_answers.TryGetValue(method.Name, out answer))
+                    result = answer(call.Args);
+                else if (method.Name.StartsWith("set_"))
+                    result = _properties[method.Name.Substring(4)] = call.Args[0];
+                else if (!_properties.TryGetValue(method.Name.Replace("get_", ""), out result) && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
+                    result = Activator.CreateInstance(method.ReturnType);
+                return new ReturnMessage(method.ReturnType == typeof(void) ? null : result, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        // A photo book page holding one picture (in a hole of the whole page), in the given book.
+        static IPhotoBookPage BookPage(IProductCompoundInput picture, IPhotoBook book = null)
+        {
+            var hole = new Fake<IProductInputHole>().On("get_Input", a => picture).On("get_ImageNormalizedRoi", a => new Roi(0, 0, 1, 1));
+            return new Fake<IPhotoBookPage>().On("get_Holes", a => new List<IProductInputHole> { hole.Object }).On("get_MyBook", a => book).Object;
+        }
+
+        static IProductCompoundInput Picture(IProductInputImage image = null)
+        {
+            image = image ?? new Fake<IProductInputImage>().Object;
+            return new Fake<IProductCompoundInput>().On("get_ProductInputImage", a => image).Object;
+        }
+
+        // The photo book composition's controller over the given pages (page 0 the current one), in a task state when given one.
+        class BookController : FormPhotoBookCompositionController
+        {
+            public BookController(IPhotoBookPage[] pages, State state = null) : base(state == null ? null : NewNavigator(state))
+            {
+                _pbProdInstance = new Fake<IPhotoBookProductInstance>().On("GetPhotoBookPage", a => pages[a.Length == 0 ? 0 : (int)a[0]]).Object;
+            }
+            static Navigator NewNavigator(State state)
+            {
+                UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+                return new Navigator("Prints") { CurrentState = state };
+            }
+            protected override IProductItem CreateNewItem(int imageIndex) { return null; }
         }
 
         // A theme background's own layout region (its metadata's LayoutRegion, in the page size it names) is the region
@@ -203,6 +266,27 @@ namespace Velneto.Tests
                 {
                     try { Directory.Delete(folder, true); } catch (IOException) { }
                 }
+            }));
+        }
+
+        // A design applied to a page that is not the current one takes the picture background off that page, and
+        // leaves the current page's.
+        [Fact]
+        public void PhotoBookDesignAppliedToAPageReplacesThatPagesPictureBackground()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var pages = new[] { BookPage(Picture()), BookPage(Picture()) };
+                IProductInputImage current = pages[0].BackgroundUserImage = new Fake<IProductInputImage>().Object;
+                pages[1].BackgroundUserImage = new Fake<IProductInputImage>().Object;
+                var designs = new ProductSelectionList();
+                designs.Add(new ProductSelectionItem { ProductID = "Blue", UIName = "Blue", SpecFileName = "blue.xml" });
+                var state = new State();
+                state["product-selection-list"] = designs;
+                new BookController(pages, state).ApplyBackground(0, 1);
+                Assert.Null(pages[1].BackgroundUserImage);
+                Assert.Equal("Blue", pages[1].Background.Id);
+                Assert.Same(current, pages[0].BackgroundUserImage);
             }));
         }
     }

@@ -1578,7 +1578,7 @@ namespace Velneto.PM.Views.ImageEdit
             ProductSelectionList productSelectionList = this.GetPhotobookBackgrounds();
             ProductSelectionItem selectionItem = productSelectionList.Item(index);
 
-            _pbProdInstance.GetPhotoBookPage().BackgroundUserImage = null;
+            _pbProdInstance.GetPhotoBookPage(pageIndex).BackgroundUserImage = null;
             _pbProdInstance.GetPhotoBookPage(pageIndex).Background = CreatePhotobookBackground(selectionItem);
         }
 
