@@ -269,6 +269,21 @@ namespace Velneto.Tests
             }));
         }
 
+        // The thumbnail of a photo book page without a background gives it a picture of its own as one, while
+        // another page is the current one.
+        [Fact]
+        public void PhotoBookPageWithoutBackgroundGetsItsOwnPictureAsBackground()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                IProductCompoundInput own = Picture();
+                var pages = new[] { BookPage(Picture()), BookPage(own) };
+                new BookController(pages).GetThumbnailPage(1);
+                Assert.Same(own.ProductInputImage, pages[1].BackgroundUserImage);
+                Assert.Null(pages[0].BackgroundUserImage);
+            }));
+        }
+
         // A design applied to a page that is not the current one takes the picture background off that page, and
         // leaves the current page's.
         [Fact]

@@ -2172,7 +2172,7 @@ namespace Velneto.PM.Views.ImageEdit
 				if (page.Background == null &&
 					page.BackgroundUserImage == null)
 				{
-					IProductInputImage newBackgroundImage = CreateBackgroundFileFromPage(_pbProdInstance.GetPhotoBookPage());
+					IProductInputImage newBackgroundImage = CreateBackgroundFileFromPage(_pbProdInstance.GetPhotoBookPage(pageIndex));
 					_pbProdInstance.GetPhotoBookPage(pageIndex).BackgroundUserImage = newBackgroundImage;
 					_pbProdInstance.GetPhotoBookPage(pageIndex).BackgroundOpacity = 0.5;
 				}
