@@ -304,6 +304,27 @@ namespace Velneto.Tests
                 Assert.Same(current, pages[0].BackgroundUserImage);
             }));
         }
+
+        // A picture moved to a page that refuses it stays in the book, on the page it came from.
+        [Fact]
+        public void PhotoBookPictureThatAnotherPageRefusesStaysOnItsPage()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                IProductCompoundInput picture = Picture();
+                var placed = new List<int>();
+                var book = new Fake<IPhotoBook>().On("InsertInput", a =>
+                {
+                    if ((int)a[0] == 1) throw new ArgumentException("input cannot go on this page", "input");
+                    Assert.Same(picture, a[1]);
+                    placed.Add((int)a[0]);
+                    return null;
+                }).Object;
+                var pages = new[] { BookPage(picture, book), BookPage(Picture(), book) };
+                new BookController(pages).MovePictureToPage(0, pages[0].Holes[0], 1);
+                Assert.Equal(new[] { 0 }, placed);
+            }));
+        }
     }
 
     // The kiosk's prints job: the main menu's Prints item, through its application controller and MIKE in the

@@ -774,6 +774,8 @@ namespace Velneto.PM.Views.ImageEdit
             catch(ArgumentException ex)
             {
                 _logger.LogErr("Error adding picture to page {0}: {1}", destPage, ex.ToString());
+                //put the input back on the page it came from.
+                _pbProdInstance.GetPhotoBookPage(sourcePage).MyBook.InsertInput(sourcePage, input);
             }
             UpdatePageInfo(destPage);
         }
