@@ -325,6 +325,29 @@ namespace Velneto.Tests
                 Assert.Equal(new[] { 0 }, placed);
             }));
         }
+
+        // A picture background of the full colour theme has no black-and-white edit; one of the black-and-white
+        // theme has it.
+        [Fact]
+        public void PhotoBookPictureBackgroundTakesTheColourOfTheChosenTheme()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                string file = Path.Combine(Path.GetTempPath(), "background-" + Guid.NewGuid().ToString("N") + ".png");
+                using (var bitmap = new Bitmap(20, 10)) bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                foreach (MyPicturesThemeChoice choice in new[] { MyPicturesThemeChoice.FullColor, MyPicturesThemeChoice.BlackAndWhite })
+                {
+                    var background = new ProductEdits(new ImageEdits(new FileImageSource(file)));
+                    var pages = new[] { BookPage(Picture()) };
+                    pages[0].BackgroundUserImage = background;
+                    var state = new State();
+                    state["my-pictures-theme-choice"] = choice;
+                    new BookController(pages, state).ApplyPictureToBackground(0, 0);
+                    Assert.Equal(choice == MyPicturesThemeChoice.BlackAndWhite, background.EditIsInChain(EditNames.BWSepiaName));
+                }
+                File.Delete(file);
+            }));
+        }
     }
 
     // The kiosk's prints job: the main menu's Prints item, through its application controller and MIKE in the

@@ -1893,7 +1893,7 @@ namespace Velneto.PM.Views.ImageEdit
                 MyPicturesThemeChoice choice = (MyPicturesThemeChoice)State["my-pictures-theme-choice"];
                 switch (choice)
                 {
-                    case MyPicturesThemeChoice.FullColor:
+                    case MyPicturesThemeChoice.BlackAndWhite:
 						if (editableImage.EditIsInChain(EditNames.BWSepiaName))
 						{
 							// clear out bw/sepia edit
@@ -1920,7 +1920,7 @@ namespace Velneto.PM.Views.ImageEdit
                         helper2.WriteNamedBoolParameter(ParameterNames.IsSepia, true);
                         editableImage.EndEdit(true);
                         break;
-                    case MyPicturesThemeChoice.BlackAndWhite:
+                    case MyPicturesThemeChoice.FullColor:
 						if (editableImage.EditIsInChain(EditNames.BWSepiaName))
 						{
 							// clear out bw/sepia edit
