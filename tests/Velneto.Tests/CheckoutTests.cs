@@ -549,5 +549,47 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(ContinueWithNothingSelectedIsRefused));
         }
+
+        // The thumbnail screen's Continue with a package of prints not filled (prints remaining shown): the warning's
+        // Undo (its second button) discards the prints chosen there and goes back, as the previous button's discard
+        // does, and does not go on to the order summary.
+        static void BundleWarningUndoDiscardsThePrints()
+        {
+            var thumbnails = PrintsThumbnailsOfTwoPictures();
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(((Control)ActiveView()).Controls.Find("buttonSelectAll", true)[0], new object[] { EventArgs.Empty });
+            Assert.Equal(2, thumbnails.PrintsOrdered);
+            thumbnails.State["FormBatchSelect.ShowPrintsRemaining"] = true;
+            var shown = new System.Collections.Generic.List<string>();
+            using (var answerer = new Timer { Interval = 200 })
+            {
+                answerer.Tick += (s, e) =>
+                {
+                    foreach (var box in Application.OpenForms.OfType<KioskMessageBox>().ToArray())
+                    {
+                        shown.Add(box.MessageDatabaseKey);
+                        box.ButtonPressed = 1;
+                        box.Close();
+                    }
+                };
+                answerer.Start();
+                ((Velneto.PM.Views.Preview.FormBatchSelectTN6)ActiveView()).HandleAction();
+                Assert.Equal("FormBatchSelectTN.BundleWarning", string.Join(",", shown));
+                Pump(() => new[] { "mainMenu", "attractLoop", "orderSummary" }.Contains(ActiveView().ViewName));
+            }
+
+            Assert.NotEqual("orderSummary", ActiveView().ViewName);
+            TouchTheAttractLoop();
+            var menu = (Velneto.PM.Views.MainScreen.FormKioskMainMenuController)ActiveView().Controller;
+            menu.MenuButtonPressed(menu.ButtonTag(0));
+            ISession session = SessionManager.Instance.GetTaskSession(ActiveView().Controller.State.TaskId);
+            Assert.Equal(0, ((IShoppingCart)session.GetBusinessObject("shopping-cart")).NumberOfProducts);
+        }
+
+        [Fact]
+        public void UndoInTheBundleWarningDiscardsThePrintsInsteadOfGoingOn()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(BundleWarningUndoDiscardsThePrints));
+        }
     }
 }

@@ -966,6 +966,13 @@ namespace Velneto.PM.Views.Preview
                 string bundleResult = ShowBundleNotFilledWarning();
                 if (bundleResult == "goback")
                     return;
+                if (bundleResult == "revert")
+                {
+                    // undo the changes made here, as the previous button's discard does
+                    LeavingForm();
+                    MyController.HandlePrevious();
+                    return;
+                }
             }
             if (Controller is IController2)
             {

@@ -817,6 +817,13 @@ namespace Velneto.PM.Views.Preview
                     {
                         return;
                     }
+                    if (selection == "revert")
+                    {
+                        // undo the changes made here, as the previous button's discard does
+                        LeavingForm();
+                        MyController.HandlePrevious();
+                        return;
+                    }
                 }
             }
 
