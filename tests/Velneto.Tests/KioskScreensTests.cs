@@ -216,5 +216,38 @@ namespace Velneto.Tests
         {
             SetupTests.InFreshDomain(() => SetupTests.Run(UpsellLeadsToTheEnlargementsDialogAndOn));
         }
+
+        // The scanner input screen's image error, reported from the scanner's thread, hides the current picture's
+        // please wait label (and stops its timer) on the screen's own thread.
+        static void ScannerImageErrorStopsThePleaseWaitOnTheScreensThread()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<view name=\"scannerInput\" type=\"Velneto.PM.Views.Instructions.FormBatchScannerInput\" />");
+            var flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            var type = typeof(Velneto.PM.Views.Instructions.FormBatchScannerInput);
+            using (var screen = new Velneto.PM.Views.Instructions.FormBatchScannerInput(new ViewSettings(doc.DocumentElement)))
+            {
+                var label = (Control)type.GetField("currentImagePleaseWaitLabel", flags).GetValue(screen);
+                Assert.NotEqual(IntPtr.Zero, screen.Handle);
+                type.GetMethod("StartPleaseWaitMessage", flags).Invoke(screen, null);
+                var threads = new System.Collections.Generic.List<int>();
+                label.VisibleChanged += (s, e) => threads.Add(System.Threading.Thread.CurrentThread.ManagedThreadId);
+                var scanner = new System.Threading.Thread(() => type.GetMethod("image_Error", flags).Invoke(screen, new object[] { 0 }));
+                scanner.Start();
+                while (scanner.IsAlive)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                Assert.Null(type.GetField("_pleaseWaitTimer", flags).GetValue(screen));
+                Assert.Equal(new[] { System.Threading.Thread.CurrentThread.ManagedThreadId }, threads);
+            }
+        }
+
+        [Fact]
+        public void ScannerImageErrorStopsThePleaseWaitOnTheScreensOwnThread()
+        {
+            SetupTests.InFreshDomain(() => SetupTests.Run(ScannerImageErrorStopsThePleaseWaitOnTheScreensThread));
+        }
     }
 }

@@ -1696,15 +1696,15 @@ namespace Velneto.PM.Views.Instructions
 
         protected virtual void image_Error ( int index )
         {
-            // stop please wait message
-            StopPleaseWaitMessage ();
-            
             if ( this.InvokeRequired )
             {
                 this.Invoke ( new image_ErrorHandler ( image_Error ), new object[] { index } );
                 return;
             }
 
+            // stop please wait message
+            StopPleaseWaitMessage ();
+            
             int frameIndex = index%_iPicturesPerPage;
             mImagePage = index/_iPicturesPerPage;
 

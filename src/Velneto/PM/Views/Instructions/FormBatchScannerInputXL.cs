@@ -1611,13 +1611,13 @@ namespace Velneto.PM.Views.Instructions
         public delegate void image_ErrorHandler(int index);
         protected virtual void image_Error(int index)
         {
-            StopPleaseWaitMessage();    // also works as cross-thread call
             if (InvokeRequired)
             {
                 Invoke(new FormBatchScannerInputXL.image_ErrorHandler(image_Error), new object[] { index });
             }
             else
             {
+                StopPleaseWaitMessage();
                 int cellIndex = index % _iPicturesPerPage;
                 mImagePage = index / _iPicturesPerPage;
                 SuspendLayout();
