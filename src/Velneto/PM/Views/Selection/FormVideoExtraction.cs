@@ -1235,12 +1235,12 @@ namespace Velneto.PM.Views.Selection
 				kmb.MessageDatabaseKey = "Dialog.Edit.BackupMessage";
 				kmb.BackgroundDatabaseKey = "Dialog.Background.Question";
 				kmb.ShowDialog();
-				if ( kmb.ButtonPressed == (int) KioskMessageBox.ButtonPresses.ButtonLeft ) return true;		// allow the previous call of the base to occur
-				else 
+				if ( kmb.ButtonPressed == (int) KioskMessageBox.ButtonPresses.ButtonLeft )
 				{
 					StopCheckingForMediaGone();
-					return false;															// cancel the base previous call
+					return true;															// allow the previous call of the base to occur
 				}
+				else return false;															// cancel the base previous call
 				
 			}
 			else return true; // go ahead and do the base previous()

@@ -1158,8 +1158,10 @@ namespace Velneto.PM.Views.Selection
 					int buttonPressed = km.ButtonPressed;
 					km.Dispose();
 					if (buttonPressed == 0)
+					{
+						StopCheckingForMediaGone();
 						return true;
-					StopCheckingForMediaGone();
+					}
 					return false;
 				}
 			}
