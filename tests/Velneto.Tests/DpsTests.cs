@@ -1109,6 +1109,31 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(ScanFilm));
         }
 
+        // Enter order, a film order when the preview recipe (EnterOrder\Recipes WithPreview) is not set: the flow cannot
+        // start the order, so Start fails (the screen shows that the order was not created) and leads to no film scan.
+        static void FilmOrderWithoutItsRecipe()
+        {
+            Application.DoEvents();
+            var file = Path.Combine(PathAccessor.Qualify("{config}"), "sets", "EnterOrder.xml");
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<Value Name=\"WithPreview\">{config}\\recipePreview.xml</Value>", ""));
+            UIPConfiguration.Config = new UIPConfiguration(Path.Combine(PathAccessor.Qualify("{config}"), "uip.xml"));
+            var navigator = new RecordingNavigator("DPSEnterOrder");
+            navigator.CurrentState = StateFactory.Load("DPSEnterOrder", Guid.NewGuid());
+            var enter = (Velneto.DPS.EnterOrder.FormEnterOrder.IController)GenericFactory.Create(UIPConfiguration.Config.GetNamedControllerSettings(
+                UIPConfiguration.Config.GetViewSettings("enterOrder").Controller), new object[] { navigator });
+            enter.InputSource = InputSource.Film;
+            enter.LastName = "Smith";
+            enter.SetProductQuantity(enter.PrintProductIDList.First(), 1);
+            Assert.False(enter.Start());
+            Assert.Null(navigator.Last);
+        }
+
+        [Fact]
+        public void FilmOrderTheFlowCannotStartFailsToStart()
+        {
+            InFreshDomain(() => Run(FilmOrderWithoutItsRecipe));
+        }
+
         // Enter order, an order from a completed order (graph DPSEnterOrder, "selectCompletedOrder"): the makeover
         // (FormMakeoverOrderController) loads the products of the order the completed queue's Makeover chose
         // (iOrderDetailsOrderID); Start makes a new order of the accepted products and copies and returns to enter order.

@@ -2315,6 +2315,7 @@ namespace Velneto.DPS.EnterOrder
                         m_log.LogErr("CreateShoppingCart --> " +
                             String.Format("Failed to start order '{0}'.",
                             ((int)boOrder.Id).ToString()));
+                        return false;
                     }
                 }
                 catch
@@ -2322,6 +2323,7 @@ namespace Velneto.DPS.EnterOrder
                     m_log.LogErr("CreateShoppingCart --> " +
                         String.Format("Caught an error starting order '{0}'.",
                         ((int)boOrder.Id).ToString()));
+                    return false;
                 }
             }
             catch (System.Exception ex)
@@ -2699,11 +2701,13 @@ namespace Velneto.DPS.EnterOrder
                     if (!StartOrderOnFlow(orderId))
                     {
                         m_log.LogErr("Failed to start order on FlowController, order ID = {0}.", orderId);
+                        return false;
                     }
                 }
                 catch
                 {
                     m_log.LogErr("Exception occurred while starting order on FlowController, order id = {0}.", orderId);
+                    return false;
                 }
             }
             catch (System.Exception ex)
