@@ -744,6 +744,34 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(CartLoadsBackThroughTheHelper));
         }
 
+        class ConversionOwner : Velneto.DPS.AppObjects.ShoppingCartConversionHelper.IConversionOwner
+        {
+            public event Velneto.DPS.AppObjects.DeleteOrderHandler OnDeleteOrder { add { } remove { } }
+        }
+
+        // The station fills an order's cart with its pictures and converts it (ShoppingCartConversionHelper): with no
+        // picture to fill it with, the fill fails, and the conversion reports a failure, not the print without a picture.
+        static void CartFillFailureIsReported()
+        {
+            var helper = new Velneto.DPS.AppObjects.ShoppingCartConversionHelper(new ConversionOwner());
+            var cart = new Velneto.RetailPlatform.ShoppingCart.ShoppingCart();
+            Assert.True(cart.AddProduct(new Velneto.RetailPlatform.ShoppingCart.ProductInfo("4R", "Local")));
+            object key;
+            helper.Cart = cart;
+            helper.OrderBO = new BOFactory().CreateBO("Order", out key);
+            helper.Sources = new object[0];
+            var results = new System.Collections.Generic.List<Velneto.DPS.AppObjects.ShoppingCartConversionHelper.ConversionResult>();
+            helper.OnConversionComplete += (h, result) => results.Add(result);
+            helper.UpdateAndConvertShoppingCart();
+            Assert.Equal(new[] { Velneto.DPS.AppObjects.ShoppingCartConversionHelper.ConversionResult.Failed }, results.ToArray());
+        }
+
+        [Fact]
+        public void CartConversionReportsAFailedFillAsFailed()
+        {
+            InFreshDomain(() => Run(CartFillFailureIsReported));
+        }
+
         [Fact]
         public void StationStartInitializesItsFourTasks()
         {

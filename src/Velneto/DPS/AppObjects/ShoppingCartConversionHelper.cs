@@ -121,12 +121,13 @@ namespace Velneto.DPS.AppObjects
             //
             // Fill in shopping cart with products
             //
+            bool filled = false;
             try
             {
                 ShoppingCartHelper cartHelper = new ShoppingCartHelper(_state);
                 cartHelper.AddImageSources(this.Sources);
                 IShoppingCart cart = this.Cart;
-                cartHelper.FillCartWithProducts(ref cart);
+                filled = cartHelper.FillCartWithProducts(ref cart);
             }
             catch(Exception e)
             {
@@ -140,6 +141,12 @@ namespace Velneto.DPS.AppObjects
             {
                 Log.LogDebug(_LOGGING_CLASS + " . CreateConvertCart --> " + string.Format("Order is deleting before conversion.\nOrder ID: {0}", OrderID.ToString()));
                 RaiseOnConversionComplete(ConversionResult.Deleted);
+                CleanUpForExit(null);
+            }
+
+            else if (!filled)
+            {
+                RaiseOnConversionComplete(ConversionResult.Failed);
                 CleanUpForExit(null);
             }
 
