@@ -772,6 +772,21 @@ namespace Velneto.Tests
             InFreshDomain(() => Run(CartFillFailureIsReported));
         }
 
+        // A Code 128 receipt barcode holds the retailer code, five digits of product code, two of quantity and four of unit
+        // price in cents: a print of 100.00 or more has no room in it, so its line gets no barcode, as the order total's UPC
+        // barcode past its limit (DPS900LabelMakerHelper.CreatePriceUPC).
+        [Fact]
+        public void Code128BillableOfAHundredOrMoreGetsNoBarcode()
+        {
+            var bundle = new Velneto.DPS.LabelPrinter.BillableDataBundle { labelName = "8x10", priceToUse = 120.00m, totalPrice = 120.00m, nQty = 1,
+                barcode = "12345", serviceLevel = 2, service = Velneto.DPS.LabelPrinter.FulfilledOn.KIOSK_ONLY, isReceiptBarcodeEnabled = true, retailerCode = "99" };
+            var billables = new System.Collections.ArrayList();
+            Assert.True(new Velneto.DPS.LabelPrinter.CreateBillableItemCode128().CreateBillableItem("Code_128", bundle, ref billables));
+            var item = (Velneto.DPS.LabelPrinter.BillableItem)billables.Cast<object>().Single();
+            Assert.Equal("", item.barcode);
+            Assert.False(item.isValidBarcode);
+        }
+
         [Fact]
         public void StationStartInitializesItsFourTasks()
         {

@@ -64,6 +64,10 @@ namespace Velneto.DPS.LabelPrinter
                 {
                     costBarcode = (priceToUse * 100).ToString(CultureInfo.InvariantCulture).PadLeft(4, '0');
                 }
+                if (costBarcode.Length > 4)
+                {
+                    upcb.barcode = "";
+                }
                 WriteTrace("barcodePrice " + costBarcode, Velneto.RetailPlatform.Instrumentation.MsgPrio.Debug3);
                 if ((upcb.serviceLevel == 1 && upcb.service == FulfilledOn.KIOSK_ONLY) || upcb.barcode == "")
                 {
