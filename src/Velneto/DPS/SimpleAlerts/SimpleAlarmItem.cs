@@ -110,6 +110,7 @@ namespace Velneto.DPS.SimpleAlerts
         public IEpxAlarm Alarm
         {
             get { return _alarm; }
+            set { _alarm = value; }
         }
         
         public DateTime Timestamp { get; set; }
