@@ -174,11 +174,6 @@ namespace java.util
     {
         private readonly ArrayList items = new ArrayList();
 
-        protected int elementCount
-        {
-            get { return items.Count; }
-        }
-
         public int size()
         {
             return items.Count;
