@@ -95,6 +95,28 @@ namespace Velneto.Tests
             }));
         }
 
+        // The deals setup saves the bundle list it shows: a bundle no longer in it is gone from the next load.
+        [Fact]
+        public void SavedBundleListLoadsBackWithoutTheBundlesTakenOutOfIt()
+        {
+            InFreshDomain(() => Run(() =>
+            {
+                var master = Path.Combine(SystemBase, "config", "master.xml");
+                File.WriteAllText(master, File.ReadAllText(master).Replace("</MasterConfig>",
+                    "<ConfigSetDef Name=\"ProductBundleSettings\" SetType=\"Xml\" Location=\"{config}\\sets\\ProductBundleSettings.xml\" Access=\"Full\" /></MasterConfig>"));
+                File.WriteAllText(Path.Combine(SystemBase, "config", "sets", "ProductBundleSettings.xml"),
+                    "<Configuration><Key Name=\"Bundles\" /></Configuration>");
+                var settings = ProductBundleSettings.Instance;
+                settings.SaveProductBundles(new[]
+                {
+                    new BundleInfo { BundleName = "one" }, new BundleInfo { BundleName = "two" }, new BundleInfo { BundleName = "three" }
+                });
+                settings.SaveProductBundles(new[] { new BundleInfo { BundleName = "one" }, new BundleInfo { BundleName = "three" } });
+
+                Assert.Equal(new[] { "one", "three" }, Array.ConvertAll(settings.LoadProductBundles(), b => b.BundleName));
+            }));
+        }
+
         // Merging an enabler's recipe fragment adds its tasks, then links the configured predecessor task to the
         // first task of each path through the recipe.
         [Fact]

@@ -70,7 +70,7 @@ namespace Velneto.PM.AppObjects
             return bundles.ToArray();
         }
 
-        /// <summary>Writes the bundles back, each under the key of its place (1, 2, ...).</summary>
+        /// <summary>Writes the bundles back, each under the key of its place (1, 2, ...), and removes the keys past the list.</summary>
         public void SaveProductBundles(BundleInfo[] list)
         {
             for (int i = 0; list != null && i < list.Length; i++)
@@ -94,6 +94,9 @@ namespace Velneto.PM.AppObjects
                 Cfg.SetBool(key, "Enabled", bundle.Enabled);
                 Cfg.SetBool(key, "VelnetoInstalled", bundle.VelnetoInstalled);
             }
+            // the keys of the bundles no longer in the list go, else they would load again
+            for (int i = list == null ? 0 : list.Length; Cfg.KeyExists(BundlesKey + "\\" + (i + 1)); i++)
+                Cfg.DeleteKey(BundlesKey + "\\" + (i + 1));
         }
     }
 }
