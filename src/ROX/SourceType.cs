@@ -14,10 +14,11 @@ namespace ROX
         Web,
 
         // the names the image sources write and the image edits read for the same kinds: an ordered picture file, a web picture
-        ImageFile = Image,
-        OrderedImage = Image,
-        USERIMAGE = Image,
-        WebImageSource = Web,
-        WebURL = Web
+        // (not in XML: the serializer takes one name a value, and a session names the kind as above)
+        [System.Xml.Serialization.XmlIgnore] ImageFile = Image,
+        [System.Xml.Serialization.XmlIgnore] OrderedImage = Image,
+        [System.Xml.Serialization.XmlIgnore] USERIMAGE = Image,
+        [System.Xml.Serialization.XmlIgnore] WebImageSource = Web,
+        [System.Xml.Serialization.XmlIgnore] WebURL = Web
     }
 }
