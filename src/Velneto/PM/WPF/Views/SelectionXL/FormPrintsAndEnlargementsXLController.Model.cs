@@ -803,11 +803,15 @@ namespace Velneto.PM.WPF.Views.SelectionXL
             }
             int prints = 0;
             int posters = 0;
-            if (_currentBatch != null)
+            if (_mike != null)
             {
-                for (int i = 0; i < _currentBatch.Count; i++)
+                // the task's products in every folder, not only the open one's
+                foreach (IProductInstance product in _mike.GetAllProducts())
                 {
-                    IProductInstance product = _currentBatch[i];
+                    if (product.WorkflowName != _applicationName)
+                    {
+                        continue;
+                    }
                     if (PosterList.Contains(product.ProductID))
                     {
                         posters += product.Quantity;
