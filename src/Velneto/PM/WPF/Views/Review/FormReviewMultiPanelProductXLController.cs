@@ -127,8 +127,8 @@ namespace Velneto.PM.WPF.Views.Review
                     return;
                 }
 
-                Quantity = _productInstance.Quantity;
                 _isPoster = IsPosterProducts();
+                Quantity = _productInstance.Quantity;
 
                 if (State.Contains("layout-index"))
                 {
